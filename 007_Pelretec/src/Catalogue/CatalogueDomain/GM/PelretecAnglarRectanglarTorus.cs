@@ -1,0 +1,132 @@
+using System;
+using System.Windows;
+using Pelretec.FrameWork;
+using Pelretec.ModelDomain;
+using Pelretec.Web.HashTable;
+using Operation = Pelretec.ModelDomain.Operation;
+using Attribute = Pelretec.ModelDomain.Attribute;
+using Pelretec.Catalogue.CatalogueDomain.CPAT;
+using Pelretec.GeometricParser;
+
+namespace Pelretec.Catalogue.CatalogueDomain.GM
+{
+    /// <summary>
+    /// 角式矩形环状体类（Anglar rectanglar torus）
+    /// </summary>
+    public class PelretecAnglarRectanglarTorus : PelretecPrimitive
+    {
+        #region 变量
+        /// <summary>
+        /// The start and end sections each have their own width and length, so the section size can
+        /// change along the sweep.
+        /// </summary>
+        protected string m_strStartWidth;
+        protected string m_strStartLength;
+        protected string m_strEndWidth;
+        protected string m_strEndLength;
+        protected string m_strPtStartX;
+        protected string m_strPtStartY;
+        protected string m_strPtStartZ;
+        protected string m_strPtEndX;
+        protected string m_strPtEndY;
+        protected string m_strPtEndZ;
+        /// <summary>
+        /// Number, Normal and Angle are all held as text with no parsing or validation here.
+        /// </summary>
+        protected string m_strNumber;
+        protected string m_strNormal;
+        protected string m_Angle;
+        #endregion
+
+        #region 属性
+        public virtual string Normal
+        {
+            get { return m_strNormal; }
+            set { m_strNormal = value; }
+        }
+        public virtual string Angle
+        {
+            get { return m_Angle; }
+            set { m_Angle = value; }
+        }
+        public virtual string StartWidth
+        {
+            get { return m_strStartWidth; }
+            set { m_strStartWidth = value; }
+        }
+        public virtual string StartLength
+        {
+            get { return m_strStartLength; }
+            set { m_strStartLength = value; }
+        }
+        public virtual string EndWidth
+        {
+            get { return m_strEndWidth; }
+            set { m_strEndWidth = value; }
+        }
+        public virtual string EndLength
+        {
+            get { return m_strEndLength; }
+            set { m_strEndLength = value; }
+        }
+        public virtual string PtStartX
+        {
+            get { return m_strPtStartX; }
+            set { m_strPtStartX = value; }
+        }
+        public virtual string PtStartY
+        {
+            get { return m_strPtStartY; }
+            set { m_strPtStartY = value; }
+        }
+        public virtual string PtStartZ
+        {
+            get { return m_strPtStartZ; }
+            set { m_strPtStartZ = value; }
+        }
+        public virtual string PtEndX
+        {
+            get { return m_strPtEndX; }
+            set { m_strPtEndX = value; }
+        }
+        public virtual string PtEndY
+        {
+            get { return m_strPtEndY; }
+            set { m_strPtEndY = value; }
+        }
+        public virtual string PtEndZ
+        {
+            get { return m_strPtEndZ; }
+            set { m_strPtEndZ = value; }
+        }
+        public virtual string Number
+        {
+            get { return m_strNumber; }
+            set { m_strNumber = value; }
+        }
+        /// <summary>
+        /// The type code is fixed and the setter discards any value.
+        /// </summary>
+        public override string Type
+        {
+            get
+            {
+                return "PARTO";
+            }
+            set
+            {
+            }
+        }
+
+        #endregion 
+
+        #region 构造函数
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public PelretecAnglarRectanglarTorus()
+        {
+        }
+        #endregion 
+    }
+}

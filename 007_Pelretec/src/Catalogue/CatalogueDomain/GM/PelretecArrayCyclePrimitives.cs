@@ -1,0 +1,36 @@
+using System;
+using System.Windows;
+using Pelretec.FrameWork;
+using Pelretec.ModelDomain;
+using Pelretec.Web.HashTable;
+using Operation = Pelretec.ModelDomain.Operation;
+using Attribute = Pelretec.ModelDomain.Attribute;
+using Pelretec.Catalogue.CatalogueDomain.CPAT;
+using Pelretec.GeometricParser;
+
+namespace Pelretec.Catalogue.CatalogueDomain.GM
+{
+    /// <summary>
+    /// 矩阵式循环的基本体（Array Cycle Primitives）
+    /// </summary>
+    public class PelretecArrayCyclePrimitives : PelretecPrimitive
+    {
+        #region 属性
+        /// <summary>
+        /// This class adds no fields; only the type code sets it apart from PelretecPrimitive.
+        /// </summary>
+        public override string Type
+        {
+            get
+            {
+                return "PACP";
+            }
+            set
+            {
+            }
+        }
+        #endregion 
+
+
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Windows;
+using Pelretec.FrameWork;
+using Pelretec.ModelDomain;
+using Pelretec.Web.HashTable;
+using Operation = Pelretec.ModelDomain.Operation;
+using Attribute = Pelretec.ModelDomain.Attribute;
+using Pelretec.Catalogue.CatalogueDomain.CPAT;
+using Pelretec.GeometricParser;
+
+namespace Pelretec.Catalogue.CatalogueDomain.GM
+{
+    /// <summary>
+    /// 圆锥类（Cone）
+    /// </summary>
+    public class PelretecCone : PelretecPrimitive
+    {
+        #region 变量
+        /// <summary>
+        /// One end point is stored; together with the base point from PelretecPrimitive it gives the
+        /// two ends of the axis.
+        /// </summary>
+        protected string m_strPtEndX;
+        protected string m_strPtEndY;
+        protected string m_strPtEndZ;
+        /// <summary>
+        /// Top and bottom diameters are independent strings; nothing here ties either of them to
+        /// the end point.
+        /// </summary>
+        protected string m_strTopDiam;
+        protected string m_strBottomDiam;
+        #endregion
+
+
+        #region 属性
+        public virtual string PtEndX
+        {
+            get { return m_strPtEndX; }
+            set { m_strPtEndX = value; }
+        }
+        public virtual string PtEndY
+        {
+            get { return m_strPtEndY; }
+            set { m_strPtEndY = value; }
+        }
+        public virtual string PtEndZ
+        {
+            get { return m_strPtEndZ; }
+            set { m_strPtEndZ = value; }
+        }
+        public virtual string TopDiam
+        {
+            get { return m_strTopDiam; }
+            set { m_strTopDiam = value; }
+        }
+        public virtual string BottomDiam
+        {
+            get { return m_strBottomDiam; }
+            set { m_strBottomDiam = value; }
+        }
+        /// <summary>
+        /// The type code is fixed and the setter discards any value.
+        /// </summary>
+        public override string Type
+        {
+            get
+            {
+                return "PCON";
+            }
+            set
+            {
+            }
+        }
+        #endregion 
+
+
+        #region 构造函数
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public PelretecCone()
+        {
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+
+namespace Pelretec.Forms
+{
+	/// <summary>
+	/// Status codes for form read and save; eOK is 0 and each failure has its own fixed number.
+	/// </summary>
+	public enum RETURNVALUE
+	{
+		eOK=0,
+		eHASNOFILE=1,
+		eDONOTREWRITEFILE=2,
+		eSAVEFALSE=3,
+		eHASNOFILENAME=4,
+		eREADFALSE=5,
+		eDONOTFINDOWNERFORM=6,
+		/// <summary>
+		/// Returned when a delegate such as BeforeSaveDelegate returns false.
+		/// </summary>
+		eDELEGATEFALSE=7,
+	}
+	
+	public enum WorkMode
+    {
+        Query = 0,
+        Create,
+        Edit
+    }
+    public enum TextType
+    {
+        eText,
+        eInt,
+        eShort,
+        eDouble,
+        eDirection,
+        eObjectId,
+        eDesignParm
+    }
+    /// <summary>
+    /// Flags can be combined, such as Modified | ChildrenChanged, which is 10.
+    /// </summary>
+    [Flags]
+    public enum ElementChangeStatus
+    {
+        /// <summary>
+        /// Zero means no flag is set; test other values with HasFlag or a bitwise AND.
+        /// </summary>
+        NoChange = 0,
+        /// <summary>
+        /// Element is new.
+        /// </summary>
+        Created = 1,
+        /// <summary>
+        /// Element has been modified
+        /// </summary>
+        Modified = 2,
+        /// <summary>
+        /// Element has been deleted
+        /// </summary>
+        Deleted = 4,
+        /// <summary>
+        /// Element that is a container has had a child added, removed, or modified.
+        /// </summary>
+        ChildrenChanged = 8
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using Pelretec.FrameWork;
+using Pelretec.Graphics.CADExtensions.DatabaseServices;
+using Pelretec.Graphics.GeometricModel;
+using Pelretec.Graphics.Interface;
+
+namespace Pelretec.Design.Primitives
+{
+    /// <summary>
+    /// 设备EQUIP EQUIPMENT POINT 点接口
+    /// </summary>
+    public class EquipPoint :DesignVertex
+    {
+        /// <summary>
+        /// 设备EQUIP EQUIPMENT POINT 类型值
+        /// </summary>
+        public override String Type
+        {
+            // Fixed type key for an equipment point; the setter ignores any value.
+            get { return "POIN"; }
+            set { }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using Pelretec.FrameWork;
+
+namespace Pelretec.Design.StructDomain
+{
+    /// <summary>
+    /// Bit flags meant to be combined with OR. Each member is a distinct power of two, and 0x0001
+    /// is not used.
+    /// </summary>
+    public enum GridLineFlag
+    {
+        eKey = 0x0002,
+        eLayer = 0x0004,
+        eCircle = 0x0008,
+        eElevation = 0x10,
+
+        ePlanInterval = 0x20,
+        eEleInterval = 0x40,
+        eLayerInterval = 0x80,
+        eDoubleKey = 0x0100,
+        eXLabelUp = 0x200,
+        eXLabelDown = 0x400,
+        eYLabelLeft = 0x800,
+        eYLabelRight = 0x1000,
+        eLeftDownLabel = 0x2000,
+        eLeftUpLabel = 0x4000,
+        eRightDownLabel = 0x8000,
+        eRightUpLabel = 0x10000,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Pelretec.Extension
+{
+    /// <summary>
+    /// Extension contract pairing Initialize for setup with Terminate for teardown.
+    /// </summary>
+    public interface IExtensionApplication
+    {
+        void Initialize();
+        void Terminate();
+    }
+}

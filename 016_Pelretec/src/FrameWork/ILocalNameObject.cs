@@ -1,0 +1,14 @@
+namespace Pelretec.FrameWork
+{
+    /// <summary>
+    /// Objects exposing Lname as a string that callers can read and set.
+    /// </summary>
+    public interface ILocalNameObject
+    {
+        string Lname
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using Pelretec.FrameWork;
+
+namespace Pelretec.Msg
+{
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public class RegisterMessage : Attribute
+    {
+        protected string m_strModule;
+        protected string m_strName;
+        /// <summary>
+        /// The ID is "module-name"; the plain-string form lowercases its command and leaves the
+        /// module empty, so it gives "-name".
+        /// </summary>
+        public RegisterMessage(PelretecEnum eGroup, PelretecEnum eMessageName)
+        {
+            m_strModule = PelretecEnumConverter.ToString(eGroup);
+            m_strName = PelretecEnumConverter.ToString(eMessageName);
+        }
+        public RegisterMessage(string strCommand)
+        {
+            m_strModule = "";
+            m_strName = strCommand.ToLower();
+        }
+
+        public RegisterMessage(PelretecEnum eCommand)
+        {
+            m_strModule = "";
+            m_strName = PelretecEnumConverter.ToString(eCommand);
+        }
+
+        public String ID
+        {
+            get
+            {
+                return String.Format("{0}-{1}", m_strModule, m_strName);
+            }
+        }
+
+        #region Object 重载比较运算符、判断相等运算符
+        /// <summary>
+        /// Compares by ID only; either operand being null throws, including in Equals when obj is
+        /// null or another type.
+        /// </summary>
+        public static bool operator==(RegisterMessage obj1, RegisterMessage obj2)
+        {
+            return (obj1.ID == obj2.ID);
+        }
+
+        public static bool operator!=(RegisterMessage obj1, RegisterMessage obj2)
+        {
+            return (obj1.ID != obj2.ID);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return ((RegisterMessage)obj == this);
+        }
+
+        public override int GetHashCode()
+        {
+            return m_strModule.GetHashCode() + m_strName.GetHashCode();
+        }
+
+#endregion
+    }
+}

@@ -1,0 +1,17 @@
+using Pelretec.Graphics.GeometricModel;
+
+using Pelretec.Draft.DraftCommon;
+
+namespace Pelretec.Draft.Layout
+{
+    /// <summary>
+    /// Adds no behaviour beyond Panel.
+    /// </summary>
+    public class DockPanel : Panel
+    {
+        public DockPanel()
+            : base()
+        {
+        }
+    }
+}

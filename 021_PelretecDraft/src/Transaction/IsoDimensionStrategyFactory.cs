@@ -1,0 +1,292 @@
+using Pelretec.FrameWork;
+using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.Arguments;
+using Pelretec.Draft.Specification;
+using Pelretec.Design;
+using Pelretec.Draft.Arguments;
+using Pelretec.Draft.Isometric;
+using Pelretec.Draft.Transaction.Utility;
+
+namespace Pelretec.Draft.Transaction
+{
+        /// <summary>
+        /// Factory for the three dimension layers (inner, middle, outer) plus skew; each method
+        /// reads one dimension spec and returns null when that layer draws nothing.
+        /// </summary>
+        internal static class IsoDimensionStrategyFactory
+        {
+        /// <summary>
+        /// Only string and overall dimensions get an inner strategy; base-and-gasket and any other
+        /// combined type yield null, so callers must handle a null result.
+        /// </summary>
+        public static IIsoDimensionStrategy CreateInner(IsoDimensionLayerSpec dimspec)
+        {
+            // Masking keeps only the combined-type bits, so gasket, tube-allowance or valve flags
+            // set in DimType do not change which case matches.
+            DimensionType dimType = dimspec.DimType & DimensionType.CombinedTypeMask;
+            switch (dimType)
+            {
+                case DimensionType.StringDimension:
+                    return new StringSupportDimensionStrategy();
+
+                case DimensionType.OverallDimension:
+                    return new OverallSupportDimensionStrategy();                    
+                    
+                case DimensionType.BaseAndGasketDimension:
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// Builds a composite where the strategy added last runs first, because AddHead inserts at
+        /// index 0.
+        /// </summary>
+        public static IIsoDimensionStrategy CreateMiddle(IsoDimensionLayerSpec dimspec)
+        {
+            CompositeDimensionStrategy container = new CompositeDimensionStrategy();
+
+            // The pre-handle strategy always runs after the main chain, whether or not a main
+            // strategy claimed the component.
+            container.AddHeadForPre(new PreHandleDimensionStrategy());
+
+           
+            DimensionType dimType = dimspec.DimType & DimensionType.CombinedTypeMask;
+            IIsoDimensionStrategy strategy;
+            switch (dimType)
+            {
+                // Overall dimension returns early, so none of the per-component strategies below
+                // are added for it; separate-gasket is added last and therefore tried before the
+                // base string strategy.
+                case DimensionType.OverallDimension:
+                    container.AddHead(new BaseStringDimensionStrategy(dimspec));
+                    container.AddHead(new SeperateGasketDimensionStrategy());
+                    return container;
+                case DimensionType.StringDimension:
+                case DimensionType.BaseAndGasketDimension:
+                    // The base string strategy returns true for every component, so it must stay
+                    // first in insertion order (last in the chain) or it would stop every strategy
+                    // after it.
+                    container.AddHead(new BaseStringDimensionStrategy(dimspec));
+                    break;
+                default:
+                    return null;
+            }
+
+            #region Middle dimension
+            // Insertion order below is the reverse of run order: the valve strategy added last is
+            // tried first, and branch end is tried just before the base string strategy.
+            strategy = null;
+
+            if ((strategy = CreateBranchEndStrategy(dimspec)) != null)
+            {
+                container.AddHead(strategy);
+            }
+
+            if ((strategy = CreateOtherComponentStrategy(dimspec)) != null)
+            {
+                container.AddHead(strategy);
+            }
+
+
+            if ((strategy = CreateHandleGasketStrategy(dimspec)) != null)
+            {
+                container.AddHead(strategy);
+            }
+
+            if ((strategy = CreateCombineTubeWithBendStrategy(dimspec)) != null)
+            {
+                container.AddHead(strategy);
+            }
+
+            if ((strategy = CreateCombineTubeWithFlangeStrategy(dimspec)) != null)
+            {
+                container.AddHead(strategy);
+            }
+
+            if ((strategy = CreateTubeAllowanceStrategy(dimspec)) != null)
+            {
+                container.AddHead(strategy);
+            }
+
+            if ((strategy = CreateTeeToCenterDimensionStrategy(dimspec)) != null)
+            {
+                container.AddHead(strategy);
+            }
+
+            if ((strategy = CreateValveAndInstrumentStrategy(dimspec)) != null)
+            {
+                container.AddHead(strategy);
+            }
+
+            #endregion
+
+            return container;
+        }
+
+        private static IIsoDimensionStrategy CreateBranchEndStrategy(IsoDimensionLayerSpec dimspec)
+        {
+            return new BranchEndDimensionStrategy(dimspec);
+        }
+
+        /// <summary>
+        /// Only NotDim gives a strategy; every other setting falls back to the base string
+        /// strategy.
+        /// </summary>
+        private static IIsoDimensionStrategy CreateOtherComponentStrategy(IsoDimensionLayerSpec dimspec)
+        {
+            OtherComponentDimensionType type = dimspec.OtherComponentDimensionType;
+
+            switch (type)
+            {
+                case OtherComponentDimensionType.NotDim:
+                    return new OtherComponentNotDimensionStrategy();
+                default:
+                    return null;
+            }
+        }
+
+        private static IIsoDimensionStrategy CreateHandleGasketStrategy(IsoDimensionLayerSpec dimspec)
+        {
+            // Only one gasket mode is honoured; if the masked bits match none of the three values,
+            // null is returned and no gasket strategy is added.
+            DimensionType dimType = dimspec.DimType & DimensionType.HandleGasketDimensionMask;
+            switch (dimType)
+            {
+                case DimensionType.IncludeGasket:
+                    return new IncludeGasketDimensionStrategy();
+                case DimensionType.ExcludeGasket:
+                    return new ExcludeGasketDimensionStrategy();
+                case DimensionType.SeperateGasket:
+                    return new SeperateGasketDimensionStrategy();
+            }
+            return null;
+
+        }
+
+        private static IIsoDimensionStrategy CreateCombineTubeWithBendStrategy(IsoDimensionLayerSpec dimspec)
+        {
+            ElbowDimensionType type = dimspec.ElbowDimensionType;
+
+            switch (type)
+            {
+                case ElbowDimensionType.Overall:
+                    return new CombineTubeWithBendDimensionStrategy();
+                case ElbowDimensionType.NotDim:
+                    return new BendNotDimensionStrategy();
+                default:
+                    return null;
+            }
+        }
+
+        private static IIsoDimensionStrategy CreateCombineTubeWithFlangeStrategy(IsoDimensionLayerSpec dimspec)
+        {
+            FlangeDimensionType type = dimspec.FlangeDimensionType;
+
+            switch (type)
+            {
+                case FlangeDimensionType.Overall:
+                    return new CombineTubeWithFlangeDimensionStrategy();
+                case FlangeDimensionType.NotDim:
+                    return new FlangeNotDimensionStrategy();
+                default:
+                    return null;
+            }
+        }
+
+        private static IIsoDimensionStrategy CreateTeeToCenterDimensionStrategy(IsoDimensionLayerSpec dimspec)
+        {
+            if (dimspec.TeeDimensionType == TeeDimensionType.Gene2Center)
+            {
+                return new TeeToCenterDimensionStrategy();
+            }
+            if (dimspec.TeeDimensionType == TeeDimensionType.NotDim)
+            {
+                return new TeeNotDimensionStrategy();
+            }
+            return null;
+        }
+
+        private static IIsoDimensionStrategy CreateTubeAllowanceStrategy(IsoDimensionLayerSpec dimspec)
+        {
+            // Masking with TubeAllowance itself tests a single flag: the result equals
+            // TubeAllowance only when that bit is set.
+            DimensionType dimType = dimspec.DimType & DimensionType.TubeAllowance;
+            switch (dimType)
+            {
+                case DimensionType.TubeAllowance:
+                    return new TubeAllowanceDimensionStrategy();
+                default:
+                    return null;
+            }
+        }
+
+        private static IIsoDimensionStrategy CreateValveAndInstrumentStrategy(IsoDimensionLayerSpec dimspec)
+        {
+            // Overall and centerline both return null here; the centerline strategy is added in
+            // the outer layer instead, through CreateToValueAndInstrumentCenterlineStrategy.
+            DimensionType dimType = dimspec.DimType & DimensionType.ValveAndInstrumentMask;
+
+            switch (dimType)
+            {
+                case DimensionType.ValveAndInstrumentNoDim:
+                    return new ValveAndInstrumentNoDimensionStrategy();
+                case DimensionType.ValveAndInstrumentOverall:
+                    return null;
+                case DimensionType.ValveAndInstrumentCenterline:
+                default:
+                    return null;
+            }
+        }
+
+        private static IIsoDimensionStrategy CreateToValueAndInstrumentCenterlineStrategy(IsoDimensionLayerSpec dimspec)
+        {
+            return new ValveAndInstrumentCenterlineDimensionStrategy(dimspec.DimToCenterLineByBore, dimspec.EndType);
+        } 
+       
+
+        /// <summary>
+        /// Returns null when overall dimensioning is off, even if the Have2Center flag is set, so
+        /// the centerline strategy is then never created.
+        /// </summary>
+        public static IIsoDimensionStrategy CreateOuter(IsoDimensionLayerSpec dimspec)
+        {
+            CompositeDimensionStrategy container = new CompositeDimensionStrategy();
+
+            #region Outer dimension
+            
+            DimensionType dimType = dimspec.DimType & DimensionType.OverallTypeMask;
+            switch (dimType)
+            {
+                case DimensionType.OverallStopAtBranch:
+                    container.AddHead(new OverallStopAtBranch());
+                    break;
+                case DimensionType.OverallAcrossBranch:                   
+                    container.AddHead(new OverallAcrossBranch());
+                    break;
+                case DimensionType.OverallNoDim:
+                default:
+                    return null;
+            }
+
+            // Added after the overall strategy, so it is tried first.
+            if ((dimspec.DimType & DimensionType.Have2Center) != 0)
+            {
+                container.AddHead(CreateToValueAndInstrumentCenterlineStrategy(dimspec));
+            }
+
+            #endregion
+
+            return container;
+        }
+
+
+        public static IIsoDimensionStrategy CreateSkew(SkewDimensionSpec dimspec)
+        {
+            // Converts the fall limit into the standard fall-indicator form before the skew
+            // strategy compares against it.
+            double fallLimit = FallIndicatorConvert.ConvertToStandard(dimspec.FallLimit, dimspec.FallIndicator);
+            return new SkewDimensionStrategy(fallLimit);
+        }
+    }
+}

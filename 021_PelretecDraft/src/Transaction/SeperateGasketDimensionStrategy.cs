@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.Graphics.GeometricModel;
+using Pelretec.Design.Pipe;
+using Pelretec.FrameWork;
+using Pelretec.Design;
+using Pelretec.Draft.Isometric;
+namespace Pelretec.Draft.Transaction
+{
+    /// <summary>
+    /// Dimension rule that adds a gasket as one point within the running chain, without breaking
+    /// it.
+    /// </summary>
+    internal class SeperateGasketDimensionStrategy : IIsoDimensionStrategy
+    {
+        #region IIsoDimensionStrategy 成员
+
+        /**
+		 * 对于GASK元件，下标0，元件原点；下标1，元件起点位置；
+		 * 对于法兰来说GASK的原点实际上是起点位置，而起点位置是End Point位置
+		*/
+
+        public virtual bool Perform(Pelretec.Design.DesignComponent comp,
+            DimensionPointContainer container, IList<GmPPoint> realPoints, IList<GePoint3d> dimPoints)
+        {
+            string type = comp.Type.ToUpper();
+            switch (type)
+            {
+                case "GASK":
+                    {
+                        // The design model uses the stored dimension point, not dimPoints, as the
+                        // drawn location; the isometric overload below uses dimPoints[1].
+                        container.AddContinue(container.StoreForDim, realPoints[1].Axis.Location);
+                        return true;
+                    }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// dimPoints[1] is used here, unlike the design overload.
+        /// </summary>
+        public virtual bool Perform(IsoPipeComponent comp,
+            DimensionPointContainer container, IList<GmPPoint> realPoints, IList<GePoint3d> dimPoints)
+        {
+            string type = comp.Type.ToUpper();
+            switch (type)
+            {
+                case "GASK":
+                    {
+                        container.AddContinue(dimPoints[1], realPoints[1].Axis.Location);
+                        return true;
+                    }
+            }
+            return false;
+        }
+        #endregion
+    }
+}

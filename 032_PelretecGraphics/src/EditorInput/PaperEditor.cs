@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Colors;
+
+using Pelretec.FrameWork;
+using Pelretec.FrameWork.GraphicsUI;
+
+using Pelretec.DataAccess.CodeReference;
+using Pelretec.DataAccess;
+
+using Pelretec.PropertyInterface;
+
+using Pelretec.Graphics.CADExtensions.DatabaseServices.GraphicsSettings;
+using Pelretec.Graphics.GeometricModel;
+
+namespace Pelretec.Graphics.EditorInput
+{
+    /// <summary>
+    /// Editor for paper space; its initialization only sets up system variables.
+    /// </summary>
+    internal class PaperEditor : CadEditor
+    {
+        public PaperEditor(Autodesk.AutoCAD.EditorInput.Editor editor)
+            : base(editor)
+        {
+        }
+
+        protected override void Init()
+        {
+            InitSystemVariable();
+        }
+    }
+}

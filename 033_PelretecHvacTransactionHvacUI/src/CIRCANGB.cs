@@ -1,0 +1,40 @@
+using Pelretec.FrameWork;
+using Pelretec;
+using Pelretec.Design;
+using System.Windows.Forms;
+using Pelretec.Controls;
+using CataLogue;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+    /// <summary>
+    /// 圆形斜接件的UI界面处理类
+    /// </summary>
+    public class CIRCANGB : HvacComponentsBaseDialog
+    {
+        #region 构造函数
+        /// <summary>
+        /// The override is empty, so this part gets no design parameters beyond those set by the
+        /// base dialog.
+        /// </summary>
+        public CIRCANGB(OPNEMODEL openModel)
+            : base(openModel)
+        {
+        }
+        #endregion
+
+
+        #region 抽象方法的实现
+
+
+        /// <summary>
+        /// 设置CIRCANGB件的特有设计参数
+        /// </summary>
+        protected override void SetParticularDesignParm()
+        {
+           
+        }
+
+        #endregion
+    }
+}

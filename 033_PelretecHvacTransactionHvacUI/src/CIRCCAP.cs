@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+using PDMSTransDataCOM;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.GeometricModel.GeometricModelDomain;
+using Pelretec.Design;
+using Pelretec.Catalogue;
+using Pelretec.DataBase;
+using Pelretec.GeometricProcessor;
+using Pelretec.Process;
+using Pelretec.FrameWork;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+	/// <summary>
+	/// Cap dialog: the leave end copies the arrive diameter, joint and value, as a cap has one real
+	/// end.
+	/// </summary>
+	public class CIRCCAP:HvacComponentsBaseDialog
+	{
+		public CIRCCAP(OPNEMODEL openModel):
+			base(openModel)
+		{
+			
+		}
+		protected override void SetParticularDesignParm()
+		{
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("WKSF","TURE");
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",((DesignComponentWithCata)workedComponent).GetDesparamByDkey("AARR"));
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ",((DesignComponentWithCata)workedComponent).GetDesparamByDkey("ARRJ"));
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LVAL",((DesignComponentWithCata)workedComponent).GetDesparamByDkey("AVAL"));
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using Pelretec.FrameWork;
+using Pelretec;
+using Pelretec.Design;
+using System.Windows.Forms;
+using Pelretec.Controls;
+using CataLogue;
+using Pelretec.Design.Pipe;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+    /// <summary>
+    /// 圆形渐变管件的UI界面处理类
+    /// </summary>
+    public class CIRCCONI : HvacComponentsBaseDialog
+    {
+        #region 构造函数
+        /// <summary>
+        /// The override is empty, so this part gets no design parameters beyond those set by the
+        /// base dialog.
+        /// </summary>
+        public CIRCCONI(OPNEMODEL openModel)
+            : base(openModel)
+        {
+        }
+        #endregion
+
+        #region 抽象方法的实现
+
+        /// <summary>
+        /// CIRCCONI件的特有设计参数
+        /// </summary>
+        protected override void SetParticularDesignParm()
+        {
+           
+        }
+        #endregion
+    }
+}

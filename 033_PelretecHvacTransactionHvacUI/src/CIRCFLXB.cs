@@ -1,0 +1,81 @@
+using System.Windows.Forms;
+using PDMSTransDataCOM;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.GeometricModel.GeometricModelDomain;
+using Pelretec.Design;
+using Pelretec.Catalogue;
+using Pelretec.DataBase;
+using Pelretec.GeometricProcessor;
+using Pelretec.Process;
+using Pelretec.FrameWork;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+	/// <summary>
+	/// Flexible bend dialog: both ends female, leave diameter equal to arrive, angle taken from the
+	/// form.
+	/// </summary>
+	public class CIRCFLXB:HvacComponentsBaseDialog
+	{
+		public CIRCFLXB(OPNEMODEL openModel):
+			base(openModel)
+		{
+			
+		}
+		protected override void SetParticularDesignParm()
+		{						
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",double.Parse(FindControlByName("AARR").Text));
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("STAT","BOP");
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ARRJ","FEMA");
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ","FEMA");
+			workedComponent.Angle=double.Parse(FindControlByName("ANGL").Text);
+		}
+		/// <summary>
+		/// Gauge follows the active spec's item for the arrive connection and sizes; with no match,
+		/// GAUG is left unchanged.
+		/// </summary>
+		protected override void SetMaterialAndGauge()
+		{
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("MATL","ALUM");
+			HvacSpec spec=HvacSpecManagger.Instance.ActiveHvacSpec;
+			double aarr=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("AARR");
+			double barr=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("BARR");
+			double alea=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("ALEA");
+			double blea=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("BLEA");
+
+			HvacSpecItem item=spec.GetHvacSpecItem(workedComponent.GetArrivePoint().ConnectionType,aarr,barr,alea,blea);
+			if(item!=null)
+			{
+				((DesignComponentWithCata)workedComponent).SetDesparamByDkey("GAUG",item.Gauge);
+			}
+		}
+		protected override bool MoreCheck()
+		{
+			double AARJ=double.Parse(FindControlByName("AEXT").Text);
+			double LEJ=double.Parse(FindControlByName("LEXT").Text);
+			// Extensions under 50 only warn; the user may continue.
+			if(AARJ<50)
+			{
+				if(MessageBox.Show("Arrive Extension的值小于50，是否继续？","提示",MessageBoxButtons.YesNo,MessageBoxIcon.Question)!=DialogResult.Yes)
+					return false;
+			}
+			if(LEJ<50)
+			{
+				if(MessageBox.Show("Leave Extension的值小于50，是否继续？","提示",MessageBoxButtons.YesNo,MessageBoxIcon.Question)!=DialogResult.Yes)
+					return false;
+			}
+			Control cr=FindControlByName("RADI");
+			double value=double.Parse(cr.Text);
+			// A radius below 2 is read as a multiple of AARR: 1.5 with AARR 300 becomes 450.
+			if(value<2)
+				cr.Text=(value*double.Parse(FindControlByName("AARR").Text)).ToString();
+			return true;
+		}
+		protected override void InitForCreate()
+		{
+			base.InitForCreate();
+			// Default radius is half the arrive diameter, entered as an absolute value.
+			FindControlByName("RADI").Text=(0.5*double.Parse(FindControlByName("AARR").Text)).ToString();
+		}
+	}
+}

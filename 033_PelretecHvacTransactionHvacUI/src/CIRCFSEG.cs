@@ -1,0 +1,26 @@
+namespace Pelretec.HvacTransaction.HvacUI
+{
+	using System.Windows.Forms;
+	using Pelretec.FrameWork;
+
+
+	public class CIRCFSEG : CIRCRBEN
+	{
+		#region 构造函数
+		public CIRCFSEG(OPNEMODEL openModel):base(openModel)
+		{
+		}
+		#endregion
+
+
+
+		/// <summary>
+		/// Runs the parent defaults, then sets the segment count to 4.
+		/// </summary>
+		protected override void InitForCreate()
+		{
+			base.InitForCreate ();
+			workedComponent.SetDesparamByDkey ("SEGS", 4);
+		}
+	}
+}

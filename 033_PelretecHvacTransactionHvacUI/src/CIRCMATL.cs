@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+using PDMSTransDataCOM;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.GeometricModel.GeometricModelDomain;
+using Pelretec.Design;
+using Pelretec.Catalogue;
+using Pelretec.DataBase;
+using Pelretec.GeometricProcessor;
+using Pelretec.Process;
+using Pelretec.FrameWork;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+	/// <summary>
+	/// Dialog for the part in this file; the leave diameter copies the arrive diameter and the
+	/// material is set to the fixed key "MATL".
+	/// </summary>
+	public class CIRCMATL:HvacComponentsBaseDialog
+	{
+		public CIRCMATL(OPNEMODEL openModel):
+			base(openModel)
+		{
+			
+		}
+		protected override void SetParticularDesignParm()
+		{
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("STAT","BOP");			
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",double.Parse(FindControlByName("AARR").Text));
+		}
+		protected override void SetMaterialAndGauge()
+		{
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("MATL","MATL");		
+		}
+	}
+}

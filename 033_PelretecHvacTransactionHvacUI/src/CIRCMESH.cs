@@ -1,0 +1,39 @@
+using System.Windows.Forms;
+using PDMSTransDataCOM;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.GeometricModel.GeometricModelDomain;
+using Pelretec.Design;
+using Pelretec.Catalogue;
+using Pelretec.DataBase;
+using Pelretec.GeometricProcessor;
+using Pelretec.Process;
+using Pelretec.FrameWork;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+	/// <summary>
+	/// Mesh dialog: the leave end mirrors the arrive end as taken from the dialog controls.
+	/// </summary>
+	public class CIRCMESH:HvacComponentsBaseDialog
+	{
+		public CIRCMESH(OPNEMODEL openModel):
+			base(openModel)
+		{
+			
+		}
+		protected override void SetParticularDesignParm()
+		{
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("WKSF","TURE");
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",double.Parse(FindControlByName("AARR").Text));
+			EndJointTextBox joint=FindControlByName("ARRJ") as EndJointTextBox;
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ",joint.Joint);
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LVAL",joint.SizeV);
+		}
+		protected override void SetMaterialAndGauge()
+		{
+			// Only the material is set from the active spec; no gauge is written.
+			HvacSpec spec=HvacSpecManagger.Instance.ActiveHvacSpec;
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("MATL",spec.SheetMaterial);
+		}
+	}
+}

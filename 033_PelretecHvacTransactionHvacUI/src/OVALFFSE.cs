@@ -1,0 +1,40 @@
+using Pelretec;
+using Pelretec.Design;
+using System.Windows.Forms;
+using Pelretec.Controls;
+using Pelretec.FrameWork;
+using CataLogue;
+using Pelretec.Design.Pipe;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+    /// <summary>
+    /// Same as OVALFTSE except the component gets SEGS 4.
+    /// </summary>
+    public class OVALFFSE : OVALFTSE
+    {
+        #region 构造函数
+        public OVALFFSE(OPNEMODEL openModel)
+            : base(openModel)
+        {
+        }
+        #endregion
+
+        #region 抽象方法的实现
+
+
+        /// <summary>
+        /// 设置OVALFFSE件的特有设计参数
+        /// </summary>
+        protected override void SetParticularDesignParm()
+        {
+            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
+            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
+
+            // Angle and sizes are set as in OVALFTSE; only the SEGS value differs.
+            workedComponent.Angle = double.Parse(FindControlByName("ANGL").Text);
+            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("SEGS", 4);
+        }
+        #endregion
+    }
+}

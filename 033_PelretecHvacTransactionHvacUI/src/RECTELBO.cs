@@ -1,0 +1,38 @@
+using System.Windows.Forms;
+
+using Pelretec.Design;
+using Pelretec.Design.Pipe;
+using Pelretec.Geometry;
+using Pelretec.FrameWork;
+using Pelretec.CommonTransaction;
+using Pelretec.GIS;
+using Pelretec.HvacTransaction.HvacSpecification;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+	public class RECTELBO : HvacComponentsBaseDialog
+	{
+		#region construction and distruction
+		public RECTELBO(OPNEMODEL openModel):base(openModel)
+		{
+
+		}
+
+		#endregion
+		#region override methods
+		protected override void SetParticularDesignParm()
+		{
+			workedComponent.SetDesparamByDkey("BLEA",workedComponent.GetDesparamByDkey("BARR"));
+			// The angle comes from the text box, not from a design parameter.
+			workedComponent.Angle = double.Parse((FindControlByName("ANGL") as Control).Text);
+		}
+		protected override void InitForCreate()
+		{
+			base.InitForCreate();
+			(FindControlByName("ALEA") as Control).Text = (FindControlByName("AARR") as Control).Text;
+		}
+		#endregion
+
+		
+	}
+}

@@ -1,0 +1,34 @@
+using Pelretec.Exceptions;
+using Pelretec.Design;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+    /// <summary>
+    /// Dialog for rectangular insulation material. The leave size equals the arrive size.
+    /// </summary>
+    public class RECTMATL : HvacComponentsBaseDialog
+    {
+        public RECTMATL(OPNEMODEL openModel)
+            : base(openModel)
+        {
+        }
+
+        protected override void SetParticularDesignParm()
+        {
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
+        }
+
+        protected override void InitForCreate()
+        {
+            // A new item starts with STAT set to "BOP".
+            base.InitForCreate();
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("STAT", "BOP");
+        }
+
+        protected override void SetMaterialAndGauge()
+        {
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("MATL", "MATL");
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Pelretec.Exceptions;
+using Pelretec.Design;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+    /// <summary>
+    /// Dialog for a rectangular mesh. Sizes pass straight through, and the leave joint mirrors the
+    /// arrive joint.
+    /// </summary>
+    public class RECTMESH : HvacComponentsBaseDialog
+    {
+        public RECTMESH(OPNEMODEL openModel)
+            : base(openModel)
+        {
+        }
+
+        protected override void SetParticularDesignParm()
+        {
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
+            EndJointTextBox joint = (FindControlByName("ARRJ") as EndJointTextBox);
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("LEAJ", joint.Joint);
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("LVAL", joint.SizeV);
+        }
+
+        /// <summary>
+        /// Only the sheet material from the active spec is set here.
+        /// </summary>
+        protected override void SetMaterialAndGauge()
+        {
+            HvacSpec hvacSpec = HvacSpecManagger.Instance.ActiveHvacSpec;
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("MATL", hvacSpec.SheetMaterial);
+        }
+
+        protected override void InitForCreate()
+        {
+            // As for the cap, WKSF is set on creation.
+            base.InitForCreate();
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("WKSF", "TURE");
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Pelretec.FrameWork;
+using Pelretec;
+using Pelretec.Design;
+using System.Windows.Forms;
+using Pelretec.Controls;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+    /// <summary>
+    /// Dialog with no part-specific parameters; all values come from the base dialog.
+    /// </summary>
+    public class RECTRGRR : HvacComponentsBaseDialog
+    {
+        #region 构造函数
+        public RECTRGRR(OPNEMODEL openModel)
+            : base(openModel)
+        {
+        }
+        #endregion
+
+
+        #region 抽象方法的实现
+
+        /// <summary>
+        /// RECTRGRR件的特有设计参数
+        /// </summary>
+        protected override void SetParticularDesignParm()
+        {
+
+        }
+        #endregion
+    }
+}

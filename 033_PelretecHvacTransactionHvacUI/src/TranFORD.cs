@@ -1,0 +1,34 @@
+using Pelretec.FrameWork;
+using Pelretec;
+using Pelretec.Design;
+using System.Windows.Forms;
+using Pelretec.Controls;
+
+namespace Pelretec.HvacTransaction.HvacUI
+{
+    /// <summary>
+    /// Transition dialog with no part-specific parameters; all values come from the base dialog.
+    /// </summary>
+    public class TRANFORD : HvacComponentsBaseDialog
+    {
+        #region 构造函数
+        public TRANFORD(OPNEMODEL openModel)
+            : base(openModel)
+        {
+
+        }
+        #endregion
+
+
+        #region 抽象方法的实现
+
+        /// <summary>
+        /// TRANFORD件的特有设计参数
+        /// </summary>
+        protected override void SetParticularDesignParm()
+        {
+
+        }
+        #endregion
+    }
+}

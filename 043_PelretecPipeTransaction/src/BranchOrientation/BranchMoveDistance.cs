@@ -1,0 +1,369 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.Design.DesignOrientation;
+using Pelretec.Design.Pipe;
+using Pelretec.FrameWork;
+using RalriNo;
+using Pelretec.CommonTransaction;
+using Pelretec.CommandUI;
+
+namespace Pelretec.PipeTransaction.BranchOrientation
+{
+    /// <summary>
+    /// Dialog that moves the branch head or tail a given distance along a direction. Edits are made
+    /// on a clone, and Reset writes back the snapshot taken when the branch was picked.
+    /// </summary>
+    public class BranchMoveDistance : Pelretec.CommandUI.PelretecBaseForm
+    {
+        NodeObject m_curNode = null;
+        /// <summary>
+        /// Taken in Init, so Reset undoes every OK applied since this branch was last picked.
+        /// </summary>
+        NodeObject m_backNode = null;
+        private Button m_btnCE;
+        private Button m_btnReset;
+        private Button m_btnOK;
+        private Button m_btnCancel;
+        private ComboBox m_cmbHTSel;
+        private Label m_lblName;
+        private Pelretec.Forms.PelretecTextBox m_txtDirection;
+        private Pelretec.Forms.PelretecTextBox m_txtDistance;
+        private Label label2;
+        private Label label3;
+        private CheckBox m_ckDefault;
+
+        #region 构造函数
+        public BranchMoveDistance(NodeObject node)
+        {
+            InitializeComponent();
+            // Must be assigned before Init, because setting the combo index and checkbox there can
+            // raise handlers that cast m_curNode to Branch.
+            m_curNode = node;
+            Init();
+        }
+        #endregion
+
+        //初始化函数
+        private void Init()
+        {
+            m_cmbHTSel.SelectedIndex = 0;
+            // Distance goes back to 0 on every Init, including after picking another branch.
+            m_txtDistance.Text = "0";
+            m_ckDefault.Checked = true;
+            
+            //获得当前分支的方向
+            m_lblName.Text = m_curNode.GetPdmsName();
+
+            // Starts from the head port to match index 0. If the checkbox was already checked, its
+            // handler does not run and does not fill this in.
+            GeDirection3d tmp = (m_curNode as Branch).GetBranchHeadPort().Axis.Direction;
+            m_txtDirection.Text = DirectionParse.ParseVectorToString(tmp);
+
+            m_backNode = (m_curNode.Clone() as NodeObject);
+        }
+
+        private void Button_OK_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                // Work on a clone so the model changes only through ModifyNodeBy. Every early
+                // return leaves it as it was.
+                Branch clone_node = (m_curNode.Clone() as Branch);
+                if (clone_node == null)
+                {
+                    return;
+                }
+                int ht = m_cmbHTSel.SelectedIndex;                      //获得分支的Head或者Tail，0：Head， 1：Tail
+                // SelectedIndex is -1 when nothing is selected.
+                if (ht < 0 || ht > 1)
+                {
+                    return;
+                }
+                ITubeComponent cloneItc = null;
+                if (ht == 0)
+                {
+                    cloneItc = clone_node.GetBranchHead();
+                }
+                else
+                {
+                    cloneItc = clone_node.GetBranchTail();
+                }
+
+                // Read even while the box is disabled. In that case it holds the port direction
+                // written by the handlers.
+                GeDirection3d direc = DirectionParse.ParseStringToVector((string)m_txtDirection.GetPelretecText());
+                CurNormalPosition position = new CurNormalPosition(cloneItc.GetPos());
+                CurNormalDirection normaldirection = new CurNormalDirection(direc);
+                // The cast throws if the box does not yield a double, and the catch below shows
+                // the message.
+                double distance = (double)m_txtDistance.GetPelretecText();
+                //移动距离操作
+                MoveDistanceAction moveaction = new MoveDistanceAction(position, position, normaldirection, position, PelretecPosStyle.Only, distance);
+                GePoint3d OutPos = GePoint3d.Origin;
+                //确定新位置
+                if (!moveaction.GetNewPosition(ref OutPos))
+                {
+                    // No position found: nothing is applied and no message is shown.
+                    return;
+                }
+
+                //设置新的坐标
+                cloneItc.SetPos(OutPos);
+
+                if (!CommonTransInterface.ModifyNodeBy(m_curNode, clone_node, true))
+                {
+                    MessageBox.Show("距离移动操作失败！");
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        private void Button_Close_Click(object sender, EventArgs e)
+        {
+            // Only closes the dialog. Changes already applied by OK stay in the model.
+            Close();
+        }
+
+        private void Button_Ce_Click(object sender, EventArgs e)
+        {
+            NodeObject activeNode = Pelretec.FrameWork.Application.Instance().ActiveObject;
+            // Only branches are accepted, so the Branch casts in the handlers have a target.
+            if ((activeNode as Branch) != null)
+            {
+                m_curNode = activeNode;
+                // Init also retakes the backup, so Reset then refers to the newly picked branch.
+                Init();
+            }
+            else
+                MessageBox.Show("不能对该节点进行操作！");
+        }
+
+        private void Button_Reset_Click(object sender, EventArgs e)
+        {
+            if (m_curNode == null || m_backNode == null)
+            {
+                return;
+            }
+            if (!CommonTransInterface.ModifyNodeBy(m_curNode, m_backNode, true))
+            {
+                MessageBox.Show("重置操作失败！");
+            }
+        }
+
+        //下拉菜单改变时
+        private void HTSelect_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // Overwrites the direction even when the checkbox is clear, discarding a typed
+            // direction.
+            if (m_cmbHTSel.SelectedIndex == 0) //如果是Head
+            {
+                GeDirection3d tmp = (m_curNode as Branch).GetBranchHeadPort().Axis.Direction;
+                m_txtDirection.Text = DirectionParse.ParseVectorToString(tmp);
+            }
+            else
+            {
+                GeDirection3d tmp = (m_curNode as Branch).GetBranchTailPort().Axis.Direction;
+                m_txtDirection.Text = DirectionParse.ParseVectorToString(tmp);
+            }
+            // Switching between head and tail also clears the distance back to 0.
+            m_txtDistance.Text = "0";
+        }
+
+        //Checkbox改变时调用
+        private void CheckDefault_CheckedChanged(object sender, EventArgs e)
+        {
+            //如果用标
+            if (m_ckDefault.Checked == true)
+            {
+                if (m_cmbHTSel.SelectedIndex == 0) //如果是Head
+                {
+                    GeDirection3d tmp = (m_curNode as Branch).GetBranchHeadPort().Axis.Direction;
+                    m_txtDirection.Text = DirectionParse.ParseVectorToString(tmp);
+                }
+                else
+                {
+                    GeDirection3d tmp = (m_curNode as Branch).GetBranchTailPort().Axis.Direction;
+                    m_txtDirection.Text = DirectionParse.ParseVectorToString(tmp);
+                }
+                m_txtDirection.Enabled = false;
+
+            }
+            else
+            {
+                m_txtDirection.Enabled = true;
+            }
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        private void InitializeComponent()
+        {
+            this.m_btnCE = new System.Windows.Forms.Button();
+            this.m_btnReset = new System.Windows.Forms.Button();
+            this.m_btnOK = new System.Windows.Forms.Button();
+            this.m_btnCancel = new System.Windows.Forms.Button();
+            this.m_cmbHTSel = new System.Windows.Forms.ComboBox();
+            this.m_lblName = new System.Windows.Forms.Label();
+            this.m_txtDirection = new Pelretec.Forms.PelretecTextBox();
+            this.m_txtDistance = new Pelretec.Forms.PelretecTextBox();
+            this.label2 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.m_ckDefault = new System.Windows.Forms.CheckBox();
+            this.SuspendLayout();
+            // 
+            // m_btnCE
+            // 
+            this.m_btnCE.Location = new System.Drawing.Point(12, 95);
+            this.m_btnCE.Name = "m_btnCE";
+            this.m_btnCE.Size = new System.Drawing.Size(65, 23);
+            this.m_btnCE.TabIndex = 0;
+            this.m_btnCE.Text = "当前节点";
+            this.m_btnCE.UseVisualStyleBackColor = true;
+            this.m_btnCE.Click += new System.EventHandler(this.Button_Ce_Click);
+            // 
+            // m_btnReset
+            // 
+            this.m_btnReset.Location = new System.Drawing.Point(136, 125);
+            this.m_btnReset.Name = "m_btnReset";
+            this.m_btnReset.Size = new System.Drawing.Size(65, 23);
+            this.m_btnReset.TabIndex = 0;
+            this.m_btnReset.Text = "重  置";
+            this.m_btnReset.UseVisualStyleBackColor = true;
+            this.m_btnReset.Click += new System.EventHandler(this.Button_Reset_Click);
+            // 
+            // m_btnOK
+            // 
+            this.m_btnOK.Location = new System.Drawing.Point(12, 125);
+            this.m_btnOK.Name = "m_btnOK";
+            this.m_btnOK.Size = new System.Drawing.Size(65, 23);
+            this.m_btnOK.TabIndex = 0;
+            this.m_btnOK.Text = "确  定";
+            this.m_btnOK.UseVisualStyleBackColor = true;
+            this.m_btnOK.Click += new System.EventHandler(this.Button_OK_Click);
+            // 
+            // m_btnCancel
+            // 
+            this.m_btnCancel.Location = new System.Drawing.Point(253, 125);
+            this.m_btnCancel.Name = "m_btnCancel";
+            this.m_btnCancel.Size = new System.Drawing.Size(65, 23);
+            this.m_btnCancel.TabIndex = 0;
+            this.m_btnCancel.Text = "关  闭";
+            this.m_btnCancel.UseVisualStyleBackColor = true;
+            this.m_btnCancel.Click += new System.EventHandler(this.Button_Close_Click);
+            // 
+            // m_cmbHTSel
+            // 
+            this.m_cmbHTSel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.m_cmbHTSel.FormattingEnabled = true;
+            this.m_cmbHTSel.Items.AddRange(new object[] {
+            "Head",
+            "Tail"});
+            this.m_cmbHTSel.Location = new System.Drawing.Point(14, 11);
+            this.m_cmbHTSel.Name = "m_cmbHTSel";
+            this.m_cmbHTSel.Size = new System.Drawing.Size(82, 20);
+            this.m_cmbHTSel.TabIndex = 1;
+            this.m_cmbHTSel.SelectedIndexChanged += new System.EventHandler(this.HTSelect_SelectedIndexChanged);
+            // 
+            // m_lblName
+            // 
+            this.m_lblName.AutoSize = true;
+            this.m_lblName.Location = new System.Drawing.Point(134, 16);
+            this.m_lblName.Name = "m_lblName";
+            this.m_lblName.Size = new System.Drawing.Size(0, 12);
+            this.m_lblName.TabIndex = 2;
+            // 
+            // m_txtDirection
+            // 
+            this.m_txtDirection.AcceptsReturn = true;
+            this.m_txtDirection.InputType = Pelretec.Forms.TextType.Direction;
+            this.m_txtDirection.Location = new System.Drawing.Point(62, 37);
+            this.m_txtDirection.Name = "m_txtDirection";
+            this.m_txtDirection.Size = new System.Drawing.Size(157, 21);
+            this.m_txtDirection.TabIndex = 3;
+            this.m_txtDirection.Text = "unset";
+            // 
+            // m_txtDistance
+            // 
+            this.m_txtDistance.AcceptsReturn = true;
+            this.m_txtDistance.InputType = Pelretec.Forms.TextType.Double;
+            this.m_txtDistance.Location = new System.Drawing.Point(62, 64);
+            this.m_txtDistance.Name = "m_txtDistance";
+            this.m_txtDistance.Size = new System.Drawing.Size(157, 21);
+            this.m_txtDistance.TabIndex = 3;
+            this.m_txtDistance.Text = "0";
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(15, 40);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(41, 12);
+            this.label2.TabIndex = 2;
+            this.label2.Text = "方向：";
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(15, 69);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(41, 12);
+            this.label3.TabIndex = 2;
+            this.label3.Text = "距离：";
+            // 
+            // m_ckDefault
+            // 
+            this.m_ckDefault.AutoSize = true;
+            this.m_ckDefault.Location = new System.Drawing.Point(232, 39);
+            this.m_ckDefault.Name = "m_ckDefault";
+            this.m_ckDefault.Size = new System.Drawing.Size(96, 16);
+            this.m_ckDefault.TabIndex = 4;
+            this.m_ckDefault.Text = "使用分支方向";
+            this.m_ckDefault.UseVisualStyleBackColor = true;
+            this.m_ckDefault.CheckedChanged += new System.EventHandler(this.CheckDefault_CheckedChanged);
+            // 
+            // BranchMoveDistance
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.ClientSize = new System.Drawing.Size(338, 159);
+            this.Controls.Add(this.m_ckDefault);
+            this.Controls.Add(this.m_txtDistance);
+            this.Controls.Add(this.m_txtDirection);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.m_lblName);
+            this.Controls.Add(this.m_cmbHTSel);
+            this.Controls.Add(this.m_btnCancel);
+            this.Controls.Add(this.m_btnOK);
+            this.Controls.Add(this.m_btnReset);
+            this.Controls.Add(this.m_btnCE);
+            this.MaximizeBox = false;
+            this.Name = "BranchMoveDistance";
+            this.Text = "分支-移动距离";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        #region 变量声明
+        private System.ComponentModel.IContainer components;
+        #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

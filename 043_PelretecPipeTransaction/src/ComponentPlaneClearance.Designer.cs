@@ -1,0 +1,196 @@
+namespace Pelretec.PipeTransaction
+{
+    partial class ComponentPlaneClearance
+    {
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label m_lblName;
+        private System.Windows.Forms.Label label3;
+        private Pelretec.Forms.PelretecTextBox m_txtDistance;
+        private Design.DesignTransaction.FlagCombox m_cmbFlag;
+        private Design.DesignTransaction.RefCombox m_cmbRef;
+        private System.Windows.Forms.Button m_btnCe;
+        private System.Windows.Forms.Button m_btnOK;
+        private System.Windows.Forms.Button m_btnReset;
+        private System.Windows.Forms.Button m_btnClose;
+        private System.Windows.Forms.Label label4;
+        private Pelretec.Forms.PelretecTextBox m_txtPlaneNomal;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.label1 = new System.Windows.Forms.Label();
+            this.m_lblName = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.m_txtDistance = new Forms.PelretecTextBox();
+            this.m_cmbFlag = new Design.DesignTransaction.FlagCombox(this.components);
+            this.m_cmbRef = new Design.DesignTransaction.RefCombox(this.components);
+            this.m_btnCe = new System.Windows.Forms.Button();
+            this.m_btnOK = new System.Windows.Forms.Button();
+            this.m_btnReset = new System.Windows.Forms.Button();
+            this.m_btnClose = new System.Windows.Forms.Button();
+            this.label4 = new System.Windows.Forms.Label();
+            this.m_txtPlaneNomal = new Forms.PelretecTextBox();
+            this.SuspendLayout();
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(10, 14);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(41, 12);
+            this.label1.TabIndex = 0;
+            this.label1.Text = "名字：";
+            // 
+            // m_lblName
+            // 
+            this.m_lblName.AutoSize = true;
+            this.m_lblName.Location = new System.Drawing.Point(63, 12);
+            this.m_lblName.Name = "m_lblName";
+            this.m_lblName.Size = new System.Drawing.Size(0, 12);
+            this.m_lblName.TabIndex = 0;
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(12, 70);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(65, 12);
+            this.label3.TabIndex = 0;
+            this.label3.Text = "轮廓距离：";
+            // 
+            // m_txtDistance
+            // 
+            this.m_txtDistance.AcceptsReturn = true;
+            this.m_txtDistance.InputType = Forms.TextType.Float;
+            this.m_txtDistance.Location = new System.Drawing.Point(74, 64);
+            this.m_txtDistance.Name = "m_txtDistance";
+            this.m_txtDistance.Size = new System.Drawing.Size(144, 21);
+            this.m_txtDistance.TabIndex = 1;
+            this.m_txtDistance.Text = "0";
+            // 
+            // m_cmbFlag
+            // 
+            this.m_cmbFlag.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.m_cmbFlag.FormattingEnabled = true;
+            this.m_cmbFlag.Location = new System.Drawing.Point(14, 94);
+            this.m_cmbFlag.Name = "m_cmbFlag";
+            this.m_cmbFlag.Size = new System.Drawing.Size(122, 20);
+            this.m_cmbFlag.TabIndex = 2;
+            // 
+            // m_cmbRef
+            // 
+            this.m_cmbRef.FormattingEnabled = true;
+            this.m_cmbRef.Items.AddRange(new object[] {
+            "屏幕点",
+            "选取对象",
+            "捕捉点",
+            "输入坐标",
+            "屏幕点",
+            "选取对象",
+            "捕捉点",
+            "输入坐标"});
+            this.m_cmbRef.Location = new System.Drawing.Point(14, 120);
+            this.m_cmbRef.Name = "m_cmbRef";
+            this.m_cmbRef.Size = new System.Drawing.Size(122, 20);
+            this.m_cmbRef.TabIndex = 3;
+            // 
+            // m_btnCe
+            // 
+            this.m_btnCe.Location = new System.Drawing.Point(12, 149);
+            this.m_btnCe.Name = "m_btnCe";
+            this.m_btnCe.Size = new System.Drawing.Size(64, 23);
+            this.m_btnCe.TabIndex = 4;
+            this.m_btnCe.Text = "当前节点";
+            this.m_btnCe.UseVisualStyleBackColor = true;
+            this.m_btnCe.Click += new System.EventHandler(this.Button_Ce_Click);
+            // 
+            // m_btnOK
+            // 
+            this.m_btnOK.Location = new System.Drawing.Point(12, 178);
+            this.m_btnOK.Name = "m_btnOK";
+            this.m_btnOK.Size = new System.Drawing.Size(64, 23);
+            this.m_btnOK.TabIndex = 4;
+            this.m_btnOK.Text = "确  定";
+            this.m_btnOK.UseVisualStyleBackColor = true;
+            this.m_btnOK.Click += new System.EventHandler(this.Button_OK_Click);
+            // 
+            // m_btnReset
+            // 
+            this.m_btnReset.Location = new System.Drawing.Point(82, 178);
+            this.m_btnReset.Name = "m_btnReset";
+            this.m_btnReset.Size = new System.Drawing.Size(64, 23);
+            this.m_btnReset.TabIndex = 4;
+            this.m_btnReset.Text = "重  置";
+            this.m_btnReset.UseVisualStyleBackColor = true;
+            this.m_btnReset.Click += new System.EventHandler(this.Button_Reset_Click);
+            // 
+            // m_btnClose
+            // 
+            this.m_btnClose.Location = new System.Drawing.Point(154, 178);
+            this.m_btnClose.Name = "m_btnClose";
+            this.m_btnClose.Size = new System.Drawing.Size(64, 23);
+            this.m_btnClose.TabIndex = 4;
+            this.m_btnClose.Text = "关  闭";
+            this.m_btnClose.UseVisualStyleBackColor = true;
+            this.m_btnClose.Click += new System.EventHandler(this.Button_Close_Click);
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(12, 40);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(53, 12);
+            this.label4.TabIndex = 0;
+            this.label4.Text = "面法向：";
+            // 
+            // m_txtPlaneNomal
+            // 
+            this.m_txtPlaneNomal.AcceptsReturn = true;
+            this.m_txtPlaneNomal.InputType = Forms.TextType.Vector;
+            this.m_txtPlaneNomal.Location = new System.Drawing.Point(74, 35);
+            this.m_txtPlaneNomal.Name = "m_txtPlaneNomal";
+            this.m_txtPlaneNomal.Size = new System.Drawing.Size(144, 21);
+            this.m_txtPlaneNomal.TabIndex = 1;
+            this.m_txtPlaneNomal.Text = "0";
+            // 
+            // ComponentPlaneClearance
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(236, 213);
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.MaximizeBox = false;
+            this.Controls.Add(this.m_btnClose);
+            this.Controls.Add(this.m_btnReset);
+            this.Controls.Add(this.m_btnOK);
+            this.Controls.Add(this.m_btnCe);
+            this.Controls.Add(this.m_cmbRef);
+            this.Controls.Add(this.m_cmbFlag);
+            this.Controls.Add(this.m_txtPlaneNomal);
+            this.Controls.Add(this.m_txtDistance);
+            this.Controls.Add(this.m_lblName);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label1);
+            this.Name = "ComponentPlaneClearance";
+            this.Text = "管件-平面移动轮廓";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,14 @@
+using Pelretec.FrameWork;
+using Pelretec.Algorithm;
+namespace Pelretec.SpecTransaction.ImportGEDI
+{
+    interface INodeCreateOrModifyStrategy
+    {
+        /// <summary>
+        /// Builds a new node or updates srcNode from one imported row.
+        /// </summary>
+        NodeObject Create(string strType,string strMsg, RowData data, NodeObject parent);
+        NodeObject Modify(NodeObject srcNode, string strType, string strMsg, RowData data, NodeObject parent);
+        void SetCommandProperty();
+    }
+}

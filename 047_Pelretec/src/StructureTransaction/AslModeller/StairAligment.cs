@@ -1,0 +1,9 @@
+namespace Pelretec.StructureTransaction.AslModeller
+{
+    enum StairAligment
+    {
+        Left,
+        Center,
+        Right
+    }
+}
