@@ -10,7 +10,7 @@ namespace Pelretec.FrameWork
     /// </summary>
     public class DbConfig
     {
-        private static string m_strAccess = "<?xml version='1.0' encoding='utf-8'?><hibernate-configuration xmlns='urn:nhibernate-configuration-2.2'><session-factory ><property name='use_proxy_validator'>false</property><property name='connection.release_mode'>on_close</property><property name='connection.provider'>NHibernate.Connection.DriverConnectionProvider</property><property name='connection.driver_class'>NHibernate.Driver.{0}</property><property name='connection.connection_string'>Provider=Microsoft.Jet.OLEDB.4.0;Data Source={1};{2}</property><property name='show_sql'>false</property><property name='dialect'>NHibernate.Dialect.{3}</property><property name='use_outer_join'>false</property></session-factory></hibernate-configuration>";
+        private static string m_strAccess = "<?xml version='1.0' encoding='utf-8'?><hibernate-configuration xmlns='urn:nhibernate-configuration-2.2'><session-factory ><property name='use_proxy_validator'>false</property><property name='connection.release_mode'>on_close</property><property name='connection.provider'>NHibernate.Connection.DriverConnectionProvider</property><property name='connection.driver_class'>NHibernate.Driver.{0}</property><property name='connection.connection_string'>Provider=Microsoft.Jet.OLEDB.4.0;Data Source={1};{2}</property><property name='show_sql'>false</property><property name='dialect'>NHibernate.Dialect.{3}</property><property name='max_fetch_depth'>0</property></session-factory></hibernate-configuration>";
 
         public static XmlTextReader BuildXmlReader(string strPath)
         {
