@@ -1,14 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using DomainFrame.Core;
-using DomainFrame.Data;
 using Pelretec.Msg;
 using Pelretec.FrameWork;
-using Pelretec.Data;
-using Pelretec.Data.DBCompatible;
 using Microsoft.Win32;
-using Pelretec.Log;
-using Pelretec.Log.Logger;
 using Autodesk.AutoCAD.Runtime;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics;

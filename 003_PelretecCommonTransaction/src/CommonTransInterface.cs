@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.FrameWork.BaseType.Geometry;
-using Pelretec.FrameWork.BaseType.SystemRelation;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Msg;
 namespace Pelretec.CommonTransaction {

@@ -129,8 +129,8 @@ namespace Pelretec.CommonTransaction
             this.m_srcParent = this.m_srcSet[0].Owner;
             int index = 0;
             // If the target can take the node as a child, the nodes are appended at its end. For a
-            // move within the same parent the last index is used, since one entry leaves the list
-            // before the insert.
+            // move within the same parent the shift from removing the entry is made at the insert
+            // below.
             if (Pelretec.FrameWork.ClassRelation.ClassRelationManager.Instance.IsParent(this.m_srcSet[0], this.m_desParent))
             {
                 if (this.m_desParent != this.m_srcParent)
@@ -139,7 +139,7 @@ namespace Pelretec.CommonTransaction
                 }
                 else
                 {
-                    index = this.m_desParent.SubObjects.Count - 1;
+                    index = this.m_desParent.SubObjects.Count;
                 }
             }
             else

@@ -110,7 +110,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 			get
 			{
 				// The cubic spline type is returned only if the read does not assign a value.
-				Poly3dType res = Poly3dType.kCubicSplinePoly;
+				Poly3dType res = Poly3dType.CubicSplinePoly;
 				using (CfDBObjectAccessor<CfPolyline3d,
 					IPolyline3d> accessor = new
 					CfDBObjectAccessor<CfPolyline3d, IPolyline3d>(this,

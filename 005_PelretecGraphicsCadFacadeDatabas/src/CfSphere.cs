@@ -48,7 +48,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 			}
 			set
 			{
-				using (CfDBObjectAccessor<CfSphere, IDBSphere> accessor = new CfDBObjectAccessor<CfSphere, IDBSphere>(this, AccessMode.kForWrite))
+				using (CfDBObjectAccessor<CfSphere, IDBSphere> accessor = new CfDBObjectAccessor<CfSphere, IDBSphere>(this, AccessMode.Write))
 					accessor.WrappedDBObject.Center = value;
 			}
         }
@@ -62,7 +62,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 			}
 			set
 			{
-				using (CfDBObjectAccessor<CfSphere, IDBSphere> accessor = new CfDBObjectAccessor<CfSphere, IDBSphere>(this, AccessMode.kForWrite))
+				using (CfDBObjectAccessor<CfSphere, IDBSphere> accessor = new CfDBObjectAccessor<CfSphere, IDBSphere>(this, AccessMode.Write))
 					accessor.WrappedDBObject.Radius = value;
 			}
         }

@@ -5,12 +5,10 @@ using System.IO;
 using System.Windows.Forms;
 using Pelretec.Msg;
 using Pelretec.FrameWork;
-using Pelretec.ObjectModel;
 using Pelretec.Forms;
 using System.Collections;
 using System.Diagnostics;
 using Pelretec.CommandUI.GlobalConfig;
-using Pelretec.GeometricModel;
 using Message = Pelretec.Msg.Message;
 using Application = Pelretec.FrameWork.Application;
 

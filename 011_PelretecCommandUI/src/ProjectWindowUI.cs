@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Pelretec.Msg;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.Comm;
 using Pelretec.FrameWork.Config;
 using Pelretec.Forms;
 using Pelretec.Windows.Forms;

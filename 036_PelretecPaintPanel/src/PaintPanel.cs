@@ -5,6 +5,7 @@ using Pelretec.PaintPanel.Components;
 
 namespace Pelretec.PaintPanel
 {
+	using Graphics = System.Drawing.Graphics;
 	/// <summary>
 	/// 用于绘图的面板控件，公开事件OnCoordinateChanged反馈鼠标的位置信息 (mm)
 	/// </summary>
@@ -775,8 +776,8 @@ namespace Pelretec.PaintPanel
             }
             if (IsOperationCommitted(DrawingOperation.eMouseLeftClick))
             {
-                bFlag = true;
                 strMessage += (bFlag ? "/" : "") + "左键单击";
+                bFlag = true;
             }
             if (IsOperationCommitted(DrawingOperation.eMouseRightClick))
             {
@@ -793,8 +794,8 @@ namespace Pelretec.PaintPanel
             }
             if (IsOperationCancel(DrawingOperation.eMouseLeftClick))
             {
-                bFlag = true;
                 strMessage += (bFlag ? "/" : "") + "左键单击";
+                bFlag = true;
             }
             if (IsOperationCancel(DrawingOperation.eMouseRightClick))
             {

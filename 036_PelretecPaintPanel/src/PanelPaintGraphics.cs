@@ -4,6 +4,7 @@ using Pelretec.PaintPanel.Components;
 
 namespace Pelretec.PaintPanel
 {
+    using Graphics = System.Drawing.Graphics;
     /// <summary>
     /// Wraps a Graphics object so callers pass millimetre coordinates and the panel converts them
     /// to client pixels before drawing.

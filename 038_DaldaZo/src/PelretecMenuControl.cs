@@ -108,7 +108,7 @@ namespace DaldaZo
 
             ToolStripMenuItem menuItem = new ToolStripMenuItem();
             string type = "";
-            if (node.Type == Pelretec.FrameWork.ProjectType.Pelretec)
+            if (node.Type == Pelretec.FrameWork.ProjectType.ePelretecType)
             {
                 type = "Pelretec";
             }

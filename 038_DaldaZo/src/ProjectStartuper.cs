@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Pelretec.FrameWork;
 using System.IO;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Acad.GraphicsEngine;
 using Pelretec.CommandUI;
 using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;
@@ -169,11 +168,11 @@ namespace DaldaZo
 
                     string projectText = m_Info.ProjectName;
 
-                    if (m_Info.ProjectType == ProjectType.Pelretec)
+                    if (m_Info.ProjectType == ProjectType.ePelretecType)
                     {
                         projectText = "Pelretec-" + projectText;
                     }
-                    else if (m_Info.ProjectType == ProjectType.Vit)
+                    else if (m_Info.ProjectType == ProjectType.ePdmsType)
                     {
                         projectText = "Pdms-" + projectText;
 

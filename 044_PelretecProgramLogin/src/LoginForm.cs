@@ -64,8 +64,8 @@ namespace Pelretec.ProgramLogin
 
         private void InitProjectTypeCombox()
         {
-            comboBox_ProjectType.Items.Add(new ItemInfo("Pdmax工程", ProjectType.eDgn));
-            comboBox_ProjectType.Items.Add(new ItemInfo("Pdms工程", ProjectType.ePDMS));
+            comboBox_ProjectType.Items.Add(new ItemInfo("Pdmax工程", ProjectType.ePelretecType));
+            comboBox_ProjectType.Items.Add(new ItemInfo("Pdms工程", ProjectType.ePdmsType));
             comboBox_ProjectType.SelectedIndex = 0;
         }
         public ProjectType ProjectType
@@ -194,9 +194,9 @@ namespace Pelretec.ProgramLogin
             ProjectType projectType = (ProjectType)(comboBox_ProjectType.SelectedItem as ItemInfo).Tag;
 			m_LoginStrategy = LoginStrategy.CreateStrategy(projectType, this);
 
-            button_findPdmsPath.Visible = (projectType == ProjectType.ePDMS);
-            button__QueryMdbs.Visible = (projectType == ProjectType.eDgn);
-            button_QueryUser.Visible = (projectType == ProjectType.eDgn);
+            button_findPdmsPath.Visible = (projectType == ProjectType.ePdmsType);
+            button__QueryMdbs.Visible = (projectType == ProjectType.ePelretecType);
+            button_QueryUser.Visible = (projectType == ProjectType.ePelretecType);
             QueryProject();
 		}
 

@@ -2,7 +2,6 @@ using System;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.EditorInput;
-using Autodesk.AutoCAD.Internal.Wrappers;
 using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Pelretec.AutoCAD.GraphicsSystem

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Pelretec;
 using Pelretec.FrameWork.Config;
-using Pelretec.FrameWork.Comm;
 using Pelretec.Msg;
 
 namespace Pelretec.CommandUI.GlobalConfig

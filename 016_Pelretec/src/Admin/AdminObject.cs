@@ -6,9 +6,6 @@ using System.Reflection;
 using System.IO;
 using NHibernate;
 using NHibernate.Cfg;
-using Pelretec.FrameWork.Class;
-using Pelretec.DBF;
-using Pelretec.Res;
 using System.Security.Cryptography;
 namespace Pelretec.Admin
 {

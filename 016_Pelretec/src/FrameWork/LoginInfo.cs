@@ -1,5 +1,4 @@
 using System;
-using Pelretec.Utility;
 
 namespace Pelretec.FrameWork
 {

@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
+using System.Data.Common;
+using NHibernate.Engine;
 using System.Drawing.Design;
 
 using Pelretec.Converters;
@@ -42,10 +44,10 @@ namespace Pelretec.FrameWork
             get { return false; }
         }
 
-        public object NullSafeGet(IDataReader rs, string[] names, object owner)
+        public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
         {
             // A database NULL comes back as a null ObjectId, not as the 0/0 id.
-            string val = (string)NHibernateUtil.String.NullSafeGet(rs, names[0]);
+            string val = (string)NHibernateUtil.String.NullSafeGet(rs, names[0], session);
             if (val != null)
             {
                 return DbToValue(ref val);
@@ -61,15 +63,15 @@ namespace Pelretec.FrameWork
             return ToString();
         }
 
-        public void NullSafeSet(IDbCommand cmd, object value, int index)
+        public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)
         {
             if (value != null)
             {
                 string idString = ((ObjectId)value).ToString();
-                NHibernateUtil.String.NullSafeSet(cmd, idString, index);
+                NHibernateUtil.String.NullSafeSet(cmd, idString, index, session);
             }
             else
-                NHibernateUtil.String.NullSafeSet(cmd, value, index);
+                NHibernateUtil.String.NullSafeSet(cmd, value, index, session);
         }
 
         public Type ReturnedType

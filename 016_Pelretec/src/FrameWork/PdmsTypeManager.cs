@@ -358,5 +358,53 @@ namespace Pelretec.FrameWork
         public static readonly string HRUL = "HRUL";
         public static readonly string HSTYL = "HSTYL"; //HStyle
         #endregion //Drawing Lists
+
+        #region 设计命令代码
+        /// <summary>
+        /// Message codes of the design commands, as (int) pairs in RegisterMessage: DTCFC is the design
+        /// module and each code the PelretecEnum value its command is sent under.
+        /// </summary>
+        public const PelretecEnum DTCFC = PelretecEnum.DESI;
+        public const PelretecEnum EQUIPTEAM = PelretecEnum.DesPrimitive;
+        public const PelretecEnum EQUIPSYSTEM = PelretecEnum.Equipment;
+        public const PelretecEnum STANDARDEQUIPMENT = PelretecEnum.eStandardEuqip;
+        public const PelretecEnum SUBEQUIPMENT = PelretecEnum.SubEquipment;
+        public const PelretecEnum NOZZLE = PelretecEnum.eMNozzleSpco;
+        public const PelretecEnum NOZZLEFLANGE = PelretecEnum.DesNozzle;
+        public const PelretecEnum EQUIPBOX = PelretecEnum.GTDesBox;
+        public const PelretecEnum EQUIPCONE = PelretecEnum.GTDesCone;
+        public const PelretecEnum EQUIPDISH = PelretecEnum.GTDesDish;
+        public const PelretecEnum EQUIPCYLIND = PelretecEnum.GTDesCylinder;
+        public const PelretecEnum EQUIPSLCYLI = PelretecEnum.GTDesSLCylinder;
+        public const PelretecEnum EQUIPPYRAMI = PelretecEnum.GTDesPyramid;
+        public const PelretecEnum EQUIPSNOUT = PelretecEnum.GTDesSnout;
+        public const PelretecEnum EQUIPCTORUS = PelretecEnum.GTDesCircularTorus;
+        public const PelretecEnum EQUIPRTORUS = PelretecEnum.GTDesRectangularTorus;
+        public const PelretecEnum EQUIPEXTRUSI = PelretecEnum.DesExtrusion;
+        public const PelretecEnum EQUIPREVOLUTI = PelretecEnum.DesRevolution;
+        public const PelretecEnum NEGETIVEEQUIPBOX = PelretecEnum.GTNDesBox;
+        public const PelretecEnum NEGETIVEEQUIPCONE = PelretecEnum.GTNDesCone;
+        public const PelretecEnum NEGETIVEEQUIPDISH = PelretecEnum.GTNDesDish;
+        public const PelretecEnum NEGETIVEEQUIPCYLIND = PelretecEnum.GTNDesCylinder;
+        public const PelretecEnum NEGETIVEEQUIPSLC = PelretecEnum.GTNDesSLCylinder;
+        public const PelretecEnum NEGETIVEEQUIPPYR = PelretecEnum.GTNDesPyramid;
+        public const PelretecEnum NEGETIVEEQUIPSN = PelretecEnum.GTNDesSnout;
+        public const PelretecEnum NEGETIVEEQUIPCTOR = PelretecEnum.GTNDesCircularTorus;
+        public const PelretecEnum NEGETIVEEQUIPRTOR = PelretecEnum.GTNDesRectangularTorus;
+        public const PelretecEnum NEGETIVEEQUIPEXTR = PelretecEnum.NDesExtrusion;
+        public const PelretecEnum NEGETIVEEQUIPREVO = PelretecEnum.NDesRevolution;
+        public const PelretecEnum POINTORIENT = PelretecEnum.ePointOrientModify;
+        public const PelretecEnum ELEVATIONCONNE = PelretecEnum.eExplicitConnect;
+        public const PelretecEnum POINTIPCON = PelretecEnum.eIPPointConnect;
+        public const PelretecEnum EQUIPMENTEXPLICI = PelretecEnum.eEquipExplicitMove;
+        public const PelretecEnum EQUIPMENGENERALP = PelretecEnum.eEquipGeneralMove;
+        public const PelretecEnum EQUIPMENTRECTI = PelretecEnum.eEquipThrough;
+        public const PelretecEnum EQUIPMENTCLEAR = PelretecEnum.eEquipClearance;
+        public const PelretecEnum EQUIPMENTTOWARD = PelretecEnum.eEquipTowards;
+        public const PelretecEnum IDEQUIPORIG = PelretecEnum.eIDEquipOrigin;
+        public const PelretecEnum ECEQUIPORIG = PelretecEnum.eExplicitEquipOrigin;
+        public const PelretecEnum REPRESE = PelretecEnum.eRepresent;
+        public const PelretecEnum SHARE = PelretecEnum.eSlidPrimitive;
+        #endregion
     }
 }

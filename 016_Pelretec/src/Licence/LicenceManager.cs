@@ -1,15 +1,7 @@
 using System;
 using System.Security.Cryptography;
-using Pelretec.FrameWork.IO;
-using Pelretec.FrameWork.DataStructure;
 using System.Management;
-using Pelretec.EntLib.DAO.GeoBean;
-using Pelretec.RalriNo.Rs232Device;
-using Pelretec.FrameWork.Procedure;
-using Pelretec.EntLib.DAO;
-using Pelretec.EntLib.Domain.IO;
 using Pelretec.Msg;
-using Pelretec.FrameWork.PacketTools;
 
 namespace Pelretec.Licence
 {

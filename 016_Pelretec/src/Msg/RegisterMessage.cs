@@ -17,6 +17,10 @@ namespace Pelretec.Msg
             m_strModule = PelretecEnumConverter.ToString(eGroup);
             m_strName = PelretecEnumConverter.ToString(eMessageName);
         }
+        public RegisterMessage(int nGroup, int nMessageName)
+            : this((PelretecEnum)nGroup, (PelretecEnum)nMessageName)
+        {
+        }
         public RegisterMessage(string strCommand)
         {
             m_strModule = "";

@@ -236,9 +236,9 @@ namespace Pelretec.Graphics.GeometricModel
 		{
 			get { return false; }
 		}
-		public object NullSafeGet(IDataReader rs, string[] names, object owner)
+		public object NullSafeGet(System.Data.Common.DbDataReader rs, string[] names, NHibernate.Engine.ISessionImplementor session, object owner)
 		{
-			object iColorIndex = NHibernate.NHibernateUtil.Int32.NullSafeGet(rs, names[0]);
+			object iColorIndex = NHibernate.NHibernateUtil.Int32.NullSafeGet(rs, names[0], session);
 			Color color = new Color();
 
 			// A null column gives the default white ByOwner colour, not null.
@@ -248,16 +248,16 @@ namespace Pelretec.Graphics.GeometricModel
 			}
 			return color;
 		}
-		public void NullSafeSet(IDbCommand cmd, object value, int index)
+		public void NullSafeSet(System.Data.Common.DbCommand cmd, object value, int index, NHibernate.Engine.ISessionImplementor session)
 		{
 			if (value != null)
 			{
 				Color color = (Color)value;
-				NHibernate.NHibernateUtil.Int32.NullSafeSet(cmd, color.ColorIndex, index);
+				NHibernate.NHibernateUtil.Int32.NullSafeSet(cmd, color.ColorIndex, index, session);
 			}
 			else
 			{
-				NHibernate.NHibernateUtil.Int32.NullSafeSet(cmd, value, index);
+				NHibernate.NHibernateUtil.Int32.NullSafeSet(cmd, value, index, session);
 			}
 		}
 		public object Replace(object original, object target, object owner)

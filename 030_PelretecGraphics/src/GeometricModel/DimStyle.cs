@@ -57,7 +57,7 @@ namespace Pelretec.Graphics.GeometricModel
 			}
 		}
 
-		public Pelretec.Graphics.Color Dimclrt
+		public Pelretec.Graphics.GeometricModel.Color Dimclrt
 		{
 			get
 			{
@@ -69,7 +69,7 @@ namespace Pelretec.Graphics.GeometricModel
 			}
 		}
 
-		public Pelretec.Graphics.Color Dimclrd
+		public Pelretec.Graphics.GeometricModel.Color Dimclrd
 		{
 			get
 			{
@@ -171,8 +171,8 @@ namespace Pelretec.Graphics.GeometricModel
 		/// Both colours default to ByLayer; the 255,255,255 components are what a ByLayer colour
 		/// carries here, not a chosen colour.
 		/// </summary>
-		protected Pelretec.Graphics.Color m_Dimclrd = new Pelretec.Graphics.Color(255,255,255, ColorMethod.ByLayer);
-		protected Pelretec.Graphics.Color m_Dimclrt = new Pelretec.Graphics.Color(255,255,255, ColorMethod.ByLayer);
+		protected Pelretec.Graphics.GeometricModel.Color m_Dimclrd = new Pelretec.Graphics.GeometricModel.Color(255,255,255, ColorMethod.ByLayer);
+		protected Pelretec.Graphics.GeometricModel.Color m_Dimclrt = new Pelretec.Graphics.GeometricModel.Color(255,255,255, ColorMethod.ByLayer);
 
 		public DimStyle()
 		{

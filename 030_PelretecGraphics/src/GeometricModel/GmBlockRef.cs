@@ -13,6 +13,12 @@ namespace Pelretec.Graphics.GeometricModel
 	public class GmBlockRef : GmPrimitive
     {
 		#region Fields
+		private const string BASIC_TAG = "基本属性";
+		private const string _WIDTH = "图块的宽度";
+		private const string _HEIGHT = "图块的高度";
+		private const string _CENTERPOS = "实体的中心点";
+		private const string _BLOCKDWGFILE = "图块dwg文件的地址";
+		private const string _BLOCKSCALE = "图块的比例";
 		/// <summary>
 		/// Defaults to 1.0 so a new reference is drawn at its natural size.
 		/// </summary>

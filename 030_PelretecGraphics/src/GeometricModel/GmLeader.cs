@@ -7,7 +7,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 
 using Pelretec.Graphics.GeometricProcessor;
-using GpColor = Pelretec.Graphics.GeometricProcessor.GpColor;
 
 namespace Pelretec.Graphics.GeometricModel
 {
@@ -19,7 +18,7 @@ namespace Pelretec.Graphics.GeometricModel
 		#region Fields
 		private IList<GePoint3d> m_ptVertexts = new List<GePoint3d>();	// 引线的点位
 		private GmTextSet m_TextSet = new GmTextSet();
-		private AttachmentType m_AttachmentType;
+		private Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint m_AttachmentType;
 		#endregion
 
 		public GmLeader()
@@ -66,7 +65,7 @@ namespace Pelretec.Graphics.GeometricModel
 		/// <summary>
 		/// Only stored here; nothing in this class reads it.
 		/// </summary>
-		public AttachmentType AttachmentType
+		public Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint AttachmentType
 		{
 			get { return m_AttachmentType; }
 			set { m_AttachmentType = value; }

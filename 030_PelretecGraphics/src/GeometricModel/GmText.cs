@@ -15,7 +15,7 @@ namespace Pelretec.Graphics.GeometricModel
 
         private object m_objTag;
         private string m_strContext;
-        private AttachmentType m_AttType = AttachmentType.TopLeft;
+        private Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint m_AttType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint.TopLeft;
         private EnclosureShape m_EnclosureShape;
         private FlowDirection m_FlowDirection = FlowDirection.LefToRight;
         private GePoint3d m_Location;
@@ -42,7 +42,7 @@ namespace Pelretec.Graphics.GeometricModel
             set { m_strContext = value; }
         }
 
-        public AttachmentType AttachmentType
+        public Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint AttachmentType
         {
             get { return m_AttType; }
             set { m_AttType = value; }

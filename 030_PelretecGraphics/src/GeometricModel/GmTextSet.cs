@@ -28,7 +28,7 @@ namespace Pelretec.Graphics.GeometricModel
             }
         }
 
-        private AttachmentType m_AttType = AttachmentType.TopLeft;
+        private Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint m_AttType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint.TopLeft;
         private GePoint3d m_Location;
         private GeDirection3d m_Normal = GeDirection3d.DZ;
         private GeDirection3d m_Direction = GeDirection3d.DX;
@@ -48,7 +48,7 @@ namespace Pelretec.Graphics.GeometricModel
             get { return m_Texts; }
         }
 
-        public AttachmentType AttachmentType
+        public Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint AttachmentType
         {
             get { return m_AttType; }
             set { m_AttType = value; }

@@ -9,6 +9,8 @@ namespace Pelretec.Graphics.GeometricModel
         Nozzle = 1,
         Structure = 2,
         Mass = 3,
-        Others = 4
+        Others = 4,
+        DesignComponent = 5,
+        Solid3d = 6
     }
 }

@@ -40,7 +40,7 @@ namespace Pelretec.Graphics.GeometricModel
       /// ScomId has no default and starts as null, unlike Id and XData, which start as empty
       /// strings.
       /// </summary>
-      GrEntityRepresentation m_EntityRep = null;
+      GrEntityRepresentation m_EntityRep;
 
       #endregion Private Field Member
    }

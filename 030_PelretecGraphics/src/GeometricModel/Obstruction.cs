@@ -7,6 +7,8 @@ namespace Pelretec.Graphics.GeometricModel
     {
         eNo = 0,
         eSoft = 1,
-        eHard = 2
+        eHard = 2,
+        None = eNo,
+        NoObstruction = eNo
     }
 }

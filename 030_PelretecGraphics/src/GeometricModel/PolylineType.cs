@@ -7,6 +7,13 @@ namespace Pelretec.Graphics.GeometricModel
     {
         SimplePoly,             //直线
         QuadSplinePoly,         //二次样条曲线
-        CubicSplinePoly         //三次样条曲线
+        CubicSplinePoly,        //三次样条曲线
+        NormalType,
+        Line,
+        Polyline,
+        Path,
+        Joint,
+        BEGSEG,
+        BallPolyline
     }
 }

@@ -29,5 +29,15 @@ namespace Pelretec.PaintPanel.Components
         /// ESC键按下
         /// </summary>
         eEsc = 0x08,
+
+        /// <summary>
+        /// 鼠标左键抬起
+        /// </summary>
+        LButtonUp = 0x10,
+
+        /// <summary>
+        /// 鼠标左键双击
+        /// </summary>
+        LButtonDbClick = 0x20,
     }
 }

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.CADInterface.Geometry;
-using Pelretec.Graphics.CADInterface.DatabaseServices;
 using Pelretec.Graphics.Interface.GraphicsInterface;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;

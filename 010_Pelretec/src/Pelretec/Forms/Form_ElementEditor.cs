@@ -224,7 +224,7 @@ namespace Pelretec.Forms
         private WorkMode GetWorkModeFromModel()
         {
             // A read-only window stays read-only whatever element it is given.
-            if (WorkMode == WorkMode.Info)
+            if (WorkMode == WorkMode.Query)
             {
                 return this.WorkMode;// 如果窗体是只读，则工作模式无法更改。
             }

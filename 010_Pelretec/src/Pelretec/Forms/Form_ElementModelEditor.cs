@@ -90,7 +90,7 @@ namespace Pelretec.Forms
                     // showing stale data.
                     this.Close();
                     break;
-                case ElementChangeStatus.None:
+                case ElementChangeStatus.NoChange:
                     break;
                 default:
                     BuildModelAndUpdateView();

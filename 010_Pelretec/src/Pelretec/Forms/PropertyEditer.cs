@@ -286,7 +286,7 @@ namespace Pelretec.Forms
             if (bRedraw)
             {
                 //节点参数已更新，标记需要更新图形
-                m_bPropertyChanged = true;  //未处理关联性，设置为已修改
+                m_bPropertyChangedRedraw = true;  //未处理关联性，设置为需更新图形
 
                 GrphicUpdate(true);         //其他管道编辑器更新图形
             }
@@ -410,7 +410,8 @@ namespace Pelretec.Forms
                 IList<NodeObject> nodesDeleted = new List<NodeObject>();
                 foreach (NodeObject key in m_editObjs.Keys)
                 {
-                    nodesDeleted.Add(key);
+                    if (list.Contains(key))
+                        nodesDeleted.Add(key);
                 }
 
                 foreach (NodeObject key in nodesDeleted)

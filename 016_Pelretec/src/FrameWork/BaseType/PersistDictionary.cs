@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using NHibernate;
 using System.Data;
+using System.Data.Common;
+using NHibernate.Engine;
 using Pelretec.Graphics.GeometricProcessor;
 using NHibernate.SqlTypes;
 using NHibernate.UserTypes;
@@ -197,9 +199,9 @@ namespace Pelretec.FrameWork.BaseType
             get { return false; }
         }
 
-        public object NullSafeGet(IDataReader rs, string[] names, object owner)
+        public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
         {
-            string s = (string)NHibernateUtil.String.NullSafeGet(rs, names[0]);
+            string s = (string)NHibernateUtil.String.NullSafeGet(rs, names[0], session);
             if (s != null)
             {
                 PersistDictionary dic = new PersistDictionary();
@@ -235,11 +237,11 @@ namespace Pelretec.FrameWork.BaseType
                             break;
                         case "GePoint3d":
                             GePoint3d point = new GePoint3d();
-                            dic.Add(info[0], point.NullSafeGet(rs, new string[] { info[2] }, owner));
+                            dic.Add(info[0], point.NullSafeGet(rs, new string[] { info[2] }, session, owner));
                             break;
                         case "StdArrayList":
                             StdArrayList alist = new StdArrayList();
-                            dic.Add(info[0], alist.NullSafeGet(rs, new string[] { info[2] }, owner));
+                            dic.Add(info[0], alist.NullSafeGet(rs, new string[] { info[2] }, session, owner));
                             break;
                         default:
                             dic.Add(info[0], null);
@@ -291,16 +293,16 @@ namespace Pelretec.FrameWork.BaseType
         /// <summary>
         /// A null dictionary is stored as a database null.
         /// </summary>
-        public void NullSafeSet(IDbCommand cmd, object value, int index)
+        public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)
         {
             if (value != null)
             {
                 PersistDictionary dic = (PersistDictionary)value;
-                NHibernateUtil.String.NullSafeSet(cmd, dic.GetNullSafeSetString(), index);
+                NHibernateUtil.String.NullSafeSet(cmd, dic.GetNullSafeSetString(), index, session);
             }
             else
             {
-                NHibernateUtil.String.NullSafeSet(cmd, value, index);
+                NHibernateUtil.String.NullSafeSet(cmd, value, index, session);
             }
         }
 

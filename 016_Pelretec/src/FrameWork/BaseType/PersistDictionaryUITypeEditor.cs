@@ -7,7 +7,6 @@ using Pelretec.Msg;
 using System.Windows.Forms;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.GeneralAccess;
 
 namespace Pelretec.FrameWork.BaseType
 {

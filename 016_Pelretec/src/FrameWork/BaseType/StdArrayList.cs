@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
+using System.Data.Common;
+using NHibernate.Engine;
 using System.Drawing.Design;
 using System.Text;
 using NHibernate;
@@ -120,9 +122,9 @@ namespace Pelretec.FrameWork.BaseType
             get { return false; }
         }
 
-        public object NullSafeGet(IDataReader rs, string[] names, object owner)
+        public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
         {
-            Object result = NHibernateUtil.String.NullSafeGet(rs, names[0]);
+            Object result = NHibernateUtil.String.NullSafeGet(rs, names[0], session);
             string objectString = (string)result;
             // A database null maps to null, while an empty string maps to an empty list.
             if (objectString != null)
@@ -141,17 +143,17 @@ namespace Pelretec.FrameWork.BaseType
             return ToString();
         }
 
-        public void NullSafeSet(IDbCommand cmd, object value, int index)
+        public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)
         {
             if (value != null)
             {
                 // This calls the virtual ToString, so a subclass that overrides ToString changes
                 // the stored format.
                 string s = value.ToString();
-                NHibernateUtil.String.NullSafeSet(cmd, s, index);
+                NHibernateUtil.String.NullSafeSet(cmd, s, index, session);
             }
             else
-                NHibernateUtil.String.NullSafeSet(cmd, value, index);
+                NHibernateUtil.String.NullSafeSet(cmd, value, index, session);
         }
 
         public Type ReturnedType

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Pelretec.Graphics.EditorInput;
-using Pelretec.Geometries;
 using Pelretec.FrameWork.BaseType;
 
 namespace Pelretec.FrameWork.Config

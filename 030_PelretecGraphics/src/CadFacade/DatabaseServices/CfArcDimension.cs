@@ -6,8 +6,6 @@ using IDocument=Pelretec.Graphics.Interface.ApplicationServices.IDocument;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.Interface.ApplicationServices;
 using Pelretec.Graphics.Interface.Runtime;
-using Pelretec.Graphics.CadServices.Collections;
-using Pelretec.Graphics.CadServices.Geometry;
 
 namespace Pelretec.Graphics.CadFacade.DatabaseServices
 {

@@ -33,6 +33,9 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 		/// </summary>
 		private ITransaction Transaction = null;
 
+		public const AccessMode READ = AccessMode.Read;
+		public const AccessMode WRITE = AccessMode.Write;
+
 		/// <summary> 
 		/// Constructs a new instance with the argument <paramref name="aDBObject"/>.
 		/// </summary>

@@ -21,6 +21,53 @@ namespace Pelretec.Graphics.Interface.ApplicationServices
 	}
 
 	/// <summary>
+	/// The CAD application the program runs in. Instance is made on first use from the class that
+	/// the CAD implementation marks with [Application(typeof(X))]: X is created once and kept.
+	/// </summary>
+	public sealed class Application
+	{
+		private static IApplication m_Instance;
+
+		private Application()
+		{
+		}
+
+		public static IApplication Instance
+		{
+			get
+			{
+				if (m_Instance == null)
+				{
+					foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+					{
+						System.Type[] types;
+						try
+						{
+							types = assembly.GetTypes();
+						}
+						catch (System.Reflection.ReflectionTypeLoadException e)
+						{
+							types = e.Types;
+						}
+						foreach (System.Type type in types)
+						{
+							if (type == null)
+								continue;
+							object[] attributes = type.GetCustomAttributes(typeof(ApplicationAttribute), false);
+							if (attributes.Length > 0)
+							{
+								m_Instance = (IApplication)Activator.CreateInstance(((ApplicationAttribute)attributes[0]).CADApplication);
+								return m_Instance;
+							}
+						}
+					}
+				}
+				return m_Instance;
+			}
+		}
+	}
+
+	/// <summary>
 	/// Event arguments in this file are immutable: every value is fixed in the constructor, and
 	/// none is checked for null.
 	/// </summary>

@@ -1,4 +1,3 @@
-using Pelretec.Graphics.Interface.DatabaseServices.Runtime;
 
 namespace Pelretec.Graphics.Interface.DatabaseServices
 {

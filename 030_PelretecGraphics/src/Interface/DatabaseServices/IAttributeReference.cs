@@ -1,4 +1,3 @@
-using Pelretec.Graphics.Interface.DatabaseServices.Runtime;
 using Pelretec.Graphics.GeometricProcessor;
 
 namespace Pelretec.Graphics.Interface.DatabaseServices

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Pelretec.Graphics.Interface.DatabaseServices.Runtime;
 using Pelretec.Graphics.GeometricProcessor;
 
 namespace Pelretec.Graphics.Interface.DatabaseServices

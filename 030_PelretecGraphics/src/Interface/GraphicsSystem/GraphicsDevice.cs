@@ -1,10 +1,8 @@
 using Pelretec.Graphics.Interface.GraphicsSystem;
 using Pelretec.Graphics.Interface.ApplicationServices;
-using Pelretec.Graphics.Interface.EditorInput;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.Interface.Runtime;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.Interface.DatabaseServices.Interop;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.Interface.GraphicsInterface;
 

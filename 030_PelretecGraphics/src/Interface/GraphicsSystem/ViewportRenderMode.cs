@@ -1,6 +1,5 @@
 using Pelretec.Graphics.Interface.GraphicsSystem;
 using Pelretec.Graphics.Interface.ApplicationServices;
-using Pelretec.Graphics.Interface.EditorInput;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.Interface.Runtime;
 using Pelretec.Graphics.GeometricProcessor;

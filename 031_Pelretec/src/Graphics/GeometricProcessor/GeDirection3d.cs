@@ -1,11 +1,13 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Data.Common;
 
 using NHibernate;
 using NHibernate.SqlTypes;
 using NHibernate.Type;
 using NHibernate.UserTypes;
+using NHibernate.Engine;
 
 using Pelretec.Converters;
 using Pelretec.FrameWork;
@@ -771,12 +773,12 @@ namespace Pelretec.Graphics.GeometricProcessor
 		}
 
 		/// <summary>Reads the direction from the data reader.</summary>
-		public object NullSafeGet(IDataReader rs, string[] names, object owner)
+		public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
 		{
 			// The value is a string formed "aa bb cc".
 			// Where aa is the x coord and bb the y coord and cc the z coord.
 			// Parse the string into the Direction values.
-			string data = (string)(NHibernateUtil.String.NullSafeGet(rs, names[0]));
+			string data = (string)(NHibernateUtil.String.NullSafeGet(rs, names[0], session));
 
 			// A database NULL gives null, while an empty string gives the zero direction.
 			if (data != null)
@@ -799,17 +801,17 @@ namespace Pelretec.Graphics.GeometricProcessor
 		}
 
 		/// <summary>Writes the direction to the command.</summary>
-		public void NullSafeSet(IDbCommand cmd, object value, int index)
+		public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)
 		{
 			if (value != null)
 			{
 				GeDirection3d Direction = (GeDirection3d)value;
 				string valstr = Direction.GetNullSafeSetString();
-				NHibernateUtil.String.NullSafeSet(cmd, valstr, index);
+				NHibernateUtil.String.NullSafeSet(cmd, valstr, index, session);
 			}
 			else
 			{
-				NHibernateUtil.String.NullSafeSet(cmd, value, index);
+				NHibernateUtil.String.NullSafeSet(cmd, value, index, session);
 			}
 		}
 

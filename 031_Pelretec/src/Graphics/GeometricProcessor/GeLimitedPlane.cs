@@ -26,7 +26,7 @@ namespace Pelretec.Graphics.GeometricProcessor
         /// </summary>
         public override bool Contains(GePoint3d P)
         {
-            GeVector3d dirY = new(YAxis.Direction);
+            GeVector3d dirY = new GeVector3d(YAxis.Direction);
             GeVector3d vecL = P - Location;
             double dL = vecL.Dot(dirY);
             if (dL < 0)

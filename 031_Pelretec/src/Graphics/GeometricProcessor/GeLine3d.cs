@@ -48,14 +48,14 @@ namespace Pelretec.Graphics.GeometricProcessor
         public void Set(GePoint3d point, GeVector3d vector)
         {
             pos.Location = point;
-            pos.Direction = vector;
+            pos.Direction = (GeDirection3d)vector;
         }
 
         public void Set(GePoint3d point1, GePoint3d point2)
         {
             pos.Location = point1;
             // Here the direction runs from point1 toward point2.
-            pos.Direction = new GeVector3d(point1, point2);
+            pos.Direction = (GeDirection3d)new GeVector3d(point1, point2);
         }
 
         public GeDirection3d Direction
@@ -108,7 +108,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 
             // For skew lines, the distance is the offset projected onto the common normal, the
             // unit cross of the two directions.
-            GeDirection3d D = new(pos.Direction.Crossed(Other.pos.Direction));
+            GeDirection3d D = new GeDirection3d(pos.Direction.Crossed(Other.pos.Direction));
             double I = new GeVector3d(pos.Location, Other.pos.Location).Dot(new GeVector3d(D));
             // The sign depends on direction order, so only the magnitude is returned.
             if (I < 0)
@@ -123,7 +123,7 @@ namespace Pelretec.Graphics.GeometricProcessor
         public double SquareDistanceTo(GePoint3d P)
         {
             GePoint3d O = pos.Location;
-            GeVector3d Vec = new(P.X - O.X, P.Y - O.Y, P.Z - O.Z);
+            GeVector3d Vec = new GeVector3d(P.X - O.X, P.Y - O.Y, P.Z - O.Z);
             Vec.Cross(pos.Direction);
             return Vec.SquareMagnitude;
         }
@@ -269,7 +269,7 @@ namespace Pelretec.Graphics.GeometricProcessor
         public GeLine3d GetNormal(GePoint3d P)
         {
             GePoint3d O = pos.Location;
-            GeDirection3d V = new(P.X - O.X, P.Y - O.Y, P.Z - O.Z);
+            GeDirection3d V = new GeDirection3d(P.X - O.X, P.Y - O.Y, P.Z - O.Z);
             // When P lies on the line, there is no offset direction, so a world axis that is not
             // parallel to the line is used instead.
             if (V.IsParallelTo(pos.Direction))
@@ -281,14 +281,14 @@ namespace Pelretec.Graphics.GeometricProcessor
             }
             // Keeps only the part of V perpendicular to the line.
             V = pos.Direction.CrossCrossed(V, pos.Direction);
-            GeLine3d rslt = new(P, V);
+            GeLine3d rslt = new GeLine3d(P, V);
 
             return rslt;
         }
 
         public GePlane GetPerpendicularPlane(GePoint3d intersectionPoint)
         {
-            GePlane rslt = new(intersectionPoint, Direction);
+            GePlane rslt = new GePlane(intersectionPoint, Direction);
             return rslt;
         }
 
@@ -392,7 +392,7 @@ namespace Pelretec.Graphics.GeometricProcessor
                 projectionDirection.IsParallelTo(line.Direction, angularTolerance))
                 return false;
 
-            GePlane proPlane = new(Location, projectionDirection);
+            GePlane proPlane = new GePlane(Location, projectionDirection);
             GeLine3d projThis = proPlane.GetOrthogonalProjection(this);
             if (projThis == null) return false;
 
@@ -497,7 +497,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 
         protected internal override GeEntity3d Copy()
         {
-            GeLine3d L = new(pos);
+            GeLine3d L = new GeLine3d(pos);
             return L;
         }
 

@@ -405,7 +405,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 
         public GePoint3d[] GetProjection(GePoint3d pt, GeVector3d projDir)
         {
-            GeLine3d lnPrj = new(pt, projDir);
+            GeLine3d lnPrj = new GeLine3d(pt, projDir);
             return lnPrj.IntersectWith(this);
         }
 
@@ -473,7 +473,7 @@ namespace Pelretec.Graphics.GeometricProcessor
                 return null;
             }
 
-            GeLine3d retVal = new()
+            GeLine3d retVal = new GeLine3d()
             {
                 Direction = vDir.Direction,
                 Location = pln.Location + vDir.Crossed(pln.Normal) * DistanceTo(pln.Location) / Math.Sin(Normal.AngleTo(pln.Normal))
@@ -483,7 +483,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 
         protected internal override GeEntity3d Copy()
         {
-            GePlane Other = new(pos);
+            GePlane Other = new GePlane(pos);
             return Other;
         }
 
@@ -495,12 +495,12 @@ namespace Pelretec.Graphics.GeometricProcessor
         /// <summary>
         /// The ZOX and YOZ constants use their second direction argument as the X direction.
         /// </summary>
-        public static readonly GePlane XOY = new(GeGeneralCoordinateSystem3d.WCS);
+        public static readonly GePlane XOY = new GePlane(GeGeneralCoordinateSystem3d.WCS);
 
-        public static readonly GePlane YOZ = new(new GeGeneralCoordinateSystem3d(
+        public static readonly GePlane YOZ = new GePlane(new GeGeneralCoordinateSystem3d(
               GePoint3d.Origin, GeDirection3d.DX, GeDirection3d.DY));
 
-        public static readonly GePlane ZOX = new(new GeGeneralCoordinateSystem3d(
+        public static readonly GePlane ZOX = new GePlane(new GeGeneralCoordinateSystem3d(
               GePoint3d.Origin, GeDirection3d.DY, GeDirection3d.DZ));
     }
 }

@@ -9,6 +9,7 @@ using Pelretec.Converters;
 using NHibernate;
 using NHibernate.SqlTypes;
 using NHibernate.UserTypes;
+using NHibernate.Engine;
 using NHibernate.Mapping;
 
 using Pelretec.FrameWork;
@@ -533,9 +534,9 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// Reads the first named column as a string. A database null gives null; any other text is
 		/// parsed by DbToValue.
 		/// </summary>
-		public object NullSafeGet(IDataReader rs, string[] names, object owner)
+		public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
 		{
-			string Value = (string)NHibernateUtil.String.NullSafeGet(rs, names[0]);
+			string Value = (string)NHibernateUtil.String.NullSafeGet(rs, names[0], session);
 			if ( Value != null )
 				return DbToValue(ref Value);
 
@@ -555,15 +556,15 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// <summary>
 		/// A null value is written as a database null.
 		/// </summary>
-		public void NullSafeSet(IDbCommand cmd, object value, int index)
+		public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)
 		{
 			if ( value != null )
 			{
 				GePoint3d point3d = (GePoint3d)value;
-				NHibernateUtil.String.NullSafeSet(cmd, point3d.GetNullSafeSetString(), index);
+				NHibernateUtil.String.NullSafeSet(cmd, point3d.GetNullSafeSetString(), index, session);
 			}
 			else
-				NHibernateUtil.String.NullSafeSet(cmd, value, index);
+				NHibernateUtil.String.NullSafeSet(cmd, value, index, session);
 		}
 
 		public object Replace(object original, object target, object owner)

@@ -6,6 +6,7 @@ namespace Pelretec.Graphics.AcadImplement.ApplicationServices
 	/// Adapts the host application to IApplication: system variables and the document manager pass
 	/// through to the host.
 	/// </summary>
+	[Application(typeof(ArxApplication))]
 	public class ArxApplication : IApplication
 	{
 		/// <summary>

@@ -77,12 +77,12 @@ namespace Pelretec.CommonModule.UserControls
             selectPenStyleCmbx.SelectedItem = "Solid";
             // 粗细
             selectLineWeightCmbx.Items.AddRange(new object[]{
-                LineWeight.LineWeight000, LineWeight.LineWeight005, LineWeight.LineWeight009,
-                LineWeight.LineWeight013, LineWeight.LineWeight015, LineWeight.LineWeight018, LineWeight.LineWeight020,
-                LineWeight.LineWeight025, LineWeight.LineWeight030, LineWeight.LineWeight035, LineWeight.LineWeight040,
-                LineWeight.LineWeight050, LineWeight.LineWeight053, LineWeight.LineWeight060, LineWeight.LineWeight070,
-                LineWeight.LineWeight080, LineWeight.LineWeight090, LineWeight.LineWeight100});
-            selectLineWeightCmbx.SelectedItem = LineWeight.LineWeight005;
+                LineWeight.LnWt000, LineWeight.LnWt005, LineWeight.LnWt009,
+                LineWeight.LnWt013, LineWeight.LnWt015, LineWeight.LnWt018, LineWeight.LnWt020,
+                LineWeight.LnWt025, LineWeight.LnWt030, LineWeight.LnWt035, LineWeight.LnWt040,
+                LineWeight.LnWt050, LineWeight.LnWt053, LineWeight.LnWt060, LineWeight.LnWt070,
+                LineWeight.LnWt080, LineWeight.LnWt090, LineWeight.LnWt100});
+            selectLineWeightCmbx.SelectedItem = LineWeight.LnWt005;
             // 颜色
             selectPenColorCmbx.PenColors = new List<PenColor>();
             selectPenColorCmbx.PenColors.AddRange(new PenColor[]{

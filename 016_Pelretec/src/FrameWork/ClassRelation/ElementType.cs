@@ -1,0 +1,42 @@
+using System;
+
+namespace Pelretec.FrameWork.ClassRelation
+{
+    /// <summary>
+    /// 元素类型: a type code and the domain class of its nodes.
+    /// </summary>
+    public class ElementType
+    {
+        private string m_strName;
+        private Type m_domainType;
+
+        public ElementType(string strName, Type domainType)
+        {
+            m_strName = strName;
+            m_domainType = domainType;
+        }
+
+        public string Name
+        {
+            get { return m_strName; }
+        }
+
+        public Type DomainType
+        {
+            get { return m_domainType; }
+        }
+
+        /// <summary>
+        /// A new node of this type.
+        /// </summary>
+        public NodeObject CreateInstance()
+        {
+            return NodeObject.CreateInstance(m_strName);
+        }
+
+        public override string ToString()
+        {
+            return m_strName;
+        }
+    }
+}

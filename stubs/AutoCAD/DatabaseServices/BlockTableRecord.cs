@@ -1,0 +1,70 @@
+// Stand-in for the CAD system's managed API (Autodesk.AutoCAD.DatabaseServices.BlockTableRecord):
+// a block definition (model space, paper space or a named block) holding its entities in order.
+using System.Collections;
+using System.Collections.Generic;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class BlockTableRecord : SymbolTableRecord, IEnumerable
+    {
+        public static readonly string ModelSpace = "*Model_Space";
+        public static readonly string PaperSpace = "*Paper_Space";
+
+        List<ObjectId> m_entities = new List<ObjectId>();
+        Point3d m_origin;
+        string m_comments = "";
+
+        public BlockTableRecord() { }
+
+        public Point3d Origin
+        {
+            get { return m_origin; }
+            set { m_origin = value; }
+        }
+
+        public string Comments
+        {
+            get { return m_comments; }
+            set { m_comments = value; }
+        }
+
+        public bool IsLayout { get { return Name.StartsWith("*Model_Space", System.StringComparison.OrdinalIgnoreCase) || Name.StartsWith("*Paper_Space", System.StringComparison.OrdinalIgnoreCase); } }
+        public bool IsAnonymous { get { return Name.StartsWith("*") && !IsLayout; } }
+
+        public bool HasAttributeDefinitions
+        {
+            get
+            {
+                foreach (ObjectId id in m_entities)
+                    if (!id.IsErased && id.Object is AttributeDefinition)
+                        return true;
+                return false;
+            }
+        }
+
+        /// <summary>Adds the entity to this block and to the block's database; its id.</summary>
+        public ObjectId AppendEntity(Entity entity)
+        {
+            if (Database == null)
+                throw new Runtime.Exception(ErrorStatus.NotApplicable, "block is not in a database");
+            Database.TransactionManager.Changing(this);
+            ObjectId id = entity.AddToDatabase(Database, ObjectId);
+            m_entities.Add(id);
+            return id;
+        }
+
+        /// <summary>The ids of the block's entities that aren't erased.</summary>
+        public BlockTableRecordEnumerator GetEnumerator()
+        {
+            List<ObjectId> ids = new List<ObjectId>();
+            foreach (ObjectId id in m_entities)
+                if (!id.IsErased)
+                    ids.Add(id);
+            return new BlockTableRecordEnumerator(ids);
+        }
+
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the CAD system's managed API (Autodesk.AutoCAD.DatabaseServices.DuplicateRecordCloning):
+// what a copy does with a record of a name already there.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public enum DuplicateRecordCloning
+    {
+        NotApplicable = 0,
+        Ignore = 1,
+        Replace = 2,
+        XrefMangleName = 3,
+        MangleName = 4
+    }
+}

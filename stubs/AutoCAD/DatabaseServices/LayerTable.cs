@@ -1,0 +1,8 @@
+// Stand-in for the CAD system's managed API (Autodesk.AutoCAD.DatabaseServices.LayerTable): the database's layer records, by name.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public sealed class LayerTable : SymbolTable
+    {
+        internal LayerTable() { }
+    }
+}

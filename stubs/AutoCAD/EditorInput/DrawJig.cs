@@ -1,0 +1,19 @@
+// Stand-in for the CAD system's managed API (Autodesk.AutoCAD.EditorInput.DrawJig): a jig that draws its own graphics.
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.GraphicsInterface;
+
+namespace Autodesk.AutoCAD.EditorInput
+{
+    public abstract class DrawJig : Jig
+    {
+        protected DrawJig() { }
+
+        protected abstract bool WorldDraw(WorldDraw draw);
+
+        protected virtual DynamicDimensionDataCollection GetDynamicDimensionData(double dimScale) { return null; }
+
+        protected virtual void OnDimensionValueChanged(DynamicDimensionChangedEventArgs e) { }
+
+        internal override void Draw(WorldDraw draw) { WorldDraw(draw); }
+    }
+}

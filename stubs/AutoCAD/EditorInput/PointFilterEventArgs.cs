@@ -1,0 +1,19 @@
+// Stand-in for the CAD system's managed API (Autodesk.AutoCAD.EditorInput.PointFilterEventArgs): an input point passed to a point filter.
+using System;
+
+namespace Autodesk.AutoCAD.EditorInput
+{
+    public sealed class PointFilterEventArgs : EventArgs
+    {
+        readonly InputPointContext m_context;
+        readonly PointFilterResult m_result = new PointFilterResult();
+
+        internal PointFilterEventArgs(InputPointContext context)
+        {
+            m_context = context;
+        }
+
+        public InputPointContext Context { get { return m_context; } }
+        public PointFilterResult Result { get { return m_result; } }
+    }
+}
