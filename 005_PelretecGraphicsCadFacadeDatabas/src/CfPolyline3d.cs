@@ -157,7 +157,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 		/// The polyline is closed again as soon as the enumerator is returned, before the caller
 		/// starts iterating, so enumeration runs on a closed object.
 		/// </summary>
-		public IEnumerator GetEnumerator()
+		public IEnumerator<IPolylineVertex3d> GetEnumerator()
 		{
 			using (CfDBObjectAccessor<CfPolyline3d,
 					IPolyline3d> accessor = new

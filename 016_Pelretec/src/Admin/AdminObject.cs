@@ -162,11 +162,27 @@ namespace Pelretec.Admin
             }
            
         }
+        /// <summary>
+        /// Adds the mappings the module's old assembly held: the resources named
+        /// "<strModule>.<Class>.hbm.xml" in the program's assembly.
+        /// </summary>
+        private static Configuration AddModuleResources(Configuration config, Assembly ass, string strModule)
+        {
+            foreach (string str in ass.GetManifestResourceNames())
+            {
+                if (str.StartsWith(strModule + ".") && str.EndsWith(".hbm.xml"))
+                {
+                    config = config.AddResource(str, ass);
+                }
+            }
+            return config;
+        }
+
         private void LoadAssembly(string strModule ,ref Configuration config)
         {
             try
             {
-                Assembly ass = Assembly.Load("DomainFrame");
+                Assembly ass = typeof(DatabaseInfo).Assembly;
                 string[] resources = ass.GetManifestResourceNames();
                 string strFileName = "";
                 foreach(string str in resources)
@@ -181,21 +197,21 @@ namespace Pelretec.Admin
                 if (strModule == Module.CataModule)
                 {
                     config = config.AddResource(strFileName, ass);
-                    config = config.AddAssembly("CatalogueDomain");
+                    config = AddModuleResources(config, ass, "CatalogueDomain");
                 }
                 else if (strModule == Module.DesignModule)
                 {
                     config = config.AddResource(strFileName, ass);
-                    config = config.AddAssembly("DesignDomain");
+                    config = AddModuleResources(config, ass, "DesignDomain");
                 }
                 else if(strModule== Module.DraftModule)
                 {
                     config = config.AddResource(strFileName, ass);
-                    config = config.AddAssembly("DraftDomain");
+                    config = AddModuleResources(config, ass, "DraftDomain");
                 }
                 else if (strModule == Module.LexiconModule)
                 {
-                    config = config.AddAssembly("DomainFrame");
+                    config = AddModuleResources(config, ass, "DomainFrame");
                 }
                 
             }catch(Exception e)

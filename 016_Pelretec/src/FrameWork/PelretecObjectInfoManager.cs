@@ -25,10 +25,7 @@ namespace Pelretec.FrameWork
 
             m_typeDict.Clear();
             List<Assembly> assems = new List<Assembly>();
-            assems.Add(Assembly.LoadFrom(strPath + "CatalogueDomain.dll"));
-            assems.Add(Assembly.LoadFrom(strPath + "DesignDomain.dll"));
-            assems.Add(Assembly.LoadFrom(strPath + "DraftDomain.dll"));
-            assems.Add(Assembly.LoadFrom(strPath + "DomainFrame.dll"));
+            assems.Add(typeof(NodeObject).Assembly);
             
             try
             {

@@ -44,7 +44,8 @@ namespace Pelretec.FrameWork
         }
 
         /// <summary>
-        /// 注册对象: the node is kept in the identity map and reads through this accessor.
+        /// 注册读出的对象: the node reads through this accessor and is kept in the identity map.
+        /// A node met for the first time is a proxy: its children are read when first asked for.
         /// </summary>
         public void RegObj(NodeObject obj)
         {
@@ -53,7 +54,11 @@ namespace Pelretec.FrameWork
                 return;
             }
             obj.Accessor = this;
-            m_hash[obj.Id] = obj;
+            if (!m_hash.ContainsKey(obj.Id))
+            {
+                obj.SetProxy(true);
+                m_hash.Add(obj.Id, obj);
+            }
         }
 
         /// <summary>

@@ -49,9 +49,9 @@ namespace Pelretec.FrameWork
       try
       {
         string path = Application.Instance().ApplicatinPath;
-        // The concrete bar type is loaded by reflection from CommonTransaction.dll in the
-        // application folder.
-        System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFrom(path + "\\CommonTransaction.dll");
+        // The concrete bar type is found by reflection in the program's own assembly
+        // (CommonTransaction is built into it).
+        System.Reflection.Assembly ass = typeof(Application).Assembly;
         System.Type type = ass.GetType("Pelretec.CommandUI.PelretecProgressBar");
         m_progressBar = System.Activator.CreateInstance(type) as IPelretecProgressBar;
       }

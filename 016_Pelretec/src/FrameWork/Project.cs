@@ -101,18 +101,18 @@ namespace Pelretec.FrameWork
             {
                 if (strModuleName == Module.DesignModule)
                 {
-                    Assembly.LoadFrom(Application.Instance().ApplicatinPath + @"\DesignTransaction.dll");
-                    Assembly.LoadFrom(Application.Instance().ApplicatinPath + @"\PipeTransaction.dll");
-                    Assembly.LoadFrom(Application.Instance().ApplicatinPath + @"\EquipmentTransaction.dll");
-                    Assembly.LoadFrom(Application.Instance().ApplicatinPath + @"\StructureTransaction.dll");
-                    Assembly.LoadFrom(Application.Instance().ApplicatinPath + @"\DraftTransaction.dll");
-                    Assembly.LoadFrom(Application.Instance().ApplicatinPath + @"\DesignClashDetection.dll");
-                    Assembly.LoadFrom(Application.Instance().ApplicatinPath + @"\DraftModifySpec.dll");
+                    Assembly.LoadFrom(typeof(Application).Assembly.Location);
+                    Assembly.LoadFrom(typeof(Application).Assembly.Location);
+                    Assembly.LoadFrom(typeof(Application).Assembly.Location);
+                    Assembly.LoadFrom(typeof(Application).Assembly.Location);
+                    Assembly.LoadFrom(typeof(Application).Assembly.Location);
+                    Assembly.LoadFrom(typeof(Application).Assembly.Location);
+                    Assembly.LoadFrom(typeof(Application).Assembly.Location);
                 }
                 else if (strModuleName == Module.CataModule)
                 {
-                    Assembly.LoadFrom(Application.Instance().ApplicatinPath + @"\CatalogueTransaction.dll");
-                    Assembly.LoadFrom(Application.Instance().ApplicatinPath + @"\SpecTransaction.dll");
+                    Assembly.LoadFrom(typeof(Application).Assembly.Location);
+                    Assembly.LoadFrom(typeof(Application).Assembly.Location);
                 }
                 else if (strModuleName == Module.LexiconModule)
                 {
@@ -247,7 +247,7 @@ namespace Pelretec.FrameWork
                 if (m_iMainForm == null)
                 {
                     string strAppPath = Application.Instance().ApplicatinPath;
-                    Assembly assemble = Assembly.LoadFrom(strAppPath + @"\CommonTransaction.dll");
+                    Assembly assemble = typeof(Application).Assembly;
                     Type type = assemble.GetType("Pelretec.CommandUI.ProjectWindowUI");
                     m_iMainForm = Activator.CreateInstance(type) as IProjectWindow;
                 }

@@ -1,31 +1,32 @@
 namespace Pelretec.Graphics.EditorInput
 {
     /// <summary>
-    /// How a prompt ended. The values the CAD system also knows carry its numbers, so its status
-    /// converts by a plain cast; eCancel and PelretecCancel are other names for Cancel.
+    /// How a prompt ended. None comes first, so a result whose status is never set reads None.
+    /// The first seven carry the CAD system's names, so its status converts by name; eCancel and
+    /// PelretecCancel are other names for Cancel.
     /// </summary>
     public enum PromptStatus
     {
-        None = 5000,
-        Modeless = 5027,
-        Other = 5028,
-        OK = 5100,
-        Keyword = -5005,
-        Cancel = -5002,
-        Error = -5001,
+        None,
+        OK,
+        Cancel,
+        Error,
+        Keyword,
+        Other,
+        Modeless,
         eCancel = Cancel,
         PelretecCancel = Cancel,
         /// <summary>
         /// The objects came from the selection made before the prompt.
         /// </summary>
-        ePreSelection = 1,
+        ePreSelection = Modeless + 1,
         /// <summary>
         /// A plane was given.
         /// </summary>
-        ePlane = 2,
+        ePlane,
         /// <summary>
         /// The point was given by moving along a direction.
         /// </summary>
-        MoveDirection = 3
+        MoveDirection
     }
 }

@@ -330,7 +330,7 @@ namespace Pelretec.Graphics.AcadImplement
 			if (arxDoc == null) return null;
 			// Model documents get a ModelEditor, and every other DocumentType falls through to a
 			// PaperEditor. Both wrap the same native editor of the document.
-			if (docType == DocumentType.ModelDoc)
+			if (docType == DocumentType.Model)
 			{
 				return new ModelEditor(arxDoc.WrappedDocument.Editor);
 			}

@@ -18,7 +18,7 @@ namespace Pelretec.Graphics.AcadImplement
 	{
 		#region IGiEntityObjectFactory Members
 
-		public IEntityColor CreateEntityColor(ColorMethod value)
+		public IEntityColor CreateEntityColor(Pelretec.Graphics.Interface.GraphicsInterface.ColorMethod value)
 		{
 			return new ArxGraphics.AcadImplement.GraphicsInterface.ArxEntityColor(value);
 		}
@@ -36,7 +36,7 @@ namespace Pelretec.Graphics.AcadImplement
 		/// The index is passed on together with the colour method; no check here ties the index to
 		/// the method.
 		/// </summary>
-		public IEntityColor CreateEntityColor(ColorMethod value, short index)
+		public IEntityColor CreateEntityColor(Pelretec.Graphics.Interface.GraphicsInterface.ColorMethod value, short index)
 		{
 			return new ArxGraphics.AcadImplement.GraphicsInterface.ArxEntityColor(value, index);
 		}

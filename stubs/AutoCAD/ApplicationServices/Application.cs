@@ -17,6 +17,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         static readonly Dictionary<string, object> s_variables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
             { "SDI", (short)0 },
+            { "OSMODE", (short)4133 },
             { "PDMODE", (short)0 },
             { "DYNMODE", (short)3 },
             { "ELEVATION", 0.0 },

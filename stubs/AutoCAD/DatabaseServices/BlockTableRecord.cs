@@ -55,6 +55,31 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return id;
         }
 
+        /// <summary>The block references of this block in its database (directOnly: not those nested in other blocks' references).</summary>
+        public ObjectIdCollection GetBlockReferenceIds(bool directOnly, bool forceValidity)
+        {
+            ObjectIdCollection ids = new ObjectIdCollection();
+            if (Database == null)
+                return ids;
+            foreach (ObjectId bid in Database.BlockTable)
+                foreach (ObjectId eid in (BlockTableRecord)bid.Object)
+                {
+                    BlockReference br = eid.Object as BlockReference;
+                    if (br != null && br.BlockTableRecord == ObjectId)
+                        ids.Add(eid);
+                }
+            if (!directOnly)
+                foreach (ObjectId rid in ids.ToArray())
+                {
+                    BlockTableRecord owner = ((Entity)rid.Object).BlockId.Object as BlockTableRecord;
+                    if (owner != null && !owner.IsLayout)
+                        foreach (ObjectId outer in owner.GetBlockReferenceIds(false, forceValidity))
+                            if (!ids.Contains(outer))
+                                ids.Add(outer);
+                }
+            return ids;
+        }
+
         /// <summary>The ids of the block's entities that aren't erased.</summary>
         public BlockTableRecordEnumerator GetEnumerator()
         {

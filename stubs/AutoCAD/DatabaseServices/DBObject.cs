@@ -138,13 +138,26 @@ namespace Autodesk.AutoCAD.DatabaseServices
             m_extensionDictionary = new DBDictionary().AddToDatabase(m_database, m_id);
         }
 
+        /// <summary>The id, database, owner and state stay the object's own on CopyFrom.</summary>
+        protected override bool KeepsOnCopy(System.Reflection.FieldInfo field)
+        {
+            return field.DeclaringType != typeof(DBObject);
+        }
+
+        /// <summary>Objects order by id.</summary>
+        public override int CompareTo(object obj)
+        {
+            DBObject other = obj as DBObject;
+            return other == null ? base.CompareTo(obj) : m_id.CompareTo(other.m_id);
+        }
+
         public virtual void Close() { m_openMode = OpenMode.ForRead; }
         public virtual void Cancel() { m_openMode = OpenMode.ForRead; }
 
         /// <summary>A copy that is not in any database.</summary>
         public override object Clone()
         {
-            DBObject copy = (DBObject)MemberwiseClone();
+            DBObject copy = (DBObject)base.Clone();
             // The copy gets its own lists and arrays (of points, vertices, ids ...).
             for (System.Type t = GetType(); t != typeof(DBObject); t = t.BaseType)
                 foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))

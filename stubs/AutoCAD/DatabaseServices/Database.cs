@@ -13,7 +13,7 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class Database : DisposableWrapper
+    public class Database : RXObject
     {
         readonly TransactionManager m_transactionManager;
         ObjectId m_blockTableId, m_layerTableId, m_linetypeTableId, m_textStyleTableId, m_dimStyleTableId,
@@ -120,9 +120,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         /// <summary>A copy of the whole drawing: every object copied, the copies' ids in place of the originals'.</summary>
-        public Database Clone()
+        public override object Clone()
         {
-            Database copy = (Database)MemberwiseClone();
+            Database copy = (Database)base.Clone();
             Dictionary<ObjectId, ObjectId> map = new Dictionary<ObjectId, ObjectId>();
             List<DBObject> copies = new List<DBObject>();
             foreach (DBObject o in Objects)
@@ -230,7 +230,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     if (!o.IsErased)
                         w.WriteLine(o.ObjectId + " " + o.GetType().Name + " owner " + o.OwnerId);
             }
-            s_saved[path] = Clone();
+            s_saved[path] = (Database)Clone();
             m_filename = path;
         }
 
@@ -242,7 +242,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (!s_saved.TryGetValue(path, out saved))
                 throw new Runtime.Exception(File.Exists(path) ? ErrorStatus.NotApplicable : ErrorStatus.FileNotFound,
                     fileName + (File.Exists(path) ? ": the stand-in host reads no DWG files" : ""));
-            Database copy = saved.Clone();
+            Database copy = (Database)saved.Clone();
             foreach (DBObject o in copy.Objects)
                 o.MoveToDatabase(this);
             foreach (FieldInfo f in typeof(Database).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
@@ -255,7 +255,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal static Database Saved(string fileName)
         {
             Database saved;
-            return s_saved.TryGetValue(Path.GetFullPath(fileName), out saved) ? saved.Clone() : null;
+            return s_saved.TryGetValue(Path.GetFullPath(fileName), out saved) ? (Database)saved.Clone() : null;
         }
 
         internal BlockTable BlockTable { get { return (BlockTable)m_blockTableId.Object; } }

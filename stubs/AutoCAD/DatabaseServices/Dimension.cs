@@ -174,6 +174,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public double TextLineSpacingFactor { get; set; }
         public LineSpacingStyle TextLineSpacingStyle { get; set; }
         public ObjectId DimBlockId { get { return m_dimBlockId; } }
+
+        /// <summary>Whether the dimension is a dynamic one (AcDbDimension::isDynamicDimension).</summary>
+        internal bool DynamicDimension { get; set; }
         public Point3d DimBlockPosition { get { return Point3d.Origin; } }
 
         /// <summary>The measured value: a distance, or an angle in radians.</summary>

@@ -117,6 +117,18 @@ namespace Autodesk.AutoCAD.DatabaseServices
             SetPropertiesFrom(other);
         }
 
+        /// <summary>The same polyline as a 2-D polyline (vertices at the elevation, in the normal's coordinates).</summary>
+        public Polyline2d ConvertTo(bool transferId)
+        {
+            Polyline2d p = new Polyline2d();
+            p.SetPropertiesFrom(this);
+            p.Normal = m_normal;
+            p.Closed = m_closed;
+            for (int i = 0; i < m_points.Count; i++)
+                p.AppendVertex(new Vertex2d(new Point3d(m_points[i].X, m_points[i].Y, m_elevation), m_bulges[i], m_startWidths[i], m_endWidths[i], 0));
+            return p;
+        }
+
         int Segments { get { return m_points.Count == 0 ? 0 : (m_closed ? m_points.Count : m_points.Count - 1); } }
 
         public override double StartParam { get { return 0; } }

@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class PolylineVertex3d : Entity
+    public class PolylineVertex3d : Vertex
     {
         Point3d m_position;
         Vertex3dType m_vertexType = Vertex3dType.SimpleVertex;

@@ -7,14 +7,25 @@ using System.Text;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class ResultBuffer : IDisposable, IEnumerable
+    public class ResultBuffer : Runtime.DisposableWrapper, IEnumerable
     {
         readonly List<TypedValue> m_values = new List<TypedValue>();
 
-        public ResultBuffer() { }
-
-        public ResultBuffer(params TypedValue[] values)
+        /// <summary>A result buffer of the stand-in is its own native object (the native entry points take it).</summary>
+        public ResultBuffer() : base(IntPtr.Zero, true)
         {
+            SetUnmanagedObject(Runtime.NativeObjects.NewWeak(this));
+        }
+
+        public ResultBuffer(params TypedValue[] values) : this()
+        {
+            m_values.AddRange(values);
+        }
+
+        /// <summary>Replaces the values (the native entry points write their results so).</summary>
+        internal void SetValues(params TypedValue[] values)
+        {
+            m_values.Clear();
             m_values.AddRange(values);
         }
 
@@ -26,7 +37,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ResultBufferEnumerator GetEnumerator() { return new ResultBufferEnumerator(m_values); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
-        public void Dispose() { }
 
         public override string ToString()
         {

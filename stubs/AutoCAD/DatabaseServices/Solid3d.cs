@@ -6,6 +6,8 @@
 // section of its extents.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 
@@ -336,6 +338,58 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 }
                 throw new Runtime.Exception(ErrorStatus.NotApplicable, "area of a " + (m_kind ?? "empty solid"));
             }
+        }
+
+        static string Numbers(System.Collections.Generic.IEnumerable<double> values)
+        {
+            List<string> parts = new List<string>();
+            foreach (double v in values)
+                parts.Add(v.ToString("R", CultureInfo.InvariantCulture));
+            return string.Join(" ", parts.ToArray());
+        }
+
+        static double[] ReadNumbers(string line)
+        {
+            string[] parts = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            return Array.ConvertAll(parts, p => double.Parse(p, CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>Writes the shape as lines: kind, parameters, placement, profile points, then each boolean's operation and operand.</summary>
+        internal void WriteShape(TextWriter w)
+        {
+            w.WriteLine(m_kind ?? "-");
+            w.WriteLine(Numbers(m_parameters));
+            w.WriteLine(Numbers(m_transform.ToArray()));
+            List<double> profile = new List<double>();
+            foreach (Point3d p in m_profile)
+                profile.AddRange(p.ToArray());
+            w.WriteLine(Numbers(profile));
+            w.WriteLine(m_operands.Count);
+            foreach (KeyValuePair<BooleanOperationType, Solid3d> op in m_operands)
+            {
+                w.WriteLine((int)op.Key);
+                op.Value.WriteShape(w);
+            }
+        }
+
+        internal static Solid3d ReadShape(TextReader r)
+        {
+            Solid3d s = new Solid3d();
+            string kind = r.ReadLine();
+            s.m_kind = kind == "-" ? null : kind;
+            s.m_parameters = ReadNumbers(r.ReadLine());
+            s.m_transform = new Matrix3d(ReadNumbers(r.ReadLine()));
+            double[] profile = ReadNumbers(r.ReadLine());
+            s.m_profile = new Point3d[profile.Length / 3];
+            for (int i = 0; i < s.m_profile.Length; i++)
+                s.m_profile[i] = new Point3d(profile[3 * i], profile[3 * i + 1], profile[3 * i + 2]);
+            int n = int.Parse(r.ReadLine(), CultureInfo.InvariantCulture);
+            for (int i = 0; i < n; i++)
+            {
+                BooleanOperationType op = (BooleanOperationType)int.Parse(r.ReadLine(), CultureInfo.InvariantCulture);
+                s.m_operands.Add(new KeyValuePair<BooleanOperationType, Solid3d>(op, ReadShape(r)));
+            }
+            return s;
         }
 
         public override object Clone()

@@ -8,7 +8,7 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class Transaction : DisposableWrapper
+    public class Transaction : RXObject
     {
         readonly TransactionManager m_manager;
         readonly Dictionary<DBObject, DBObject> m_before = new Dictionary<DBObject, DBObject>();
@@ -111,7 +111,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         static IEnumerable<FieldInfo> Fields(Type type)
         {
-            for (; type != null && type != typeof(object); type = type.BaseType)
+            for (; type != null && type != typeof(RXObject); type = type.BaseType)
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     yield return f;
         }

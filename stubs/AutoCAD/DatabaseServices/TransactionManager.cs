@@ -5,7 +5,7 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class TransactionManager : DisposableWrapper
+    public class TransactionManager : RXObject
     {
         readonly Database m_database;
         readonly List<Transaction> m_transactions = new List<Transaction>();

@@ -7,10 +7,13 @@ namespace Autodesk.AutoCAD.EditorInput
 {
     public sealed class InputPointContext
     {
-        internal InputPointContext(Point3d rawPoint, Point3d lastPoint, PointHistoryBits history, ViewportDraw drawContext)
+        readonly ObjectId m_picked;
+
+        internal InputPointContext(Point3d rawPoint, Point3d computedPoint, Point3d lastPoint, PointHistoryBits history, ObjectId picked, ViewportDraw drawContext)
         {
             RawPoint = rawPoint;
-            ComputedPoint = rawPoint;
+            ComputedPoint = computedPoint;
+            m_picked = picked;
             LastPoint = lastPoint;
             History = history;
             PointComputed = true;
@@ -20,14 +23,23 @@ namespace Autodesk.AutoCAD.EditorInput
         public Point3d RawPoint { get; private set; }
         public Point3d ComputedPoint { get; private set; }
         public Point3d LastPoint { get; private set; }
+
+        /// <summary>The grip point being dragged (input points drag none: the point itself).</summary>
+        public Point3d GrippedPoint { get { return RawPoint; } }
         public PointHistoryBits History { get; private set; }
         public bool PointComputed { get; private set; }
         public ViewportDraw DrawContext { get; private set; }
 
-        /// <summary>Typed points pick no entities.</summary>
-        public FullSubentityPath[] GetPickedEntities() { return new FullSubentityPath[0]; }
+        /// <summary>The entity under the pick (none for a typed point).</summary>
+        public FullSubentityPath[] GetPickedEntities()
+        {
+            return m_picked.IsNull ? new FullSubentityPath[0] : new FullSubentityPath[] { new FullSubentityPath(new ObjectId[] { m_picked }) };
+        }
 
-        /// <summary>Typed points snap to no entities.</summary>
-        public FullSubentityPath[] GetKeyPointEntities() { return new FullSubentityPath[0]; }
+        /// <summary>The entity the point snapped to (none when it didn't snap).</summary>
+        public FullSubentityPath[] GetKeyPointEntities()
+        {
+            return (History & PointHistoryBits.Osnapped) == 0 ? new FullSubentityPath[0] : GetPickedEntities();
+        }
     }
 }

@@ -6,7 +6,7 @@ namespace Autodesk.AutoCAD.EditorInput
     public sealed class PointFilterEventArgs : EventArgs
     {
         readonly InputPointContext m_context;
-        readonly PointFilterResult m_result = new PointFilterResult();
+        readonly InputPointResult m_result = new InputPointResult();
 
         internal PointFilterEventArgs(InputPointContext context)
         {
@@ -14,6 +14,6 @@ namespace Autodesk.AutoCAD.EditorInput
         }
 
         public InputPointContext Context { get { return m_context; } }
-        public PointFilterResult Result { get { return m_result; } }
+        public InputPointResult Result { get { return m_result; } }
     }
 }

@@ -54,7 +54,7 @@ namespace Autodesk.AutoCAD.GraphicsInterface
         public bool CircularArc(Point3d start, Point3d point, Point3d endingPoint, ArcType arcType) { return Drawn(); }
         public bool CircularArc(Point3d center, double radius, Vector3d normal, Vector3d startVector, double sweepAngle, ArcType arcType) { return Drawn(); }
         public bool Polygon(Point3dCollection points) { return Drawn(); }
-        public bool Polyline(Point3dCollection points, Vector3d normal, System.IntPtr subEntityMarker) { return Drawn(); }
+        public bool Polyline(Point3dCollection points, Vector3d normal, int subEntityMarker) { return Drawn(); }
         public bool Polyline(Polyline value, int fromIndex, int segments) { return Drawn(); }
         public bool WorldLine(Point3d startPoint, Point3d endPoint) { return Drawn(); }
         public bool Ray(Point3d point1, Point3d point2) { return Drawn(); }

@@ -41,6 +41,13 @@ namespace Autodesk.AutoCAD.GraphicsSystem
             m_fieldHeight = fieldHeight;
         }
 
+        /// <summary>Zooms in (factor above 1) or out: the field shown shrinks or grows by the factor.</summary>
+        public void Zoom(double factor)
+        {
+            m_fieldWidth /= factor;
+            m_fieldHeight /= factor;
+        }
+
         public bool Add(Drawable drawable, Model model)
         {
             m_drawables.Add(new KeyValuePair<Drawable, Model>(drawable, model));

@@ -13,6 +13,13 @@ namespace Autodesk.AutoCAD.Runtime
             return GCHandle.ToIntPtr(GCHandle.Alloc(value));
         }
 
+        /// <summary>A native pointer to the object that doesn't keep it alive (the object's own
+        /// pointer to itself, as a managed wrapper has to its native object).</summary>
+        public static IntPtr NewWeak(object value)
+        {
+            return GCHandle.ToIntPtr(GCHandle.Alloc(value, GCHandleType.Weak));
+        }
+
         /// <summary>The object behind a native pointer; null for a null pointer.</summary>
         public static object Get(IntPtr pointer)
         {

@@ -185,7 +185,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         /// <summary>
         /// Mapping between decoratee and decoration
         /// </summary>
-        public sealed override AttachmentType AttachmentMode
+        public sealed override AttachmentPoint AttachmentMode
         {
             get
             {
@@ -286,7 +286,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         /// <summary>
         /// Use/stores decoratee's attachment mode
         /// </summary>
-        protected AttachmentType DecorateeAttachmentMode
+        protected AttachmentPoint DecorateeAttachmentMode
         {
             get
             {

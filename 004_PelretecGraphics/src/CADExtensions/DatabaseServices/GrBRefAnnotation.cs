@@ -98,7 +98,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
             {
                 // Replaces the base move: the block origin is put at the label's location, so the
                 // label stays where it is and the reference at the same point shows it in place.
-                using (ForceCommitDBObjectAccessor<IBlockTableRecord> bto = new ForceCommitDBObjectAccessor<IBlockTableRecord>(m_BlockId, AccessMode.ForWrite))
+                using (ForceCommitDBObjectAccessor<IBlockTableRecord> bto = new ForceCommitDBObjectAccessor<IBlockTableRecord>(m_BlockId, AccessMode.Write))
                 {
                     bto.DBObject.Origin = Decoratee.Location;
                 }

@@ -1,11 +1,7 @@
 using System;
-using Pelretec.DomainFrame.ApiManager;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.DomainFrame.ModuleFrame;
-using Pelretec.DomainFrame.SessionFrame;
-using Pelretec.Graphics.Display;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.Interface.Runtime;
 using Pelretec.Graphics.Interface.GraphicsSystem;

@@ -192,25 +192,25 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                 // -1.5).
                 switch (DecorateeAttachmentMode)
                 {
-                    case AttachmentType.TopLeft:
+                    case AttachmentPoint.TopLeft:
                         return XDirection * (ActualWidth / 2) + YDirection * (-ActualHeight / 2);
-                    case AttachmentType.MiddleLeft:
+                    case AttachmentPoint.MiddleLeft:
                         return XDirection * (ActualWidth / 2);
-                    case AttachmentType.BottomLeft:
+                    case AttachmentPoint.BottomLeft:
                         return XDirection * (ActualWidth / 2) + YDirection * (ActualHeight / 2);
 
-                    case AttachmentType.TopMiddle:
+                    case AttachmentPoint.TopCenter:
                         return YDirection * (-ActualHeight / 2);
-                    case AttachmentType.MiddleMiddle:
+                    case AttachmentPoint.MiddleCenter:
                         return GeVector3d.OrignAxis;
-                    case AttachmentType.BottomMiddle:
+                    case AttachmentPoint.BottomCenter:
                         return YDirection * (ActualHeight / 2);
 
-                    case AttachmentType.TopRight:
+                    case AttachmentPoint.TopRight:
                         return XDirection * (-ActualWidth / 2) + YDirection * (-ActualHeight / 2);
-                    case AttachmentType.MiddleRight:
+                    case AttachmentPoint.MiddleRight:
                         return XDirection * (-ActualWidth / 2);
-                    case AttachmentType.BottomRight:
+                    case AttachmentPoint.BottomRight:
                         return XDirection * (-ActualWidth / 2) + YDirection * (ActualHeight / 2);
                     default:
                         // Only the nine anchor positions are supported; any other value throws.

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using Pelretec.Graphics.CommandExecutor;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
-using Pelretec.Graphics.Interface.GrDeviceCommands;
 using Pelretec.Graphics.GeometricProcessor;
 
 namespace Pelretec.Graphics.CADExtensions.DatabaseServices

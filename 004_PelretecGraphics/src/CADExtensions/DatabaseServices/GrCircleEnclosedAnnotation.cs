@@ -156,14 +156,14 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                 // to the default zero offset, so a corner anchor sits on the circle's centre.
                 switch (AttachmentMode)
                 {
-                    case AttachmentType.MiddleLeft:
+                    case AttachmentPoint.MiddleLeft:
                         return XDirection * ActualRadius;
-                    case AttachmentType.MiddleRight:
+                    case AttachmentPoint.MiddleRight:
                         return XDirection * (-ActualRadius);
 
-                    case AttachmentType.TopMiddle:
+                    case AttachmentPoint.TopCenter:
                         return YDirection * (-ActualRadius);
-                    case AttachmentType.BottomMiddle:
+                    case AttachmentPoint.BottomCenter:
                         return YDirection * ActualRadius;
 
                     default:

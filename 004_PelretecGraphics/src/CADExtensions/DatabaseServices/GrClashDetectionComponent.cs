@@ -3,12 +3,8 @@ using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.CadFacade;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
-using Pelretec.Graphics.CadFacade.GeometricEntity;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.GeometricModel.Primitives.Parameters;
-using Pelretec.Graphics.CadFacade.GeometricEntity.Primitives.Parameters;
-using Pelretec.Graphics.DatabaseServices;
 
 namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 {

@@ -3,7 +3,6 @@ using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using System;
-using Pelretec.Graphics.Interface.GrDeviceCommands;
 
 namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 {

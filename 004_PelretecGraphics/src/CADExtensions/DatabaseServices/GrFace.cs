@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Pelretec.DomainFrame.ApiManager;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;

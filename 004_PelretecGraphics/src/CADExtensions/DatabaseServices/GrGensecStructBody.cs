@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Drawing;
-using Pelretec.Graphics.CadFacade.CustomExtensions;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;

@@ -1,6 +1,5 @@
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.Interface.BundleServices;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using System;
 using System.Collections.Generic;

@@ -93,7 +93,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			MTextShape.XDirection = (GeVector3d) GeomText.Direction;
 			MTextShape.TextHeight = GeomText.Height;
 			MTextShape.Attachment = GeomText.AttachmentType;
-			MTextShape.FlowDirection = GeomText.FlowDirection;
+			MTextShape.FlowDirection = (Pelretec.Graphics.Interface.DatabaseServices.FlowDirection) GeomText.FlowDirection;
 			MTextShape.Width = GeomText.Width;
 			
 			// A default color is not copied, so the shape keeps the color it already has.
@@ -133,7 +133,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			get { return GeomText.Direction; }
 		}
 		
-		public override AttachmentType AttachmentMode {
+		public override AttachmentPoint AttachmentMode {
 			set { 
 				GeomText.AttachmentType = value;
 				MTextShape.Attachment = value;

@@ -1,4 +1,3 @@
-using Pelretec.DomainFrame.ApiManager;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;

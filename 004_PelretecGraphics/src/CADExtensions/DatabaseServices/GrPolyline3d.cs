@@ -108,7 +108,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                 // old shape are lost whenever the definition changes. With no Gm3dPolyline
                 // definition, the current shape is kept as it is.
                 WrappedEntity = new CfPolyline3d(
-                  GeomPolyline3d.PolylineType,
+                  (Poly3dType) GeomPolyline3d.PolylineType,
                   GeomPolyline3d.PointList,
                   GeomPolyline3d.IsClosed);
             }

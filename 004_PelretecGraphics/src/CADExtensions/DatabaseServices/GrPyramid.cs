@@ -2,7 +2,6 @@ using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.Interface.Geometry;
 using Pelretec.Graphics.CadFacade;
-using Pelretec.Graphics.CadFacade.Abstract;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
 using Pelretec.Graphics.Interface.DatabaseServices;
 

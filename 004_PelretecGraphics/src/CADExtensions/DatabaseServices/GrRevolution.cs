@@ -3,7 +3,6 @@ using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.Interface.BundleServices;
 using Pelretec.Graphics.Interface.DatabaseServices;
 
 namespace Pelretec.Graphics.CADExtensions.DatabaseServices

@@ -2,11 +2,8 @@ using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.CadFacade;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
-using Pelretec.Graphics.CadFacade.GeometricEntity;
-using Pelretec.Graphics.CadFacade.GeometricEntity.Primitives.Parameters;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.GeometricModel.Primitives.Parameters;
 
 namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 {
@@ -37,7 +34,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			mText.Location = GePoint3d.Origin;
 			mText.Normal = flag.Normal;
 			mText.XDirection = textDir;
-			mText.AttachmentMode = AttachmentType.BottomCenter;
+			mText.AttachmentMode = AttachmentPoint.BottomCenter;
 
 			GePoint3d triGlobalOrigin = GePoint3d.Origin;
 			// The arrow spans 0.6 of the text width on each side of the origin, so it is 1.2 times
@@ -116,7 +113,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			mLeftText.Contents = flag.LeftSpec;
 			mLeftText.Normal = flag.Normal;
 			mLeftText.XDirection = textDir;
-			mLeftText.AttachmentMode = AttachmentType.BottomRight;
+			mLeftText.AttachmentMode = AttachmentPoint.BottomRight;
 			// The labels are placed 0.5 either side of the origin so they do not touch at the
 			// change point.
 			mLeftText.Location = GePoint3d.Origin - textDir *0.5;
@@ -127,7 +124,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			mRightText.Contents = flag.RightSpec;
 			mRightText.Normal = flag.Normal;
 			mRightText.XDirection = textDir;
-			mRightText.AttachmentMode = AttachmentType.BottomLeft;
+			mRightText.AttachmentMode = AttachmentPoint.BottomLeft;
 			mRightText.Location = GePoint3d.Origin + textDir * 0.5;
 			mRightText.Color = flag.Color;
 

@@ -4,10 +4,8 @@ using System.Security.Permissions;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
-using Pelretec.Graphics.Interface.GeometricProcessor;
 using Pelretec.Graphics.Interface.Geometry;
 using Pelretec.Graphics.Interface.DatabaseServices;
-using Pelretec.Graphics.Common.Reflection;
 
 namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 {

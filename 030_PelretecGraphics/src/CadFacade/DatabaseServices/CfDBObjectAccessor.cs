@@ -1,7 +1,6 @@
 using System;
 
 using Pelretec.Graphics.Interface.DatabaseServices;
-using Pelretec.Graphics.Interface.EditorInput;
 
 
 namespace Pelretec.Graphics.CadFacade.DatabaseServices

@@ -4,10 +4,8 @@ using System.IO;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.ApplicationServices;
 using Pelretec.Graphics.Interface.DatabaseServices;
-using Pelretec.Graphics.Interface.EditorInput;
 using Pelretec.Graphics.Interface.GraphicsSystem;
 using Pelretec.Graphics.Interface.Runtime;
-using Pelretec.Graphics.Interface.Colors;
 using Pelretec.Graphics.Interface.Geometry;
 
 namespace Pelretec.Graphics.CadFacade.DatabaseServices

@@ -9,7 +9,6 @@ using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.Interface.Geometry;
 using Pelretec.Graphics.Interface.ApplicationServices;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.Interface.Colors;
 
 namespace Pelretec.Graphics.CadFacade.DatabaseServices
 {

@@ -1,12 +1,9 @@
-using Pelretec.Graphics.Interface.Colors;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.Interface.Geometry;
 using Pelretec.Graphics.Interface.Runtime;
 
 using Pelretec.Graphics.GeometricProcessor;
 
-using GiColor = Pelretec.Graphics.Interface.Colors.Color;
-using GiExtents3d = Pelretec.Graphics.Interface.Geometry.Extents3d;
 
 namespace Pelretec.Graphics.CadFacade.DatabaseServices
 {

@@ -2,7 +2,6 @@ using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.Interface.Geometry;
 using Pelretec.Graphics.Interface.Runtime;
-using Pelretec.Graphics.Interface.EditorInput;
 
 namespace Pelretec.Graphics.CadFacade.DatabaseServices
 {

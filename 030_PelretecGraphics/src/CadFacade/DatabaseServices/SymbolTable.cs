@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 
 using Pelretec.Graphics.Interface.DatabaseServices;
-using Pelretec.Graphics.Interface.EditorInput;
 
 namespace Pelretec.Graphics.CadFacade.DatabaseServices {
 	/// <summary>

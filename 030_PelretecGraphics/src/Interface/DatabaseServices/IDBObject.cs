@@ -51,7 +51,7 @@ namespace Pelretec.Graphics.Interface.DatabaseServices
         IObjectWrapper, 
         IDisposable 
     {
-        IDBObject  this [ int index ] { get; set; }
+        new IDBObject  this [ int index ] { get; set; }
         void Add (IDBObject value);
         bool Contains (IDBObject value);
         void CopyTo (IDBObject[] array, int index);

@@ -1,6 +1,7 @@
 namespace Pelretec.Graphics.Interface.DatabaseServices
 {
     using Pelretec.Graphics.GeometricProcessor;
+    using Pelretec.Graphics.GeometricModel;
 
     /// <summary>
     /// Leader curve built from an ordered list of vertices, with its own dimension style overrides.

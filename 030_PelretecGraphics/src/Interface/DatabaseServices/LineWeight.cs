@@ -37,5 +37,46 @@ namespace Pelretec.Graphics.Interface.DatabaseServices
       LnWtByBlock = -2,
       LnWtByLwDefault = -3,
       LnWtDefined = -100,
+      /// <summary>
+      /// Other names the callers use for the same weights (as the CAD system names them).
+      /// </summary>
+      LineWeight000 = LnWt000,
+      LineWeight005 = LnWt005,
+      LineWeight009 = LnWt009,
+      LineWeight013 = LnWt013,
+      LineWeight015 = LnWt015,
+      LineWeight018 = LnWt018,
+      LineWeight020 = LnWt020,
+      LineWeight025 = LnWt025,
+      LineWeight030 = LnWt030,
+      LineWeight035 = LnWt035,
+      LineWeight040 = LnWt040,
+      LineWeight050 = LnWt050,
+      LineWeight053 = LnWt053,
+      LineWeight060 = LnWt060,
+      LineWeight070 = LnWt070,
+      LineWeight080 = LnWt080,
+      LineWeight090 = LnWt090,
+      LineWeight100 = LnWt100,
+      LineWeight106 = LnWt106,
+      LineWeight120 = LnWt120,
+      LineWeight140 = LnWt140,
+      LineWeight158 = LnWt158,
+      LineWeight200 = LnWt200,
+      LineWeight211 = LnWt211,
+      LINEWEIGHT_030 = LnWt030,
+      LINEWEIGHT_050 = LnWt050,
+      ByLayer = LnWtByLayer,
+      ByBlock = LnWtByBlock,
+      ByLineWeightDefault = LnWtByLwDefault,
+      /// <summary>
+      /// No weight given; it is drawn with the default weight.
+      /// </summary>
+      None = -4,
+      /// <summary>
+      /// A weight that is none of the listed ones, and no weight at all (nothing chosen).
+      /// </summary>
+      Custom = -5,
+      Undefined = -6,
   }
 }

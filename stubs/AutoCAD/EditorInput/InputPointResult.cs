@@ -1,13 +1,13 @@
-// Stand-in for the CAD system's managed API (Autodesk.AutoCAD.EditorInput.PointFilterResult): what a point filter makes of an input point.
+// Stand-in for the CAD system's managed API (Autodesk.AutoCAD.EditorInput.InputPointResult): what a point filter makes of an input point.
 using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.EditorInput
 {
-    public sealed class PointFilterResult
+    public sealed class InputPointResult
     {
         Point3d m_newPoint;
 
-        internal PointFilterResult() { }
+        internal InputPointResult() { }
 
         internal bool NewPointSet { get; private set; }
 
