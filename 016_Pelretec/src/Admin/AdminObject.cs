@@ -7,6 +7,7 @@ using System.IO;
 using NHibernate;
 using NHibernate.Cfg;
 using System.Security.Cryptography;
+using Module = Pelretec.FrameWork.Module;
 namespace Pelretec.Admin
 {
     [Serializable]

@@ -36,6 +36,14 @@ namespace Pelretec.FrameWork
         }
 
         /// <summary>
+        /// 识库: the nodes read or saved, by ObjectId.
+        /// </summary>
+        public Hashtable HashCache
+        {
+            get { return m_hash; }
+        }
+
+        /// <summary>
         /// The number of the database new nodes under the World go to.
         /// </summary>
         public uint DefaultDbNum
@@ -136,6 +144,14 @@ namespace Pelretec.FrameWork
         public abstract void SaveFromImport(NodeObject node);
         public abstract void Refresh(object obj);
         public abstract void Update(object obj);
+
+        /// <summary>
+        /// 更新对象: Update(obj) with the given options.
+        /// </summary>
+        public virtual void Update(object obj, UpdateOptions options)
+        {
+            Update(obj);
+        }
         public abstract void Delete(object obj);
 
         /// <summary>

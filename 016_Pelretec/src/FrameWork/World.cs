@@ -190,7 +190,7 @@ namespace Pelretec.FrameWork
                 if (this.IsProxy())
                 {
                     this.SetProxy(false);
-                    IList<NodeObject> lstObj = this.Accessor.GetSubObjects(this);
+                    System.Collections.IList lstObj = this.Accessor.GetSubObjects(this);
                     foreach (NodeObject sub in lstObj)
                     {
                         // TPWL children are placed under the single template world, which is then

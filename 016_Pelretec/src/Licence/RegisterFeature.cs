@@ -47,6 +47,23 @@ namespace Pelretec.Licence
 			eFunPCF,            // 导出PCF文件
 			eFunStaad,             //  导入Staad文件
 			#endregion
+			#region 其它名字
+			// The names the handlers use: most are second names of the features above; the
+			// others take the next free slots, whose descriptions are empty.
+			Check2to3d,
+			eAlviRen,
+			Basic = eFunCad2Pelretec,
+			CalcFileConverter = eFunStaad,
+			A3DModeling = eModulePipeDesign,
+			PipingDesign = eModulePipeDesign,
+			DesignQuery = eFunDataConsistencyCheck,
+			CAESARInterface = eFunStressInterface,
+			DrawIso = eModuleISO,
+			DrawPlan = eModulePlane,
+			DoReport = eModuleReport,
+			DraftReport = eModuleReport,
+			FEATURE_EQUIP = eModuleEquip,
+			#endregion
 		}
 
         /// <summary>

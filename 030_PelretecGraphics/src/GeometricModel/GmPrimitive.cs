@@ -95,7 +95,7 @@ namespace Pelretec.Graphics.GeometricModel
             get 
             {
                 int iFlag = 0;
-                if (ObstructionFlag != Obstruction.None)
+                if (ObstructionFlag != Obstruction.eNo)
                     iFlag |= 0x01;
 
                 if (CenterLineFlag)

@@ -24,7 +24,7 @@ namespace Pelretec.Graphics.GeometricModel
 		int Ref = 0;
         // NoObstruction gets its own filter bit; every other flag maps to twice its integer value,
         // e.g. 1 to 2. This mapping must stay the same as in Convert.
-        if (aPrimitive.ObstructionFlag == Obstruction.NoObstruction) { Ref = (int)ObstructionFilterEnum.NoObstructionOnly; }
+        if (aPrimitive.ObstructionFlag == Obstruction.eNo) { Ref = (int)ObstructionFilterEnum.NoObstructionOnly; }
         else { Ref = 2 * (int)aPrimitive.ObstructionFlag; }
         return (((int)Value & Ref) != 0);
 		}
@@ -41,7 +41,7 @@ namespace Pelretec.Graphics.GeometricModel
 		{
 			ObstructionFilterEnum	Result;
 
-		if (obstrFlag == Obstruction.NoObstruction)
+		if (obstrFlag == Obstruction.eNo)
 			{
 				Result = ObstructionFilterEnum.NoObstructionOnly;
 			}

@@ -13,6 +13,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         readonly DocumentCollection m_collection;
         readonly Database m_database;
         readonly Editor m_editor;
+        readonly TransactionManager m_transactionManager;
         readonly bool m_readOnly;
         string m_name;
         DocumentLockMode m_lockMode = DocumentLockMode.NotLocked;
@@ -25,6 +26,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
             m_database = database;
             m_readOnly = readOnly;
             m_editor = new Editor(this);
+            m_transactionManager = new TransactionManager(database);
         }
 
         public Database Database { get { return m_database; } }
@@ -32,7 +34,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public string Name { get { return m_name; } }
         public bool IsReadOnly { get { return m_readOnly; } }
         public bool IsActive { get { return m_collection.MdiActiveDocument == this; } }
-        public TransactionManager TransactionManager { get { return m_database.TransactionManager; } }
+        public TransactionManager TransactionManager { get { return m_transactionManager; } }
         public string CommandInProgress { get { return m_commandInProgress; } }
         internal DocumentLockMode LockMode { get { return m_lockMode; } }
 

@@ -3,6 +3,7 @@
 // is the angle.
 using System;
 using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
@@ -73,6 +74,48 @@ namespace Autodesk.AutoCAD.DatabaseServices
             for (int i = 0; i <= 36; i++)
                 pts[i] = GetPointAtParameter(StartParam + TotalAngle * i / 36);
             return pts;
+        }
+
+        double AngleOf(Point3d point)
+        {
+            return Cs.Xaxis.GetAngleTo(point - m_center, m_normal);
+        }
+
+        protected override void ExtendTo(bool start, Point3d point)
+        {
+            if (start)
+                m_startAngle = AngleOf(point);
+            else
+                m_endAngle = AngleOf(point);
+        }
+
+        /// <summary>Outward (positive) or inward by the distance; an arc about the same center.</summary>
+        protected override Curve Offset(double distance, Vector3d? normal)
+        {
+            double r = m_radius + (normal != null && normal.Value.DotProduct(m_normal) < 0 ? -distance : distance);
+            if (r <= 0)
+                throw new Runtime.Exception(ErrorStatus.InvalidInput, "offset beyond the center");
+            Arc a = (Arc)Clone();
+            a.m_radius = r;
+            return a;
+        }
+
+        protected override Curve Piece(double from, double to)
+        {
+            Arc a = (Arc)Clone();
+            a.m_startAngle = from;
+            a.m_endAngle = to;
+            return a;
+        }
+
+        /// <summary>Onto a plane parallel to the arc's, along any direction: the same arc there.</summary>
+        public override Curve GetProjectedCurve(Plane planeToProjectOn, Vector3d projectionDirection)
+        {
+            if (!m_normal.IsParallelTo(planeToProjectOn.Normal))
+                throw new Runtime.Exception(ErrorStatus.NotApplicable, "projection of an arc onto a plane not parallel to it");
+            Arc a = (Arc)Clone();
+            a.m_center = Project(m_center, planeToProjectOn, projectionDirection);
+            return a;
         }
 
         protected internal override Plane GetEntityPlane()

@@ -66,6 +66,32 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return pts;
         }
 
+        /// <summary>Outward (positive) or inward by the distance; a circle about the same center.</summary>
+        protected override Curve Offset(double distance, Vector3d? normal)
+        {
+            double r = m_radius + (normal != null && normal.Value.DotProduct(m_normal) < 0 ? -distance : distance);
+            if (r <= 0)
+                throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.InvalidInput, "offset beyond the center");
+            Circle c = (Circle)Clone();
+            c.m_radius = r;
+            return c;
+        }
+
+        /// <summary>The arcs between the parameters (angles).</summary>
+        protected override Curve Piece(double from, double to)
+        {
+            return new Arc(m_center, m_normal, m_radius, from, to);
+        }
+
+        public override Curve GetProjectedCurve(Plane planeToProjectOn, Vector3d projectionDirection)
+        {
+            if (!m_normal.IsParallelTo(planeToProjectOn.Normal))
+                throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.NotApplicable, "projection of a circle onto a plane not parallel to it");
+            Circle c = (Circle)Clone();
+            c.m_center = Project(m_center, planeToProjectOn, projectionDirection);
+            return c;
+        }
+
         protected internal override Plane GetEntityPlane()
         {
             return new Plane(m_center, m_normal);

@@ -2,6 +2,7 @@
 // given by a point for each parameter between StartParam and EndParam. Each kind of curve gives
 // its points and derivatives; distances along it are integrated, closest points searched.
 using System;
+using System.Collections.Generic;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 
@@ -146,6 +147,103 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Vector3d GetFirstDerivative(Point3d point) { return GetFirstDerivative(GetParameterAtPoint(point)); }
 
         public Vector3d GetSecondDerivative(Point3d point) { return GetSecondDerivative(GetParameterAtPoint(point)); }
+
+        Runtime.Exception NotForThisCurve(string what)
+        {
+            return new Runtime.Exception(ErrorStatus.NotApplicable, what + " of a " + GetType().Name);
+        }
+
+        /// <summary>Moves the end nearer the parameter out (or in) to it.</summary>
+        public void Extend(double newParameter)
+        {
+            ExtendTo(Math.Abs(newParameter - StartParam) < Math.Abs(newParameter - EndParam), GetPointAtParameter(newParameter));
+        }
+
+        /// <summary>Moves the start (or end) to the point on the curve's extension.</summary>
+        public void Extend(bool extendStart, Point3d toPoint)
+        {
+            ExtendTo(extendStart, toPoint);
+        }
+
+        /// <summary>Each kind of curve that can be extended moves its own end.</summary>
+        protected virtual void ExtendTo(bool start, Point3d point)
+        {
+            throw NotForThisCurve("Extend");
+        }
+
+        /// <summary>The curves at the distance on either side (positive: to the right of the
+        /// direction, about the curve's normal); each kind of curve that can be offset gives its own.</summary>
+        public DBObjectCollection GetOffsetCurves(double offsetDist)
+        {
+            DBObjectCollection c = new DBObjectCollection();
+            c.Add(Offset(offsetDist, null));
+            return c;
+        }
+
+        public DBObjectCollection GetOffsetCurvesGivenPlaneNormal(Vector3d normal, double offsetDist)
+        {
+            DBObjectCollection c = new DBObjectCollection();
+            c.Add(Offset(offsetDist, normal));
+            return c;
+        }
+
+        protected virtual Curve Offset(double distance, Vector3d? normal)
+        {
+            throw NotForThisCurve("Offset");
+        }
+
+        /// <summary>The pieces between the parameters (sorted), each a curve of this kind.</summary>
+        public DBObjectCollection GetSplitCurves(DoubleCollection value)
+        {
+            List<double> cuts = new List<double>(value);
+            cuts.Sort();
+            DBObjectCollection pieces = new DBObjectCollection();
+            double from = StartParam;
+            foreach (double t in cuts)
+            {
+                if (t <= from || t >= EndParam)
+                    continue;
+                pieces.Add(Piece(from, t));
+                from = t;
+            }
+            pieces.Add(Piece(from, EndParam));
+            return pieces;
+        }
+
+        /// <summary>The pieces between the points on the curve.</summary>
+        public DBObjectCollection GetSplitCurves(Point3dCollection points)
+        {
+            DoubleCollection cuts = new DoubleCollection();
+            foreach (Point3d p in points)
+                cuts.Add(GetParameterAtPoint(p));
+            return GetSplitCurves(cuts);
+        }
+
+        protected virtual Curve Piece(double from, double to)
+        {
+            throw NotForThisCurve("Split");
+        }
+
+        /// <summary>The curve projected straight onto the plane.</summary>
+        public Curve GetOrthoProjectedCurve(Plane planeToProjectOn)
+        {
+            return GetProjectedCurve(planeToProjectOn, planeToProjectOn.Normal);
+        }
+
+        /// <summary>The curve projected onto the plane along the direction; each kind of curve gives its own.</summary>
+        public virtual Curve GetProjectedCurve(Plane planeToProjectOn, Vector3d projectionDirection)
+        {
+            throw NotForThisCurve("Projection");
+        }
+
+        /// <summary>The point moved along the direction onto the plane.</summary>
+        protected static Point3d Project(Point3d p, Plane plane, Vector3d direction)
+        {
+            double along = direction.DotProduct(plane.Normal);
+            if (Math.Abs(along) < 1e-12)
+                throw new Runtime.Exception(ErrorStatus.InvalidInput, "direction parallel to the plane");
+            return p + direction * ((plane.PointOnPlane - p).DotProduct(plane.Normal) / along);
+        }
 
         /// <summary>The nearest point of the curve (of its extension too, for extend, where the kind of curve has one).</summary>
         public virtual Point3d GetClosestPointTo(Point3d givenPoint, bool extend)

@@ -124,6 +124,21 @@ namespace Autodesk.AutoCAD.DatabaseServices
             get { return OwnerId.IsNull ? "" : ((SymbolTableRecord)OwnerId.GetObjectChecked()).Name; }
         }
 
+        /// <summary>Takes the database's current layer and linetype; color and line weight by layer.</summary>
+        public void SetDatabaseDefaults()
+        {
+            Database db = Database ?? (Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument == null ? null : Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database);
+            if (db == null)
+                return;
+            if (!db.Clayer.IsNull)
+                m_layer = ((SymbolTableRecord)db.Clayer.GetObjectChecked()).Name;
+            if (!db.Celtype.IsNull)
+                m_linetype = ((SymbolTableRecord)db.Celtype.GetObjectChecked()).Name;
+            m_color = Color.FromColorIndex(ColorMethod.ByLayer, 256);
+            m_lineWeight = LineWeight.ByLayer;
+            m_linetypeScale = 1.0;
+        }
+
         /// <summary>Takes the layer, color, linetype and line weight of the other entity.</summary>
         public void SetPropertiesFrom(Entity other)
         {

@@ -4,5 +4,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public sealed class LayerTable : SymbolTable
     {
         internal LayerTable() { }
+
+        /// <summary>Works out which layers are in use (LayerTableRecord.IsUsed is computed on each read).</summary>
+        public void GenerateUsageData() { }
     }
 }

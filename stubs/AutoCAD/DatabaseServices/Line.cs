@@ -48,6 +48,41 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return new Point3d[] { m_start, m_end, m_start + h, m_end + h };
         }
 
+        protected override void ExtendTo(bool start, Point3d point)
+        {
+            if (start)
+                m_start = point;
+            else
+                m_end = point;
+        }
+
+        protected override Curve Offset(double distance, Vector3d? normal)
+        {
+            Vector3d n = normal ?? m_normal;
+            Vector3d side = Delta.CrossProduct(n).GetNormal() * distance;
+            Line l = (Line)Clone();
+            l.m_start = m_start + side;
+            l.m_end = m_end + side;
+            return l;
+        }
+
+        protected override Curve Piece(double from, double to)
+        {
+            Line l = (Line)Clone();
+            l.m_start = GetPointAtParameter(from);
+            l.m_end = GetPointAtParameter(to);
+            return l;
+        }
+
+        public override Curve GetProjectedCurve(Plane planeToProjectOn, Vector3d projectionDirection)
+        {
+            Line l = (Line)Clone();
+            l.m_start = Project(m_start, planeToProjectOn, projectionDirection);
+            l.m_end = Project(m_end, planeToProjectOn, projectionDirection);
+            l.m_normal = planeToProjectOn.Normal;
+            return l;
+        }
+
         protected internal override Plane GetEntityPlane()
         {
             Vector3d d = Delta;

@@ -8,11 +8,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class TransactionManager : RXObject
     {
         readonly Database m_database;
-        readonly List<Transaction> m_transactions = new List<Transaction>();
+        readonly List<Transaction> m_transactions;
 
         internal TransactionManager(Database database)
         {
             m_database = database;
+            m_transactions = new List<Transaction>();
+        }
+
+        /// <summary>A manager of the same transactions as the other (a document's, of its database's).</summary>
+        internal TransactionManager(Database database, TransactionManager sharing)
+        {
+            m_database = database;
+            m_transactions = sharing.m_transactions;
         }
 
         public Database Database { get { return m_database; } }

@@ -12,5 +12,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public Point3d BasePoint { get; set; }
         public bool UseBasePoint { get; set; }
         public UserInputControls UserInputControls { get; set; }
+        public CursorType Cursor { get; set; }
     }
 }

@@ -20,7 +20,12 @@ namespace Autodesk.AutoCAD.EditorInput
 
         public void Add(string globalName, string localName, string displayName)
         {
-            m_keywords.Add(new Keyword(globalName, localName, displayName));
+            Add(globalName, localName, displayName, true, true);
+        }
+
+        public void Add(string globalName, string localName, string displayName, bool visible, bool enabled)
+        {
+            m_keywords.Add(new Keyword(globalName, localName, displayName, visible, enabled));
         }
 
         public void Clear() { m_keywords.Clear(); }
@@ -31,6 +36,8 @@ namespace Autodesk.AutoCAD.EditorInput
         {
             foreach (Keyword k in m_keywords)
             {
+                if (!k.Enabled)
+                    continue;
                 if (string.Equals(input, k.LocalName, StringComparison.OrdinalIgnoreCase) || string.Equals(input, k.GlobalName, StringComparison.OrdinalIgnoreCase))
                     return k.GlobalName;
                 string abbrev = "";

@@ -10,6 +10,7 @@ namespace Autodesk.AutoCAD.GraphicsInterface
         ObjectId[] m_layers;
         EntityColor[] m_trueColors;
         byte[] m_visibility;
+        ObjectId[] m_lineTypes;
 
         public EdgeData() { }
 
@@ -17,6 +18,8 @@ namespace Autodesk.AutoCAD.GraphicsInterface
         public void SetColors(short[] colors) { m_colors = colors; }
         public ObjectId[] GetLayers() { return m_layers; }
         public void SetLayers(ObjectId[] layers) { m_layers = layers; }
+        public ObjectId[] GetLineTypes() { return m_lineTypes; }
+        public void SetLineTypes(ObjectId[] lineTypes) { m_lineTypes = lineTypes; }
         public EntityColor[] GetTrueColors() { return m_trueColors; }
         public void SetTrueColors(EntityColor[] colors) { m_trueColors = colors; }
         public byte[] GetVisibility() { return m_visibility; }

@@ -8,7 +8,7 @@ namespace Pelretec.FrameWork.BaseType
     /// 子节点列表: NodeObject keeps its children here in ListKey order and changes m_list itself.
     /// </summary>
     [Serializable]
-    public class StdSubList : IList<NodeObject>
+    public class StdSubList : IList<NodeObject>, IList
     {
         public List<NodeObject> m_list = new List<NodeObject>();
 
@@ -102,5 +102,59 @@ namespace Pelretec.FrameWork.BaseType
         {
             return m_list.GetEnumerator();
         }
+
+        #region IList
+        object IList.this[int index]
+        {
+            get { return m_list[index]; }
+            set { m_list[index] = (NodeObject)value; }
+        }
+
+        bool IList.IsFixedSize
+        {
+            get { return false; }
+        }
+
+        bool ICollection.IsSynchronized
+        {
+            get { return false; }
+        }
+
+        object ICollection.SyncRoot
+        {
+            get { return ((ICollection)m_list).SyncRoot; }
+        }
+
+        int IList.Add(object value)
+        {
+            m_list.Add((NodeObject)value);
+            return m_list.Count - 1;
+        }
+
+        bool IList.Contains(object value)
+        {
+            return m_list.Contains(value as NodeObject);
+        }
+
+        int IList.IndexOf(object value)
+        {
+            return m_list.IndexOf(value as NodeObject);
+        }
+
+        void IList.Insert(int index, object value)
+        {
+            m_list.Insert(index, (NodeObject)value);
+        }
+
+        void IList.Remove(object value)
+        {
+            m_list.Remove(value as NodeObject);
+        }
+
+        void ICollection.CopyTo(Array array, int index)
+        {
+            ((ICollection)m_list).CopyTo(array, index);
+        }
+        #endregion
     }
 }
