@@ -2,7 +2,6 @@ using System;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Pelretec.Graphics.EditorInput;
-using Pelretec.Graphics.GraphicSpaceInterfaces;
 using Pelretec.Msg;
 
 namespace Pelretec.Graphics

@@ -1,4 +1,5 @@
 using System;
+using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Xunit;
 
@@ -93,6 +94,76 @@ namespace Pelretec.Tests
             GeTransformation3d move = GeTransformation3d.Displacement(local, target);
             Near(new GePoint3d(0, 0, 10), move * new GePoint3d(1, 2, 3));
             Near(new GePoint3d(0, 0, 12), move * new GePoint3d(3, 2, 3));
+        }
+
+        [Fact]
+        public void SweptBodyMovesItsPathPortionsAndSkipsEmptyOnes()
+        {
+            GmSet paths = new GmSet();
+            paths.Add(new GmLine(new GePoint3d(0, 0, 0), new GePoint3d(2, 0, 0)));
+            paths.Add(null);
+            GmSet nested = new GmSet();
+            GmLoop loop = new GmLoop();
+            loop.Append(new GmVertex(new GePoint3d(1, 1, 0), 0.5));
+            nested.Add(loop);
+            paths.Add(nested);
+            GmGensecStructBody body = new GmGensecStructBody();
+            body.PathLoops = paths;
+
+            body.TransformBy(GeTransformation3d.Translation(new GeVector3d(0, 0, 5)) * GeTransformation3d.Rotation(GeAxis3d.OZ, Math.PI / 2));
+
+            GmLine line = (GmLine)paths.Portions[0];
+            Near(new GePoint3d(0, 0, 5), line.StartPoint);
+            Near(new GePoint3d(0, 2, 5), line.EndPoint);
+            Near(new GePoint3d(-1, 1, 5), loop.Vertexs[0].Location);
+            Assert.Equal(0.5, loop.Vertexs[0].Radius);
+        }
+
+        [Fact]
+        public void DrawFilterPassesCentreLinesOrSolidsByLevelAndLetsSetsThrough()
+        {
+            GmLine centreLine = new GmLine(GePoint3d.Origin, new GePoint3d(1, 0, 0));
+            centreLine.CenterLineFlag = true;
+            centreLine.TubeFlag = false;
+            GmLCylinder solid = new GmLCylinder();
+            solid.LowerBoundOfLevels = 7;
+            IPrimitiveFilter solidsAtLevel6 = new AndPrimitiveFilter(new LevelFilter(6), new RepresentationModeFilter(false, true));
+            IPrimitiveFilter centreLinesAtLevel6 = new AndPrimitiveFilter(new LevelFilter(6), new RepresentationModeFilter(true, false));
+
+            Assert.False(solidsAtLevel6.IsMatchedBy(centreLine));
+            Assert.True(centreLinesAtLevel6.IsMatchedBy(centreLine));
+            Assert.False(solidsAtLevel6.IsMatchedBy(solid));
+            Assert.True(new AndPrimitiveFilter(new LevelFilter(GmEntityLevel.All), new RepresentationModeFilter(false, true)).IsMatchedBy(solid));
+            Assert.True(solidsAtLevel6.IsMatchedBy(new GmSet()));
+        }
+
+        [Fact]
+        public void ArcKeepsItsStartPointAndRunningDirectionUnderRotationMirrorAndScale()
+        {
+            GeTransformation3d[] forms =
+            {
+                GeTransformation3d.Rotation(new GeAxis3d(new GePoint3d(0, 3, 0), GeDirection3d.DX), 1.1),
+                GeTransformation3d.Mirroring(new GeCoordinateSystem3d(new GePoint3d(0, 0, 1), new GeDirection3d(1, 0, 1), GeDirection3d.DY)),
+                GeTransformation3d.Scaling(new GePoint3d(1, 1, 1), 2),
+            };
+            foreach (GeTransformation3d form in forms)
+            {
+                GmArc arc = new GmArc();
+                arc.CenterPos = new GePoint3d(1, 0, 0);
+                arc.Normal = new GeDirection3d(0, 1, 1);
+                arc.Radius = 2;
+                arc.StartAngle = 0.3;
+                arc.EndAngle = 1.9;
+                GeAxis3d before = arc.GetAxisAtFirstPoint();
+
+                arc.TransformBy(form);
+
+                GeAxis3d after = arc.GetAxisAtFirstPoint();
+                Near(form * before.Location, after.Location);
+                Assert.True(after.Direction.IsEqualTo(form * before.Direction), "direction " + after.Direction);
+                Assert.Equal(1.6, arc.EndAngle - arc.StartAngle, 9);
+                Assert.Equal(2 * Math.Abs(form.ScaleFactor), arc.Radius, 9);
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Pelretec.Graphics.EditorInput;
+using Pelretec.Graphics.Interface.DatabaseServices;
 using Xunit;
 
 namespace Pelretec.Tests
@@ -46,6 +47,23 @@ namespace Pelretec.Tests
             Assert.True(z.Visible);
             Assert.False(z.IsReadOnly);
             Assert.Equal("X", keywords[1].GlobalName);
+        }
+
+        [Fact]
+        public void TypedValueListTakesCodeValuePairsInOrderAndMatchesOnBoth()
+        {
+            TypedValueList list = new TypedValueList(1001, "PELRETEC", 1070, (short)3, 1000, "A-1");
+
+            Assert.Equal(3, list.Count);
+            Assert.Equal(1001, list[0].TypeCode);
+            Assert.Equal("PELRETEC", list[0].Value);
+            Assert.Equal(1070, list[1].TypeCode);
+            Assert.Equal("A-1", list[2].Value);
+
+            Assert.True(list[2] == new TypedValue(1000, "A-1"));
+            Assert.True(list[2] != new TypedValue(1001, "A-1"));
+            Assert.True(list[1] != new TypedValue(1070, 3));
+            Assert.Equal("{1000,A-1}", list[2].ToString());
         }
     }
 }

@@ -81,7 +81,7 @@ namespace Pelretec.FrameWork
            }
        }
 
-       public virtual Object GetThisObject()
+       public override Object GetThisObject()
        {
            return m_ContextObject;
        }

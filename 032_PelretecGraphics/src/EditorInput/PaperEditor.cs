@@ -5,14 +5,9 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Colors;
 
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.GraphicsUI;
 
-using Pelretec.DataAccess.CodeReference;
-using Pelretec.DataAccess;
 
-using Pelretec.PropertyInterface;
 
-using Pelretec.Graphics.CADExtensions.DatabaseServices.GraphicsSettings;
 using Pelretec.Graphics.GeometricModel;
 
 namespace Pelretec.Graphics.EditorInput

@@ -34,6 +34,14 @@ namespace Pelretec.FrameWork.ClassRelation
             return NodeObject.CreateInstance(m_strName);
         }
 
+        /// <summary>
+        /// Whether nodes of this type may be created under nodes of the parent type.
+        /// </summary>
+        public bool IsChildOf(ElementType parent)
+        {
+            return parent != null && ClassRelationManager.Instance.IsParent(m_strName, parent.Name);
+        }
+
         public override string ToString()
         {
             return m_strName;

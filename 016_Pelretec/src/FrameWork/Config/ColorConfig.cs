@@ -14,18 +14,18 @@ namespace Pelretec.FrameWork.Config
         /// Colour components are given in decimal or hex; each stays in the 0 to 255 byte range.
         /// All defaults use AutoSaturation except the default colour, which uses AutoLuminance.
         /// </summary>
-        private Pelretec.Graphics.GeometricModel.Color m_PipeColor = new Pelretec.Graphics.GeometricModel.Color(230, 230, 0, Pelretec.Graphics.GeometricModel.ColorMethod.AutoSaturation);
-        private Pelretec.Graphics.GeometricModel.Color m_EquipColor = new Pelretec.Graphics.GeometricModel.Color(0xd9, 0x87, 0x35, Pelretec.Graphics.GeometricModel.ColorMethod.AutoSaturation);
-        private Pelretec.Graphics.GeometricModel.Color m_SteelColor = new Pelretec.Graphics.GeometricModel.Color(0x74, 0xb5, 0xeb, Pelretec.Graphics.GeometricModel.ColorMethod.AutoSaturation);
+        private Pelretec.Graphics.GeometricModel.Color m_PipeColor = new Pelretec.Graphics.GeometricModel.Color(230, 230, 0, Pelretec.Graphics.GeometricModel.ColorMethod.ByColor);
+        private Pelretec.Graphics.GeometricModel.Color m_EquipColor = new Pelretec.Graphics.GeometricModel.Color(0xd9, 0x87, 0x35, Pelretec.Graphics.GeometricModel.ColorMethod.ByColor);
+        private Pelretec.Graphics.GeometricModel.Color m_SteelColor = new Pelretec.Graphics.GeometricModel.Color(0x74, 0xb5, 0xeb, Pelretec.Graphics.GeometricModel.ColorMethod.ByColor);
         /// <summary>
         /// Applies to any node that has no discipline colour of its own.
         /// </summary>
-        private Pelretec.Graphics.GeometricModel.Color m_DefaultColor = new Pelretec.Graphics.GeometricModel.Color(250, 250, 250, Pelretec.Graphics.GeometricModel.ColorMethod.AutoLuminance);
-        private Pelretec.Graphics.GeometricModel.Color m_StructColor = new Pelretec.Graphics.GeometricModel.Color(230, 230, 230, Pelretec.Graphics.GeometricModel.ColorMethod.AutoSaturation);
-        private Pelretec.Graphics.GeometricModel.Color m_SupportColor = new Pelretec.Graphics.GeometricModel.Color(0x45, 0xd3, 0xed, Pelretec.Graphics.GeometricModel.ColorMethod.AutoSaturation);
-        private Pelretec.Graphics.GeometricModel.Color m_PanelColor = new Pelretec.Graphics.GeometricModel.Color(230, 230, 230, Pelretec.Graphics.GeometricModel.ColorMethod.AutoSaturation);
-        private Pelretec.Graphics.GeometricModel.Color m_HighlightColor = new Pelretec.Graphics.GeometricModel.Color(0xff, 0, 0xff, Pelretec.Graphics.GeometricModel.ColorMethod.AutoSaturation);
-        private Pelretec.Graphics.GeometricModel.Color m_NodeColor = new Pelretec.Graphics.GeometricModel.Color(0xed, 200, 0x31, Pelretec.Graphics.GeometricModel.ColorMethod.AutoSaturation);
+        private Pelretec.Graphics.GeometricModel.Color m_DefaultColor = new Pelretec.Graphics.GeometricModel.Color(250, 250, 250, Pelretec.Graphics.GeometricModel.ColorMethod.ByColor);
+        private Pelretec.Graphics.GeometricModel.Color m_StructColor = new Pelretec.Graphics.GeometricModel.Color(230, 230, 230, Pelretec.Graphics.GeometricModel.ColorMethod.ByColor);
+        private Pelretec.Graphics.GeometricModel.Color m_SupportColor = new Pelretec.Graphics.GeometricModel.Color(0x45, 0xd3, 0xed, Pelretec.Graphics.GeometricModel.ColorMethod.ByColor);
+        private Pelretec.Graphics.GeometricModel.Color m_PanelColor = new Pelretec.Graphics.GeometricModel.Color(230, 230, 230, Pelretec.Graphics.GeometricModel.ColorMethod.ByColor);
+        private Pelretec.Graphics.GeometricModel.Color m_HighlightColor = new Pelretec.Graphics.GeometricModel.Color(0xff, 0, 0xff, Pelretec.Graphics.GeometricModel.ColorMethod.ByColor);
+        private Pelretec.Graphics.GeometricModel.Color m_NodeColor = new Pelretec.Graphics.GeometricModel.Color(0xed, 200, 0x31, Pelretec.Graphics.GeometricModel.ColorMethod.ByColor);
 
         [System.ComponentModel.Description("平板类型节点模型的显示颜色"), System.ComponentModel.DisplayName("平板颜色")]
         public Pelretec.Graphics.GeometricModel.Color PanelColor

@@ -15,7 +15,15 @@ namespace Pelretec.FrameWork.NodeChangeEvent
             /// </summary>
             ePropertyChanged = 0,
             eNodeDelete,
-            eNodeCreate
+            eNodeCreate,
+            // The names the forms use for the same three events.
+            Modify = ePropertyChanged,
+            Reference = ePropertyChanged,
+            Delete = eNodeDelete,
+            Deleted = eNodeDelete,
+            Remove = eNodeDelete,
+            DELETE_NODE = eNodeDelete,
+            Create = eNodeCreate
         }
 
         #endregion

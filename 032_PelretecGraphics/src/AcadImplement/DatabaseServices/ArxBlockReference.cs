@@ -5,7 +5,6 @@ using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
-using GeometricModel = Pelretec.Graphics.GeometricProcessor;
 using GCV3d = Pelretec.Graphics.GeometricProcessor.GeVector3d;
 using DBMod = Pelretec.Graphics.Interface.DatabaseServices;
 using GELibMod = Pelretec.Graphics.Interface;
@@ -18,6 +17,7 @@ using Autodesk.AutoCAD.Colors;
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {
+    using GeometricModel = Pelretec.Graphics.GeometricProcessor;
     /// <summary>
     /// Wraps a host block reference and exposes placement, transform and attributes in the design
     /// application's geometry types.

@@ -1,5 +1,4 @@
 using AutodeskAcad = Autodesk.AutoCAD;
-using GeometricModel = Pelretec.Graphics.GeometricProcessor;
 using gelibMod = Pelretec.Graphics.Interface;
 using GCV3d = Pelretec.Graphics.GeometricProcessor.GeVector3d;
 using DBMod = Pelretec.Graphics.Interface.DatabaseServices;
@@ -11,6 +10,7 @@ using GUIParents = Pelretec.Graphics.Rendering;
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {
+    using GeometricModel = Pelretec.Graphics.GeometricProcessor;
     public class ArxCone : ArxRotationBasedPrimitiveSolid, DBMod.IDBCone
     {
         #region Constructors

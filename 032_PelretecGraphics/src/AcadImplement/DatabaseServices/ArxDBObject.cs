@@ -3,7 +3,6 @@ using System;
 // for alias
 using cadWrapper = Autodesk.AutoCAD.DatabaseServices.DBObject;
 using Pelretec.Graphics.Interface.DatabaseServices;
-using Pelretec.Graphics.AcadImplement.Auxillary; // for error manager
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {

@@ -5,13 +5,13 @@ using Autodesk.AutoCAD.Runtime;
 using Colors = Pelretec.Graphics.Interface.GeColors;
 using Autodesk.AutoCAD.ApplicationServices;
 using GTranslator = Pelretec.Graphics.GeometricTranslator;
-using GeometricModel = Pelretec.Graphics.GeometricProcessor;
 using DBService = Pelretec.Graphics.Interface.DatabaseServices;
 using System.Collections;
 using Autodesk.AutoCAD.Geometry;
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {
+    using GeometricModel = Pelretec.Graphics.GeometricProcessor;
     /// <summary>
     /// Wraps a ResultBuffer of extended data. Items are appended in call order, and the host
     /// expects each group to start with its registered application name.

@@ -3,7 +3,6 @@ using System;
 using cadWrapper = Autodesk.AutoCAD.DatabaseServices.Entity;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
-using Pelretec.Graphics.AcadImplement.Auxillary; // for error manager
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {

@@ -1,6 +1,5 @@
 using System;
 using AutodeskAcad = Autodesk.AutoCAD;
-using GeometricModel = Pelretec.Graphics.GeometricProcessor;
 using GTranslator = Pelretec.Graphics.GeometricTranslator;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
@@ -10,6 +9,7 @@ using GUIParents = Pelretec.Graphics.Rendering;
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {
+    using GeometricModel = Pelretec.Graphics.GeometricProcessor;
 	public class ArxPrimitiveSolid : ArxSolid3d
 	{
         #region Construction/destruction

@@ -4,7 +4,6 @@ using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
-using GeometricModel = Pelretec.Graphics.GeometricProcessor;
 using DBMod = Pelretec.Graphics.Interface.DatabaseServices;
 using GELibMod = Pelretec.Graphics.Interface;
 using GeometricTranslator = Pelretec.Graphics.GeometricTranslator;
@@ -15,6 +14,7 @@ using Autodesk.AutoCAD.Colors;
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {
+    using GeometricModel = Pelretec.Graphics.GeometricProcessor;
     /// <summary>
     /// Wraps a host Region. Every property reads the wrapped object on each call, so values follow
     /// its current state.

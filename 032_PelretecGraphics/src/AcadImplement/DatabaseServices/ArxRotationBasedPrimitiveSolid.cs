@@ -1,5 +1,4 @@
 using AutodeskAcad = Autodesk.AutoCAD;
-using GeometricModel = Pelretec.Graphics.GeometricProcessor;
 using DBMod = Pelretec.Graphics.Interface.DatabaseServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
@@ -9,6 +8,7 @@ using GUIParents = Pelretec.Graphics.Rendering;
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {
+    using GeometricModel = Pelretec.Graphics.GeometricProcessor;
     /// <summary>
     /// Base for solids of revolution, defined by an axis and a radius. Position is derived from
     /// Axis and is not stored separately.
