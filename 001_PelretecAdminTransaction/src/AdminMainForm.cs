@@ -287,10 +287,10 @@ namespace Pelretec.Admin.Transaction
 
       // Items.Clear resets the selection to -1, so assigning the index below always raises
       // SelectedIndexChanged and rebuilds the grid. The old index is kept if still in range, else
-      // the first group is chosen.
+      // the first group is chosen (none while there is no group).
       if (oldSelectIndex < 0 || oldSelectIndex >= comboBox_curMdb.Items.Count)
       {
-        oldSelectIndex = 0;
+        oldSelectIndex = comboBox_curMdb.Items.Count > 0 ? 0 : -1;
       }
 
       comboBox_curMdb.SelectedIndex = oldSelectIndex;

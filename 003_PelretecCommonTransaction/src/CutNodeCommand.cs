@@ -16,18 +16,18 @@ namespace Pelretec.CommonTransaction
         private Module m_module;
         private NodeObject m_srcParent;
         private NodeObject m_srcParentBackup;
-        private BaseType.SelectSet m_srcSet;
+        private Pelretec.FrameWork.BaseType.SelectSet m_srcSet;
 
         public CutNodeCommand(NodeObject srcNode, NodeObject desNode)
         {
-            BaseType.SelectSet set = new BaseType.SelectSet();
+            Pelretec.FrameWork.BaseType.SelectSet set = new Pelretec.FrameWork.BaseType.SelectSet();
             set.Add(srcNode);
             this.m_srcSet = set;
             this.m_desParent = desNode;
             this.m_module = this.m_desParent.GetModule();
         }
 
-        public CutNodeCommand(BaseType.SelectSet srcSet, NodeObject desNode)
+        public CutNodeCommand(Pelretec.FrameWork.BaseType.SelectSet srcSet, NodeObject desNode)
         {
             // An empty set is rejected up front because Init reads element 0 to find the common
             // owner.

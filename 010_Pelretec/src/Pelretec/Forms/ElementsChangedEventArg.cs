@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Pelretec.FrameWork;
+using NodeChangeEvent = Pelretec.FrameWork.NodeChangeEvent;
 
 namespace Pelretec.Forms
 {

@@ -11,7 +11,6 @@ using Pelretec.FrameWork.ClassRelation;
 using Pelretec.FrameWork.NodeChangeEvent;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.CommandUI;
-using Pelretec.FrameWork.EntityHelper;
 using Pelretec.Msg;
 using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;

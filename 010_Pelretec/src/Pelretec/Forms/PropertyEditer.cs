@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
 using Pelretec.CommonTransaction;
-using Pelretec.TUI;
+using NodeChangeEvent = Pelretec.FrameWork.NodeChangeEvent;
 using Pelretec.Msg;
 using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;

@@ -4,7 +4,6 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using System.Collections.Generic;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.DatabaseServices;
 
 namespace Pelretec.Graphics.AcadImplement.Assistant
 {

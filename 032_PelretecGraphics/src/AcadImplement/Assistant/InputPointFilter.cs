@@ -1,7 +1,7 @@
-using EditorInput = Autodesk.AutoCAD.EditorInput;
 
 namespace Pelretec.Graphics.AcadImplement.Assistant
 {
+    using EditorInput = Autodesk.AutoCAD.EditorInput;
     /// <summary>
     /// Base for pointer filters; both hooks do nothing unless overridden.
     /// </summary>

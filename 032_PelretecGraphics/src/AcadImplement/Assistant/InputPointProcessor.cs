@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using EditorInput= Autodesk.AutoCAD.EditorInput;
 using AcadApp= Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace Pelretec.Graphics.AcadImplement.Assistant
 {
+    using EditorInput= Autodesk.AutoCAD.EditorInput;
     public sealed class InputPointProcessor : Dictionary<object, InputPointFilter>, IDisposable
     {
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using AutodeskAcad = Autodesk.AutoCAD;
 using Autodesk.AutoCAD.Runtime;
-using Colors = Pelretec.Graphics.Interface.GeColors;
 using Autodesk.AutoCAD.ApplicationServices;
 using GTranslator = Pelretec.Graphics.GeometricTranslator;
 using DBService = Pelretec.Graphics.Interface.DatabaseServices;

@@ -8,7 +8,6 @@ using DBMod = Pelretec.Graphics.Interface.DatabaseServices;
 using GELibMod = Pelretec.Graphics.Interface;
 using GeometricTranslator = Pelretec.Graphics.GeometricTranslator;
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Application;
-using Colors = Pelretec.Graphics.Interface.GeColors;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Colors;
 

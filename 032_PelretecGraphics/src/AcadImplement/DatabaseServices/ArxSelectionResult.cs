@@ -4,7 +4,6 @@ using Autodesk.AutoCAD.EditorInput;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricTranslator;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
-using Pelretec.Graphics.CadFacade.AutoCAD.DatabaseServices;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
 using Pelretec.Graphics.Interface.DatabaseServices;
 

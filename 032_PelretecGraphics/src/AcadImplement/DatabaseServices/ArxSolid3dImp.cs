@@ -1,12 +1,9 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 
-using Pelretec.Graphics.DatabaseServices;
-using Pelretec.Graphics.Geometry;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.Interface.Geometry;
-using Pelretec.Graphics.Runtime;
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {

@@ -1,8 +1,6 @@
 using System;
-using Pelretec.Graphics.Interface.Base;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.AcadImplement.ApplicationServices;
-using Pelretec.Graphics.AcadImplement.EditorInput;
 using Pelretec.Graphics.AcadImplement.GraphicsInterface;
 
 using Autodesk.AutoCAD.ApplicationServices;

@@ -1,6 +1,5 @@
 using System;
 using AutodeskAcad = Autodesk.AutoCAD;
-using Colors = Pelretec.Graphics.Interface.GeColors;
 using Autodesk.AutoCAD.ApplicationServices;
 using GTranslator = Pelretec.Graphics.GeometricTranslator;
 using GeometricModel = Pelretec.Graphics.GeometricProcessor;
