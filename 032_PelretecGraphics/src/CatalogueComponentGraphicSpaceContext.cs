@@ -2,7 +2,6 @@ using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Graphics.CADExtensions.DatabaseServices.GraphicsSettings;
 
 namespace Pelretec.Graphics
 {

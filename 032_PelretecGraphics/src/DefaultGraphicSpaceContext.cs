@@ -6,9 +6,7 @@ using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.Interface.ApplicationServices;
-using Pelretec.Graphics.Interface.EditorInput;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Graphics.CADExtensions.DatabaseServices.GraphicsSettings;
 
 namespace Pelretec.Graphics
 {

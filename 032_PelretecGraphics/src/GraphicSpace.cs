@@ -10,9 +10,7 @@ using Pelretec.Graphics.DraftProfile;
 using Pelretec.Graphics.CadFacade.ApplicationServices;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
 
-using Pelretec.Graphics.CADExtensions.ApplicationServices;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
-using Pelretec.Graphics.CADExtensions.GeometryServices;
 
 
 using Pelretec.FrameWork;

@@ -1,6 +1,5 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Pelretec.Graphics.AcadImplement.DatabaseServices;
-using Pelretec.Graphics.AcadImplement.Interop;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricTranslator;
 using Pelretec.Graphics.Interface.GraphicsInterface;

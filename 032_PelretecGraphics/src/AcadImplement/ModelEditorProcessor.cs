@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Pelretec.Graphics.GeometricProcessor;
 using Autodesk.AutoCAD.GraphicsInterface;
 using Pelretec.Graphics.AcadImplement.Assistant;
-using Autodesk.AutoCAD.DotNetTools;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Pelretec.Graphics.AcadImplement.DatabaseServices;

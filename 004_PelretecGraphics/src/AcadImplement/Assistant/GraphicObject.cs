@@ -3,9 +3,6 @@ using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
-using Pelretec.Graphics.CadFacade.GeometricEntity;
-using Pelretec.Graphics.CadFacade.GeometricEntity.Primitives.Parameters;
-using Pelretec.Graphics.GeometricModel.Primitives.Parameters;
 using Pelretec.Graphics.GeometricModel;
 
 namespace Pelretec.Graphics.AcadImplement.Assistant

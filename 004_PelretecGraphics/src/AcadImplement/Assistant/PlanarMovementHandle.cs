@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
-using Pelretec.Graphics.CadFacade.GeometryServices;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.Interface;

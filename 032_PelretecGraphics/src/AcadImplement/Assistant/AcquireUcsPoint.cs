@@ -1,5 +1,4 @@
 using System;
-using Pelretec.Graphics.AcadImplement.EditorInput;
 using Pelretec.Graphics.AcadImplement.GraphicsInterface;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricProcessor;

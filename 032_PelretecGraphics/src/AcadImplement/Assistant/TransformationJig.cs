@@ -8,7 +8,6 @@ using AcEd = Autodesk.AutoCAD.EditorInput;
 using AcGi = Autodesk.AutoCAD.GraphicsInterface;
 using AcGe = Autodesk.AutoCAD.Geometry;
 using AcGs = Autodesk.AutoCAD.GraphicsSystem;
-using AcPl = Autodesk.AutoCAD.PlottingServices;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 

@@ -5,7 +5,6 @@ using DBMod = Pelretec.Graphics.Interface.DatabaseServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.ApplicationServices;
-using GUIParents = Pelretec.Graphics.Rendering;
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {

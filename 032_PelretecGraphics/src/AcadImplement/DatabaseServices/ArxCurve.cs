@@ -8,7 +8,6 @@ using Pelretec.Graphics.GeometricProcessor;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Pelretec.Graphics.GeometricTranslator;
-using Pelretec.Graphics.DefaultImplement.DatabaseServices;
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {

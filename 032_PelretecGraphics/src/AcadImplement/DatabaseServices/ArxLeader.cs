@@ -3,7 +3,6 @@ using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricTranslator;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Graphics.DefaultImplement.DatabaseServices;
 
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;

@@ -2,7 +2,6 @@ using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.Interface.Runtime;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.AcadImplement.GeometricHelper;
 using Pelretec.Graphics.GeometricTranslator;
 
 

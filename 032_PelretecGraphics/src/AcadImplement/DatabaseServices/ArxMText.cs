@@ -5,7 +5,6 @@ using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricTranslator;
 using Pelretec.Graphics.Interface.DatabaseServices;
-using Pelretec.Graphics.DefaultImplement.DatabaseServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Colors;

@@ -4,7 +4,6 @@ using GTranslator = Pelretec.Graphics.GeometricTranslator;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.ApplicationServices;
-using GUIParents = Pelretec.Graphics.Rendering;
 
 namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 {

@@ -18,7 +18,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Autodesk.AutoCAD.Runtime;
 using Pelretec.Draft.Transaction.Plan.API;
-using Autodesk.AutoCAD.DotNetTools;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Microsoft.VisualBasic;

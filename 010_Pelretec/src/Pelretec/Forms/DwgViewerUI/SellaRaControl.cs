@@ -8,6 +8,7 @@ using System.IO;
 
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
+using Color = System.Drawing.Color;
 
 namespace Pelretec.Forms.DwgViewerUI
 {
