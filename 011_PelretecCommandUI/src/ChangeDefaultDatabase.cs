@@ -22,7 +22,7 @@ namespace Pelretec.CommandUI
 			try
 			{
                 ed.WriteMessage("\n");
-                string[] dbs = accessor.GetDbList();
+                string[] dbs = accessor.GetDbList().ToArray();
                 foreach (string db in dbs)
                 {
                     ed.WriteMessage(db);

@@ -12,6 +12,7 @@ namespace Pelretec.CommandUI
 	{
 		private Pelretec.FrameWork.NodeObject m_rootNode = null;
 		private Pelretec.FrameWork.Module[]   mods = null;
+		private string m_strProjectName = "";
 
 		private System.ComponentModel.IContainer components;
 		internal System.Windows.Forms.ToolStrip toolStrip1;
@@ -51,6 +52,21 @@ namespace Pelretec.CommandUI
 			set
 			{
 				m_rootNode = value;
+			}
+		}
+
+		/// <summary>
+		/// The name of the project whose module this navigator shows.
+		/// </summary>
+		public string ProjectName
+		{
+			get
+			{
+				return m_strProjectName;
+			}
+			set
+			{
+				m_strProjectName = value;
 			}
 		}
 

@@ -241,10 +241,10 @@ namespace Pelretec.Graphic.DwgToPelretec
 
             // Each entry holds its Element2dShape in Tag, which OnApply reads back, so the display
             // text can change without affecting the value.
-            comboBox_ElementShape.Items.Add(new ComboBoxItem("多边形", Element2dShape.Polygonal));
-            comboBox_ElementShape.Items.Add(new ComboBoxItem("四边形", Element2dShape.Quadrilateral));
-            comboBox_ElementShape.Items.Add(new ComboBoxItem("三角边形", Element2dShape.Triangular));
-            comboBox_ElementShape.Items.Add(new ComboBoxItem("默认形状", Element2dShape.Default));
+            comboBox_ElementShape.Items.Add(new ComboBoxItem("多边形", Element2dShape.kAllPolygons));
+            comboBox_ElementShape.Items.Add(new ComboBoxItem("四边形", Element2dShape.kAllQuadrilaterals));
+            comboBox_ElementShape.Items.Add(new ComboBoxItem("三角边形", Element2dShape.kAllTriangles));
+            comboBox_ElementShape.Items.Add(new ComboBoxItem("默认形状", Element2dShape.kDefault));
             // Selects the entry matching the current shape; if none matches, nothing is selected.
             foreach (ComboBoxItem item in comboBox_ElementShape.Items)
             {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.Interface.DatabaseServices;
+using Pelretec.Graphics.Interface;
 
 using Pelretec.Graphics.DraftProfile;
 

@@ -75,12 +75,12 @@ namespace Pelretec.Plugin.AlviRen
             int index;
             foreach (string I_strLine in strLines)
             {
-                index = FileParser.GetStartIndex(I_strLine, "CurrUnits=");
+                index = GetStartIndex(I_strLine, "CurrUnits=");
                 if (index != -1)
                 {
                     // The CurrUnits value is split on commas and its second item taken as the
                     // length unit, so a value with no comma throws here.
-                    unit.LengthUnit = FileParser.GetValue(I_strLine, index).Split(",".ToCharArray())[1].Trim();
+                    unit.LengthUnit = GetValue(I_strLine, index).Split(",".ToCharArray())[1].Trim();
                 }
             }
             // A missing CurrUnits entry leaves LengthUnit null; that and an empty value are both

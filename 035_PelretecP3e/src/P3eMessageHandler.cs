@@ -1,6 +1,4 @@
 using Pelretec.Msg;
-using Pelretec.Server;
-using Pelretec.Data;
 
 namespace Pelretec.P3e
 {

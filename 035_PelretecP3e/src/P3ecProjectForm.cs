@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Pelretec.Conn;
-using Pelretec.Controller;
-using Pelretec.Data;
 using Pelretec.FrameWork;
-using Pelretec.Object;
 
 namespace Pelretec.P3e
 {
@@ -236,7 +232,7 @@ namespace Pelretec.P3e
             m_RemoveModels.Clear();
 
             //剔除该时刻开始的模型
-            foreach (Object.PelretecItem item in listBoxForModel.Items)
+            foreach (PelretecItem item in listBoxForModel.Items)
             {
                 Task task = item.Tag as Task;
                 String name = task.Name;
@@ -277,7 +273,7 @@ namespace Pelretec.P3e
             //发送显示消息
             try
             {
-                Project activeProject = Pelretec.FrameWork.Application.Instance().ActiveProject;
+                Pelretec.FrameWork.Project activeProject = Pelretec.FrameWork.Application.Instance().ActiveProject;
                 if (activeProject == null)
                 {
                     MessageBox.Show("当前程序没有项目,请确认已打开了项目!");

@@ -1,5 +1,4 @@
 using System;
-using DBAccess;
 
 namespace Pelretec.P3e
 {

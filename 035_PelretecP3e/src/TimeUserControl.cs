@@ -8,7 +8,7 @@ namespace Pelretec.P3e
     ///<summary>
     /// 定义时间更新事件委托
     ///</summary>
-    public delegate void UpdateTimeEventHandler(DateTime newTime);
+    // UpdateTimeEventHandler(DateTime): declared once, in P3eBaseObject.2.cs
 
     public partial class TimeUserControl : UserControl
     {

@@ -4,6 +4,7 @@ using Pelretec.Licence;
 using Pelretec.Msg;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
+using Pelretec;
 
 namespace DaldaZo
 {

@@ -4,8 +4,10 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Reflection;
 using Pelretec.FrameWork;
+using Pelretec;
 using Pelretec.Msg;
 using Pelretec.ProgramLogin;
+using Message = Pelretec.Msg.Message;
 
 namespace DaldaZo
 {

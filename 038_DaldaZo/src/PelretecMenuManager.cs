@@ -1,6 +1,7 @@
 namespace DaldaZo
 {
     using Autodesk.AutoCAD.Windows;
+    using Pelretec;
     using Pelretec.FrameWork;
     using System;
     using System.Drawing;
@@ -8,6 +9,7 @@ namespace DaldaZo
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using System.Xml;
+    using Application = Pelretec.FrameWork.Application;
 
     /// <summary>
     /// Singleton that owns one menu bar palette; the bar and its menu control are built once and

@@ -4,6 +4,7 @@ using Pelretec.Licence;
 using Pelretec.Msg;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
+using Pelretec;
 using System.IO;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.CommandUI;

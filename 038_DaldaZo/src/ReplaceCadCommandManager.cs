@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.FrameWork;
+using Pelretec;
 
 namespace DaldaZo
 {

@@ -70,8 +70,8 @@ namespace Pelretec.ProgramLogin
 
         /// <summary>
         /// Makes the project named in the form: its folder ROOT\Project\NAME, its Admin.mdb with
-        /// the form's user as administrator, and its entry in the project list. Its databases are
-        /// made afterwards in the admin module.
+        /// the form's user as administrator and the form's database group, and its entry in the
+        /// project list. Its databases are made afterwards in the admin module.
         /// </summary>
         public override void CreateProject()
         {
@@ -116,6 +116,14 @@ namespace Pelretec.ProgramLogin
                 user.SetPassword(m_form.textBox_Password.Text);
                 user.IsAdmin = true;
                 admin.UserList.Add(user);
+                // The form's database group too, since an advanced login (and so the admin module,
+                // which logs in with the form's settings) needs it to exist.
+                if (m_form.textBox_MdbsName.Text != "")
+                {
+                    MDB mdb = new MDB();
+                    mdb.Name = m_form.textBox_MdbsName.Text;
+                    admin.MdbList.Add(mdb);
+                }
                 if (!admin.Save(strPath + @"\Admin.mdb"))
                 {
                     MessageBox.Show(m_form, "创建工程失败");
@@ -132,7 +140,8 @@ namespace Pelretec.ProgramLogin
                     MessageBox.Show(m_form, "创建工程失败");
                     return;
                 }
-                m_form.combo_ProjectName.Text = strName;
+                // The form then lists the projects again and shows the login's project: the new one.
+                m_form.LoginInfo.ProjectName = strName;
             }
             catch (Exception ex)
             {

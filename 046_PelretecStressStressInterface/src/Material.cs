@@ -1,7 +1,6 @@
 using System;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.FrameWork.Exception;
 using Pelretec.Design.Pipe;
 using System.Collections.Generic;
 using System.Collections;

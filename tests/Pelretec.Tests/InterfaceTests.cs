@@ -1,4 +1,6 @@
 using System;
+using Pelretec.FrameWork;
+using Pelretec.FrameWork.Config;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Xunit;
@@ -7,28 +9,46 @@ namespace Pelretec.Tests
 {
     public class InterfaceTests
     {
-        // takes only strings, and stands for them by their upper case
-        class UpperStringFilter : SelectionFilter
-        {
-            public bool CanSelect(object obj) { return obj is string; }
-            public object GetSelctedBy(object obj) { return obj is string ? ((string)obj).ToUpper() : null; }
-        }
-
         [Fact]
-        public void OrFilterTakesWhatAnyMemberTakesAndTheFirstTakerDecides()
+        public void ConfiguredFiltersTakeTheListedOwnerOrOnlyTheListedNodeItself()
         {
-            OrSelectionFilter or = new OrSelectionFilter();
-            Assert.False(or.CanSelect("abc"));
-            Assert.Null(or.GetSelctedBy("abc"));
+            NodeObject branch = new NodeObject();
+            branch.Type = "BRAN";
+            NodeObject tee = new NodeObject();
+            tee.Type = "TEE";
+            tee.Owner = branch;
 
-            or.Container.Add(new UpperStringFilter());
-            Assert.False(or.CanSelect(5));
-            Assert.Null(or.GetSelctedBy(5));
+            // a part of a listed element selects that element
+            SelectionFilter up = new SubSelectionType("BRAN", "branch").CreateSelectionFilter();
+            Assert.Same(branch, up.GetSelctedBy(tee));
 
-            or.Container.Add(new EnableAnySelectionFilter());
-            Assert.True(or.CanSelect(5));
-            Assert.Equal(5, or.GetSelctedBy(5));
-            Assert.Equal("ABC", or.GetSelctedBy("abc"));
+            // "only": a node of a listed type itself, not its parts; "All" takes anything as it is
+            SelectionFilter only = new OnlySubSelectionType("BRAN", "branch").CreateSelectionFilter();
+            Assert.False(only.CanSelect(tee));
+            Assert.Null(only.GetSelctedBy(tee));
+            Assert.Same(branch, only.GetSelctedBy(branch));
+            Assert.Same(tee, new OnlySubSelectionType("All", "all").CreateSelectionFilter().GetSelctedBy(tee));
+
+            // the config ORs the current filters of the enabled types in order: the first that
+            // takes a node decides; a disabled type adds none; an empty config takes nothing
+            ElementSelectFilterConfig config = new ElementSelectFilterConfig();
+            Assert.False(config.Filter.CanSelect(tee));
+            Assert.Null(config.Filter.GetSelctedBy(tee));
+
+            config = new ElementSelectFilterConfig();
+            SelectionType tees = new SelectionType("TEE", "tee", false);
+            tees.AddChild(new OnlySubSelectionType("TEE", "tee"));
+            config.AddChild(tees);
+            SelectionType branches = new SelectionType("BRAN", "branch", true);
+            branches.AddChild(new SubSelectionType("BRAN", "branch"));
+            config.AddChild(branches);
+            SelectionType anything = new SelectionType("All", "all", true);
+            anything.AddChild(new SubEnableSelectAnyType("All", "all"));
+            config.AddChild(anything);
+            Assert.Same(branch, config.Filter.GetSelctedBy(tee));
+            NodeObject lone = new NodeObject();
+            lone.Type = "EQUI";
+            Assert.Same(lone, config.Filter.GetSelctedBy(lone));
         }
 
         [Fact]

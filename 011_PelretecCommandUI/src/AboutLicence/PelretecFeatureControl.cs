@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Pelretec.Licence;
@@ -47,20 +48,24 @@ namespace Pelretec.CommandUI.AboutLicence
         }
 
         /// <summary>
-        /// Re-reads every feature from LicenceManager. A count of 0xfe means no limit.
+        /// Re-reads every feature from LicenceManager, once each (second names of a feature and
+        /// slots without a description are not listed). A count of 0xfe means no limit.
         /// </summary>
         public void RefreshFeatures()
         {
             m_listView.BeginUpdate();
             m_listView.Items.Clear();
+            List<RegisterFeature.FeatureEnum> listed = new List<RegisterFeature.FeatureEnum>();
             foreach (RegisterFeature.FeatureEnum feature in Enum.GetValues(typeof(RegisterFeature.FeatureEnum)))
             {
-                if (feature == RegisterFeature.FeatureEnum.eStart)
+                string strDescription = new RegisterFeature(feature).Description;
+                if (feature == RegisterFeature.FeatureEnum.eStart || listed.Contains(feature) || strDescription == "")
                 {
                     continue;
                 }
+                listed.Add(feature);
                 int nCount = LicenceManager.Instance.GetCanUseCount(feature);
-                ListViewItem item = new ListViewItem(new RegisterFeature(feature).Description);
+                ListViewItem item = new ListViewItem(strDescription);
                 item.SubItems.Add(nCount == 0xfe ? "不限" : nCount.ToString());
                 item.SubItems.Add(LicenceManager.Instance.GetMaxUser(feature).ToString());
                 item.SubItems.Add(LicenceManager.Instance.GetEndTime(feature).ToShortDateString());

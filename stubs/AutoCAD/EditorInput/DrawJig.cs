@@ -10,10 +10,17 @@ namespace Autodesk.AutoCAD.EditorInput
 
         protected abstract bool WorldDraw(WorldDraw draw);
 
+        /// <summary>Draws what depends on the viewport; called when WorldDraw returns false.</summary>
+        protected virtual void ViewportDraw(ViewportDraw draw) { }
+
         protected virtual DynamicDimensionDataCollection GetDynamicDimensionData(double dimScale) { return null; }
 
         protected virtual void OnDimensionValueChanged(DynamicDimensionChangedEventArgs e) { }
 
-        internal override void Draw(WorldDraw draw) { WorldDraw(draw); }
+        internal override void Draw(WorldDraw draw)
+        {
+            if (!WorldDraw(draw))
+                ViewportDraw(new ViewportDraw());
+        }
     }
 }

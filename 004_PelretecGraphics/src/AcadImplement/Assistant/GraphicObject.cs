@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Pelretec.Graphics.Interface.DatabaseServices;
+using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.CadFacade.DatabaseServices;

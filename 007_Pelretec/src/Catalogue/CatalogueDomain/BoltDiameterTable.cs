@@ -2,7 +2,6 @@ using System;
 
 using Pelretec.FrameWork;
 using Pelretec.Converters;
-using Pelretec.FrameWork.Application;
 using System.ComponentModel;
 using Pelretec.FrameWork.BaseType;
 
@@ -48,7 +47,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
                 // larger" result to hold.
                 foreach (double dbValue in BoltLengthArray)
                 {
-                    if (dbValue >= dLength - Config.ModelPrecision.BoltRoundLength)
+                    if (dbValue >= dLength - Application.Config.ModelPrecision.BoltRoundLength)
                     {
                         return dbValue;
                     }

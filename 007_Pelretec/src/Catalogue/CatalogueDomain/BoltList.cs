@@ -1,8 +1,5 @@
 using System.ComponentModel;
-using Pelretec.ModelDomain;
 using Pelretec.FrameWork;
-using Pelretec.Contents;
-using Pelretec.Web.HashTable;
 
 
 namespace Pelretec.Catalogue.CatalogueDomain 

@@ -174,7 +174,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
                 }
                 if (Accessor != null)
                 {
-                    m_PortSet = Accessor.Get<GTPortSet>(Ptref);
+                    m_PortSet = Accessor.Get(Ptref) as GTPortSet;
                 }
 
                 return m_PortSet;
@@ -199,7 +199,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
                 }
                 if (Accessor != null)
                 {
-                    m_GeometrySet = Accessor.Get <GeometrySet>(Gmref);
+                    m_GeometrySet = Accessor.Get(Gmref) as GeometrySet;
                 }
 
                 return m_GeometrySet;
@@ -223,7 +223,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
                 {
                     return null;
                 }
-                m_DataSet = Accessor.Get<DataSet>(Dtref);
+                m_DataSet = Accessor.Get(Dtref) as DataSet;
                 return m_DataSet;
             }
             set { m_DataSet = value; }

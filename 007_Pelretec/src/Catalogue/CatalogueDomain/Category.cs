@@ -1,10 +1,8 @@
 using System;
 using System.ComponentModel;
 
-using PelretecMsgSubSys;
 
 using Pelretec.FrameWork;
-using Pelretec.OperationFrame;
 
 namespace Pelretec.Catalogue.CatalogueDomain
 {

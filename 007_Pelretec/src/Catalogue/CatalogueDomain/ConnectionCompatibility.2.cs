@@ -1,8 +1,5 @@
 using Pelretec.FrameWork;
-using Pelretec.Catalogue.CatalogueDomain.CO;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.Catalogue.DictionaryDomain;
-using Pelretec.Catalogue.CatalogueDomain.CA;
 
 namespace Pelretec.Catalogue.CatalogueDomain
 {
@@ -11,13 +8,14 @@ namespace Pelretec.Catalogue.CatalogueDomain
 	/// <summary>
 	/// A single compatible pair. Only the first two Ctype entries are read by the table.
 	/// </summary>
-	public class ConnectionCompatibility : NodeObject
+	public partial class ConnectionCompatibility : NodeObject
 	{
 
 		#region 成员变量
 		protected StdArrayList m_Ctype;
         #endregion
 
+#if false // the constructor and Ctype stand in ConnectionCompatibility.cs, the other file of this partial class
         #region 构造函数
         /// <summary>
         /// 构造函数
@@ -40,6 +38,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
 
 
 		#endregion		
+#endif
 	}
 	#endregion
 

@@ -13,7 +13,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
 	/// 统一向上搜索到规则节点（rule），通过特定的规则确定彼此是否可以连接
 	/// </summary>
 	[DisplayName("连接匹配规则（Connection Compatibility）")]
-	public class ConnectionCompatibility : NodeObject
+	public partial class ConnectionCompatibility : NodeObject
 	{
 		/// <summary>
 		/// 构造函数

@@ -2,7 +2,6 @@ using System;
 
 using Pelretec.FrameWork;
 using System.ComponentModel;
-using Pelretec.FrameWork.Dictionary;
 
 namespace Pelretec.Catalogue.CatalogueDomain
 {

@@ -1,7 +1,6 @@
 using System;
 
 using Pelretec.FrameWork;
-using Pelretec.Catalogue.CatalogueDomain.CA;
 using Pelretec.Converters;
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Pelretec.FrameWork.ComponentModel;
 using Pelretec.FrameWork;
 
 namespace Pelretec.Catalogue.CatalogueDomain

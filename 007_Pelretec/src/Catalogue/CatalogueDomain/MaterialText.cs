@@ -3,8 +3,6 @@ using System.ComponentModel;
 
 
 using Pelretec.FrameWork;
-using PelretecMsgSubSys;
-using Pelretec.OperationFrame;
 
 namespace Pelretec.Catalogue.CatalogueDomain
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Pelretec.FrameWork.ComponentModel;
 using Pelretec.FrameWork;
 using Pelretec.Propcon.PropconDomain;
-using RalriNo.BasicDataType;
 using RalriNo;
 
 

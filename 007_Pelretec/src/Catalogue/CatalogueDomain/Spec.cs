@@ -34,7 +34,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
 				{
 					return null;
 				}
-				m_BoltSpec = Accessor.Get<Spec>(Bspec);
+				m_BoltSpec = Accessor.Get(Bspec) as Spec;
 			}
 			return m_BoltSpec;
 		}
@@ -249,9 +249,9 @@ namespace Pelretec.Catalogue.CatalogueDomain
 			FrameWork.PelretecEnum result = FrameWork.PelretecEnum.Unknown;
 			foreach (Pelretec.FrameWork.NodeObject no in SubObjects)
 			{
-				if (no is PT.Text)
+				if (no is Text)
 				{
-					string purpose = ((PT.Text)no).Stext;
+					string purpose = ((Text)no).Stext;
 					if (!string.IsNullOrEmpty(purpose))
 					{
 						purpose = purpose.Trim().ToUpper();
@@ -459,9 +459,9 @@ namespace Pelretec.Catalogue.CatalogueDomain
 			}
 			foreach (NodeObject no in SubObjects)
 			{
-				if ((no is PT.Text))
+				if ((no is Text))
 				{
-					PT.Text tb = (PT.Text)no;
+					Text tb = (Text)no;
 					if (tb.Stext != null && tb.Stext.ToUpper().IndexOf(strRequestType) >= 0)
 					{
 						return true;

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.AttributeManager;
-using Pelretec.FrameWork.PDMS.DataBaseAccessor;
 
 namespace Pelretec.Catalogue.CatalogueDomain
 {

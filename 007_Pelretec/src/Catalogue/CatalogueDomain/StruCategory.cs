@@ -1,7 +1,6 @@
 using System;
 
 using Pelretec.FrameWork;
-using Pelretec.OperationFrame;
 
 namespace Pelretec.Catalogue.CatalogueDomain
 {

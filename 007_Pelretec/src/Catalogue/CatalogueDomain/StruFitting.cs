@@ -38,7 +38,7 @@ public virtual GeometrySet NGeometrySet
                 if (m_NGeometrySet != null)
                     return m_NGeometrySet;
                 if (Accessor != null)
-                    m_NGeometrySet = Accessor.Get<GeometrySet>(this.Ngmref);
+                    m_NGeometrySet = Accessor.Get(this.Ngmref) as GeometrySet;
                  return m_NGeometrySet;
 
             }

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Pelretec.FrameWork.ComponentModel;
 using Pelretec.FrameWork;
 
 namespace Pelretec.Catalogue.CatalogueDomain
@@ -37,7 +36,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
                 {
                     // The loaded set is cached; changing Ngmref later does not clear it, so the
                     // old set is still returned.
-                    m_NGeometrySet = Accessor.Get<GeometrySet>(Ngmref);
+                    m_NGeometrySet = Accessor.Get(Ngmref) as GeometrySet;
                 }
                 return m_NGeometrySet;
             }
@@ -61,7 +60,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
 
                 if (Accessor != null)
                 {
-                    m_PlineSet = Accessor.Get<GTPortSet>(m_strPstref);
+                    m_PlineSet = Accessor.Get(m_strPstref) as GTPortSet;
                 }
                 return m_PlineSet;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.PDMS.DataBaseAccessor;
 
 namespace Pelretec.Catalogue.Interface {
     /// <summary>
@@ -297,7 +296,7 @@ namespace Pelretec.Catalogue.Interface {
                 if (v == SearchValueType.eStringForDefault) {
                     return CompareValue(pJustSele.Tdefault, answer, condition);
                 } else {
-                    return (v == SearchValueType.eFloatForDefault) && CompareValue(pJustSele.Default, answer, condition);
+                    return (v == SearchValueType.eDoubleForDefault) && CompareValue(pJustSele.Default, answer, condition);
                 }
             }
 

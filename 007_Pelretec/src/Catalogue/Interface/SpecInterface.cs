@@ -38,7 +38,7 @@ namespace Pelretec.Catalogue.Interface
             {
                 FrameWork.Module mdlCata = CurrentCataModule();
                 IList<Spwl> spwls = null;
-                if (mdlCata.Owner.Type == FrameWork.ProjectType.PELRETEC)
+                if (mdlCata.Owner.Type == FrameWork.ProjectType.ePelretecType)
                 {
                     spwls = mdlCata.Accessor.CreateCriteria(typeof(Spwl)).List<Spwl>();
                 }
@@ -75,7 +75,7 @@ namespace Pelretec.Catalogue.Interface
                 FrameWork.Module mdlCata = CurrentCataModule();
 
                 List<string> strTypes = GetSpecTypeFromEnum(specType);
-                if (mdlCata.Owner.Type == FrameWork.ProjectType.PELRETEC)
+                if (mdlCata.Owner.Type == FrameWork.ProjectType.ePelretecType)
                 {
                     return ListOfSpecPELRETEC(strTypes,mdlCata);
                 }

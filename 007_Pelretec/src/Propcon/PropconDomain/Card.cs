@@ -1,5 +1,4 @@
 using Pelretec.FrameWork;
-using Pelretec.OperationFrame;
 
 namespace Pelretec.Propcon.PropconDomain
 {

@@ -2,7 +2,6 @@ using System.ComponentModel;
 
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.OperationFrame;
 
 namespace Pelretec.Propcon.PropconDomain
 {

@@ -1,7 +1,6 @@
 using System;
 
 using Pelretec.FrameWork;
-using Pelretec.Propcon.DictionaryDomain;
 
 using System.ComponentModel;
 using Pelretec.FrameWork.BaseType;

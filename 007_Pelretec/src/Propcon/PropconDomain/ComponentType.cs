@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
-using Pelretec.ModelDomain;
 using Pelretec.FrameWork;
-using Pelretec.Contents;
 
 namespace Pelretec.Propcon.PropconDomain 
 {

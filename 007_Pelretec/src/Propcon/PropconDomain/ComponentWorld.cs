@@ -1,8 +1,6 @@
 using Pelretec.FrameWork;
 using System.ComponentModel;
-using PelretecMsgSubSys;
 using Microsoft.Win32;
-using Pelretec.OperationFrame;
 
 namespace Pelretec.Propcon.PropconDomain
 {

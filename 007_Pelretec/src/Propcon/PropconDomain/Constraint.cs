@@ -2,12 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
-using Pelretec.PelretecTypeEditor;
 using Pelretec.PropertyEditor.Attributes;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.AttributeManager;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.FrameWork.PDMS.DataBaseAccessor;
 
 namespace Pelretec.Propcon.PropconDomain {
     /// <summary>

@@ -1,10 +1,6 @@
 using System;
 using Pelretec.FrameWork;
-using Pelretec.ModelDomain;
-using Operation = Pelretec.ModelDomain.Operation;
-using Attribute = Pelretec.ModelDomain.Attribute;
 
-using CadExtensions;
 
 namespace Pelretec.Propcon.PropconDomain 
 {

@@ -1,11 +1,8 @@
 using System.Drawing.Design;
 using System.Xml.Serialization;
-using Pelretec.PelretecTypeEditor;
 using Pelretec.PropertyEditor.Attributes;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.AttributeManager;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.FrameWork.PDMS.DataBaseAccessor;
 
 namespace Pelretec.Propcon.PropconDomain {
     /// <summary>

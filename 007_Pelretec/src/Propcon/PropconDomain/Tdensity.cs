@@ -1,9 +1,5 @@
 using System.ComponentModel;
-using Pelretec.ModelDomain;
 using Pelretec.FrameWork;
-using ModelFrame;
-using Pelretec.Contents;
-using iGeometricSchema;
 
 namespace Pelretec.Propcon.PropconDomain
 {

@@ -2,7 +2,6 @@ using System;
 
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.FrameWork.Dictionary;
 
 using System.ComponentModel;
 

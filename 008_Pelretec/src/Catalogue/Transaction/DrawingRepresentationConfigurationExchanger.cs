@@ -60,11 +60,11 @@ namespace Pelretec.Catalogue.Transaction
 						}
 						else if (strObstruction == "软占有")
 						{
-							drawingRepresentation.Obstruction = Obstruction.PartialObs;
+							drawingRepresentation.Obstruction = Obstruction.eSoft;
 						}
 						else
 						{
-							drawingRepresentation.Obstruction = Obstruction.FullObs;
+							drawingRepresentation.Obstruction = Obstruction.eHard;
 						}
 						// bool.Parse accepts the True and False text that bool.ToString writes
 						// below.
@@ -108,7 +108,7 @@ namespace Pelretec.Catalogue.Transaction
                     {
                         writer.WriteAttributeString("Obstruction", "不占有");
                     }
-                    else if (drawingRepresentation.Obstruction == Obstruction.PartialObs)
+                    else if (drawingRepresentation.Obstruction == Obstruction.eSoft)
                     {
                         writer.WriteAttributeString("Obstruction", "软占有");
                     }

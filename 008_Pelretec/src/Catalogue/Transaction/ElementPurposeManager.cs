@@ -71,7 +71,7 @@ namespace Pelretec.Catalogue.Transaction
         /// <returns></returns>
         public ElementPurpose GetPurpose(Object aElement)
         {
-            ElementType aElementType = ElementTypeManager.Instance.GetElementType(aElement);
+            ElementType aElementType = ElementTypeManager.Instance.GetElementType(aElement as NodeObject);
             if (aElementType == null)
             {
                 // Elements whose type is not known to ElementTypeManager have no purpose at all.

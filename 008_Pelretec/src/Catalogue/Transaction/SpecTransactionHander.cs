@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using Pelretec.FrameWork;
 using Pelretec.Msg;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.Catalogue.GeometricModel;
 
 using Pelretec.Catalogue.Transaction.UI;
 using System.Windows.Forms;
+using Message = Pelretec.Msg.Message;
 
 namespace Pelretec.Catalogue.Transaction
 {

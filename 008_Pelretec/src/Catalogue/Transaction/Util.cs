@@ -9,7 +9,6 @@ namespace Pelretec.Catalogue.Transaction
     using Pelretec.Graphics.GeometricModel;
     using Pelretec.FrameWork;
 
-    using Pelretec.Catalogue.CatalogueDomain.BusinessObjects.Shape;
     using Pelretec.Catalogue.CatalogueDomain.GM;
     using Pelretec.Catalogue.Transaction;
 

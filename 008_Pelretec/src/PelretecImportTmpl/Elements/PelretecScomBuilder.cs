@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Pelretec.FrameWork;
-using Pelretec.CommonForms;
 using System.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
 using NHibernate.SqlCommand;
 using NHibernate;
-using Pelretec.GeometricModel;
 using System.IO;
-using BaseTransactionInterface;
 using Pelretec.CommonTransaction;
 using System.Text.RegularExpressions;
-using Pelretec.PelretecImportTmpl.Translate;
 
 namespace Pelretec.PelretecImportTmpl.Elements
 {

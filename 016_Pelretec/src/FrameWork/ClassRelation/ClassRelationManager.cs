@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Xml;
+using Pelretec.FrameWork.BaseType;
 
 namespace Pelretec.FrameWork.ClassRelation
 {
@@ -162,6 +163,52 @@ namespace Pelretec.FrameWork.ClassRelation
         public bool IsParent(NodeObject child, NodeObject parent)
         {
             return child != null && IsParent(child.Type, parent);
+        }
+
+        /// <summary>
+        /// Whether parent may hold every node of the set (an empty set: no).
+        /// </summary>
+        public bool IsParent(SelectSet set, NodeObject parent)
+        {
+            if (set == null || set.Count == 0)
+            {
+                return false;
+            }
+            for (int i = 0; i < set.Count; i++)
+            {
+                if (!IsParent(set[i], parent))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Whether every node of the set may stand beside node, under node's owner.
+        /// </summary>
+        public bool IsBrother(SelectSet set, NodeObject node)
+        {
+            return node != null && IsParent(set, node.Owner);
+        }
+
+        /// <summary>
+        /// The types under which a node of this type may be created: for each, its element of
+        /// Types (element name = the type code, Name = its display name), or its element of
+        /// Relations when Types has none.
+        /// </summary>
+        public IList<XmlElement> QueryParentNodes(string strChildType)
+        {
+            IList<XmlElement> list = new List<XmlElement>();
+            foreach (XmlNode parent in GetSection("Relations").ChildNodes)
+            {
+                if (parent is XmlElement && parent[strChildType] != null)
+                {
+                    XmlElement type = GetTypes()[parent.Name];
+                    list.Add(type != null ? type : parent as XmlElement);
+                }
+            }
+            return list;
         }
 
         /// <summary>

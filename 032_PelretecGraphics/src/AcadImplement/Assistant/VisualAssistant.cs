@@ -11,5 +11,35 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
         public virtual void AddToBlock(Pelretec.Graphics.Interface.DatabaseServices.IObjectId blk)
         {
         }
+
+        /// <summary>
+        /// Whether the drawing entity is one of the assistant's own members (its handles); a plain
+        /// visual assistant has none.
+        /// </summary>
+        public virtual bool HasMember(ObjectId id)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The input point is over one of the assistant's members.
+        /// </summary>
+        public virtual void OnHitMember(ObjectId id, InputPointContext hitPoint)
+        {
+        }
+
+        /// <summary>
+        /// One of the assistant's members was picked.
+        /// </summary>
+        public virtual void OnPickMember(ObjectId id)
+        {
+        }
+
+        /// <summary>
+        /// One of the assistant's members is being dragged.
+        /// </summary>
+        public virtual void OnDragMember(ObjectId id)
+        {
+        }
     }
 }

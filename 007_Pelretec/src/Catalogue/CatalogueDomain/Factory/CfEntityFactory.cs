@@ -75,7 +75,7 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
 
             if (gmBody != null)
             {
-                gmBody.NAppFlag = (bool)gtEntity.Nappflag;
+                gmBody.NAppFlag = gtEntity.Nappflag;
                 gmBody.NoDimsFlag = (bool)gtEntity.NoDims;
 
                 gmBody.IsPlus = !gtEntity.IsNegative();
@@ -300,12 +300,12 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
             Obstruction obstruction = (Obstruction)input.Obstruction;
 
             // 判断Obstraction
-            if (obstruction == Obstruction.Hard && !repr.HardObstruction)
+            if (obstruction == Obstruction.eHard && !repr.HardObstruction)
             {
                 return false;
             }
 
-            if (obstruction == Obstruction.Soft && !repr.SoftObstruction)
+            if (obstruction == Obstruction.eSoft && !repr.SoftObstruction)
             {
                 return false;
             }
@@ -430,10 +430,10 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
             CfCylinder entity = new CfCylinder();
 
             // 设置半径
-            entity.Radius = (double)TemplateFactory<GTPrimitive, CfEntity>.ParseExpress(pipeCylinder.Pdiameter, context) / 2;
+            entity.Radius = (double)ParseExpress(pipeCylinder.Pdiameter, context) / 2;
 
             // 设置高度
-            entity.Height = Math.Abs((double)TemplateFactory<GTPrimitive, CfEntity>.ParseExpress(pipeCylinder.Pheight, context));
+            entity.Height = Math.Abs((double)ParseExpress(pipeCylinder.Pheight, context));
 
             // The geometry is rebuilt from the new radius and height before it is transformed, so
             // the transform moves the sized solid.
@@ -447,7 +447,7 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
 
             //在refaxis高 H/2 + distance高取值
 
-            double toZ = entity.Height / 2.0 + (double)TemplateFactory<GTPrimitive, CfEntity>.ParseExpress(pipeCylinder.Pdistance, context);
+            double toZ = entity.Height / 2.0 + (double)ParseExpress(pipeCylinder.Pdistance, context);
 
             // The translation is multiplied on the right, so it is applied in the axis frame,
             // along the reference direction, before the mapping to world coordinates.

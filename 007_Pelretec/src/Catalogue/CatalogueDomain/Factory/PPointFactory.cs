@@ -5,7 +5,6 @@ using Pelretec.Graphics.GeometricProcessor;
 using System.Text.RegularExpressions;
 using Pelretec.Catalogue.CatalogueDomain.PT;
 using RalriNo;
-using RalriNo.BasicDataType;
 
 namespace Pelretec.Catalogue.CatalogueDomain.Factory
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Pelretec.Catalogue.CatalogueDomain.PT;
-using Pelretec.Catalogue.CatalogueDomain.StructureModel;
 using RalriNo;
 using Pelretec.Graphics.GeometricModel;
 using System.Text.RegularExpressions;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Catalogue.Segmentation;
 
 namespace Pelretec.Catalogue.CatalogueDomain.Factory
 {

@@ -1,5 +1,4 @@
 using System;
-using Pelretec.FrameWork.ComponentModel;
 
 
 namespace Pelretec.Catalogue.CatalogueDomain.GM

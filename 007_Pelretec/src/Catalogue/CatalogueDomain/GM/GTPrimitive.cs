@@ -2,14 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
-using PelretecTypeEditor;
 using Pelretec.PropertyEditor.Attributes;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.AttributeManager;
 using Pelretec.FrameWork.BaseType;
 
 using Pelretec.Converters;
-using Pelretec.FrameWork.PDMS.DataBaseAccessor;
 
 
 namespace Pelretec.Catalogue.CatalogueDomain.GM {

@@ -1,13 +1,6 @@
 using System;
 using System.Windows;
 using Pelretec.FrameWork;
-using Pelretec.ModelDomain;
-using Pelretec.Web.HashTable;
-using Operation = Pelretec.ModelDomain.Operation;
-using Attribute = Pelretec.ModelDomain.Attribute;
-using Pelretec.GeometricParser;
-using Pelretec.Catalogue.CatalogueDomain.CF;
-using Pelretec.Catalogue.CatalogueDomain.CPAT;
 using Pelretec.Catalogue.CatalogueDomain.GM; 
 
 namespace Pelretec.Catalogue.CatalogueDomain.GM

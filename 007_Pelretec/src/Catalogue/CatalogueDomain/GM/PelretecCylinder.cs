@@ -1,12 +1,6 @@
 using System;
 using System.Windows;
 using Pelretec.FrameWork;
-using Pelretec.ModelDomain;
-using Pelretec.Web.HashTable;
-using Operation = Pelretec.ModelDomain.Operation;
-using Attribute = Pelretec.ModelDomain.Attribute;
-using Pelretec.Catalogue.CatalogueDomain.CPAT;
-using Pelretec.GeometricParser;
 
 namespace Pelretec.Catalogue.CatalogueDomain.GM
 {

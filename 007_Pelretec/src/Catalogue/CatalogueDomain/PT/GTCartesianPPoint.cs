@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 
 using Pelretec.FrameWork;
-using Pelretec.OperationFrame;
 
 namespace Pelretec.Catalogue.CatalogueDomain.PT
 {

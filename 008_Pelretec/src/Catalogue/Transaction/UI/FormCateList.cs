@@ -12,7 +12,7 @@ namespace Pelretec.Catalogue.Transaction.UI
 	/// <summary>
 	/// 原件列表界面
 	/// </summary>
-	public class FormCateList : Pelretec.FrameWork.UI.FormBase
+	public class FormCateList : FormBase
 	{
 		#region 域对象接口
 		public Spec TheSpec

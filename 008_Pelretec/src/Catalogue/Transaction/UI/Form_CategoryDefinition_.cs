@@ -7,11 +7,9 @@ using NHibernate;
 using NHibernate.Cfg;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.FrameWork;
+using NodeChangeEvent = Pelretec.FrameWork.NodeChangeEvent;
 using Pelretec.FrameWork.ClassRelation;
-using Pelretec.EquipOD.UI;
 using Pelretec.CommonTransaction;
-using Pelretec.CommonForms;
-using Pelretec.DesignTransaction;
 
 namespace Pelretec.Catalogue.Transaction.UI
 {
@@ -833,7 +831,14 @@ namespace Pelretec.Catalogue.Transaction.UI
                 {
                     string categoryDbPath = FrameWork.Application.Instance().PelretecPath + "\\Project\\TemplateDatabase\\Category.mdb";
                     Configuration con = (new Configuration()).Configure(DbConfig.BuildXmlReader(categoryDbPath));
-                    con = con.AddAssembly("DomainFrame").AddAssembly("CatalogueDomain");
+                    // The DomainFrame and CatalogueDomain mappings are resources of the one assembly.
+                    foreach (string strRes in typeof(NodeObject).Assembly.GetManifestResourceNames())
+                    {
+                        if ((strRes.StartsWith("DomainFrame.") || strRes.StartsWith("CatalogueDomain.")) && strRes.EndsWith(".hbm.xml"))
+                        {
+                            con = con.AddResource(strRes, typeof(NodeObject).Assembly);
+                        }
+                    }
                     ISessionFactory sessionFactory = con.BuildSessionFactory();
 
                     ISession theSession = sessionFactory.OpenSession();

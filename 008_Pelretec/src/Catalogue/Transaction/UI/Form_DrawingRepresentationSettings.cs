@@ -35,7 +35,7 @@ namespace Pelretec.Catalogue.Transaction.UI
 				DGV_DrawingRepresentation.Exchanger = new DrawingRepresentationExchanger();
 				// New rows start empty with levels 0 to 0, full obstruction, centre line on and
 				// tube off.
-				DGV_DrawingRepresentation.DynamicDefaultTag = new DrawingRepresentation("", "", 0, 0, Obstruction.FullObs, true, false);
+				DGV_DrawingRepresentation.DynamicDefaultTag = new DrawingRepresentation("", "", 0, 0, Obstruction.eHard, true, false);
 				DGV_DrawingRepresentation.SetColumns((DGV_DrawingRepresentation.Exchanger as DrawingRepresentationExchanger).Columns);
 
 				Fill_DGV_DrawingRepresentation();
@@ -291,7 +291,7 @@ namespace Pelretec.Catalogue.Transaction.UI
 					{
 						row.Cells[4].Value = "不占有";
 					}
-					else if (drawingRepresentation.Obstruction == Obstruction.PartialObs)
+					else if (drawingRepresentation.Obstruction == Obstruction.eSoft)
 					{
 						row.Cells[4].Value = "软占有";
 					}
@@ -364,11 +364,11 @@ namespace Pelretec.Catalogue.Transaction.UI
 					{
 						if (obstruction == "软占有")
 						{
-							drawingRepresentation.Obstruction = Obstruction.PartialObs;
+							drawingRepresentation.Obstruction = Obstruction.eSoft;
 						}
 						else if (obstruction == "硬占有")
 						{
-							drawingRepresentation.Obstruction = Obstruction.FullObs;
+							drawingRepresentation.Obstruction = Obstruction.eHard;
 						}
 						else
 						{

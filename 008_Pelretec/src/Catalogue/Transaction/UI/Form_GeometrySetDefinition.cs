@@ -170,7 +170,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                 Column_Representation.DisplayMember = "Keyword";
 
 
-                Column_Obstruction.Items.AddRange(Obstruction.No, Obstruction.Soft, Obstruction.Hard);
+                Column_Obstruction.Items.AddRange(Obstruction.eNo, Obstruction.eSoft, Obstruction.eHard);
 
                 // This must run after the designer columns are added, so the hole button column
                 // lands at index 8. Handlers test for index 8 to find it.

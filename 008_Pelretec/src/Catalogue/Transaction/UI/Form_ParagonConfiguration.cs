@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Pelretec.Application;
 using Pelretec.Forms;
 
 namespace Pelretec.Catalogue.Transaction.UI

@@ -13,7 +13,7 @@ using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricTranslator;
 using GmLine = Pelretec.Graphics.GeometricModel.GmLine;
 using PelretecColor = Pelretec.Graphics.GeometricModel.Color;
-using InterfaceObjectId = Pelretec.Graphics.CadFacade.DatabaseServices.CfObjectId;
+using ObjectId = Autodesk.AutoCAD.DatabaseServices.ObjectId;
 
 
 namespace Pelretec.Draft.Transaction.Plan.API

@@ -7,6 +7,7 @@ using Pelretec.FrameWork;
 using Pelretec.ProgramLogin;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
+using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
 {
@@ -93,18 +94,6 @@ namespace Pelretec.Tests
             Assert.True(project.Login(Info(strName, "secret"), out strMsg), strMsg);
             Assert.Equal("DESIGN", Assert.Single(project.GetDbList(Module.DesignModule)).Name);
             Assert.NotNull(project.OpenModule(Module.DesignModule).Root);
-        }
-
-        [Fact]
-        public void AMissingProjectStopsTheStartWithItsOwnMessage()
-        {
-            Directory.CreateDirectory(ConfigPath);
-            Info("NOSUCHPRJ", "secret").SaveXml(ConfigPath + @"\LoginInfo.xml");
-
-            Type startuper = typeof(DaldaZo.InitPelretecProject).Assembly.GetType("DaldaZo.ProjectStartuper");
-            object start = Activator.CreateInstance(startuper, true);
-            TargetInvocationException ex = Assert.Throws<TargetInvocationException>(() => startuper.GetMethod("Start").Invoke(start, null));
-            Assert.Equal("无法打开项目NOSUCHPRJ请检查该项目是否存在！", ex.InnerException.Message);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.IO;
 using Pelretec.CommonTransaction;
 using Pelretec.FrameWork;
 using Pelretec.Uda.UdaDomain;
@@ -17,12 +16,10 @@ namespace Pelretec.Tests
         [Fact]
         public void ACreatedNodeIsUndoneAndRedone()
         {
-            string root = CoreTests.MakeProject();
-            string strMsg;
-            try
+            using (CoreTests.ProjectRoot root = new CoreTests.ProjectRoot())
             {
-                Project prj = CoreTests.Login(root, "SYSTEM", "XXXXXX", out strMsg);
-                Module module = prj.OpenModule(Module.LexiconModule);
+                string strMsg;
+                Module module = root.Login("SYSTEM", "XXXXXX", out strMsg).OpenModule(Module.LexiconModule);
                 UdaWorld udaWorld = new UdaWorld();
                 udaWorld.Name = "UDAS";
                 Assert.True(CommonTransInterface.CreateNodeToParent(udaWorld, module.Root, false));
@@ -36,16 +33,10 @@ namespace Pelretec.Tests
                 module.CommandManager.Redo();
                 Assert.Same(udaWorld, module.Root.SubObjects[0]);
                 Assert.Equal(id, udaWorld.Id);
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+                root.Close();
 
-                prj = CoreTests.Login(root, "SYSTEM", "XXXXXX", out strMsg);
-                module = prj.OpenModule(Module.LexiconModule);
+                module = root.Login("SYSTEM", "XXXXXX", out strMsg).OpenModule(Module.LexiconModule);
                 Assert.Equal(id, module.Root.SubObjects[0].Id);
-            }
-            finally
-            {
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-                Directory.Delete(root, true);
             }
         }
     }

@@ -8,6 +8,7 @@ using NHibernate.Cfg;
 using NHibernate.Tool.hbm2ddl;
 using Pelretec.Admin;
 using Pelretec.FrameWork;
+using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Msg;
 using Pelretec.Uda.UdaDomain;
 using Xunit;
@@ -15,6 +16,15 @@ using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
 {
+    /// <summary>
+    /// The tests that use the one Application (a singleton, not thread-safe) share this
+    /// collection, which runs on its own, after the tests that run in parallel.
+    /// </summary>
+    [CollectionDefinition("Application", DisableParallelization = true)]
+    public class ApplicationCollection
+    {
+    }
+
     /// <summary>
     /// The framework jobs: a message reaching its handlers, a project opened and logged into from
     /// the files the code writes, nodes saved and read through PelretecAccessor. Tests that open
@@ -127,63 +137,99 @@ namespace Pelretec.Tests
 
         #region project, login, database
         /// <summary>
-        /// A project folder as the program keeps it: ROOT\Project\ProjectManager.mdb and
-        /// ROOT\Project\SAM\Admin.mdb written by SerializeConfig, and the DICT database SAMDICT.mdb
-        /// made from the DomainFrame mappings.
+        /// A project folder as the program keeps it, in a temporary ROOT: Project\ProjectManager.mdb
+        /// and Project\SAM\Admin.mdb written by SerializeConfig, and the DICT database SAMDICT.mdb
+        /// made from the DomainFrame mappings. The Application is pointed at it; Dispose closes the
+        /// project, points the Application back and drops the class relations read meanwhile.
         /// </summary>
-        internal static string MakeProject()
+        internal sealed class ProjectRoot : IDisposable
         {
-            string root = Path.Combine(Path.GetTempPath(), "pelretec-" + Path.GetRandomFileName());
-            string prjPath = Path.Combine(root, "Project", "SAM");
-            Directory.CreateDirectory(prjPath);
+            private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
+            private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+            private readonly string m_strOldRoot;
+            private readonly object m_oldPrjManager;
+            private readonly string m_strRoot;
 
-            ProjectManager prjManager = new ProjectManager();
-            ProjectInfo info = new ProjectInfo();
-            info.Name = "SAM";
-            info.Path = prjPath;
-            prjManager.PrjList.Add(info);
-            Assert.True(prjManager.Save(Path.Combine(root, "Project", "ProjectManager.mdb")));
-
-            AdminObjectManager admin = new AdminObjectManager();
-            User user = new User();
-            user.Name = "SYSTEM";
-            user.Password = "XXXXXX";
-            user.IsAdmin = true;
-            admin.UserList.Add(user);
-            DB db = new DB();
-            db.Name = "SAMDICT";
-            db.Number = 1;
-            db.DbType = Module.LexiconModule;
-            admin.DbList.Add(db);
-            Assert.True(admin.Save(Path.Combine(prjPath, "Admin.mdb")));
-
-            CreateDatabase(Path.Combine(prjPath, "SAMDICT.mdb"), 1);
-            return root;
-        }
-
-        private static void CreateDatabase(string path, uint dbNumber)
-        {
-            Configuration cfg = new Configuration().Configure(DbConfig.BuildXmlReader(path));
-            Assembly pelretec = typeof(NodeObject).Assembly;
-            foreach (string name in pelretec.GetManifestResourceNames())
+            public ProjectRoot()
             {
-                if (name.StartsWith("DomainFrame.") && name.EndsWith(".hbm.xml"))
+                m_strOldRoot = Application.Instance().PelretecPath;
+                m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
+                m_strRoot = Path.Combine(Path.GetTempPath(), "pelretec-" + Path.GetRandomFileName());
+                string prjPath = Path.Combine(m_strRoot, "Project", "SAM");
+                Directory.CreateDirectory(prjPath);
+
+                ProjectManager prjManager = new ProjectManager();
+                ProjectInfo info = new ProjectInfo();
+                info.Name = "SAM";
+                info.Path = prjPath;
+                prjManager.PrjList.Add(info);
+                Assert.True(prjManager.Save(Path.Combine(m_strRoot, "Project", "ProjectManager.mdb")));
+
+                AdminObjectManager admin = new AdminObjectManager();
+                User user = new User();
+                user.Name = "SYSTEM";
+                user.Password = "XXXXXX";
+                user.IsAdmin = true;
+                admin.UserList.Add(user);
+                DB db = new DB();
+                db.Name = "SAMDICT";
+                db.Number = 1;
+                db.DbType = Module.LexiconModule;
+                admin.DbList.Add(db);
+                Assert.True(admin.Save(Path.Combine(prjPath, "Admin.mdb")));
+
+                CreateDatabase(Path.Combine(prjPath, "SAMDICT.mdb"), 1);
+                Application.Instance().PelretecPath = m_strRoot;
+                ms_prjManager.SetValue(Application.Instance(), null);
+            }
+
+            private static void CreateDatabase(string path, uint dbNumber)
+            {
+                Configuration cfg = new Configuration().Configure(DbConfig.BuildXmlReader(path));
+                Assembly pelretec = typeof(NodeObject).Assembly;
+                foreach (string name in pelretec.GetManifestResourceNames())
                 {
-                    cfg.AddResource(name, pelretec);
+                    if (name.StartsWith("DomainFrame.") && name.EndsWith(".hbm.xml"))
+                    {
+                        cfg.AddResource(name, pelretec);
+                    }
+                }
+                using (ISessionFactory factory = cfg.BuildSessionFactory())
+                using (ISession session = factory.OpenSession())
+                {
+                    new SchemaExport(cfg).Execute(false, true, false, session.Connection, null);
+                    DatabaseInfo info = new DatabaseInfo();
+                    info.DbNumber = dbNumber;
+                    info.DbType = Module.LexiconModule;
+                    session.Save(info);
+                    session.Flush();
                 }
             }
-            using (ISessionFactory factory = cfg.BuildSessionFactory())
-            using (ISession session = factory.OpenSession())
+
+            public Project Login(string userName, string password, out string strMsg)
             {
-                new SchemaExport(cfg).Execute(false, true, false, session.Connection, null);
-                DatabaseInfo info = new DatabaseInfo();
-                info.DbNumber = dbNumber;
-                info.DbType = Module.LexiconModule;
-                session.Save(info);
-                session.Flush();
+                return CoreTests.Login(m_strRoot, userName, password, out strMsg);
+            }
+
+            public void Close()
+            {
+                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+            }
+
+            public void Dispose()
+            {
+                Close();
+                Application.Instance().PelretecPath = m_strOldRoot;
+                ms_prjManager.SetValue(Application.Instance(), m_oldPrjManager);
+                ms_classRelation.SetValue(null, null);
+                Directory.Delete(m_strRoot, true);
             }
         }
 
+        /// <summary>
+        /// Points the Application at ROOT, opens its project SAM and logs in; null (the project
+        /// closed again) when refused.
+        /// </summary>
         internal static Project Login(string root, string userName, string password, out string strMsg)
         {
             Application.Instance().PelretecPath = root;
@@ -206,36 +252,28 @@ namespace Pelretec.Tests
         [Fact]
         public void AProjectOpensAndLogsInFromTheFilesTheProgramWrote()
         {
-            string root = MakeProject();
-            string strMsg;
-            try
+            using (ProjectRoot root = new ProjectRoot())
             {
-                Assert.Null(Login(root, "SYSTEM", "wrong", out strMsg));
+                string strMsg;
+                Assert.Null(root.Login("SYSTEM", "wrong", out strMsg));
                 Assert.Equal("用户名或者密码不正确", strMsg);
 
-                PelretecProject prj = Login(root, "SYSTEM", "XXXXXX", out strMsg) as PelretecProject;
+                PelretecProject prj = root.Login("SYSTEM", "XXXXXX", out strMsg) as PelretecProject;
                 Assert.NotNull(prj);
                 Assert.Equal("SYSTEM", prj.CurUser.Name);
                 Assert.Same(prj, Application.Instance().ActiveProject);
                 Module module = prj.OpenModule(Module.LexiconModule);
                 Assert.Equal(1u, (module.Accessor as PelretecAccessor).DefaultDb);
             }
-            finally
-            {
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-                Directory.Delete(root, true);
-            }
         }
 
         [Fact]
         public void ANodeSavedThroughTheAccessorIsReadBack()
         {
-            string root = MakeProject();
-            string strMsg;
-            try
+            using (ProjectRoot root = new ProjectRoot())
             {
-                Project prj = Login(root, "SYSTEM", "XXXXXX", out strMsg);
-                Module module = prj.OpenModule(Module.LexiconModule);
+                string strMsg;
+                Module module = root.Login("SYSTEM", "XXXXXX", out strMsg).OpenModule(Module.LexiconModule);
                 UdaWorld udaWorld = new UdaWorld();
                 udaWorld.Name = "UDAS";
                 udaWorld.Description = "user attributes";
@@ -246,10 +284,9 @@ namespace Pelretec.Tests
                 ObjectId id = udaWorld.Id;
                 Assert.Equal(1u, id.DbId);
                 Assert.Equal(1u, id.ObjId);
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+                root.Close();
 
-                prj = Login(root, "SYSTEM", "XXXXXX", out strMsg);
-                module = prj.OpenModule(Module.LexiconModule);
+                module = root.Login("SYSTEM", "XXXXXX", out strMsg).OpenModule(Module.LexiconModule);
                 Assert.Equal(1, module.Root.SubObjects.Count);
                 UdaWorld read = module.Root.SubObjects[0] as UdaWorld;
                 Assert.Equal(id, read.Id);
@@ -264,11 +301,6 @@ namespace Pelretec.Tests
                 module.Accessor.Save(second);
                 tran.Commit();
                 Assert.Equal(2u, second.Id.ObjId);
-            }
-            finally
-            {
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-                Directory.Delete(root, true);
             }
         }
         #endregion

@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.IO;
+using Pelretec.Plugin.AlviRen;
+using Xunit;
+
+namespace Pelretec.Tests
+{
+    // The parsers report bad lines through ErrorManager, which starts the Application singleton.
+    [Collection("Application")]
+    public class PluginTests
+    {
+        [Fact]
+        public void StaadFileGivesJointsMembersAndSections()
+        {
+            string text =
+                "STAAD SPACE\n" +
+                "UNIT METER KN\n" +
+                "JOINT COORDINATES\n" +
+                "1 0 0 0; 2 4 0 0\n" +
+                "3 0 0 3 5 6 0 3\n" +
+                "MEMBER INCIDENCES\n" +
+                "1 1 2; 2 3 4 3\n" +
+                "MEMBER PROPERTY AMERICAN\n" +
+                "1 TO 3 TABLE ST W12X26\n" +
+                "FINISH\n";
+            using (StdFileParser parser = new StdFileParser(new StringReader(text)))
+            {
+                parser.Run();
+
+                Assert.Equal("METER", parser.Unit.LengthUnit);
+                // "3 0 0 3 5 6 0 3" fills joints 3..5 evenly along X
+                Assert.Equal(5, parser.Points.Count);
+                Assert.Equal(3.0, parser.Points[3].Point.X, 9);
+                Assert.Equal(3.0, parser.Points[3].Point.Z, 9);
+                Assert.Equal(6.0, parser.Points[4].Point.X, 9);
+                // "2 3 4 3" generates members 2..3 with both ends stepping by one
+                List<Element> elements = parser.Elements;
+                Assert.Equal(3, elements.Count);
+                FrameElement last = (FrameElement)elements[2];
+                Assert.Equal(3, last.Seq);
+                Assert.Equal(4, last.StartNode);
+                Assert.Equal(5, last.EndNode);
+                Assert.Single(parser.Sections);
+                Assert.Equal("W12X26", parser.Sections[0].Name);
+                foreach (Element element in elements)
+                {
+                    Assert.Equal(1, element.ProSeq);
+                }
+            }
+        }
+
+        [Fact]
+        public void MidasTextGivesNodesAndElementsByType()
+        {
+            string text =
+                "*UNIT\n" +
+                "   KN, M, KJ, C\n" +
+                "*NODE    ; Nodes\n" +
+                "     3, 0, 0, 0\n" +
+                "     4, 0, 0, 5\n" +
+                "     5, 6, 0, 5\n" +
+                "     6, 6, 0, 0\n" +
+                "*ELEMENT    ; Elements\n" +
+                "     1, BEAM  ,    1,     1,     3,     4,     0\n" +
+                "     2, PLATE ,    1,     2,     3,     4,     5,     6,     1,     0\n";
+            using (MgtFileParser parser = new MgtFileParser(new StringReader(text)))
+            {
+                parser.Run();
+
+                Assert.Equal("M", parser.Unit.LengthUnit);
+                // node n sits at index n-1; the numbers below 3 stay empty
+                Assert.Equal(6, parser.Points.Count);
+                Assert.Null(parser.Points[0]);
+                Assert.Equal(5.0, parser.Points[4].Point.Z, 9);
+                FrameElement beam = Assert.IsType<FrameElement>(parser.Elements[0]);
+                Assert.Equal(3, beam.StartNode);
+                Assert.Equal(4, beam.EndNode);
+                PlanarElement plate = Assert.IsType<PlanarElement>(parser.Elements[1]);
+                Assert.Equal(2, plate.ProSeq);
+                Assert.Equal(6, plate.ForthNode);
+            }
+        }
+
+        [Fact]
+        public void Sap2000TablesGiveUnitJointsAndFrames()
+        {
+            string text =
+                "TABLE:  \"PROGRAM CONTROL\"\n" +
+                "   ProgramName=SAP2000   CurrUnits=\"KN, m, C\"\n" +
+                "TABLE:  \"JOINT COORDINATES\"\n" +
+                "   Joint=1   CoordSys=GLOBAL   GlobalX=0   GlobalY=0   GlobalZ=0\n" +
+                "   Joint=2   CoordSys=GLOBAL   GlobalX=0   GlobalY=0   GlobalZ=4\n" +
+                "TABLE:  \"CONNECTIVITY - FRAME\"\n" +
+                "   Frame=1   JointI=1   JointJ=2\n";
+            using (S2kFileParser parser = new S2kFileParser(new StringReader(text)))
+            {
+                parser.Run();
+
+                Assert.Equal("m", parser.Unit.LengthUnit);
+                // frame ends are joint Seq numbers: the joint they name sits at index Seq-1
+                FrameElement frame = (FrameElement)parser.Elements[0];
+                Assert.Equal(0.0, parser.Points[frame.StartNode - 1].Point.Z, 9);
+                Assert.Equal(4.0, parser.Points[frame.EndNode - 1].Point.Z, 9);
+                Assert.Equal(frame.EndNode, parser.Points[frame.EndNode - 1].Seq);
+            }
+        }
+    }
+}
