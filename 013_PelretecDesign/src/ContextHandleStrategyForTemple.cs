@@ -11,7 +11,6 @@ using Pelretec.Design.Template;
 using Pelretec.Design.Equip;
 using Pelretec.Design.StructDomain;
 using Pelretec.Design.Pipe;
-using Pelretec.Design.Support;
 
 namespace Pelretec.Design
 {

@@ -2,21 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 
-using Pelretec.Catalogue.Data.CatModel;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.AccessControl;
-using Pelretec.FrameWork.Design.Models;
-using Pelretec.Graphics.CADExtensions.COM;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.GraphicsInterface;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
 
-using Pelretec.CatalogueDesign.Enum;
-using Pelretec.Design.Enum;
-using Pelretec.CatalogueDesign;
 
 namespace Pelretec.Design
 {

@@ -6,7 +6,6 @@ using Pelretec.Catalogue.CatalogueDomain.Factory;
 using Pelretec.Catalogue.CatalogueDomain.GM;
 using Pelretec.Catalogue.CatalogueDomain.PT;
 using Pelretec.Converters;
-using Pelretec.DesignDomain.PipeDomain;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.Graphics;

@@ -5,8 +5,6 @@ using System.ComponentModel;
 
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.Config;
-using Pelretec.FrameWork.Contract;
-using Pelretec.FrameWork.AccessControl;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
@@ -17,12 +15,7 @@ using Pelretec.PropertyEditor.Attributes;
 
 using Pelretec.Design.Primitives;
 
-using Pelretec.Catalogue.Data.CatModel;
-using Pelretec.FrameWork.Design.Models;
 
-using Pelretec.CatalogueDesign.Enum;
-using Pelretec.Design.Enum;
-using TransactionCommon;
 
 namespace Pelretec.Design
 {
@@ -283,7 +276,7 @@ namespace Pelretec.Design
         /// 获取OWNER转换矩阵，判断Owner是设计节点类型，递归返回本对象由节点坐标系到WCS的转换矩阵
         /// <param name="type">基类的类型</param> 
         /// <returns></returns>
-        public virtual GeTransformation3d GetTransform(Type type)
+        public virtual GeTransformation3d GetTransform(Type type = null)
         {
 
             GeTransformation3d geTransformation3d = GeTransformation3d.Identity;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.FrameWork.NodeDelegate;
 
 namespace Pelretec.Design
 {

@@ -1,10 +1,7 @@
 using System;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.Function;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.CadExtensions.Function;
 using System.ComponentModel;
-using Pelretec.FrameWork.GeometricModel;
 using Pelretec.PropertyEditor.Attributes;
 using Pelretec.Graphics.GeometricModel;
 

@@ -1,7 +1,6 @@
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.FrameWork;
-using Pelretec.Model;
 
 namespace Pelretec.Design.DesignOrientation
 {

@@ -2,7 +2,6 @@ using System;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.FrameWork;
-using Pelretec.GeneralGeoFunc;
 using Pelretec.Design.Pipe;
 using Pelretec.Design.Primitives;
 using Pelretec.Graphics.EditorInput;

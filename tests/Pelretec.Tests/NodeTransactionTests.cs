@@ -22,7 +22,7 @@ namespace Pelretec.Tests
     /// CommandManager, each checked in memory and in the database.
     /// </summary>
     [Collection("Application")]
-    public class NodeTransactionTests : IDisposable
+    public partial class NodeTransactionTests : IDisposable
     {
         /// <summary>A project over one module whose database the test makes.</summary>
         private class TestProject : Project

@@ -15,6 +15,7 @@ namespace Pelretec.Tests
     /// The start: the launcher makes a project and logs in, the admin makes a database, and the
     /// plug-in's start stops with the code's own messages.
     /// </summary>
+    [Collection("Application")]
     public class StartTests
     {
         private static string NewProjectName()

@@ -7,8 +7,6 @@ using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.CatalogueDomain.GM;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Design.Primitives;
-using Pelretec.Catalogue.CatalogueDomain.BCB;
-using Pelretec.Design.Common;
 #endregion
 namespace Pelretec.Design.Equip
 {

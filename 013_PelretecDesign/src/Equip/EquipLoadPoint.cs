@@ -1,14 +1,12 @@
 namespace Pelretec.Design.Equip
 {
     using Pelretec.FrameWork;
-    using Pelretec.FrameWork.BaseLibrary;
     using Pelretec.Graphics.GeometricModel;
     using Pelretec.Graphics.GeometricProcessor;
     using Pelretec.FrameWork.Config;
     using Pelretec.Graphics.Interface.DatabaseServices;
     using Pelretec.Graphics.CADExtensions.DatabaseServices;
     using Pelretec.Design.StructDomain;
-    using Pelretec.Design.Finder;
     using Pelretec.PropertyEditor.Attributes;
     using System.ComponentModel;
 

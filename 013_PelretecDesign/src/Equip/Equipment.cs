@@ -8,20 +8,14 @@ using Pelretec.Graphics.GeometricModel;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.Config;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.FrameWork.Persist;
-using Pelretec.FrameWork.Property;
 
 using Pelretec.Design.Equip;
 using Pelretec.Design.Template;
 using Pelretec.Design.Primitives;
-using Pelretec.Design.Builder;
-using Pelretec.Design.StlFunctionBasic;
 using Pelretec.Design.StructDomain;
-using Pelretec.Design.VisitorDomain;
 
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.CAD.GraphicsWrap;
 using RalriNo;
 using Pelretec.Converters;
 
@@ -132,7 +126,7 @@ namespace Pelretec.Design.Equip
 					return null;
 				}
 				// If the accessor is null here, GetSpcoAccessor returns null and this call throws.
-				m_Spco = this.GetSpcoAccessor().Get<Spco>(this.Spref);
+				m_Spco = this.GetSpcoAccessor().Get(this.Spref) as Spco;
 			}
 			return m_Spco;
 

@@ -1,23 +1,14 @@
 using System;
 
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.Persist;
 
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Design.Common;
-using Pelretec.Design.Families;
 using Pelretec.Design.Equip;
-using Pelretec.Design.Controller;
-using Pelretec.CAD.GraphicsWrap;
-using Pelretec.Design.Builder;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Design.StructDomain;
 using Pelretec.Design.Primitives;
 using System.ComponentModel;
-using Pelretec.FrameWork.Property;
 using System.ComponentModel.Design;
-using Pelretec.FrameWork.Selection;
-using Pelretec.Design.StlFunctionBasic;
 using Pelretec.Converters;
 
 namespace Pelretec.Design.Equip

@@ -410,7 +410,7 @@ namespace Pelretec.Design.Pipe
                 {
                     return null;
                 }
-                Spec spec = cataAccessor.Get<Spec>(m_Branch.Ispec);
+                Spec spec = cataAccessor.Get(m_Branch.Ispec) as Spec;
                 if (spec == null)
                 {
                     return null;
@@ -425,8 +425,8 @@ namespace Pelretec.Design.Pipe
                 double bore = GetArrivePointBore();
                 SpecCriteria criteria = new SpecCriteria();
                 IList<Spco> spcos = null;
-                spcos = criteria.Add(SearchFor.Temperature, m_Branch.Temperature, Condition.Equal)
-                    .Add(SearchFor.Bore, bore, Condition.Equal)
+                spcos = criteria.Add(SearchFor.eByTemp, m_Branch.Temperature, Condition.eEqual)
+                    .Add(SearchFor.eByBore1, bore, Condition.eEqual)
                     .List(spec).GetListSpco();
                 // When several spec components match, the first one wins; when none match, there
                 // is no insulation.
@@ -482,7 +482,7 @@ namespace Pelretec.Design.Pipe
             cone.Diameter = 5;
             // 锥体高为5
             cone.Height = 5;
-            cone.ObstructionFlag = Obstruction.eVisible;
+            cone.ObstructionFlag = Obstruction.eNo;
             return cone;
         }
         #endregion
@@ -865,7 +865,7 @@ namespace Pelretec.Design.Pipe
         {
             // 采用就规范的库的访问对象
             return (Accessor == null) ? null :
-                    Accessor.Owner.Owner.OpenModule(Module.CataModule).Accessor;
+                    Accessor.Owner.Owner.OpenModule(FrameWork.Module.CataModule).Accessor;
         }
 
         /// <summary>

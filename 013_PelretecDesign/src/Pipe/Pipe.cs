@@ -197,7 +197,7 @@ namespace Pelretec.Design.Pipe
 		[System.ComponentModel.Description("此引用指向元件库的一个等级,用来表示管道等级")]
 		[System.ComponentModel.Category("管道属性")]
 		[System.ComponentModel.DisplayName("管道等级引用")]
-		[PropertyEditor.Attributes.ReferenceType((PelretecEnum)Ref.Spec, "SPEC", (PelretecEnum)PhaseNumber.Classification)]
+		[PropertyEditor.Attributes.ReferenceType(PelretecEnum.SPECIFICATION, "SPEC", PelretecEnum.PIPE_SPEC)]
 		public virtual FrameWork.ObjectId Pspec
 		{
 			// Assigning a new grade reference discards the cached Spec, so the next read of Spec
@@ -238,7 +238,7 @@ namespace Pelretec.Design.Pipe
 		[System.ComponentModel.Description("此引用指向元件等级库的一个等级,用来表示隔热等级，该等级被材料统计所用")]
 		[System.ComponentModel.Category("管道属性")]
 		[System.ComponentModel.DisplayName("隔热等级引用")]
-		[PropertyEditor.Attributes.ReferenceType((PelretecEnum)Ref.Spec, "SPEC", (PelretecEnum)PhaseNumber.Insulation)]
+		[PropertyEditor.Attributes.ReferenceType(PelretecEnum.SPECIFICATION, "SPEC", PelretecEnum.INSULATION_SPEC)]
 		public virtual FrameWork.ObjectId Ispec
 		{
 			set { m_strIspec = value; }
@@ -253,7 +253,7 @@ namespace Pelretec.Design.Pipe
 		[System.ComponentModel.Description("此引用指向元件等级库的一个等级,用来表示伴热等级，该等级被轴测图所用")]
 		[System.ComponentModel.DisplayName("伴热等级引用")]
 		[System.ComponentModel.Category("管道属性")]
-		[PropertyEditor.Attributes.ReferenceType((PelretecEnum)Ref.Spec, "SPEC", (PelretecEnum)PhaseNumber.Tracing)]
+		[PropertyEditor.Attributes.ReferenceType(PelretecEnum.SPECIFICATION, "SPEC", PelretecEnum.TRACE_SPEC)]
 		public virtual FrameWork.ObjectId Tspec
 		{
 			set { m_strTspec = value; }

@@ -416,7 +416,7 @@ namespace Pelretec.Design.Pipe
         /// </summary>
         [DisplayName("保温等级引用")]
         [Category("管件属性"),
-        ReferenceType(ENewElementType.Interface.INSU, "SPEC", ENewElementType.InterfaceOfElementCatalogue.CE_SCOM),
+        ReferenceType(PelretecEnum.SPECIFICATION, "SPEC", PelretecEnum.INSULATION_SPEC),
         Description("此引用指向元件等级库的一个等级,用来表示保温等级")
         ]
         public override ObjectId ISpec
@@ -452,7 +452,7 @@ namespace Pelretec.Design.Pipe
         /// </summary>
         [Description("此引用指向元件等级库的一个等级,用来表示伴热等级")]
         [Category("管件属性"),
-        ReferenceType(ENewElementType.Interface.INSU, "SPEC", ENewElementType.InterfaceOfElementCatalogue.CE_TSCO),
+        ReferenceType(PelretecEnum.SPECIFICATION, "SPEC", PelretecEnum.TRACE_SPEC),
         DisplayName("伴热等级引用")]
         public virtual ObjectId TSpec
         {
@@ -1238,7 +1238,7 @@ namespace Pelretec.Design.Pipe
 			{
 				//为了兼容FHDR类 
 				GmPoint  gmPoint = new GmPoint();
-				gmPoint.ObstructionFlag = Obstruction.NONE;
+				gmPoint.ObstructionFlag = Obstruction.eNo;
                 gmPoint.Location = GePoint3d.Origin;
 				return gmPoint;
 			}
@@ -1446,7 +1446,7 @@ namespace Pelretec.Design.Pipe
                 PersistAccessor accessor = GetCataAccessor();
                 if (accessor == null)
                     return null;
-                Spec speInsu = accessor.Get<Spec>(ISpec);
+                Spec speInsu = accessor.Get(ISpec) as Spec;
                 if (speInsu == null)
                     return null;
                 Branch branch = Owner as Branch;
@@ -1462,7 +1462,7 @@ namespace Pelretec.Design.Pipe
                 // insulation choice, for example the entry for the first listed temperature and
                 // bore at or above the branch temperature and arrive bore. The result depends on
                 // the order the catalogue search returns entries; this code does no sorting.
-                specos = cri.Add(SearchFor.TEMPERATURE, branch.Temperature, Condition.GreaterThanOrEqual).Add(SearchFor.DIAMETER, bore, Condition.GreaterThanOrEqual).List(speInsu).GetListSpco();
+                specos = cri.Add(SearchFor.eByTemp, branch.Temperature, Condition.eEqual | Condition.eUpper).Add(SearchFor.eByBore1, bore, Condition.eEqual | Condition.eUpper).List(speInsu).GetListSpco();
                 if (specos.Count == 0)
                     return null;
                 return specos[0];

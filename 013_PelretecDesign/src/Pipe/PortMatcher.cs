@@ -2,7 +2,6 @@ using System;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.FrameWork.Application.Config;
 using Pelretec.Catalogue.CatalogueDomain;
 
 namespace Pelretec.Design.Pipe

@@ -615,7 +615,7 @@ namespace Pelretec.Design.Pipe
             CatalogueComponent scom = GetScom();
             // Catalogue port 1 is reversed so that it points along the run, matching the
             // design-side leave axis it is mapped onto.
-            GeAxis3d axisOfBase = Factory.GeometryFactory.CreatePoint(scom.PortSet[1], scom.PortSet, (RalriNo.ContextHandleStrategy)GetContext()).Axis;
+            GeAxis3d axisOfBase = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreatePoint(scom.PortSet[1], scom.PortSet, (RalriNo.ContextHandleStrategy)GetContext()).Axis;
             axisOfBase = new GeAxis3d(axisOfBase.Location, -axisOfBase.Direction);
 
             GeDirection3d vDesignFitupTop = GeDirection3d.DZ;
@@ -623,7 +623,7 @@ namespace Pelretec.Design.Pipe
             // point 31 above.
             if (scom.PortSet.HasPoint(30))
             {
-                GmPPoint pointTop = Factory.GeometryFactory.CreatePoint(scom.PortSet[30], scom.PortSet, (RalriNo.ContextHandleStrategy)GetContext());
+                GmPPoint pointTop = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreatePoint(scom.PortSet[30], scom.PortSet, (RalriNo.ContextHandleStrategy)GetContext());
                 vDesignFitupTop = pointTop.Axis.Direction;
             }
             GeGeneralCoordinateSystem3d gcsOfBase = GeGeneralCoordinateSystem3d.WCS;
@@ -770,7 +770,7 @@ namespace Pelretec.Design.Pipe
             }
             // The base point is built in the catalogue component's own context and then moved by
             // the base class transform.
-            GmPPoint pointOfBase = Factory.GeometryFactory.CreatePoint(templateBasePoint, portSetOfScom, (RalriNo.ContextHandleStrategy)((NodeObject)scom).GetContext());
+            GmPPoint pointOfBase = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreatePoint(templateBasePoint, portSetOfScom, (RalriNo.ContextHandleStrategy)((NodeObject)scom).GetContext());
             if (pointOfBase == null)
             {
                 return null;

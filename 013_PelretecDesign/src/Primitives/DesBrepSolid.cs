@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.IO;
 
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.NodeDelegate;
 
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;

@@ -3,7 +3,6 @@ namespace Pelretec.Design.Primitives
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using Pelretec.FrameWork.Attribute;
     using Pelretec.FrameWork;
     using Pelretec.Graphics.GeometricProcessor;
     using Pelretec.Graphics.GeometricModel;

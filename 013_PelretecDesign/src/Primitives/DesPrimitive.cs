@@ -5,13 +5,10 @@ using System.Reflection;
 
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
-using Pelretec.Graphics.Interface.SymbolTables;
 using Pelretec.Catalogue.CatalogueDomain.GM;
 using Pelretec.Converters;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.FrameWork.Exceptions;
-using Pelretec.FrameWork.StateMachine;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;

@@ -3,11 +3,8 @@ using System.ComponentModel;
 using Pelretec.FrameWork;
 using Pelretec.Design.Equip;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Graphics.GeometricCAD;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.PropertyEditor.Categories;
 using Pelretec.PropertyEditor.Attributes;
-using Pelretec.Graphics.GeometricUtility;
 
 namespace Pelretec.Design.Primitives
 {

@@ -3,12 +3,7 @@ using System.ComponentModel;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.GraphicStructure;
-using Pelretec.PDMS.Design;
 using Pelretec.PropertyEditor.Attributes;
-using Pelretec.FrameWork.Type;
-using CatalogueDomain;
-using Action = Pelretec.UIFrame.Command.Action;
 
 using Pelretec.Design;
 using Pelretec.Design.Primitives;
@@ -17,15 +12,8 @@ using System.Drawing.Design;
 using Pelretec;
 using Pelretec.FrameWork.BaseType;
 using Equip = Pelretec.Design.Equip;
-using Pelretec.FrameWork.SymbolTable;
 using Pelretec.Graphics;
-using CatalogueDomain;
-using Pelretec.Graphics.GraphicStructure;
-using Pelretec.PDMS.Design;
-using Pelretec.PDMS.Design.ExchangeType;
 using Pelretec.PropertyEditor.Attributes;
-using Pelretec.UIFrame.Command;
-using Pelretec.UIFrame.Assistance;
 
 
 namespace Pelretec.Design.Primitives

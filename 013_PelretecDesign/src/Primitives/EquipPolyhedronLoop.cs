@@ -3,9 +3,7 @@ using System;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Design.Equip;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.CAD.GraphicsWrap;
 using Pelretec.Graphics;
-using Pelretec.Graphics.GeometricProcessor.Poly;
 
 namespace Pelretec.Design.Primitives
 {

@@ -48,17 +48,17 @@ namespace Pelretec.Design.Primitives
             // value passes.
             Obstruction obstused = (Obstruction)primitive.Obstruct;
 
-            if (obstused == Obstruction.NONOBSTRUCTION && !filter.NoObstruction)
+            if (obstused == Obstruction.eNo && !filter.NoObstruction)
             {
                 return false;
             }
 
-            if (obstused == Obstruction.HARDOBSTRUCTION && !filter.HardObstruction)
+            if (obstused == Obstruction.eHard && !filter.HardObstruction)
             {
                 return false;
             }
 
-            if (obstused == Obstruction.SOFTOBSTRUCTION && !filter.SoftObstruction)
+            if (obstused == Obstruction.eSoft && !filter.SoftObstruction)
             {
                 return false;
             }

@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics;
-using Pelretec.AccessControl;
-using Pelretec.Data;
 using Pelretec.PropertyEditor.Attributes;
 using System.ComponentModel;
-using Pelretec.DistributedComputing.Protocol;
 
 namespace Pelretec.Design.Primitives
 {

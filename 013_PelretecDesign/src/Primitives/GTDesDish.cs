@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 
-using Pelretec.Data;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics;
-using Pelretec.AccessControl;
 using Pelretec.PropertyEditor.Attributes;
 using System.ComponentModel;
-using Pelretec.DistributedComputing.Protocol;
 
 
 namespace Pelretec.Design.Primitives

@@ -6,7 +6,6 @@ using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.PropertyEditor.Attributes;
-using Pelretec.PropertyEditor.Categories;
 
 
 namespace Pelretec.Design.Primitives

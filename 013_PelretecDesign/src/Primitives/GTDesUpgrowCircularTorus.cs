@@ -2,7 +2,6 @@ using System;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.PropertyEditor.Attributes;
-using Pelretec.PropertyEditor.Categories;
 
 
 namespace Pelretec.Design.Primitives

@@ -10,21 +10,11 @@ using Pelretec;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
 using Equip = Pelretec.Design.Equip;
-using Pelretec.FrameWork.Type;
-using Pelretec.FrameWork.SymbolTable;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics;
-using PelretecCatalogue;
-using Pelretec.Graphics.GraphicStructure;
-using Pelretec.Plant;
-using Pelretec.PDMS.Design.ExchangeType;
 using Pelretec.PropertyEditor.Attributes;
-using Pelretec.UIFrame.Command;
-using Pelretec.PropertyEditor.TypeEditors;
-using Pelretec.UIFrame.Assistance;
 using System.Collections.Generic;
-using Action = Pelretec.UIFrame.Command.Action;
 
 
 namespace Pelretec.Design.Primitives
@@ -497,8 +487,8 @@ namespace Pelretec.Design.Primitives
             // runs from z = -5 to z = 5.
             gmSyliner.Axis = new GeAxis3d(GePoint3d.Origin - GeVector3d.ZAxis * solid.Height / 2, GeDirection3d.DZ);
             gmSyliner.Diameter = solid.Diameter;
-            (gmSyliner as GmPrimitive).DistanceToBottom = 0;
-            (gmSyliner as GmPrimitive).DistanceToTop = solid.Height;
+            (gmSyliner as GmLCylinder).DistanceToBottom = 0;
+            (gmSyliner as GmLCylinder).DistanceToTop = solid.Height;
             return (GmEntity)gmSyliner;
         }
 #endregion
@@ -508,7 +498,7 @@ namespace Pelretec.Design.Primitives
         {
             // A cone is built as a snout with no offset; the offset axis direction is arbitrary
             // because OffsetDis is 0.
-            GmAxisBasedBody gmCone = new GmSnout();
+            GmBody gmCone = new GmSnout();
             (gmCone as GmSnout).OffsetAxis = new GeAxis3d(GePoint3d.Origin - GeVector3d.ZAxis * solid.Height / 2, GeDirection3d.DY);
             (gmCone as GmSnout).OffsetDis = 0;
             (gmCone as GmSnout).PrimaryAxis = new GeAxis3d(GePoint3d.Origin - GeVector3d.ZAxis * solid.Height / 2, GeDirection3d.DZ);

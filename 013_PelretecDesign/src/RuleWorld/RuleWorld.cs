@@ -1,9 +1,6 @@
 using System;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.Function;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.StructRule.RuleDomain;
-using Pelretec.StructRule.RuleDomain.BaseType;
 
 namespace Pelretec.Design.RuleWorld
 {

@@ -7,7 +7,7 @@ using Pelretec.FrameWork.BaseType;
 
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.CatalogueModel;
+using AttachmentPoint = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
 
 namespace Pelretec.Design.StructDomain
 {
@@ -595,7 +595,7 @@ namespace Pelretec.Design.StructDomain
             Boolean leftDirection = info.HasFlag(GridLineFlag.eYLabelLeft);
             GePoint3d startPoint = leftDirection ? info.LeftDown : info.RightDown;
             GeVector3d offsetVec = leftDirection ? new GeVector3d(-info.OffsetLeft, 0, 0) : new GeVector3d(info.OffsetRight, 0, 0);
-            AttachmentType attachType = leftDirection ? AttachmentType.MIDDLE_RIGHT : AttachmentType.MIDDLE_LEFT;
+            AttachmentPoint attachType = leftDirection ? AttachmentPoint.MiddleRight : AttachmentPoint.MiddleLeft;
             IList<String> yLabelList = info.GetLabelListY();
             for (int i = 0, count = info.ListY.Count; i < count; ++i)
             {
@@ -627,7 +627,7 @@ namespace Pelretec.Design.StructDomain
                     text.Context = yLabelList[i];
                     if (info.HasFlag(GridLineFlag.eCircle))
                     {
-                        text.EnclosureShape = EnclosureShape.CIRCLE;
+                        text.EnclosureShape = EnclosureShape.Circle;
                     }
                     text.Color = new Color(System.Drawing.Color.Gold.R, System.Drawing.Color.Gold.G, System.Drawing.Color.Gold.B);
                     text.UseClearanceForEnclosure = false;
@@ -653,7 +653,7 @@ namespace Pelretec.Design.StructDomain
             Boolean upDirection = info.HasFlag(GridLineFlag.eXLabelUp);
             GePoint3d startPoint = upDirection ? info.LeftUp : info.LeftDown;
             GeVector3d offsetVec = upDirection ? new GeVector3d(0, info.OffsetUp, 0) : new GeVector3d(0, -info.OffsetDown, 0);
-            AttachmentType attachType = upDirection ? AttachmentType.BOTTOM_CENTER : AttachmentType.TOP_CENTER;
+            AttachmentPoint attachType = upDirection ? AttachmentPoint.BottomCenter : AttachmentPoint.TopCenter;
             IList<String> xLabelList = info.GetLabelListX();
             GmSet gridXSet = new GmSet();
             for (int i = 0, count = info.ListX.Count; i < count; ++i)
@@ -680,7 +680,7 @@ namespace Pelretec.Design.StructDomain
                     text.Context = xLabelList[i];
                     if (info.HasFlag(GridLineFlag.eCircle))
                     {
-                        text.EnclosureShape = EnclosureShape.CIRCLE;
+                        text.EnclosureShape = EnclosureShape.Circle;
                     }
                     text.Color = new Color(System.Drawing.Color.Gold.R, System.Drawing.Color.Gold.G, System.Drawing.Color.Gold.B);
                     text.UseClearanceForEnclosure = false;
@@ -703,7 +703,7 @@ namespace Pelretec.Design.StructDomain
             if (info.HasFlag(GridLineFlag.eElevation))
             {
                 GmText elevtext = new GmText();
-                elevtext.AttachmentType = AttachmentType.CENTER;
+                elevtext.AttachmentType = AttachmentPoint.MiddleCenter;
                 double evaluation = Elevation;
                 // The format "0" prints no sign for positive values, so "+" is added by hand.
                 // Negative values already carry "-", for example EL-350. The value is rounded to a

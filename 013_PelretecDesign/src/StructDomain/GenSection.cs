@@ -2,11 +2,9 @@ using System;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.Interface;
-using Pelretec.Graphics.CADExtensions.Geometry;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using RalriNo;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.Design.CatalogueDomain;
 using Pelretec.Graphics.GeometricProcessor;
 
 namespace Pelretec.Design.StructDomain

@@ -4,10 +4,14 @@ namespace Pelretec.Design.StructDomain
 {
     /// <summary>
     /// Bit flags meant to be combined with OR. Each member is a distinct power of two, and 0x0001
-    /// is not used.
+    /// is not used by the e* members. FIRST and SECOND come from the second copy of this enum that
+    /// stood in GridLineInfo.cs (bit values, so FIRST and SECOND can be set together as 0x03).
     /// </summary>
+    [System.Flags]
     public enum GridLineFlag
     {
+        FIRST  = 0x01,
+        SECOND = 0x02,
         eKey = 0x0002,
         eLayer = 0x0004,
         eCircle = 0x0008,

@@ -6,15 +6,6 @@ using System.Text.RegularExpressions;
 namespace Pelretec.Design.StructDomain
 {
     /// <summary>
-    /// Bit values, so FIRST and SECOND can be set together as 0x03.
-    /// </summary>
-    [Flags]
-    public enum GridLineFlag
-    {
-        FIRST  = 0x01,
-        SECOND = 0x02
-    }
-    /// <summary>
     /// 一个组轴网信息,和类外相关的数据属性(界限的长度)只在获得的时候
     /// 重新计算,创建对象的时候不会做有关计算
     /// </summary>

@@ -197,11 +197,11 @@ namespace Pelretec.Design.StructDomain
                 return trans;
             }
 
-            IPersistObject tempHpObj = Accessor.Get(this.Hpref);
+            NodeObject tempHpObj = Accessor.Get(this.Hpref);
 
             SpinePoint hp = tempHpObj as SpinePoint;
 
-            IPersistObject tempTpObj = Accessor.Get(this.Tpref);
+            NodeObject tempTpObj = Accessor.Get(this.Tpref);
 
             return trans;
         }

@@ -4,21 +4,16 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.Collaboration;
-using Pelretec.FrameWork.Document;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.Visualizer;
 using Pelretec.Converters;
-using Pelretec.Catalogue.CatalogueDomain.Interface;
 using Pelretec.Catalogue.CatalogueDomain.GM;
 using Pelretec.PropertyEditor.Attributes;
 using Pelretec.FrameWork.Config;
 using Pelretec.Catalogue;
 using Pelretec.Design.Primitives;
-using Pelretec.Design.StructDomain.Interface;
 
 namespace Pelretec.Design.StructDomain
 {
@@ -583,7 +578,7 @@ namespace Pelretec.Design.StructDomain
                   PanelCofitting pcf = node as PanelCofitting;
                   // The fitting is fetched through Pfref, and its transform is built from its own
                   // owner's type. If the lookup returns null, nothing is added.
-                  ComPanelFitting pPanelFitting = pcf.Accessor.Get<ComPanelFitting>(pcf.Pfref);
+                  ComPanelFitting pPanelFitting = pcf.Accessor.Get(pcf.Pfref) as ComPanelFitting;
                   if (pPanelFitting != null)
                   {
                       GeTransformation3d trans = pPanelFitting.GetTransform(pPanelFitting.Owner.GetType());

@@ -3,8 +3,6 @@ using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics;
 using System.ComponentModel;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.Graphics.GeometricProcessor.Implementation;
-using Pelretec.Graphics.GeometricProcessor.Surface;
 using Pelretec.FrameWork;
 
 namespace Pelretec.Design.StructDomain

@@ -1,6 +1,5 @@
 using System;
 using Pelretec.FrameWork;
-using Pelretec.CMService.CatalogueDomain;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 namespace Pelretec.Design.StructDomain

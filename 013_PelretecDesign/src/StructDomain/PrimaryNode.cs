@@ -6,7 +6,6 @@ namespace Pelretec.Design.StructDomain
     using Pelretec.Graphics.GeometricProcessor;
     using Pelretec.Graphics.Interface.DatabaseServices;
     using Pelretec.FrameWork.Config;
-    using Pelretec.FrameWork.Attribute;
     using Pelretec.Graphics.Interface;
 
     /// <summary>

@@ -229,22 +229,22 @@ namespace Pelretec.Design.StructDomain
             // 起始轴向:
             GePoint3d center = trans.Inverted() * new GePoint3d(X, Y, 0.0);
             GeDirection3d baseVector;
-            baseVector = GeTransformation3d.Transformation(GePoint3d.Origin, normal) * GeDirection3d.DX;
+            baseVector = GeTransformation3d.Transformation(GePoint3d.Origin, nrmDrn) * GeDirection3d.DX;
 
             //开始角度
             GeVector3d prsVector = prevPoint.Pos - center;
-            double startAngle = baseVector.AngleWithRefTo(prsVector.Direction, normal);
+            double startAngle = baseVector.AngleWithRefTo(prsVector.Direction, nrmDrn);
             if (startAngle < 0) startAngle += 2 * Math.PI;
 
             //终点角度
             GeVector3d nextVector2 = nextPoint.Pos - center;
-            double endAngle = baseVector.AngleWithRefTo(nextVector2.Direction, normal);
+            double endAngle = baseVector.AngleWithRefTo(nextVector2.Direction, nrmDrn);
             // Same rule as for the fillet: the end angle lies in (0,2PI] so it never equals a
             // start angle of 0.
             if (endAngle <= 0) endAngle += 2 * Math.PI;     //起始角度不能等于终止角度
 
             //中间角度
-            double center2 = baseVector.AngleWithRefTo((curve.Pos - center).Direction, normal);
+            double center2 = baseVector.AngleWithRefTo((curve.Pos - center).Direction, nrmDrn);
             if (center2 < 0) center2 += 2 * Math.PI;
 
             //有可能这个圆弧并不是以Y起始方向递增的。

@@ -5,7 +5,6 @@ using Pelretec.FrameWork.BaseType;
 using Pelretec.FrameWork.Config;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.PropertyEditor.Attributes;
-using Pelretec.Utility;
 
 namespace Pelretec.Design.StructDomain
 {

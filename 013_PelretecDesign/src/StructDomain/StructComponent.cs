@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.CatalogueDomain.GM;
-using Pelretec.Design.BranchDomain.SupportDomain;
 using Pelretec.FrameWork;
 using Pelretec.Graphics;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;

@@ -2,17 +2,11 @@ using System;
 using System.Collections.Generic;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.FrameWork.Function;
-using Pelretec.FrameWork.GeometricModel;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Color = Pelretec.Graphics.GeometricModel.Color;
-using IPersistFile = Pelretec.FrameWork.IPersistFile;
-using Pelretec.Process;
-using Pelretec.CadExtensions.Function;
 using Pelretec.PropertyEditor.Attributes;
 using System.ComponentModel;
-using Pelretec.CadExtensions.Function.IO;
 
 namespace Pelretec.Design.StructDomain
 {

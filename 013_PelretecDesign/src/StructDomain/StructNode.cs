@@ -8,7 +8,6 @@ namespace Pelretec.Design.StructDomain
     using Pelretec.Graphics.GeometricModel;
     using Pelretec.FrameWork.BaseType;
     using Pelretec.FrameWork.Config;
-    using Pelretec.FrameWork.Finder;
     using Pelretec.Graphics;
     using Pelretec.Graphics.Interface.DatabaseServices;
     using DomainFramework = Pelretec.FrameWork;

@@ -445,7 +445,7 @@ namespace Pelretec.Design.StructDomain
         if (m_JointStart == null 
           && Accessor!=null)
         {
-          m_JointStart = Accessor.Get<StructJoint>(JoiStart);
+          m_JointStart = Accessor.Get(JoiStart) as StructJoint;
           return m_JointStart;
         }
         return m_JointStart;
@@ -477,7 +477,7 @@ namespace Pelretec.Design.StructDomain
         if (m_JointEnd == null
           && Accessor != null)
         {
-          m_JointEnd = Accessor.Get<StructJoint>(JoiEnd);
+          m_JointEnd = Accessor.Get(JoiEnd) as StructJoint;
         }
         return m_JointEnd;
       }

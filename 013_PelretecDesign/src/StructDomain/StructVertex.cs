@@ -7,7 +7,6 @@ using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.Interface;
 using Pelretec.PropertyEditor.Attributes;
-using Pelretec.Utility;
 
 namespace Pelretec.Design.StructDomain
 {

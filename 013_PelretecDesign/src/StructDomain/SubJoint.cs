@@ -1,5 +1,4 @@
 using System;
-using Pelretec.CMService.CatalogueDomain;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.FrameWork;

@@ -1,7 +1,6 @@
 using System;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.Config;
-using Pelretec.CMService.CatalogueDomain;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 namespace Pelretec.Design.StructDomain

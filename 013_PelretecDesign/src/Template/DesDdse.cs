@@ -2,11 +2,7 @@ using System;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Design.Common;
 using Pelretec.Design.Equip;
-using Pelretec.Design.Controller;
-using Pelretec.CAD.GraphicsWrap;
-using Pelretec.Design.Builder;
 
 namespace Pelretec.Design.Template
 {

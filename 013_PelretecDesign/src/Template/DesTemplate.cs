@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Reflection;
 
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.CadExtensions;
 using Pelretec.Design.Equip;
 using Pelretec.Design.Primitives;
 using Pelretec.FrameWork;

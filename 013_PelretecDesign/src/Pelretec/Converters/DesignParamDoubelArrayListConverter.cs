@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Globalization;
 
 using Pelretec.Design;
-using Pelretec.FrameWork.UI.Converters;
 using Pelretec.FrameWork.BaseType;
 
 namespace Pelretec.Converters

@@ -1,12 +1,7 @@
 using System;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.Function;
-using Graphics = Pelretec.Graphics.GeometricModel.Graphics;
-using Pelretec.FrameWork.GeometricModel;
+using Pelretec.FrameWork.BaseType;
 using Color = Pelretec.Graphics.GeometricModel.Color;
-using IPersistFile = Pelretec.FrameWork.IPersistFile;
-using Pelretec.Process;
-using Pelretec.CadExtensions.Function;
 using Pelretec.PropertyEditor;
 using Pelretec.PropertyEditor.Attributes;
 

@@ -1,12 +1,6 @@
 using System;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.Function;
-using Graphics = Pelretec.Graphics.GeometricModel.Graphics;
-using Pelretec.FrameWork.GeometricModel;
 using Color = Pelretec.Graphics.GeometricModel.Color;
-using IPersistFile = Pelretec.FrameWork.IPersistFile;
-using Pelretec.Process;
-using Pelretec.CadExtensions.Function;
 using Pelretec.PropertyEditor;
 using Pelretec.PropertyEditor.Attributes;
 using Pelretec.FrameWork.BaseType;
