@@ -4,6 +4,9 @@ using NHibernate.Cfg;
 using Pelretec.FrameWork;
 using Xunit;
 
+// The tests share the program's singletons (Application, the active project): one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Pelretec.Tests
 {
     public class DatabaseTests
