@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using PDMSTransDataCOM;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design;
 using Pelretec.Catalogue;

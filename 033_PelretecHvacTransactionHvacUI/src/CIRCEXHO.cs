@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using Pelretec.FrameWork;
-using Pelretec.DataBase;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 

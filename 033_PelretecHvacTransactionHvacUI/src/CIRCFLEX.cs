@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using PDMSTransDataCOM;
-using Pelretec.DataBase;
 using Pelretec.Design;
 
 namespace Pelretec.HvacTransaction.HvacUI

@@ -1,4 +1,3 @@
-using Pelretec.Framework.GCS;
 using Pelretec.FrameWork;
 using Pelretec.Design.Pipe;
 using Pelretec.Design;

@@ -1,12 +1,7 @@
 using System.Windows.Forms;
-using PDMSTransDataCOM;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.GeometricModel.GeometricModelDomain;
 using Pelretec.Design;
 using Pelretec.Catalogue;
-using Pelretec.DataBase;
-using Pelretec.GeometricProcessor;
-using Pelretec.Process;
 using Pelretec.FrameWork;
 
 namespace Pelretec.HvacTransaction.HvacUI

@@ -1,22 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Pelretec.FrameWork;
-using Pelretec.Hvac.Core.Project;
-using Pelretec.Hvac.Core.Structure;
-using Pelretec.Hvac.Core.Structure.Component;
-using Pelretec.Hvac.Core.Calculate;
-using Pelretec.Hvac.Core.Structure.Joint;
-using Pelretec.Hvac.Core.Structure.Joint.Rectangular;
-using Pelretec.Hvac.Core.Structure.Joint.Rectangular.Outer;
-using Pelretec.Hvac.Core.Structure.Joint.Rectangular.Sub;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.IO;
 using System.Xml;
 using Pelretec.Design.Pipe;
-using PdmsControl.PxControl;
-using Pelretec.Design.Project;
-using Pelretec.Hvac.Core;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

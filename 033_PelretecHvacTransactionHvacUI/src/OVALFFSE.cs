@@ -1,9 +1,7 @@
 using Pelretec;
 using Pelretec.Design;
 using System.Windows.Forms;
-using Pelretec.Controls;
 using Pelretec.FrameWork;
-using CataLogue;
 using Pelretec.Design.Pipe;
 
 namespace Pelretec.HvacTransaction.HvacUI

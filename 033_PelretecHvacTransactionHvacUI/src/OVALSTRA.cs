@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Pelretec.Framework.GCS;
 using Pelretec.FrameWork;
 using Pelretec.Design.Pipe;
 using Pelretec.Design;

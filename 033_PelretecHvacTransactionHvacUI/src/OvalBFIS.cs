@@ -2,8 +2,6 @@ using Pelretec.FrameWork;
 using Pelretec;
 using Pelretec.Design;
 using System.Windows.Forms;
-using Pelretec.Controls;
-using CataLogue;
 using Pelretec.Design.Pipe;
 
 namespace Pelretec.HvacTransaction.HvacUI

@@ -1,4 +1,3 @@
-using Pelretec.Exceptions;
 using Pelretec.Design;
 
 namespace Pelretec.HvacTransaction.HvacUI

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Pelretec.Framework.GCS;
 using Pelretec.FrameWork;
 using Pelretec.Design.Pipe;
 using Pelretec.Design;

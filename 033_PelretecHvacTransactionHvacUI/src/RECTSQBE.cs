@@ -3,11 +3,8 @@ using System.Windows.Forms;
 
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
-using Pelretec.Geometry;
 using Pelretec.FrameWork;
 using Pelretec.CommonTransaction;
-using Pelretec.GIS;
-using Pelretec.HvacTransaction.HvacSpecification;
 namespace Pelretec.HvacTransaction.HvacUI
 {
 	public class RECTSQBE : HvacComponentsBaseDialog

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Pelretec.Exceptions;
 using Pelretec.Design;
 
 namespace Pelretec.HvacTransaction.HvacUI

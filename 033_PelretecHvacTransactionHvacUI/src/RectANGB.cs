@@ -2,8 +2,6 @@ using Pelretec.FrameWork;
 using Pelretec;
 using Pelretec.Design;
 using System.Windows.Forms;
-using Pelretec.Controls;
-using CataLogue;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

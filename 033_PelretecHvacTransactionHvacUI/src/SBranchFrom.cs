@@ -6,11 +6,7 @@ using System.Windows.Forms;
 
 using Pelretec.FrameWork;
 using Pelretec.Design;
-using Pelretec.Design.Place;
-using Pelretec.Design.Structure;
 using Pelretec.Design.Pipe;
-using Pelretec.Design.Protection;
-using Pelretec.Graphics.Global;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.CommandUI;
@@ -21,9 +17,7 @@ using Pelretec.CommonTransaction;
 using Graphics = System.Drawing.Graphics;
 using Application = Pelretec.FrameWork.Application;
 
-using COMON_DRAW = Pelretec.FrameWork.Macros.CommonMacro.Draw.modComon;
 
-using Pelretec.FrameWork.Tools;
 
 
 

@@ -147,7 +147,7 @@ namespace Pelretec.HvacTransaction.HvacUI
             this.RectGauge,
             this.RectStifSize,
             this.RectMaxSpace});
-            this.m_dateviewRect.CommitMode = Pelretec.Forms.SimpleDataGridView.DataCommitMode.Immediate;
+            this.m_dateviewRect.CommitMode = Pelretec.Forms.SimpleDataGridView.DataCommitMode.Table;
             this.m_dateviewRect.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_dateviewRect.DynamicDefaultTag = null;
             this.m_dateviewRect.Location = new System.Drawing.Point(3, 17);
@@ -222,7 +222,7 @@ namespace Pelretec.HvacTransaction.HvacUI
             this.CircGauge,
             this.CircStifSize,
             this.CircMaxSpace});
-            this.m_dataviewCirc.CommitMode = Pelretec.Forms.SimpleDataGridView.DataCommitMode.Immediate;
+            this.m_dataviewCirc.CommitMode = Pelretec.Forms.SimpleDataGridView.DataCommitMode.Table;
             this.m_dataviewCirc.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_dataviewCirc.DynamicDefaultTag = null;
             this.m_dataviewCirc.Location = new System.Drawing.Point(3, 17);
@@ -297,7 +297,7 @@ namespace Pelretec.HvacTransaction.HvacUI
             this.OvalGauge,
             this.OvalStifSize,
             this.OvalMaxSpace});
-            this.m_dataviewOval.CommitMode = Pelretec.Forms.SimpleDataGridView.DataCommitMode.Immediate;
+            this.m_dataviewOval.CommitMode = Pelretec.Forms.SimpleDataGridView.DataCommitMode.Table;
             this.m_dataviewOval.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_dataviewOval.DynamicDefaultTag = null;
             this.m_dataviewOval.Location = new System.Drawing.Point(3, 17);

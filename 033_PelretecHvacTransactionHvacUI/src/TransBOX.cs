@@ -2,7 +2,6 @@ using Pelretec.FrameWork;
 using Pelretec;
 using Pelretec.Design;
 using System.Windows.Forms;
-using Pelretec.Controls;
 using Pelretec.Design.Pipe;
 
 namespace Pelretec.HvacTransaction.HvacUI

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Pelretec.CatalogueDomain;
 using Pelretec.FrameWork;
 using Pelretec;
 using System.IO;

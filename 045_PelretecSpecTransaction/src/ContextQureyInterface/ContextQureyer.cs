@@ -59,7 +59,14 @@ namespace Pelretec.SpecTransaction.ContextQureyInterface
                 {
                     Configuration cfg = new Configuration().Configure(DbConfig.BuildXmlReader(m_strPath));
                     // These mapped assemblies let the session load NodeObject and its subtypes.
-                    cfg = cfg.AddAssembly("CatalogueDomain").AddAssembly("DomainFrame");
+                    // One assembly: add its "CatalogueDomain." and "DomainFrame." mappings.
+                    foreach (string strRes in typeof(NodeObject).Assembly.GetManifestResourceNames())
+                    {
+                        if ((strRes.StartsWith("CatalogueDomain.") || strRes.StartsWith("DomainFrame.")) && strRes.EndsWith(".hbm.xml"))
+                        {
+                            cfg = cfg.AddResource(strRes, typeof(NodeObject).Assembly);
+                        }
+                    }
                     m_reader = cfg.BuildSessionFactory().OpenSession();
                     m_Accessor = new PelretecAccessor();
                     // m_Accessor exists only after a successful ReadData, so Query must call
@@ -248,7 +255,14 @@ namespace Pelretec.SpecTransaction.ContextQureyInterface
                 if (this.m_reader == null)
                 {
                     Configuration cfg = new Configuration().Configure(DbConfig.BuildXmlReader(m_strPath));
-                    cfg = cfg.AddAssembly("SpecTransaction");
+                    // One assembly: add its "SpecTransaction." mappings.
+                    foreach (string strRes in typeof(NodeObject).Assembly.GetManifestResourceNames())
+                    {
+                        if (strRes.StartsWith("SpecTransaction.") && strRes.EndsWith(".hbm.xml"))
+                        {
+                            cfg = cfg.AddResource(strRes, typeof(NodeObject).Assembly);
+                        }
+                    }
                     m_reader = cfg.BuildSessionFactory().OpenSession();
                 }
                 return true;

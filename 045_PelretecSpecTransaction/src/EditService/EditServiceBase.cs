@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.Reflection;
 using System.ComponentModel;
 using Pelretec.CommonTransaction;
-using Pelretec.SpecTransaction.Loader;
 using Pelretec.SpecTransaction.ValueTypes;
 
 namespace Pelretec.SpecTransaction.EditService

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
-using Pelretec.Geometry;
 
 namespace Pelretec.SpecTransaction.EditService
 {

@@ -4,11 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
 using Pelretec.FrameWork;
-using Pelretec.Endurance;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.DomainFrame;
-using Pelretec.DomainFrame.UI;
-using Pelretec.DomainFrame.UI.Controls;
 using Pelretec.CommonTransaction;
 using Pelretec.SpecTransaction.ValueTypes;
 

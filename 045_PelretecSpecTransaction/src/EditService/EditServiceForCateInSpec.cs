@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.DomainFrame;
 using Pelretec.CommonTransaction;
 using Pelretec.SpecTransaction.ValueTypes;
 using Pelretec.SpecTransaction.UI;

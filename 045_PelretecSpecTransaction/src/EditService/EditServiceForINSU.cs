@@ -6,11 +6,8 @@ using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.CommonTransaction;
-using Pelretec.GeometricModel.GeometricDomain;
-using Pelretec.GeometricProcessor;
 using Pelretec.SpecTransaction.ValueTypes;
 using Pelretec.SpecTransaction.UI;
-using Pelretec.FrameService;
 
 namespace Pelretec.SpecTransaction.EditService
 {

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.CommonTransaction;
-using Pelretec.FrameWork.UI;
-using Pelretec.CommonForms;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.CommonTransaction;
 

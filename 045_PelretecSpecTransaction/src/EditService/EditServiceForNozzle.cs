@@ -5,12 +5,8 @@ using System.Windows.Forms;
 using Pelretec.FrameWork;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.CommonTransaction;
-using Pelretec.GeometricModel.GeometricDomain;
-using Pelretec.GeometricProcessor;
 using Pelretec.SpecTransaction.ValueTypes;
 using Pelretec.SpecTransaction.UI;
-using Pelretec.FrameService;
-using Pelretec.Transaction.SpecTransaction.EventArgs;
 using Pelretec.FrameWork.ClassRelation;
 
 

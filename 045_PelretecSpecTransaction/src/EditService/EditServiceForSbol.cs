@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Pelretec.FrameWork.MetaData;
 using Pelretec.Catalogue.CatalogueDomain;
 using System.Windows.Forms;
 using Pelretec.FrameWork;

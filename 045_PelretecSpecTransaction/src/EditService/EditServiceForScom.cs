@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
 using Pelretec.Catalogue.CatalogueDomain;
-using RalriNo.Text;
 using Pelretec.CommonTransaction;
 using System.Drawing;
 using Pelretec.Catalogue;

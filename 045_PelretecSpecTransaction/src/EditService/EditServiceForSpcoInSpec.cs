@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
 using Pelretec.Windows.Forms;
-using Pelretec.CommonControls;
 using Pelretec.SpecTransaction.ValueTypes;
 using System.ComponentModel;
 using System.Reflection;
-using CommonTransaction;
 using Pelretec.CommonTransaction;
 using Pelretec.Catalogue.CatalogueDomain;
 

@@ -7,7 +7,6 @@ using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Windows.Forms;
-using Pelretec.Pdms.CommonForm.PropertyEdit;
 using Pelretec.CommonTransaction;
 
 namespace Pelretec.SpecTransaction.EditService

@@ -5,11 +5,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using NHibernate;
 using Pelretec.FrameWork;
-using Pelretec.BaseTransactionInterface;
 using Pelretec.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.Specification.DomainFrame;
-using Pelretec.Specification.SpecificationDomain;
 
 namespace Pelretec.SpecTransaction.EditService
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.CommonTransaction;
 using System.IO;
 using System.Xml.Serialization;
 

@@ -1,5 +1,4 @@
 using Pelretec.FrameWork;
-using Pelretec.Algorithm;
 
 namespace Pelretec.SpecTransaction.ImportGEDI
 {

@@ -2,13 +2,9 @@ using System;
 using System.Windows.Forms;
 
 using Pelretec.FrameWork;
-using Pelretec.BaseTransaction;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.CommonTransaction;
-using Pelretec.StructureTransaction.Geometric;
-using Pelretec.GeometricModel;
 using Pelretec.SpecTransaction.EditService;
-using Pelretec.Utility;
 namespace Pelretec.SpecTransaction.ImportGEDI
 {
     //sdte

@@ -5,8 +5,9 @@ namespace Pelretec.SpecTransaction.ImportGEDI
     /// <summary>
     /// 节点创建或修改接口
     /// </summary>
-    internal interface INodeCreateOrModifyStrategy
+    internal partial interface INodeCreateOrModifyStrategy
     {
+#if false // the same members as INodeCreateOrModifyStrategy.cs declares
         /// <summary>
         /// 项目创建的接口函数
         /// </summary>
@@ -29,5 +30,6 @@ namespace Pelretec.SpecTransaction.ImportGEDI
         /// 设定UI修改属性状态
         /// </summary>
         void SetCommandProperty();
+#endif
     }
 }

@@ -1,8 +1,7 @@
 using Pelretec.FrameWork;
-using Pelretec.Algorithm;
 namespace Pelretec.SpecTransaction.ImportGEDI
 {
-    interface INodeCreateOrModifyStrategy
+    partial interface INodeCreateOrModifyStrategy
     {
         /// <summary>
         /// Builds a new node or updates srcNode from one imported row.

@@ -1,6 +1,5 @@
 using System;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.Driver;
 
 namespace Pelretec.SpecTransaction.ImportGEDI
 {

@@ -1,6 +1,5 @@
 using System;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.BufferData;
 
 
 namespace Pelretec.SpecTransaction.PdpDataManage

@@ -3,14 +3,8 @@ using System.Windows.Forms;
 
 using Pelretec.FrameWork;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.Configuration;
-using Pelretec.CommonForms;
 using Pelretec.Propcon.PropconDomain;
 using Pelretec.CommonTransaction;
-using Pelretec.PdsClassProcessor;
-using Pelretec.Pipr.PiprDomain;
-using Pelretec.Pipr.PiprTransaction.ConvertToPdp;
-using Pelretec.Pipr.PiprData;
 
 namespace Pelretec.SpecTransaction.PdpDataManage
 {

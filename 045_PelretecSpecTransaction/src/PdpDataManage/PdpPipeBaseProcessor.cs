@@ -10,7 +10,6 @@ using BaseType = Pelretec.FrameWork.BaseType;
 using Catalogue = Pelretec.Catalogue;
 using CatalogueDomain = Pelretec.Catalogue.CatalogueDomain;
 using PropconDomain = Pelretec.Propcon.PropconDomain;
-using Pelretec.SpecTransaction.PDSoft;
 
 using Pelretec.SpecTransaction.ContextQureyInterface;
 

@@ -1,12 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Pelretec.BasicFrame.DataBase;
-using Pelretec.BasicFrame.DataBase.Attributes;
-using Pelretec.BasicFrame.DataBase.Atts;
 using System.IO;
-using Pelretec.BasicFrame.Exchange;
-using Pelretec.BasicFrame.Exchange.MDB;
 using System.Reflection;
 
 namespace Pelretec.SpecTransaction.PdpDataManage

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.CommonTransaction;
 
 namespace Pelretec.SpecTransaction.UI
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Windows.Forms;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.GlobalGuids;
 
 namespace Pelretec.SpecTransaction.UI
 {

@@ -6,7 +6,6 @@ using Pelretec.FrameWork;
 using Pelretec.Catalogue.CatalogueDomain;
 using System.Drawing;
 using System.ComponentModel;
-using Pelretec.PdmsDars;
 using Application = Pelretec.FrameWork.Application;
 
 namespace Pelretec.SpecTransaction.UI

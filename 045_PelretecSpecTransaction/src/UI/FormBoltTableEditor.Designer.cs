@@ -1,4 +1,3 @@
-using Pelretec.SpecTransaction.UI.Datagrid;
 
 namespace Pelretec.SpecTransaction.UI
 {

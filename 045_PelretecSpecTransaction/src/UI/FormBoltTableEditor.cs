@@ -7,7 +7,6 @@ using Pelretec.FrameWork.ClassRelation;
 using Pelretec.CommonTransaction;
 
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.SpecTransaction.UI.Datagrid;
 using Pelretec.SpecTransaction.EditService;
 
 namespace Pelretec.SpecTransaction.UI

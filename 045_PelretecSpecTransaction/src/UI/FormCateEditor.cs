@@ -7,10 +7,7 @@ using Pelretec.FrameWork;
 using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.SpecTransaction.EditService;
-using Pelretec.CommonForms;
 using Pelretec.Catalogue.CatalogueDomain.PT;
-using Pelretec.Catalogue.CatalogueDomain.Geometry.Primitive.Shapes;
-using Pelretec.FrameWork.Geometric.Primitive;
 
 namespace Pelretec.SpecTransaction.UI
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Pelretec.FrameWork;
-using Pelretec.CommonForms;
 using Pelretec.Catalogue.CatalogueDomain;
 
 namespace Pelretec.SpecTransaction.UI

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Pelretec.Geometric;
 using Pelretec.FrameWork;
-using Pelretec.UserInterface.Components;
 using Pelretec.SpecTransaction.UI;
-using Pelretec.UserInterface;
 using Pelretec.Catalogue;
 
 namespace Pelretec.SpecTransaction.UI

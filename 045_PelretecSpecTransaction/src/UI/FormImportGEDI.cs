@@ -5,7 +5,6 @@ using Pelretec.Windows.Forms;
 using Pelretec.SpecTransaction.ImportGEDI;
 using System.IO;
 using Pelretec.FrameWork;
-using Pelretec.PdmsDars;
 
 namespace Pelretec.SpecTransaction.UI
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.WinFormUtility;
 using Pelretec.Forms;
 using Pelretec.CommonTransaction;
 using Pelretec.FrameWork.ClassRelation;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Globalization;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.BaseTransactionInterface;
 
 #endregion // Using Directives
 

@@ -39,9 +39,9 @@ namespace Pelretec.Draft.DraftCommon
         /// Reports its own fixed Width and Height whatever the constraint, so layout never
         /// stretches the block cell.
         /// </summary>
-        protected override System.Windows.Size MeasureOverride(System.Windows.Size constraint)
+        protected override Size MeasureOverride(Size constraint)
         {
-            return new System.Windows.Size(this.Width, this.Height);
+            return new Size(this.Width, this.Height);
         }
     }
 }

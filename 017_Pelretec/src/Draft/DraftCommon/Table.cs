@@ -1,7 +1,5 @@
 using System;
-using System.Windows.Controls;
 using System.Windows;
-using Pelretec.Data;
 using Pelretec.Excel;
 using System.IO;
 using Pelretec.Draft.Specification;
@@ -307,7 +305,7 @@ namespace Pelretec.Draft.DraftCommon
             // bottom-left default when Alignment is not null.
             gmText.Location = new GePoint3d(dbLeft + 0.5, dbBottom + 0.5, 0);
             // Tag keeps the cell rectangle in drawing units for later use.
-            gmText.Tag = new Rect(new System.Windows.Point(dbLeft, dbTop), new System.Windows.Size(dbRight - dbLeft, dbTop - dbBottom));
+            gmText.Tag = new Rect(new Point(dbLeft, dbTop), new Size(dbRight - dbLeft, dbTop - dbBottom));
             if (gmText.ActualWidth > (dbRight - dbLeft))
             {
                 switch (this.StringOverTableBorder)
@@ -509,19 +507,19 @@ namespace Pelretec.Draft.DraftCommon
         }
         #endregion
 
-        protected override System.Windows.Size MeasureOverride(System.Windows.Size constraint)
+        protected override Size MeasureOverride(Size constraint)
         {
             if (m_tagTable == null)
             {
-                return new System.Windows.Size();
+                return new Size();
             }
             // Also stores the measured size in Width and Height, as CreateGM does.
             Width = m_tagTable.Width * m_dbScale;
             Height = m_tagTable.Height * m_dbScale;
-            return new System.Windows.Size(m_tagTable.Width * m_dbScale, m_tagTable.Height * m_dbScale);
+            return new Size(m_tagTable.Width * m_dbScale, m_tagTable.Height * m_dbScale);
         }
 
-        protected override System.Windows.Size ArrangeOverride(System.Windows.Size arrangeSize)
+        protected override Size ArrangeOverride(Size arrangeSize)
         {
             return base.ArrangeOverride(arrangeSize);
         }

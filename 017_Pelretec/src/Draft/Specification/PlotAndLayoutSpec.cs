@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using GeometricProcessor;
 using Pelretec.Draft.DraftCommon;
 
 namespace Pelretec.Draft.Specification

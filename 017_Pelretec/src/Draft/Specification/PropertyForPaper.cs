@@ -1,5 +1,4 @@
 #region WPF
-using System.Windows.Controls;
 #endregion
 using Pelretec.Draft.DraftCommon;
 using System.ComponentModel;

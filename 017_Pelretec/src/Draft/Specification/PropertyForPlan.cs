@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Presentation.Controls;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.GeometricModel;
 

@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Controls;
 using System.ComponentModel;
 using System.Drawing.Design;
 

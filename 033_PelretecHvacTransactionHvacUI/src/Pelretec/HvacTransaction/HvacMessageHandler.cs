@@ -2,6 +2,7 @@ using System.Windows.Forms;
 
 using Pelretec.Msg;
 using Pelretec.CommandUI;
+using Message = Pelretec.Msg.Message;
 
 namespace Pelretec.HvacTransaction
 {

@@ -6,10 +6,8 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Pelretec.FrameWork;
-using Pelretec.DataBase;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
-using Pelretec.Transaction;
 using Pelretec.HvacTransaction.HvacUI;
 
 namespace Pelretec.HvacTransaction
