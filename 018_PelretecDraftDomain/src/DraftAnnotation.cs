@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.Metadata;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
-using Pelretec.Graphics.Symbol;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.Draft.Metadata;
 using Pelretec.Converters;
 
 namespace Pelretec.Draft.Domain

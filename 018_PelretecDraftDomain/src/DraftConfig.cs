@@ -154,19 +154,18 @@ namespace Pelretec.Draft.Domain
             penConfig.ColorConfigs.Add(new ColorConfig("青色", new Color(0, 255, 255), 6));
             penConfig.ColorConfigs.Add(new ColorConfig("蓝色", new Color(0, 0, 255), 7));
             penConfig.ColorConfigs.Add(new ColorConfig("紫色", new Color(79, 47, 79), 8));
-            // Packed value is R*65536 + G*256 + B; here 166*65536 + 125*256 + 61 = 10911037.
-            penConfig.ColorConfigs.Add(new ColorConfig("棕色", new Color((uint)(166 * 256 * 256 + 125 * 256 + 61), ColorMethod.Rgb), 9));
-            penConfig.ColorConfigs.Add(new ColorConfig("白色", new Color((uint)(255 * 256 * 256 + 255 * 256 + 255), ColorMethod.Rgb), 10));
-            penConfig.ColorConfigs.Add(new ColorConfig("粉红色", new Color((uint)(188 * 256 * 256 + 143 * 256 + 143), ColorMethod.Rgb), 11));
-            penConfig.ColorConfigs.Add(new ColorConfig("淡紫色", new Color((uint)(219 * 256 * 256 + 112 * 256 + 219), ColorMethod.Rgb), 12));
-            penConfig.ColorConfigs.Add(new ColorConfig("青绿色", new Color((uint)(0 * 256 * 256 + 255 * 256 + 127), ColorMethod.Rgb), 13));
-            // Index 14 uses the same packed value as index 9.
-            penConfig.ColorConfigs.Add(new ColorConfig("靛蓝色", new Color((uint)(166 * 256 * 256 + 125 * 256 + 61), ColorMethod.Rgb), 14));
-            penConfig.ColorConfigs.Add(new ColorConfig("黑色", new Color((uint)(0 * 256 * 256 + 0 * 256 + 0), ColorMethod.Rgb), 15));
-            penConfig.ColorConfigs.Add(new ColorConfig("品红色", new Color((uint)(255 * 256 * 256 + 0 * 256 + 255), ColorMethod.Rgb), 16));
+            penConfig.ColorConfigs.Add(new ColorConfig("棕色", new Color(166, 125, 61), 9));
+            penConfig.ColorConfigs.Add(new ColorConfig("白色", new Color(255, 255, 255), 10));
+            penConfig.ColorConfigs.Add(new ColorConfig("粉红色", new Color(188, 143, 143), 11));
+            penConfig.ColorConfigs.Add(new ColorConfig("淡紫色", new Color(219, 112, 219), 12));
+            penConfig.ColorConfigs.Add(new ColorConfig("青绿色", new Color(0, 255, 127), 13));
+            // Index 14 uses the same colour as index 9.
+            penConfig.ColorConfigs.Add(new ColorConfig("靛蓝色", new Color(166, 125, 61), 14));
+            penConfig.ColorConfigs.Add(new ColorConfig("黑色", new Color(0, 0, 0), 15));
+            penConfig.ColorConfigs.Add(new ColorConfig("品红色", new Color(255, 0, 255), 16));
             // Index 17 repeats the colour of index 15; Find returns whichever entry matches the
             // requested index, so both indices resolve.
-            penConfig.ColorConfigs.Add(new ColorConfig("黑色", new Color((uint)(0 * 256 * 256 + 0 * 256 + 0), ColorMethod.Rgb), 17));
+            penConfig.ColorConfigs.Add(new ColorConfig("黑色", new Color(0, 0, 0), 17));
             #endregion
 
             #region 
@@ -204,7 +203,7 @@ namespace Pelretec.Draft.Domain
         /// <summary>
         /// 工程参考线颜色
         /// </summary>
-        private Pen m_SolidPen = new Pen(new Color(255, 255, 255, ColorMethod.RawIndex), 0.0, LineType.Solid);
+        private Pen m_SolidPen = new Pen(new Color(255, 255, 255, ColorMethod.ByColor), 0.0, LineType.Solid);
 
         public Pen SolidPen
         {
@@ -223,7 +222,7 @@ namespace Pelretec.Draft.Domain
         /// <summary>
         /// 中心线颜色
         /// </summary>
-        private Pen m_CenterLinePen = new Pen(new Color(255, 255, 255, ColorMethod.RawIndex), 0.0, LineType.Dashed);
+        private Pen m_CenterLinePen = new Pen(new Color(255, 255, 255, ColorMethod.ByColor), 0.0, LineType.Dashed);
         public Pen CenterLinePen
         {
             get { return m_CenterLinePen; }
@@ -349,7 +348,7 @@ namespace Pelretec.Draft.Domain
         /// Shared static instance returned by Find; mutating it affects every caller that falls
         /// back to it.
         /// </summary>
-        public static ColorConfig DefaultColorConfig = new ColorConfig("默认颜色", new Color(255, 255, 255, ColorMethod.RawIndex), 1);
+        public static ColorConfig DefaultColorConfig = new ColorConfig("默认颜色", new Color(255, 255, 255, ColorMethod.ByColor), 1);
     }
 
     public class LineTypeConfig

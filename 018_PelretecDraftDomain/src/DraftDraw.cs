@@ -17,7 +17,7 @@ namespace Pelretec.Draft.Domain
         /// <summary>
         /// 得到变换
         /// </summary>
-        public virtual Pelretec.Graphics.GeometricProcessor.GeTransformation3d GetTransform(Type type)
+        public virtual Pelretec.Graphics.GeometricProcessor.GeTransformation3d GetTransform(Type type = null)
         {
             Pelretec.Graphics.GeometricProcessor.GeTransformation3d trans = Pelretec.Graphics.GeometricProcessor.GeTransformation3d.Identity;
             // Stops at the first ancestor whose runtime type equals the given type, so that level

@@ -1,12 +1,8 @@
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.FrameWork.Metadata;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Graphics.Check;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
-using Pelretec.Graphics.Symbol;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.Draft.Metadata;
 
 namespace Pelretec.Draft.Domain
 {

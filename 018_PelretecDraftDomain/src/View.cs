@@ -5,15 +5,12 @@ using System.ComponentModel;
 using System.IO;
 
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.DataAccess;
 using Pelretec.FrameWork.BaseType;
 
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Graphics.GeometricModel.Entities;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
-using Pelretec.Graphics.CadFacade.Graphics;
 using Pelretec.Graphics.GeometricProcessor;
 
 using Pelretec.Design;

@@ -3,14 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.Metadata;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.Draft.Domain;
-using Pelretec.Draft.Metadata;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.Interface;
-using Pelretec.Graphics.Symbol;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
 
 namespace Pelretec.Draft.Domain

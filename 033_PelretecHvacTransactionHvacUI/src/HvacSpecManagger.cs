@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Xml;
 using Pelretec.Design.Pipe;
+using Application = Pelretec.FrameWork.Application;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

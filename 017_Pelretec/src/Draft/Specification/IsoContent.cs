@@ -48,37 +48,37 @@ namespace Pelretec.Draft.Specification
         /// <summary>
         /// Every colour starts as 255,255,255 by colour book until configured.
         /// </summary>
-        Color m_colorOfTube = new Color(255, 255, 255, ColorMethod.ByColorBook);
+        Color m_colorOfTube = new Color(255, 255, 255, ColorMethod.ByColor);
         public Color ColorOfTube
         {
             get { return m_colorOfTube; }
             set { m_colorOfTube = value; }
         }
-        Color m_colorOfPcom = new Color(255, 255, 255, ColorMethod.ByColorBook);
+        Color m_colorOfPcom = new Color(255, 255, 255, ColorMethod.ByColor);
         public Color ColorOfPcom
         {
             get { return m_colorOfPcom; }
             set { m_colorOfPcom = value; }
         }
-        Color m_colorOfWeld = new Color(255, 255, 255, ColorMethod.ByColorBook);
+        Color m_colorOfWeld = new Color(255, 255, 255, ColorMethod.ByColor);
         public Color ColorOfWeld
         {
             get { return m_colorOfWeld; }
             set { m_colorOfWeld = value; }
         }
-        Color m_colorOfDim = new Color(255, 255, 255, ColorMethod.ByColorBook);
+        Color m_colorOfDim = new Color(255, 255, 255, ColorMethod.ByColor);
         public Color ColorOfDim
         {
             get { return m_colorOfDim; }
             set { m_colorOfDim = value; }
         }
-        Color m_colorOfTag = new Color(255, 255, 255, ColorMethod.ByColorBook);
+        Color m_colorOfTag = new Color(255, 255, 255, ColorMethod.ByColor);
         public Color ColorOfTag
         {
             get { return m_colorOfTag; }
             set { m_colorOfTag = value; }
         }
-        Color m_colorOfBreadth = new Color(255, 255, 255, ColorMethod.ByColorBook);
+        Color m_colorOfBreadth = new Color(255, 255, 255, ColorMethod.ByColor);
         public Color ColorOfBreadth
         {
             get { return m_colorOfBreadth; }

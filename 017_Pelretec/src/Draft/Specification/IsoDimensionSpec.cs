@@ -46,7 +46,7 @@ namespace Pelretec.Draft.Specification
         /*/
         /// 组件标记外框形状
         /*/
-        private EnclosureShape m_eTagShape = EnclosureShape.none;
+        private EnclosureShape m_eTagShape = EnclosureShape.None;
         /// <summary>
         /// Reducer and branch-head bore text is off by default; the other enum fields start at
         /// their zero value.

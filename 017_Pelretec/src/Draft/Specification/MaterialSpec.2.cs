@@ -108,6 +108,11 @@ namespace Pelretec.Draft.Specification
         String = 1,
         Overall = 3,
         ToValveCenterline = 4,
+        /// <summary>
+        /// The one flag that adds the valve and instrument centreline to an overall dimension
+        /// (IsoDimensionLayerSpec); Overall with it is AcrossBranchAndToValveCenterline.
+        /// </summary>
+        DimValveAndInstrumentToCenterlineForOverall = ToValveCenterline,
         ValveAndInstrumentRange = 0x3000
     }
 
