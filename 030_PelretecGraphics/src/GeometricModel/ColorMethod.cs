@@ -10,6 +10,13 @@ namespace Pelretec.Graphics.GeometricModel
         ByBlock,
         ByColor,
         ByOwner,
-        BySetting
+        BySetting,
+        // by the CAD system's colour index, or none (TranslatorForAcad)
+        ByAci,
+        None,
+        // the choices of the colour settings (GlobalColorConfigControl)
+        DefineColor,
+        RgbValue,
+        RgbValue100
     }
 }

@@ -554,6 +554,13 @@ namespace Pelretec.SpecTransaction.EditService
             Type type = propertyInfo.PropertyType == TYPE_OBJECTID ? TYPE_REFERRENCE : propertyInfo.PropertyType;
             return EditServiceBase.CreateColumnFromProperty(service, propertyInfo, type, bNotNull, nWidth);
         }
+        /// <summary>
+        /// 根据属性，生成本服务的列 (the form the services call)
+        /// </summary>
+        protected DataGridViewColumn CreateColumnFromProperty(Type dimType, string strPropertyName, bool bNotNull, int nWidth)
+        {
+            return EditServiceBase.CreateColumnFromProperty(this, dimType, strPropertyName, bNotNull, nWidth);
+        }
         static public DataGridViewColumn CreateColumnFromProperty(EditServiceBase service, PropertyInfo property, bool bNotNull, int nWidth)
         {
             Type type = property.PropertyType == TYPE_OBJECTID ? TYPE_REFERRENCE : property.PropertyType;

@@ -33,6 +33,9 @@ namespace Autodesk.AutoCAD.Windows
             return m_tabs.TabPages.Count;
         }
 
+        /// <summary>The handle of the palette window.</summary>
+        public System.IntPtr Handle { get { return m_form.Handle; } }
+
         public bool Visible
         {
             get { return m_form.Visible; }

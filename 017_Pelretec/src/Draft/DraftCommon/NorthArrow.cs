@@ -256,7 +256,7 @@ namespace Pelretec.Draft.DraftCommon
             text.Context = strDesc;
             text.Location = loc;
             text.Height = m_dWidth * 0.07;
-            text.AttachmentType = AttachmentType.BottomCenter;
+            text.AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint.BottomCenter;
             return text;
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GmCalc = Pelretec.Graphics.GeometricModel.Calculation;
 
 namespace Pelretec.Draft.Report
 {

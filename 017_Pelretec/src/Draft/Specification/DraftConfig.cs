@@ -1,0 +1,96 @@
+using System;
+using Pelretec.FrameWork;
+
+namespace Pelretec.Draft.Specification
+{
+    /// <summary>
+    /// 出图配置：默认的出图规则文件、新建规则用的模板文件和表格输出比例。
+    /// Kept in ROOT\config\DraftConfig.xml (SerializeConfig.LoadXml); the spec editors set the
+    /// defaults and save at once.
+    /// </summary>
+    [Serializable]
+    public class DraftConfig : SerializeConfig
+    {
+        private static DraftConfig ms_Instance;
+
+        private string m_strDefaultIsoPath;
+        private string m_strDefaultPlanPath;
+        private string m_strDefaultReportSpecPath;
+        private string m_strDefaultNewReportSpec;
+        private string m_strTemplateIsoPath;
+        private string m_strTemplatePlanPath;
+        private string m_strTemplateTablePath;
+        /// <summary>
+        /// Millimetres per Excel point, the table's own default (Table.Scale).
+        /// </summary>
+        private double m_dbScale = 0.352777778;
+
+        public static DraftConfig Instance
+        {
+            get
+            {
+                if (ms_Instance == null)
+                {
+                    ms_Instance = SerializeConfig.LoadXml(typeof(DraftConfig)) as DraftConfig;
+                }
+                return ms_Instance;
+            }
+        }
+
+        /// <summary>
+        /// Written as XML, the form Instance reads it in.
+        /// </summary>
+        public override bool Save()
+        {
+            return SaveXml();
+        }
+
+        public string DefaultIsoPath
+        {
+            get { return m_strDefaultIsoPath; }
+            set { m_strDefaultIsoPath = value; }
+        }
+
+        public string DefaultPlanPath
+        {
+            get { return m_strDefaultPlanPath; }
+            set { m_strDefaultPlanPath = value; }
+        }
+
+        public string DefaultReportSpecPath
+        {
+            get { return m_strDefaultReportSpecPath; }
+            set { m_strDefaultReportSpecPath = value; }
+        }
+
+        public string DefaultNewReportSpec
+        {
+            get { return m_strDefaultNewReportSpec; }
+            set { m_strDefaultNewReportSpec = value; }
+        }
+
+        public string TemplateIsoPath
+        {
+            get { return m_strTemplateIsoPath; }
+            set { m_strTemplateIsoPath = value; }
+        }
+
+        public string TemplatePlanPath
+        {
+            get { return m_strTemplatePlanPath; }
+            set { m_strTemplatePlanPath = value; }
+        }
+
+        public string TemplateTablePath
+        {
+            get { return m_strTemplateTablePath; }
+            set { m_strTemplateTablePath = value; }
+        }
+
+        public double Scale
+        {
+            get { return m_dbScale; }
+            set { m_dbScale = value; }
+        }
+    }
+}
