@@ -652,9 +652,9 @@ namespace Pelretec.RegisterCommand
             foreach (System.Reflection.Assembly loadedAssembly in loadedAssemblies)
             {
                 // Only assemblies whose file path contains "pelretec", in any letter case, are
-                // listed. Assemblies with an empty Location, such as dynamic ones, never match and
-                // are skipped.
-                if (loadedAssembly.Location.IndexOf("pelretec", StringComparison.OrdinalIgnoreCase) >= 0)
+                // listed. Dynamic assemblies have no Location (reading it throws), so they are
+                // skipped first.
+                if (!loadedAssembly.IsDynamic && loadedAssembly.Location.IndexOf("pelretec", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     // The cast to an attribute array always succeeds, because GetCustomAttributes
                     // with a type argument returns an array of that type. When there is no match

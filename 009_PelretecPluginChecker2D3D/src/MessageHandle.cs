@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Pelretec.Msg;
 using Pelretec.Licence;
-using Pelretec.Controls;
 
 namespace Pelretec.Plugin.Checker2D3D
 {

@@ -164,7 +164,7 @@ namespace Pelretec.Design.DesignClashDetection
             if (this.HardObstruction.IsInterferenceWith(that.HardObstruction))
             {
                 theCDContext.Result.CounterForInterferenceCheck++;
-                theCDContext.Result.Add(Obstruction.HardObstruction, this, that);
+                theCDContext.Result.Add(Obstruction.eHard, this, that);
             }
         }
         /// <summary>
@@ -179,19 +179,19 @@ namespace Pelretec.Design.DesignClashDetection
                 && this.HardObstruction.IsInterferenceWith(that.SoftObstruction))
             {
                 theCDContext.Result.CounterForInterferenceCheck++;
-                theCDContext.Result.Add(Obstruction.SoftObstruction, this, that);
+                theCDContext.Result.Add(Obstruction.eSoft, this, that);
             }
             else if (this.SoftObstruction != null)
             {
                 if (that.HardObstruction != null && this.SoftObstruction.IsInterferenceWith(that.HardObstruction))
                 {
                     theCDContext.Result.CounterForInterferenceCheck++;
-                    theCDContext.Result.Add(Obstruction.SoftObstruction, that, this);
+                    theCDContext.Result.Add(Obstruction.eSoft, that, this);
                 }
                 else if (that.SoftObstruction != null && this.SoftObstruction.IsInterferenceWith(that.SoftObstruction))
                 {
                     theCDContext.Result.CounterForInterferenceCheck++;
-                    theCDContext.Result.Add(Obstruction.SoftObstruction, this, that);
+                    theCDContext.Result.Add(Obstruction.eSoft, this, that);
                 }
             } 
         }

@@ -6,12 +6,10 @@ using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.CADExtensions;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
 
-using AcadGe = Pelretec.Graphics.Interface.GeometricProcessor;
 
 using AcadSys = Pelretec.Graphics.Interface.Runtime;
 
 using AcadDB = Pelretec.Graphics.Interface.DatabaseServices;
-using AcadDBIO = Pelretec.Graphics.CADExtensions.DatabaseIO;
 
 namespace Pelretec.Design.DesignClashDetection
 {

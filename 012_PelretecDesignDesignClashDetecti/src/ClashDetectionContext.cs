@@ -1,5 +1,4 @@
 using Pelretec.Design.Pipe;
-using Pelretec.Design.PipingSupport;
 using Pelretec.Design.Primitives;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.ClassRelation;

@@ -569,7 +569,7 @@ namespace Pelretec.Design.DesignClashDetection
         /// <summary>
         /// 干涉关系
         /// </summary>
-        public Obstruction Type = Obstruction.Clash; 
+        public Obstruction Type = Obstruction.eHard; 
 
         public ClashingTable Owner;
         public CDElement This;

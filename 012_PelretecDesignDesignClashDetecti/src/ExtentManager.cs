@@ -6,13 +6,11 @@ using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Pelretec.Graphics;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.Interface;
-using Pelretec.Graphics.Interface.ComponentModel;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.CADExtensions;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Design.StructDomain;
 using Pelretec.Graphics.AcadImplement.DatabaseServices;
-using Pelretec.Graphics.CADExtensions.ApplicationServices;
 
 namespace Pelretec.Design.DesignClashDetection
 {

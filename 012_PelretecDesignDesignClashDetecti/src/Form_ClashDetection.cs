@@ -579,11 +579,11 @@ namespace Pelretec.Design.DesignClashDetection
             {
                 ListViewItem lvi = new ListViewItem();
                 // Records that are neither hard nor soft get an empty type cell.
-                if (item.Type == Obstruction.Hard)
+                if (item.Type == Obstruction.eHard)
                 {
                     lvi.Text = "硬碰撞";
                 }
-                else if (item.Type == Obstruction.Soft)
+                else if (item.Type == Obstruction.eSoft)
                 {
                     lvi.Text = "软碰撞";
                 }

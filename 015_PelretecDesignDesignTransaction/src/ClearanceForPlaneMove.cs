@@ -1,8 +1,6 @@
-using Pelretec.Design.DesignModel;
 using System.Windows.Forms;
 using Pelretec.Design.DesignTransaction.OrientationTransaction;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.IO;
 
 namespace Pelretec.Design.DesignTransaction
 {

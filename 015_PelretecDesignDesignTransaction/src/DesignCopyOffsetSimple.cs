@@ -8,7 +8,6 @@ using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.IO;
 using Pelretec.Msg;
 
 namespace Pelretec.Design.DesignTransaction
@@ -50,7 +49,7 @@ namespace Pelretec.Design.DesignTransaction
             {
                 SelectPointManager pointManage = new SelectPointManager();
                 PromptPointResult retRes = pointManage.GetBasePoint();
-                if (retRes.Status != AddStatus.OK)
+                if (retRes.Status != PromptStatus.OK)
                 {
                     return;
                 }
@@ -58,7 +57,7 @@ namespace Pelretec.Design.DesignTransaction
 
                 PromptPointResult pointRes = pointManage.GetNextPoint("\n指定第二个点", basePoint);
                 // A keyword result is also accepted here, unlike the base point, which must be OK.
-                if (pointRes.Status != AddStatus.OK && pointRes.Status != AddStatus.Keyword)
+                if (pointRes.Status != PromptStatus.OK && pointRes.Status != PromptStatus.Keyword)
                 {
                     return;
                 }

@@ -1,8 +1,6 @@
 namespace Pelretec.Design.DesignTransaction
 {
-    using CommonForms;
     using CommonTransaction;
-    using DesignDomain;
     using FrameWork;
     using FrameWork.BaseType;
     using Msg;
@@ -12,6 +10,7 @@ namespace Pelretec.Design.DesignTransaction
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
+    using Message = Pelretec.Msg.Message;
 
     internal class DesignMessageHandler
     {

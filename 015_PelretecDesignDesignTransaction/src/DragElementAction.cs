@@ -9,7 +9,6 @@ using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Design.Equip;
 using Pelretec.Design.Primitives;
-using Pelretec.FrameWork.Application;
 
 namespace Pelretec.Design.DesignTransaction
 {
@@ -502,11 +501,11 @@ namespace Pelretec.Design.DesignTransaction
             // then moves only if the two ports already coincide within PipecompDistance.
             if (ndAngle < 0.0)
             {
-                return ndDistance < Config.ModelPrecision.PipecompDistance;
+                return ndDistance < Pelretec.FrameWork.Application.Config.ModelPrecision.PipecompDistance;
             }
             // Antiparallel case. The neighbour moves if the port gap is no more than the drag
             // length plus PipecompDistance. Example: with a drag of 50 and a gap of 30, it moves.
-            return ndDistance <= (m_vt.XYZ.Modulus + Config.ModelPrecision.PipecompDistance);
+            return ndDistance <= (m_vt.XYZ.Modulus + Pelretec.FrameWork.Application.Config.ModelPrecision.PipecompDistance);
         }
         #endregion
     }

@@ -2,36 +2,7 @@ using System;
 
 namespace Pelretec.Design.DesignTransaction
 {
-	/// <summary>
-	/// 拖动操作的状态，下一步返回的状态与当前返回的状态不尽相同
-	/// </summary>
-	public enum ModifyState
-	{
-		/// <summary>
-		/// 头中心点是不变化的，整体移动
-		/// </summary>
-		eHeadMove,
-		/// <summary>
-		/// 头中心点是不变化的，整体移动,坐标为局端口坐标系坐标
-		/// </summary>
-		eHeadMoveBySource,
-		/// <summary>
-		/// 尾中心点是不变化的，整体移动
-		/// </summary>
-		eTailMove,
-		/// <summary>
-		/// 尾中心点是不变化的，整体移动,坐标为局端口坐标系
-		/// </summary>
-		eTailMoveBySource,
-		/// <summary>
-		/// 整体移动
-		/// </summary>
-		eTotalMove,
-		/// <summary>
-		/// 整体移动，坐标为局端口坐标系
-		/// </summary>
-		eTotalMoveBySource,
-	}
+	// ModifyState (拖动操作的状态): ModifyState.cs, the fuller copy (also eNotMove, eSourceMove)
 
 	/// <summary>
 	/// Supplies the move mode for each kind of drag. The base class throws for every mode, so a

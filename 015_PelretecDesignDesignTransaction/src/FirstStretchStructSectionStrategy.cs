@@ -3,7 +3,6 @@ using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Design.StructDomain;
 using Pelretec.FrameWork;
 using Pelretec.Graphics;
-using Pelretec.UIFramework;
 
 namespace Pelretec.Design.DesignTransaction
 {

@@ -2,7 +2,6 @@ namespace Pelretec.Design.DesignTransaction
 {
     using System;
     using System.Collections.Generic;
-    using DesignDomain;
     using FrameWork;
     using Pelretec.Design.StructDomain;
     using Pelretec.Graphics.GeometricProcessor;

@@ -12,7 +12,7 @@ namespace Pelretec.Design.DesignTransaction
     /// <summary>
     /// 处理状态
     /// </summary>
-    enum ModifyState
+    public enum ModifyState
     {
         /// <summary>
         /// 没有拖拉

@@ -8,9 +8,6 @@ using Pelretec.CommandUI;
 using Pelretec.Forms;
 using Pelretec.FrameWork;
 using Pelretec.Msg;
-using Pelretec.Design.DomainFrame;
-using Pelretec.Design.DesignDomain;
-using Pelretec.Design.BaseTransactionInterface;
 using Pelretec.Design.DesignOrientation;
 using Pelretec.Design.Pipe;
 using Pelretec.CommonTransaction;
@@ -61,7 +58,7 @@ namespace Pelretec.Design.DesignTransaction
                 System.Windows.Forms.MessageBox.Show("当前节点不能用于移动操作");
                 return;
             }
-            Pelretec.Msg.Message msg = new Pelretec.Msg.Message(PelretecEnumString.FRAMEWORK, PelretecEnumString.SELECTOBJECT);
+            Pelretec.Msg.Message msg = new Pelretec.Msg.Message(PelretecEnum.F_PROJECT, PelretecEnum.ACTIVE_NODE);
             msg.AddParam(dno);
             msg.Invoke();
         }
@@ -245,7 +242,7 @@ namespace Pelretec.Design.DesignTransaction
             // MoveDirect
             // 
             this.MoveDirect.AcceptsReturn = true;
-            this.MoveDirect.InputType = TextType.Direction;
+            this.MoveDirect.InputType = TextType.eDirection;
             this.MoveDirect.Location = new System.Drawing.Point(90, 34);
             this.MoveDirect.Name = "MoveDirect";
             this.MoveDirect.Size = new System.Drawing.Size(128, 21);
@@ -254,7 +251,7 @@ namespace Pelretec.Design.DesignTransaction
             // Distance
             // 
             this.Distance.AcceptsReturn = true;
-            this.Distance.InputType = TextType.Double;
+            this.Distance.InputType = TextType.eDouble;
             this.Distance.Location = new System.Drawing.Point(90, 61);
             this.Distance.Name = "Distance";
             this.Distance.Size = new System.Drawing.Size(100, 21);

@@ -68,7 +68,7 @@ namespace Pelretec.Design.DesignTransaction
                 return;
             }
 
-            Message currentNodeMsg = new Message(ObjectType.eFormBase, FormType.eNodeJump);
+            Message currentNodeMsg = new Message(PelretecEnum.F_PROJECT, PelretecEnum.ACTIVE_NODE);
             currentNodeMsg.AddParam(currentNode);
             currentNodeMsg.Invoke();
         }
@@ -344,7 +344,7 @@ namespace Pelretec.Design.DesignTransaction
             // MoveDirect
             // 
             this.MoveDirect.AcceptsReturn = true;
-            this.MoveDirect.InputType = Pelretec.Forms.TextType.Direction;
+            this.MoveDirect.InputType = Pelretec.Forms.TextType.eDirection;
             this.MoveDirect.Location = new System.Drawing.Point(135, 41);
             this.MoveDirect.Name = "MoveDirect";
             this.MoveDirect.Size = new System.Drawing.Size(127, 21);
@@ -353,7 +353,7 @@ namespace Pelretec.Design.DesignTransaction
             // MoveThrough
             // 
             this.MoveThrough.AcceptsReturn = true;
-            this.MoveThrough.InputType = Pelretec.Forms.TextType.Direction;
+            this.MoveThrough.InputType = Pelretec.Forms.TextType.eDirection;
             this.MoveThrough.Location = new System.Drawing.Point(135, 68);
             this.MoveThrough.Name = "MoveThrough";
             this.MoveThrough.Size = new System.Drawing.Size(127, 21);
@@ -362,7 +362,7 @@ namespace Pelretec.Design.DesignTransaction
             // Distance
             // 
             this.Distance.AcceptsReturn = true;
-            this.Distance.InputType = Pelretec.Forms.TextType.Double;
+            this.Distance.InputType = Pelretec.Forms.TextType.eDouble;
             this.Distance.Location = new System.Drawing.Point(135, 95);
             this.Distance.Name = "Distance";
             this.Distance.Size = new System.Drawing.Size(127, 21);

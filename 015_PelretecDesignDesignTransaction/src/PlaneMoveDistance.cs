@@ -122,7 +122,7 @@ namespace Pelretec.Design.DesignTransaction
             // MoveDirect
             // 
             this.MoveDirect.AcceptsReturn = true;
-            this.MoveDirect.InputType = Pelretec.Forms.TextType.AlphaNumberBlank;
+            this.MoveDirect.InputType = Pelretec.Forms.TextType.eText;
             this.MoveDirect.Location = new System.Drawing.Point(92, 35);
             this.MoveDirect.Name = "MoveDirect";
             this.MoveDirect.Size = new System.Drawing.Size(133, 21);
@@ -131,7 +131,7 @@ namespace Pelretec.Design.DesignTransaction
             // MoveThrough
             // 
             this.MoveThrough.AcceptsReturn = true;
-            this.MoveThrough.InputType = Pelretec.Forms.TextType.AlphaNumberBlank;
+            this.MoveThrough.InputType = Pelretec.Forms.TextType.eText;
             this.MoveThrough.Location = new System.Drawing.Point(92, 57);
             this.MoveThrough.Name = "MoveThrough";
             this.MoveThrough.Size = new System.Drawing.Size(133, 21);
@@ -140,7 +140,7 @@ namespace Pelretec.Design.DesignTransaction
             // MoveDistance
             // 
             this.MoveDistance.AcceptsReturn = true;
-            this.MoveDistance.InputType = Pelretec.Forms.TextType.DigitalBlank;
+            this.MoveDistance.InputType = Pelretec.Forms.TextType.eText;
             this.MoveDistance.Location = new System.Drawing.Point(92, 79);
             this.MoveDistance.Name = "MoveDistance";
             this.MoveDistance.Size = new System.Drawing.Size(133, 21);

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.CommonUI;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricProcessor;
 

@@ -5,7 +5,6 @@ using Pelretec.Design.StructDomain;
 using Pelretec.FrameWork;
 using Pelretec.Graphics;
 using Pelretec.CommonTransaction;
-using Pelretec.Spec;
 
 namespace Pelretec.Design.DesignTransaction
 {

@@ -171,8 +171,8 @@ namespace Pelretec.Draft.Domain
 						// The two cross products with opposite view directions remove the
 						// component of dir along the view axis. This leaves dir lying in the view
 						// plane.
-						dir = dir.Cross(view.Direction);
-						dir = dir.Cross(-(view.Direction));
+						dir = dir.Crossed(view.Direction);
+						dir = dir.Crossed(-(view.Direction));
 					}
 				}
 

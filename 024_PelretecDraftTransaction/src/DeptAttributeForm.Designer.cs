@@ -218,7 +218,7 @@ namespace Pelretec.Draft.Transaction
             // txtFractions
             // 
             this.txtFractions.AcceptsReturn = true;
-            this.txtFractions.InputType = Forms.TextType.Integer;
+            this.txtFractions.InputType = Forms.TextType.eInt;
             this.txtFractions.Location = new System.Drawing.Point(126, 80);
             this.txtFractions.Name = "txtFractions";
             this.txtFractions.Size = new System.Drawing.Size(38, 21);
@@ -228,7 +228,7 @@ namespace Pelretec.Draft.Transaction
             // txtAngles
             // 
             this.txtAngles.AcceptsReturn = true;
-            this.txtAngles.InputType = Forms.TextType.Integer;
+            this.txtAngles.InputType = Forms.TextType.eInt;
             this.txtAngles.Location = new System.Drawing.Point(185, 80);
             this.txtAngles.Name = "txtAngles";
             this.txtAngles.Size = new System.Drawing.Size(38, 21);
@@ -238,7 +238,7 @@ namespace Pelretec.Draft.Transaction
             // txtImperial
             // 
             this.txtImperial.AcceptsReturn = true;
-            this.txtImperial.InputType = Forms.TextType.Integer;
+            this.txtImperial.InputType = Forms.TextType.eInt;
             this.txtImperial.Location = new System.Drawing.Point(67, 80);
             this.txtImperial.Name = "txtImperial";
             this.txtImperial.Size = new System.Drawing.Size(38, 21);
@@ -248,7 +248,7 @@ namespace Pelretec.Draft.Transaction
             // txtMetric
             // 
             this.txtMetric.AcceptsReturn = true;
-            this.txtMetric.InputType = Forms.TextType.Integer;
+            this.txtMetric.InputType = Forms.TextType.eInt;
             this.txtMetric.Location = new System.Drawing.Point(6, 80);
             this.txtMetric.Name = "txtMetric";
             this.txtMetric.Size = new System.Drawing.Size(38, 21);
@@ -352,7 +352,7 @@ namespace Pelretec.Draft.Transaction
             // 
             this.txtBsfname.AcceptsReturn = true;
             this.txtBsfname.Enabled = false;
-            this.txtBsfname.InputType = Forms.TextType.Integer;
+            this.txtBsfname.InputType = Forms.TextType.eInt;
             this.txtBsfname.Location = new System.Drawing.Point(96, 80);
             this.txtBsfname.Name = "txtBsfname";
             this.txtBsfname.Size = new System.Drawing.Size(120, 21);
@@ -505,7 +505,7 @@ namespace Pelretec.Draft.Transaction
             // txtWidth
             // 
             this.txtWidth.AcceptsReturn = true;
-            this.txtWidth.InputType = Forms.TextType.Integer;
+            this.txtWidth.InputType = Forms.TextType.eInt;
             this.txtWidth.Location = new System.Drawing.Point(96, 18);
             this.txtWidth.Name = "txtWidth";
             this.txtWidth.Size = new System.Drawing.Size(69, 21);
@@ -533,7 +533,7 @@ namespace Pelretec.Draft.Transaction
             // txtHeight
             // 
             this.txtHeight.AcceptsReturn = true;
-            this.txtHeight.InputType = Forms.TextType.Integer;
+            this.txtHeight.InputType = Forms.TextType.eInt;
             this.txtHeight.Location = new System.Drawing.Point(96, 51);
             this.txtHeight.Name = "txtHeight";
             this.txtHeight.Size = new System.Drawing.Size(69, 21);
@@ -961,7 +961,7 @@ namespace Pelretec.Draft.Transaction
             // txtNtext
             // 
             this.txtNtext.AcceptsReturn = true;
-            this.txtNtext.InputType = Forms.TextType.String;
+            this.txtNtext.InputType = Forms.TextType.eText;
             this.txtNtext.Location = new System.Drawing.Point(117, 15);
             this.txtNtext.Name = "txtNtext";
             this.txtNtext.Size = new System.Drawing.Size(130, 21);
@@ -971,7 +971,7 @@ namespace Pelretec.Draft.Transaction
             // txtName
             // 
             this.txtName.AcceptsReturn = true;
-            this.txtName.InputType = Forms.TextType.String;
+            this.txtName.InputType = Forms.TextType.eText;
             this.txtName.Location = new System.Drawing.Point(84, 22);
             this.txtName.Name = "txtName";
             this.txtName.ReadOnly = true;

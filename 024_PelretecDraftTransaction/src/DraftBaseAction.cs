@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.ClassRelation;
-using Pelretec.Graphics.UIGraphics;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.Interface;

@@ -83,12 +83,12 @@ namespace Pelretec.Plugin.PCFInterface
                 }
                 // The order is head, then the sub-components in branch order, then tail, so that
                 // each straight run written by GetTubeInfo sits between the items it joins.
-                AnalyseNode.GetInfo(bran.GetBranchHead(), data);
+                AnalyseNode.GetInfo((ITubeComponent)bran.GetBranchHead(), data);
                 foreach (NodeObject sub in bran.SubObjects)
                 {
                     AnalyseNode.GetInfo(sub, data);
                 }
-                AnalyseNode.GetInfo(bran.GetBranchTail(), data);
+                AnalyseNode.GetInfo((ITubeComponent)bran.GetBranchTail(), data);
             }
         }
 
@@ -314,7 +314,7 @@ namespace Pelretec.Plugin.PCFInterface
                     GmPPoint btl = comp.GetPoint(3);
                     if (btl != null)
                     {
-                        string strBtlDir = Parser.DirectionParse.ParseVectorToOrientationString(btl.Axis.Direction);
+                        string strBtlDir = RalriNo.DirectionParse.ParseVectorToOrientationString(btl.Axis.Direction);
                         data.AddPipecompInfo("    SPINDLE-DIRECTION  " + strBtlDir);
                     }
                 }

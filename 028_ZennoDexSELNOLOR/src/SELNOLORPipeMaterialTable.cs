@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml;
 
 
-namespace ZennoDex.SELNOLOR
+namespace Pelretec.ZennoDex.SELNOLOR
 {
     using PipeLine = Pelretec.Design.Pipe.Pipe;
     using Record = Pelretec.Draft.Report.Record;

@@ -3,6 +3,7 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Msg;
+using Exception = System.Exception;
 
 namespace Pelretec.Graphics
 {

@@ -3,6 +3,7 @@ using System;
 using Pelretec.FrameWork;
 using Pelretec.Msg;
 using Pelretec.Graphics.Interface.ApplicationServices;
+using Application = Pelretec.FrameWork.Application;
 
 namespace Pelretec.Graphics
 {
@@ -140,7 +141,7 @@ namespace Pelretec.Graphics
             // selection message.
             if(CurrentElement!=null && CurrentElement!=Application.Instance().ActiveObject)
             {
-                new Message(Signal.ObjectSelected,Context.Graphic).AddParam(CurrentElement).Invoke();
+                new Message(PelretecEnum.SetSelectedObject, PelretecEnum.ElementTreeNodeModule).AddParam(CurrentElement).Invoke();
             }
         }
     }

@@ -118,7 +118,7 @@ namespace Pelretec.Graphics
             /// <summary>
             /// color
             /// </summary>
-            protected Color m_color = new Pelretec.Graphics.GeometricModel.Color(255, 255, 255, ColorMethod.hsbFromRGB);
+            protected Color m_color = new Pelretec.Graphics.GeometricModel.Color(255, 255, 255, ColorMethod.ByColor);
             /// <summary>
             /// Color
             /// </summary>
@@ -902,12 +902,12 @@ namespace Pelretec.Graphics
             record.Dimtad = Convert.ToInt32(dimStyle.DimTextStyle);
             // DimTextAgint values other than the two handled below leave Dimtih and Dimtoh at the
             // record's defaults.
-            if (dimStyle.DimTextAgint == DimTextAgint.DRAWTEXTWITHSPRING)
+            if (dimStyle.DimTextAgint == DimTextAgint.ISO)
             {
                 record.Dimtih = false;
                 record.Dimtoh = true;
             }
-            else if (dimStyle.DimTextAgint == DimTextAgint.NODRAWTEXTWITHSPRING)
+            else if (dimStyle.DimTextAgint == DimTextAgint.ALIGNED)
             {
                 record.Dimtih = false;
                 record.Dimtoh = false;

@@ -4,6 +4,7 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.GraphicsInterface;
 using Pelretec.Graphics.GeometricProcessor;
+using LispDataType = Autodesk.AutoCAD.Runtime.LispDataType;
 
 namespace Pelretec.Graphics
 {

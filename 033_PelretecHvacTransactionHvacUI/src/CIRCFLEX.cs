@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Pelretec.Design;
+using Pelretec.PipeTransaction;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

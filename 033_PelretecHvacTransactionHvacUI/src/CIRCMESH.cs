@@ -3,6 +3,7 @@ using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design;
 using Pelretec.Catalogue;
 using Pelretec.FrameWork;
+using Pelretec.PipeTransaction;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

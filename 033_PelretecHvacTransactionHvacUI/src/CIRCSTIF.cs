@@ -4,6 +4,7 @@ using Pelretec.Design.Pipe;
 using System.Xml;
 using Pelretec.Design;
 using Pelretec.FrameWork;
+using Pelretec.PipeTransaction;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

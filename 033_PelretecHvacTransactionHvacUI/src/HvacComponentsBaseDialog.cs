@@ -11,6 +11,7 @@ using Pelretec.CommandUI;
 using Pelretec.CommonTransaction;
 using Pelretec.Design;
 using Application = Pelretec.FrameWork.Application;
+using Pelretec.PipeTransaction;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

@@ -224,7 +224,7 @@ namespace Pelretec.HvacTransaction.HvacUI
                 }
                 else
                 {
-                    string headerType = nodeObj.Accessor.Get<NodeObject>(headerRef).Type;
+                    string headerType = nodeObj.Accessor.Get(headerRef).Type;
                     if (headerType == PdmsTypeManager.BRCO || headerType == PdmsTypeManager.TEE || headerType == PdmsTypeManager.HFAN || headerType == PdmsTypeManager.THRE || headerType == PdmsTypeManager.AHU)
                         subType = "SBranchFrom";
                     else

@@ -15,6 +15,7 @@ using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.Interface;
+using Pelretec.PipeTransaction;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

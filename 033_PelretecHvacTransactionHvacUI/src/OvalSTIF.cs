@@ -5,6 +5,7 @@ using Pelretec.Design;
 using System.Windows.Forms;
 using System.Xml;
 using Pelretec.Design.Pipe;
+using Pelretec.PipeTransaction;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

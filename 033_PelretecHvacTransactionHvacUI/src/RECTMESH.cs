@@ -1,4 +1,5 @@
 using Pelretec.Design;
+using Pelretec.PipeTransaction;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

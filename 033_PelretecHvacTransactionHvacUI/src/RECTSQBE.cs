@@ -5,6 +5,7 @@ using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.FrameWork;
 using Pelretec.CommonTransaction;
+using Pelretec.PipeTransaction;
 namespace Pelretec.HvacTransaction.HvacUI
 {
 	public class RECTSQBE : HvacComponentsBaseDialog

@@ -6,6 +6,7 @@ using Pelretec.Design;
 using Pelretec.FrameWork;
 using Pelretec.Design.Pipe;
 using Pelretec.CommonTransaction;
+using Pelretec.PipeTransaction;
 
 namespace Pelretec.HvacTransaction.HvacUI
 {

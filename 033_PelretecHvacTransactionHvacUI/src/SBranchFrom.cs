@@ -16,6 +16,7 @@ using Pelretec.CommonTransaction;
 
 using Graphics = System.Drawing.Graphics;
 using Application = Pelretec.FrameWork.Application;
+using Pelretec.PipeTransaction;
 
 
 
@@ -129,8 +130,8 @@ namespace Pelretec.HvacTransaction.HvacUI
             SpecCriteria specCriteria = new SpecCriteria();
             // Only components of the selected insulation spec with eSpco_case of at least 0 are
             // listed.
-            IList<Spco> listSpco = specCriteria.Add(SearchFor.eSpco_case,
-                0d, Pelretec.Catalogue.Interface.Condition.eGreaterThanEquals)
+            IList<Spco> listSpco = specCriteria.Add(SearchFor.eByTemp,
+                0d, Pelretec.Catalogue.Interface.Condition.eEqual | Pelretec.Catalogue.Interface.Condition.eUpper)
                 .List(isp)
                 .GetListSpco();
 
@@ -361,7 +362,7 @@ namespace Pelretec.HvacTransaction.HvacUI
                 // 支管道连接到附加管件上
                 {
                     NodeObject tempComponent = refCompenet.Clone() as NodeObject;
-                    ((DesignComponent)newNode.GetBranchHead()).ConnectTo(tempComponent, oldNode.Accessor.Get<NodeObject>(oldNode.Href) );
+                    ((DesignComponent)newNode.GetBranchHead()).ConnectTo(tempComponent, oldNode.Accessor.Get(oldNode.Href) );
 
                     transaction.AddModify(refCompenet, tempComponent);
                 }

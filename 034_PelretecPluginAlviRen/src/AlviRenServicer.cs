@@ -4,10 +4,8 @@ using System.Linq;
 using Pelretec.Plugin.AlviRen;
 using Pelretec.Design.StructDomain;
 using Pelretec.FrameWork;
-using Pelretec.CommonControl;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.FrameWork.BaseType;
-using Pelretec.ActivePart.DesiAssis;
 using RalriNo;
 using Pelretec.Catalogue.CatalogueDomain;
 

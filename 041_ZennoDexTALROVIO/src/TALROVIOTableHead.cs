@@ -4,7 +4,7 @@ using Pelretec.Draft.Report;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.ClassRelation;
 
-namespace ZennoDex.TALROVIO
+namespace Pelretec.ZennoDex.TALROVIO
 {
     #region LPEC管线表集合头
     /// <summary>

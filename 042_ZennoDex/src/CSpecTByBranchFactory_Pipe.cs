@@ -3,12 +3,11 @@ using System.Text;
 
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
-using Pelretec.Tag.Interface;
 using Pelretec.Draft.Report;
 using Pelretec.Catalogue.Interface;
 using Pelretec.FrameWork;
 
-namespace ZennoDex
+namespace Pelretec.ZennoDex
 {
     class CSpecTByBranchFactory_Pipe : SchemaFactory
     {

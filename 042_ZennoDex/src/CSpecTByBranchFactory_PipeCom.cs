@@ -4,11 +4,10 @@ using System.Collections.Generic;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Catalogue.Interface;
-using Pelretec.Tag.Interface;
 using Pelretec.Draft.Report;
 using Pelretec.FrameWork;
 
-namespace ZennoDex
+namespace Pelretec.ZennoDex
 {
     class CSpecTByBranchFactory_PipeCom:SchemaFactory
     {

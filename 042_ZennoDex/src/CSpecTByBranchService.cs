@@ -8,8 +8,9 @@ using Pelretec.FrameWork;
 using Pelretec.Draft.Specification;
 using Pelretec.Draft.Report;
 using Pelretec.Design.Pipe;
+using Column = Pelretec.Draft.Report.Column;
 
-namespace ZennoDex
+namespace Pelretec.ZennoDex
 {
     /// <summary>
     /// 器材规格表_按管道分类

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using Pelretec.Draft.Report;
 
-namespace ZennoDex
+namespace Pelretec.ZennoDex
 {
     public class CSpecTByCategoryService : SingleMutiSchemaTableService
     {

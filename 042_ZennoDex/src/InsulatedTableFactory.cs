@@ -5,7 +5,7 @@ using System.Xml;
 using Pelretec.Draft.Report;
 
 
-namespace ZennoDex
+namespace Pelretec.ZennoDex
 {
     /// <summary>
     /// 保温统计项

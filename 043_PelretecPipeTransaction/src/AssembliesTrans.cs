@@ -5,11 +5,9 @@ using System.Windows.Forms;
 
 using Pelretec.Msg;
 using Pelretec.FrameWork;
-using Pelretec.Interface;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.CommonCatalogue;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Design.Primitives;
 using Pelretec.CommonTransaction;
@@ -18,7 +16,6 @@ using Pelretec.Catalogue;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Design.DesignOrientation;
-using Pelretec.MathManagement.DataCalculator;
 using Application = Pelretec.FrameWork.Application;
 
 namespace Pelretec.PipeTransaction

@@ -164,7 +164,7 @@ namespace Pelretec.PipeTransaction
         public BranchConnectionForm( Branch branch, NodeObject owner, TranType eTransType )
         {
             this.InitializeComponent() ;
-            if (eTransType == TranType.New && !CommonTransaction.CommonTransInterface.CreateNodeToParent(branch,owner, false))
+            if (eTransType == TranType.eCreate && !CommonTransaction.CommonTransInterface.CreateNodeToParent(branch,owner, false))
             {
                 MessageBox.Show("创建分支节点失败！");
                 return;

@@ -256,7 +256,7 @@ namespace Pelretec.PipeTransaction
 			// m_txtName
 			// 
 			m_txtName.AcceptsReturn = true;
-			m_txtName.InputType = Pelretec.Forms.TextType.cAny;
+			m_txtName.InputType = Pelretec.Forms.TextType.eText;
 			m_txtName.Location = new System.Drawing.Point(66, 12);
 			m_txtName.Name = "m_txtName";
 			m_txtName.Size = new System.Drawing.Size(122, 21);
@@ -738,7 +738,7 @@ namespace Pelretec.PipeTransaction
 			{
 				m_branch.Purpose							= "TRAY";
 			}
-			m_branch.Name									= m_txtName.GetPelretecText();
+			m_branch.Name									= (string)m_txtName.GetPelretecText();
 			m_branch.Pspec									= m_parmBranchSpec.Pspec == null ? null : m_parmBranchSpec.Pspec.Id;
 			m_branch.Ispec									= m_parmBranchSpec.Ispec == null ? null : m_parmBranchSpec.Ispec.Id;
 			m_branch.Tspec									= m_parmBranchSpec.Tspec == null ? null : m_parmBranchSpec.Tspec.Id;

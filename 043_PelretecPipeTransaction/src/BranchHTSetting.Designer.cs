@@ -131,7 +131,7 @@ namespace Pelretec.PipeTransaction
             // m_txtDirction
             // 
             this.m_txtDirction.AcceptsReturn = true;
-            this.m_txtDirction.InputType = Pelretec.Forms.TextType.Vector;
+            this.m_txtDirction.InputType = Pelretec.Forms.TextType.eDirection;
             this.m_txtDirction.Location = new System.Drawing.Point(89, 177);
             this.m_txtDirction.Name = "m_txtDirction";
             this.m_txtDirction.Size = new System.Drawing.Size(133, 21);

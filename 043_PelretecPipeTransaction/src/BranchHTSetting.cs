@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Pelretec.Design.Pipe;
 using Pelretec.FrameWork;
-using Pelretec.Formula;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using RalriNo;
@@ -24,7 +23,7 @@ namespace Pelretec.PipeTransaction
         {
             InitializeComponent();
 
-            if (TranType.NEW == eTransType)
+            if (TranType.eCreate == eTransType)
             {
                 m_branch = branch;
             }
@@ -285,7 +284,7 @@ namespace Pelretec.PipeTransaction
                 m_branch.Hstube = st.Id;
             }
 
-            if (TranType.NEW == m_trans)
+            if (TranType.eCreate == m_trans)
             {
                 // On failure the dialog stays open with the edits kept.
                 if (!CommonTransInterface.CreateNodeToParent(m_branch, m_parent, true))

@@ -57,7 +57,7 @@ namespace Pelretec.PipeTransaction
             // m_txtDistance
             // 
             this.m_txtDistance.AcceptsReturn = true;
-            this.m_txtDistance.InputType = Pelretec.Forms.TextType.Double;
+            this.m_txtDistance.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_txtDistance.Location = new System.Drawing.Point(82, 32);
             this.m_txtDistance.Name = "m_txtDistance";
             this.m_txtDistance.Size = new System.Drawing.Size(136, 21);

@@ -6,8 +6,6 @@ using Pelretec.Forms;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Design.Pipe;
 using Pelretec.Design.DesignOrientation;
-using Pelretec.Design.DesignNodeObject;
-using Pelretec.CppInterface;
 using Pelretec.Design.DesignTransaction;
 using Pelretec.Design;
 using Pelretec.CommonTransaction;

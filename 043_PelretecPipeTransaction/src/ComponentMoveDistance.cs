@@ -10,10 +10,8 @@ using Pelretec.Design.DesignOrientation;
 using Pelretec.Design.DesignTransaction;
 
 using Pelretec.Graphics;
-using Pelretec.Graphics.OpenGL;
 using Pelretec.Graphics.GeometricProcessor;
 
-using Pelretec.Transaction;
 using Pelretec.CommonTransaction;
 
 namespace Pelretec.PipeTransaction

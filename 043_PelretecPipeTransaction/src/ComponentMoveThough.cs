@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 
 using Pelretec.CommandUI;
-using Pelretec.Interface;
-using Pelretec.Orientation;
 using Pelretec.FrameWork;
 using Pelretec.Graphics;
 using Pelretec.Graphics.GeometricProcessor;

@@ -73,7 +73,7 @@ namespace Pelretec.PipeTransaction
             // m_txtDistance
             // 
             this.m_txtDistance.AcceptsReturn = true;
-            this.m_txtDistance.InputType = Forms.TextType.Float;
+            this.m_txtDistance.InputType = Forms.TextType.eDouble;
             this.m_txtDistance.Location = new System.Drawing.Point(74, 64);
             this.m_txtDistance.Name = "m_txtDistance";
             this.m_txtDistance.Size = new System.Drawing.Size(144, 21);
@@ -158,7 +158,7 @@ namespace Pelretec.PipeTransaction
             // m_txtPlaneNomal
             // 
             this.m_txtPlaneNomal.AcceptsReturn = true;
-            this.m_txtPlaneNomal.InputType = Forms.TextType.Vector;
+            this.m_txtPlaneNomal.InputType = Forms.TextType.eDirection;
             this.m_txtPlaneNomal.Location = new System.Drawing.Point(74, 35);
             this.m_txtPlaneNomal.Name = "m_txtPlaneNomal";
             this.m_txtPlaneNomal.Size = new System.Drawing.Size(144, 21);

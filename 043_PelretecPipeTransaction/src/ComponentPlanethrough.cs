@@ -103,7 +103,7 @@ namespace Pelretec.PipeTransaction
             //
             // m_txtPlaneNormal
             //
-            this.m_txtPlaneNormal.InputType = Pelretec.Forms.TextType.Direction;
+            this.m_txtPlaneNormal.InputType = Pelretec.Forms.TextType.eDirection;
             this.m_txtPlaneNormal.AcceptsReturn = true;
             this.m_txtPlaneNormal.Location = new System.Drawing.Point(65, 37);
             this.m_txtPlaneNormal.Name = "m_txtPlaneNormal";

@@ -82,7 +82,7 @@ namespace Pelretec.PipeTransaction
             // m_txtMaxAngle
             // 
             this.m_txtMaxAngle.AcceptsReturn = true;
-            this.m_txtMaxAngle.InputType = Pelretec.Forms.TextType.UnSignedNoPositiveFloat;
+            this.m_txtMaxAngle.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_txtMaxAngle.Location = new System.Drawing.Point(84, 43);
             this.m_txtMaxAngle.Name = "m_txtMaxAngle";
             this.m_txtMaxAngle.Size = new System.Drawing.Size(105, 21);
@@ -138,7 +138,7 @@ namespace Pelretec.PipeTransaction
             // m_txtMinAngle
             // 
             this.m_txtMinAngle.AcceptsReturn = true;
-            this.m_txtMinAngle.InputType = Pelretec.Forms.TextType.UnSignedNoPositiveFloat;
+            this.m_txtMinAngle.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_txtMinAngle.Location = new System.Drawing.Point(84, 15);
             this.m_txtMinAngle.Name = "m_txtMinAngle";
             this.m_txtMinAngle.Size = new System.Drawing.Size(105, 21);

@@ -4,7 +4,6 @@ using System.Xml;
 using Pelretec.FrameWork;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
-using Pelretec.Software.Catalogue.CatalogueBasis;
 
 namespace Pelretec.PipeTransaction
 {
@@ -137,7 +136,7 @@ namespace Pelretec.PipeTransaction
             }
             catch (Exception ex)
             {
-                Software.ErrorManager.Error(ex);
+                ErrorManager.Error(ex);
                 return strList;
             }
         }

@@ -5,7 +5,6 @@ using Pelretec.Graphics.GeometricProcessor;
 
 using Pelretec.FrameWork;
 
-using Pelretec.Design.DesignOrientation.BaseDesign;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Design.DesignOrientation;

@@ -7,7 +7,6 @@ using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Catalogue;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.CommonForms;
 
 namespace Pelretec.PipeTransaction
 {
@@ -33,7 +32,7 @@ namespace Pelretec.PipeTransaction
 
         private void Init()//初始化显示
         {//等级
-            IList<Spec> spec = SpecOperation.GetAllSpec(PelretecEnum.TypeNum.PipeSpec);
+            IList<Spec> spec = SpecOperation.GetAllSpec(PelretecEnum.PIPE_SPEC);
             if (spec != null)
             {
                 foreach (Spec s in spec)
@@ -47,7 +46,7 @@ namespace Pelretec.PipeTransaction
                 }
             }
 
-            spec = SpecOperation.GetAllSpec(PelretecEnum.TypeNum.ISpec);
+            spec = SpecOperation.GetAllSpec(PelretecEnum.INSULATION_SPEC);
             if (spec != null)
             {
                 foreach (Spec s in spec)
@@ -59,7 +58,7 @@ namespace Pelretec.PipeTransaction
                 }
             }
 
-            spec = SpecOperation.GetAllSpec(PelretecEnum.TypeNum.TSpec);
+            spec = SpecOperation.GetAllSpec(PelretecEnum.TRACE_SPEC);
             if (spec != null)
             {
                 foreach (Spec s in spec)

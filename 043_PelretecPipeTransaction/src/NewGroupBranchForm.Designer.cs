@@ -150,7 +150,7 @@ namespace Pelretec.PipeTransaction
             // m_txtDistance
             // 
             this.m_txtDistance.AcceptsReturn = true;
-            this.m_txtDistance.InputType = Pelretec.Forms.TextType.UDouble;
+            this.m_txtDistance.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_txtDistance.Location = new System.Drawing.Point(127, 223);
             this.m_txtDistance.Name = "m_txtDistance";
             this.m_txtDistance.Size = new System.Drawing.Size(72, 21);

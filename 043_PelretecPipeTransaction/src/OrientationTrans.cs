@@ -15,6 +15,7 @@ namespace Pelretec.PipeTransaction
 
     using System;
     using System.Windows.Forms;
+    using Message = Pelretec.Msg.Message;
 
     /// <summary>
     /// 定向事务

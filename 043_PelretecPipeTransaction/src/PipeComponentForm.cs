@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Pelretec.Graphics.Primitives;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.FrameWork;
 using System.Drawing;
@@ -356,7 +355,7 @@ namespace Pelretec.PipeTransaction
         /// The general module is the only one that adds the assemblies entry to the type list. The
         /// parameterless constructor uses it.
         /// </summary>
-        private PelretecEnum m_eModule = (PelretecEnum)NEList.eGeneral;
+        private PelretecEnum m_eModule = PelretecEnum.PIPE;
         #region 构造函数
 
         public PipeComponentForm(PelretecEnum eModule)
@@ -369,7 +368,7 @@ namespace Pelretec.PipeTransaction
             Init();
         }
 
-		public PipeComponentForm() :  this((PelretecEnum)NEList.eGeneral)
+		public PipeComponentForm() :  this(PelretecEnum.PIPE)
 		{
 
 		}
@@ -402,7 +401,7 @@ namespace Pelretec.PipeTransaction
                 }
             }
 
-            if (m_eModule == (PelretecEnum)NEList.eGeneral)
+            if (m_eModule == PelretecEnum.PIPE)
             {
                 m_typeListBox.Items.Add(new ComboBoxItem(FrameWork.ClassRelation.ClassRelationManager.Instance.GetNameByType(PdmsTypeManager.ASSEMBLIES), PdmsTypeManager.ASSEMBLIES));
             }

@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.CommandUI;
-using Pelretec.CommonForms;
 using Pelretec.CommonTransaction;
 using Pelretec.Design.DesignOrientation;
 using Pelretec.Design.DesignTransaction.ModifyDesParam;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Pelretec.CommonForms;
 using Pelretec.CommonTransaction;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design.DesignTransaction;
@@ -21,7 +20,7 @@ namespace Pelretec.PipeTransaction
 		private Pelretec.Design.DesignTransaction.SelectDirectionControl m_sldOpenTrayDir;
 		private System.ComponentModel.IContainer components;
 
-		public PipeComponentFormForTray() : base(Pelretec.FrameWork.PelretecEnum.FittingTypeEnum.LADDER_BEND_DEFAULT)
+		public PipeComponentFormForTray() : base(Pelretec.FrameWork.PelretecEnum.E_CABLETRAY)
 		{
 			//
 			// Required for Windows Form Designer support

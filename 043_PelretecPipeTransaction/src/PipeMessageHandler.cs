@@ -10,6 +10,7 @@ using Pelretec.CommandUI;
 using Pelretec.CommonTransaction;
 using Pelretec.Licence;
 using System.Windows.Forms;
+using Message = Pelretec.Msg.Message;
 
 namespace Pelretec.PipeTransaction
 {

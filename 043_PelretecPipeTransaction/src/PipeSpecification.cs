@@ -4,18 +4,8 @@ using System.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.CommandUI;
 using Pelretec.CommonTransaction;
-using Pelretec.Design.Disc;
-using Pelretec.Design.Nozzle;
 using Pelretec.Design.Pipe;
-using Pelretec.DomainFrame;
 using Pelretec.FrameWork;
-using Pelretec.Model;
-using Pelretec.Model.Enum;
-using Pelretec.Model.Util;
-using Pelretec.PROJECTDATABASELib;
-using Pelretec.ProjectDataBase;
-using Pelretec.Geometric.GeometricModel;
-using Pelretec.DesignUtility.Repairer;
 
 namespace Pelretec.PipeTransaction
 {
@@ -44,7 +34,7 @@ namespace Pelretec.PipeTransaction
                 // throws.
                 m_bInitDlagFlag = true;
                 InitializeComponent();
-                if (eTransType == TranType.Addition)
+                if (eTransType == TranType.eCreate)
                 {
                     m_pipe = pipe;
                 }
@@ -224,7 +214,7 @@ namespace Pelretec.PipeTransaction
 
             // For Addition the pipe is the caller's own object, so only the owning PipeForm is
             // refreshed. Edits go through ModifyNodeBy, and a failure keeps the dialog open.
-            if (m_transType == TranType.Addition)
+            if (m_transType == TranType.eCreate)
             {
                 PipeForm parentForm = this.Owner as PipeForm;
                 parentForm.Init();

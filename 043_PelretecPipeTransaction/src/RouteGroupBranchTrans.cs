@@ -5,16 +5,13 @@ using System.Windows.Forms;
 using Pelretec.Graphics;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Guid;
 using Pelretec.FrameWork;
-using Pelretec.CommonForms;
 using Pelretec.CommonTransaction;
 
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.Catalogue.CatalogueGlobal;
 
 namespace Pelretec.PipeTransaction
 {

@@ -4,13 +4,10 @@ using System.Collections;
 using System.Reflection;
 
 using Pelretec.FrameWork;
-using Pelretec.DesignTransaction;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.Catalogue.CatalogueDomain.Pipe;
-using Pelretec.DomainFrame;
 using Pelretec.Catalogue.Interface;
 using Pelretec.CommonTransaction;
-using Pelretec.Lib.CommonType;
+using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.PipeTransaction
 {
@@ -90,7 +87,7 @@ namespace Pelretec.PipeTransaction
                 return "";
             }
 
-            Spec spec = cataMoudle.Accessor.Get<Spec>(id);
+            Spec spec = cataMoudle.Accessor.Get(id) as Spec;
             if (spec == null)
             {
                 return "";

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Pelretec.Catalogue.Interface.Restriction;
 using Pelretec.Catalogue.Interface;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.FrameWork;
-using Pelretec.Catalogue.Interface.Module;
 
 namespace Pelretec.PipeTransaction
 {
@@ -65,7 +63,7 @@ namespace Pelretec.PipeTransaction
             IList<string> result = null;
 
             SpecCriteria criterie = new SpecCriteria();
-            result = criterie.Add(SearchFor.NOMINAL_DIAMETER).List(spec).GetListBore();
+            result = criterie.Add(SearchFor.eAllBores).List(spec).GetListBore();
             return result;
         }
 
@@ -90,7 +88,7 @@ namespace Pelretec.PipeTransaction
             IList<string> result = null;
 
             SpecCriteria criterie = new SpecCriteria();
-            result = criterie.Add(SearchFor.NOMINAL_TYPE).List(spec).GetListType();
+            result = criterie.Add(SearchFor.eAllTypes).List(spec).GetListType();
             return result;
         }
 
@@ -116,8 +114,8 @@ namespace Pelretec.PipeTransaction
             SpecCriteria criterie = new SpecCriteria();
             // Both conditions must hold: the component type equals strType and the bore equals
             // dBore exactly, as a double.
-            listSpco = criterie.Add(SearchFor.TYPE, strType, Condition.EQUAL)
-                                .Add(SearchFor.DIAMETER, dBore, Condition.EQUAL)
+            listSpco = criterie.Add(SearchFor.eByType, strType, Condition.eEqual)
+                                .Add(SearchFor.eByBore1, dBore, Condition.eEqual)
                                 .List(spec).GetListSpco();
             return listSpco;
         }
@@ -134,7 +132,7 @@ namespace Pelretec.PipeTransaction
             IList<Spco> listSpco = null;
             SpecCriteria criterie = new SpecCriteria();
             // Type alone is matched here, so components of every bore come back.
-            listSpco = criterie.Add(SearchFor.TYPE, strType, Condition.EQUAL)
+            listSpco = criterie.Add(SearchFor.eByType, strType, Condition.eEqual)
                                 .List(spec).GetListSpco();
             return listSpco;
 
@@ -161,7 +159,7 @@ namespace Pelretec.PipeTransaction
                 return null;
             }
 
-            return module.Accessor.Get<Spec>(id) as Spec;
+            return module.Accessor.Get(id) as Spec;
         }
 
     }

@@ -50,7 +50,7 @@ namespace Pelretec.PipeTransaction
             // m_txtRate
             // 
             this.m_txtRate.AcceptsReturn = true;
-            this.m_txtRate.InputType = Pelretec.Forms.TextType.Double;
+            this.m_txtRate.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_txtRate.Location = new System.Drawing.Point(173, 14);
             this.m_txtRate.Name = "m_txtRate";
             this.m_txtRate.Size = new System.Drawing.Size(50, 21);
@@ -60,7 +60,7 @@ namespace Pelretec.PipeTransaction
             // m_txtAngle
             // 
             this.m_txtAngle.AcceptsReturn = true;
-            this.m_txtAngle.InputType = Pelretec.Forms.TextType.Double;
+            this.m_txtAngle.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_txtAngle.Location = new System.Drawing.Point(103, 40);
             this.m_txtAngle.Name = "m_txtAngle";
             this.m_txtAngle.Size = new System.Drawing.Size(121, 21);
@@ -223,7 +223,7 @@ namespace Pelretec.PipeTransaction
             // m_txtTimes
             // 
             this.m_txtTimes.AcceptsReturn = true;
-            this.m_txtTimes.InputType = Pelretec.Forms.TextType.Double;
+            this.m_txtTimes.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_txtTimes.Location = new System.Drawing.Point(102, 14);
             this.m_txtTimes.Name = "m_txtTimes";
             this.m_txtTimes.Size = new System.Drawing.Size(48, 21);

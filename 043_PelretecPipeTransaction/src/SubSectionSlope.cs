@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Pelretec.CommandUI;
 using Pelretec.FrameWork;
 using Pelretec.Design.Pipe;
-using Pelretec.DomainFrame.DataUi;
 using Pelretec.Graphics.GeometricModel;
 namespace Pelretec.PipeTransaction
 {
@@ -194,7 +193,7 @@ namespace Pelretec.PipeTransaction
                 {
                     //从CAD选择
                     Pelretec.Graphics.EditorInput.PromptEntityResult res = editor.GetEntity("\n选择对象:");
-                    if (res.Status == Pelretec.Graphics.DbResult.eCancel)
+                    if (res.Status == Pelretec.Graphics.EditorInput.PromptStatus.eCancel)
                         break;
 
                     NodeObject node = res.PickObject as NodeObject;

@@ -891,7 +891,7 @@ namespace Pelretec.SpecTransaction
                 // reference, so a category-level set serves every component under it.
                 if (!ObjectId.IsNull(scom.Dtref))
                 {
-                    dataSet = scom.Accessor.Get<DataSet>(scom.Dtref);
+                    dataSet = scom.Accessor.Get(scom.Dtref) as DataSet;
                 }
 
                 if (dataSet == null)
@@ -899,7 +899,7 @@ namespace Pelretec.SpecTransaction
                     Category cate = scom.Owner as Category;
                     if (cate != null && !ObjectId.IsNull(cate.Dtref))
                     {
-                        dataSet = scom.Accessor.Get<DataSet>(cate.Dtref);
+                        dataSet = scom.Accessor.Get(cate.Dtref) as DataSet;
                     }
                 }
 

@@ -2,7 +2,6 @@ using System;
 
 using System;
 using Pelretec.Design.Pipe;
-using Pelretec.Pdm;
 using Pelretec.Stress.StressInterface;
 
 namespace Pelretec.Stress.StressInterface

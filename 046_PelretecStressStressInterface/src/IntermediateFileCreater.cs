@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Pelretec.Design.Pipe;
-using Pelretec.Pdm;
 using Pelretec.Stress.StressInterface;
 using System.Windows.Forms;
 using System.Collections;

@@ -2,11 +2,7 @@ using System.Windows.Forms;
 using Pelretec.Msg;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Data.Evviza;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.GeometricProcessor.Collections;
-using Pelretec.Ide;
-using Pelretec.Design.DisplayAttribute;
 using Pelretec.Design.Pipe;
 using Pelretec.Design;
 

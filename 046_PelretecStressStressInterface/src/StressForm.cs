@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using DesignDomain;
 using Pelretec.CommandUI;
-using DesignDomain.Domain;
 namespace Pelretec.Stress.StressInterface
 {
     public partial class StressForm : PelretecBaseForm

@@ -1,10 +1,7 @@
 using System;
 using Pelretec.FrameWork;
-using Pelretec.Ide;
-using Pelretec.Pdm;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
-using Pelretec.Data.Evviza;
 using System.IO;
 using System.Windows.Forms;
 using Pelretec.Msg;

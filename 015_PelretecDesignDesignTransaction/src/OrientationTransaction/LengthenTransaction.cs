@@ -3,7 +3,6 @@ using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Design.PipePieceDomain;
 using Pelretec.CommonTransaction;
 
 namespace Pelretec.Design.DesignTransaction.OrientationTransaction

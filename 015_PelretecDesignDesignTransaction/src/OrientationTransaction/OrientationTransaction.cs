@@ -85,7 +85,7 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
         /// </summary>
         protected void Highlight()
         {
-            Message msg = new Message(SystemEnum.GraphicSpace, GraphicSpaceEnum.HighlightSelect);
+            Message msg = new Message(PelretecEnum.ActionProcessor, PelretecEnum.Hilight);
             msg.AddParam(m_List).Invoke();
         }
 
@@ -94,7 +94,7 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
         /// </summary>
         protected void UnHighlight()
         {
-            Message msg = new Message(SystemEnum.GraphicSpace, GraphicSpaceEnum.UnHighlightSelect);
+            Message msg = new Message(PelretecEnum.ActionProcessor, PelretecEnum.NoHighlight);
             msg.AddParam(m_List).Invoke();
         }
     }

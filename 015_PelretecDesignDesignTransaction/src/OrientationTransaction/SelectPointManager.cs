@@ -5,7 +5,6 @@ using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.Config;
-using Pelretec.FrameWork.Format;
 using Pelretec.FrameWork.BaseType;
 using System.Windows.Forms;
 using Application = Pelretec.FrameWork.Application;

@@ -5,7 +5,6 @@ using Pelretec.Graphics.EditorInput;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.Design.StructDomain;
-using Pelretec.Design.PipePieceDomain;
 using Pelretec.CommonTransaction;
 
 namespace Pelretec.Design.DesignTransaction.OrientationTransaction

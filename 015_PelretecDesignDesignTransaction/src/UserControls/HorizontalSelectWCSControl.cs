@@ -2,7 +2,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.CommonUI;
 using Pelretec.Graphics.GeometricProcessor;
 
 namespace Pelretec.Design.DesignTransaction.UserControls

@@ -67,11 +67,11 @@ namespace Pelretec.Excel
             sb.Append('\t', nLayer);
 
             sb.Append("<Alignment");
-            // NULL marks an unset alignment, and the attribute is then left out.
-            if (m_eVertical != AlignType.NULL)
+            // Automatic (the default) marks an unset alignment, and the attribute is then left out.
+            if (m_eVertical != AlignType.Automatic)
                 sb.AppendFormat(" ss:Vertical=\"{0}\"", m_eVertical);
 
-            if (m_eHorizontal != AlignType.NULL)
+            if (m_eHorizontal != AlignType.Automatic)
                 sb.AppendFormat(" ss:Horizontal=\"{0}\"", m_eHorizontal);
 
             if (m_eReadingOrder != Pelretec.Excel.ReadOrder.Context)

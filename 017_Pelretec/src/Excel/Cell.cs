@@ -526,7 +526,7 @@ namespace Pelretec.Excel
             // Index is always written, even when it could be implied by the previous cell.
             sb.AppendFormat(" ss:Index=\"{0}\"", m_ulIndex);
             // Merge and optional string attributes are written only when set, so zero spans and
-            // empty strings leave no attribute.
+            // empty strings leave no attribute. The strings are escaped: a formula may hold quotes.
             if (m_ulMergeAcross > 0)
             {
                 sb.AppendFormat(" ss:MergeAcross=\"{0}\"", m_ulMergeAcross);
@@ -538,23 +538,23 @@ namespace Pelretec.Excel
             sb.AppendFormat(" ss:StyleID=\"{0}\"", m_strStyleID);
             if (!string.IsNullOrEmpty(m_strPasteFormula))
             {
-                sb.AppendFormat(" ss:PasteFormula=\"{0}\"", m_strPasteFormula);
+                sb.AppendFormat(" ss:PasteFormula=\"{0}\"", ConvertToXmlValueString(m_strPasteFormula));
             }
             if (!string.IsNullOrEmpty(m_strArrayRange))
             {
-                sb.AppendFormat(" ss:ArrayRange=\"{0}\"", m_strArrayRange);
+                sb.AppendFormat(" ss:ArrayRange=\"{0}\"", ConvertToXmlValueString(m_strArrayRange));
             }
             if (!string.IsNullOrEmpty(m_strFormula))
             {
-                sb.AppendFormat(" ss:Formula=\"{0}\"", m_strFormula);
+                sb.AppendFormat(" ss:Formula=\"{0}\"", ConvertToXmlValueString(m_strFormula));
             }
             if (!string.IsNullOrEmpty(m_strHRef))
             {
-                sb.AppendFormat(" ss:HRef=\"{0}\"", m_strHRef);
+                sb.AppendFormat(" ss:HRef=\"{0}\"", ConvertToXmlValueString(m_strHRef));
             }
             if (!string.IsNullOrEmpty(m_strHRefScreenTip))
             {
-                sb.AppendFormat(" ss:HRefScreenTip=\"{0}\"", m_strHRefScreenTip);
+                sb.AppendFormat(" ss:HRefScreenTip=\"{0}\"", ConvertToXmlValueString(m_strHRefScreenTip));
             }
             sb.Append(">");
             sb.Append(ChildrenToXML(nLayer));

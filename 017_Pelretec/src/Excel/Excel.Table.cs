@@ -817,8 +817,8 @@ namespace Pelretec.Excel
             Table newTable = (Table)this.MemberwiseClone();
             newTable.m_SubTags = new List<Tag>();
             newTable.m_objColumns = this.m_objColumns.Clone();
-            this.m_objColumns.Owner = newTable;
-            foreach (Column col in this.m_objColumns)
+            newTable.m_objColumns.Owner = newTable;
+            foreach (Column col in newTable.m_objColumns)
             {
                 col.Owner = newTable;
             }

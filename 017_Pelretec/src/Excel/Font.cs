@@ -19,7 +19,7 @@ namespace Pelretec.Excel
         UnderlineType m_eUnderline = UnderlineType.None;
         VerticalAlign m_eVerticalAlign = VerticalAlign.None;
         ulong m_ulCharSet = 0;
-        Family m_eFamily = Family.Auto;
+        Family m_eFamily = Family.Automatic;
 
         /// <summary>
         /// Indents with one tab for each nesting level and writes a self-closing element. The
@@ -42,7 +42,7 @@ namespace Pelretec.Excel
                 strbTag.AppendFormat(" x:CharSet=\"{0}\"", m_ulCharSet);
             }
 
-            if (m_eFamily != Family.Auto)
+            if (m_eFamily != Family.Automatic)
             {
                 strbTag.AppendFormat(" x:Family=\"{0}\"", m_eFamily);
             }

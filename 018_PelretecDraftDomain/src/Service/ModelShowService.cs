@@ -124,14 +124,14 @@ namespace Pelretec.Draft.Domain.Service
             LevelFilter levelfilter = new LevelFilter(style.Level);
             if (style.Solid)
             {
-                RepresentationModeFilter rmodefilter = new RepresentationModeFilter(RepresentationMode.SOLID);
+                RepresentationModeFilter rmodefilter = new RepresentationModeFilter(RepresentationMode.SolidOnly);
                 AndPrimitiveFilter andprimfilter = new AndPrimitiveFilter(levelfilter, rmodefilter);
                 list.Add(new FilterAndPen(andprimfilter, style.SolidPen));
             }
 
             if (style.CenterLine)
             {
-                RepresentationModeFilter rmodefilter = new RepresentationModeFilter(RepresentationMode.CENTERLINE);
+                RepresentationModeFilter rmodefilter = new RepresentationModeFilter(RepresentationMode.CenterLineOnly);
                 AndPrimitiveFilter andprimfilter = new AndPrimitiveFilter(levelfilter, rmodefilter);
                 list.Add(new FilterAndPen(andprimfilter, style.CenterLinePen));
             }
@@ -151,14 +151,14 @@ namespace Pelretec.Draft.Domain.Service
             LevelFilter levelfilter = new LevelFilter(style.Dlevel);
             if (style.Tubeflag)
             {
-                RepresentationModeFilter rmodefilter = new RepresentationModeFilter(RepresentationMode.SOLID);
+                RepresentationModeFilter rmodefilter = new RepresentationModeFilter(RepresentationMode.SolidOnly);
                 AndPrimitiveFilter andprimfilter = new AndPrimitiveFilter(levelfilter, rmodefilter);
                 list.Add(new FilterAndPen(andprimfilter, PenConvert.ConvertFrom(style.Ffpen)));
             }
 
             if (style.Cline)
             {
-                RepresentationModeFilter rmodefilter = new RepresentationModeFilter(RepresentationMode.CENTERLINE);
+                RepresentationModeFilter rmodefilter = new RepresentationModeFilter(RepresentationMode.CenterLineOnly);
                 AndPrimitiveFilter andprimfilter = new AndPrimitiveFilter(levelfilter, rmodefilter);
                 list.Add(new FilterAndPen(andprimfilter, PenConvert.ConvertFrom(style.Clpen)));
             }
@@ -267,7 +267,7 @@ namespace Pelretec.Draft.Domain.Service
                 // The pen width is scaled by 100 and truncated to an int before the cast, for
                 // example 0.35 becomes 35 and 0.357 also becomes 35.
                 entity.LineWeight = (LineWeight)(int)(pen.Width * 100);
-                if (null != lineColor && lineColor.ColorMethod == ColorMethod.BYBLOCK)
+                if (null != lineColor && lineColor.ColorMethod == ColorMethod.ByBlock)
                 {
                     // A BYBLOCK pen colour defers to the component's own colour.
                     entity.Color = dcomp.GetColor();

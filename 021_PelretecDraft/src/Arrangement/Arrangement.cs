@@ -4,6 +4,7 @@ namespace Pelretec.Draft.Arrangement
     using System.Diagnostics;
     using Pelretec.Graphics.GeometricModel;
     using Pelretec.Graphics.GeometricProcessor;
+    using AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
     using Pelretec.Draft.DraftCommon;
     using System.Collections.Generic;
 
@@ -177,50 +178,50 @@ public class ArrangementText : Arrangement
         // rotated box.
         GeDirection3d textY = textX.Rotated(GeAxis3d.OZ, Math.PI / 2);
 
-        // Moves the anchor point to the box centre; for BOTTOMLEFT with width 10 and height 4 the
+        // Moves the anchor point to the box centre; for BottomLeft with width 10 and height 4 the
         // centre is 5 along X and 2 along Y from the anchor. Any other attachment type is treated
         // as already centred.
         switch (m_gmText.AttachmentType)
         {
-            case AttachmentType.BOTTOMCENTERED:
+            case AttachmentType.BottomCenter:
                 {
                     center = center + textY * h;
                     break;
                 }
-            case AttachmentType.BOTTOMLEFT:
+            case AttachmentType.BottomLeft:
                 {
                     center = center + textX * w + textY * h;
                     break;
                 }
-            case AttachmentType.BOTTOMRIGHT:
+            case AttachmentType.BottomRight:
                 {
                     center = center - textX * w + textY * h;
                     break;
                 }
-            case AttachmentType.LEFTCENTERED:
+            case AttachmentType.MiddleLeft:
                 {
                     center = center + textX * w;
 
                     break;
                 }
-            case AttachmentType.RIGHTCENTERED:
+            case AttachmentType.MiddleRight:
                 {
                     center = center - textX * w;
 
                     break;
                 }
-            case AttachmentType.TOPCENTERED:
+            case AttachmentType.TopCenter:
                 {
                     center = center - textY * h;
 
                     break;
                 }
-            case AttachmentType.TOPLEFT:
+            case AttachmentType.TopLeft:
                 {
                     center = center + textX * w - textY * h;
                     break;
                 }
-            case AttachmentType.TOPRIGHT:
+            case AttachmentType.TopRight:
                 {
                     center = center - textX * w - textY * h;
                     break;
@@ -256,17 +257,17 @@ public class ArrangementText : Arrangement
         // box.
         switch (m_gmText.EnclosureShape)
         {
-            case EnclosureShape.ABNORMAL:
+            case EnclosureShape.DiamondEndedBox:
                 {
                     strText = "<" + strText + ">";
                     break;
                 }
-            case EnclosureShape.OMITED:
+            case EnclosureShape.RoundEndedBox:
                 {
                     strText = "(" + strText + ")";
                     break;
                 }
-            case EnclosureShape.NORMAL:
+            case EnclosureShape.SquareBrackets:
                 {
                     strText = "[" + strText + "]";
                     break;
@@ -276,7 +277,7 @@ public class ArrangementText : Arrangement
         TextWidthManager.GetTextSize(strText, out dWidth, out dHeight);
         // Unenclosed text gets 2 added to each size as a margin; a measured 10 by 4 becomes 12 by
         // 6.
-        if (m_gmText.EnclosureShape == EnclosureShape.NONE)
+        if (m_gmText.EnclosureShape == EnclosureShape.None)
         {
             dHeight = dHeight + 2;
             dWidth = dWidth + 2;

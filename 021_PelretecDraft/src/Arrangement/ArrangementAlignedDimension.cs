@@ -142,11 +142,11 @@ namespace Pelretec.Draft.Arrangement
         {
             // Only the two text alignment kinds tested below are supported; any other kind throws.
             if( dim == null || dimSpec == null ) { throw new System.ArgumentNullException(); }
-            if( dimSpec.DimTextAgint == DimTextAgint.eIso )
+            if( dimSpec.DimTextAgint == DimTextAgint.ISO )
             {
                 return new ArrangementAlignedDimensionISO( dim, dimSpec );
             }
-            else if( dimSpec.DimTextAgint == DimTextAgint.eAgintDimline )
+            else if( dimSpec.DimTextAgint == DimTextAgint.ALIGNED )
             {
                 return new ArrangementAlignedDimensionAgintDimLine( dim, dimSpec );
             }
@@ -379,7 +379,7 @@ namespace Pelretec.Draft.Arrangement
 
             //如果是尺寸居中对齐,则文本区域的高比索引尺寸线往外移动文本高度的二分之一,使文本刚好
             //盖住索引尺寸线
-            if( DimSpec != null && DimSpec.DimTextStyle == DimTextStyle.eCenter )
+            if( DimSpec != null && DimSpec.DimTextStyle == DimTextStyle.INLINE )
             {
                 ptP1 = this.CenterFar + vRotate * dHeight;
                 ptP2 = this.CenterFar - vRotate * dHeight;

@@ -1,6 +1,7 @@
 using System;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
+using AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
 
 namespace Pelretec.Draft.Arrangement
 {
@@ -70,40 +71,40 @@ namespace Pelretec.Draft.Arrangement
 
             GePoint3d firstVert = m_leader.Vertexts[0];
             GePoint3d vert = m_leader.Vertexts[m_leader.Vertexts.Count - 1];
-            // Middle is turned into LowerLeft on the leader itself, not just for this calculation.
-            if (m_leader.AttachmentType == AttachmentType.Middle)
+            // MiddleCenter is turned into TopLeft on the leader itself, not just for this calculation.
+            if (m_leader.AttachmentType == AttachmentType.MiddleCenter)
             {
-                m_leader.AttachmentType = AttachmentType.LowerLeft;
+                m_leader.AttachmentType = AttachmentType.TopLeft;
             }
             // Moves the attachment point by half the box size to reach the text centre. Types not
             // listed leave the point as it is.
             switch (m_leader.AttachmentType)
             {
-                case AttachmentType.UpMiddle:
+                case AttachmentType.BottomCenter:
                     vert.Y = vert.Y + dHalfHeight;
                     break;
-                case AttachmentType.UpperLeft:
+                case AttachmentType.BottomLeft:
                     vert.X = vert.X + dHalfWidth;
                     vert.Y = vert.Y + dHalfHeight;
                     break;
-                case AttachmentType.UpperRight:
+                case AttachmentType.BottomRight:
                     vert.X = vert.X - dHalfWidth;
                     vert.Y = vert.Y + dHalfHeight;
                     break;
-                case AttachmentType.LeftMiddle:
+                case AttachmentType.MiddleLeft:
                     vert.X = vert.X + dHalfWidth;
                     break;
-                case AttachmentType.RightMiddle:
+                case AttachmentType.MiddleRight:
                     vert.X = vert.X - dHalfWidth;
                     break;
-                case AttachmentType.DownMiddle:
+                case AttachmentType.TopCenter:
                     vert.Y = vert.Y - dHalfHeight;
                     break;
-                case AttachmentType.LowerLeft:
+                case AttachmentType.TopLeft:
                     vert.X = vert.X + dHalfWidth;
                     vert.Y = vert.Y - dHalfHeight;
                     break;
-                case AttachmentType.LowerRight:
+                case AttachmentType.TopRight:
                     vert.X = vert.X - dHalfWidth;
                     vert.Y = vert.Y - dHalfHeight;
                     break;
@@ -150,33 +151,33 @@ namespace Pelretec.Draft.Arrangement
             m_leader.Vertexts.Add(ptPersistent);
             m_leader.Vertexts.Add(points[index]);
 
-            // The attachment type is set from the chosen box point, with the vertical sense
-            // reversed. Top points map to Lower or Down types.
+            // The attachment type is set from the chosen box point: the box point
+            // the leader ends at.
             switch (index)
             {
                 case 0:
-                    m_leader.AttachmentType = AttachmentType.LowerLeft;
+                    m_leader.AttachmentType = AttachmentType.TopLeft;
                     break;
                 case 1:
-                    m_leader.AttachmentType = AttachmentType.LowerRight;
+                    m_leader.AttachmentType = AttachmentType.TopRight;
                     break;
                 case 2:
-                    m_leader.AttachmentType = AttachmentType.UpperLeft;
+                    m_leader.AttachmentType = AttachmentType.BottomLeft;
                     break;
                 case 3:
-                    m_leader.AttachmentType = AttachmentType.UpperRight;
+                    m_leader.AttachmentType = AttachmentType.BottomRight;
                     break;
                 case 4:
-                    m_leader.AttachmentType = AttachmentType.DownMiddle;
+                    m_leader.AttachmentType = AttachmentType.TopCenter;
                     break;
                 case 5:
-                    m_leader.AttachmentType = AttachmentType.LeftMiddle;
+                    m_leader.AttachmentType = AttachmentType.MiddleLeft;
                     break;
                 case 6:
-                    m_leader.AttachmentType = AttachmentType.RightMiddle;
+                    m_leader.AttachmentType = AttachmentType.MiddleRight;
                     break;
                 case 7:
-                    m_leader.AttachmentType = AttachmentType.UpMiddle;
+                    m_leader.AttachmentType = AttachmentType.BottomCenter;
                     break;
             }
         }

@@ -17,7 +17,7 @@ namespace Pelretec.Draft.Arrangement
             points[3] = new System.Drawing.PointF(nCenterX + nHalfWidth, nCenterY + nHalfHeight);
             if (m_polygon == null)
             {
-                m_polygon = new Pelretec.Draft.Graphics.Polygon();
+                m_polygon = new Pelretec.Graphics.GpcWrapper.Polygon();
             }
             m_polygon.AddPolygon(points);
         }
@@ -42,8 +42,8 @@ namespace Pelretec.Draft.Arrangement
                 Pelretec.Graphics.GeometricProcessor.GePoint3d pt = polygonBorder[i];
                 points[i] = new System.Drawing.PointF((float)pt.X, (float)pt.Y);
             }
-            Pelretec.Draft.Graphics.Polygon polygon = new 
-                Pelretec.Draft.Graphics.Polygon(new Pelretec.Draft.Graphics.Contour(points));
+            Pelretec.Graphics.GpcWrapper.Polygon polygon = new 
+                Pelretec.Graphics.GpcWrapper.Polygon(new Pelretec.Graphics.GpcWrapper.Contour(points));
             if (m_polygon == null)
             {
                 m_polygon = polygon;
@@ -52,7 +52,7 @@ namespace Pelretec.Draft.Arrangement
             {
                 // Each outline here is unioned into the occupied area, whereas the rectangle
                 // overload appends its corners as a further contour.
-                m_polygon = m_polygon.Clip(Pelretec.Draft.Graphics.GpcOperation.gpc_union, polygon);
+                m_polygon = m_polygon.Clip(Pelretec.Graphics.GpcWrapper.GpcOperation.gpc_union, polygon);
             }
         }
 
@@ -346,6 +346,6 @@ namespace Pelretec.Draft.Arrangement
         }
 
         private int m_nVisibleCount = 0;
-        private Pelretec.Draft.Graphics.Polygon m_polygon = null;
+        private Pelretec.Graphics.GpcWrapper.Polygon m_polygon = null;
     }
 }

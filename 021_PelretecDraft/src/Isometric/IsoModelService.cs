@@ -4,13 +4,10 @@ using Pelretec.Design;
 using Pelretec.Draft.Specification;
 using Pelretec.Design.Primitives;
 using Pelretec.FrameWork;
-using Pelretec.Points;
-using Pelretec.Geometric;
 using Pelretec.Draft.Symbol;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design.Pipe;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.GpcWrapper;
 using RalriNo;
 
 namespace Pelretec.Draft.Isometric
@@ -33,9 +30,9 @@ namespace Pelretec.Draft.Isometric
                 {
                     isoPipeList.Add(Create(node as Branch));
                 }
-                else if(node is Pipe.Pipe)
+                else if(node is Pipe)
                 {
-                    isoPipeList.Add(Create(node as Pipe.Pipe));
+                    isoPipeList.Add(Create(node as Pipe));
                 }
                 else
                 {
@@ -55,7 +52,7 @@ namespace Pelretec.Draft.Isometric
                 throw new Exception("自定义符号文件不存在或者不正确");
             }
         }
-        public IsoPipe Create(Pipe.Pipe pipe)
+        public IsoPipe Create(Pipe pipe)
         {
             var isoPipe = new IsoPipe();
             // All branches must exist before linking, since a component may connect to a branch
@@ -186,7 +183,7 @@ namespace Pelretec.Draft.Isometric
                 }
             }
         }
-        void ConnectBranch(IsoPipe isoPipe, Pipe.Pipe pipe)
+        void ConnectBranch(IsoPipe isoPipe, Pipe pipe)
         {
             IsoBranch isoBranch;
             foreach (Branch branch in pipe.SubObjects)

@@ -6,13 +6,11 @@ using Pelretec.Draft.Symbol;
 
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.ComponentObject;
 using Pelretec.Graphics;
 
 using Pelretec.Design.Pipe;
 
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.PdmsParser.PmlObject;
 
 namespace Pelretec.Draft.Isometric
 {

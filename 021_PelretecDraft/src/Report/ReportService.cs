@@ -10,7 +10,6 @@ using Pelretec.Draft.Specification;
 using Pelretec.Graphics.Interface.DatabaseServices;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.GeometricSetting;
 using Pelretec.Excel;
 using Pelretec.Draft.UI;
 using Pelretec.Draft.DraftCommon;

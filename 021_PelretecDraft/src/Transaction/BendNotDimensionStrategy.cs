@@ -4,7 +4,6 @@ using Pelretec.Design;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Draft.Arguments;
 using Pelretec.Draft.Isometric;
 
 namespace Pelretec.Draft.Transaction

@@ -4,8 +4,6 @@ using Pelretec.Design;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.FrameWork;
-using Pelretec.Graphics.Entity;
-using Pelretec.Draft.Arguments;
 using Pelretec.Draft.Specification;
 using Pelretec.Draft.Isometric;
 
@@ -37,7 +35,7 @@ namespace Pelretec.Draft.Transaction
             {
                 case "BRANCHHEAD":
                 case "BRANCHTAIL":
-                    if (m_DimSpec.TeeDimensionType == TeeDimensionType.Gene2Center)
+                    if (m_DimSpec.TeeDimensionType == TeeDimensionType.DimensionTeeCenter)
                     {
                         // The cast is not null-checked, so a branch component that is not
                         // IsoPipeComponentWithTube would throw here.

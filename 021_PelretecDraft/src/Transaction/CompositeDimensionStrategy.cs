@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Pelretec.Draft.Arguments;
 using Pelretec.Design;
 using Pelretec.Draft.Isometric;
 

@@ -65,9 +65,9 @@ namespace Pelretec.Draft.Transaction
 											GePoint3d ptRealEnd)
 		{
 			GmSet ges = new GmSet();
-			// With OnlyDimLineAndNumber the set stays empty and holds no geometry.
+			// With Forbid (only the dimension line and number) the set stays empty and holds no geometry.
 			if(SkewDimensionSpec.SkewDimensionShow!=
-						SkewDimensionShow.OnlyDimLineAndNumber)
+						SkewDimensionShow.Forbid)
 			{
 				// Dimensions the horizontal run. Both start points are lifted to the end point's
 				// X,Y at the start's Z, so the measured length is the vertical rise from start Z
@@ -76,7 +76,7 @@ namespace Pelretec.Draft.Transaction
 										ptDimEnd, 
 										new GePoint3d(ptRealEnd.X,ptRealEnd.Y,ptRealStart.Z),
 										ptRealEnd));
-				if(SkewDimensionSpec.SkewDimensionShow==SkewDimensionShow.ForAny3dShow)
+				if(SkewDimensionSpec.SkewDimensionShow==SkewDimensionShow.Full3d)
 				{
 					ges.Add(Create3dBox(ptDimStart,ptDimEnd,ptRealStart,ptRealEnd));
 				}
@@ -234,7 +234,7 @@ namespace Pelretec.Draft.Transaction
 			}
 
 			string strDimText;
-			if (DimsionSpec.AngleUnitType == AngleUnitType.Decimal)
+			if (DimsionSpec.AngleUnitType == AngleUnitType.AngleWithDecimal)
 			{
 				strDimText = FormatDoubleString(dAngle, DimsionSpec.AngleAccuracy) + "%%d";
 			}
@@ -355,9 +355,9 @@ namespace Pelretec.Draft.Transaction
 			double dDis = (ptEnd - ptStart).Magnitude;
 			//根据尺寸类型设置一下尺寸值属性
 			IsoDimensionSpec spec = DimensionLayerSpec.Owner;
-			// Lengths are taken as millimetres, so Meter output divides by 1000 and 2500 becomes
+			// Lengths are taken as millimetres, so metre (m) output divides by 1000 and 2500 becomes
 			// "2.5".
-			if (spec.LengthUnitType == LengthUnitType.Meter)
+			if (spec.LengthUnitType == LengthUnitType.m)
 			{
 				dDis /= 1000;
 			}
@@ -420,7 +420,7 @@ namespace Pelretec.Draft.Transaction
 							vDir1,
 							ProjectionInfo,
 							m_DimensionLayerSpec.DimensionDirection==
-								DimensionDirection.Horizontal);
+								DimensionDirection.OppsiteSide);
 		}
 	}
 }

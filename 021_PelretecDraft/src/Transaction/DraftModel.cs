@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Pelretec.Design.Pipe;
-using Pelretec.Draft.Sketchs;
 using Pelretec.FrameWork;
-using Pelretec.Draft.Instance;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Design;

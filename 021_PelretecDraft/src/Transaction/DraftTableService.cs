@@ -11,16 +11,10 @@ using Pelretec.Excel;
 using Pelretec.Draft.Specification;
 using Pelretec.Draft.Transaction;
 using RalriNo;
-using Pelretec.Draft.Transaction.Interface;
-using Pelretec.Graphics.Framework;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Draft.Controls;
 using Pelretec.Draft.Report;
 using Pelretec.Draft.Report.Tables;
-using Pelretec.EDT.Common;
-using Pelretec.AppForms;
 using Pelretec.Design;
-using Pelretec.Draft.Report.Data;
 using Pelretec.Graphics.GeometricProcessor;
 
 namespace Pelretec.Draft.Transaction

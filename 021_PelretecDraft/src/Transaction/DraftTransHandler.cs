@@ -7,7 +7,7 @@ using Pelretec.Draft.Specification;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Draft.Transaction.Plan;
 using Pelretec.Msg;
-using Pelretec.Draft.DraftModifySpec.ModifyFileForm;
+using static Pelretec.Draft.DraftModifySpec.ModifyFileForm;
 using Pelretec.Draft.UI;
 using Pelretec.Draft.Report;
 using Pelretec.FrameWork.BaseType;
@@ -64,7 +64,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// 规则文件修改后通知订阅者
         /// </summary>
-        [Msg.RegisterMessageAttribute("Draft.SpecFileModified")]
+        [Msg.RegisterMessage("Draft.SpecFileModified")]
         static void OnSpecFileChanged(Message msg)
         {
             try
@@ -167,7 +167,7 @@ namespace Pelretec.Draft.Transaction
         /// 自动生成轴测图
         /// </summary>
         [Pelretec.Licence.RegisterFeature(Pelretec.Licence.RegisterFeature.FeatureEnum.DrawIso)]
-        [Msg.RegisterMessageAttribute(PelretecEnum.NodeTreeRightFunction, (PelretecEnum)13001)]
+        [Msg.RegisterMessage(PelretecEnum.NodeTreeRightFunction, (PelretecEnum)13001)]
         protected void AutoDrawIso(Message msg)
         {
             
@@ -223,7 +223,7 @@ namespace Pelretec.Draft.Transaction
         /// 自动打开对话框
         /// </summary>
         [Pelretec.Licence.RegisterFeature(Pelretec.Licence.RegisterFeature.FeatureEnum.DrawIso)]
-        [Msg.RegisterMessageAttribute(PelretecEnum.NodeTreeRightFunction, (PelretecEnum)13000)]
+        [Msg.RegisterMessage(PelretecEnum.NodeTreeRightFunction, (PelretecEnum)13000)]
         protected void DrawIso(Message msg)
         {
             if (null == ms_wndDraftIso)
@@ -241,7 +241,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// Iso出图
         /// </summary>
-        [Msg.RegisterMessageAttribute("Draft.Iso.Do")]
+        [Msg.RegisterMessage("Draft.Iso.Do")]
         [Pelretec.Licence.RegisterFeature(Pelretec.Licence.RegisterFeature.FeatureEnum.DrawIso)]
         protected void DrawIsoDo(Message msg)
         {
@@ -300,7 +300,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// Iso出图
         /// </summary>
-        [Msg.RegisterMessageAttribute("Draft.Iso.DoCommand")]
+        [Msg.RegisterMessage("Draft.Iso.DoCommand")]
         static private void DrawIsoDoCommand()
         {
             try
@@ -345,7 +345,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// 自动生成平断面图(参数为图形空间和节点集)
         /// </summary>
-        [Msg.RegisterMessageAttribute(Pelretec.FrameWork.PelretecEnum.NodeTreeRightFunction, (PelretecEnum)13007)]
+        [Msg.RegisterMessage(Pelretec.FrameWork.PelretecEnum.NodeTreeRightFunction, (PelretecEnum)13007)]
         [Pelretec.Licence.RegisterFeature(Pelretec.Licence.RegisterFeature.FeatureEnum.DrawPlan)]
         protected void AutoDrawPlan(Message msg)
         {
@@ -409,7 +409,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// 自动执行平断面图对话框
         /// </summary>
-        [Msg.RegisterMessageAttribute("Draft.Plan")]
+        [Msg.RegisterMessage("Draft.Plan")]
         [Pelretec.Licence.RegisterFeature(Pelretec.Licence.RegisterFeature.FeatureEnum.DrawPlan)]
         static protected void DrawPlan()
         {
@@ -427,7 +427,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// 由Dlg向这个地方传递工作参数
         /// </summary>
-        [Msg.RegisterMessageAttribute("Draft.Plan.Do")]
+        [Msg.RegisterMessage("Draft.Plan.Do")]
         [Pelretec.Licence.RegisterFeature(Pelretec.Licence.RegisterFeature.FeatureEnum.DrawPlan)]
         static protected void DraftPlanDo(Message msg)
         {
@@ -450,7 +450,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// 平断面图出图的执行Command
         /// </summary>
-        [Msg.RegisterMessageAttribute("Draft.Plan.DoCommand")]
+        [Msg.RegisterMessage("Draft.Plan.DoCommand")]
         static private void DraftPlanDoCommand()
         {
             try
@@ -626,7 +626,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// 报表生成对话框
         /// </summary>
-        [Msg.RegisterMessageAttribute("DRAFT.Report.ShowReportUI")]
+        [Msg.RegisterMessage("DRAFT.Report.ShowReportUI")]
         [Pelretec.Licence.RegisterFeature(Pelretec.Licence.RegisterFeature.FeatureEnum.DoReport)]
         private void Report()
         {
@@ -644,7 +644,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// 自动报表汇总命令
         /// </summary>
-        [Msg.RegisterMessageAttribute("DRAFT.AutoReport")]
+        [Msg.RegisterMessage("DRAFT.AutoReport")]
         [Pelretec.Licence.RegisterFeature(Pelretec.Licence.RegisterFeature.FeatureEnum.DoReport)]
         private void AutoReport(Message msg)
         {
@@ -714,7 +714,7 @@ namespace Pelretec.Draft.Transaction
             }
         }
 
-        [Msg.RegisterMessageAttribute("DRAFT.Report.DoCommand")]
+        [Msg.RegisterMessage("DRAFT.Report.DoCommand")]
         private void DoReport()
         {
             try
@@ -744,7 +744,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// 报表获取表格数据项工厂
         /// </summary>
-        [Msg.RegisterMessageAttribute("DRAFT.GetBaseItemFactory")]
+        [Msg.RegisterMessage("DRAFT.GetBaseItemFactory")]
         private BasalItemFactory GetBaseItemFactory()
         {
             return BasalItemFactory.Instance;
@@ -754,7 +754,7 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// 统计管材设备等信息
         /// </summary>
-        [Msg.RegisterMessageAttribute("DRAFT.TableScheme")]
+        [Msg.RegisterMessage("DRAFT.TableScheme")]
         private void CreateTableScheme()
         {
             try

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Pelretec.Draft.Sketchs;
 using Pelretec.Design.Pipe;
-using Pelretec.Draft.Instance;
 using Pelretec.Draft.DraftCommon;
 using Pelretec.Draft.Specification;
 using Pelretec.Draft.Layout;

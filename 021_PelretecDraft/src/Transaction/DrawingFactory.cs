@@ -10,8 +10,8 @@ using Pelretec.Draft.Layout;
 using Pelretec.Draft.Arrangement;
 using Pelretec.Excel;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.Application;
 using Pelretec.Layout.LayoutDesigner;
+using Cell = Pelretec.Draft.Layout.Cell;
 
 namespace Pelretec.Draft.Transaction
 {

@@ -1,11 +1,8 @@
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Arguments;
 using Pelretec.Draft.Specification;
 using Pelretec.Design;
-using Pelretec.Draft.Arguments;
 using Pelretec.Draft.Isometric;
-using Pelretec.Draft.Transaction.Utility;
 
 namespace Pelretec.Draft.Transaction
 {

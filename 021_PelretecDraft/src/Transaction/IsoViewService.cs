@@ -7,8 +7,6 @@ using Pelretec.Design.Pipe;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Draft.Symbol;
-using Pelretec.Graphics.Graphics;
-using Pelretec.GeometricTransaction;
 using Pelretec.Draft.Arrangement;
 using Pelretec.Design.Primitives;
 using Pelretec.Draft.Report.Tables;

@@ -10,8 +10,6 @@ using Pelretec.Design.Pipe;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.CadFacade.DatabaseServices;
 using Pelretec.Graphics.Interface;
-using Pelretec.CommonForms;
-using Pelretec.Design.Family;
 using Pelretec.Draft.DraftCommon;
 
 namespace Pelretec.Draft.Transaction

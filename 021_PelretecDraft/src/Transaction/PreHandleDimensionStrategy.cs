@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using Pelretec.Draft.Specification;
 using Pelretec.Design;
-using Pelretec.Draft.Arguments;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.FrameWork;
-using Pelretec.Draft.Transaction.Utility;
 using Pelretec.Draft.Isometric;
 
 namespace Pelretec.Draft.Transaction

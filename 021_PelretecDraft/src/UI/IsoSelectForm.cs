@@ -10,6 +10,7 @@ using Pelretec.Draft.Domain;
 using Pelretec.Msg;
 using System.Xml;
 using Pelretec.FrameWork;
+using Message = Pelretec.Msg.Message;
 
 namespace Pelretec.Draft.UI
 {

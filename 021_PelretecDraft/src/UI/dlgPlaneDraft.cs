@@ -12,7 +12,7 @@ using RalriNo;
 using Pelretec.Draft.Transaction;
 using Pelretec.Draft.Transaction.Plan;
 using Pelretec.Draft.DraftModifySpec;
-using Pelretec.Draft.DraftModifySpec.ModifyFileForm;
+using static Pelretec.Draft.DraftModifySpec.ModifyFileForm;
 using Pelretec.Draft.Specification;
 using Pelretec.Draft.DraftCommon;
 using System.Windows.Forms;

@@ -101,7 +101,7 @@ namespace Pelretec.Graphics.EditorInput
 
         private static PromptStatus ToStatus(AcEd.PromptStatus status)
         {
-            return (PromptStatus)(int)status;
+            return (PromptStatus)Enum.Parse(typeof(PromptStatus), status.ToString());
         }
 
         private Point3d ToUcs(GePoint3d point)

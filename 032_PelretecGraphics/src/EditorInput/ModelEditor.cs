@@ -13,6 +13,8 @@ using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricTranslator;
 using Pelretec.Msg;
+using ObjectId = Autodesk.AutoCAD.DatabaseServices.ObjectId;
+using Message = Pelretec.Msg.Message;
 
 namespace Pelretec.Graphics.EditorInput
 {
@@ -247,6 +249,27 @@ namespace Pelretec.Graphics.EditorInput
             catch (System.Exception e)
             {
                 ErrorManager.Error(e);
+            }
+        }
+
+        /// <summary>
+        /// Entities taken out of the drawing's selection leave the active module's selection too.
+        /// </summary>
+        private void OnSelectionRemovedEntity(object sender, SelectionRemovedEventArgs e)
+        {
+            try
+            {
+                FrameWork.BaseType.SelectSet selectSet = FrameWork.Application.Instance().ActiveProject.ActiveModule.SelectNodes;
+                foreach (ObjectId objId in e.RemovedObjects.GetObjectIds())
+                {
+                    NodeObject node = GetObjectBy(objId);
+                    if (node != null)
+                        selectSet.Remove(node);
+                }
+            }
+            catch (System.Exception ex)
+            {
+                ErrorManager.Error(ex);
             }
         }
 

@@ -10,7 +10,7 @@ using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Draft.Report;
 using Pelretec.Graphics.GeometricProcessor;
 
-namespace ZennoDex.JALDENOR
+namespace Pelretec.ZennoDex.JALDENOR
 {
     /// <summary>
     /// Builds the per-pipeline installation materials table. Each pipeline gets one row per
@@ -976,7 +976,7 @@ namespace ZennoDex.JALDENOR
                 {
                     try
                     {
-                        SpecCriteria criteria = new SpecCriteria().Add(SearchFor.DESIGNTEMPERATURE, dTemp).Add(SearchFor.DIAMETER, dBore);
+                        SpecCriteria criteria = new SpecCriteria().Add(SearchFor.eByTemp, dTemp).Add(SearchFor.eByAnyBore, dBore);
                         criteria.List(insuSpec);
                         List<Spco> lstSpco = criteria.GetListSpco();
                         if (lstSpco != null && lstSpco.Count > 0)

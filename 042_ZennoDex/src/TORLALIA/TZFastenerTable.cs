@@ -8,10 +8,7 @@ using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.FrameWork.ClassRelation;
 using RalriNo;
-using Pelretec.Dass.FoundationStructure;
-using Pelretec.Design.Construction;
-using Pelretec.Design.SpConstruction;
-namespace ZennoDex.TORLALIA
+namespace Pelretec.ZennoDex.TORLALIA
 {
     /// <summary>
     /// 紧固件提资单

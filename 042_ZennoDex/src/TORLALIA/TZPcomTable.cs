@@ -1,16 +1,12 @@
 using System.Collections.Generic;
 
 using Pelretec.Draft.Report;
-using Pelretec.Draft.Report.ReportTableDataStruct;
-using Pelretec.Draft.Report.TableProperty;
-using Pelretec.Draft.Report.TableService.Command;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Design.Pipe;
-using Pelretec.Draft.Report.TableService;
 using Pelretec.Graphics.GeometricModel;
 
-namespace ZennoDex.TORLALIA
+namespace Pelretec.ZennoDex.TORLALIA
 {
     /// <summary>
     /// 管件提资单

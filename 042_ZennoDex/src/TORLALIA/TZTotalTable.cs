@@ -10,7 +10,7 @@ using Pelretec.Design;
 using Pelretec.Propcon.PropconDomain;
 using Pelretec.Catalogue;
 
-namespace ZennoDex.TORLALIA
+namespace Pelretec.ZennoDex.TORLALIA
 {
     public sealed class TZTotalTable : SingleMutiSchemaTableService
     {
@@ -116,7 +116,7 @@ namespace ZennoDex.TORLALIA
                         return new BoltItem();
                     // The PCOM case falls through to default, so any GType not listed, including
                     // null, is built as a PcomItem. CreateItem therefore never returns null.
-                    case Pelretec.Catalogue.CatalogueDomain.CatalogueType.M_PCOM:
+                    case "PCOM":
                     default:
                         return new PcomItem();
                 }

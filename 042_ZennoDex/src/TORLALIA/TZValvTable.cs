@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 
 using Pelretec.Draft.Report;
-using Pelretec.Draft.Report.ReportTableDataStruct;
-using Pelretec.Draft.Report.TableProperty;
-using Pelretec.Draft.Report.TableService.Command;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Design.Pipe;
 
-namespace ZennoDex.TORLALIA
+namespace Pelretec.ZennoDex.TORLALIA
 {
     /// <summary>
     /// 阀门提资单

@@ -269,7 +269,7 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
             GeVector3d vtLeave, GePoint3d ptBase)
         {
             //首先将弯头平移到指定位置，进入方向跟布置方向相反
-            com.SetCoorSystem(com.Arrive, ptBase, -vtArrive);
+            com.SetCoorSystem(com.Arrive, ptBase, (-vtArrive).Direction);
             // The arrive point is first aligned against the travel direction, then the elbow is
             // spun about that axis until its leave direction matches the route.
             com.SetPos(ptBase);
@@ -277,7 +277,7 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
             //转换矩阵
             GeAxis3d tempAxis = com.GetArrivePoint().Axis;
             //根据进入方向调整对象
-            tempAxis.Direction = vtArrive;
+            tempAxis.Direction = vtArrive.Direction;
 
             //首先先根据进入点方向调整弯头元件,计算在进入方向上的投影
             GeVector3d pLeaveProject = DesCalculator.DirectionProject(com.GetLeavePoint().Axis.Direction, vtArrive);

@@ -2,15 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
-using Pelretec.PROJECTDATABASELib;
-using Pelretec.Geometric.GeometricModel;
 using Pelretec.CommonTransaction;
-using Pelretec.Geometric.GeometricProcessor;
-using Pelretec.Model;
-using Pelretec.GraphicsProcessing;
-using Pelretec.ProjectDataBase;
-using Pelretec.GraphicsProcessing.Overload;
-using Pelretec.Geometric.GeometricModel.primitive;
 using Pelretec.PipeTransaction;
 using Pelretec.CommandUI;
 

@@ -72,7 +72,7 @@ namespace Pelretec.PipeTransaction.BranchOrientation
             // m_txtDirection
             // 
             this.m_txtDirection.AcceptsReturn = true;
-            this.m_txtDirection.InputType = Pelretec.Forms.TextType.Vector;
+            this.m_txtDirection.InputType = Pelretec.Forms.TextType.eDirection;
             this.m_txtDirection.Location = new System.Drawing.Point(61, 45);
             this.m_txtDirection.Name = "m_txtDirection";
             this.m_txtDirection.Size = new System.Drawing.Size(166, 21);
@@ -81,7 +81,7 @@ namespace Pelretec.PipeTransaction.BranchOrientation
             // m_txtDistance
             // 
             this.m_txtDistance.AcceptsReturn = true;
-            this.m_txtDistance.InputType = Pelretec.Forms.TextType.Distance;
+            this.m_txtDistance.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_txtDistance.Location = new System.Drawing.Point(61, 72);
             this.m_txtDistance.Name = "m_txtDistance";
             this.m_txtDistance.Size = new System.Drawing.Size(166, 21);

@@ -187,7 +187,7 @@ namespace Pelretec.PipeTransaction.BranchOrientation
             // m_txtDirection
             //
             this.m_txtDirection.AcceptsReturn = true;
-            this.m_txtDirection.InputType = Pelretec.Forms.TextType.Direction;
+            this.m_txtDirection.InputType = Pelretec.Forms.TextType.eDirection;
             this.m_txtDirection.Location = new System.Drawing.Point(61, 45);
             this.m_txtDirection.Name = "m_txtDirection";
             this.m_txtDirection.Size = new System.Drawing.Size(166, 21);

@@ -280,7 +280,7 @@ namespace Pelretec.PipeTransaction.BranchOrientation
             // m_txtDirection
             // 
             this.m_txtDirection.AcceptsReturn = true;
-            this.m_txtDirection.InputType = Pelretec.Forms.TextType.Direction;
+            this.m_txtDirection.InputType = Pelretec.Forms.TextType.eDirection;
             this.m_txtDirection.Location = new System.Drawing.Point(62, 37);
             this.m_txtDirection.Name = "m_txtDirection";
             this.m_txtDirection.Size = new System.Drawing.Size(157, 21);
@@ -290,7 +290,7 @@ namespace Pelretec.PipeTransaction.BranchOrientation
             // m_txtDistance
             // 
             this.m_txtDistance.AcceptsReturn = true;
-            this.m_txtDistance.InputType = Pelretec.Forms.TextType.Double;
+            this.m_txtDistance.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_txtDistance.Location = new System.Drawing.Point(62, 64);
             this.m_txtDistance.Name = "m_txtDistance";
             this.m_txtDistance.Size = new System.Drawing.Size(157, 21);

@@ -281,7 +281,7 @@ namespace Pelretec.PipeTransaction.BranchOrientation
             // m_txtDirection
             // 
             this.m_txtDirection.AcceptsReturn = true;
-            this.m_txtDirection.InputType = Pelretec.Forms.TextType.Direction;
+            this.m_txtDirection.InputType = Pelretec.Forms.TextType.eDirection;
             this.m_txtDirection.Location = new System.Drawing.Point(62, 37);
             this.m_txtDirection.Name = "m_txtDirection";
             this.m_txtDirection.Size = new System.Drawing.Size(157, 21);

@@ -8,7 +8,6 @@ using Pelretec.Design.Pipe;
 using Pelretec.FrameWork;
 using Pelretec.CommonTransaction;
 using Pelretec.Design;
-using Pelretec.DesignOrientation;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Catalogue.CatalogueDomain;

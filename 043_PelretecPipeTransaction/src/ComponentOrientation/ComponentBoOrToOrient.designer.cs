@@ -83,7 +83,7 @@ namespace Pelretec.PipeTransaction.ComponentOrientation
             // m_txtDistance
             // 
             this.m_txtDistance.AcceptsReturn = true;
-            this.m_txtDistance.InputType = Pelretec.Forms.TextType._double;
+            this.m_txtDistance.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_txtDistance.Location = new System.Drawing.Point(85, 28);
             this.m_txtDistance.Name = "m_txtDistance";
             this.m_txtDistance.Size = new System.Drawing.Size(151, 21);

@@ -468,7 +468,7 @@ namespace Pelretec.PipeTransaction.ComponentOrientation
             // m_txtDirection
             // 
             m_txtDirection.AcceptsReturn = true;
-            m_txtDirection.InputType = Pelretec.Forms.TextType.RealArray;
+            m_txtDirection.InputType = Pelretec.Forms.TextType.eText;
             m_txtDirection.Location = new System.Drawing.Point(136, 33);
             m_txtDirection.Name = "m_txtDirection";
             m_txtDirection.Size = new System.Drawing.Size(157, 21);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Pelretec.Design;
-using Pelretec.Design.Structure;
 using Pelretec.Design.Pipe;
 
 using Pelretec.Graphics.GeometricModel;

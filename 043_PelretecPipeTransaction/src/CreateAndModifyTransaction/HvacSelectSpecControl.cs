@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
-using Pelretec.CommonForms;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.CommonTransaction;
 using Pelretec.CommandUI;
 using Pelretec.Design.Pipe;
-using Pelretec.Design.Hvac;
 
 namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
 {
@@ -71,17 +69,17 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                 Pelretec.Catalogue.CatalogueDomain.Spwl OwnerSpwl = curSpec.Owner as Pelretec.Catalogue.CatalogueDomain.Spwl;
                 // Built exactly as in InitPipeSpec so it matches the dictionary keys and trade
                 // list items.
-                string sSPWL = OwnerSpwl.Name != null ? Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(OwnerSpwl.Name) : OwnerSpwl.Id.ToString();
+                string sSPWL = OwnerSpwl.Name != null ? SpecNameTrans.RemovePrefix(OwnerSpwl.Name) : OwnerSpwl.Id.ToString();
                 m_lstTrade.SelectedIndex = m_lstTrade.FindStringExact(sSPWL);
                 m_specListBox.Items.Clear();
                 List<Spec> lst;
                 m_dicTrade2Speclist.TryGetValue(sSPWL, out lst);
                 foreach (Spec spc in lst)
                 {
-                    string sSpec = spc.Name != null ? Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(spc.Name) : spc.Id.ToString();
+                    string sSpec = spc.Name != null ? SpecNameTrans.RemovePrefix(spc.Name) : spc.Id.ToString();
                     m_specListBox.Items.Add(sSpec);
                 }
-                string sDateSPec = curSpec.Name != null ? Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(curSpec.Name) : curSpec.Id.ToString();
+                string sDateSPec = curSpec.Name != null ? SpecNameTrans.RemovePrefix(curSpec.Name) : curSpec.Id.ToString();
                 m_specListBox.SelectedIndex = m_specListBox.FindStringExact(sDateSPec);
             }
         }
@@ -97,7 +95,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
             foreach (Spec spc in pipeingSpecs)
             {
                 Spwl OwnerSpwl = spc.Owner as Spwl;
-                string sSPWL = OwnerSpwl.Name != null ? Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(OwnerSpwl.Name) : OwnerSpwl.Id.ToString();
+                string sSPWL = OwnerSpwl.Name != null ? SpecNameTrans.RemovePrefix(OwnerSpwl.Name) : OwnerSpwl.Id.ToString();
                 if (this.m_dicTrade2Speclist.ContainsKey(sSPWL))
                 {
                     List<Spec>pipinglist ;
@@ -139,7 +137,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
             {
                 foreach (Spec spc in IspecList)
                 {
-                    string sISpec = spc.Name != null ? Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(spc.Name) : spc.Id.ToString();
+                    string sISpec = spc.Name != null ? SpecNameTrans.RemovePrefix(spc.Name) : spc.Id.ToString();
                     m_cmbIspec.Items.Add(sISpec);
                 }
                 // Combo positions match IspecList because both come from the same loop, so i also
@@ -164,7 +162,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
             {
                 foreach (Spec spc in TspecList)
                 {
-                    string sTSpec = spc.Name != null ? Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(spc.Name) : spc.Id.ToString();
+                    string sTSpec = spc.Name != null ? SpecNameTrans.RemovePrefix(spc.Name) : spc.Id.ToString();
                     m_cmbTspec.Items.Add(sTSpec);
                 }
                 // Same rule as for insulation: -1 leaves the tracing combo empty and unchecked.
@@ -204,7 +202,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                     return;
                 foreach (Spec spec in curspecList)
                 {
-                    string sSpec = spec.Name != null ? Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
+                    string sSpec = spec.Name != null ? SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
                     m_specListBox.Items.Add(sSpec);
                 }
                 // Selecting the first spec raises m_specListBox_SelectedIndexChanged, which
@@ -284,7 +282,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                         return null;
                     foreach (Spec spec in specList)
                     {
-                        string sSpec = spec.Name != null ? Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
+                        string sSpec = spec.Name != null ? SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
                         if (sSpec == this.m_specListBox.Text)
                         {
                             return spec as Spec;
@@ -296,7 +294,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                         return null;
                     foreach (Spec spec in IspecList)
                     {
-                        string sSpec = spec.Name != null ? Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
+                        string sSpec = spec.Name != null ? SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
                         if (sSpec == this.m_cmbIspec.Text)
                         {
                             return spec as Spec;
@@ -308,7 +306,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                         return null;
                     foreach (Spec spec in TspecList)
                     {
-                        string sSpec = spec.Name != null ? Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
+                        string sSpec = spec.Name != null ? SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
                         if (sSpec == this.m_cmbTspec.Text)
                         {
                             return spec as Spec;

@@ -6,13 +6,12 @@ using System.Windows.Forms;
 
 using Pelretec.FrameWork;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.Catalogue.CatalogueDomain.CatalogueTransaction;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Design.Pipe;
-using Pelretec.Design.DesignDomain.DesignTransaction;
 
 using Pelretec.CommonTransaction;
 using Pelretec.CommandUI;
+using Color = System.Drawing.Color;
 
 
 namespace Pelretec.PipeTransaction.CreateAndModifyTransaction

@@ -28,7 +28,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
             try
             {
                 m_lblName.Text = m_curCom.GetPdmsName();
-                Spco curSpec = SpecOperation.GetCataMoudle().Accessor.Get<Spco>(m_curCom.Spref);
+                Spco curSpec = SpecOperation.GetCataMoudle().Accessor.Get(m_curCom.Spref) as Spco;
                 if (curSpec == null) return;
                 NodeObject owner = curSpec.Owner;
                 // Walks up the owners from the catalogue item until the Spec that contains it is
@@ -41,7 +41,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                 if (curSpec2 == null) return;
                 // Combo items hold prefix-stripped names, so the name is stripped the same way.
                 // FindStringExact returns -1 when it is absent, which clears the selection.
-                string name = Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(curSpec2.Name);       
+                string name = SpecNameTrans.RemovePrefix(curSpec2.Name);       
                 this.m_cmbSpec.SelectedIndex = this.m_cmbSpec.FindStringExact(name, -1);
             }
             catch (System.Exception)
@@ -60,7 +60,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                     {
                         if (spec.Name != null)
                         {
-                            this.m_cmbSpec.Items.Add(Pelretec.CommonTransaction.SpecNameTrans.RemovePrefix(spec.Name));
+                            this.m_cmbSpec.Items.Add(SpecNameTrans.RemovePrefix(spec.Name));
                         }
                     }
                     if (this.m_cmbSpec.Items.Count > 0)
@@ -84,7 +84,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                 PipeComponent newCom = m_curCom.Clone() as PipeComponent;
                 if (newCom == null)
                     return;
-                ObjectId specId = Pelretec.CommonTransaction.SpecNameTrans.GetIdByName(m_cmbSpec.Text);
+                ObjectId specId = SpecNameTrans.GetIdByName(m_cmbSpec.Text);
                 // Picks a TUBE item from the chosen spec, sized by the bore at the component's
                 // leaving point.
                 SpcoSelectTrans spcoSeltranse = new SpcoSelectTrans(specId, "TUBE", newCom.GetLeavePoint().Bore);

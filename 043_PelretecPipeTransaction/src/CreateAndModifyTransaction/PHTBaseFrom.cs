@@ -7,10 +7,10 @@ using Pelretec.CommonTransaction;
 using Pelretec.FrameWork;
 using Pelretec.Design.Pipe;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.FrameWork.Query;
 using Pelretec.Design.DesignOrientation;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.FrameWork.ClassRelation;
+using Application = Pelretec.FrameWork.Application;
 
 namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
 {

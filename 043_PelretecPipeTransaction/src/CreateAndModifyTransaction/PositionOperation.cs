@@ -7,12 +7,10 @@ using System.Text.RegularExpressions;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Design.Pipe;
-using Pelretec.Registry;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Graphics.MappingProjection;
 using Pelretec.CommonTransaction;
-using Pelretec.Graphics.SceneGraph;
 using Pelretec.Design.DesignOrientation;
+using Pelretec.Design;
 
 namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
 {

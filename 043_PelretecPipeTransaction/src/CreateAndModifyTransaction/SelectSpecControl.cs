@@ -7,10 +7,7 @@ using Pelretec.Design.Pipe;
 
 namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
 {
-    /// <summary>
-    /// Raised with the pipe spec chosen in the list box; the argument may be null.
-    /// </summary>
-    public delegate void OnChangeSpecEvent(Spec spec);
+    // OnChangeSpecEvent (raised with the pipe spec chosen in the list box; may be null): PointEvents.cs
 
     public class SelectSpecControl : UserControl
     {

@@ -809,8 +809,8 @@ namespace Pelretec.SpecTransaction.EditService
                 TagOfRow rowTag = (TagOfRow)row.Tag;
 
                 // Rows marked for deletion are dropped from the grid only when the result is
-                // eUndo. For any other result they stay, still marked.
-                if (ret == ComboMultiTransaction.ExecuteResulte.eUndo)
+                // eSeccessful. For any other result they stay, still marked.
+                if (ret == ComboMultiTransaction.ExecuteResulte.eSeccessful)
                 {
                     //! 移除被标记为删除的数据行
                     if (rowTag.eSaveStatus == TagOfRow.SaveStatus.eDelete)
@@ -825,7 +825,7 @@ namespace Pelretec.SpecTransaction.EditService
                 //! 更改行对应的对象(如果有修改)
                 if (null != rowTag.NodeTemp)
                 {
-                    if (ret == ComboMultiTransaction.ExecuteResulte.eUndo)
+                    if (ret == ComboMultiTransaction.ExecuteResulte.eSeccessful)
                     {
                         //! 保存状态
                         if (rowTag.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
@@ -860,7 +860,7 @@ namespace Pelretec.SpecTransaction.EditService
                     bool bChanged = cellTag.IsCellValueChanged();
                     if (bChanged)
                     {
-                        if (ret == ComboMultiTransaction.ExecuteResulte.eUndo)
+                        if (ret == ComboMultiTransaction.ExecuteResulte.eSeccessful)
                         {
                             if (rowTag.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
                             {

@@ -77,7 +77,7 @@ namespace Pelretec.SpecTransaction.EditService
                     {
                         // The temporary node is promoted only after a successful save of a row
                         // that was not ignored; in every case it is then cleared.
-                        if (ret == ComboMultiTransaction.ExecuteResulte.eSuccess &&
+                        if (ret == ComboMultiTransaction.ExecuteResulte.eSeccessful &&
                             tag.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
                         {
                             tag.Node = tag.NodeTemp;

@@ -122,7 +122,7 @@ namespace Pelretec.SpecTransaction.EditService
                 {
                     // The temporary node becomes the row's node only on a successful save of a row
                     // that was not ignored; in every case the temporary node is dropped.
-                    if (ret == ComboMultiTransaction.ExecuteResulte.eSucceed && tag.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
+                    if (ret == ComboMultiTransaction.ExecuteResulte.eSeccessful && tag.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
                     {
                         tag.Node = tag.NodeTemp;
                     }

@@ -222,7 +222,7 @@ namespace Pelretec.SpecTransaction.EditService
                     }
 
                     ComboMultiTransaction.ExecuteResulte result = comboMulti.Execute();
-                    if (result == ComboMultiTransaction.ExecuteResulte.success)
+                    if (result == ComboMultiTransaction.ExecuteResulte.eSeccessful)
                     {
                         strOperation += "成功！";
                         this.InvokeSpecTransactionOccurred();

@@ -48,7 +48,7 @@ namespace Pelretec.SpecTransaction.EditService
                         #region Update Node
                         if (tag.NodeTemp != null)
                         {
-                            if (ret == ComboMultiTransaction.ExecuteResulte.eSucceed && tag.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
+                            if (ret == ComboMultiTransaction.ExecuteResulte.eSeccessful && tag.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
                             {
                                 tag.Node = tag.NodeTemp;
                             }
@@ -59,7 +59,7 @@ namespace Pelretec.SpecTransaction.EditService
                         #region Update Spco
                         if (tag.SpcoTemp != null)
                         {
-                            if (ret == ComboMultiTransaction.ExecuteResulte.eSucceed && tag.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
+                            if (ret == ComboMultiTransaction.ExecuteResulte.eSeccessful && tag.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
                             {
                                 tag.Spco = tag.SpcoTemp;
                             }
@@ -90,7 +90,7 @@ namespace Pelretec.SpecTransaction.EditService
                 }
 
                 //不是忽略提交的结果而且提交的结果没有错误
-                if (tag.eSaveStatus != TagOfRow.SaveStatus.eIgnore && ret != ComboMultiTransaction.ExecuteResulte.eFailed)
+                if (tag.eSaveStatus != TagOfRow.SaveStatus.eIgnore && ret != ComboMultiTransaction.ExecuteResulte.eUnsuccessful)
                 {
                     c.ErrorText = string.Empty;
 
@@ -340,7 +340,7 @@ namespace Pelretec.SpecTransaction.EditService
                 }
             }
 
-            if (trans.Execute() == ComboMultiTransaction.ExecuteResulte.eSucceed)
+            if (trans.Execute() == ComboMultiTransaction.ExecuteResulte.eSeccessful)
             {
                 #region Update Grid Row Display Status
                 // Rows are cleared only after a successful commit; on failure their spec links
@@ -356,7 +356,7 @@ namespace Pelretec.SpecTransaction.EditService
                     }
                 }
 
-                UpdateRowStatus(ComboMultiTransaction.ExecuteResulte.eSucceed);
+                UpdateRowStatus(ComboMultiTransaction.ExecuteResulte.eSeccessful);
                 #endregion
 
                 ApplicationService.WriteMessageToStatus("移除操作成功。");

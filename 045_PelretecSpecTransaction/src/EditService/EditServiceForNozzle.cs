@@ -86,7 +86,7 @@ namespace Pelretec.SpecTransaction.EditService
             ComboMultiTransaction.ExecuteResulte result = comboMulti.Execute();
             switch (result)
             {
-                case ComboMultiTransaction.ExecuteResulte.success:
+                case ComboMultiTransaction.ExecuteResulte.eSeccessful:
                     // With 5 rows and 3 added, the status says the add partly succeeded and points
                     // to the output panel; when all 5 are added both placeholders are empty.
                     ApplicationService.WriteMessageToStatus(string.Format("添加管嘴到等级操作{0}成功。{1}",
@@ -96,11 +96,11 @@ namespace Pelretec.SpecTransaction.EditService
                         spec.GetNavigationName(), spec.Id, nCountOfAdded, rows.Length));
                     InvokeSpecTransactionOccurred();
                     break;
-                case ComboMultiTransaction.ExecuteResulte.fail:
+                case ComboMultiTransaction.ExecuteResulte.eUnsuccessful:
                     ApplicationService.WriteMessageToStatus("添加管嘴到等级失败，详情请查看信息输出。");
                     ApplicationService.WriteMessageWithPos(InfoType.eException, "添加管嘴到等级" + spec.GetNavigationName() + "执行失败");
                     break;
-                case ComboMultiTransaction.ExecuteResulte.error:
+                case ComboMultiTransaction.ExecuteResulte.eNoTransaction:
                     ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo,
                         string.Format("添加管嘴到'{0}(ID{1})'执行失败。详情请查看Pdmax日志记录(使用命令'OpenLog')。",
                         spec.GetNavigationName(), spec.Id));
@@ -132,10 +132,10 @@ namespace Pelretec.SpecTransaction.EditService
             // covers exactly that single bore.
             spco.Answer = spco.Maxanswer = listBore[0];
             spco.Catref = scom.Id;
-            spco.Matxt = mText == null ? null : mText.Id as int?;
-            spco.Detref = dText == null ? null : dText.Id as int?;
+            spco.Matxt = mText == null ? null : mText.Id;
+            spco.Detref = dText == null ? null : dText.Id;
             NodeObject propcon = ConfigService.GetPropconPreferScom(scom);
-            spco.Cmpref = propcon == null ? null : propcon.Id as int?;
+            spco.Cmpref = propcon == null ? null : propcon.Id;
 
             Sele sele = this.FindExistSele(spec, strNozzleDescription);
 

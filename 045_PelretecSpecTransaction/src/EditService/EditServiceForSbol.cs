@@ -254,7 +254,7 @@ namespace Pelretec.SpecTransaction.EditService
 			ComboMultiTransaction.ExecuteResulte result = multiOperate.Execute();
 			switch (result)
 			{
-				case ComboMultiTransaction.ExecuteResulte.Success:
+				case ComboMultiTransaction.ExecuteResulte.eSeccessful:
 					{
 						ApplicationService.WriteMessageToStatus(
 							string.Format("添加螺栓到等级操作{0}成功。{1}",
@@ -265,10 +265,10 @@ namespace Pelretec.SpecTransaction.EditService
 						InvokeSpecTransactionOccurred();
 					}
 					break;
-				case ComboMultiTransaction.ExecuteResulte.Undo:
+				case ComboMultiTransaction.ExecuteResulte.eUnsuccessful:
 					ApplicationService.WriteMessageToStatus("添加螺栓到等级失败，详情请查看信息输出。");
 					break;
-				case ComboMultiTransaction.ExecuteResulte.Exception:
+				case ComboMultiTransaction.ExecuteResulte.eNoTransaction:
 					ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo, string.Format("添加元件到'{0}(ID{1})'执行失败。详情请查看Pdmax日志记录(使用命令'OpenLog')。", spec.GetNavigationName(), spec.Id));
 					break;
 				default:

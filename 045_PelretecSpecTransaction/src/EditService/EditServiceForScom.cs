@@ -221,7 +221,7 @@ namespace Pelretec.SpecTransaction.EditService
                     // Pending component and Spco replacements are promoted only on success and
                     // only for rows not ignored; in every case the temporary is cleared so a
                     // failed save leaves the previous object.
-                    if (ret == ComboMultiTransaction.ExecuteResulte.eSuccess && tagScom.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
+                    if (ret == ComboMultiTransaction.ExecuteResulte.eSeccessful && tagScom.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
                     {
                         tagScom.Scom = tagScom.ScomTemp;
                     }
@@ -229,7 +229,7 @@ namespace Pelretec.SpecTransaction.EditService
                 }
                 if (tagScom.SpcoTemp != null)
                 {
-                    if (ret == ComboMultiTransaction.ExecuteResulte.eSuccess && tagScom.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
+                    if (ret == ComboMultiTransaction.ExecuteResulte.eSeccessful && tagScom.eSaveStatus != TagOfRow.SaveStatus.eIgnore)
                     {
                         tagScom.Spco = tagScom.SpcoTemp;
                     }
@@ -268,7 +268,7 @@ namespace Pelretec.SpecTransaction.EditService
                             }
                             else
                             {
-                                if (tagScom.eSaveStatus != TagOfRow.SaveStatus.eUnchanged)
+                                if (tagScom.eSaveStatus != TagOfRow.SaveStatus.eNone)
                                 {
                                     bNotNull = ((TagOfColumn)cell.OwningColumn.Tag).NotNull;
                                     tagCell.ColorBeforModified = cell.Style.BackColor = bNotNull ? Config.ColorCellNotNull : Config.ColorCellDefault;
@@ -549,7 +549,7 @@ namespace Pelretec.SpecTransaction.EditService
                     m_bAlertPropWorldSelection = true;
                     MessageBox.Show(DataGridView, "无法保存元件'壁厚''重量'等特性库信息，请先在'节点导航'中指定当前特性节点！", "保存修改", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
-                this.ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo, "无法保存元件'壁厚''重量'等特性库信息，请先在'节点导航'中指定当前特性节点！");
+                ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo, "无法保存元件'壁厚''重量'等特性库信息，请先在'节点导航'中指定当前特性节点！");
                 return null;
             }
             ComponentWorld propWorld = ApplicationService.ConfigService.CurrentProp;
@@ -795,19 +795,19 @@ namespace Pelretec.SpecTransaction.EditService
             ComboMultiTransaction.ExecuteResulte ret = combo.Execute();
             switch (ret)
             {
-                case ComboMultiTransaction.ExecuteResulte.eSuccess:
+                case ComboMultiTransaction.ExecuteResulte.eSeccessful:
                     // A partial success is reported when fewer rows were added than selected, e.g.
                     // 3 of 5 because two had no bore list or already existed in the spec.
                     ApplicationService.WriteMessageToStatus(string.Format("添加元件到等级操作{0}成功。{1}", nAddCount < rows.Length ? "部分" : "", nAddCount < rows.Length ? "详情请查看信息输出。" : ""));
                     ApplicationService.WriteMessageToOutputForm(InfoType.eTransactionInfo, string.Format("添加元件到'{0}(ID{1})'，成功添加{2}个元件，总共指定{3}个元件。", spec.GetNavigationName(), spec.Id, nAddCount, rows.Length));
                     InvokeSpecTransactionOccurred();
                     break;
-                case ComboMultiTransaction.ExecuteResulte.eErrorAndDone:
+                case ComboMultiTransaction.ExecuteResulte.eUnsuccessful:
                     ApplicationService.WriteMessageToStatus("添加元件到等级失败，相信请查看信息输出。");
                     ApplicationService.WriteMessageWithPos(InfoType.eException, "添加元件到等级" + spec.GetNavigationName() + "执行失败");
                     break;
                 case ComboMultiTransaction.ExecuteResulte.eNoTransaction:
-                    this.ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo, string.Format("添加元件到'{0}(ID{1})'执行失败。详情请查看Pdmax日志记录(使用命令'OpenLog')。", spec.GetNavigationName(), spec.Id));
+                    ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo, string.Format("添加元件到'{0}(ID{1})'执行失败。详情请查看Pdmax日志记录(使用命令'OpenLog')。", spec.GetNavigationName(), spec.Id));
                     break;
             }
             UpdateRowStatus(ret);
@@ -829,7 +829,7 @@ namespace Pelretec.SpecTransaction.EditService
             List<double> listBore = scom.GetBoreList();
             if (listBore == null || listBore.Count == 0)
             {
-                this.ApplicationService.WriteMessageToOutputForm(InfoType.eDatabaseError, string.Format("添加元件Name='{0}(ID='{1})'到等级时，获取其管径列表失败！", scom.Name, scom.Id));
+                ApplicationService.WriteMessageToOutputForm(InfoType.eDatabaseError, string.Format("添加元件Name='{0}(ID='{1})'到等级时，获取其管径列表失败！", scom.Name, scom.Id));
                 return null;
             }
             NodeObject ownerNode = ownerSpec;

@@ -120,7 +120,7 @@ namespace Pelretec.SpecTransaction.EditService
                         ComboMultiTransaction ct = new ComboMultiTransaction();
                         ct.AddModify(component, newC);
                         ComboMultiTransaction.ExecuteResulte r2 = ct.Execute();
-                        if (r2 == ComboMultiTransaction.ExecuteResulte.Succeed)
+                        if (r2 == ComboMultiTransaction.ExecuteResulte.eSeccessful)
                         {
                             ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo, string.Format("修改'{0}(ID{1})'的{2}引用成功！", component.GetNavigationName(), component.Id, BOLTSET_NAME));
                         }

@@ -464,7 +464,7 @@ namespace Pelretec.SpecTransaction.UI
 
                 this.EditService.SetContent(owner, strSubNodeType, subNodes, bRefreshColumns);
                 // After loading, all rows are shown as unexecuted.
-                this.EditService.UpdateRowStatus(ExecuteResulte.UnExecute);
+                this.EditService.UpdateRowStatus(ExecuteResulte.eNoTransaction);
 
             }
             catch (Exception ex)
@@ -504,9 +504,9 @@ namespace Pelretec.SpecTransaction.UI
                 int nNodeDeleted;
                 int nNodeModified;
                 ComboMultiTransaction comboMulti = EditService.ApplyModify(out nError, out nNodeCreated, out nNodeModified, out nNodeDeleted);
-                // With no transaction there is nothing to save. The result is UnExecute, and the
+                // With no transaction there is nothing to save. The result is eNoTransaction, and the
                 // rows are still refreshed and the counts still reported.
-                ExecuteResulte result = comboMulti != null ? comboMulti.Execute() : ExecuteResulte.UnExecute;//保存修改
+                ExecuteResulte result = comboMulti != null ? comboMulti.Execute() : ExecuteResulte.eNoTransaction;//保存修改
                 //设置已执行标志并恢复颜色
                 m_bUpdating = true;
                 EditService.UpdateRowStatus(result);
@@ -515,7 +515,7 @@ namespace Pelretec.SpecTransaction.UI
                 string strExceptionMessage = string.Empty;
                 switch (result)
                 {
-                    case ExecuteResulte.Succeed:
+                    case ExecuteResulte.eSeccessful:
                         // The dirty flag is cleared only when every row was saved. After a partial
                         // failure the editor stays modified and Save stays enabled, so the failed
                         // rows can be corrected and saved again.
@@ -533,10 +533,10 @@ namespace Pelretec.SpecTransaction.UI
                             m_nodeOwner != null ? m_nodeOwner.GetNavigationName() : string.Empty, m_nodeOwner != null ? m_nodeOwner.Id.ToString() : string.Empty, nNodeCreated, nNodeModified, nNodeDeleted, nError));
                         }
                         break;
-                    case ExecuteResulte.Error:
+                    case ExecuteResulte.eUnsuccessful:
                         strExceptionMessage = "保存修改发生错误。详情请查看Pdmax日志记录(使用CAD命令'OpenLog')。";
                         break;
-                    case ExecuteResulte.UnExecute:
+                    case ExecuteResulte.eNoTransaction:
                         break;
                     default:
                         break;
@@ -677,9 +677,9 @@ namespace Pelretec.SpecTransaction.UI
                     if (no != null)
                         strSubType = Pelretec.FrameWork.ClassRelation.ClassRelationManager.Instance.GetNameByType(no.Type);
                     if (m_nodeOwner != null && m_nodeOwner.Accessor != null)
-                        ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eWarning, string.Format("'{4}'下的 {0} 个'{1}'子节点中，共找到 {2} 个符合查询'{3}'。", nTotal, strSubType, nMatche, strText, m_nodeOwner.GetNavigationName()));
+                        ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eCommon, string.Format("'{4}'下的 {0} 个'{1}'子节点中，共找到 {2} 个符合查询'{3}'。", nTotal, strSubType, nMatche, strText, m_nodeOwner.GetNavigationName()));
                     else
-                        ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eWarning, string.Format("{0} 个'{1}'节点中，共找到 {2} 个符合查询'{3}'。", nTotal, strSubType, nMatche, strText));
+                        ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eCommon, string.Format("{0} 个'{1}'节点中，共找到 {2} 个符合查询'{3}'。", nTotal, strSubType, nMatche, strText));
                 }
 
 
@@ -697,7 +697,7 @@ namespace Pelretec.SpecTransaction.UI
         public void UpdateDataGridView()
         {
             if (EditService != null)
-                EditService.UpdateRowStatus(ExecuteResulte.UnExecute);
+                EditService.UpdateRowStatus(ExecuteResulte.eNoTransaction);
         }
 
         /// <summary>

@@ -737,7 +737,7 @@ namespace Pelretec.SpecTransaction.UI
                 if (trans != null)
                 {
                     ComboMultiTransaction.ExecuteResulte result = trans.Execute();
-                    if (result == ComboMultiTransaction.ExecuteResulte.Success)
+                    if (result == ComboMultiTransaction.ExecuteResulte.eSeccessful)
                     {
                         ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo, string.Format("新建 '{0}'成功！", gtype));
                     }
@@ -832,17 +832,17 @@ namespace Pelretec.SpecTransaction.UI
         /// <param name="spec">待编辑的规格册。</param>
         protected void ShowEditorForSPEC(Spec spec)
         {
-            if (!spec.IsType(SPECTYPE.SPEC_PURP_INSU))
+            if (!spec.IsType(PelretecEnum.specINSUL))
             {
                 // 当规格册类型等于伴热等级类型时弹出对话框。
-                if (spec.IsType(SPECTYPE.SPEC_PURP_TRACE))
+                if (spec.IsType(PelretecEnum.specTRACE))
                 {
                     this.ShowEditorForTracSpec(spec);
                     return;
                 }
 
                 // 当规格册类型等于防腐等级类型时弹出对话框。
-                if (spec.IsType(SPECTYPE.SPEC_PURP_CORR))
+                if (spec.IsType(PelretecEnum.specCORR))
                 {
                     this.ShowEditorForCorrSpec(spec);
                     return;
@@ -883,7 +883,7 @@ namespace Pelretec.SpecTransaction.UI
 
             if (spco == null || spco.Detailtext == null || spco.MaterialText == null)
             {
-                ApplicationService.WriteMessageToOutputForm(InfoType.eError, string.Format("{0}(ID{1})数据错误，无法编辑！", spec.GetNavigationName(), spec.Id));
+                ApplicationService.WriteMessageToOutputForm(InfoType.eDatabaseError, string.Format("{0}(ID{1})数据错误，无法编辑！", spec.GetNavigationName(), spec.Id));
                 return;
             }
 
@@ -919,7 +919,7 @@ namespace Pelretec.SpecTransaction.UI
                 ComboMultiTransaction.ExecuteResulte result = comboMulOp.Execute();
 
                 string str = string.Format("修改{0}(ID{1})", spec.GetNavigationName(), spec.Id);
-                str += result == ComboMultiTransaction.ExecuteResulte.Success ? "成功！" : "失败！";
+                str += result == ComboMultiTransaction.ExecuteResulte.eSeccessful ? "成功！" : "失败！";
 
                 ApplicationService.WriteMessageToOutputForm(InfoType.eTransactionInfo, str);
             }
@@ -962,7 +962,7 @@ namespace Pelretec.SpecTransaction.UI
                 ComboMultiTransaction.ExecuteResulte result = comboMult.Execute();
 
                 string str = string.Format("修改{0}(ID{1})", spec.GetNavigationName(), spec.Id);
-                str += result == ComboMultiTransaction.ExecuteResulte.Success ? "成功！" : "失败！";
+                str += result == ComboMultiTransaction.ExecuteResulte.eSeccessful ? "成功！" : "失败！";
 
                 ApplicationService.WriteMessageToOutputForm(InfoType.eTransactionInfo, str);
             }
@@ -981,7 +981,7 @@ namespace Pelretec.SpecTransaction.UI
                 ComboMultiTransaction CMT = new ComboMultiTransaction();
                 CMT.AddModify(obj, editObj);
                 ComboMultiTransaction.ExecuteResulte code = CMT.Execute();
-                if (code == ComboMultiTransaction.ExecuteResulte.Success)
+                if (code == ComboMultiTransaction.ExecuteResulte.eSeccessful)
                 {
                     ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo, string.Format("修改'{0}(ID{1})'成功！", obj.GetNavigationName(), obj.Id));
                     this.CurrentSelectionT.Text = obj.GetNavigationName();
@@ -1048,7 +1048,7 @@ namespace Pelretec.SpecTransaction.UI
         /// <param name="owner"></param>
         private ComboMultiTransaction CreateSpec(Spec newSpec, NodeObject owner)
         {
-            if (newSpec.IsType(SPECTYPE.SPEC_PURP_CORR))//当新创建的规格册为防腐等级类型时弹出对话框。
+            if (newSpec.IsType(PelretecEnum.specCORR))//当新创建的规格册为防腐等级类型时弹出对话框。
             {
                 FormCreateCossSPEC formCse = new FormCreateCossSPEC();
                 formCse.Text = "新建 防腐等级";
@@ -1089,7 +1089,7 @@ namespace Pelretec.SpecTransaction.UI
             }
 
             // 当新创建的规格册为伴热等级类型时弹出对话框。
-            if (newSpec.IsType(SPECTYPE.SPEC_PURP_TRACE))
+            if (newSpec.IsType(PelretecEnum.specTRACE))
             {
                 FormCreateTraceSpec dlg = new FormCreateTraceSpec();
                 dlg.Text = "新建 伴热等级";

@@ -123,7 +123,7 @@ namespace Pelretec.SpecTransaction.UI
 				{
 					const string ms_strTemplate = "{0}(新建)";	// 模版；
 					strNodeText = 
-						string.Format(ms_strTemplate, ClassRelation.ClassRelationManager.Instance.GetNameByType(m_nodeTemp.Type));
+						string.Format(ms_strTemplate, Pelretec.FrameWork.ClassRelation.ClassRelationManager.Instance.GetNameByType(m_nodeTemp.Type));
 				}
 				else if(IsModified())
 				{

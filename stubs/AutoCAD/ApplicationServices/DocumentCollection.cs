@@ -11,7 +11,7 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
-    public sealed class DocumentCollection : IEnumerable
+    public sealed class DocumentCollection : ICollection, IEnumerable
     {
         readonly List<Document> m_documents = new List<Document>();
         Document m_active;
@@ -170,6 +170,15 @@ namespace Autodesk.AutoCAD.ApplicationServices
         {
             m_documents.CopyTo(array, index);
         }
+
+        void ICollection.CopyTo(Array array, int index)
+        {
+            ((ICollection)m_documents).CopyTo(array, index);
+        }
+
+        bool ICollection.IsSynchronized { get { return false; } }
+
+        object ICollection.SyncRoot { get { return ((ICollection)m_documents).SyncRoot; } }
 
         public IEnumerator GetEnumerator()
         {

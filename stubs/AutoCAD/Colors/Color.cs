@@ -21,7 +21,8 @@ namespace Autodesk.AutoCAD.Colors
 
         public static Color FromRgb(byte red, byte green, byte blue)
         {
-            return new Color(ColorMethod.ByColor, -1, red, green, blue);
+            // ColorIndex is the palette index nearest to the color, as in the CAD system
+            return new Color(ColorMethod.ByColor, EntityColor.LookUpAci(red, green, blue), red, green, blue);
         }
 
         public static Color FromColor(System.Drawing.Color color)
@@ -57,7 +58,7 @@ namespace Autodesk.AutoCAD.Colors
 
         /// <summary>The palette: 1-9 the basic colors, 10-249 hues in 15-degree steps with five
         /// shades and a full and a half saturation, 250-255 grays.</summary>
-        static void AciToRgb(int index, out byte r, out byte g, out byte b)
+        internal static void AciToRgb(int index, out byte r, out byte g, out byte b)
         {
             int[][] basic = {
                 new[] { 0, 0, 0 }, new[] { 255, 0, 0 }, new[] { 255, 255, 0 }, new[] { 0, 255, 0 }, new[] { 0, 255, 255 },

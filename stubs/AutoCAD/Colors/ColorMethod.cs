@@ -10,6 +10,8 @@ namespace Autodesk.AutoCAD.Colors
         ByAci = 0xC3,
         ByPen = 0xC4,
         Foreground = 0xC5,
+        LayerOff = 0xC6,
+        LayerFrozen = 0xC7,
         None = 0xC8
     }
 }

@@ -6,6 +6,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public AttributeDefinition() { }
 
+        public AttributeDefinition(Autodesk.AutoCAD.Geometry.Point3d position, string text, string tag, string prompt, ObjectId style)
+        {
+            Position = position;
+            TextString = text;
+            Tag = tag;
+            Prompt = prompt;
+            TextStyleId = style;
+        }
+
         public string Tag { get; set; }
         public string Prompt { get; set; }
         public bool Constant { get; set; }

@@ -10,6 +10,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public AttributeReference() { }
 
+        public AttributeReference(Point3d position, string text, string tag, ObjectId style)
+        {
+            Position = position;
+            TextString = text;
+            Tag = tag;
+            TextStyleId = style;
+        }
+
         public string Tag { get; set; }
         public bool Invisible { get; set; }
         public int FieldLength { get; set; }

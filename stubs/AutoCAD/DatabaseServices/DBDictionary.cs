@@ -36,13 +36,28 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return id;
         }
 
-        public void Remove(string key)
+        /// <summary>The object of the entry under the key (opened for read); setting puts the object under the key.</summary>
+        public DBObject this[string key]
         {
-            if (!m_entries.ContainsKey(key))
-                throw new Runtime.Exception(ErrorStatus.KeyNotFound, key);
+            get { return GetAt(key).GetObject(OpenMode.ForRead); }
+            set { SetAt(key, value); }
+        }
+
+        public bool Contains(ObjectId id) { return m_entries.ContainsValue(id); }
+
+        /// <summary>Takes the entry out of the dictionary (the object stays in the database); gives its id.</summary>
+        public ObjectId Remove(string key)
+        {
+            ObjectId id = GetAt(key);
             if (Database != null)
                 Database.TransactionManager.Changing(this);
             m_entries.Remove(key);
+            return id;
+        }
+
+        public void Remove(ObjectId id)
+        {
+            Remove(NameAt(id));
         }
 
         public DuplicateRecordCloning MergeStyle { get; set; }

@@ -10,6 +10,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public DiametricDimension() { }
 
+        public DiametricDimension(Point3d chordPoint, Point3d farChordPoint, double leaderLength, string dimensionText, ObjectId dimensionStyle)
+        {
+            m_chordPoint = chordPoint;
+            m_farChordPoint = farChordPoint;
+            LeaderLength = leaderLength;
+            DimensionText = dimensionText;
+            DimensionStyle = dimensionStyle;
+        }
+
         public Point3d ChordPoint { get { return m_chordPoint; } set { m_chordPoint = value; } }
         public Point3d FarChordPoint { get { return m_farChordPoint; } set { m_farChordPoint = value; } }
         public double LeaderLength { get; set; }

@@ -173,7 +173,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public AttachmentPoint TextAttachment { get; set; }
         public double TextLineSpacingFactor { get; set; }
         public LineSpacingStyle TextLineSpacingStyle { get; set; }
-        public ObjectId DimBlockId { get { return m_dimBlockId; } }
+        public ObjectId DimBlockId { get { return m_dimBlockId; } set { m_dimBlockId = value; } }
 
         /// <summary>Whether the dimension is a dynamic one (AcDbDimension::isDynamicDimension).</summary>
         internal bool DynamicDimension { get; set; }

@@ -10,6 +10,17 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public LineAngularDimension2() { }
 
+        public LineAngularDimension2(Point3d line1Start, Point3d line1End, Point3d line2Start, Point3d line2End, Point3d arcPoint, string dimensionText, ObjectId dimensionStyle)
+        {
+            m_xLine1Start = line1Start;
+            m_xLine1End = line1End;
+            m_xLine2Start = line2Start;
+            m_xLine2End = line2End;
+            m_arcPoint = arcPoint;
+            DimensionText = dimensionText;
+            DimensionStyle = dimensionStyle;
+        }
+
         public Point3d XLine1Start { get { return m_xLine1Start; } set { m_xLine1Start = value; } }
         public Point3d XLine1End { get { return m_xLine1End; } set { m_xLine1End = value; } }
         public Point3d XLine2Start { get { return m_xLine2Start; } set { m_xLine2Start = value; } }

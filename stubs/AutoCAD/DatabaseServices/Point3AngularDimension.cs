@@ -10,6 +10,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public Point3AngularDimension() { }
 
+        public Point3AngularDimension(Point3d centerPoint, Point3d xLine1Point, Point3d xLine2Point, Point3d arcPoint, string dimensionText, ObjectId dimensionStyle)
+        {
+            m_centerPoint = centerPoint;
+            m_xLine1Point = xLine1Point;
+            m_xLine2Point = xLine2Point;
+            m_arcPoint = arcPoint;
+            DimensionText = dimensionText;
+            DimensionStyle = dimensionStyle;
+        }
+
         public Point3d CenterPoint { get { return m_centerPoint; } set { m_centerPoint = value; } }
         public Point3d XLine1Point { get { return m_xLine1Point; } set { m_xLine1Point = value; } }
         public Point3d XLine2Point { get { return m_xLine2Point; } set { m_xLine2Point = value; } }

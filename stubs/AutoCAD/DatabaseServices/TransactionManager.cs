@@ -78,6 +78,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return TopTransaction.GetObject(id, mode, openErased);
         }
 
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
+        {
+            if (TopTransaction == null)
+                throw new Runtime.Exception(ErrorStatus.NotApplicable, "no transaction");
+            return TopTransaction.GetObject(id, mode, openErased, forceOpenOnLockedLayer);
+        }
+
         public void AddNewlyCreatedDBObject(DBObject obj, bool add)
         {
             if (TopTransaction == null)

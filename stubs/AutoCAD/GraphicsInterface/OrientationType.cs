@@ -3,8 +3,8 @@ namespace Autodesk.AutoCAD.GraphicsInterface
 {
     public enum OrientationType
     {
-        Clockwise = 0,
-        CounterClockwise = 1,
-        NoOrientation = 2
+        Clockwise = -1,
+        NoOrientation = 0,
+        CounterClockwise = 1
     }
 }

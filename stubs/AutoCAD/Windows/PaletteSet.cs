@@ -52,7 +52,17 @@ namespace Autodesk.AutoCAD.Windows
             }
         }
 
-        public Size Size { get { return m_form.Size; } set { m_form.Size = value; } }
+        /// <summary>Set: the size of a palette's area (the window grows by its frame and tab strip);
+        /// get: the window's size.</summary>
+        public Size Size
+        {
+            get { return m_form.Size; }
+            set
+            {
+                Size frame = m_form.Size - m_form.ClientSize + m_tabs.Size - m_tabs.DisplayRectangle.Size;
+                m_form.Size = value + frame;
+            }
+        }
         public Size MinimumSize { get { return m_form.MinimumSize; } set { m_form.MinimumSize = value; } }
 
         /// <summary>Docked at the top or bottom, the window spans the screen's width; at a side, its height.</summary>

@@ -13,9 +13,9 @@ namespace Pelretec.Catalogue.Transaction
 		public int LowerDrawingLevel; 
 		public int UpperDrawingLevel; 
 		/// <summary>
-		/// Default Obstruction is Both when the parameterless constructor is used.
+		/// Default Obstruction is hard (both soft and hard) when the parameterless constructor is used.
 		/// </summary>
-		public Obstruction Obstruction= Obstruction.Both;
+		public Obstruction Obstruction= Obstruction.eHard;
 		public bool TubeFlag;
 		public bool CentreLineFlag;
 	

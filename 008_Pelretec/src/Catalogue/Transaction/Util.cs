@@ -14,6 +14,19 @@ namespace Pelretec.Catalogue.Transaction
 
     public static class Util
     {
+        /// <summary>
+        /// The columns of the geometry set grid (Form_GeometrySetDefinition), in their order.
+        /// </summary>
+        public enum CEGMSEDGVColumnIndexs
+        {
+            Type = 0,
+            Name = 1,
+            Representation = 2,
+            LowerLevel = 3,
+            UpperLevel = 4,
+            Obstruction = 5
+        }
+
 
         public static PrimitiveType GetPrimitiveType(GTPrimitive prim)
         {
@@ -137,7 +150,7 @@ namespace Pelretec.Catalogue.Transaction
                 if (cells[5].Value != null)
                     repRule.Obstruction = (Obstruction)cells[5].Value;
                 else
-                    repRule.Obstruction = Obstruction.EXPLICITBOUNDING;
+                    repRule.Obstruction = Obstruction.eHard;
 
                 if (cells[6].Value != null)
                     repRule.TubeFlag = (bool)cells[6].Value;

@@ -22,7 +22,12 @@ namespace Pelretec.Draft.DraftCommon
         LeftToRight,
         RightToLeft,
         TopToBottom,
-        BottomToTop
+        BottomToTop,
+        /// <summary>
+        /// StackPanel's names (as the layout files and 021 write them) for the same directions.
+        /// </summary>
+        Vertical = TopToBottom,
+        Horizontal = LeftToRight
     }
 
     public enum PaperType

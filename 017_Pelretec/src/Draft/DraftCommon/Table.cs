@@ -299,7 +299,7 @@ namespace Pelretec.Draft.DraftCommon
             GmText gmText = new GmText();
             cellGm.Add(gmText);
             gmText.Context = text;
-            gmText.AttachmentType = AttachmentType.AttachmentPointBottomLeft;
+            gmText.AttachmentType = AttachmentPoint.BottomLeft;
             gmText.Height = this.GetCellFontHeight(cell);
             // 0.5 mm padding from the cell edge. The alignment block below overrides this
             // bottom-left default when Alignment is not null.
@@ -333,17 +333,17 @@ namespace Pelretec.Draft.DraftCommon
                 {
                     if (align.Vertical == Excel.AlignType.Top)
                     {
-                        gmText.AttachmentType = AttachmentType.AttachmentPointTopLeft;
+                        gmText.AttachmentType = AttachmentPoint.TopLeft;
                         gmText.Location = new GePoint3d(dbLeft + 0.5, dbTop - 0.5, 0);
                     }
                     else if (align.Vertical == Excel.AlignType.Bottom)
                     {
-                        gmText.AttachmentType = AttachmentType.AttachmentPointBottomLeft;
+                        gmText.AttachmentType = AttachmentPoint.BottomLeft;
                         gmText.Location = new GePoint3d(dbLeft + 0.5, dbBottom + 0.5, 0);
                     }
                     else
                     {
-                        gmText.AttachmentType = AttachmentType.AttachmentPointMiddleLeft;
+                        gmText.AttachmentType = AttachmentPoint.MiddleLeft;
                         gmText.Location = new GePoint3d(dbLeft + 0.5, (dbTop + dbBottom) / 2, 0);
                     }
                 }
@@ -351,17 +351,17 @@ namespace Pelretec.Draft.DraftCommon
                 {
                     if (align.Vertical == Excel.AlignType.Top)
                     {
-                        gmText.AttachmentType = AttachmentType.AttachmentPointTopCenter;
+                        gmText.AttachmentType = AttachmentPoint.TopCenter;
                         gmText.Location = new GePoint3d((dbLeft + dbRight) / 2, dbTop - 0.5, 0);
                     }
                     else if (align.Vertical == Excel.AlignType.Bottom)
                     {
-                        gmText.AttachmentType = AttachmentType.AttachmentPointBottomCenter;
+                        gmText.AttachmentType = AttachmentPoint.BottomCenter;
                         gmText.Location = new GePoint3d((dbLeft + dbRight) / 2, dbBottom + 0.5, 0);
                     }
                     else
                     {
-                        gmText.AttachmentType = AttachmentType.AttachmentPointMiddleCenter;
+                        gmText.AttachmentType = AttachmentPoint.MiddleCenter;
                         gmText.Location = new GePoint3d((dbLeft + dbRight) / 2, (dbTop + dbBottom) / 2, 0);
                     }
                 }
@@ -369,33 +369,33 @@ namespace Pelretec.Draft.DraftCommon
                 {
                     if (align.Vertical == Excel.AlignType.Top)
                     {
-                        gmText.AttachmentType = AttachmentType.AttachmentPointTopRight;
+                        gmText.AttachmentType = AttachmentPoint.TopRight;
                         gmText.Location = new GePoint3d(dbRight - 0.5, dbTop - 0.5, 0);
                     }
                     else if (align.Vertical == Excel.AlignType.Bottom)
                     {
-                        gmText.AttachmentType = AttachmentType.AttachmentPointBottomRight;
+                        gmText.AttachmentType = AttachmentPoint.BottomRight;
                         gmText.Location = new GePoint3d(dbRight - 0.5, dbBottom + 0.5, 0);
                     }
                     else
                     {
-                        gmText.AttachmentType = AttachmentType.AttachmentPointMiddleRight;
+                        gmText.AttachmentType = AttachmentPoint.MiddleRight;
                         gmText.Location = new GePoint3d(dbRight - 0.5, (dbBottom + dbTop) / 2, 0);
                     }
                 }
-                if (align.ReadingOrder == ReadOrder.ContextDependent)
+                if (align.ReadingOrder == ReadOrder.Context)
                 {
-                    gmText.FlowDirection = Pelretec.Graphics.GeometricModel.FlowDirection.Auto;
+                    gmText.FlowDirection = Pelretec.Graphics.GeometricModel.FlowDirection.ByStyle;
                 }
                 else if (align.ReadingOrder == ReadOrder.LeftToRight)
                 {
-                    gmText.FlowDirection = Pelretec.Graphics.GeometricModel.FlowDirection.LeftToRight;
+                    gmText.FlowDirection = Pelretec.Graphics.GeometricModel.FlowDirection.LefToRight;
                 }
                 // VerticalText wins over any ReadingOrder setting. An unhandled ReadingOrder
                 // leaves the FlowDirection at its default.
                 if (align.VerticalText == true)
                 {
-                    gmText.FlowDirection = Pelretec.Graphics.GeometricModel.FlowDirection.Vertical;
+                    gmText.FlowDirection = Pelretec.Graphics.GeometricModel.FlowDirection.TopToBottom;
                 }
             }
         }

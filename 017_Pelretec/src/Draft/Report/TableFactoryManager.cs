@@ -62,6 +62,8 @@ namespace Pelretec.Draft.Report
                 Dictionary<string, FileInfo> dicTableNameToFileInfo = new Dictionary<string,FileInfo>();
                 m_dicNameToTableService = new Dictionary<string, ITableFactory>();         
                 Assembly asm = Assembly.GetExecutingAssembly();
+                // The table factories are built into this assembly itself.
+                InitializeTableService(asm);
                 string CurrentDir = Path.GetDirectoryName(asm.Location);
                 DirectoryInfo dirInfo = new DirectoryInfo(CurrentDir);
                 // Every PelretecTable*.dll under the assembly's folder and its subfolders is loaded.

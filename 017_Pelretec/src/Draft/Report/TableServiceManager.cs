@@ -2,15 +2,11 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
-using Pelretec.Calculate.Valve;
-using Pelretec.Calculate;
 using Pelretec.Draft;
 using ADF=Pelretec.FrameWork.Application;
-using Pelretec.FrameWork.Database;
 using SPEC=Pelretec.Draft.Specification;
 using Pelretec.Draft.Specification;
 using SYMB=Pelretec.Draft.Symbol;
-using Pelretec.FrameWork.Controls;
 
 namespace Pelretec.Draft.Report
 {
@@ -62,6 +58,8 @@ namespace Pelretec.Draft.Report
                 Dictionary<string, FileInfo> dicNameToAddress = new Dictionary<string, FileInfo>();
                 m_dicNameToTableService = new Dictionary<string, TableService>();
                 Assembly assembly = Assembly.GetExecutingAssembly();
+                // The table services are built into this assembly itself.
+                InitializeTableService(assembly);
                 string strLocation = System.IO.Path.GetDirectoryName(assembly.Location);
                 DirectoryInfo dirInfo = new DirectoryInfo(strLocation);
                 // AllDirectories also searches every subfolder, so a copied plug-in in a subfolder

@@ -81,8 +81,8 @@ namespace Pelretec.Draft.DraftModifySpec
         /// </summary>
         private void InitLengthSpec()
         {
-            comboBox_DimLengthUnit.Items.Add(new System.Windows.Forms.ComboBoxItem("长度标注单位为毫米", Pelretec.Draft.Specification.LengthUnitType.MILLIMETER));
-            comboBox_DimLengthUnit.Items.Add(new System.Windows.Forms.ComboBoxItem("长度标注单位为米", Pelretec.Draft.Specification.LengthUnitType.METER));
+            comboBox_DimLengthUnit.Items.Add(new System.Windows.Forms.ComboBoxItem("长度标注单位为毫米", Pelretec.Draft.Specification.LengthUnitType.mm));
+            comboBox_DimLengthUnit.Items.Add(new System.Windows.Forms.ComboBoxItem("长度标注单位为米", Pelretec.Draft.Specification.LengthUnitType.m));
             // The handler is attached before the initial selection, so any selection change made
             // there also reaches m_dimspec.
             comboBox_DimLengthUnit.SelectedValueChanged += new System.EventHandler(comboBox_DimLengthUnit_SelectedValueChanged);
@@ -115,8 +115,8 @@ namespace Pelretec.Draft.DraftModifySpec
         /// </summary>
         private void InitAngleSpec()
         {
-            comboBox_DimAngleUnit.Items.Add(new System.Windows.Forms.ComboBoxItem("标注单位为度,如85.23度", Pelretec.Draft.Specification.AngleUnitType.DEGREE));
-            comboBox_DimAngleUnit.Items.Add(new System.Windows.Forms.ComboBoxItem("标注单位为度分秒，如85度13分48秒", Pelretec.Draft.Specification.AngleUnitType.DMS));
+            comboBox_DimAngleUnit.Items.Add(new System.Windows.Forms.ComboBoxItem("标注单位为度,如85.23度", Pelretec.Draft.Specification.AngleUnitType.AngleWithDecimal));
+            comboBox_DimAngleUnit.Items.Add(new System.Windows.Forms.ComboBoxItem("标注单位为度分秒，如85度13分48秒", Pelretec.Draft.Specification.AngleUnitType.AngleWithMinuteSecond));
             comboBox_DimAngleUnit.SelectedValueChanged += new System.EventHandler(comboBox_DimAngleUnit_SelectedValueChanged);
             this.SetSelectItem(comboBox_DimAngleUnit, m_dimspec.AngleUnitType);
 

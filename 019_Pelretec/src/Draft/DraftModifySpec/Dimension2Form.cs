@@ -526,9 +526,9 @@ namespace Pelretec.Draft.DraftModifySpec
         {
 		    IsoDimensionSpec isoSpec = IsoDimSpec;
 		    textBox_SupportDimDis.Text = isoSpec.InnerDimension.Distance.ToString();
-		    // The support layer offers only LineDimension or None.
-		    comboBox_SupportDim.Items.Add(new ComboBoxItem("支吊架用排列标注",DimensionType.LineDimension));
-		    comboBox_SupportDim.Items.Add(new ComboBoxItem("支吊架显示但不标注",DimensionType.None));
+		    // The support layer offers only BaseString or ShowButNotDim.
+		    comboBox_SupportDim.Items.Add(new ComboBoxItem("支吊架用排列标注",DimensionType.BaseString));
+		    comboBox_SupportDim.Items.Add(new ComboBoxItem("支吊架显示但不标注",DimensionType.ShowButNotDim));
 
             // The selection is set before the handler is attached, so loading the page does not
             // push the current value back through SetMainDimensionType.
@@ -537,7 +537,7 @@ namespace Pelretec.Draft.DraftModifySpec
 		    comboBox_SupportDim.SelectedValueChanged += new System.EventHandler(comboBox_SupportDim_SelectedValueChanged);
             						
             radioButton_SupportAlongSide.Tag = DimensionDirection.AlongSide;
-            radioButton_SupportOppositeSide.Tag = DimensionDirection.OppositeSide;
+            radioButton_SupportOppositeSide.Tag = DimensionDirection.OppsiteSide;
 
             m_RadioListForSupportSide.Add(radioButton_SupportAlongSide);
             m_RadioListForSupportSide.Add(radioButton_SupportOppositeSide);
@@ -555,25 +555,25 @@ namespace Pelretec.Draft.DraftModifySpec
         private void InitMiddleDim()
         {
             textBox_MiddleDimDis.Text = IsoDimSpec.MiddleDimension.Distance.ToString();
-            comboBox_MiddleDim.Items.Add(new ComboBoxItem("基本排列标注，信息标注",DimensionType.LineDimension));
-            comboBox_MiddleDim.Items.Add(new ComboBoxItem("不标注", DimensionType.None));
-            comboBox_MiddleDim.Items.Add(new ComboBoxItem("全排列标注，信息标注", DimensionType.ChainDimension));
+            comboBox_MiddleDim.Items.Add(new ComboBoxItem("基本排列标注，信息标注",DimensionType.BaseString));
+            comboBox_MiddleDim.Items.Add(new ComboBoxItem("不标注", DimensionType.Off));
+            comboBox_MiddleDim.Items.Add(new ComboBoxItem("全排列标注，信息标注", DimensionType.FullString));
 		
 		    SetSelectItem(comboBox_MiddleDim, IsoDimSpec.MiddleDimension.GetMainDimensionType());
 
 		    comboBox_MiddleDim.SelectedValueChanged += new System.EventHandler(comboBox_MiddleDim_SelectedValueChanged);
 		    
-            comboBox_TubeAndElbow.Items.Add(new ComboBoxItem("管子和弯头,弯管组合标注", ElbowDimensionType.TogetherElbow));
-		    comboBox_TubeAndElbow.Items.Add(new ComboBoxItem("管子和弯头,弯管分开标注", ElbowDimensionType.SeparateElbow));
-		    comboBox_TubeAndElbow.Items.Add(new ComboBoxItem("弯头,弯管不标注", ElbowDimensionType.NoElbow));
+            comboBox_TubeAndElbow.Items.Add(new ComboBoxItem("管子和弯头,弯管组合标注", ElbowDimensionType.CombineTubeWithBend));
+		    comboBox_TubeAndElbow.Items.Add(new ComboBoxItem("管子和弯头,弯管分开标注", ElbowDimensionType.SeparateTubeFromBend));
+		    comboBox_TubeAndElbow.Items.Add(new ComboBoxItem("弯头,弯管不标注", ElbowDimensionType.NoDimensionBend));
             
             SetSelectItem(comboBox_TubeAndElbow, IsoDimSpec.MiddleDimension.ElbowDimensionType);
 
 		    comboBox_TubeAndElbow.SelectedValueChanged +=new System.EventHandler(comboBox_TubeAndElbow_SelectedValueChanged);
 
-            comboBox_TubeAndFlange.Items.Add(new ComboBoxItem("管子和法兰组合标注", FlangeDimensionType.TogetherFlange));
-            comboBox_TubeAndFlange.Items.Add(new ComboBoxItem("管子和法兰分开标注", FlangeDimensionType.SepareteFlange));
-            comboBox_TubeAndFlange.Items.Add(new ComboBoxItem("法兰不标注", FlangeDimensionType.NoFlange));
+            comboBox_TubeAndFlange.Items.Add(new ComboBoxItem("管子和法兰组合标注", FlangeDimensionType.CombineTubeWithFlange));
+            comboBox_TubeAndFlange.Items.Add(new ComboBoxItem("管子和法兰分开标注", FlangeDimensionType.SeparateTubeFlange));
+            comboBox_TubeAndFlange.Items.Add(new ComboBoxItem("法兰不标注", FlangeDimensionType.NotDimensionFlange));
 
     		SetSelectItem(comboBox_TubeAndFlange, IsoDimSpec.MiddleDimension.FlangeDimensionType);
 
@@ -582,33 +582,33 @@ namespace Pelretec.Draft.DraftModifySpec
             // Gasket choices are DimensionType values and are stored through
             // SetGasketDimensionType, not a property.
             comboBox_GasketDim.Items.Add(new ComboBoxItem("垫片单独标注", DimensionType.SeparateGasket));
-            comboBox_GasketDim.Items.Add(new ComboBoxItem("垫片不标注", DimensionType.None));
-            comboBox_GasketDim.Items.Add(new ComboBoxItem("垫片包含在管件中标注", DimensionType.TogetherGasket));
+            comboBox_GasketDim.Items.Add(new ComboBoxItem("垫片不标注", DimensionType.ExcludeGasket));
+            comboBox_GasketDim.Items.Add(new ComboBoxItem("垫片包含在管件中标注", DimensionType.IncludeGasket));
 
 		    SetSelectItem(comboBox_GasketDim, IsoDimSpec.MiddleDimension.GetGasketDimensionType());
 
 		    comboBox_GasketDim.SelectedValueChanged += new System.EventHandler(comboBox_GasketDim_SelectedValueChanged);
 
-            comboBox_TubeAndTee.Items.Add(new ComboBoxItem("标注到三通或四通中心", TeeDimensionType.TogetherTeeCenter));
-            comboBox_TubeAndTee.Items.Add(new ComboBoxItem("普通标注三通或四通", TeeDimensionType.SeparteTee));
-            comboBox_TubeAndTee.Items.Add(new ComboBoxItem("不标注三通或四通", TeeDimensionType.NoTee));
+            comboBox_TubeAndTee.Items.Add(new ComboBoxItem("标注到三通或四通中心", TeeDimensionType.DimensionTeeCenter));
+            comboBox_TubeAndTee.Items.Add(new ComboBoxItem("普通标注三通或四通", TeeDimensionType.SeparateTee));
+            comboBox_TubeAndTee.Items.Add(new ComboBoxItem("不标注三通或四通", TeeDimensionType.NoDimensionTee));
 
             SetSelectItem(comboBox_TubeAndTee, IsoDimSpec.MiddleDimension.TeeDimensionType);
 
             comboBox_TubeAndTee.SelectedValueChanged += new System.EventHandler(comboBox_TubeAndTee_SelectedValueChanged);
 
-            comboBox_OtherComponent.Items.Add(new ComboBoxItem("其他管件普通标注", OtherComponentDimensionType.SeparteOtherComponent));
-            comboBox_OtherComponent.Items.Add(new ComboBoxItem("其他管件不标注", OtherComponentDimensionType.NoOtherComponent));
+            comboBox_OtherComponent.Items.Add(new ComboBoxItem("其他管件普通标注", OtherComponentDimensionType.NormalDimensionType));
+            comboBox_OtherComponent.Items.Add(new ComboBoxItem("其他管件不标注", OtherComponentDimensionType.NotDimensionType));
 
             SetSelectItem(comboBox_OtherComponent, IsoDimSpec.MiddleDimension.OtherComponentDimensionType);
 
             comboBox_OtherComponent.SelectedValueChanged += new System.EventHandler(comboBox_OtherComponent_SelectedValueChanged);
 
             // These Tags are the values UpdateSpec passes to SetValveAndInstrumentDimensionType.
-            radioButton_ForAngleValve1.Tag = DimensionType.None;
+            radioButton_ForAngleValve1.Tag = DimensionType.MessageOnlyForValveAndInstrument;
             m_RadioListForAngleValve.Add(this.radioButton_ForAngleValve1);            
             
-            radioButton_ForAngleValve2.Tag = DimensionType.SeparateValve;
+            radioButton_ForAngleValve2.Tag = DimensionType.NormalForValveAndInstrument;
             m_RadioListForAngleValve.Add(this.radioButton_ForAngleValve2);
 
             m_RadioListForAngleValve.SelectedRadioByTag(IsoDimSpec.MiddleDimension.GetValveAndInstrumentDimensionType());
@@ -616,7 +616,7 @@ namespace Pelretec.Draft.DraftModifySpec
             DimensionType middleDimensionType = IsoDimSpec.MiddleDimension.GetMainDimensionType();
             // The fitting and valve options only apply when the middle layer uses LineDimension.
             // With None or ChainDimension they stay disabled.
-            SetMiddleDimensionControl(middleDimensionType == DimensionType.LineDimension);
+            SetMiddleDimensionControl(middleDimensionType == DimensionType.BaseString);
         }
 
         private void comboBox_MiddleDim_SelectedValueChanged(object sender, System.EventArgs arg)
@@ -627,7 +627,7 @@ namespace Pelretec.Draft.DraftModifySpec
             // Reads the type back from the spec rather than from the chosen item, so the enabled
             // state follows whatever SetMainDimensionType stored.
             DimensionType middleDimensionType = IsoDimSpec.MiddleDimension.GetMainDimensionType();
-            SetMiddleDimensionControl(middleDimensionType == DimensionType.LineDimension);
+            SetMiddleDimensionControl(middleDimensionType == DimensionType.BaseString);
 		}
 
         /// <summary>
@@ -677,11 +677,11 @@ namespace Pelretec.Draft.DraftModifySpec
 		    textBox_OverallDimDis.Text = IsoDimSpec.OuterDimension.Distance.ToString();
 		    // The item order only sets the list order; SetSelectItem picks the entry by the spec's
 		    // stored type.
-		    comboBox_OverallDim.Items.Add(new ComboBoxItem("没有总体标注",DimensionType.None));
-		    comboBox_OverallDim.Items.Add(new ComboBoxItem("总体标注停在分支处",DimensionType.OverallDimension));
-            comboBox_OverallDim.Items.Add(new ComboBoxItem("总体标注通过分支",DimensionType.OverallDimensionThrough));
-		    comboBox_OverallDim.Items.Add(new ComboBoxItem("总体标注停在分支并停在阀门的中心",DimensionType.OverallDimensionToValve));
-            comboBox_OverallDim.Items.Add(new ComboBoxItem("总体标注通过分支并停在阀门的中心", DimensionType.OverallDimensionThroughToValve));
+		    comboBox_OverallDim.Items.Add(new ComboBoxItem("没有总体标注",DimensionType.Off));
+		    comboBox_OverallDim.Items.Add(new ComboBoxItem("总体标注停在分支处",DimensionType.StopAtBranch));
+            comboBox_OverallDim.Items.Add(new ComboBoxItem("总体标注通过分支",DimensionType.AcrossBranch));
+		    comboBox_OverallDim.Items.Add(new ComboBoxItem("总体标注停在分支并停在阀门的中心",DimensionType.StopAtBranchAndToValveCenterline));
+            comboBox_OverallDim.Items.Add(new ComboBoxItem("总体标注通过分支并停在阀门的中心", DimensionType.AcrossBranchAndToValveCenterline));
 
             SetSelectItem(comboBox_OverallDim, IsoDimSpec.OuterDimension.GetMainDimensionType());
 

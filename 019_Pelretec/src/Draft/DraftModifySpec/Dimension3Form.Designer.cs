@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Pelretec.Draft;
 using Pelretec.Draft.Specification;
 using Microsoft.Office.Interop.Excel;
-using Pelretec.Draft.PipingRouteSpec;
 using System.ComponentModel;
 
 namespace Pelretec.Draft.DraftModifySpec

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Pelretec.Draft;
 using Pelretec.Draft.Specification;
-using Pelretec.Draft.PipingRouteSpec;
 
 namespace Pelretec.Draft.DraftModifySpec
 {
@@ -74,7 +73,7 @@ namespace Pelretec.Draft.DraftModifySpec
             IsoDimensionLayerSpec middleDim = dimSpec.MiddleDimension;
 
             // Starts from None, so with no box ticked the layers get None.
-            EndType endType = EndType.None;
+            EndType endType = EndType.NoEndType;
             if (checkBox_ButtWeld.Checked)
                 endType |= EndType.ButtWeld;
             if (checkBox_Compression.Checked)
@@ -104,8 +103,8 @@ namespace Pelretec.Draft.DraftModifySpec
             dimSpec.DimBranchByNumber = textBox_ForBranchCount.Value;
             // Only two values are ever written, so a stored value other than these two is replaced
             // on save.
-            dimSpec.BoreShowAtReduceAndBranchHead = checkBox_ForbidShowBoreForReduce.Checked ? BoreShowAtReduceAndBranchHead.NotShowBoreAtBothBranchAndReduceHead : BoreShowAtReduceAndBranchHead.ShowBoreAtBothBranchAndReduceHead;
-            dimSpec.TubeSegmentTag = checkBox_ForbidShowSeqForTube.Checked ? TubeSegmentTag.Forbid : TubeSegmentTag.Allow;
+            dimSpec.BoreShowAtReduceAndBranchHead = checkBox_ForbidShowBoreForReduce.Checked ? BoreShowAtReduceAndBranchHead.ForbidShow : BoreShowAtReduceAndBranchHead.EnableShow;
+            dimSpec.TubeSegmentTag = checkBox_ForbidShowSeqForTube.Checked ? TubeSegmentTag.ForbidShow : TubeSegmentTag.EnableShow;
             UpdateBranchInfo();
            
         }
@@ -132,17 +131,17 @@ namespace Pelretec.Draft.DraftModifySpec
         {
             IsoDimensionSpec dimSpec = Spec.DimsionSpec;
             // Any other stored value leaves the checkbox unchanged.
-            if (dimSpec.BoreShowAtReduceAndBranchHead == BoreShowAtReduceAndBranchHead.ShowBoreAtBothBranchAndReduceHead)
+            if (dimSpec.BoreShowAtReduceAndBranchHead == BoreShowAtReduceAndBranchHead.EnableShow)
             {
                 checkBox_ForbidShowBoreForReduce.Checked = false;
             }
-            else if (dimSpec.BoreShowAtReduceAndBranchHead == BoreShowAtReduceAndBranchHead.NotShowBoreAtBothBranchAndReduceHead)
+            else if (dimSpec.BoreShowAtReduceAndBranchHead == BoreShowAtReduceAndBranchHead.ForbidShow)
             {
                 checkBox_ForbidShowBoreForReduce.Checked = true;
             }
-            checkBox_ForbidShowSeqForTube.Checked = dimSpec.TubeSegmentTag == TubeSegmentTag.Forbid;
-            comboBox_TeeOrCrossShowBore.Items.Add(new ComboBoxItem("组合显示管径,如400X300 NS", BoreShowForTeeOrCross.ShowCombination));
-            comboBox_TeeOrCrossShowBore.Items.Add(new ComboBoxItem("禁止显示管径", BoreShowForTeeOrCross.NoneShow));
+            checkBox_ForbidShowSeqForTube.Checked = dimSpec.TubeSegmentTag == TubeSegmentTag.ForbidShow;
+            comboBox_TeeOrCrossShowBore.Items.Add(new ComboBoxItem("组合显示管径,如400X300 NS", BoreShowForTeeOrCross.CombinedShow));
+            comboBox_TeeOrCrossShowBore.Items.Add(new ComboBoxItem("禁止显示管径", BoreShowForTeeOrCross.ForbidShow));
             // The handler is attached before the initial selection, so selecting the stored value
             // writes it straight back. This handler is the only place the tee or cross bore
             // setting is saved; UpdateSpec does not store it.
@@ -161,9 +160,9 @@ namespace Pelretec.Draft.DraftModifySpec
         {
             IsoDimensionSpec dimSpec = Spec.DimsionSpec;
 
-            comboBox_Elevation.Items.Add(new ComboBoxItem("普通标注标高", ElevationDimType.NormalDim));
-            comboBox_Elevation.Items.Add(new ComboBoxItem("垂直管没有标注,仅有标高", ElevationDimType.OnlyElevation));
-            comboBox_Elevation.Items.Add(new ComboBoxItem("只有标注没有标高", ElevationDimType.OnlyDim));
+            comboBox_Elevation.Items.Add(new ComboBoxItem("普通标注标高", ElevationDimType.NormalDimAndNormalElevation));
+            comboBox_Elevation.Items.Add(new ComboBoxItem("垂直管没有标注,仅有标高", ElevationDimType.NoDimAndNormalElevation));
+            comboBox_Elevation.Items.Add(new ComboBoxItem("只有标注没有标高", ElevationDimType.NormalDimWithoutElevation));
             comboBox_Elevation.SelectedValueChanged += new
                 EventHandler(comboBox_Elevation_SelectedValueChanged);
             SetSelectItem(comboBox_Elevation, dimSpec.ElevationDimType);

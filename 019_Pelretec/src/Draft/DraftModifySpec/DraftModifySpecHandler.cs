@@ -3,8 +3,7 @@ using Pelretec.Msg;
 using Pelretec.Draft.Specification;
 using System.IO;
 using System.Windows.Forms;
-using Pelretec.CommonForms;
-using Pelretec.Draft.Common;
+using Message = Pelretec.Msg.Message;
 
 namespace Pelretec.Draft.DraftModifySpec
 {

@@ -409,7 +409,7 @@ namespace Pelretec.Draft.DraftModifySpec
             // m_tBoxTubeLengthEx
             // 
             this.m_tBoxTubeLengthEx.AcceptsReturn = true;
-            this.m_tBoxTubeLengthEx.InputType = Pelretec.Forms.TextType.Double;
+            this.m_tBoxTubeLengthEx.InputType = Pelretec.Forms.TextType.eDouble;
             this.m_tBoxTubeLengthEx.Location = new System.Drawing.Point(125, 20);
             this.m_tBoxTubeLengthEx.MaxLength = 3;
             this.m_tBoxTubeLengthEx.Name = "m_tBoxTubeLengthEx";
@@ -526,9 +526,9 @@ namespace Pelretec.Draft.DraftModifySpec
             textBox_DicimalNumber.Text = mSpec.DecimalNumber.ToString();
 
             // 表格字符超出边界
-            comboBox_ForOverTableCell.Items.Add(new ComboBoxItem("字符超出宽度不处理", Specification.StringOverTableBorder.No));
-            comboBox_ForOverTableCell.Items.Add(new ComboBoxItem("字符超出宽度压缩字符的比例来适应", Specification.StringOverTableBorder.Adapt));
-            comboBox_ForOverTableCell.Items.Add(new ComboBoxItem("字符超出宽度换新的行", Specification.StringOverTableBorder.NewLine));
+            comboBox_ForOverTableCell.Items.Add(new ComboBoxItem("字符超出宽度不处理", Specification.StringOverTableBorder.NotHandle));
+            comboBox_ForOverTableCell.Items.Add(new ComboBoxItem("字符超出宽度压缩字符的比例来适应", Specification.StringOverTableBorder.CompressStringWidthScale));
+            comboBox_ForOverTableCell.Items.Add(new ComboBoxItem("字符超出宽度换新的行", Specification.StringOverTableBorder.OverWidthNewLine));
 
             // Each handler is attached before SetSelectItem runs. Any SelectedValueChanged raised
             // while setting the initial selection therefore writes the same value straight back to
@@ -537,80 +537,80 @@ namespace Pelretec.Draft.DraftModifySpec
             SetSelectItem(comboBox_ForOverTableCell, mSpec.StringOverTableBorder);
 
             //管子长度的统计单位
-            comboBox_TubeLengthUnit.Items.Add(new ComboBoxItem("米", LengthUnitType.UM));
-            comboBox_TubeLengthUnit.Items.Add(new ComboBoxItem("毫米", LengthUnitType.MM));
+            comboBox_TubeLengthUnit.Items.Add(new ComboBoxItem("米", LengthUnitType.m));
+            comboBox_TubeLengthUnit.Items.Add(new ComboBoxItem("毫米", LengthUnitType.mm));
 
             comboBox_TubeLengthUnit.SelectedValueChanged += new EventHandler(comboBox_TubeLengthUnit_SelectedValueChanged);
             SetSelectItem(comboBox_TubeLengthUnit, mSpec.LengthUnit);
 
             // 线性重量单位
-            comboBox_TubeLinearWeightUnit.Items.Add(new ComboBoxItem("千克/米", LinearWeightUnit.KGM));
-            comboBox_TubeLinearWeightUnit.Items.Add(new ComboBoxItem("克/毫米", LinearWeightUnit.GMM));
+            comboBox_TubeLinearWeightUnit.Items.Add(new ComboBoxItem("千克/米", LinearWeightUnit.kg_m));
+            comboBox_TubeLinearWeightUnit.Items.Add(new ComboBoxItem("克/毫米", LinearWeightUnit.g_mm));
 
             comboBox_TubeLinearWeightUnit.SelectedValueChanged += new EventHandler(comboBox_TubeLinearWeightUnit_SelectedValueChanged);
             SetSelectItem(comboBox_TubeLinearWeightUnit, mSpec.LinearWeightUnit);
 
             // 管件单个重量单位
-            comboBox_ComponentSingleWeightUnit.Items.Add(new ComboBoxItem("千克", WeightUnit.KG));
-            comboBox_ComponentSingleWeightUnit.Items.Add(new ComboBoxItem("克", WeightUnit.G));
+            comboBox_ComponentSingleWeightUnit.Items.Add(new ComboBoxItem("千克", WeightUnit.kg));
+            comboBox_ComponentSingleWeightUnit.Items.Add(new ComboBoxItem("克", WeightUnit.g));
 
             comboBox_ComponentSingleWeightUnit.SelectedValueChanged += new EventHandler(comboBox_ComponentSingleWeightUnit_SelectedValueChanged);
             SetSelectItem(comboBox_ComponentSingleWeightUnit, mSpec.SingleWeightUnit);
 
             // 总重量统计单位
-            comboBox_TotalWeightUnit.Items.Add(new ComboBoxItem("千克", WeightUnit.KG));
-            comboBox_TotalWeightUnit.Items.Add(new ComboBoxItem("克", WeightUnit.G));
+            comboBox_TotalWeightUnit.Items.Add(new ComboBoxItem("千克", WeightUnit.kg));
+            comboBox_TotalWeightUnit.Items.Add(new ComboBoxItem("克", WeightUnit.g));
 
             comboBox_TotalWeightUnit.SelectedValueChanged += new EventHandler(comboBox_ComponentTotalWeightUnit_SelectedValueChanged);
             SetSelectItem(comboBox_TotalWeightUnit, mSpec.TotalWeightUnit);
 
             // 材料统计表格显示模式
-            m_cBoxReversTable.Items.Add(new ComboBoxItem("正向显示", Specification.MaterialTableShowType.Forward));
-            m_cBoxReversTable.Items.Add(new ComboBoxItem("逆向显示", Specification.MaterialTableShowType.Reverse));
+            m_cBoxReversTable.Items.Add(new ComboBoxItem("正向显示", Specification.MaterialTableShowType.FromTopToBottom));
+            m_cBoxReversTable.Items.Add(new ComboBoxItem("逆向显示", Specification.MaterialTableShowType.FromBottomToTop));
             m_cBoxReversTable.SelectedValueChanged += new EventHandler(comboBox_MaterialTableShowType_SelectedValueChanged);
             SetSelectItem(m_cBoxReversTable, mSpec.MaterialTableShowType);
 
             // 制造
-            comboBox_Fabrication.Items.Add(new ComboBoxItem("对预制材料进行普通材料统计", Specification.MaterialStatisticType.NormalStatistics));
-            comboBox_Fabrication.Items.Add(new ComboBoxItem("对预制材料仅管子参与材料统计", Specification.MaterialStatisticType.OnlyTube));
-            comboBox_Fabrication.Items.Add(new ComboBoxItem("禁止预制材料参与材料统计", Specification.MaterialStatisticType.NoStatistics));
+            comboBox_Fabrication.Items.Add(new ComboBoxItem("对预制材料进行普通材料统计", Specification.MaterialStatisticType.NormalStatic));
+            comboBox_Fabrication.Items.Add(new ComboBoxItem("对预制材料仅管子参与材料统计", Specification.MaterialStatisticType.OnlyTubeStatistic));
+            comboBox_Fabrication.Items.Add(new ComboBoxItem("禁止预制材料参与材料统计", Specification.MaterialStatisticType.NotStatistic));
 
             comboBox_Fabrication.SelectedValueChanged += new EventHandler(comboBox_Fabrication_SelectedValueChanged);
             SetSelectItem(comboBox_Fabrication, mSpec.Fabrication);
 
             // 现场
-            comboBox_Erection.Items.Add(new ComboBoxItem("对现场制材料进行普通材料统计", Specification.MaterialStatisticType.NormalStatistics));
-            comboBox_Erection.Items.Add(new ComboBoxItem("对现场材料仅管子参与材料统计", Specification.MaterialStatisticType.OnlyTube));
-            comboBox_Erection.Items.Add(new ComboBoxItem("禁止预制材料参与材料统计", Specification.MaterialStatisticType.NoStatistics));
+            comboBox_Erection.Items.Add(new ComboBoxItem("对现场制材料进行普通材料统计", Specification.MaterialStatisticType.NormalStatic));
+            comboBox_Erection.Items.Add(new ComboBoxItem("对现场材料仅管子参与材料统计", Specification.MaterialStatisticType.OnlyTubeStatistic));
+            comboBox_Erection.Items.Add(new ComboBoxItem("禁止预制材料参与材料统计", Specification.MaterialStatisticType.NotStatistic));
 
             comboBox_Erection.SelectedValueChanged += new EventHandler(comboBox_Erection_SelectedValueChanged);
             SetSelectItem(comboBox_Erection, mSpec.Erection);
 
             // 垫片
-            comboBox_Gasket.Items.Add(new ComboBoxItem("垫片参与材料统计", Specification.MaterialStatisticType.NormalStatistics));
-            comboBox_Gasket.Items.Add(new ComboBoxItem("垫片不参与材料统计", Specification.MaterialStatisticType.NoStatistics));
+            comboBox_Gasket.Items.Add(new ComboBoxItem("垫片参与材料统计", Specification.MaterialStatisticType.NormalStatic));
+            comboBox_Gasket.Items.Add(new ComboBoxItem("垫片不参与材料统计", Specification.MaterialStatisticType.NotStatistic));
 
             comboBox_Gasket.SelectedValueChanged += new EventHandler(comboBox_Gasket_SelectedValueChanged);
             SetSelectItem(comboBox_Gasket, mSpec.Gasket);
 
             // 螺栓
-            comboBox_Bolt.Items.Add(new ComboBoxItem("螺栓参与材料统计", Specification.MaterialStatisticType.NormalStatistics));
-            comboBox_Bolt.Items.Add(new ComboBoxItem("螺栓不参与材料统计", Specification.MaterialStatisticType.NoStatistics));
-            comboBox_Bolt.Items.Add(new ComboBoxItem("仅连接管嘴的螺栓不参与材料统计", Specification.MaterialStatisticType.ExceptNozzle));
+            comboBox_Bolt.Items.Add(new ComboBoxItem("螺栓参与材料统计", Specification.MaterialStatisticType.NormalStatic));
+            comboBox_Bolt.Items.Add(new ComboBoxItem("螺栓不参与材料统计", Specification.MaterialStatisticType.NotStatistic));
+            comboBox_Bolt.Items.Add(new ComboBoxItem("仅连接管嘴的螺栓不参与材料统计", Specification.MaterialStatisticType.OnlyNozzleBoltNotStatistic));
 
             comboBox_Bolt.SelectedValueChanged += new EventHandler(comboBox_Bolt_SelectedValueChanged);
             SetSelectItem(comboBox_Bolt, mSpec.Bolt);
 
             // 焊缝
-            comboBox_Weld.Items.Add(new ComboBoxItem("焊点参与材料统计", Specification.MaterialStatisticType.NormalStatistics));
-            comboBox_Weld.Items.Add(new ComboBoxItem("焊点不参与材料统计", Specification.MaterialStatisticType.NoStatistics));
+            comboBox_Weld.Items.Add(new ComboBoxItem("焊点参与材料统计", Specification.MaterialStatisticType.NormalStatic));
+            comboBox_Weld.Items.Add(new ComboBoxItem("焊点不参与材料统计", Specification.MaterialStatisticType.NotStatistic));
 
             comboBox_Weld.SelectedValueChanged += new EventHandler(comboBox_Weld_SelectedValueChanged);
             SetSelectItem(comboBox_Weld, mSpec.Weld);
 
             // 管子
-            comboBox_Tube.Items.Add(new ComboBoxItem("管子参与材料统计", Specification.MaterialStatisticType.NormalStatistics));
-            comboBox_Tube.Items.Add(new ComboBoxItem("管子不参与材料统计", Specification.MaterialStatisticType.NoStatistics));
+            comboBox_Tube.Items.Add(new ComboBoxItem("管子参与材料统计", Specification.MaterialStatisticType.NormalStatic));
+            comboBox_Tube.Items.Add(new ComboBoxItem("管子不参与材料统计", Specification.MaterialStatisticType.NotStatistic));
 
             comboBox_Tube.SelectedValueChanged += new EventHandler(comboBox_Tube_SelectedValueChanged);
             SetSelectItem(comboBox_Tube, mSpec.Tube);

@@ -540,9 +540,9 @@ namespace Pelretec.Draft.DraftModifySpec
             InitializeComponent();
             // Each item's Tag holds a PlanElevationTypes value, and UpdateSpec casts Tag straight
             // back to that enum, so any item added here must carry one.
-            m_comBoxElevationType.Items.Add(new ComboBoxItem("管顶标高", Draft.Specification.PlanElevationTypes.Top));
-            m_comBoxElevationType.Items.Add(new ComboBoxItem("管道中心线标高", Draft.Specification.PlanElevationTypes.Middle));
-            m_comBoxElevationType.Items.Add(new ComboBoxItem("管低标高", Draft.Specification.PlanElevationTypes.Bottom));
+            m_comBoxElevationType.Items.Add(new ComboBoxItem("管顶标高", Draft.Specification.PlanElevationTypes.eTop));
+            m_comBoxElevationType.Items.Add(new ComboBoxItem("管道中心线标高", Draft.Specification.PlanElevationTypes.eCenterLine));
+            m_comBoxElevationType.Items.Add(new ComboBoxItem("管低标高", Draft.Specification.PlanElevationTypes.eBottom));
         }
 
         public override void UpdatePage()
@@ -593,7 +593,7 @@ namespace Pelretec.Draft.DraftModifySpec
             m_cBoxDashLineEquip.Checked = planCtl.DrawingPipeOverall.DashLineEquip;
 
             //设备
-            m_rBtnEquipDimenCenterPos.Checked = planCtl.DrawingEquip.PlanDimensionType == Pelretec.Draft.Specification.PlanDimensionType.CenterPos;
+            m_rBtnEquipDimenCenterPos.Checked = planCtl.DrawingEquip.PlanDimensionType == Pelretec.Draft.Specification.PlanDimensionType.eDimenCenterPos;
             m_cBoxEquipDimension.Checked = planCtl.DrawingEquip.AutoDimension;
             m_cBoxEquipLocation.Checked = planCtl.DrawingEquip.AutoLocation;
             m_cBoxCreateLabelNozzle.Checked = planCtl.DrawingEquip.CreateLabelNozzle;
@@ -656,7 +656,7 @@ namespace Pelretec.Draft.DraftModifySpec
         /// </summary>
         private void m_rBtnDimenEquip_CheckedChanged(object sender, EventArgs e)
         {
-            Spec.PlanContent.DrawingEquip.PlanDimensionType = m_rBtnEquipDimenCenterPos.Checked ? Pelretec.Draft.Specification.PlanDimensionType.CenterPos : Pelretec.Draft.Specification.PlanDimensionType.Nozzle;
+            Spec.PlanContent.DrawingEquip.PlanDimensionType = m_rBtnEquipDimenCenterPos.Checked ? Pelretec.Draft.Specification.PlanDimensionType.eDimenCenterPos : Pelretec.Draft.Specification.PlanDimensionType.eDimenNozzle;
         }
 
         private void m_cBoxEquipLocation_CheckedChanged(object sender, EventArgs e)

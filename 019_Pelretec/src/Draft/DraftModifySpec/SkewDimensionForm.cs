@@ -37,7 +37,7 @@ namespace Pelretec.Draft.DraftModifySpec
 		private System.Windows.Forms.CheckedListBox checkedListBox_PipeTagControl;
 		private System.Windows.Forms.Label label8;
 		private System.Windows.Forms.Label label9;
-		private PdmaxComboBox pdmaxComboBox_TagShape;
+		private PelretecComboBox pdmaxComboBox_TagShape;
 		private System.Windows.Forms.CheckBox checkBox_FlanTagShow;
 
 		// 坡度管描述的选项
@@ -91,8 +91,8 @@ namespace Pelretec.Draft.DraftModifySpec
 				checkedListBox_PipeTagControl.Items.Add(new ComboBoxItem(content,t),t.Show);
 			}
 
-			pdmaxComboBox_TagShape.Add(EnclosureShape.Normal,"仅有文本");
-			pdmaxComboBox_TagShape.Add(EnclosureShape.Enclosed,"文本包围方框");
+			pdmaxComboBox_TagShape.Add(EnclosureShape.None,"仅有文本");
+			pdmaxComboBox_TagShape.Add(EnclosureShape.Rectangle,"文本包围方框");
 			pdmaxComboBox_TagShape.Selected=dimSpec.TagShape;
 
 			checkBox_FlanTagShow.Checked=dimSpec.CanShowFNameForTag;
@@ -118,7 +118,7 @@ namespace Pelretec.Draft.DraftModifySpec
 			// 三种描述方式
 			RadioButton_SkewShowFull3d.Tag=SkewDimensionShow.Full3d;
 			RadioButton_SkewShowFall2d.Tag=SkewDimensionShow.Fall2d;
-			RadioButton_SkewForbidShow.Tag=SkewDimensionShow.ForbidShow;
+			RadioButton_SkewForbidShow.Tag=SkewDimensionShow.Forbid;
 
 			m_SkewDimShowRadios.Add(RadioButton_SkewShowFull3d);
 			m_SkewDimShowRadios.Add(RadioButton_SkewShowFall2d);
@@ -145,10 +145,10 @@ namespace Pelretec.Draft.DraftModifySpec
 
 			// 坡度标识
 			ComboBox_FallIndicator.Items.Add(new ComboBoxItem("作为角度表示，如1.5度",FallIndicator.Angle));
-			ComboBox_FallIndicator.Items.Add(new ComboBoxItem("作为比例表示，如1:38",FallIndicator.BiLi));
-			ComboBox_FallIndicator.Items.Add(new ComboBoxItem("作为百分比表示，如2.6%",FallIndicator.Gradient));
-			ComboBox_FallIndicator.Items.Add(new ComboBoxItem("作为mm/m表示，如26mm/M",FallIndicator.PerKorrel));
-			ComboBox_FallIndicator.Items.Add(new ComboBoxItem("禁止坡度管标识显示",FallIndicator.Forbid));
+			ComboBox_FallIndicator.Items.Add(new ComboBoxItem("作为比例表示，如1:38",FallIndicator.Ratio));
+			ComboBox_FallIndicator.Items.Add(new ComboBoxItem("作为百分比表示，如2.6%",FallIndicator.Pencentage));
+			ComboBox_FallIndicator.Items.Add(new ComboBoxItem("作为mm/m表示，如26mm/M",FallIndicator.Metric));
+			ComboBox_FallIndicator.Items.Add(new ComboBoxItem("禁止坡度管标识显示",FallIndicator.SuppressFallingLineIndic));
 
 			// The handler is attached before the stored indicator is selected, so if SetSelectItem
 			// changes the selection, the handler runs once with the same indicator as source and
@@ -239,7 +239,7 @@ namespace Pelretec.Draft.DraftModifySpec
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.pdmaxComboBox_TagShape = new System.Windows.Forms.PdmaxComboBox();
+			this.pdmaxComboBox_TagShape = new System.Windows.Forms.PelretecComboBox();
 			this.label9 = new System.Windows.Forms.Label();
 			this.checkedListBox_PipeTagControl = new System.Windows.Forms.CheckedListBox();
 			this.label8 = new System.Windows.Forms.Label();

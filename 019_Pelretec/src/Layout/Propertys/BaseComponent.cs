@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Pelretec.Concrete.Draft;
 using System.Windows.Forms;
 using System.ComponentModel;
 using Pelretec.Layout.Propertys.Attributes;

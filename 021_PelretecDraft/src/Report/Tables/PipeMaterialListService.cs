@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using Pelretec;
-using Pelretec.Data.Domain;
-using Pelretec.Data.Domain.BomDomain;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.BaseType;
 using Pelretec.Catalogue.Interface;
-using Pelretec.Data.Report.Bom;
 using Pelretec.Design.Pipe;
-using Pelretec.Design.Projcon;
 using RalriNo;
 using Pelretec.Propcon;
 using Pelretec.Propcon.PropconDomain;
@@ -17,7 +13,6 @@ using Pelretec.Propcon.PropconDomain;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Draft.Specification;
 using Pelretec.Draft.Transaction;
-using Pelretec.Design.Specification;
 
 using Pelretec.Design;
 namespace Pelretec.Draft.Report.Tables

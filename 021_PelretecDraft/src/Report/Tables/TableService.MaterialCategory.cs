@@ -5,10 +5,7 @@ using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Excel;
 using Pelretec.Draft.Specification;
 using Pelretec.Draft.Transaction;
-using Pelretec.Draft.Transaction.Interface;
-using Pelretec.Graphics.Framework;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Draft.Controls;
 using RalriNo;
 
 namespace Pelretec.Draft.Report.Tables

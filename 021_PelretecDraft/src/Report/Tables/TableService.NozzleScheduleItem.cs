@@ -4,9 +4,7 @@ using System.ComponentModel;
 
 using Pelretec.FrameWork;
 using Pelretec.Draft.Specification;
-using Pelretec.Draft.Transaction.Interface;
 using Pelretec.Draft.Transaction;
-using Pelretec.Graphics.Framework;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Design;
 using Pelretec.Design.Primitives;

@@ -4,7 +4,6 @@ using Pelretec.Design.Pipe;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using System.Collections;
-using Pelretec.Draft.Transaction.Commands;
 using Pelretec.Draft.Specification;
 using Pelretec.FrameWork;
 using Pelretec.Design;

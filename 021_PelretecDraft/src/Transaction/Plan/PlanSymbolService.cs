@@ -6,20 +6,15 @@ using System.Collections.Generic;
 #region Using Project
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Specification;
 
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Draft.Specification;
-using Pelretec.BaseTypes;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.FrameWork;
 using Pelretec.Msg;
 
 
-using Pelretec.Control;
-using Pelretec.CoordinateTransform;
-using Pelretec.Specification.SpecDom;
 using Pelretec.Draft.Symbol;
 #endregion 
 

@@ -2,15 +2,9 @@ using System;
 using System.Collections.Generic;
 using Pelretec.Draft.Layout;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Draft.DeliveryMessage;
-using Pelretec.Draft.Transaction.Draw;
-using Pelretec.Draft.Style;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.GpcWrapper;
 using Pelretec.FrameWork;
-using Pelretec.Draft.Transaction.Section;
 using Pelretec.Draft.Specification;
-using Pelretec.Graphics.Precision;
 using System.Drawing;
 using Pelretec.Draft.DraftCommon;
 namespace Pelretec.Draft.Transaction.Plan

@@ -9,7 +9,6 @@ using Pelretec.Draft.DraftCommon;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Design.Pipe;
 using Pelretec.Draft.Layout;
-using Pelretec.Design.Component;
 
 
 namespace Pelretec.Draft.Transaction.Plan

@@ -12,14 +12,6 @@ namespace Pelretec.Draft.Transaction.Plan
     using Pelretec.Graphics.GeometricProcessor;
     using Pelretec.Graphics.GeometricModel;
     using Pelretec.FrameWork;
-    using Pelretec.Graphics.GeometricModel.Renderer;
-    using GpcWrapper;
-    using Pelretec.Graphics.Layout;
-    using Pelretec.Cat;
-    using Pelretec.Draft.Tran;
-    using Pelretec.Draft.Common;
-    using Pelretec.Draft.Transaction.View;
-    using Pelretec.Draft.Spec;
 
     /// <summary>
     /// 内部类,创建总管平面图时产生

@@ -10,7 +10,6 @@ using Pelretec.Draft.Specification;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Command;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design.StructDomain;
 

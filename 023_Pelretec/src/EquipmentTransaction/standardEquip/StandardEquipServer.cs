@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using Pelretec;
-using Pelretec.Catalogue.CataManage.Spref;
 using Pelretec.FrameWork;
 using Pelretec.Design.Equip;
 using Pelretec.Design.Template;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.Design.DesDomain;
 using RalriNo;
 namespace EquipmentTransaction.standardEquip
 {

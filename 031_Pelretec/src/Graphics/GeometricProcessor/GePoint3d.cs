@@ -90,6 +90,16 @@ namespace Pelretec.Graphics.GeometricProcessor
 		public double Y { get { return coord.Y; } set { coord.Y = value; } }
 		public double Z { get { return coord.Z; } set { coord.Z = value; } }
 
+		/// <summary>
+		/// A coordinate as text, in the current culture (the symbol library file writes points so).
+		/// </summary>
+		[Browsable(false)]
+		public string XString { get { return coord.X.ToString(); } }
+		[Browsable(false)]
+		public string YString { get { return coord.Y.ToString(); } }
+		[Browsable(false)]
+		public string ZString { get { return coord.Z.ToString(); } }
+
 		[Browsable(false)]
 		public GeXYZ XYZ { get { return coord; } set { coord = value; } }
 

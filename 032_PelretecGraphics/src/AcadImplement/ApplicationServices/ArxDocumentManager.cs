@@ -446,7 +446,7 @@ namespace Pelretec.Graphics.AcadImplement.ApplicationServices
                 // Invoked directly rather than through DynamicInvoke, so exceptions from
                 // subscribers propagate unwrapped. Both lock-mode handlers behave this way, unlike
                 // the other forwarded events.
-                m_DocumentLockModeChanged(this, new DocumentLockModeChangedEventArgs(GetDocument(e.Document), e.GlobalCommandName, e.CurrentMode, e.MyCurrentMode, e.MyPreviousMode));
+                m_DocumentLockModeChanged(this, new DocumentLockModeChangedEventArgs(GetDocument(e.Document), e.GlobalCommandName, (DocumentLockMode)e.CurrentMode, (DocumentLockMode)e.MyCurrentMode, (DocumentLockMode)e.MyPreviousMode));
             }
         }
         private DocumentLockModeChangeVetoedEventHandler m_DocumentLockModeChangeVetoed;
@@ -504,7 +504,7 @@ namespace Pelretec.Graphics.AcadImplement.ApplicationServices
         {
             if (m_DocumentLockModeWillChange != null)
             {
-                m_DocumentLockModeWillChange(this, new DocumentLockModeWillChangeEventArgs(GetDocument(e.Document), e.GlobalCommandName, e.CurrentMode, e.MyCurrentMode, e.MyNewMode));
+                m_DocumentLockModeWillChange(this, new DocumentLockModeWillChangeEventArgs(GetDocument(e.Document), e.GlobalCommandName, (DocumentLockMode)e.CurrentMode, (DocumentLockMode)e.MyCurrentMode, (DocumentLockMode)e.MyNewMode));
             }
         }
         private DocumentManagerEventHandler m_DocumentToBeActivated;

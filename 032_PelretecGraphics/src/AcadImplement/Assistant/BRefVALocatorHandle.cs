@@ -53,7 +53,7 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
 		    // one is chosen, a drag runs.
 		    switch( OperationType )
 		    {
-		        case LocatorHandleOperationType.NotUsed:
+		        case LocatorHandleOperationType.None:
 		            {
 		                AcadEd.PromptNestedEntityResult oidsr = null;
                         AcadEd.PromptNestedEntityOptions optionsOids = new AcadEd.PromptNestedEntityOptions( "\n请选择模型编辑器的操作手柄"  );

@@ -467,7 +467,7 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
                     l2 = new GeLine3d(Position.Location, Position.XDirection);
                 }
                 GePoint3d p1 = GePoint3d.Origin, p2 = GePoint3d.Origin;
-                l1.OrthogonalProjectedIntersectWith(l2, out p1, out p2);
+                l1.OrthogonalProjectedIntersectWith(l2, ref p1, ref p2);
                 return p2;
             }
 
@@ -580,7 +580,7 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
         {
             get
             {
-                return ArxEdUtil.GetViewDirectionForCurrentViewport().Ucs2Wcs();
+                return ArxEdUtil.Ucs2Wcs(ArxEdUtil.GetViewDirectionForCurrentViewport());
             }
         }
 

@@ -21,7 +21,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         private ArxTransaction Transaction = null;
 
         public ArxDBObjectAccessor(ArxObjectId aDBObjectId)
-            : this(aDBObjectId, AccessMode.ForRead, false, false)
+            : this(aDBObjectId, AccessMode.Read, false, false)
         {
         }
 
@@ -49,7 +49,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             // Write access goes through a write transaction and every other mode through a plain
             // one.
-            if (theAccessMode == AccessMode.ForWrite)
+            if (theAccessMode == AccessMode.Write)
                 this.Transaction = aDBObjectId.Database.TransactionManager.StartWriteTransaction();
             else
                 this.Transaction = aDBObjectId.Database.TransactionManager.StartTransaction();

@@ -58,17 +58,17 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
         public ArxDBObject GetObject(ArxObjectId id, AccessMode mode)
         { 
-            return ArxDBObject.ConvertFrom( WrappedTransactionManager.GetObject( id.WrappedObjectId , mode)) ;
+            return ArxDBObject.ConvertFrom( WrappedTransactionManager.GetObject( id.WrappedObjectId , (Autodesk.AutoCAD.DatabaseServices.OpenMode)mode)) ;
         }
 
         public ArxDBObject GetObject(ArxObjectId id, AccessMode mode, bool openErased)
         {
-            return ArxDBObject.ConvertFrom(WrappedTransactionManager.GetObject(id.WrappedObjectId, mode, openErased) );
+            return ArxDBObject.ConvertFrom(WrappedTransactionManager.GetObject(id.WrappedObjectId, (Autodesk.AutoCAD.DatabaseServices.OpenMode)mode, openErased) );
         }
 
         public ArxDBObject GetObject(ArxObjectId id, AccessMode mode, bool openErased, bool forceOpenOnLockedLayer)
         {
-            return ArxDBObject.ConvertFrom( WrappedTransactionManager.GetObject(id.WrappedObjectId, mode, openErased, forceOpenOnLockedLayer) );
+            return ArxDBObject.ConvertFrom( WrappedTransactionManager.GetObject(id.WrappedObjectId, (Autodesk.AutoCAD.DatabaseServices.OpenMode)mode, openErased, forceOpenOnLockedLayer) );
         }
 
         public ArxDBObjectCollection GetAllObjects()

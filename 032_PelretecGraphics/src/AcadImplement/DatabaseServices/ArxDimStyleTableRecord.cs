@@ -475,11 +475,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return WrappedDimStyleTableRecord.Dimlwd;
+                return (Pelretec.Graphics.Interface.DatabaseServices.LineWeight)WrappedDimStyleTableRecord.Dimlwd;
             }
             set
             {
-                WrappedDimStyleTableRecord.Dimlwd = value;
+                WrappedDimStyleTableRecord.Dimlwd = (Autodesk.AutoCAD.DatabaseServices.LineWeight)value;
             }
         }
 
@@ -487,11 +487,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return WrappedDimStyleTableRecord.Dimlwe;
+                return (Pelretec.Graphics.Interface.DatabaseServices.LineWeight)WrappedDimStyleTableRecord.Dimlwe;
             }
             set
             {
-                WrappedDimStyleTableRecord.Dimlwe = value;
+                WrappedDimStyleTableRecord.Dimlwe = (Autodesk.AutoCAD.DatabaseServices.LineWeight)value;
             }
         }
 
@@ -848,7 +848,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public ArxObjectId GetArrowId(Pelretec.Graphics.Interface.DatabaseServices.DimArrowFlag whichArrow)
         {
-            return WrappedDimStyleTableRecord.GetArrowId(whichArrow);
+            return WrappedDimStyleTableRecord.GetArrowId((Autodesk.AutoCAD.DatabaseServices.DimArrowFlag)whichArrow);
         }
         #region IDimStyleTableRecord Explicit Members
 

@@ -295,7 +295,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public void Draw(Interface.GraphicsInterface.IGeometry drawer)
         {
             AcadImplement.GraphicsInterface.ArxGeometry acadGeo = drawer as AcadImplement.GraphicsInterface.ArxGeometry;
-            acadGeo.Draw(this.WrappedEntity);
+            acadGeo.Draw(this);
         }
 
         public void Draw()
@@ -404,7 +404,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                     {
                         WrappedEntity.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByLayer, 256);
                     }
-                    else if (value.ColorMethod == Pelretec.Graphics.GeometricModel.ColorMethod.ColorIndex)
+                    else if (value.ColorMethod == Pelretec.Graphics.GeometricModel.ColorMethod.ByAci)
                     {
                         Autodesk.AutoCAD.Colors.Color newColor = Autodesk.AutoCAD.Colors.Color.FromRgb(value.Red, value.Green, value.Blue);
                         WrappedEntity.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, newColor.ColorIndex);

@@ -216,11 +216,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return WrappedLeader.Dimlwd;
+                return (Pelretec.Graphics.Interface.DatabaseServices.LineWeight)WrappedLeader.Dimlwd;
             }
             set
             {
-                WrappedLeader.Dimlwd = value;
+                WrappedLeader.Dimlwd = (Autodesk.AutoCAD.DatabaseServices.LineWeight)value;
             }
         }
         /// <summary>
@@ -329,15 +329,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return WrappedLeader.AnnoType;
+                return (Pelretec.Graphics.Interface.DatabaseServices.AnnotationType)WrappedLeader.AnnoType;
             }
         }
         #endregion
 
         #region Implement interface
         /// <summary>
-        /// Explicit ILeader members forward to the typed properties; a value that is not the
-        /// matching Arx type becomes null through the "as" cast before it reaches the leader.
+        /// Explicit ILeader members forward to the typed properties; a style that is not an Arx one
+        /// becomes null through the "as" cast, a null id becomes ArxObjectId.Null and an id of
+        /// another kind throws on the cast.
         /// </summary>
         IDimStyleTableRecord ILeader.DimstyleData
         {
@@ -358,7 +359,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             }
             set
             {
-                Dimtxsty = value as ArxObjectId;
+                Dimtxsty = ArxObjectId.Convert(value);
             }
         }
         IObjectId ILeader.Dimldrblk
@@ -369,7 +370,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             }
             set
             {
-                Dimldrblk = value as ArxObjectId;
+                Dimldrblk = ArxObjectId.Convert(value);
             }
         }
         IObjectId ILeader.DimensionStyle
@@ -380,7 +381,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             }
             set
             {
-                DimensionStyle = value as ArxObjectId;
+                DimensionStyle = ArxObjectId.Convert(value);
             }
         }
         IObjectId ILeader.Annotation
@@ -391,7 +392,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             }
             set
             {
-                Annotation = value as ArxObjectId;
+                Annotation = ArxObjectId.Convert(value);
             }
         }
         #endregion

@@ -252,11 +252,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return WrappedMText.FlowDirection;
+                return (Pelretec.Graphics.Interface.DatabaseServices.FlowDirection)WrappedMText.FlowDirection;
             }
             set
             {
-                WrappedMText.FlowDirection = value;
+                WrappedMText.FlowDirection = (Autodesk.AutoCAD.DatabaseServices.FlowDirection)value;
             }
         }
 
@@ -264,11 +264,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return WrappedMText.LineSpacingStyle;
+                return (Pelretec.Graphics.Interface.DatabaseServices.LineSpacingStyle)WrappedMText.LineSpacingStyle;
             }
             set
             {
-                WrappedMText.LineSpacingStyle = value;
+                WrappedMText.LineSpacingStyle = (Autodesk.AutoCAD.DatabaseServices.LineSpacingStyle)value;
             }
         }
 
@@ -276,11 +276,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return WrappedMText.Attachment;
+                return (Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint)WrappedMText.Attachment;
             }
             set
             {
-                WrappedMText.Attachment = value;
+                WrappedMText.Attachment = (Autodesk.AutoCAD.DatabaseServices.AttachmentPoint)value;
             }
         }
         /// <summary>
@@ -291,7 +291,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             set
             {
-                WrappedMText.SetAttachmentMovingLocation(value);
+                WrappedMText.SetAttachmentMovingLocation((Autodesk.AutoCAD.DatabaseServices.AttachmentPoint)value);
             }
         }
         public new ArxObjectId TextStyle
@@ -313,8 +313,8 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             }
             set
             {
-                // A value that is not an ArxObjectId becomes null through the "as" cast.
-                TextStyle = value as ArxObjectId;
+                // A null value becomes ArxObjectId.Null; a value that is not an ArxObjectId throws on the cast.
+                TextStyle = ArxObjectId.Convert(value);
             }
         }
         public IList<GePoint3d> BoundingPoints

@@ -90,7 +90,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// changes to the list do not affect the polyline.
         /// </summary>
         public ArxPolyline3d(Poly3dType type, IList<GePoint3d> vertices, bool closed)
-            : this(new Autodesk.AutoCAD.DatabaseServices.Polyline3d(type, TranslatorForAcad.ToPoint3dCollection(vertices), closed))
+            : this(new Autodesk.AutoCAD.DatabaseServices.Polyline3d((Autodesk.AutoCAD.DatabaseServices.Poly3dType)type, TranslatorForAcad.ToPoint3dCollection(vertices), closed))
         {
         }
 
@@ -125,7 +125,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
         public void ConvertToPolyType(Poly3dType newVal)
         {
-            WrappedPolyline3d.ConvertToPolyType(newVal);
+            WrappedPolyline3d.ConvertToPolyType((Autodesk.AutoCAD.DatabaseServices.Poly3dType)newVal);
         }
 
         public IEnumerator<IPolylineVertex3d> GetEnumerator()
@@ -155,7 +155,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public void SplineFit(Poly3dType value, int segments)
         {
-            WrappedPolyline3d.SplineFit(value, segments);
+            WrappedPolyline3d.SplineFit((Autodesk.AutoCAD.DatabaseServices.Poly3dType)value, segments);
         }
 
         /// <summary>
@@ -183,11 +183,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return WrappedPolyline3d.PolyType;
+                return (Poly3dType)WrappedPolyline3d.PolyType;
             }
             set
             {
-                WrappedPolyline3d.PolyType = value;
+                WrappedPolyline3d.PolyType = (Autodesk.AutoCAD.DatabaseServices.Poly3dType)value;
             }
         }
     }

@@ -131,7 +131,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public void BooleanOperation(GELibMod.GeBooleanOperationType operation, ArxRegion otherRegion)
         {
-             WrappedRegion.BooleanOperation(operation, otherRegion.WrappedRegion);
+             WrappedRegion.BooleanOperation((BooleanOperationType)operation, otherRegion.WrappedRegion);
         }
         /// <summary>
         /// Hands back only the first region, or null when none was formed. Any extra regions are

@@ -89,7 +89,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             try
             {
                 this.AcadSolid3d.BooleanOperation(
-                    operation,
+                    (lib2.BooleanOperationType)operation,
                     solid.AcadSolid3d);
             }
             catch (Exception)

@@ -78,7 +78,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             get
             {
                 // Read-only here; the vertex type follows from the polyline's fitting operations.
-                return WrappedPolylineVertex3d.VertexType;
+                return (Vertex3dType)WrappedPolylineVertex3d.VertexType;
             }
         }
 

@@ -23,7 +23,7 @@ namespace Pelretec.Graphics.AcadImplement.GraphicsInterface
     {
       // The interface ColorMethod value is handed straight to the native constructor, so both
       // layers must share the same colour-method type.
-      WrappedEntityColor = new AcDb::EntityColor(value);
+      WrappedEntityColor = new AcDb::EntityColor((AcDb::ColorMethod)value);
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ namespace Pelretec.Graphics.AcadImplement.GraphicsInterface
     public ArxEntityColor(
       Pelretec.Graphics.Interface.GraphicsInterface.ColorMethod value, short index)
     {
-      WrappedEntityColor = new AcDb::EntityColor(value, index);
+      WrappedEntityColor = new AcDb::EntityColor((AcDb::ColorMethod)value, index);
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ namespace Pelretec.Graphics.AcadImplement.GraphicsInterface
     /// ColorMethod accessor.
     /// </summary>
     public Pelretec.Graphics.Interface.GraphicsInterface.ColorMethod ColorMethod
-    { get { return WrappedEntityColor.ColorMethod; } }
+    { get { return (Pelretec.Graphics.Interface.GraphicsInterface.ColorMethod)WrappedEntityColor.ColorMethod; } }
 
     /// <summary>
     /// Green accessor.

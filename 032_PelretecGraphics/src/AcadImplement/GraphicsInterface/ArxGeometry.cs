@@ -95,7 +95,7 @@ namespace Pelretec.Graphics.AcadImplement.GraphicsInterface
        Pelretec.Graphics.GeometricTranslator.TranslatorForAcad.ToPoint3d(start),
         Pelretec.Graphics.GeometricTranslator.TranslatorForAcad.ToPoint3d(point), 
         Pelretec.Graphics.GeometricTranslator.TranslatorForAcad.ToPoint3d(endingPoint),
-        arcType);
+        (Autodesk.AutoCAD.GraphicsInterface.ArcType)arcType);
 
     }//CircularArc
 
@@ -111,7 +111,7 @@ namespace Pelretec.Graphics.AcadImplement.GraphicsInterface
         ToPoint3d(center), radius, Pelretec.Graphics.GeometricTranslator.TranslatorForAcad.
         ToVector3d(normal), Pelretec.Graphics.GeometricTranslator.TranslatorForAcad.
         ToVector3d(startVector),
-        sweepAngle, arcType);
+        sweepAngle, (Autodesk.AutoCAD.GraphicsInterface.ArcType)arcType);
     }//CircularArc()
 
     /// <summary>

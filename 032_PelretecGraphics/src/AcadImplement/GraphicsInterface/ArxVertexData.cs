@@ -43,8 +43,8 @@ namespace Pelretec.Graphics.AcadImplement.GraphicsInterface
     /// </summary>
     public OrientationType OrientationFlag
     {
-      get { return WrappedVertexData.OrientationFlag; }
-      set { WrappedVertexData.OrientationFlag = value; }
+      get { return (OrientationType)WrappedVertexData.OrientationFlag; }
+      set { WrappedVertexData.OrientationFlag = (Autodesk.AutoCAD.GraphicsInterface.OrientationType)value; }
     }
 
     /// <summary>

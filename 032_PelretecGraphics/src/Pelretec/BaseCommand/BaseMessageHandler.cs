@@ -22,6 +22,10 @@ using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Microsoft.VisualBasic;
 using Message = Pelretec.Msg.Message;
+using PromptSelectionOptions = Autodesk.AutoCAD.EditorInput.PromptSelectionOptions;
+using PromptSelectionResult = Autodesk.AutoCAD.EditorInput.PromptSelectionResult;
+using PromptStatus = Autodesk.AutoCAD.EditorInput.PromptStatus;
+using OpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
 
 namespace Pelretec.BaseCommand
 {

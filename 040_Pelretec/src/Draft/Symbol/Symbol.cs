@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.Graphics.GeometricModel;
 
 namespace Pelretec.Draft.Symbol
 {
@@ -38,6 +39,50 @@ namespace Pelretec.Draft.Symbol
       /// </summary>
       public class Symbol
       {
+            #region 构造 (merged from 017's copy)
+            /// <summary>
+            /// The library the symbol belongs to; CreateSpindle looks the spindle symbol up in it.
+            /// </summary>
+            private SymbolManager m_Manager = null;
+
+            public Symbol()
+            {
+            }
+
+            public Symbol(SymbolManager owner)
+            {
+                  m_Manager = owner;
+            }
+            #endregion
+
+            #region FlowArrowType & OrientationType & DimensionType & HaveDefaultSpindle (merged from 017's copy)
+            private int m_nFlowArrowType = 0; // 默认时没有流向箭头
+            private int m_nOrientationType = 0; // 1表示4个方向，2表示2个方向，0表示无方向
+            private int m_nDimensionType; // 尺寸类型，1表示1个数值，2表示2个数值
+            private bool m_bHaveDefaultSpindle = false; // 是否拥有默认相连符号
+
+            public int FlowArrowType
+            {
+                  get { return m_nFlowArrowType; }
+                  set { m_nFlowArrowType = value; }
+            }
+            public int OrientationType
+            {
+                  get { return m_nOrientationType; }
+                  set { m_nOrientationType = value; }
+            }
+            public int DimensionType
+            {
+                  get { return m_nDimensionType; }
+                  set { m_nDimensionType = value; }
+            }
+            public bool HaveDefaultSpindle
+            {
+                  get { return m_bHaveDefaultSpindle; }
+                  set { m_bHaveDefaultSpindle = value; }
+            }
+            #endregion
+
             #region Symbol id
             /// <summary>
             /// This is the key in SymbolManager.Symbols; LoadSymbol sets it to SKeyOld. CopyData
@@ -628,7 +673,7 @@ namespace Pelretec.Draft.Symbol
             /// </summary>
             public Symbol Clone()
             {
-                  Symbol symbol = new Symbol();
+                  Symbol symbol = new Symbol(m_Manager);
                   symbol.CopyData(this);
                   return symbol;
             }
@@ -651,5 +696,176 @@ namespace Pelretec.Draft.Symbol
                   this.m_Start = new GePoint3d(0.0, 0.0, 0.0);
                   this.m_End = new GePoint3d(0.0, 0.0, 0.0);
             }
+
+            #region 对象创建 (merged from 017's copy)
+
+            /// <summary>
+            /// 创建所有者符号
+            /// </summary>
+            private GmEntity CreateBody()
+            {
+                GmSet set = new GmSet();
+                foreach (List<GePoint3d> points in ListBorders)
+                {
+                    GmPolyline pl = new GmPolyline();
+                    set.Add(pl);
+
+                    foreach (GePoint3d ptBorder in points)
+                    {
+                        pl.PointList.Add(ptBorder);
+                    }
+                }
+                return set;
+            }
+
+            /// <summary>
+            /// 创建所有者符号
+            /// </summary>
+            /// <param name="dThickness">线宽</param>
+            public GmEntity CreateBody(double dThickness)
+            {
+                GmEntity entity = this.CreateBody();
+                this.SetPolyline(entity, dThickness);
+                return entity;
+            }
+
+            /// <summary>
+            /// 创建支吊架连接符号
+            /// </summary>
+            public GmEntity CreateSpindle()
+            {
+                GmSet newSet = new GmSet();
+
+                // With no spindle key, or a key the manager cannot find, this returns an empty set, so
+                // CreateEntity always has two parts.
+                if (this.SKeySpindle != "")
+                {
+                    Symbol symSpindle = m_Manager.FindSymbol(this.SKeySpindle);
+                    if (symSpindle != null)
+                    {
+                        // This calls CreateEntity on the other symbol, which in turn builds that
+                        // symbol's own spindle; two symbols that name each other as spindle recurse
+                        // without end.
+                        GmSet spindleSet = symSpindle.CreateEntity();
+                        GeTransformation3d T;
+
+                        T = new GeTransformation3d();
+                        // 1.570795 radians is about 90°, rotating the spindle shape about a Z axis
+                        // through its own start point.
+                        T.SetRotation(new GeAxis3d(symSpindle.Start, new GeDirection3d(0, 0, 1)), 1.570795);
+                        spindleSet.TransformBy(T);
+
+                         // The same transform object is reused, and SetTranslation then moves the
+                         // rotated shape from the spindle's start point onto this symbol's Spindle
+                         // point.
+                         T.SetTranslation(symSpindle.Start, this.Spindle);
+                        spindleSet.TransformBy(T);
+
+                        foreach (GmEntity gm in spindleSet.Portions)
+                        {
+                            newSet.Add(gm);
+                        }
+                        // Returns spindleSet itself; newSet, filled in the loop just above, is not
+                        // returned in this branch.
+                        return spindleSet;
+                    }
+                }
+
+                return newSet;
+            }
+
+            /// <summary>
+            /// 创建当前符号
+            /// </summary>
+            public GmSet CreateEntity(double dThickness)
+            {
+                GmSet set = this.CreateEntity();
+                this.SetPolyline(set, dThickness);
+                return set;
+            }
+
+            /// <summary>
+            /// 设置线宽
+            /// </summary>
+            /// <param name="entity"></param>
+            /// <param name="dThickness"></param>
+            private void SetPolyline(GmEntity entity, double dThickness)
+            {
+                // Walks nested sets recursively and sets Diameter on each polyline as the line width;
+                // other entity types are left as they are.
+                if (entity is GmSet)
+                { 
+                    GmSet sSet = entity as GmSet;
+                    foreach(GmEntity e in sSet.Portions)
+                    {
+                        SetPolyline(e, dThickness);
+                    }
+                }
+                else if (entity is GmPolyline)
+                {
+                    (entity as GmPolyline).Diameter = dThickness;
+                }
+            }
+
+            /// <summary>
+            /// 创建当前符号
+            /// </summary>
+            public GmSet CreateEntity()
+            {
+                // 创建图形符号
+                GmSet set = new GmSet();
+                set.Add(this.CreateBody());
+                set.Add(this.CreateSpindle());
+
+                return set;
+            }
+            #endregion
+
+            #region 对象变换
+            /// <summary>
+            /// 将对象变换阵T 作用于图符上。
+            /// </summary>
+            /// <param name="T"></param>
+            public void TransformBy(GeTransformation3d T)
+            {
+                // aStart and aEnd are local copies, so Start and End are not changed here.
+                GePoint3d aStart = this.Start;
+                aStart.Transform(T);
+                GePoint3d aEnd = this.End;
+                aEnd.Transform(T);
+
+                // Start, End, Spindle and the list points are GePoint3d values, so each Transform here
+                // acts on a copy, and the stored geometry keeps its coordinates.
+                this.Spindle.Transform(T);
+
+                foreach (GePoint3d ptTappingPoint in this.TappingPoints)
+                {
+                    ptTappingPoint.Transform(T);
+                }
+
+                foreach (List<GePoint3d> ptList in this.ListBorders)
+                {
+                    foreach (GePoint3d pt in ptList)
+                    {
+                        pt.Transform(T);
+                    }
+                }
+                foreach (List<GePoint3d> ptList in this.ListTracings)
+                {
+                    foreach (GePoint3d pt in ptList)
+                    {
+                        pt.Transform(T);
+                    }
+                }
+                foreach (List<GePoint3d> ptList in this.ListInsulations)
+                {
+                    foreach (GePoint3d pt in ptList)
+                    {
+                        pt.Transform(T);
+                    }
+                }
+            }
+
+            #endregion
       }
 }

@@ -108,7 +108,7 @@ namespace Pelretec.Draft.Symbol
                         }
                         strOneOfSymbolLine = liststrRawData[i32Xia++];
                         // 建立新实例对象
-                        symbol = new Symbol();
+                        symbol = new Symbol(this);
 
                         // The header is read by position: values at the odd indices 1 to 25, and
                         // the two descriptions at 27 and 28. A shorter header throws
@@ -343,6 +343,50 @@ namespace Pelretec.Draft.Symbol
             }
 
             #endregion
+
+            /// <summary>
+            /// The library's hanger symbol (SKEY 01HG), used for a hanger that names no symbol.
+            /// </summary>
+            public Symbol DefaultHgSymbol
+            {
+                  get { return this.FindSymbol("01HG"); }
+            }
+
+            /// <summary>
+            /// The symbol with this key (OldSKey, the key LoadSymbol files it under); null when
+            /// there is none.
+            /// </summary>
+            public Symbol FindSymbol(String strKey)
+            {
+                  return this.FindSymbol(strKey, false);
+            }
+
+            /// <summary>
+            /// The symbol with this key; bIgnoreCase compares the keys without regard to case.
+            /// </summary>
+            public Symbol FindSymbol(String strKey, Boolean bIgnoreCase)
+            {
+                  if (strKey == null)
+                  {
+                        return null;
+                  }
+                  Symbol symbol;
+                  if (m_Symbols.TryGetValue(strKey, out symbol))
+                  {
+                        return symbol;
+                  }
+                  if (bIgnoreCase)
+                  {
+                        foreach (KeyValuePair<String, Symbol> pair in m_Symbols)
+                        {
+                              if (String.Compare(pair.Key, strKey, true) == 0)
+                              {
+                                    return pair.Value;
+                              }
+                        }
+                  }
+                  return null;
+            }
 
             /// <summary>
             /// 实现了搜索功能（特定于焊接Welds对象符号的搜索）

@@ -1,4 +1,3 @@
-using Pelretec.GeometricModel;
 
 using Pelretec.CommonTransaction;
 namespace Pelretec.StructureTransaction.AslModeller

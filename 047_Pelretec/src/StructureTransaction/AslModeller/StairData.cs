@@ -2,9 +2,7 @@ namespace Pelretec.StructureTransaction.AslModeller
 {
     using Pelretec.Graphics.GeometricProcessor;
     using Pelretec.FrameWork;
-    using Pelretec.FrameWork.Design;
 
-    using SmartPlant.Catalog.DomainModel;
 
     /// <summary>
     /// Plain data holder for one stair. The fields follow the column order Name, base position,

@@ -29,7 +29,7 @@ namespace Pelretec.Catalogue.Transaction.UI
 				| System.Windows.Forms.AnchorStyles.Left)
 				| System.Windows.Forms.AnchorStyles.Right)));
 			this.DGV_DrawingRepresentation.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-			this.DGV_DrawingRepresentation.CommitMode = Pelretec.Forms.SimpleDataGridView.DataCommitMode.Immediate;
+			this.DGV_DrawingRepresentation.CommitMode = Pelretec.Forms.SimpleDataGridView.DataCommitMode.Table;
 			this.DGV_DrawingRepresentation.DynamicDefaultTag = null;
 			this.DGV_DrawingRepresentation.Location = new System.Drawing.Point(12, 38);
 			this.DGV_DrawingRepresentation.Name = "DGV_DrawingRepresentation";

@@ -62,12 +62,12 @@ namespace Pelretec.Design.PipeTransaction
 
         protected void Highlight()
         {
-            new Pelretec.Msg.Message(PelretecMsgType.JOB, PelretecMsgParam.GRAPHIC_OPERATION).AddParam(m_List).Invoke();
+            new Pelretec.Msg.Message(PelretecEnum.ActionProcessor, PelretecEnum.Hilight).AddParam(m_List).Invoke();
         }
 
         protected void UnHighlight()
         {
-            new Pelretec.Msg.Message(PelretecMsgType.JOB, PelretecMsgParam.GRAPHIC_OPERATION_REVERSE).AddParam(m_List).Invoke();
+            new Pelretec.Msg.Message(PelretecEnum.ActionProcessor, PelretecEnum.NoHighlight).AddParam(m_List).Invoke();
         }
     }
 }

@@ -6,7 +6,6 @@ using Pelretec.FrameWork;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Design.Pipe;
 using Pelretec.Design.Primitives;
-using Pelretec.Interface;
 using Pelretec.CommonTransaction;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;

@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using Pelretec.GeometricModel;
-using Pelretec.DesignDomain;
 using Pelretec.CommonTransaction;
 
 namespace Pelretec.Design.StructureTransaction.BeamsColumns

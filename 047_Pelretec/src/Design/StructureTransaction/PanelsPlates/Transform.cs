@@ -1,11 +1,9 @@
 namespace Pelretec.Design.StructureTransaction.PanelsPlates
 {
     using Pelretec.CommonTransaction;
-    using Pelretec.Design.GraphicGeometry;
     using Pelretec.Design.StructDomain;
     using Pelretec.Graphics.GeometricProcessor;
     using Pelretec.Graphics.Interface.DatabaseServices;
-    using SmartPlant.Catalog.DomainModel;
 
     /// <summary>
     /// plane的坐标系按plane横平竖直

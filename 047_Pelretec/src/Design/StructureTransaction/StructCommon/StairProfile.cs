@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using Pelretec.FrameWork.Attribute;
-using Pelretec.Pdms.ParserFactory;
-using CommonTransaction;
 
 
 namespace Pelretec.Design.StructureTransaction.StructCommon

@@ -1,7 +1,6 @@
 using System;
 using Pelretec.FrameWork.ClassRelation;
 using Pelretec.FrameWork;
-using Pelretec.UI;
 using Pelretec.Msg;
 
 namespace Pelretec.Design.StructureTransaction.StructCommon

@@ -76,7 +76,7 @@ namespace Pelretec.Draft.Transaction.Plan.API
         /// </summary>
         public void apiWriteMessage(string strMessage)
         {
-            Editor editor = PFN.Application.DocumentManager.CurrentDocument.Editor;
+            PelretecGraphics.EditorInput.IEditor editor = PFN.Application.DocumentManager.CurrentDocument.Editor;
 
             editor.WriteMessage( strMessage );
         }

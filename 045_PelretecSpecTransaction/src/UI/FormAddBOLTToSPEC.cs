@@ -1,0 +1,152 @@
+using System;
+using System.Windows.Forms;
+
+using Pelretec.Catalogue.CatalogueDomain;
+
+namespace Pelretec.SpecTransaction.UI
+{
+    /// <summary>
+    /// 添加螺栓到等级: asks for the bolt type the bolts are answered by in the spec (TANSWER), the
+    /// default bolt type of the selection (TDEFAULT), and the material and detail texts.
+    /// </summary>
+    public class FormAddBOLTToSPEC : Form
+    {
+        private Label m_labelSType;
+        private TextBox m_tBoxSType;
+        private Label m_labelDefault;
+        private TextBox m_tBoxDefault;
+        private ControlMDTextList m_cMDTextList;
+        private Button m_btnOK;
+        private Button m_btnCancel;
+
+        public FormAddBOLTToSPEC()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The texts offered are the current catalogue's; the title names the spec.
+        /// </summary>
+        public void Initialize(Spec spec, BoltList boltList, DataGridView gid)
+        {
+            if (spec != null)
+            {
+                this.Text = string.Format("添加螺栓到{0}", spec.GetNavigationName());
+            }
+            m_cMDTextList.DataGridView = gid;
+            m_cMDTextList.UpdateControl();
+        }
+
+        /// <summary>
+        /// 螺栓类型, trimmed.
+        /// </summary>
+        public string BoltType
+        {
+            get { return m_tBoxSType.Text.Trim(); }
+        }
+
+        /// <summary>
+        /// 默认螺栓类型, trimmed.
+        /// </summary>
+        public string DefaultBoltType
+        {
+            get { return m_tBoxDefault.Text.Trim(); }
+        }
+
+        public MaterialText MText
+        {
+            get { return m_cMDTextList.SelectedMText; }
+        }
+
+        public DetailText DText
+        {
+            get { return m_cMDTextList.SelectedDText; }
+        }
+
+        private void InitializeComponent()
+        {
+            this.m_labelSType = new System.Windows.Forms.Label();
+            this.m_tBoxSType = new System.Windows.Forms.TextBox();
+            this.m_labelDefault = new System.Windows.Forms.Label();
+            this.m_tBoxDefault = new System.Windows.Forms.TextBox();
+            this.m_cMDTextList = new Pelretec.SpecTransaction.UI.ControlMDTextList();
+            this.m_btnOK = new System.Windows.Forms.Button();
+            this.m_btnCancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // m_labelSType
+            // 
+            this.m_labelSType.AutoSize = true;
+            this.m_labelSType.Location = new System.Drawing.Point(15, 15);
+            this.m_labelSType.Name = "m_labelSType";
+            this.m_labelSType.Text = "螺栓类型:";
+            // 
+            // m_tBoxSType
+            // 
+            this.m_tBoxSType.Location = new System.Drawing.Point(85, 12);
+            this.m_tBoxSType.Name = "m_tBoxSType";
+            this.m_tBoxSType.Size = new System.Drawing.Size(120, 21);
+            this.m_tBoxSType.TabIndex = 0;
+            // 
+            // m_labelDefault
+            // 
+            this.m_labelDefault.AutoSize = true;
+            this.m_labelDefault.Location = new System.Drawing.Point(230, 15);
+            this.m_labelDefault.Name = "m_labelDefault";
+            this.m_labelDefault.Text = "默认类型:";
+            // 
+            // m_tBoxDefault
+            // 
+            this.m_tBoxDefault.Location = new System.Drawing.Point(300, 12);
+            this.m_tBoxDefault.Name = "m_tBoxDefault";
+            this.m_tBoxDefault.Size = new System.Drawing.Size(120, 21);
+            this.m_tBoxDefault.TabIndex = 1;
+            // 
+            // m_cMDTextList
+            // 
+            this.m_cMDTextList.Location = new System.Drawing.Point(15, 45);
+            this.m_cMDTextList.Name = "m_cMDTextList";
+            this.m_cMDTextList.Size = new System.Drawing.Size(433, 51);
+            this.m_cMDTextList.TabIndex = 2;
+            // 
+            // m_btnOK
+            // 
+            this.m_btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.m_btnOK.Location = new System.Drawing.Point(292, 105);
+            this.m_btnOK.Name = "m_btnOK";
+            this.m_btnOK.Size = new System.Drawing.Size(75, 23);
+            this.m_btnOK.TabIndex = 3;
+            this.m_btnOK.Text = "确定";
+            // 
+            // m_btnCancel
+            // 
+            this.m_btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.m_btnCancel.Location = new System.Drawing.Point(373, 105);
+            this.m_btnCancel.Name = "m_btnCancel";
+            this.m_btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.m_btnCancel.TabIndex = 4;
+            this.m_btnCancel.Text = "取消";
+            // 
+            // FormAddBOLTToSPEC
+            // 
+            this.AcceptButton = this.m_btnOK;
+            this.CancelButton = this.m_btnCancel;
+            this.ClientSize = new System.Drawing.Size(463, 140);
+            this.Controls.Add(this.m_labelSType);
+            this.Controls.Add(this.m_tBoxSType);
+            this.Controls.Add(this.m_labelDefault);
+            this.Controls.Add(this.m_tBoxDefault);
+            this.Controls.Add(this.m_cMDTextList);
+            this.Controls.Add(this.m_btnOK);
+            this.Controls.Add(this.m_btnCancel);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "FormAddBOLTToSPEC";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "添加螺栓到等级";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}

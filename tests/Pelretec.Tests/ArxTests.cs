@@ -1,0 +1,132 @@
+using System;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Pelretec.Graphics.AcadImplement.ApplicationServices;
+using Pelretec.Graphics.AcadImplement.DatabaseServices;
+using Pelretec.Graphics.CADExtensions.DatabaseServices;
+using Pelretec.Graphics.CadFacade.DatabaseServices;
+using Pelretec.Graphics.GeometricModel;
+using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.Graphics.Interface.ApplicationServices;
+using Pelretec.Graphics.Interface.DatabaseServices;
+using Xunit;
+using Application = Pelretec.Graphics.Interface.ApplicationServices.Application;
+using CadLine = Autodesk.AutoCAD.DatabaseServices.Line;
+using LineWeight = Pelretec.Graphics.Interface.DatabaseServices.LineWeight;
+
+namespace Pelretec.Tests
+{
+    /// <summary>The CAD implementation (032's Arx* classes) as the facade reaches it: through
+    /// Application.Instance, which finds ArxApplication by its [Application] attribute, on the
+    /// CAD stand-in's drawing.</summary>
+    public class ArxTests
+    {
+        static IDatabase ActiveDatabase
+        {
+            get { return Application.Instance.DocumentManager.ActiveDocument.Database; }
+        }
+
+        /// <summary>The CAD object under a facade id.</summary>
+        static DBObject CadObject(IObjectId id)
+        {
+            return ((ArxObjectId)id).WrappedObjectId.GetObject(OpenMode.ForRead);
+        }
+
+        [Fact]
+        public void AnEntityOfTheFactoryAddedInATransactionIsReadBackThroughItsIdAsTheSameCadObject()
+        {
+            IApplication app = Application.Instance;
+            Assert.IsType<ArxApplication>(app);
+            IDatabase db = ActiveDatabase;
+            IDBLine line = app.DBObjectFactory.CreateLine(new GePoint3d(1, 2, 3), new GePoint3d(4, 6, 3));
+            DBObject cad = (ArxDBObject)line;
+
+            IObjectId id;
+            using (ITransaction tr = db.TransactionManager.StartTransaction())
+            {
+                IBlockTableRecord space = (IBlockTableRecord)tr.GetObject(db.ModelSpaceId, AccessMode.Write);
+                id = space.AddEntity(line);
+                tr.AddNewlyCreatedDatabaseResidentObject(line, true);
+                tr.Commit();
+            }
+
+            using (ITransaction tr = db.TransactionManager.StartTransaction())
+            {
+                IDBLine back = Assert.IsType<ArxLine>(tr.GetObject(id, AccessMode.Read));
+                Assert.Same(cad, (DBObject)(ArxDBObject)back);
+                Assert.Equal(new GePoint3d(4, 6, 3), back.EndPoint);
+            }
+            CadLine cadLine = Assert.IsType<CadLine>(CadObject(id));
+            Assert.Equal(new Point3d(1, 2, 3), cadLine.StartPoint);
+        }
+
+        /// <summary>A facade entity hands its CAD object to the database and keeps only the id;
+        /// read back by id it opens the object again for each access, and writes through it.</summary>
+        [Fact]
+        public void AFacadeLineKeepsOnlyItsIdInTheDatabaseAndReopensTheObjectToReadAndChangeIt()
+        {
+            CfLine line = new CfLine(new GePoint3d(0, 0, 0), new GePoint3d(3, 4, 0));
+            IObjectId id = line.AddToModelSpace();
+
+            Assert.True(line.IsDatabaseResident);
+            Assert.False(line.IsNewObject);
+
+            CfLine back = Assert.IsType<CfLine>(CfDBObject.ConvertFrom(id));
+            Assert.Equal(new GePoint3d(3, 4, 0), back.EndPoint);
+
+            back.Transform(GeTransformation3d.Translation(new GeVector3d(0, 0, 2)));
+            CadLine cad = Assert.IsType<CadLine>(CadObject(id));
+            Assert.Equal(new Point3d(0, 0, 2), cad.StartPoint);
+            Assert.Equal(new GePoint3d(3, 4, 2), line.EndPoint);
+        }
+
+        /// <summary>A drawing entity built from the model's geometry takes its points, line weight
+        /// and colour into the CAD object it adds to model space.</summary>
+        [Fact]
+        public void ALineOfTheModelBecomesACadLineWithItsPointsLineWeightAndColour()
+        {
+            GmLine model = new GmLine(new GePoint3d(1, 0, 0), new GePoint3d(1, 5, 0));
+            model.MyLineWeight = LineWeight.LnWt050;
+            model.Color = new Pelretec.Graphics.GeometricModel.Color(10, 20, 30);
+
+            GrLine drawn = Assert.IsType<GrLine>(GrEntity.ConvertFrom(model));
+            IObjectId id = drawn.AddToModelSpace();
+
+            CadLine cad = Assert.IsType<CadLine>(CadObject(id));
+            Assert.Equal(new Point3d(1, 5, 0), cad.EndPoint);
+            Assert.Equal(Autodesk.AutoCAD.DatabaseServices.LineWeight.LineWeight050, cad.LineWeight);
+            Assert.Equal(System.Drawing.Color.FromArgb(10, 20, 30), cad.Color.ColorValue);
+
+            // a colour by palette index takes the index nearest to its red, green and blue
+            model.Color = new Pelretec.Graphics.GeometricModel.Color(250, 5, 5, ColorMethod.ByAci);
+            cad = Assert.IsType<CadLine>(CadObject(new GrLine(model).AddToModelSpace()));
+            Assert.True(cad.Color.IsByAci);
+            Assert.Equal(1, cad.Color.ColorIndex);
+        }
+
+        /// <summary>The dictionary wrapper stores the CAD object of an Arx object under a key and
+        /// gives it back wrapped again; removing the key gives the entry's id.</summary>
+        [Fact]
+        public void TheDictionaryWrapperStoresTheCadObjectAndGivesItBackWrapped()
+        {
+            IDatabase db = ActiveDatabase;
+            string key = "ARXTEST" + Guid.NewGuid().ToString("N");
+            ArxXRecord record = new ArxXRecord();
+            using (ITransaction tr = db.TransactionManager.StartTransaction())
+            {
+                ArxDBDictionary named = (ArxDBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, AccessMode.Write);
+                named[key] = record;
+                tr.AddNewlyCreatedDatabaseResidentObject(record, true);
+
+                ArxXRecord back = Assert.IsType<ArxXRecord>(named[key]);
+                Assert.Same((DBObject)record, (DBObject)back);
+                Assert.Throws<InvalidCastException>(() => named[key + "X"] = "not a database object");
+
+                ArxObjectId removed = named.Remove(key);
+                Assert.Equal(((DBObject)record).ObjectId, removed.WrappedObjectId);
+                Assert.False(named.Contains(key));
+                tr.Commit();
+            }
+        }
+    }
+}
