@@ -417,8 +417,8 @@ namespace Pelretec.HvacTransaction.HvacUI
 			}
             Spec spec = (m_cmbISpec.SelectedItem as ComboBoxItem).Tag as Spec;
             SpecCriteria criter = new SpecCriteria();
-            // Only components whose Design_DefinedF1 equals 0.0 give a thickness entry.
-            IList<Spco> specoList = criter.Add(SearchFor.Design_DefinedF1, 0.0, Condition.eEQUAl).List(spec).GetListSpco();
+            // Only components whose TEMP answer equals 0.0 give a thickness entry.
+            IList<Spco> specoList = criter.Add(SearchFor.eByTemp, 0.0, Condition.eEqual).List(spec).GetListSpco();
             double temp;
             foreach (Spco oSpco in specoList)
             {
@@ -720,7 +720,7 @@ namespace Pelretec.HvacTransaction.HvacUI
                     NodeObject refNodeClone = refNode.Clone() as NodeObject;
                     // The node the old head reference points to is passed along with the new
                     // target.
-                    newBranch.GetBranchHead().ConnectTo(refNodeClone, oldBranch.Accessor.Get<NodeObject>(oldBranch.Href));
+                    newBranch.GetBranchHead().ConnectTo(refNodeClone, oldBranch.Accessor.Get(oldBranch.Href));
                     cmt.AddModify(refNode, refNodeClone);
                 }
             }

@@ -567,26 +567,27 @@ namespace Pelretec.PipeTransaction
     class ConnectTypeTool
     {
         /// <summary>
-        /// Maps the displayed connection type names to the enum; unknown text and "自定义" both map to
-        /// eNone.
+        /// Maps the displayed connection type names to the enum: the Chinese lists of BranchForm and
+        /// SubSectionSlope and the English list of BranchConnectionForm; unknown text, "自定义" and
+        /// "None" map to eNone.
         /// </summary>
         public static ConnectType StringToEnum(string strType)
         {
             if (strType == "自定义")
                 return ConnectType.eNone;
-            else if (strType == "分支头")
+            else if (strType == "分支头" || strType == "BranchHead")
                 return ConnectType.eBranchHead;
-            else if (strType == "分支尾")
+            else if (strType == "分支尾" || strType == "BranchTail")
                 return ConnectType.eBranchTail;
-            else if (strType == "三通")
+            else if (strType == "三通" || strType == "Tee")
                 return ConnectType.eTee;
-            else if (strType == "管嘴")
+            else if (strType == "管嘴" || strType == "Nozzle")
                 return ConnectType.eNozzle;
-            else if (strType == "第一个管件")
+            else if (strType == "第一个管件" || strType == "First Member")
                 return ConnectType.eFirstMember;
-            else if (strType == "最后一个管件")
+            else if (strType == "最后一个管件" || strType == "Last Member")
                 return ConnectType.eLastMember;
-            else if (strType == "其它管件")
+            else if (strType == "其它管件" || strType == "Else")
                 return ConnectType.eElse;
             else
                 return ConnectType.eNone;

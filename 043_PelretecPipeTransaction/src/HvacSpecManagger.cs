@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using Pelretec.FrameWork;
+using Pelretec.HvacTransaction;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 
@@ -43,6 +44,10 @@ namespace Pelretec.PipeTransaction
             // The active spec file is loaded again on every lookup, following the current
             // selection.
             HvacSpec activeSpec = ActiveHvacSpec;
+            if (activeSpec == null)
+            {
+                return null;
+            }
             List<HvacSpecItem> specList;
             if (strShape == "RECT")
             {

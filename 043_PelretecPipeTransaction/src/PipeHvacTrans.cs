@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.FrameWork;
+using Pelretec.HvacTransaction;
 
 namespace Pelretec.PipeTransaction
 {
@@ -417,21 +418,6 @@ namespace Pelretec.PipeTransaction
 
     }
 
-    /// <summary>
-    /// Static holder for the install path and shape codes; the private constructor prevents
-    /// instances.
-    /// </summary>
-    public sealed class DefaultDate
-    {
-        private DefaultDate() { }
-
-
-        public static readonly string PelretecPath = Pelretec.FrameWork.Application.Instance().PelretecPath;
-
-        public const string RECT = "RECT";
-        public const string CIRC = "CIRC";
-        public const string OVAL = "OVAL";
-        public const string TRAN = "TRAN";
-    }
+    // DefaultDate (PelretecPath, RECT/CIRC/OVAL/TRAN): one copy, 033 HvacUIFactory.cs (Pelretec.HvacTransaction), the fuller
 
 }

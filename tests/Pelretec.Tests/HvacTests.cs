@@ -1,7 +1,12 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.Catalogue.CatalogueDomain.PT;
+using Pelretec.Design.Pipe;
 using Pelretec.FrameWork;
+using Pelretec.Graphics.GeometricModel;
+using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.HvacTransaction;
 using Pelretec.HvacTransaction.HvacUI;
 using Xunit;
@@ -11,7 +16,9 @@ namespace Pelretec.Tests
 {
     /// <summary>
     /// The HVAC duct dialogs (033): HvacUIFactory reads ROOT\Config\HVAC\HvacUI.xml once and
-    /// builds a component dialog's fields and default attributes from the dialog's SubForm entry.
+    /// builds a component dialog's fields and default attributes from the dialog's SubForm entry;
+    /// HvacConnectTransaction places the dialog's new fitting on the reference node before it is
+    /// inserted into the branch.
     /// </summary>
     [Collection("Application")]
     public class HvacTests
@@ -62,6 +69,68 @@ namespace Pelretec.Tests
                 Application.Instance().PelretecPath = oldRoot;
                 Directory.Delete(root, true);
             }
+        }
+
+        /// <summary>A duct whose catalogue component is given, not looked up in a database.</summary>
+        private class CataDuct : PipeComponent
+        {
+            private readonly CatalogueComponent m_scom;
+
+            public CataDuct(double length)
+            {
+                GTPortSet ptse = new GTPortSet();
+                GTAxialPPoint p1 = new GTAxialPPoint();
+                p1.Number = 1;
+                p1.Pbore = "0";
+                p1.Pwidth = "0";
+                p1.Pheight = "0";
+                p1.Pdistance = "0";
+                p1.Paxis = "-Z";
+                ptse.AddSub(p1);
+                GTAxialPPoint p2 = new GTAxialPPoint();
+                p2.Number = 2;
+                p2.Pbore = "0";
+                p2.Pwidth = "0";
+                p2.Pheight = "0";
+                p2.Pdistance = length.ToString();
+                p2.Paxis = "Z";
+                ptse.AddSub(p2);
+                m_scom = new CatalogueComponent();
+                m_scom.PortSet = ptse;
+            }
+
+            public override CatalogueComponent GetScom()
+            {
+                return m_scom;
+            }
+        }
+
+        [Fact]
+        public void ANewFittingGoesOnTheLeavePointWithTheDuctsCrossSectionOrTurnedForAB()
+        {
+            Branch branch = new Branch();
+            CataDuct duct = new CataDuct(500);
+            duct.Owner = branch;
+            // The duct's cross-section is turned 30 degrees about its axis (world Z).
+            GeDirection3d ductY = new GeDirection3d(-0.5, Math.Sqrt(3) / 2, 0);
+            duct.DirY = ductY;
+
+            CataDuct fitting = new CataDuct(300);
+            fitting.Owner = branch;
+            new HvacConnectTransaction(fitting, duct, false).Connect();
+
+            GmPPoint arrive = fitting.GetArrivePoint();
+            Assert.True(arrive.Axis.Location.IsEqualTo(new GePoint3d(0, 0, 500), 1e-6), "arrive " + arrive.Axis.Location);
+            Assert.True(arrive.Axis.Direction.IsEqualTo(-GeDirection3d.DZ, 1e-6), "faces " + arrive.Axis.Direction);
+            Assert.True(fitting.GetLeavePoint().Axis.Location.IsEqualTo(new GePoint3d(0, 0, 800), 1e-6));
+            Assert.True(fitting.DirY.IsEqualTo(ductY, 1e-6), "Y " + fitting.DirY);
+
+            // A B-variant (oval fittings bent or offset in their B plane) is turned a quarter more.
+            CataDuct bFitting = new CataDuct(300);
+            bFitting.Owner = branch;
+            new HvacConnectTransaction(bFitting, duct, true).Connect();
+            Assert.True(bFitting.GetArrivePoint().Axis.Location.IsEqualTo(new GePoint3d(0, 0, 500), 1e-6));
+            Assert.True(bFitting.DirY.IsEqualTo(ductY.Rotated(new GeAxis3d(GePoint3d.Origin, GeDirection3d.DZ), Math.PI / 2), 1e-6), "B Y " + bFitting.DirY);
         }
     }
 }

@@ -1,6 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using Pelretec.Design.StructDomain;
+using Pelretec.FrameWork;
+using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Plugin.AlviRen;
+using Pelretec.Plugin.STAADReader;
 using Xunit;
 
 namespace Pelretec.Tests
@@ -9,6 +15,9 @@ namespace Pelretec.Tests
     [Collection("Application")]
     public class PluginTests
     {
+        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+        private static readonly FieldInfo ms_typeDict = typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static);
+
         [Fact]
         public void StaadFileGivesJointsMembersAndSections()
         {
@@ -102,6 +111,82 @@ namespace Pelretec.Tests
                 Assert.Equal(0.0, parser.Points[frame.StartNode - 1].Point.Z, 9);
                 Assert.Equal(4.0, parser.Points[frame.EndNode - 1].Point.Z, 9);
                 Assert.Equal(frame.EndNode, parser.Points[frame.EndNode - 1].Seq);
+            }
+        }
+
+        [Fact]
+        public void MidasModelBecomesAStructureWhoseSectionsJoinTheNodes()
+        {
+            string text =
+                "*UNIT\n" +
+                "   KN, M, KJ, C\n" +
+                "*NODE\n" +
+                "     1, 0, 0, 0\n" +
+                "     2, 0, 0, 3\n" +
+                "*ELEMENT\n" +
+                "     1, BEAM  ,    1,     1,     1,     2,     0\n";
+            using (MgtFileParser parser = new MgtFileParser(new StringReader(text)))
+            {
+                parser.Run();
+                InputConfig input = new InputConfig();
+                input.PrefixName = "M1";
+                // AlviRenServicer is internal: the converter's window makes it the same way
+                Type servicerType = typeof(MgtFileParser).Assembly.GetType("Pelretec.Plugin.AlviRen.AlviRenServicer");
+                object servicer = Activator.CreateInstance(servicerType, parser, null, AlviRenConfig.DefaultConfig, input);
+                Struct structure = (Struct)servicerType.GetMethod("CreateNode").Invoke(servicer, null);
+
+                // STRU / FRMW / SBFR (the sections in no group) / SCTN, in mm
+                Assert.Equal("/M1", structure.Name);
+                StructSection column = (StructSection)structure.SubObjects[0].SubObjects[0].SubObjects[0];
+                Assert.Equal(0.0, column.StartPosition.Z, 6);
+                Assert.Equal(3000.0, column.EndPosition.Z, 6);
+            }
+        }
+
+        [Fact]
+        public void StaadImportGivesAFrameworkWithOneSubFrameworkALevel()
+        {
+            // the node types come from ROOT\config\ClassRelation.xml, read once per process
+            string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(root, "config"));
+            File.WriteAllText(Path.Combine(root, "config", "ClassRelation.xml"),
+                "<ClassRelation><Types>" +
+                "<FRMW ClassName=\"Pelretec.Design.StructDomain.FrameWork\" Module=\"DESI\" />" +
+                "<SBFR ClassName=\"Pelretec.Design.StructDomain.SubFrameWork\" Module=\"DESI\" />" +
+                "</Types><Relations/><STypes/></ClassRelation>");
+            string oldRoot = Application.Instance().PelretecPath;
+            Application.Instance().PelretecPath = root;
+            ms_classRelation.SetValue(null, null);
+            ms_typeDict.SetValue(null, null);
+            string file = Path.Combine(root, "model.std");
+            try
+            {
+                File.WriteAllText(file,
+                    "UNIT METER KN\n" +
+                    "JOINT COORDINATES\n" +
+                    "1 0 0 0; 2 0 3 0; 3 4 3 0\n" +
+                    "MEMBER INCIDENCES\n" +
+                    "1 1 2; 2 2 3\n" +
+                    "FINISH\n");
+                NodeObject design;
+                NodeObject cata;
+                StdParser.Parse(new FileInfo(file), out design, out cata, "");
+
+                // STAAD's Y is the height, in mm here: the column rises from level 0 to 3000, the beam lies at 3000
+                Assert.Equal("FRMW", design.Type);
+                Assert.Equal(2, design.SubObjects.Count);
+                StructSection column = (StructSection)design.SubObjects[0].SubObjects[0];
+                Assert.Equal(3000.0, column.EndPosition.Z, 6);
+                StructSection beam = (StructSection)design.SubObjects[1].SubObjects[0];
+                Assert.Equal(3000.0, beam.StartPosition.Z, 6);
+                Assert.Equal(4000.0, beam.EndPosition.X, 6);
+            }
+            finally
+            {
+                ms_classRelation.SetValue(null, null);
+                ms_typeDict.SetValue(null, null);
+                Application.Instance().PelretecPath = oldRoot;
+                Directory.Delete(root, true);
             }
         }
     }

@@ -6,6 +6,7 @@ using Pelretec.Design.Primitives;
 using Pelretec.FrameWork;
 using Pelretec.Draft.Symbol;
 using Pelretec.Catalogue.CatalogueDomain;
+using Category = Pelretec.Catalogue.CatalogueDomain.Category;
 using Pelretec.Design.Pipe;
 using Pelretec.Graphics.GeometricModel;
 using RalriNo;

@@ -350,7 +350,7 @@ namespace Pelretec.Draft.Report.Tables
                     if (MaterialSpec != null)
                     {
                         // Taking the stored weight as kilograms, 0.2 becomes 200 in grams.
-                        if (MaterialSpec.SingleWeightUnit == WeightUnit.Gram)
+                        if (MaterialSpec.SingleWeightUnit == WeightUnit.g)
                         {
                             return dWeight * 1000.0;
                         }
@@ -372,7 +372,7 @@ namespace Pelretec.Draft.Report.Tables
                 {
                     if (MaterialSpec != null)
                     {
-                        if (MaterialSpec.SingleWeightUnit == WeightUnit.Gram)
+                        if (MaterialSpec.SingleWeightUnit == WeightUnit.g)
                         {
                             return dWeight * 1000.0;
                         }
@@ -395,7 +395,7 @@ namespace Pelretec.Draft.Report.Tables
 
                 if (MaterialSpec != null)
                 {
-                    if (MaterialSpec.TotalWeightUnit == WeightUnit.Gram)
+                    if (MaterialSpec.TotalWeightUnit == WeightUnit.g)
                     {
                         return dWeight * 1000.0;
                     }
@@ -414,7 +414,7 @@ namespace Pelretec.Draft.Report.Tables
 
                 if (MaterialSpec != null)
                 {
-                    if (MaterialSpec.TotalWeightUnit == WeightUnit.Gram)
+                    if (MaterialSpec.TotalWeightUnit == WeightUnit.g)
                     {
                         return dWeight * 1000.0;
                     }

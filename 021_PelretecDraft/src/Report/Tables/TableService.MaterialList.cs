@@ -216,11 +216,11 @@ namespace Pelretec.Draft.Report.Tables
 
                 // MaterialSpec must be set here or this throws; units other than gram or kilogram
                 // get no suffix.
-                if (MaterialSpec.TotalWeightUnit == WeightUnit.Gram)
+                if (MaterialSpec.TotalWeightUnit == WeightUnit.g)
                 {
                     totalWeightElement.InnerText += "克";
                 }
-                else if (MaterialSpec.TotalWeightUnit == WeightUnit.Kilogram)
+                else if (MaterialSpec.TotalWeightUnit == WeightUnit.kg)
                 {
                     totalWeightElement.InnerText += "千克";
                 }

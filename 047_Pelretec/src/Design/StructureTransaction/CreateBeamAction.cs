@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Pelretec.CommonDialog;
 using Pelretec.CommonTransaction;
 using Pelretec.Design.StructDomain;
 using Pelretec.Design.StructureTransaction.BeamsColumns;

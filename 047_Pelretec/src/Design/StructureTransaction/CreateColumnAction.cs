@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Pelretec.CommonDialog;
 using Pelretec.CommonTransaction;
 using Pelretec.Design.DesignTransaction;
 using Pelretec.Design.StructDomain;

@@ -100,7 +100,7 @@ namespace Pelretec.Design.StructureTransaction
                         {
                             clone.Jline=strLine;
                         }
-                        modifyOper.Add(entity, clone);
+                        modifyOper.Add(entity, clone, true);
                     }
 
                 }

@@ -82,7 +82,7 @@ namespace Pelretec.Design.StructureTransaction
                         StructSection newStruct = structSec.Clone() as StructSection;
                         ConnectStructSection(newStruct, LeftList, true, createOper);
                         ConnectStructSection(newStruct, RightList, false, createOper);
-                        modifyOper.Add(structSec, newStruct);
+                        modifyOper.Add(structSec, newStruct, true);
                     }
                 }
             }

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
+using Application = Pelretec.FrameWork.Application;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Design.StructDomain;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Geometry;
-using Pelretec.Design.StructDomain.Bolts;
-using Pelretec.Design.StructDomain.Walls;
-using Pelretec.Design.StructDomain.Beams;
 using Pelretec.Design.DesignTransaction.ModifyDesParam;
-using Pelretec.Design.StructDomain.BeamsColumns;
 namespace Pelretec.Design.StructureTransaction
 {
     /// <summary>

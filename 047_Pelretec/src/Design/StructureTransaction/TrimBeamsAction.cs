@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Pelretec.CommonDialog;
 using Pelretec.CommonTransaction;
 using Pelretec.Design.StructDomain;
 using Pelretec.Design.StructureTransaction.BeamsColumns;
@@ -35,7 +34,7 @@ namespace Pelretec.Design.StructureTransaction
                     {
                         foreach (SecondaryJoint secJoint in obj.SubObjects)
                         {
-                            StructSection sction2 = secJoint.Accessor.Get<NodeObject>(secJoint.Cref) as StructSection;
+                            StructSection sction2 = secJoint.Accessor.Get(secJoint.Cref) as StructSection;
                             if (sction2 != null)
                             {
                                 // Only sections that end at this joint are trimmed; joints the
@@ -64,7 +63,7 @@ namespace Pelretec.Design.StructureTransaction
             // Every modified section goes in one multi-modify, so all trims are applied together.
             foreach (KeyValuePair<StructSection, StructSection> pair in SectionMap)
             {
-                modifyOper.Add(pair.Key, pair.Value);
+                modifyOper.Add(pair.Key, pair.Value, true);
             }
             CommonTransInterface.ModifyMultiNode(modifyOper);
         }

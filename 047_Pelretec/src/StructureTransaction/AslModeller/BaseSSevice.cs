@@ -6,6 +6,7 @@ namespace Pelretec.StructureTransaction.AslModeller
     using System.Xml;
 
     using Pelretec.FrameWork;
+    using Module = Pelretec.FrameWork.Module;
 
     /// <summary>
     /// Xml文件读写

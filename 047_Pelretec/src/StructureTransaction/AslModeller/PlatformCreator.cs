@@ -1,4 +1,3 @@
-using Pelretec.Design.DesignSupport.DesignParameters;
 using Pelretec.Design.Primitives;
 using Pelretec.Design.StructDomain;
 using Pelretec.FrameWork;

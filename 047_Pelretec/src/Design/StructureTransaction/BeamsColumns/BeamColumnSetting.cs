@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Pelretec.FrameWork;
+using NodeChangeEvent = Pelretec.FrameWork.NodeChangeEvent;
 using System.IO;
 using System.Xml;
 using System.Reflection;

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using CommonDefinition;
 
-using dataservice;
 
 using Pelretec.Design.StructDomain;
-using Pelretec.CommonPropertys.ProNoChange;
 
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricProcessor;
@@ -13,7 +10,6 @@ using Pelretec.Graphics.GeometricModel;
 using Pelretec.FrameWork;
 using Pelretec.CommonTransaction;
 
-using Pelretec.ExceptionHandle;
 
 namespace Pelretec.Design.StructureTransaction.BeamsColumns
 {
@@ -639,7 +635,7 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
 					otherSctn.JoiEnd = joint.Id;
 			}
 			GePoint3d ptSectionStart = GePoint3d.Origin;
-			GeTransformation3d transfSn = sn.GetTransform();
+			GeTransformation3d transfSn = sn.GetTransform(null);
 			// The node's world position comes from the translation part of its transform, which is
 			// why the member end is set from that and not from ptTemp.
 			ptSectionStart = new GePoint3d(transfSn.TranslationPart);
@@ -746,7 +742,7 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
                 GeDirection3d dirTemp = new GeDirection3d(ptProj - ptNode);
                 foreach (SecondaryJoint joint in sNode.SubObjects)
                 {
-                    StructSection sect = sNode.Accessor.Get<StructSection>(joint.Cref);
+                    StructSection sect = sNode.Accessor.Get(joint.Cref) as StructSection;
                     GeDirection3d dirDirection = new GeDirection3d(sect.EndPositionWCS() - sect.StartPositionWCS());
                     // A member joined at its end has its direction flipped so it points away from
                     // the node.
@@ -770,7 +766,7 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
             List<StructSection> sectList = new List<StructSection>();
             foreach (SecondaryJoint joint in sNode.SubObjects)
             {
-                StructSection sect = sNode.Accessor.Get<StructSection>(joint.Cref);
+                StructSection sect = sNode.Accessor.Get(joint.Cref) as StructSection;
                 if (sect == null)
                     continue;
 

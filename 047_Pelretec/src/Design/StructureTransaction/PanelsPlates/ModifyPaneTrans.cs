@@ -4,17 +4,12 @@ using System.Linq;
 using Pelretec;
 using Pelretec.FrameWork;
 using Pelretec.Graphics;
-using Pelretec.Graphics.Geometry;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.CommonTransaction;
-using Pelretec.DesignTransaction;
-using Pelretec.Design.StructDomain.Primitive;
 using Pelretec.Design.Primitives;
 using Pelretec.Design.StructDomain;
-using Pelretec.CommonTransaction.CommandTransaction;
-using Pelretec.CommonCommand;
 
 namespace Pelretec.Design.StructureTransaction.PanelsPlates
 {
@@ -213,7 +208,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             StructVertex newVert = vert.Clone() as StructVertex;
             // The new position is converted with its Z set to zero.
             newVert.Pos = m_trans.CadPointToPelretecZisZero(point);
-            if (CommonTransInterface.ModifyNodeBy(vert, newVert))
+            if (CommonTransInterface.ModifyNodeBy(vert, newVert, true))
             {
                 m_pane.Show(GraphiSpce);
                 commandCount++;
@@ -228,7 +223,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
          * 删除顶点*/
         private void DeleteVert(StructVertex vert)
         {
-            if (CommonTransInterface.DeleteNodeFromParent(vert, vert.Owner))
+            if (CommonTransInterface.DeleteNodeFromParent(vert, vert.Owner, true))
             {
                 m_pane.Show(GraphiSpce);
                 commandCount++;
@@ -259,7 +254,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             // vertex is last, the index equals Count and the new vertex is appended.
             int index = vert.Owner.SubObjects.IndexOf(vert) + 1;
 
-            if (CommonTransInterface.InsertNodeByIndex(newVert, vert.Owner, index))
+            if (CommonTransInterface.InsertNodeByIndex(newVert, vert.Owner, index, true))
             {
                 m_pane.Show(GraphiSpce);
                 commandCount++;
@@ -287,7 +282,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             StructVertex cloneVert = vert.Clone() as StructVertex;
 
             cloneVert.Fradius = result.Value;
-            if (CommonTransInterface.ModifyNodeBy(vert, cloneVert))
+            if (CommonTransInterface.ModifyNodeBy(vert, cloneVert, true))
             {
                 m_pane.Show(GraphiSpce);
                 commandCount++;
@@ -354,15 +349,15 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                 string kws = res.StringResult.ToLower();
                 if (kws == "t")
                 {
-                    newPloo.PaneAlignment = PaneAlignment.PPTOP;
+                    newPloo.PaneAlignment = PaneAlignment.Top;
                 }
                 else if (kws == "c")
                 {
-                    newPloo.PaneAlignment = PaneAlignment.PPCENTRE;
+                    newPloo.PaneAlignment = PaneAlignment.Center;
                 }
                 else if (kws == "b")
                 {
-                    newPloo.PaneAlignment = PaneAlignment.PPBOTTOM;
+                    newPloo.PaneAlignment = PaneAlignment.Bottom;
                 }
                 else
                 {
@@ -458,7 +453,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                         // Matches the thickness edit: the box is five times the plate height in Z.
                         // For example, height 8 gives 40.
                         box.Zlength = m_pane.Height * 5;
-                        if (CommonTransInterface.CreateNodeToParent(box, m_pane))
+                        if (CommonTransInterface.CreateNodeToParent(box, m_pane, true))
                         {
                             commandCount++;
                             m_pane.Show(GraphiSpce);
@@ -497,7 +492,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                     cyl.Diameter = radius;
                     // Same five-times-height rule as the rectangular hole.
                     cyl.Height = m_pane.Height * 5;
-                    if (CommonTransInterface.CreateNodeToParent(cyl, m_pane))
+                    if (CommonTransInterface.CreateNodeToParent(cyl, m_pane, true))
                     {
                         commandCount++;
                         m_pane.Show(GraphiSpce);
@@ -556,7 +551,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                 return;
             }
 
-            if (CommonTransInterface.DeleteNodeFromParent(deleteObj, m_pane))
+            if (CommonTransInterface.DeleteNodeFromParent(deleteObj, m_pane, true))
             {
                 commandCount++;
                 m_pane.Show(GraphiSpce);

@@ -4,18 +4,15 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
     using System.Windows.Forms;
 
     using Pelretec.CommonTransaction;
-    using Pelretec.Design.StructureTransaction.Tee;
     using Pelretec.Design.StructDomain;
     using Pelretec.FrameWork;
+    using Application = Pelretec.FrameWork.Application;
     using Pelretec.FrameWork.ClassRelation;
-    using Pelretec.Graphics.Display;
     using Pelretec.Graphics.EditorInput;
     using Pelretec.Graphics.GeometricModel;
     using Pelretec.Graphics.GeometricProcessor;
     using Pelretec.Graphics.Interface.DatabaseServices;
     using Pelretec.Graphics.Interface.GraphicsInterface;
-    using Pelretec.Graphics.Primitives;
-    using Pelretec.UIElements.Pdms;
 
 
     /// <summary>
@@ -146,7 +143,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                             }
                             else if (key2 == "M")
                             {
-                                Just = PaneAlignment.Middle;
+                                Just = PaneAlignment.Center;
                             }
                             else if (key2 == "B")
                             {

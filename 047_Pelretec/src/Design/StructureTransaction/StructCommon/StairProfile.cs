@@ -6,5 +6,5 @@ namespace Pelretec.Design.StructureTransaction.StructCommon
     /// <summary>
     /// Raised with the changed value as an untyped parameter.
     /// </summary>
-    internal delegate void DataChangedHandler(object param);
+    public delegate void DataChangedHandler(object param);
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Pelretec.Design.StructureTransaction.StructCommon;
 
 
 namespace Pelretec.Design.Equip.UI

@@ -1,0 +1,184 @@
+using System;
+using System.Reflection;
+using System.Collections.Generic;
+using Pelretec.Design;
+using Pelretec.Design.DesignClashDetection;
+using Pelretec.Design.Pipe;
+using Pelretec.FrameWork;
+using Pelretec.Graphics.EditorInput;
+using Pelretec.Graphics.GeometricModel;
+using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.PipeTransaction;
+using Xunit;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// Pipe jobs of 043: joining a branch end to another branch, as the branch connection dialog
+    /// does (its "connect to" text through ConnectTypeTool, then BranchConnectTrans with the pick
+    /// answered by the drawing's editor); and the clash space that the clash check of pipes and
+    /// other elements (012) finds its candidate pairs in.
+    /// </summary>
+    [Collection("Application")]
+    public class PipeTests : IDisposable
+    {
+        /// <summary>An editor whose entity prompt picks the given object.</summary>
+        private class PickEditor : IEditor
+        {
+            private readonly object m_pick;
+
+            public PickEditor(object pick)
+            {
+                m_pick = pick;
+            }
+
+            public PromptEntityResult GetEntity(string message)
+            {
+                PromptEntityResult result = new PromptEntityResult();
+                result.Status = PromptStatus.OK;
+                result.PickObject = m_pick;
+                return result;
+            }
+
+            public void SetFocusToCad() { }
+            public IGrDocument Document { get; set; }
+            public GeTransformation3d CurrentUserCoordinateSystem { get { throw new NotSupportedException(); } }
+            public bool IsQuiescent { get { return true; } }
+            public bool IsDragging { get { return false; } }
+            public PromptPointResult GetPoint(string message) { throw new NotSupportedException(); }
+            public PromptPointResult GetPoint(PromptPointOptions options) { throw new NotSupportedException(); }
+            public PromptPointResult GetProfilePoint(PromptProfileOptions options) { throw new NotSupportedException(); }
+            public PromptKeyPointResult GetKeyPointAndPickedObject(string message) { throw new NotSupportedException(); }
+            public PromptKeyPointResult GetKeyPointAndPickedObject(PromptPointOptions options) { throw new NotSupportedException(); }
+            public PromptPointWithPickObjectResult GetPointWithPickedObject(string message) { throw new NotSupportedException(); }
+            public PromptPointWithPickObjectResult GetPointWithPickedObject(PromptPointOptions options) { throw new NotSupportedException(); }
+            public PromptDirectionResult GetDirection(PromptDirectionOptions options) { throw new NotSupportedException(); }
+            public PromptDoubleResult GetDistance(string message) { throw new NotSupportedException(); }
+            public PromptDoubleResult GetDistance(PromptDistanceOptions options) { throw new NotSupportedException(); }
+            public PromptDoubleResult GetDouble(PromptDoubleOptions options) { throw new NotSupportedException(); }
+            public PromptIntegerResult GetInteger(PromptIntegerOptions options) { throw new NotSupportedException(); }
+            public PromptResult GetKeywords(PromptKeywordOptions options) { throw new NotSupportedException(); }
+            public PromptResult GetString(PromptStringOptions options) { throw new NotSupportedException(); }
+            public PromptEntityResult GetEntity(PromptEntityOptions options) { throw new NotSupportedException(); }
+            public PromptSelectionResult GetSelection() { throw new NotSupportedException(); }
+            public PromptSelectionResult GetSelection(PromptSelectionOptions options) { throw new NotSupportedException(); }
+            public PromptPlaneResult GetPlane() { throw new NotSupportedException(); }
+            public PromptTransformResult GetTransformByModel(PromptTransformOptions options) { throw new NotSupportedException(); }
+            public GeDirection3d GetViewDirectionCurrentViewportByWCS() { throw new NotSupportedException(); }
+            public void WriteMessage(string message) { }
+            public void UpdateScreen() { }
+            public void InitSystemVariable() { }
+        }
+
+        private class PickDocument : IGrDocument
+        {
+            public DocumentType DocumentType { get; set; }
+            public IGraphicSpace GraphicSpace { get; set; }
+            public IEditor Editor { get; set; }
+            public string CommandInProgress { get { return ""; } }
+            public void CloseAndSave(string strFile) { }
+            public void CloseAndDiscard() { }
+            public void CancelCommand() { }
+            public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) { }
+        }
+
+        private class PickDocumentManager : AbstractGrDocumentManager
+        {
+            public PickDocumentManager(IEditor editor)
+            {
+                CurrentDocument = new PickDocument();
+                CurrentDocument.Editor = editor;
+            }
+            public override IGrDocument CreateModelDocument() { return CurrentDocument; }
+            public override IGrDocument CreatePaperDocument() { return CurrentDocument; }
+            public override IGrDocument ActiveDocument { get { return CurrentDocument; } set { } }
+        }
+
+        private static readonly FieldInfo ms_DocumentManager =
+            typeof(Application).GetField("m_DocumentManager", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private static readonly Assembly ms_Pelretec = typeof(Branch).Assembly;
+
+        public void Dispose()
+        {
+            ms_DocumentManager.SetValue(null, null);
+        }
+
+        private static Branch NewBranch(Pipe pipe, string strId)
+        {
+            Branch branch = new Branch();
+            branch.Id = new ObjectId(strId);
+            branch.Owner = pipe;
+            return branch;
+        }
+
+        private static GmPPoint Port(GePoint3d location, GeDirection3d direction)
+        {
+            GmPPoint port = new GmPPoint();
+            port.Axis = new GeAxis3d(location, direction);
+            port.Bore = 100;
+            return port;
+        }
+
+        [Fact]
+        public void TheConnectionDialogsBranchTailJoinsTheHeadFacingTheOtherBranchsTailAndLinksBoth()
+        {
+            // A pipe turned a quarter about Z and moved: its branches' ports are kept in its frame.
+            Pipe pipe = new Pipe();
+            pipe.Pos = new GePoint3d(5000, 0, 0);
+            pipe.DirY = GeDirection3d.DX.Reversed();
+            pipe.DirZ = GeDirection3d.DZ;
+            Branch other = NewBranch(pipe, "=1/11");
+            other.SetBranchTailPort(Port(new GePoint3d(5000, 2000, 300), GeDirection3d.DY));
+            Branch branch = NewBranch(pipe, "=1/12");
+            ms_DocumentManager.SetValue(null, new PickDocumentManager(new PickEditor(other)));
+
+            Type toolType = ms_Pelretec.GetType("Pelretec.PipeTransaction.ConnectTypeTool");
+            object eType = toolType.GetMethod("StringToEnum").Invoke(null, new object[] { "BranchTail" });
+            Type transType = ms_Pelretec.GetType("Pelretec.PipeTransaction.BranchConnectTrans");
+            object trans = Activator.CreateInstance(transType, branch);
+            transType.GetMethod("SelectHead").Invoke(trans, new object[] { eType });
+
+            GmPPoint head = branch.GetBranchHeadPort();
+            Assert.True(head.Axis.Location.IsEqualTo(new GePoint3d(5000, 2000, 300), 1e-9), "head at " + head.Axis.Location);
+            Assert.True(head.Axis.Direction.IsEqualTo(GeDirection3d.DY.Reversed()), "head facing " + head.Axis.Direction);
+            Branch target = (Branch)transType.GetProperty("TargetHead").GetValue(trans, null);
+            Assert.NotSame(other, target);
+            Assert.Same(other, transType.GetProperty("BackTargetHead").GetValue(trans, null));
+            Assert.Equal(target.Id, branch.Href);
+            Assert.Equal(branch.Id, target.Tref);
+            Assert.Null(other.Tref);
+        }
+        /// <summary>An element of the clash space known only by its box.</summary>
+        private class BoxElement : CDElement
+        {
+            protected override void BuildHardObstruction() { }
+            protected override void BuildSoftObstruction() { }
+        }
+
+        private static GeExtents3d Box(double x0, double x1)
+        {
+            return new GeExtents3d(new GePoint3d(x0, 0, 0), new GePoint3d(x1, 100, 100));
+        }
+
+        [Fact]
+        public void TheClashSpaceFindsTheElementsInTheCellsAQueryBoxTouchesAlsoOnesWiderThanACell()
+        {
+            Space space = new Space();
+            BoxElement near = new BoxElement();
+            BoxElement far = new BoxElement();
+            BoxElement wide = new BoxElement();
+            space.Add(Box(0, 100), near);
+            space.Add(Box(5000, 5100), far);
+            // 1600 long: more than the 1000 cells hold, so it goes into a new subspace of 2000 cells.
+            space.Add(Box(0, 1600), wide);
+
+            List<CDElement> found = space.SelectCrossing(Box(40, 60));
+            Assert.Equal(2, found.Count);
+            Assert.Contains(near, found);
+            Assert.Contains(wide, found);
+            Assert.Equal(new List<CDElement> { far }, space.SelectCrossing(Box(5050, 5060)));
+            Assert.Equal(new List<CDElement> { wide }, space.SelectCrossing(Box(1500, 1550)));
+        }
+    }
+}
