@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using Pelretec.FrameWork;
 
@@ -7,8 +8,8 @@ namespace Pelretec.CommandUI
 {
     /// <summary>
     /// 进度条窗口。ProgressBarManager creates it by name on a thread of its own and calls Run
-    /// there, which keeps that thread's message loop; the other members may be called from any
-    /// thread and are carried out on the bar's thread.
+    /// there, which keeps that thread; the window belongs to the thread that first shows it, and
+    /// the other members may be called from any thread and are carried out on the window's thread.
     /// </summary>
     public class PelretecProgressBar : Form, IPelretecProgressBar
     {
@@ -103,10 +104,12 @@ namespace Pelretec.CommandUI
 
         public void Run()
         {
-            // The handle ties the window to this thread; the loop then runs until the thread ends.
-            CreateHandle();
+            // The window is made on the thread that first shows it, the program's UI thread: a
+            // second thread reading the X display (Mono) takes events the UI thread waits for.
+            // This thread only stays for as long as the bar lives, without holding the program open.
+            Thread.CurrentThread.IsBackground = true;
             m_bInit = true;
-            System.Windows.Forms.Application.Run();
+            Thread.Sleep(Timeout.Infinite);
         }
         #endregion
 

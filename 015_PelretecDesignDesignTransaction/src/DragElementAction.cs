@@ -234,7 +234,7 @@ namespace Pelretec.Design.DesignTransaction
             }
             else
             {
-                strage = new FirstDragStructSectionStrategy(m_HasBeenModified, m_vt, sctn);
+                strage = new FirstStretchStructSectionStrategy(m_HasBeenModified, m_vt, sctn);
                 NodeModifyInfo nodeMofidyInfo = new NodeModifyInfo(sctn.Clone() as NodeObject, strage);
                 m_HasBeenModified.Add(sctn, nodeMofidyInfo);
             }

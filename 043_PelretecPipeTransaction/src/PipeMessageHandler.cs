@@ -972,7 +972,7 @@ namespace Pelretec.PipeTransaction
                 if (node is PipeComponent)
                 {
                     PipeComponent PipeComp = node as PipeComponent;
-                    PipeTransaction.OrientationTrans.ConnectTo(PipeComp, Pelretec.Design.REFERENCETYPE.eCONNECTTOPRE);
+                    PipeTransaction.OrientationTrans.ConnectTo(PipeComp, REFERENCETYPE.eCONNECTTOPRE);
                 }
                 else
                 {
@@ -981,7 +981,7 @@ namespace Pelretec.PipeTransaction
             }
             catch (Exception Ex)
             {
-                Pelretec.CommandUI.ErrorManager.Error(Ex);
+                ErrorManager.Error(Ex);
                 MessageBox.Show(Ex.Message + "连接失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -1004,7 +1004,7 @@ namespace Pelretec.PipeTransaction
                 if (node is PipeComponent)
                 {
                     PipeComponent PipeComp = node as PipeComponent;
-                    PipeTransaction.OrientationTrans.ConnectTo(PipeComp, Pelretec.Design.REFERENCETYPE.eCONNECTTONEXT);
+                    PipeTransaction.OrientationTrans.ConnectTo(PipeComp, REFERENCETYPE.eCONNECTTONEXT);
                 }
                 else
                 {
@@ -1013,7 +1013,7 @@ namespace Pelretec.PipeTransaction
             }
             catch (Exception Ex)
             {
-                Pelretec.CommandUI.ErrorManager.Error(Ex);
+                ErrorManager.Error(Ex);
                 MessageBox.Show(Ex.Message + "连接失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

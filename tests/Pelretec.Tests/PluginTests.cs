@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using Pelretec.Design.Pipe;
 using Pelretec.Design.StructDomain;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Plugin.AlviRen;
 using Pelretec.Plugin.STAADReader;
+using Pelretec.Stress.StressInterface;
 using Xunit;
+using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
 {
@@ -140,6 +143,89 @@ namespace Pelretec.Tests
                 StructSection column = (StructSection)structure.SubObjects[0].SubObjects[0].SubObjects[0];
                 Assert.Equal(0.0, column.StartPosition.Z, 6);
                 Assert.Equal(3000.0, column.EndPosition.Z, 6);
+            }
+        }
+
+        /// <summary>A project with no module open: every lookup through it finds nothing.</summary>
+        private class EmptyProject : Project
+        {
+            public override Module OpenModule(string strModule)
+            {
+                return null;
+            }
+
+            protected override void Login(LoginInfo info)
+            {
+            }
+
+            public override string Name
+            {
+                get { return "TEST"; }
+            }
+
+            public override ProjectType Type
+            {
+                get { return ProjectType.ePelretecType; }
+            }
+        }
+
+        [Fact]
+        public void PcfExportWritesThePipelineAndBothOpenEndsOfItsBranch()
+        {
+            Pelretec.Design.Pipe.Pipe pipe = new Pelretec.Design.Pipe.Pipe();
+            pipe.Name = "/P1";
+            // a design module whose database holds nothing: the pipe has no spec, the branch ends
+            // connect to nothing
+            PelretecAccessor accessor = new PelretecAccessor();
+            new Module(new EmptyProject(), Module.DesignModule, pipe, accessor);
+            pipe.Accessor = accessor;
+            pipe.AddSub(new Branch());
+            string file = Path.GetTempFileName();
+            try
+            {
+                // PCFTrans is internal: the PCF job makes it from the selected node the same way
+                Type transType = typeof(StdParser).Assembly.GetType("Pelretec.Plugin.PCFInterface.PCFTrans");
+                object trans = Activator.CreateInstance(transType, (NodeObject)pipe);
+                transType.GetMethod("WriteToFile").Invoke(trans, new object[] { file });
+
+                List<string> lines = new List<string>(File.ReadAllLines(file));
+                Assert.Contains("PIPELINE-REFERENCE /P1", lines);
+                Assert.Equal(2, lines.FindAll(delegate(string line) { return line == "END-CONNECTION-NULL"; }).Count);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void CaesarExportWritesEverySectionOfTheNeutralFileForAPipe()
+        {
+            Pelretec.Design.Pipe.Pipe pipe = new Pelretec.Design.Pipe.Pipe();
+            pipe.Name = "/P1";
+            PelretecAccessor accessor = new PelretecAccessor();
+            new Module(new EmptyProject(), Module.DesignModule, pipe, accessor);
+            pipe.Accessor = accessor;
+            pipe.AddSub(new Branch());
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // what StressTrans.WriteFile does with the collected pipe for the "cii" type
+                ComponentCollection collection = new ComponentCollection(pipe);
+                StressParam param = new StressParam();
+                param.Path = dir;
+                param.strFileName = "P1.cii";
+                new CaesarIIVer4().CreateFile(collection.CellCollect, param);
+
+                List<string> lines = new List<string>(File.ReadAllLines(Path.Combine(dir, "P1.cii")));
+                Assert.Equal("#$ VERSION", lines[0]);
+                Assert.Contains("#$ ELEMENTS", lines);
+                Assert.Equal("#$ COORDS", lines[lines.Count - 1]);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
             }
         }
 

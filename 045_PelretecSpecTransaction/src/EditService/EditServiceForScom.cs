@@ -823,7 +823,7 @@ namespace Pelretec.SpecTransaction.EditService
         /// <param name="mText"></param>
         /// <param name="mapTopCreatedNodes"> key此次操作创建的节点，value它们各自的父节点</param>
         /// <returns></returns>
-        private Spco AddScomToSpec(Spec ownerSpec, Pelretec.Catalogue.CatalogueDomain.Component scom, string strSType, bool bShop, DetailText dText, MaterialText mText, Dictionary<NodeObject, NodeObject> mapTopCreatedNodes)
+        internal Spco AddScomToSpec(Spec ownerSpec, Pelretec.Catalogue.CatalogueDomain.Component scom, string strSType, bool bShop, DetailText dText, MaterialText mText, Dictionary<NodeObject, NodeObject> mapTopCreatedNodes)
         {
             Category cate = scom.Owner as Category;
             List<double> listBore = scom.GetBoreList();

@@ -34,7 +34,17 @@ namespace Pelretec.Forms
         eDouble,
         eDirection,
         eObjectId,
-        eDesignParm
+        eDesignParm,
+        // The names the forms use for the same values.
+        Text = eText,
+        TextStr = eText,
+        String = eText,
+        STRING = eText,
+        Int = eInt,
+        Double = eDouble,
+        Float = eDouble,
+        Distance = eDouble,
+        Direction = eDirection
     }
     /// <summary>
     /// Flags can be combined, such as Modified | ChildrenChanged, which is 10.

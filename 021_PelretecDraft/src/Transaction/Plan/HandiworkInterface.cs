@@ -109,7 +109,7 @@ namespace Pelretec.Draft.Transaction.Plan
             public void Add(ObjectId id)
             {
                 // A null id is ignored, so it never creates an empty environment group.
-                if (id == ObjectId.Null)
+                if (ObjectId.IsNull(id))
                 {
                     return;
                 }
@@ -137,7 +137,7 @@ namespace Pelretec.Draft.Transaction.Plan
             /// <returns></returns>
             public bool Contains(ObjectId id)
             {
-                if (id == ObjectId.Null)
+                if (ObjectId.IsNull(id))
                 {
                     return false;
                 }

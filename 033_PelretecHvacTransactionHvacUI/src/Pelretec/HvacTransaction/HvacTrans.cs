@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Pelretec.FrameWork;
+using Pelretec.CommonTransaction;
 using Pelretec.Design.Pipe;
 using Pelretec.Design.Primitives;
 using Pelretec.Graphics.EditorInput;
@@ -103,8 +104,11 @@ namespace Pelretec.HvacTransaction
 				MessageBox.Show("请先选择风管分支！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
-			BranchConnectTrans trans = new BranchConnectTrans(branch);
+			//在分支的副本上连接分支尾，再作为一次修改提交(可撤销)
+			Branch copyBranch = branch.Clone() as Branch;
+			BranchConnectTrans trans = new BranchConnectTrans(copyBranch);
 			trans.SelectTail(ConnectType.eLastMember);
+			CommonTransInterface.ModifyNodeBy(branch, copyBranch, true);
 		}
 
 		private static PipeComponent SelectComponent(string type)
