@@ -958,8 +958,8 @@ namespace Pelretec.RegisterCommand
         [CommandMethod("NewPla")]
         public void NewPla()
         {
-            // NewPla and NewPlat are separate commands with separate message names. They route to
-            // different handlers unless the dispatcher maps both names to the same place.
+            // NewPla and NewPlat are separate commands with separate message names; the platform
+            // handler (StructMessageHandle.NewPlatform) is registered under both.
             new Message("NewPla").Invoke();
         }
         [CommandMethod("ModifyPlat")]

@@ -280,7 +280,13 @@ namespace Pelretec.Design.DesignTransaction
             }
         }
 
+        /// <summary>
+        /// The group copy form serves the offset, rotate and mirror copies (DesignCopyTrans.cs), so
+        /// the CopyRotate and CopyMirror commands open it too.
+        /// </summary>
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.CopyOffset)]
+        [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.CALC_COPY_ROTATE)]
+        [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.CALC_COPY_MIRROR)]
         public static void CopyOffset(Message msg)
         {
             new DesignCopy().Show();

@@ -140,7 +140,7 @@ namespace Pelretec.Design.DesignTransaction
             // MoveDistance
             // 
             this.MoveDistance.AcceptsReturn = true;
-            this.MoveDistance.InputType = Pelretec.Forms.TextType.eText;
+            this.MoveDistance.InputType = Pelretec.Forms.TextType.eDouble;
             this.MoveDistance.Location = new System.Drawing.Point(92, 79);
             this.MoveDistance.Name = "MoveDistance";
             this.MoveDistance.Size = new System.Drawing.Size(133, 21);
@@ -293,7 +293,7 @@ namespace Pelretec.Design.DesignTransaction
                 return;
             }
 
-            Pelretec.Msg.Message message = new Pelretec.Msg.Message(DesignModuleType.DESI_INTERNAL_MODULE, DesignMessageType.DESI_INTER_MESSAGE_HANDCLOT_BEGIN);
+            Pelretec.Msg.Message message = new Pelretec.Msg.Message(PelretecEnum.F_PROJECT, PelretecEnum.ACTIVE_NODE);
             message.AddParam(currentNode);
             message.Invoke();
         }

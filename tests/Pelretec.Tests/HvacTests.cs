@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.CatalogueDomain.PT;
@@ -17,19 +19,33 @@ namespace Pelretec.Tests
     /// <summary>
     /// The HVAC duct dialogs (033): HvacUIFactory reads ROOT\Config\HVAC\HvacUI.xml once and
     /// builds a component dialog's fields and default attributes from the dialog's SubForm entry;
+    /// the main window (command NewHvac2) lists the configured categories and their types;
     /// HvacConnectTransaction places the dialog's new fitting on the reference node before it is
     /// inserted into the branch.
     /// </summary>
     [Collection("Application")]
     public class HvacTests
     {
-        [Fact]
-        public void TheFactoryBuildsAStraightDuctDialogFromItsConfigEntry()
+        private static bool ms_bConfigLoaded;
+
+        /// <summary>
+        /// The factory reads ROOT\Config\HVAC\HvacUI.xml once per process: give it this one, from a
+        /// ROOT made for it: two categories (rectangular ducts, branches), a straight duct's dialog
+        /// with two sizes and an arrive joint, and one joint type.
+        /// </summary>
+        private static void LoadHvacUI()
         {
+            if (ms_bConfigLoaded)
+            {
+                return;
+            }
             string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(root, "Config", "HVAC"));
             File.WriteAllText(Path.Combine(root, "Config", "HVAC", "HvacUI.xml"),
-                "<HvacUI><MainForm/><PicOption/>" +
+                "<HvacUI><MainForm>" +
+                "<C1 DESC=\"矩形风管\" TAG=\"RECT\"><T DESC=\"直管\" TAG=\"RECTSTRA\" /><T DESC=\"图形选择\" TAG=\"HvacOptionForm\" /></C1>" +
+                "<C2 DESC=\"暖通分支\" TAG=\"BRAN\"><T DESC=\"支分支\" TAG=\"SBranchFrom\" /></C2>" +
+                "</MainForm><PicOption/>" +
                 "<SubForm><RECTSTRA TYPE=\"STRA\" Spref=\"7/21\" Lstube=\"7/22\" PIC=\"RECTSTRA\" BTNFIT=\"FALSE\">" +
                 "<DoubleTextControl LabText=\"A\" AssociatedParm=\"aarr\" DefaultValue=\"300\" />" +
                 "<DoubleTextControl LabText=\"B\" AssociatedParm=\"barr\" DefaultValue=\"200\" />" +
@@ -40,34 +56,71 @@ namespace Pelretec.Tests
             Application.Instance().PelretecPath = root;
             try
             {
-                Form form = HvacUIFactory.Instance.CreateDialog("RECT", "RECTSTRA", OPNEMODEL.eCREATE);
-
-                RECTSTRA dlg = Assert.IsType<RECTSTRA>(form);
-                // The entry's name gives the shape and description, its attributes the rest.
-                Assert.Equal("RECT", dlg.DefaultAtt.SHAP);
-                Assert.Equal("STRA", dlg.DefaultAtt.DESC);
-                Assert.Equal("STRA", dlg.DefaultAtt.TYPE);
-                Assert.Equal(new ObjectId("7/21"), dlg.DefaultAtt.Spref);
-                Assert.Equal("RECTSTRA", dlg.PicButton.Name);
-                Assert.False(dlg.FitButton.Enabled);
-                Assert.Equal(3, dlg.ControlNumber);
-                // Fields are named after their upper-cased design keys and carry the default.
-                DoubleTextBox aarr = Assert.IsType<DoubleTextBox>(dlg.FindControlByName("AARR"));
-                Assert.Equal("300", aarr.Tag);
-                EndJointTextBox arrj = Assert.IsType<EndJointTextBox>(dlg.FindControlByName("ARRJ"));
-                // A joint typed in any case, with spaces, is found among the joint types.
-                arrj.Text = " s1 ";
-                Assert.True(arrj.IsValid);
-                Assert.Equal(40, arrj.SizeB);
-                Assert.Equal("SLIP", arrj.Joint);
-                arrj.Text = "S2";
-                Assert.False(arrj.IsValid);
-                form.Dispose();
+                Assert.NotNull(HvacUIFactory.Instance.HvacUIConfig);
+                ms_bConfigLoaded = true;
             }
             finally
             {
                 Application.Instance().PelretecPath = oldRoot;
                 Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void TheFactoryBuildsAStraightDuctDialogFromItsConfigEntry()
+        {
+            LoadHvacUI();
+
+            Form form = HvacUIFactory.Instance.CreateDialog("RECT", "RECTSTRA", OPNEMODEL.eCREATE);
+
+            RECTSTRA dlg = Assert.IsType<RECTSTRA>(form);
+            // The entry's name gives the shape and description, its attributes the rest.
+            Assert.Equal("RECT", dlg.DefaultAtt.SHAP);
+            Assert.Equal("STRA", dlg.DefaultAtt.DESC);
+            Assert.Equal("STRA", dlg.DefaultAtt.TYPE);
+            Assert.Equal(new ObjectId("7/21"), dlg.DefaultAtt.Spref);
+            Assert.Equal("RECTSTRA", dlg.PicButton.Name);
+            Assert.False(dlg.FitButton.Enabled);
+            Assert.Equal(3, dlg.ControlNumber);
+            // Fields are named after their upper-cased design keys and carry the default.
+            DoubleTextBox aarr = Assert.IsType<DoubleTextBox>(dlg.FindControlByName("AARR"));
+            Assert.Equal("300", aarr.Tag);
+            EndJointTextBox arrj = Assert.IsType<EndJointTextBox>(dlg.FindControlByName("ARRJ"));
+            // A joint typed in any case, with spaces, is found among the joint types.
+            arrj.Text = " s1 ";
+            Assert.True(arrj.IsValid);
+            Assert.Equal(40, arrj.SizeB);
+            Assert.Equal("SLIP", arrj.Joint);
+            arrj.Text = "S2";
+            Assert.False(arrj.IsValid);
+            form.Dispose();
+        }
+
+        private static List<string> Items(HvacMainForm form, string strList)
+        {
+            ListBox list = (ListBox)typeof(HvacMainForm).GetField(strList, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            List<string> items = new List<string>();
+            foreach (object item in list.Items)
+            {
+                items.Add(item.ToString());
+            }
+            return items;
+        }
+
+        [Fact]
+        public void TheMainWindowListsTheConfiguredCategoriesAndTheTypesOfTheChosenOne()
+        {
+            LoadHvacUI();
+
+            using (HvacMainForm form = new HvacMainForm())
+            {
+                Assert.Equal(new List<string> { "矩形风管", "暖通分支" }, Items(form, "m_lstCategory"));
+                // The first category is chosen when the window opens.
+                Assert.Equal(new List<string> { "直管", "图形选择" }, Items(form, "m_lstAvailableType"));
+
+                ListBox categories = (ListBox)typeof(HvacMainForm).GetField("m_lstCategory", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                categories.SelectedIndex = 1;
+                Assert.Equal(new List<string> { "支分支" }, Items(form, "m_lstAvailableType"));
             }
         }
 

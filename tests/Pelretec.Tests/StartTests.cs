@@ -1,23 +1,37 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Pelretec.Admin;
 using Pelretec.Admin.Transaction;
 using Pelretec.FrameWork;
+using Pelretec.FrameWork.Config;
+using Pelretec.Msg;
 using Pelretec.ProgramLogin;
+using Pelretec.Graphics.EditorInput;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
+using CadHost = Autodesk.AutoCAD.Host.Host;
+using Message = Pelretec.Msg.Message;
 using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
 {
     /// <summary>
     /// The start: the launcher makes a project and logs in, the admin makes a database, and the
-    /// plug-in's start stops with the code's own messages.
+    /// plug-in's start stops with the code's own messages; the commands of the start's menu, typed
+    /// into the host.
     /// </summary>
     [Collection("Application")]
     public class StartTests
     {
+        static StartTests()
+        {
+            CadHost.LoadCommands(typeof(DaldaZo.InitPelretecProject).Assembly);
+        }
+
         private static string NewProjectName()
         {
             return "T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
@@ -95,6 +109,207 @@ namespace Pelretec.Tests
             Assert.True(project.Login(Info(strName, "secret"), out strMsg), strMsg);
             Assert.Equal("DESIGN", Assert.Single(project.GetDbList(Module.DesignModule)).Name);
             Assert.NotNull(project.OpenModule(Module.DesignModule).Root);
+        }
+
+        /// <summary>
+        /// A project made by the launcher, with design databases DESIGN1.. numbered 1.. made by
+        /// the admin, and saved as the login.
+        /// </summary>
+        private static void CreateProjectWithDesignDatabases(string strName, int nCount)
+        {
+            CreateProject(strName, "SYSTEM", "secret");
+            Info(strName, "secret").SaveXml(ConfigPath + @"\LoginInfo.xml");
+            AdminManager.Instance.OpenCurrentProject();
+            for (int i = 1; i <= nCount; i++)
+            {
+                DB db = new DB();
+                db.Name = "DESIGN" + i;
+                db.Number = i;
+                db.DbType = Module.DesignModule;
+                AdminManager.Instance.CreateDbFile(db);
+                AdminManager.Instance.CurrentPrj.AdminAccessor.DbList.Add(db);
+            }
+            AdminManager.Instance.Update();
+            AdminManager.Instance.CloseCurrentProject();
+        }
+
+        /// <summary>
+        /// Runs the command through the host. Each form it opens (a dialog while its own loop
+        /// runs) is handed to onForm and then closed; the forms, in the order they opened.
+        /// </summary>
+        private static List<Form> RunClosingForms(string strCommand, Action<Form> onForm)
+        {
+            return ClosingForms(delegate { Assert.True(CadHost.RunCommand(strCommand)); }, false, onForm);
+        }
+
+        /// <summary>
+        /// Runs the action; each form it opens (only dialogs, when bDialogsOnly) is handed to
+        /// onForm and then closed; those forms, in the order they opened.
+        /// </summary>
+        private static List<Form> ClosingForms(Action action, bool bDialogsOnly, Action<Form> onForm)
+        {
+            List<Form> before = System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList();
+            List<Form> opened = new List<Form>();
+            EventHandler closeNew = delegate
+            {
+                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.Visible && (form.Modal || !bDialogsOnly) && !before.Contains(form) && !opened.Contains(form))
+                    {
+                        opened.Add(form);
+                        if (onForm != null)
+                        {
+                            onForm(form);
+                        }
+                        form.Close();
+                    }
+                }
+            };
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 200;
+                timer.Tick += closeNew;
+                timer.Start();
+                action();
+                System.Windows.Forms.Application.DoEvents();
+                closeNew(null, EventArgs.Empty);
+            }
+            return opened;
+        }
+
+        [Fact]
+        public void AMissingProjectStopsTheStartWithItsOwnMessage()
+        {
+            Directory.CreateDirectory(ConfigPath);
+            Info("NOSUCHPRJ", "secret").SaveXml(ConfigPath + @"\LoginInfo.xml");
+            Type startuper = typeof(DaldaZo.InitPelretecProject).Assembly.GetType("DaldaZo.ProjectStartuper");
+            object start = Activator.CreateInstance(startuper, true);
+            TargetInvocationException ex = Assert.Throws<TargetInvocationException>(() => startuper.GetMethod("Start").Invoke(start, null));
+            Assert.Equal("无法打开项目NOSUCHPRJ请检查该项目是否存在！", ex.InnerException.Message);
+        }
+
+        [Fact]
+        public void OpeningAProjectFromTheMenuShowsItsMainWindowAndTheRefusedLicence()
+        {
+            string strName = NewProjectName();
+            CreateProjectWithDesignDatabases(strName, 1);
+            try
+            {
+                // what the login form opened from the menu sends after its login (LoginStrategy.Ok)
+                List<Form> dialogs = ClosingForms(delegate
+                {
+                    Message msg = new Message(PelretecEnum.AdminLanguage, PelretecEnum.LoadProject).Invoke();
+                    Assert.Empty(msg.Returns.Exceptions);
+                }, true, null);
+
+                Form mainForm = Assert.IsAssignableFrom<Form>(Application.Instance().ActiveProject.MainForm);
+                Assert.True(mainForm.Visible);
+                Assert.Equal("Pelretec-" + strName, mainForm.Text);
+                Assert.Contains(dialogs, f => f is Pelretec.CommandUI.AboutLicence.PelretecLicenceForm);
+            }
+            finally
+            {
+                Application.Instance().CloseProject(strName, ProjectType.ePelretecType);
+            }
+        }
+
+        [Theory]
+        [InlineData("PelretecAboutDlg", "Pelretec.CommandUI.AboutLicence.PelretecAboutForm")]
+        [InlineData("PelretecLicenceDlg", "Pelretec.CommandUI.AboutLicence.PelretecLicenceForm")]
+        [InlineData("PelretecTool", "Pelretec.CommandUI.FormPelretecTool")]
+        [InlineData("ModelRepresentationSettings", "Pelretec.CommandUI.Form_ModelRepresentation")]
+        [InlineData("GlobalColorSetting", "Pelretec.CommandUI.GlobalConfig.GlobalConfigForm")]
+        [InlineData("SelectFilterSetting", "Pelretec.CommandUI.GlobalConfig.SelectFilterForm")]
+        public void AnInformationOrSettingsCommandOpensItsForm(string strCommand, string strForm)
+        {
+            List<Form> opened = RunClosingForms(strCommand, null);
+
+            Assert.Equal(strForm, Assert.Single(opened).GetType().FullName);
+        }
+
+        [Fact]
+        public void PointSnapFilterSettingWritesTheUntickedSnapIntoTheConfig()
+        {
+            PointSnapFilterConfig config = Pelretec.FrameWork.Config.GlobalConfig.Instance.PointSnapFilterConfig;
+            config.ObjectSnapMasks = ObjectSnapMasks.ops_PPOINT;
+            try
+            {
+                RunClosingForms("PointSnapFilterSetting", delegate(Form form)
+                {
+                    CheckBox box = form.Controls.Find("flowLayoutPanel", false)[0].Controls.OfType<CheckBox>().Single();
+                    Assert.True(box.Checked);
+                    box.Checked = false;
+                });
+
+                Assert.Equal((ObjectSnapMasks)0, config.ObjectSnapMasks);
+            }
+            finally
+            {
+                config.ObjectSnapMasks = ObjectSnapMasks.ops_PPOINT;
+            }
+        }
+
+        [Fact]
+        public void DefaultDbMakesTheTypedDesignDatabaseTheDefault()
+        {
+            string strName = NewProjectName();
+            CreateProjectWithDesignDatabases(strName, 2);
+            PelretecProject project = Application.Instance().OpenProject(strName, ProjectType.ePelretecType) as PelretecProject;
+            string strMsg;
+            Assert.True(project.Login(Info(strName, "secret"), out strMsg), strMsg);
+            Module module = project.OpenModule(Module.DesignModule);
+            Application.Instance().ActiveObject = module.Root;
+            PelretecAccessor accessor = (PelretecAccessor)module.Accessor;
+            Assert.Equal(1u, accessor.DefaultDb);
+
+            CadHost.Type("2");
+            Assert.True(CadHost.RunCommand("DEFAULTDB"));
+
+            Assert.Equal(2u, accessor.DefaultDb);
+        }
+
+        [Fact]
+        public void RedefineAndUndefineAllCommandSendTheReplacedCommandsToTheCadSystem()
+        {
+            Type managerType = typeof(DaldaZo.InitPelretecProject).Assembly.GetType("DaldaZo.ReplaceCadCommandManager");
+            object manager = managerType.GetField("Instance").GetValue(null);
+            managerType.GetMethod("AddUndefineCommand").Invoke(manager, new object[] { "Move" });
+            try
+            {
+                Assert.True(CadHost.RunCommand("RedefineAllCommand"));
+                Assert.Equal(new[] { "redefine", ".move" }, TypedLines());
+
+                Assert.True(CadHost.RunCommand("UndefineAllCommand"));
+                Assert.Equal(new[] { "undefine", "move" }, TypedLines());
+            }
+            finally
+            {
+                managerType.GetMethod("RemoveRedefineCommand").Invoke(manager, new object[] { "Move" });
+            }
+        }
+
+        /// <summary>What the plug-in has typed into the host since the last call.</summary>
+        private static List<string> TypedLines()
+        {
+            CadHost.Type("END");
+            List<string> lines = new List<string>();
+            for (string line = CadHost.NextLine(); line != "END"; line = CadHost.NextLine())
+            {
+                lines.Add(line);
+            }
+            return lines;
+        }
+
+        [Fact]
+        public void QNewOpensANewDrawingThatBecomesTheCurrentOne()
+        {
+            Pelretec.Graphics.GeometricModel.IGrDocument before = Application.DocumentManager.CurrentDocument;
+            int count = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Count;
+
+            Assert.True(CadHost.RunCommand("QNew"));
+
+            Assert.Equal(count + 1, Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Count);
+            Assert.NotSame(before, Application.DocumentManager.CurrentDocument);
         }
     }
 }

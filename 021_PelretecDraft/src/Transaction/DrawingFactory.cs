@@ -12,6 +12,7 @@ using Pelretec.Excel;
 using Pelretec.FrameWork;
 using Pelretec.Layout.LayoutDesigner;
 using Cell = Pelretec.Draft.Layout.Cell;
+using Table = Pelretec.Draft.DraftCommon.Table;
 
 namespace Pelretec.Draft.Transaction
 {

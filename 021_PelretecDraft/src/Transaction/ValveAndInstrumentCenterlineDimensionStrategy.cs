@@ -88,8 +88,8 @@ namespace Pelretec.Draft.Transaction
         private bool IsRequireDimCenterLine(GmPPoint point)
         {
             Specification.EndType type = Specification.EndTypeConvert.ConvertFromString(point.ConnectionType);
-            if (type == Specification.EndType.None
-                || m_eEndType == Specification.EndType.None)
+            if (type == Specification.EndType.NoEndType
+                || m_eEndType == Specification.EndType.NoEndType)
             {
                 return false;
             }
@@ -112,6 +112,6 @@ namespace Pelretec.Draft.Transaction
         /// <summary>
         /// The constructor always overwrites this initial value.
         /// </summary>
-        private Specification.EndType m_eEndType = Specification.EndType.InvalideEndType;
+        private Specification.EndType m_eEndType = Specification.EndType.NoEndType;
     }
 }

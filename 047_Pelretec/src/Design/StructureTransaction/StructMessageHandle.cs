@@ -144,6 +144,7 @@ namespace Pelretec.Design.StructureTransaction
 		/// handlers of either signature.
 		/// </summary>
 		[RegisterMessage("NewPlat")]
+		[RegisterMessage("NewPla")]
 		public void NewPlatform()
 		{
 			PlatformCreateTrans platformCreateTrans = new PlatformCreateTrans(global::Pelretec.FrameWork.Application.Instance().ActiveObject);
@@ -175,9 +176,13 @@ namespace Pelretec.Design.StructureTransaction
 		}
 
 		[RegisterMessage("NewStair")]
+		[RegisterMessage("NewStairHL")]
+		[RegisterMessage("NewStairFFL")]
 		public void NewStair()
 		{
-			// Stairs always start in CREATEMODE.eHA; this handler offers no other mode.
+			// Stairs always start in CREATEMODE.eHA; this handler offers no other mode. NewStairHL and
+			// NewStairFFL come here too: the Stair dialog sets eHL on every confirmed request, and
+			// StairCreat builds FFL the HL way, so the three give the same stair.
 			StairCreat stairCreat = new StairCreat(CREATEMODE.eHA);
 			stairCreat.Start();
 		}

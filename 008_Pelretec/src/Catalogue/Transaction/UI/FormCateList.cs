@@ -288,7 +288,7 @@ namespace Pelretec.Catalogue.Transaction.UI
 			{
 				NodeObject node = m_lViewCates.SelectedItems[0].Tag as NodeObject;
 				// 通知导航栏
-				new Msg.Message((PelretecEnum)MsgClass.CLASS_COMMAND, (PelretecEnum)MsgCommand.COMMAND_NAVIG_SELECT).AddParam(node).Invoke();
+				new Msg.Message(PelretecEnum.F_PROJECT, PelretecEnum.BROWSE_NODE).AddParam(node).Invoke();
 			}
 		}
 		void m_lViewCates_DoubleClick(object sender, EventArgs e)
@@ -407,7 +407,7 @@ namespace Pelretec.Catalogue.Transaction.UI
 			try
 			{
 				m_tSCBoxSpecs.Items.Clear();
-				IList<Spec> listSpecs = SpecInterface.ListOfSpecByType((PelretecEnum)SpecPurpose.Normal);
+				IList<Spec> listSpecs = SpecInterface.ListOfSpecByType(PelretecEnum.MODULE_CATALOGUE_PIPE_SPEC);
 				if (listSpecs != null)
 				{
 					foreach (Spec s in listSpecs)

@@ -52,12 +52,12 @@ namespace Pelretec.Catalogue.Transaction.UI
 		{
 			if (TypeIsSpwl)
 			{
-				Spwl newSpwl = (Spwl)NodeObject.CreateInstance("SPWL");
+				Spwl newSpwl = new Spwl();
 				newSpwl.Name = m_tBoxName.Text.Trim();
 				newSpwl.Description = m_tBoxDescription.Text.Trim();
 				return newSpwl;
 			}
-			Spec newSpec = (Spec)NodeObject.CreateInstance("SPEC");
+			Spec newSpec = new Spec();
 			newSpec.Name = m_tBoxName.Text.Trim();
 			newSpec.Description = m_tBoxDescription.Text.Trim();
 			newSpec.Purpose = "PIPE";

@@ -5,7 +5,6 @@ using Pelretec.Design;
 using Pelretec.Msg;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.CommonForms;
 #endregion
 
 namespace Pelretec.Design.Equip.UI
