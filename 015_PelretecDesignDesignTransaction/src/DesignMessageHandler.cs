@@ -61,9 +61,8 @@ namespace Pelretec.Design.DesignTransaction
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.DragDistance)]
         public static void DragDistance(Message msg)
         {
-            // The existence check uses the DragDistance type while the window shown is a
-            // DistanceForDrag, so the guard and the dialog name different types.
-            if (!PelretecBaseForm.IsWindowExist(typeof(DragDistance)))
+            // Only one drag dialog of a kind may be open at a time.
+            if (!PelretecBaseForm.IsWindowExist(typeof(DistanceForDrag)))
             {
                 DistanceForDrag drag = new DistanceForDrag(msg.Params[0] as DesignNodeObject);
                 drag.Show(GetCadHandle());
@@ -73,7 +72,7 @@ namespace Pelretec.Design.DesignTransaction
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.DragThrough)]
         public static void DragThrough(Message msg)
         {
-            if (!PelretecBaseForm.IsWindowExist(typeof(DragThrough)))
+            if (!PelretecBaseForm.IsWindowExist(typeof(ThroughForDrag)))
             {
                 ThroughForDrag drag = new ThroughForDrag(msg.Params[0] as DesignNodeObject);
                 drag.Show(GetCadHandle());
@@ -83,7 +82,7 @@ namespace Pelretec.Design.DesignTransaction
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.DragClearance)]
         public static void DragClearance(Message msg)
         {
-            if (!PelretecBaseForm.IsWindowExist(typeof(DragClearance)))
+            if (!PelretecBaseForm.IsWindowExist(typeof(ClearanceForDrag)))
             {
                 ClearanceForDrag drag = new ClearanceForDrag(msg.Params[0] as DesignNodeObject);
                 drag.Show(GetCadHandle());
@@ -152,7 +151,7 @@ namespace Pelretec.Design.DesignTransaction
             }
             else
             {
-                new ClearanceForMove(obj2 as DesignNodeObject).Show();
+                new MoveClearance(obj2 as DesignNodeObject).Show();
             }
         }
 

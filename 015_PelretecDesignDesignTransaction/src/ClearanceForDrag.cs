@@ -1,0 +1,22 @@
+using Pelretec.Graphics.GeometricProcessor;
+
+namespace Pelretec.Design.DesignTransaction
+{
+    /// <summary>
+    /// The ClearanceForPlaneMove dialog for the drag command: the offset is worked out the same way, but
+    /// the element is dragged (DragElementAction: connected elements follow) instead of moved.
+    /// </summary>
+    public class ClearanceForDrag : ClearanceForPlaneMove
+    {
+        public ClearanceForDrag(DesignNodeObject currentNode)
+            : base(currentNode)
+        {
+            Text = "拖动-平面轮廓";
+        }
+
+        protected override void Perform(GeVector3d vOffset)
+        {
+            DragElementAction.DragSth(GetModifiedNode(), vOffset);
+        }
+    }
+}
