@@ -85,7 +85,7 @@ namespace Pelretec.PipeTransaction.BranchOrientation
                 GeDirection3d _direction = DirectionParse.ParseStringToVector(m_txtDirection.Text);
                 double _distance = (double)m_txtDistance.GetPelretecText();   
 
-                DragElementAction.DragSth(_compt, _direction);
+                DragElementAction.DragSth(_compt, _direction * _distance);
             }
             catch (System.Exception ex)
             { 

@@ -103,6 +103,7 @@ namespace Pelretec.PipeTransaction.ComponentOrientation
 
                 // 计算移动量
                 GeVector3d move = endPos - startPos;
+                if (Drag(m_curNode, move)) return;
                 // Pure translation by the difference. For example, base (0,0,0) and end (0,0,150)
                 // move the clone 150 along Z.
                 component.TransformBy(move);
@@ -115,6 +116,14 @@ namespace Pelretec.PipeTransaction.ComponentOrientation
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message, "错误提示");
             }
+        }
+
+        /// <summary>
+        /// Hook for the drag dialog (ComponentDragBoOrTo): true when it has applied the move itself.
+        /// </summary>
+        protected virtual bool Drag(NodeObject node, GeVector3d move)
+        {
+            return false;
         }
 
         private void Button_Reset_Click(object sender, EventArgs e)
