@@ -1,16 +1,98 @@
 using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Pelretec.Design;
+using Pelretec.Design.DesignTransaction;
+using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
 using Xunit;
+using CadHost = Autodesk.AutoCAD.Host.Host;
+using Message = Pelretec.Msg.Message;
+using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
 {
     /// <summary>
     /// The design domain's placement rule (013 DesignNodeObject): a node's Pos, DirY and DirZ are
     /// stored in its owner's frame, and SetPos/GetPos convert through the chain of design owners.
+    /// The design commands' handler (015 DesignMessageHandler): a move by distance, its distance
+    /// picked in the drawing and answered by the host.
     /// </summary>
+    [Collection("Application")]
     public class DesignTests
     {
+        private static object Field(Type type, object obj, string strName)
+        {
+            return type.GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        /// <summary>A project over the one design module the test keeps in memory.</summary>
+        private class MemoryProject : Project
+        {
+            public void Add(Module module)
+            {
+                m_ModuleDictionary.Add(module.Name, module);
+            }
+
+            public override Module OpenModule(string strModule)
+            {
+                Module module;
+                m_ModuleDictionary.TryGetValue(strModule, out module);
+                return module;
+            }
+
+            protected override void Login(LoginInfo info)
+            {
+            }
+
+            public override string Name
+            {
+                get { return "TEST"; }
+            }
+
+            public override ProjectType Type
+            {
+                get { return ProjectType.ePelretecType; }
+            }
+        }
+
+        [Fact]
+        public void MoveDistanceOpensTheMoveDialogWhichMovesTheZoneByThePickedDistanceAlongItsDirection()
+        {
+            // a design module whose nodes are not saved yet (ObjId 0): the accessor writes nothing
+            PelretecAccessor accessor = new PelretecAccessor();
+            World world = new World();
+            world.Accessor = accessor;
+            MemoryProject project = new MemoryProject();
+            Module module = new Module(project, Module.DesignModule, world, accessor);
+            project.Add(module);
+            Site site = new Site();
+            site.Pos = new GePoint3d(1000, 0, 0);
+            world.AddSub(site);
+            Zone zone = new Zone();
+            zone.Name = "/Z1";
+            zone.Pos = new GePoint3d(0, 200, 0);
+            site.AddSub(zone);
+            // the module's cache holds the zone, as it holds every node it has read
+            accessor.HashCache[zone.Id] = zone;
+
+            // the command MoveDistance sends the active node
+            new Message(PelretecEnum.DesignCommand, PelretecEnum.MoveDistance).AddParam(zone).Invoke();
+            DistanceForMove form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<DistanceForMove>(), f => f.Visible);
+            // a zone has no key points, so the direction is up; the distance is picked in the drawing
+            SelectDistanceControl distance = (SelectDistanceControl)Field(typeof(DistanceForMove), form, "selectDistance");
+            CadHost.Type("250");
+            ((Button)Field(typeof(SelectDistanceControl), distance, "button_selectDistance")).PerformClick();
+            Assert.Equal(250.0, distance.Value, 6);
+            ((Button)Field(typeof(PdmsOrientForm), form, "button_OK")).PerformClick();
+
+            Assert.False(form.Visible);
+            Assert.True(zone.GetPos().IsEqualTo(new GePoint3d(1000, 200, 250), 1e-6), "zone at " + zone.GetPos());
+            module.CommandManager.Undo();
+            Assert.True(zone.GetPos().IsEqualTo(new GePoint3d(1000, 200, 0), 1e-6), "undone to " + zone.GetPos());
+        }
+
         [Fact]
         public void APositionGivenInTheWorldIsStoredInTheOwnersTurnedFrameAndReadBack()
         {

@@ -1,6 +1,5 @@
 using Pelretec.CommandUI;
 using Pelretec.Design.StructDomain;
-using Pelretec.Design.StructDomain.Walls;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricProcessor;

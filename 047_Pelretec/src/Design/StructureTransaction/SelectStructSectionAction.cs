@@ -3,15 +3,12 @@ namespace Pelretec.Design.StructureTransaction
     using System.Collections.Generic;
 
     using Pelretec.CommonTransaction;
-    using Pelretec.CommonUI;
-    using Pelretec.UIElements.Pdms;
     using Pelretec.Graphics.EditorInput;
     using Pelretec.Design.StructDomain;
     using Pelretec.FrameWork;
 
     using Pelretec.Design.StructureTransaction.BeamsColumns;
     using Pelretec.Graphics.Interface.DatabaseServices;
-    using SmartPlant.Catalog.DomainModel;
 
 
     /// <summary>

@@ -9,6 +9,7 @@ using Pelretec.Msg;
 using Pelretec.StructureTransaction.AslModeller;
 using Pelretec.StructureTransaction.WallsFloors;
 using System.Windows.Forms;
+using Message = Pelretec.Msg.Message;
 
 namespace Pelretec.Design.StructureTransaction
 {

@@ -3,25 +3,13 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Graphics.GeometricModeler;
 using Pelretec.Graphics;
-using Pelretec.Graphics.Colors;
 using Pelretec.Catalogue;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Design;
 using Pelretec.Design.DesignTransaction;
-using Pelretec.Design.DesignCommand;
-using Pelretec.Structure;
-using Pelretec.Structure.SysPart;
-using Pelretec.Structure.SectionProps;
-using Pelretec.Structure.Attributes;
-using Pelretec.Graphics.DatabaseServices;
-using Pelretec.Database;
 using Pelretec.FrameWork;
 using Pelretec.CommandUI;
-using Pelretec.Data.Plant;
-using Pelretec.Data.Structure;
-using Pelretec.Data;
 
 namespace Pelretec.StructureTransaction.AslModeller
 {

@@ -1,25 +1,12 @@
 using System.Windows.Forms;
 
 using Pelretec.FrameWork;
-using Pelretec.Widget;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.Graphics.Graphics;
-using Pelretec.Graphics.GraphicPartInterface;
-using Pelretec.Graphics.EngineeringInstance;
-using Pelretec.Utilities;
-using Pelretec.Design.DesignDomain;
-using Pelretec.Transaction;
-using Pelretec.ApplicationGlobals;
 using Pelretec.Design.StructDomain;
 using Pelretec.Design.Primitives;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue;
-using Pelretec.Catalogue.BasicStructureAdaptor;
-using Pelretec.Plant;
-using Pelretec.Plant.PipingUtility;
-using Pelretec.Plant.AidHolesAndTrayWaysUtility;
-using Pelretec.Plant.NonPlantUtility;
 
 namespace Pelretec.Design.StructureTransaction.AslModeller
 {

@@ -3,11 +3,8 @@ using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 
-using Pelretec.Design.PrimitiveDomain;
 using Pelretec.Design.Primitives;
 using RalriNo;
-using Pelretec.Design.CatalogueDomain;
-using Pelretec.DesignTransaction.DesignOperation;
 
 using Pelretec.Design.StructDomain;
 using Pelretec.StructureTransaction.AslModeller;
@@ -37,7 +34,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             #region CREATE SKETCHS
             // Direction string parsed by the Parser library; direction_1 tilts the step boards in
             // each side frame.
-            GeDirection3d direction_1 = Parser.DirectionParse.ParseStringToVector("X 45 Z");
+            GeDirection3d direction_1 = RalriNo.DirectionParse.ParseStringToVector("X 45 Z");
             GeDirection3d direction_2 = -direction_1;
 
             SubStruct subStruct_1 = CreateSUBS();
@@ -153,8 +150,8 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             double stepWallHeight = HEI + 79;
             double topPlatHeight = HEI + 137.5;
 
-            GeDirection3d direction_1 = Parser.DirectionParse.ParseStringToVector("Y45-X");
-            GeDirection3d direction_2 = Parser.DirectionParse.ParseStringToVector("Y45X");
+            GeDirection3d direction_1 = RalriNo.DirectionParse.ParseStringToVector("Y45-X");
+            GeDirection3d direction_2 = RalriNo.DirectionParse.ParseStringToVector("Y45X");
 
             #region create first frame parts (SKETCH)
             SubStruct subStruct_1 = CreateSUBS();

@@ -1,5 +1,4 @@
 using Pelretec.Graphics.GeometricProcessor;
-using Domain = Pelretec.Design.DesignDomain;
 using Pelretec.Graphics;
 
 

@@ -1,10 +1,8 @@
 using Pelretec.FrameWork;
 using Pelretec.Design.Primitives;
 using Pelretec.Design.StructDomain;
-using Pelretec.Design.PipingDomain;
 using Pelretec.StructureTransaction.AslModeller;
 using Pelretec.Graphics.GeometricProcessor;
-using Design.Basic;
 
 namespace Pelretec.Design.StructureTransaction.AslModeller
 {

@@ -3,11 +3,7 @@ using Pelretec.CommonTransaction;
 using Pelretec.Design.StructDomain;
 using Pelretec.FrameWork;
 using Pelretec.Design.Primitives;
-using Pelretec.GenericFunctions;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.Design.DesignCatalogue;
-using Pelretec.CataDomain;
-using Pelretec.Const;
 using Pelretec.StructureTransaction.AslModeller;
 
 namespace Pelretec.Design.StructureTransaction.AslModeller

@@ -4,11 +4,7 @@ using System.Windows.Forms;
 using RalriNo;
 using Pelretec.FrameWork;
 using Pelretec.CommandUI;
-using Pelretec.AdpUtility;
-using Pelretec.Connection;
-using Pelretec.Utilities;
 using Pelretec.Graphics;
-using Pelretec.Graphics.Csg;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 

@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
 using Pelretec.StructureTransaction.AslModeller;
-using Pelretec.DesignDomain;
 using RalriNo;
 using Pelretec.FrameWork;
-using Pelretec.Graphics.GeometricModel.CSGModel;
 
 namespace Pelretec.Design.StructureTransaction.AslModeller
 {

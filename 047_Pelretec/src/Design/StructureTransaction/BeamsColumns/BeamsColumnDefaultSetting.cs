@@ -3,19 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Pelretec.ExceptionHandling;
 using Pelretec.FrameWork;
+using NodeChangeEvent = Pelretec.FrameWork.NodeChangeEvent;
 using Pelretec.CommandUI;
 using Pelretec.Forms;
-using Pelretec.Grapnel;
-using Pelretec.StructDesignData;
-using Pelretec.StructDesignData.P3dProfiles;
-using Pelretec.DesignDomain;
-using Pelretec.DesignTransaction;
-using Pelretec.DesignDomain.SectionProfileCat;
-using Pelretec.DesignDomain.StructureModel;
-using Pelretec.CatalogueInterface;
-using Pelretec.DesignDomain.ProfileCatalogueSCSSA;
 
 namespace Pelretec.Design.StructureTransaction.BeamsColumns
 {

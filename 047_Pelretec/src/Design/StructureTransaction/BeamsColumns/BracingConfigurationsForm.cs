@@ -11,10 +11,8 @@ using Pelretec.Forms;
 using Pelretec.Forms.DwgViewerUI;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.EditorInput;
-using Pelretec.Data;
 
 using Pelretec.CommonTransaction;
-using Pelretec.Transaction;
 using Pelretec.CommandUI;
 
 using Application = Pelretec.FrameWork.Application;
@@ -1576,18 +1574,18 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
             GePoint3d point = sctn.StartPositionWCS();
             // Returns whichever end, after GetTransform, is farther from ptStart. On a tie the end
             // point is returned.
-            distanceWithStartO = ptStart.DistanceTo(point.Transformed(sctn.GetTransform()));
+            distanceWithStartO = ptStart.DistanceTo(point.Transformed(sctn.GetTransform(null)));
 
             point = sctn.EndPositionWCS();
-            distanceWithStartT = ptStart.DistanceTo(point.Transformed(sctn.GetTransform()));
+            distanceWithStartT = ptStart.DistanceTo(point.Transformed(sctn.GetTransform(null)));
 
             if (distanceWithStartO > distanceWithStartT)
             {
                 point = sctn.StartPositionWCS();
-                return point.Transformed(sctn.GetTransform());
+                return point.Transformed(sctn.GetTransform(null));
             }
 
-            return sctn.EndPositionWCS().Transformed(sctn.GetTransform());
+            return sctn.EndPositionWCS().Transformed(sctn.GetTransform(null));
         }
         /// <summary>
         /// 得到一个截面的方向（Start==>End)

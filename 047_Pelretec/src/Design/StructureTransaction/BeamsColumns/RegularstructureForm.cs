@@ -7,7 +7,6 @@ using Pelretec.FrameWork;
 using Pelretec.CommandUI;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.EditorInput;
-using Pelretec.Data.Accessor;
 using Pelretec.CommonTransaction;
 using Pelretec.Design.StructDomain;
 
