@@ -10,6 +10,8 @@ using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.PipeTransaction;
 using Xunit;
+using Message = Pelretec.Msg.Message;
+using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
 {
@@ -17,7 +19,8 @@ namespace Pelretec.Tests
     /// Pipe jobs of 043: joining a branch end to another branch, as the branch connection dialog
     /// does (its "connect to" text through ConnectTypeTool, then BranchConnectTrans with the pick
     /// answered by the drawing's editor); and the clash space that the clash check of pipes and
-    /// other elements (012) finds its candidate pairs in.
+    /// other elements (012) finds its candidate pairs in; and the pipe commands' handler (043
+    /// PipeMessageHandler): a branch reversed through its message, in a design database.
     /// </summary>
     [Collection("Application")]
     public class PipeTests : IDisposable
@@ -179,6 +182,92 @@ namespace Pelretec.Tests
             Assert.Contains(wide, found);
             Assert.Equal(new List<CDElement> { far }, space.SelectCrossing(Box(5050, 5060)));
             Assert.Equal(new List<CDElement> { wide }, space.SelectCrossing(Box(1500, 1550)));
+        }
+
+        /// <summary>A project over the one design module the test keeps in memory.</summary>
+        private class MemoryProject : Project
+        {
+            public void Add(Module module)
+            {
+                m_ModuleDictionary.Add(module.Name, module);
+            }
+
+            public override Module OpenModule(string strModule)
+            {
+                Module module;
+                m_ModuleDictionary.TryGetValue(strModule, out module);
+                return module;
+            }
+
+            protected override void Login(LoginInfo info)
+            {
+            }
+
+            public override string Name
+            {
+                get { return "TEST"; }
+            }
+
+            public override ProjectType Type
+            {
+                get { return ProjectType.ePelretecType; }
+            }
+        }
+
+        [Fact]
+        public void BranchReverseReachesThePipeHandlerWhichTurnsTheBranchRoundInOneUndoableStep()
+        {
+            // a design module whose nodes are not saved yet (ObjId 0): the accessor writes nothing
+            PelretecAccessor accessor = new PelretecAccessor();
+            World world = new World();
+            world.Accessor = accessor;
+            MemoryProject project = new MemoryProject();
+            Module module = new Module(project, Module.DesignModule, world, accessor);
+            project.Add(module);
+            Site site = new Site();
+            world.AddSub(site);
+            Zone zone = new Zone();
+            site.AddSub(zone);
+            Pipe pipe = new Pipe();
+            zone.AddSub(pipe);
+            // head at the origin facing +X, tail 1000 along X facing back; tube specs: the head
+            // tube, then each component's leaving tube
+            Branch branch = new Branch();
+            pipe.AddSub(branch);
+            branch.SetBranchHeadPort(Port(GePoint3d.Origin, GeDirection3d.DX));
+            branch.SetBranchTailPort(Port(new GePoint3d(1000, 0, 0), GeDirection3d.DX.Reversed()));
+            ObjectId tubeH = new ObjectId("=9/1"), tubeA = new ObjectId("=9/2"), tubeB = new ObjectId("=9/3");
+            branch.Hstube = tubeH;
+            branch.Href = new ObjectId("=9/4");
+            PipeComponent a = new PipeComponent();
+            PipeComponent b = new PipeComponent();
+            a.Arrive = 1; a.Leave = 2; a.Lstube = tubeA;
+            b.Arrive = 1; b.Leave = 2; b.Lstube = tubeB;
+            branch.AddSub(a);
+            branch.AddSub(b);
+
+            // the command BranchReverse sends the active node
+            new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.BRANCH_REVERSE).AddParam(branch).Invoke();
+
+            Assert.True(branch.GetBranchHeadPort().Axis.Location.IsEqualTo(new GePoint3d(1000, 0, 0), 1e-9), "head at " + branch.GetBranchHeadPort().Axis.Location);
+            Assert.True(branch.GetBranchHeadPort().Axis.Direction.IsEqualTo(GeDirection3d.DX.Reversed()));
+            Assert.True(branch.GetBranchTailPort().Axis.Location.IsEqualTo(GePoint3d.Origin, 1e-9), "tail at " + branch.GetBranchTailPort().Axis.Location);
+            Assert.Null(branch.Href);
+            Assert.Equal(new ObjectId("=9/4"), branch.Tref);
+            Assert.Equal(new NodeObject[] { b, a }, new NodeObject[] { branch.SubObjects[0], branch.SubObjects[1] });
+            Assert.True(b.ListKey < a.ListKey, "stored order");
+            Assert.Equal(2, a.Arrive);
+            Assert.Equal(1, a.Leave);
+            Assert.Equal(tubeB, branch.Hstube);
+            Assert.Equal(tubeA, b.Lstube);
+            Assert.Equal(tubeH, a.Lstube);
+
+            module.CommandManager.Undo();
+            Assert.Equal(new NodeObject[] { a, b }, new NodeObject[] { branch.SubObjects[0], branch.SubObjects[1] });
+            Assert.True(a.ListKey < b.ListKey, "stored order undone");
+            Assert.Equal(1, a.Arrive);
+            Assert.Equal(tubeH, branch.Hstube);
+            Assert.True(branch.GetBranchHeadPort().Axis.Location.IsEqualTo(GePoint3d.Origin, 1e-9), "head undone to " + branch.GetBranchHeadPort().Axis.Location);
         }
     }
 }

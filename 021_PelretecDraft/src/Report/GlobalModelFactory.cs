@@ -8,6 +8,7 @@ using Pelretec.FrameWork;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Catalogue.CatalogueDomain;
+using Category = Pelretec.Catalogue.CatalogueDomain.Category;
 using RalriNo;
 
 namespace Pelretec.Draft.Report
@@ -334,29 +335,29 @@ namespace Pelretec.Draft.Report
             if (bBuild == true)
             {
                 //都不需要统计
-                if (m_mSpec.Fabrication == MaterialStatisticType.NoStatistic || m_mSpec.Fabrication == MaterialStatisticType.OnlyStatisticComponents)
+                if (m_mSpec.Fabrication == MaterialStatisticType.NotStatistic || m_mSpec.Fabrication == MaterialStatisticType.ForbidStatistic)
                     return false;
-                else if (m_mSpec.Fabrication == MaterialStatisticType.OnlyStatisticTubes && strGtype != "TUBE")
+                else if (m_mSpec.Fabrication == MaterialStatisticType.OnlyTubeStatistic && strGtype != "TUBE")
                     return false;
             }
             else
             {
                 //都不需要统计
-                if (m_mSpec.Erection == MaterialStatisticType.NoStatistic || m_mSpec.Erection == MaterialStatisticType.OnlyStatisticComponents)
+                if (m_mSpec.Erection == MaterialStatisticType.NotStatistic || m_mSpec.Erection == MaterialStatisticType.ForbidStatistic)
                     return false;
-                else if (m_mSpec.Erection == MaterialStatisticType.OnlyStatisticTubes && strGtype != "TUBE")
+                else if (m_mSpec.Erection == MaterialStatisticType.OnlyTubeStatistic && strGtype != "TUBE")
                     return false;
             }
             switch (strGtype)
             {
                 case "TUBE":
-                    return m_mSpec.Tube == MaterialStatisticType.AllStatistic;
+                    return m_mSpec.Tube == MaterialStatisticType.NormalStatic;
                 case "GASK":
-                    return m_mSpec.Gasket == MaterialStatisticType.AllStatistic;
+                    return m_mSpec.Gasket == MaterialStatisticType.NormalStatic;
                 case "WELD":
-                    return m_mSpec.Weld == MaterialStatisticType.AllStatistic;
+                    return m_mSpec.Weld == MaterialStatisticType.NormalStatic;
                 case "BOLT":
-                    return m_mSpec.Bolt == MaterialStatisticType.AllStatistic;
+                    return m_mSpec.Bolt == MaterialStatisticType.NormalStatic;
                 default:
                     return true;
             }

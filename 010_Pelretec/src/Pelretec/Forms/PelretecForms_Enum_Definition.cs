@@ -18,6 +18,10 @@ namespace Pelretec.Forms
 		/// Returned when a delegate such as BeforeSaveDelegate returns false.
 		/// </summary>
 		eDELEGATEFALSE=7,
+		// The user's answer when asked whether to overwrite an existing file.
+		YES=8,
+		NO=9,
+		CANCEL=10,
 	}
 	
 	public enum WorkMode

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Pelretec.FrameWork;
 
 namespace Pelretec.Draft.Specification
@@ -24,6 +25,33 @@ namespace Pelretec.Draft.Specification
         /// Millimetres per Excel point, the table's own default (Table.Scale).
         /// </summary>
         private double m_dbScale = 0.352777778;
+        /// <summary>
+        /// The XSLT files of each report table, by table name: a table spec with no XSLT files of
+        /// its own uses these.
+        /// </summary>
+        private List<XsltOfTable> m_listXsltOfTables = new List<XsltOfTable>();
+
+        /// <summary>
+        /// 一个报表表格(按表格名)所用的Xslt文件
+        /// </summary>
+        [Serializable]
+        public class XsltOfTable
+        {
+            private string m_strTableName;
+            private List<string> m_listXsltFiles = new List<string>();
+
+            public string TableName
+            {
+                get { return m_strTableName; }
+                set { m_strTableName = value; }
+            }
+
+            public List<string> XsltFiles
+            {
+                get { return m_listXsltFiles; }
+                set { m_listXsltFiles = value; }
+            }
+        }
 
         public static DraftConfig Instance
         {
@@ -91,6 +119,27 @@ namespace Pelretec.Draft.Specification
         {
             get { return m_dbScale; }
             set { m_dbScale = value; }
+        }
+
+        public List<XsltOfTable> XsltOfTables
+        {
+            get { return m_listXsltOfTables; }
+            set { m_listXsltOfTables = value; }
+        }
+
+        /// <summary>
+        /// 表格名对应的Xslt文件列表；未配置时返回null
+        /// </summary>
+        public List<string> GetXsltList(string strTableName)
+        {
+            foreach (XsltOfTable xslt in m_listXsltOfTables)
+            {
+                if (xslt.TableName == strTableName)
+                {
+                    return xslt.XsltFiles;
+                }
+            }
+            return null;
         }
     }
 }

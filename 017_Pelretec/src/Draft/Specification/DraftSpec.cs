@@ -11,6 +11,7 @@ namespace Pelretec.Draft.Specification
     {
         private string m_strName;
         private string m_strDataTime;
+        private bool m_bIsUsedCalendar = true;
         private string m_strDraftLayoutBase64String;
         private IsoContent m_IsoContent = new IsoContent();
         private IsoDimensionSpec m_DimsionSpec = new IsoDimensionSpec();
@@ -28,6 +29,15 @@ namespace Pelretec.Draft.Specification
         {
             get { return m_strDataTime; }
             set { m_strDataTime = value; }
+        }
+
+        /// <summary>
+        /// True (as in PlotSpec): the title block takes the current date; false: DataTime.
+        /// </summary>
+        public bool IsUsedCalendar
+        {
+            get { return m_bIsUsedCalendar; }
+            set { m_bIsUsedCalendar = value; }
         }
 
         /// <summary>

@@ -219,7 +219,7 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
             // is its reverse.
             if (ptEnd != ptStart)
             {
-                dirz = ptEnd - ptStart;
+                dirz = new GeDirection3d(ptEnd - ptStart);
                 section.StartDrn = dirz;
                 section.EndDrn = -dirz;
             }
@@ -247,7 +247,7 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
             GeDirection3d dirz;
             if (ptEnd != ptStart)
             {
-                dirz = ptEnd - ptStart;
+                dirz = new GeDirection3d(ptEnd - ptStart);
                 section.StartDrn = dirz;
                 section.EndDrn = -dirz;
             }

@@ -5,7 +5,7 @@ using System.Xml;
 using Pelretec.Draft.Specification;
 using Pelretec.Excel;
 using Pelretec.FrameWork;
-using Pelretec.Graphics.Interface.DatabaseServices;
+using Pelretec.Graphics.GeometricModel;
 
 namespace Pelretec.Draft.Report
 {
