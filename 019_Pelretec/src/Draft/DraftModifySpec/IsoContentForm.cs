@@ -357,10 +357,17 @@ namespace Pelretec.Draft.DraftModifySpec
             }
         }
 
+        /// <summary>
+        /// SpecPage asks every page for UpdateSpec, also pages whose tab was never shown, whose
+        /// Load (and so UpdatePage) never ran; such a page leaves the spec as it is.
+        /// </summary>
+        private bool m_bPageFilled = false;
+
         public override void UpdatePage()
         {
             if (Spec == null)
                 return;
+            m_bPageFilled = true;
             // A spec without iso content gets a default one, so the reads below never meet a null
             // IsoContent.
             if (Spec.IsoContent == null)
@@ -387,9 +394,9 @@ namespace Pelretec.Draft.DraftModifySpec
 
         public override void UpdateSpec()
         {
-            if (Spec == null)
+            if (Spec == null || !m_bPageFilled)
                 return;
-            // IsoContent is not checked for null here; UpdatePage has created it for this Spec.
+            // IsoContent is not checked for null here; UpdatePage, which has run, created it.
             IsoContent iso = Spec.IsoContent;
 
             iso.TubeLineWeight = m_cBoxTubeLineWeight.SelectedLineWeight;

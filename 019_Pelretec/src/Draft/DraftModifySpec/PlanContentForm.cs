@@ -426,10 +426,17 @@ namespace Pelretec.Draft.DraftModifySpec
             return Math.Max(num.Minimum, Math.Min(num.Maximum, (decimal)value));
         }
 
+        /// <summary>
+        /// SpecPage asks every page for UpdateSpec, also pages whose tab was never shown, whose
+        /// Load (and so UpdatePage) never ran; such a page leaves the spec as it is.
+        /// </summary>
+        private bool m_bPageFilled = false;
+
         public override void UpdatePage()
         {
             if (Spec == null)
                 return;
+            m_bPageFilled = true;
             // A spec without plan content gets a default one, so the reads below never meet a null
             // PlanContent.
             if (Spec.PlanContent == null)
@@ -461,9 +468,9 @@ namespace Pelretec.Draft.DraftModifySpec
 
         public override void UpdateSpec()
         {
-            if (Spec == null)
+            if (Spec == null || !m_bPageFilled)
                 return;
-            // PlanContent is not checked for null here; UpdatePage has created it for this Spec.
+            // PlanContent is not checked for null here; UpdatePage, which has run, created it.
             PlanContent planCtl = Spec.PlanContent;
 
             // With no item selected, the stored PlanType is left unchanged.

@@ -70,10 +70,17 @@ namespace Pelretec.Draft.DraftModifySpec
             InitializeComponent();
         }
 
+        /// <summary>
+        /// SpecPage asks every page for UpdateSpec, also a page whose Load (and so UpdatePage)
+        /// never ran; such a page leaves the saved layout as it is.
+        /// </summary>
+        private bool m_bPageFilled = false;
+
         public override void UpdatePage()
         {
             if (Spec == null)
                 return;
+            m_bPageFilled = true;
             // A spec without a saved layout starts from the designer's empty sheet.
             m_layoutDesignControl.ClearAll();
             if (!String.IsNullOrEmpty(Spec.DraftLayoutBase64String))
@@ -84,7 +91,7 @@ namespace Pelretec.Draft.DraftModifySpec
 
         public override void UpdateSpec()
         {
-            if (Spec == null)
+            if (Spec == null || !m_bPageFilled)
                 return;
             // Setting the string also translates it into Spec.PlotAndLayoutSpec.
             Spec.DraftLayoutBase64String = m_layoutDesignControl.ToBase64String();
