@@ -56,12 +56,12 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
                         // Two dishes facing opposite ways along Y close up into the ball at point
                         // 1.
                         CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY);
-                        CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY.Reversed);
+                        CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY.Reversed());
 
                         // The second joint sits HC below the first along Z, whatever the post's
                         // own axis is.
                         p1 = p1.Translated(new GeVector3d(0, 0, -HC));
-                        CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY.Reversed);
+                        CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY.Reversed());
                         CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY);
 
 
@@ -145,10 +145,10 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
                         GePoint3d p1 = cyli.GetPoint(1).Axis.Location;
 
                         CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY);
-                        CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY.Reversed);
+                        CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY.Reversed());
 
                         p1 = p1.Translated(new GeVector3d(0, 0, -HC));
-                        CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY.Reversed);
+                        CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY.Reversed());
                         CreateDISH(HD * 2, HD, 0, 5, 7, 2, p1, 2, GeDirection3d.DY);
 
 

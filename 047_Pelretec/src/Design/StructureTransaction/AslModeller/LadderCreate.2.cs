@@ -117,6 +117,25 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
         }
 
         /// <summary>
+        /// create one new BOX for struct, placed by a position point and a direction point whose
+        /// direction is kept as built
+        /// </summary>
+        private GTDesBox CreateBOX(double xlen, double ylen, double zlen, int obst, int llev, int ulev,
+            int posPtNum, GePoint3d newPos, int dirPtNum)
+        {
+            return CreateBOX(xlen, ylen, zlen, obst, llev, ulev, posPtNum, newPos, dirPtNum, GeDirection3d.DOrigin);
+        }
+
+        /// <summary>
+        /// create one new BOX for struct, placed by a position point, directions kept as built
+        /// </summary>
+        private GTDesBox CreateBOX(double xlen, double ylen, double zlen, int obst, int llev, int ulev,
+            int posPtNum, GePoint3d newPos)
+        {
+            return CreateBOX(xlen, ylen, zlen, obst, llev, ulev, posPtNum, newPos, posPtNum, GeDirection3d.DOrigin);
+        }
+
+        /// <summary>
         /// create one new CYLINDER for struct, use this function for struct with one CYLINDER
         /// </summary>
         /// <param name="dia">diameter of cylinder</param>
@@ -155,6 +174,15 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             //attach this cylinder to struct
             m_newStruct.SubObjects[m_newStruct.SubObjects.Count - 1].AddSub(cylinder);
             return cylinder;
+        }
+
+        /// <summary>
+        /// create one new CYLINDER for struct, placed by a position point, direction kept as built
+        /// </summary>
+        private GTDesCylinder CreateCYLI(double dia, double hei, int obst, int llev, int ulev,
+            int posPtNum, GePoint3d newPos, int dirPtNum)
+        {
+            return CreateCYLI(dia, hei, obst, llev, ulev, posPtNum, newPos, dirPtNum, GeDirection3d.DOrigin);
         }
 
         /// <summary>

@@ -142,7 +142,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             double HI = ASLDefaultDatas.Instance.HI;
             double HD = ASLDefaultDatas.Instance.HD;
             double LRD = ASLDefaultDatas.Instance.LRD;
-            string OPID= ASLDefaultDatas.Instance.OPID;
+            double OPID= ASLDefaultDatas.Instance.OPID;
             #endregion
 
             // Mid-wall post height follows HC: with HC = 300 it is 495.

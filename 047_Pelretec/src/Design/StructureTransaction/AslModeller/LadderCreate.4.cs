@@ -1,3 +1,4 @@
+using GTDesRevolution = Pelretec.Design.Primitives.GTDesRectangularTorus;
 using Pelretec.StructureTransaction.AslModeller;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Design.StructDomain;

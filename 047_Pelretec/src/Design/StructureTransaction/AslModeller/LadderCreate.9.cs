@@ -27,7 +27,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             var shield = CreateBOX(100 + bigHeight + bigWidth / 2,bigWidth, 2 * smallHeight + bigWidth / 2,2,2,4,0,GePoint3d.MaxValue,GeDirection3d.DOrigin,GeDirection3d.DOrigin );
             
             //右上第一弯头--中弯头
-            var curveTubeElbow1 = CreateCTOR(90, bigHeight - bigWidth / 2, bigHeight + bigWidth / 2,0, 5,7,1, -GeDirection3d.DX,2,-1 * GeDirection3d.DZ,2, box .Pos);
+            var curveTubeElbow1 = CreateCTOR(90, bigHeight - bigWidth / 2, bigHeight + bigWidth / 2,0, 5,7,1, -GeDirection3d.DX,2,-GeDirection3d.DZ,2, box .Pos);
             // Shifts the first elbow off the box origin. The Z part, smallHeight * 2 - bigHeight +
             // 5, puts the elbow's bend near the top of a rail of height 2 * smallHeight.
             curveTubeElbow1.Pos = curveTubeElbow1.Pos.Translated(new GeVector3d(-305 - bigWidth / 2 - bigHeight,75 + smallWidth,smallHeight * 2 - bigHeight + 5));
@@ -48,7 +48,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
                 1,
                 GeDirection3d.DX,
                 2,
-                -1*GeDirection3d.DZ,
+                -GeDirection3d.DZ,
                 0,
                 curveTubeElbow1.Pos.Translated(new GeVector3d(2*x1,0,0)));
 
@@ -239,7 +239,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             var shield = CreateBOX(100 + bigHeight + bigWidth / 2, bigWidth, 2 * smallHeight + bigWidth / 2 + opid, 2, 2, 4, 0, GePoint3d.MaxValue, GeDirection3d.DOrigin, GeDirection3d.DOrigin);
      
             //右上第一弯头--中弯头
-            var curveTubeElbow1 = CreateCTOR(90, bigHeight - bigWidth / 2, bigHeight + bigWidth / 2,0, 5,7,1, -GeDirection3d.DX,2,-1 * GeDirection3d.DZ,2, box .Pos);
+            var curveTubeElbow1 = CreateCTOR(90, bigHeight - bigWidth / 2, bigHeight + bigWidth / 2,0, 5,7,1, -GeDirection3d.DX,2,-GeDirection3d.DZ,2, box .Pos);
             // The Y offset differs from MSTEPIW's 75 + smallWidth. The rest of the rail follows
             // from this elbow, so the whole rail moves with it.
             curveTubeElbow1.Pos = curveTubeElbow1.Pos.Translated(new GeVector3d(-305 - bigWidth / 2 - bigHeight,75-bigWidth/2,smallHeight * 2 - bigHeight + 5));
@@ -258,7 +258,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
                 1,
                 GeDirection3d.DX,
                 2,
-                -1*GeDirection3d.DZ,
+                -GeDirection3d.DZ,
                 0,
                 curveTubeElbow1.Pos.Translated(new GeVector3d(2*x1,0,0)));
 
