@@ -161,6 +161,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
         {
             get
             {
+                m_LadderSetting.Name = this.Ladder_Name.Text;
                 if (ladderSelect_tabControl.SelectedTab == this.tabPage1)
                 {
                     return STIsValid();
