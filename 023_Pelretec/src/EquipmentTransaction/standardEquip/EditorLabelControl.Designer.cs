@@ -3,18 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using FTOptionSetup;
-using DrawBasicTransaction;
-using DrawTransaction.WorkflowControl;
-using Pelretec.Drawing.Tilt;
 using Pelretec.Forms;
-using EDIBD=Pelretec.EDMConstDef.InterfaceEquipDataByName;
-using EDMD=Pelretec.EDMConstDef;
 using Pelretec.Catalogue;
-using Pelretec.UserControl;
-using Plant3D.Catalogue.Domain;
-using Plant3D.Catalogue.Domain.Data;
-using Plant3D.Catalogue.Domain.Resource;
 
 
 namespace EquipmentTransaction.standardEquip
@@ -49,7 +39,7 @@ namespace EquipmentTransaction.standardEquip
 			this.dataTitle.Text = "label1";
 			// dataContent
 			this.dataContent.AcceptsReturn = true;
-			this.dataContent.InputType = Pelretec.Forms.TextType.STRING;
+			this.dataContent.InputType = Pelretec.Forms.TextType.Double;
 			this.dataContent.Location = new System.Drawing.Point(264, 1);
 			this.dataContent.Name = "dataContent";
 			this.dataContent.Size = new System.Drawing.Size(133, 21);

@@ -3,18 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-using FTOptionSetup;
-using DrawBasicTransaction;
-using DrawTransaction.WorkflowControl;
-using Pelretec.Drawing.Tilt;
 using Pelretec.Forms;
-using EDIBD=Pelretec.EDMConstDef.InterfaceEquipDataByName;
-using EDMD=Pelretec.EDMConstDef;
 using Pelretec.Catalogue;
-using Pelretec.UserControl;
-using Plant3D.Catalogue.Domain;
-using Plant3D.Catalogue.Domain.Data;
-using Plant3D.Catalogue.Domain.Resource;
 
 namespace EquipmentTransaction.standardEquip
 {

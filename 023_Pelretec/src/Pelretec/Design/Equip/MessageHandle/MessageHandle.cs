@@ -4,8 +4,6 @@ using Pelretec.CommandUI;
 using Pelretec.CommonTransaction;
 using Pelretec.Design;
 using Pelretec.Design.Equip.UI;
-using Pelretec.Design.Equip.UI.StandardEquipment;
-using Pelretec.Design.Equipment.Transaction;
 using Pelretec.Design.Primitives;
 using Pelretec.Design.Primitives.Transaction;
 using Pelretec.DesignTransaction.EquipTrans;
@@ -564,7 +562,7 @@ namespace Pelretec.Design.Equip.MessageHandle
         public void NewNDesRevolution(Message msg)
         {
             ItemClass itc = new ItemClass();
-            itc.Add("Child", new NDesExtrusion());
+            itc.Add("Child", new NDesRevolution());
             itc.Add("Parent", msg.Params[0]);
             NewRevolution form = new NewRevolution();
             form.Text = "创建负旋转体";

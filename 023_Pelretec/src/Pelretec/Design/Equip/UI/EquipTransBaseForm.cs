@@ -5,6 +5,9 @@ using Pelretec.CommandUI;
 using Pelretec.CommonTransaction;
 using Pelretec.Design.DesignTransaction.UserControls;
 using Pelretec.FrameWork;
+using Pelretec.FrameWork.ClassRelation;
+using Pelretec.Forms;
+using Pelretec.Graphics.GeometricProcessor;
 
 namespace Pelretec.Design.Equip.UI
 {
@@ -20,6 +23,7 @@ namespace Pelretec.Design.Equip.UI
         protected NodeObject m_primitive;
         protected NodeObject m_NodeRef;
         private bool m_bNegative = false;
+        private GroupBox m_groupSizes;
 
         protected Button button_ok;
         protected Button button_quit;
@@ -107,6 +111,67 @@ namespace Pelretec.Design.Equip.UI
         protected virtual bool GetValue()
         {
             m_primitive.Owner = m_NodeRef;
+            return true;
+        }
+
+        /// <summary>
+        /// A size box (with its label) in the form's "属性" group below the coordinate system, the
+        /// buttons kept under the group; the primitive forms build their fields with it.
+        /// </summary>
+        protected PelretecTextBox AddSizeBox(string strLabel, string strName)
+        {
+            if (m_groupSizes == null)
+            {
+                m_groupSizes = new GroupBox();
+                m_groupSizes.Name = "groupBox_Sizes";
+                m_groupSizes.Text = "属性:";
+                m_groupSizes.Location = new Point(12, 282);
+                this.Controls.Add(m_groupSizes);
+            }
+            int y = 17 + m_groupSizes.Controls.Count / 2 * 24;
+            Label label = new Label();
+            label.AutoSize = true;
+            label.Location = new Point(10, y + 3);
+            label.Text = strLabel;
+            PelretecTextBox box = new PelretecTextBox();
+            box.Name = strName;
+            box.InputType = TextType.Distance;
+            box.Location = new Point(90, y);
+            box.Size = new Size(98, 21);
+            box.Text = "0";
+            m_groupSizes.Controls.Add(label);
+            m_groupSizes.Controls.Add(box);
+            m_groupSizes.Size = new Size(196, y + 30);
+            int yButtons = m_groupSizes.Bottom + 12;
+            button_ok.Location = new Point(12, yButtons);
+            button_quit.Location = new Point(80, yButtons);
+            button_apply.Location = new Point(148, yButtons);
+            this.ClientSize = new Size(Math.Max(this.ClientSize.Width, 232), yButtons + 35);
+            return box;
+        }
+
+        /// <summary>
+        /// As NewCone: the primitive is owned by the current node if it may be its child, else by
+        /// that node's owner if they may be siblings (false otherwise), and set at the chosen
+        /// coordinate system moved dShift along its Z.
+        /// </summary>
+        protected bool PlacePrimitive(DesignNodeObject primitive, double dShift)
+        {
+            GeCoordinateSystem3d system = this.selectWCSControl_PrimiveWCS.Value.ToCoordinateSystem();
+            system.Location += new GeVector3d(system.Direction) * dShift;
+            if (ClassRelationManager.Instance.IsParent(primitive, this.m_NodeRef))
+            {
+                primitive.Owner = this.m_NodeRef;
+            }
+            else if (ClassRelationManager.Instance.IsBrother(primitive, this.m_NodeRef))
+            {
+                primitive.Owner = this.m_NodeRef.Owner;
+            }
+            else
+            {
+                return false;
+            }
+            primitive.SetCoordinateSystemByWCS(system);
             return true;
         }
 
