@@ -7,14 +7,12 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Windows;
 using Pelretec.FrameWork;
-using Pelretec.ErrorReport;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricTranslator;
 using Pelretec.Graphics.AcadImplement.DatabaseServices;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.CADExtensions.DatabaseServices;
 using Pelretec.Graphics.GeometricModel;
-using Pelretec.CommonUI.ColorClassLib;
 using CADEx.View;
 using Pelretec.Forms.DwgViewerUI;
 using Autodesk.AutoCAD.GraphicsInterface;
@@ -141,6 +139,38 @@ namespace Pelretec.SellaRa
                 }
                 AddEntitiesToView(grEnts);
             }
+        }
+
+        /// <summary>
+        /// Puts the converted entities into the preview's drawing (current space), shows them and
+        /// fits the view to them; they go into spheres, so EraseAll and Dispose release them.
+        /// </summary>
+        private void AddEntitiesToView(List<GrEntity> grEnts)
+        {
+            Database db = mPreviewCtrl.mCurrentDwg;
+            foreach (GrEntity grEnt in grEnts)
+            {
+                Pelretec.Graphics.Interface.DatabaseServices.IObjectId id = grEnt.AddToBlock(new ArxObjectId(db.CurrentSpaceId));
+                if (id == null)
+                {
+                    continue;
+                }
+                using (Transaction trans = db.TransactionManager.StartTransaction())
+                {
+                    Entity ent = trans.GetObject(ArxObjectId.Convert(id), OpenMode.ForRead) as Entity;
+                    if (ent != null)
+                    {
+                        spheres.Add(ent);
+                        mPreviewCtrl.mpView.Add(ent, mPreviewCtrl.mpModel);
+                    }
+                    trans.Commit();
+                }
+            }
+            if (spheres.Count > 0)
+            {
+                ZoomWindow();
+            }
+            refreshView();
         }
 
         private void ZoomWindow(Point3d extMax, Point3d extMin)

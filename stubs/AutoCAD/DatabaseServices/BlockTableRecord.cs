@@ -7,7 +7,7 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class BlockTableRecord : SymbolTableRecord, IEnumerable
+    public class BlockTableRecord : SymbolTableRecord, IEnumerable, GraphicsInterface.Drawable
     {
         public static readonly string ModelSpace = "*Model_Space";
         public static readonly string PaperSpace = "*Paper_Space";

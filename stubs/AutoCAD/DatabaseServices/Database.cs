@@ -338,15 +338,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
             }
         }
 
-        /// <summary>An empty drawing's extents are inverted (1e20 / -1e20), as in the CAD system.</summary>
+        /// <summary>An empty drawing's extents are inverted (1e20 / -1e20), as in the CAD system; a
+        /// value set is kept (the header variable) and read back.</summary>
+        Point3d? m_extmin, m_extmax;
+
         public Point3d Extmin
         {
-            get { Extents3d? e = ModelExtents; return e == null ? new Point3d(1e20, 1e20, 1e20) : e.Value.MinPoint; }
+            get { Extents3d? e = ModelExtents; return m_extmin ?? (e == null ? new Point3d(1e20, 1e20, 1e20) : e.Value.MinPoint); }
+            set { m_extmin = value; }
         }
 
         public Point3d Extmax
         {
-            get { Extents3d? e = ModelExtents; return e == null ? new Point3d(-1e20, -1e20, -1e20) : e.Value.MaxPoint; }
+            get { Extents3d? e = ModelExtents; return m_extmax ?? (e == null ? new Point3d(-1e20, -1e20, -1e20) : e.Value.MaxPoint); }
+            set { m_extmax = value; }
         }
     }
 }

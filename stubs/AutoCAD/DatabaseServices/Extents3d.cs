@@ -18,6 +18,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d MinPoint { get { return m_min; } }
         public Point3d MaxPoint { get { return m_max; } }
 
+        public void Set(Point3d min, Point3d max)
+        {
+            m_min = min;
+            m_max = max;
+        }
+
         public void AddPoint(Point3d p)
         {
             m_min = new Point3d(Math.Min(m_min.X, p.X), Math.Min(m_min.Y, p.Y), Math.Min(m_min.Z, p.Z));

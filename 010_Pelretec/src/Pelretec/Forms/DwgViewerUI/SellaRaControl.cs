@@ -85,14 +85,14 @@ namespace Pelretec.Forms.DwgViewerUI
         public static ISellaRa CreateSellaRa()
         {
             // The assembly is looked up once and cached for all instances. The first loaded
-            // assembly whose full name contains "SellaRa" wins, in AppDomain load order.
+            // assembly that holds the SellaRa viewer wins, in AppDomain load order.
             if (ms_sellara==null)
             {
                 Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
                 foreach (Assembly assembly in assemblies)
                 {
                     if (assembly.FullName!=null
-                        && assembly.FullName.IndexOf("SellaRa")>=0)
+                        && assembly.GetType("Pelretec.SellaRa.BlockViewDialog", false) != null)
                     {
                         ms_sellara = assembly;
                         break;

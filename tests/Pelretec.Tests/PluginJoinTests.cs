@@ -1,0 +1,146 @@
+using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using NHibernate;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.Design.DesignTransaction.Refrence;
+using Pelretec.Design.Pipe;
+using Pelretec.Forms.DwgViewerUI;
+using Pelretec.FrameWork;
+using Pelretec.FrameWork.ClassRelation;
+using Pelretec.Graphics.GeometricModel;
+using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.SellaRa;
+using Xunit;
+using Application = Pelretec.FrameWork.Application;
+using CadLine = Autodesk.AutoCAD.DatabaseServices.Line;
+using Module = Pelretec.FrameWork.Module;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// Parts that nothing reached: the block preview of the parameter editor (037, created by name
+    /// through 010's SellaRaControl) and the reference pick of the design nodes (015, sent by the
+    /// reference editor of the property table).
+    /// </summary>
+    [Collection("Application")]
+    public class PluginJoinTests
+    {
+        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private static T Field<T>(object obj, string strName)
+        {
+            return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        private static object CallCatalogueTests(string strMethod, object[] args)
+        {
+            return typeof(CatalogueTests).GetMethod(strMethod, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+        }
+
+        /// <summary>The property of a node as the property table hands it to an editor.</summary>
+        private class PropertyContext : ITypeDescriptorContext
+        {
+            private readonly object m_instance;
+            private readonly PropertyDescriptor m_property;
+
+            public PropertyContext(object instance, string strProperty)
+            {
+                m_instance = instance;
+                m_property = TypeDescriptor.GetProperties(instance)[strProperty];
+            }
+
+            public IContainer Container { get { return null; } }
+            public object Instance { get { return m_instance; } }
+            public PropertyDescriptor PropertyDescriptor { get { return m_property; } }
+            public void OnComponentChanged() { }
+            public bool OnComponentChanging() { return true; }
+            public object GetService(Type serviceType) { return null; }
+        }
+
+        [Fact]
+        public void ThePreviewOfTheOneAssemblyShowsAModelLineInItsOwnDrawing()
+        {
+            SellaRaControl control = new SellaRaControl();
+            control.Show(new GmLine(new GePoint3d(0, 0, 0), new GePoint3d(100, 50, 0)));
+
+            BlockViewDialog view = Assert.IsType<BlockViewDialog>(Assert.Single(control.Controls.Cast<Control>()));
+            CADEx.View.GsPreviewCtrl preview = Field<CADEx.View.GsPreviewCtrl>(view, "mPreviewCtrl");
+            CadLine line = null;
+            using (Transaction trans = preview.mCurrentDwg.TransactionManager.StartTransaction())
+            {
+                BlockTableRecord space = (BlockTableRecord)trans.GetObject(preview.mCurrentDwg.CurrentSpaceId, OpenMode.ForRead);
+                foreach (Autodesk.AutoCAD.DatabaseServices.ObjectId id in space)
+                {
+                    line = Assert.IsType<CadLine>(trans.GetObject(id, OpenMode.ForRead));
+                }
+            }
+            Assert.Equal(new Autodesk.AutoCAD.Geometry.Point3d(100, 50, 0), line.EndPoint);
+            // fitted to the line, looking down Z: 100 wide, 50 high
+            Assert.Equal(100.0, preview.mpView.FieldWidth, 6);
+            Assert.Equal(50.0, preview.mpView.FieldHeight, 6);
+            control.Dispose();
+        }
+
+        [Fact]
+        public void APipesSpecReferenceIsPickedFromTheCataloguesSpecsThroughItsReferencePick()
+        {
+            string oldRoot = Application.Instance().PelretecPath;
+            object oldPrjManager = ms_prjManager.GetValue(Application.Instance());
+            string root = (string)CallCatalogueTests("MakeCatalogueProject", new object[0]);
+            Application.Instance().PelretecPath = root;
+            ms_prjManager.SetValue(Application.Instance(), null);
+            try
+            {
+                Project prj = (Project)CallCatalogueTests("Login", new object[] { null });
+                Module module = prj.OpenModule(Module.CataModule);
+                Spwl spwl = new Spwl();
+                spwl.Name = "SPWL-1";
+                Spec spec = new Spec();
+                spec.Name = "A1";
+                spec.Purpose = "PIPE";
+                spwl.AddSub(spec);
+                module.Root.AddSub(spwl);
+                ITransaction tran = module.Accessor.BeginTransaction();
+                module.Accessor.Save(spwl);
+                tran.Commit();
+
+                Pipe pipe = new Pipe();
+                // the chooser lists the catalogue's specs; the first is taken
+                Timer timer = new Timer();
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    FormSpecSelection form = System.Windows.Forms.Application.OpenForms.OfType<FormSpecSelection>().FirstOrDefault(f => f.Visible);
+                    if (form != null)
+                    {
+                        timer.Stop();
+                        ListBox list = Field<ListBox>(form, "m_lBoxMain");
+                        list.SelectedIndex = list.Items.Count - 1;
+                        Field<Button>(form, "m_btnOK").PerformClick();
+                    }
+                };
+                timer.Start();
+                UITypeEditor editor = (UITypeEditor)TypeDescriptor.GetEditor(typeof(Pelretec.FrameWork.ObjectId), typeof(UITypeEditor));
+                object value = editor.EditValue(new PropertyContext(pipe, "Pspec"), null, pipe.Pspec);
+                timer.Dispose();
+
+                Assert.Equal(spec.Id, value);
+            }
+            finally
+            {
+                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+                Application.Instance().PelretecPath = oldRoot;
+                ms_prjManager.SetValue(Application.Instance(), oldPrjManager);
+                ms_classRelation.SetValue(null, null);
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
