@@ -343,6 +343,32 @@ namespace Pelretec.Design.DesignTransaction
             MessageBox.Show("当前节点没有包含轴网的信息!!请重新选择", "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
 
+        /// <summary>
+        /// 轴号: the grid found as ModifyGridline finds it shows its labels (GridLineFlag.eKey),
+        /// which the grid frame draws at its lines in the drawing.
+        /// </summary>
+        [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.ADD_GRIDLINE_TAG)]
+        public static void SetGridlineTag(Message msg)
+        {
+            NodeObject parent = msg.Params[0] as NodeObject;
+            while ((parent != null) && (parent.Type != PdmsTypeManager.STRU))
+            {
+                parent = parent.Owner;
+            }
+            foreach (NodeObject node in (parent == null) ? new List<NodeObject>() : new List<NodeObject>(parent.SubObjects))
+            {
+                Pelretec.Design.StructDomain.FrameWork frmw = node as Pelretec.Design.StructDomain.FrameWork;
+                if (frmw != null && frmw.Purpose == PdmsTypeManager.GRID)
+                {
+                    Pelretec.Design.StructDomain.FrameWork newFrmw = frmw.Clone() as Pelretec.Design.StructDomain.FrameWork;
+                    newFrmw.gridFlag = frmw.gridFlag | (int)Pelretec.Design.StructDomain.GridLineFlag.eKey;
+                    CommonTransInterface.ModifyNodeBy(frmw, newFrmw, true);
+                    return;
+                }
+            }
+            MessageBox.Show("当前节点没有包含轴网的信息!!请重新选择", "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        }
+
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.RefreshEquipRuler)]
         public void RefreshEquipRuler(Message msg)
         {

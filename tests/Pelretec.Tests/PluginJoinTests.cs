@@ -9,7 +9,9 @@ using Autodesk.AutoCAD.DatabaseServices;
 using NHibernate;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design.DesignTransaction.Refrence;
+using Pelretec.Design;
 using Pelretec.Design.Pipe;
+using Pelretec.Design.StructDomain;
 using Pelretec.Forms.DwgViewerUI;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.ClassRelation;
@@ -141,6 +143,113 @@ namespace Pelretec.Tests
                 ms_classRelation.SetValue(null, null);
                 Directory.Delete(root, true);
             }
+        }
+    
+        [Fact]
+        public void ClashSettingKeepsTheColoursPickedForTheClashingPartAndThePartItRunsInto()
+        {
+            Pelretec.Design.DesignClashDetection.ObstructionSetting setting = Pelretec.Design.DesignClashDetection.ObstructionSetting.Instance;
+            Pelretec.Graphics.GeometricModel.Color oldClash = setting.ClashColor;
+            Pelretec.Graphics.GeometricModel.Color oldObstruct = setting.ObstructColor;
+            // the first colour dialog picks blue; the second is cancelled
+            int nDialog = 0;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form form = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                FieldInfo owner = form == null ? null : form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+                ColorDialog dlg = owner == null ? null : owner.GetValue(form) as ColorDialog;
+                if (dlg != null)
+                {
+                    nDialog++;
+                    if (nDialog == 1)
+                    {
+                        dlg.Color = System.Drawing.Color.FromArgb(0, 0, 255);
+                        form.DialogResult = DialogResult.OK;
+                    }
+                    else
+                    {
+                        timer.Stop();
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                new Pelretec.Msg.Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CLASH_SETTINGS).Invoke();
+                Assert.Equal(2, nDialog);
+                Assert.Equal(new Pelretec.Graphics.GeometricModel.Color(0, 0, 255), setting.ClashColor);
+                Assert.Equal(oldObstruct, setting.ObstructColor);
+            }
+            finally
+            {
+                timer.Dispose();
+                setting.ClashColor = oldClash;
+                setting.ObstructColor = oldObstruct;
+            }
+        }
+    
+        /// <summary>A project over the one design module the test keeps in memory.</summary>
+        private class MemoryProject : Project
+        {
+            public void Add(Module module)
+            {
+                m_ModuleDictionary.Add(module.Name, module);
+            }
+
+            public override Module OpenModule(string strModule)
+            {
+                Module module;
+                m_ModuleDictionary.TryGetValue(strModule, out module);
+                return module;
+            }
+
+            protected override void Login(LoginInfo info)
+            {
+            }
+
+            public override string Name
+            {
+                get { return "TEST"; }
+            }
+
+            public override ProjectType Type
+            {
+                get { return ProjectType.ePelretecType; }
+            }
+        }
+
+        [Fact]
+        public void SetGridlineTagShowsTheLabelsOfTheGridAboveTheActiveNode()
+        {
+            PelretecAccessor accessor = new PelretecAccessor();
+            World world = new World();
+            world.Accessor = accessor;
+            MemoryProject project = new MemoryProject();
+            Module module = new Module(project, Module.DesignModule, world, accessor);
+            project.Add(module);
+            Site site = new Site();
+            world.AddSub(site);
+            Zone zone = new Zone();
+            site.AddSub(zone);
+            Struct stru = new Struct();
+            stru.Purpose = PdmsTypeManager.GRID;
+            zone.AddSub(stru);
+            Pelretec.Design.StructDomain.FrameWork frmw = new Pelretec.Design.StructDomain.FrameWork();
+            frmw.Purpose = PdmsTypeManager.GRID;
+            frmw.gridFlag = (int)GridLineFlag.eCircle;
+            stru.AddSub(frmw);
+            accessor.HashCache[frmw.Id] = frmw;
+
+            // the command sends the active node: here the grid's structure
+            new Pelretec.Msg.Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_GRIDLINE_TAG).AddParam(stru).Invoke();
+
+            Assert.Equal((int)(GridLineFlag.eCircle | GridLineFlag.eKey), frmw.gridFlag);
+            Assert.True(frmw.ReadGridLineInfo().HasFlag(GridLineFlag.eKey));
+            module.CommandManager.Undo();
+            Assert.Equal((int)GridLineFlag.eCircle, frmw.gridFlag);
         }
     }
 }
