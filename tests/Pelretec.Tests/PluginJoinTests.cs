@@ -12,6 +12,7 @@ using Pelretec.Design.DesignTransaction.Refrence;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Design.StructDomain;
+using Pelretec.Design.Primitives;
 using Pelretec.Forms.DwgViewerUI;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.ClassRelation;
@@ -250,6 +251,49 @@ namespace Pelretec.Tests
             Assert.True(frmw.ReadGridLineInfo().HasFlag(GridLineFlag.eKey));
             module.CommandManager.Undo();
             Assert.Equal((int)GridLineFlag.eCircle, frmw.gridFlag);
+        }
+    
+        [Fact]
+        public void AutoClashChecksEveryPartOfTheItemOfTheActivePrimitive()
+        {
+            PelretecAccessor accessor = new PelretecAccessor();
+            World world = new World();
+            world.Accessor = accessor;
+            MemoryProject project = new MemoryProject();
+            Module module = new Module(project, Module.DesignModule, world, accessor);
+            project.Add(module);
+            Site site = new Site();
+            world.AddSub(site);
+            Zone zone = new Zone();
+            site.AddSub(zone);
+            Pelretec.Design.Equip.Equipment equi = new Pelretec.Design.Equip.Equipment();
+            equi.Id = new Pelretec.FrameWork.ObjectId("=1/20");
+            // read from the database already: showing it reads nothing
+            ((System.Collections.Hashtable)typeof(PelretecAccessor).GetField("haveBeenGet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(accessor))[equi.Id] = null;
+            zone.AddSub(equi);
+            GTDesBox[] boxes = new GTDesBox[] { new GTDesBox(), new GTDesBox(), new GTDesBox() };
+            double[] xs = new double[] { 0, 50, 5000 };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                boxes[i].Id = new Pelretec.FrameWork.ObjectId("=1/" + (21 + i));
+                boxes[i].Xlength = boxes[i].Ylength = boxes[i].Zlength = 100;
+                boxes[i].Pos = new GePoint3d(xs[i], 0, 0);
+                equi.AddSub(boxes[i]);
+            }
+            if (Application.DocumentManager.CurrentDocument == null)
+            {
+                Application.DocumentManager.CreateModelDocument();
+            }
+            equi.Show(Application.DocumentManager.CurrentDocument.GraphicSpace);
+
+            // the command sends the active node: a primitive stands for its equipment
+            new Pelretec.Msg.Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.AUTO_CLASH_DETECTION).AddParam(boxes[0]).Invoke();
+
+            Pelretec.Design.DesignClashDetection.ClashExecuteEngine engine = Pelretec.Design.DesignClashDetection.ClashExecuteEngine.Instance;
+            // the equipment's three boxes were each checked
+            Assert.Equal(3, engine.ClashList.ClashEntities.Count);
+            Assert.All(engine.ClashList.ClashEntities, c => Assert.True(c.IsCheck));
+            engine.Clear();
         }
     }
 }
