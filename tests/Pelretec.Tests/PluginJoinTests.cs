@@ -1,0 +1,299 @@
+using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using NHibernate;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.Design.DesignTransaction.Refrence;
+using Pelretec.Design;
+using Pelretec.Design.Pipe;
+using Pelretec.Design.StructDomain;
+using Pelretec.Design.Primitives;
+using Pelretec.Forms.DwgViewerUI;
+using Pelretec.FrameWork;
+using Pelretec.FrameWork.ClassRelation;
+using Pelretec.Graphics.GeometricModel;
+using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.SellaRa;
+using Xunit;
+using Application = Pelretec.FrameWork.Application;
+using CadLine = Autodesk.AutoCAD.DatabaseServices.Line;
+using Module = Pelretec.FrameWork.Module;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// Parts that nothing reached: the block preview of the parameter editor (037, created by name
+    /// through 010's SellaRaControl) and the reference pick of the design nodes (015, sent by the
+    /// reference editor of the property table).
+    /// </summary>
+    [Collection("Application")]
+    public class PluginJoinTests
+    {
+        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private static T Field<T>(object obj, string strName)
+        {
+            return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        private static object CallCatalogueTests(string strMethod, object[] args)
+        {
+            return typeof(CatalogueTests).GetMethod(strMethod, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+        }
+
+        /// <summary>The property of a node as the property table hands it to an editor.</summary>
+        private class PropertyContext : ITypeDescriptorContext
+        {
+            private readonly object m_instance;
+            private readonly PropertyDescriptor m_property;
+
+            public PropertyContext(object instance, string strProperty)
+            {
+                m_instance = instance;
+                m_property = TypeDescriptor.GetProperties(instance)[strProperty];
+            }
+
+            public IContainer Container { get { return null; } }
+            public object Instance { get { return m_instance; } }
+            public PropertyDescriptor PropertyDescriptor { get { return m_property; } }
+            public void OnComponentChanged() { }
+            public bool OnComponentChanging() { return true; }
+            public object GetService(Type serviceType) { return null; }
+        }
+
+        [Fact]
+        public void ThePreviewOfTheOneAssemblyShowsAModelLineInItsOwnDrawing()
+        {
+            SellaRaControl control = new SellaRaControl();
+            control.Show(new GmLine(new GePoint3d(0, 0, 0), new GePoint3d(100, 50, 0)));
+
+            BlockViewDialog view = Assert.IsType<BlockViewDialog>(Assert.Single(control.Controls.Cast<Control>()));
+            CADEx.View.GsPreviewCtrl preview = Field<CADEx.View.GsPreviewCtrl>(view, "mPreviewCtrl");
+            CadLine line = null;
+            using (Transaction trans = preview.mCurrentDwg.TransactionManager.StartTransaction())
+            {
+                BlockTableRecord space = (BlockTableRecord)trans.GetObject(preview.mCurrentDwg.CurrentSpaceId, OpenMode.ForRead);
+                foreach (Autodesk.AutoCAD.DatabaseServices.ObjectId id in space)
+                {
+                    line = Assert.IsType<CadLine>(trans.GetObject(id, OpenMode.ForRead));
+                }
+            }
+            Assert.Equal(new Autodesk.AutoCAD.Geometry.Point3d(100, 50, 0), line.EndPoint);
+            // fitted to the line, looking down Z: 100 wide, 50 high
+            Assert.Equal(100.0, preview.mpView.FieldWidth, 6);
+            Assert.Equal(50.0, preview.mpView.FieldHeight, 6);
+            control.Dispose();
+        }
+
+        [Fact]
+        public void APipesSpecReferenceIsPickedFromTheCataloguesSpecsThroughItsReferencePick()
+        {
+            string oldRoot = Application.Instance().PelretecPath;
+            object oldPrjManager = ms_prjManager.GetValue(Application.Instance());
+            string root = (string)CallCatalogueTests("MakeCatalogueProject", new object[0]);
+            Application.Instance().PelretecPath = root;
+            ms_prjManager.SetValue(Application.Instance(), null);
+            try
+            {
+                Project prj = (Project)CallCatalogueTests("Login", new object[] { null });
+                Module module = prj.OpenModule(Module.CataModule);
+                Spwl spwl = new Spwl();
+                spwl.Name = "SPWL-1";
+                Spec spec = new Spec();
+                spec.Name = "A1";
+                spec.Purpose = "PIPE";
+                spwl.AddSub(spec);
+                module.Root.AddSub(spwl);
+                ITransaction tran = module.Accessor.BeginTransaction();
+                module.Accessor.Save(spwl);
+                tran.Commit();
+
+                Pipe pipe = new Pipe();
+                // the chooser lists the catalogue's specs; the first is taken
+                Timer timer = new Timer();
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    FormSpecSelection form = System.Windows.Forms.Application.OpenForms.OfType<FormSpecSelection>().FirstOrDefault(f => f.Visible);
+                    if (form != null)
+                    {
+                        timer.Stop();
+                        ListBox list = Field<ListBox>(form, "m_lBoxMain");
+                        list.SelectedIndex = list.Items.Count - 1;
+                        Field<Button>(form, "m_btnOK").PerformClick();
+                    }
+                };
+                timer.Start();
+                UITypeEditor editor = (UITypeEditor)TypeDescriptor.GetEditor(typeof(Pelretec.FrameWork.ObjectId), typeof(UITypeEditor));
+                object value = editor.EditValue(new PropertyContext(pipe, "Pspec"), null, pipe.Pspec);
+                timer.Dispose();
+
+                Assert.Equal(spec.Id, value);
+            }
+            finally
+            {
+                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+                Application.Instance().PelretecPath = oldRoot;
+                ms_prjManager.SetValue(Application.Instance(), oldPrjManager);
+                ms_classRelation.SetValue(null, null);
+                Directory.Delete(root, true);
+            }
+        }
+    
+        [Fact]
+        public void ClashSettingKeepsTheColoursPickedForTheClashingPartAndThePartItRunsInto()
+        {
+            Pelretec.Design.DesignClashDetection.ObstructionSetting setting = Pelretec.Design.DesignClashDetection.ObstructionSetting.Instance;
+            Pelretec.Graphics.GeometricModel.Color oldClash = setting.ClashColor;
+            Pelretec.Graphics.GeometricModel.Color oldObstruct = setting.ObstructColor;
+            // the first colour dialog picks blue; the second is cancelled
+            int nDialog = 0;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form form = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                FieldInfo owner = form == null ? null : form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+                ColorDialog dlg = owner == null ? null : owner.GetValue(form) as ColorDialog;
+                if (dlg != null)
+                {
+                    nDialog++;
+                    if (nDialog == 1)
+                    {
+                        dlg.Color = System.Drawing.Color.FromArgb(0, 0, 255);
+                        form.DialogResult = DialogResult.OK;
+                    }
+                    else
+                    {
+                        timer.Stop();
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                new Pelretec.Msg.Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CLASH_SETTINGS).Invoke();
+                Assert.Equal(2, nDialog);
+                Assert.Equal(new Pelretec.Graphics.GeometricModel.Color(0, 0, 255), setting.ClashColor);
+                Assert.Equal(oldObstruct, setting.ObstructColor);
+            }
+            finally
+            {
+                timer.Dispose();
+                setting.ClashColor = oldClash;
+                setting.ObstructColor = oldObstruct;
+            }
+        }
+    
+        /// <summary>A project over the one design module the test keeps in memory.</summary>
+        private class MemoryProject : Project
+        {
+            public void Add(Module module)
+            {
+                m_ModuleDictionary.Add(module.Name, module);
+            }
+
+            public override Module OpenModule(string strModule)
+            {
+                Module module;
+                m_ModuleDictionary.TryGetValue(strModule, out module);
+                return module;
+            }
+
+            protected override void Login(LoginInfo info)
+            {
+            }
+
+            public override string Name
+            {
+                get { return "TEST"; }
+            }
+
+            public override ProjectType Type
+            {
+                get { return ProjectType.ePelretecType; }
+            }
+        }
+
+        [Fact]
+        public void SetGridlineTagShowsTheLabelsOfTheGridAboveTheActiveNode()
+        {
+            PelretecAccessor accessor = new PelretecAccessor();
+            World world = new World();
+            world.Accessor = accessor;
+            MemoryProject project = new MemoryProject();
+            Module module = new Module(project, Module.DesignModule, world, accessor);
+            project.Add(module);
+            Site site = new Site();
+            world.AddSub(site);
+            Zone zone = new Zone();
+            site.AddSub(zone);
+            Struct stru = new Struct();
+            stru.Purpose = PdmsTypeManager.GRID;
+            zone.AddSub(stru);
+            Pelretec.Design.StructDomain.FrameWork frmw = new Pelretec.Design.StructDomain.FrameWork();
+            frmw.Purpose = PdmsTypeManager.GRID;
+            frmw.gridFlag = (int)GridLineFlag.eCircle;
+            stru.AddSub(frmw);
+            accessor.HashCache[frmw.Id] = frmw;
+
+            // the command sends the active node: here the grid's structure
+            new Pelretec.Msg.Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_GRIDLINE_TAG).AddParam(stru).Invoke();
+
+            Assert.Equal((int)(GridLineFlag.eCircle | GridLineFlag.eKey), frmw.gridFlag);
+            Assert.True(frmw.ReadGridLineInfo().HasFlag(GridLineFlag.eKey));
+            module.CommandManager.Undo();
+            Assert.Equal((int)GridLineFlag.eCircle, frmw.gridFlag);
+        }
+    
+        [Fact]
+        public void AutoClashChecksEveryPartOfTheItemOfTheActivePrimitive()
+        {
+            PelretecAccessor accessor = new PelretecAccessor();
+            World world = new World();
+            world.Accessor = accessor;
+            MemoryProject project = new MemoryProject();
+            Module module = new Module(project, Module.DesignModule, world, accessor);
+            project.Add(module);
+            Site site = new Site();
+            world.AddSub(site);
+            Zone zone = new Zone();
+            site.AddSub(zone);
+            Pelretec.Design.Equip.Equipment equi = new Pelretec.Design.Equip.Equipment();
+            equi.Id = new Pelretec.FrameWork.ObjectId("=1/20");
+            // read from the database already: showing it reads nothing
+            ((System.Collections.Hashtable)typeof(PelretecAccessor).GetField("haveBeenGet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(accessor))[equi.Id] = null;
+            zone.AddSub(equi);
+            GTDesBox[] boxes = new GTDesBox[] { new GTDesBox(), new GTDesBox(), new GTDesBox() };
+            double[] xs = new double[] { 0, 50, 5000 };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                boxes[i].Id = new Pelretec.FrameWork.ObjectId("=1/" + (21 + i));
+                boxes[i].Xlength = boxes[i].Ylength = boxes[i].Zlength = 100;
+                boxes[i].Pos = new GePoint3d(xs[i], 0, 0);
+                equi.AddSub(boxes[i]);
+            }
+            if (Application.DocumentManager.CurrentDocument == null)
+            {
+                Application.DocumentManager.CreateModelDocument();
+            }
+            equi.Show(Application.DocumentManager.CurrentDocument.GraphicSpace);
+
+            // the command sends the active node: a primitive stands for its equipment
+            new Pelretec.Msg.Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.AUTO_CLASH_DETECTION).AddParam(boxes[0]).Invoke();
+
+            Pelretec.Design.DesignClashDetection.ClashExecuteEngine engine = Pelretec.Design.DesignClashDetection.ClashExecuteEngine.Instance;
+            // the equipment's three boxes were each checked
+            Assert.Equal(3, engine.ClashList.ClashEntities.Count);
+            Assert.All(engine.ClashList.ClashEntities, c => Assert.True(c.IsCheck));
+            engine.Clear();
+        }
+    }
+}
