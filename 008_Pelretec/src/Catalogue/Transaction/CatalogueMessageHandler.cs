@@ -5,6 +5,10 @@ using Pelretec.Msg;
 using Pelretec.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.Transaction.UI;
+using Pelretec.CommonTransaction;
+using Pelretec.FrameWork.ClassRelation;
+using Pelretec.SpecTransaction.UI;
+using System.Windows.Forms;
 using Message = Pelretec.Msg.Message;
 
 namespace Pelretec.Catalogue.Transaction
@@ -15,7 +19,13 @@ namespace Pelretec.Catalogue.Transaction
     /// </summary>
     internal class CatalogueMessageHandler
     {
+        /// <summary>
+        /// The generic types, element purposes and reference areas are the files this form sets.
+        /// </summary>
         [RegisterMessage("CATA.ConfigureCatalogue")]
+        [RegisterMessage("CATA.SetCataGenericTypes")]
+        [RegisterMessage("CATA.SetCataElementTypePurposes")]
+        [RegisterMessage("CATA.SetCataReferenceAreas")]
         private void ConfigureCatalogue(Message msg)
         {
             Form_ParagonConfiguration dlg = new Form_ParagonConfiguration(ParagonConfiguration.Instance);
@@ -67,6 +77,74 @@ namespace Pelretec.Catalogue.Transaction
         {
             NodeObject node = (msg.Params as List<object>)[0] as NodeObject;
             Form_ElementEditor.ShowElementEditor(typeof(Form_GeometrySetDefinition), node);
+        }
+
+        /// <summary>
+        /// As the catalogue tool's tree makes a node (FormNavigation.OnCreate): its properties in
+        /// FormSingleNodeEditor, then created under the parent. A catalogue goes under the
+        /// module's root.
+        /// </summary>
+        [RegisterMessage("CATA.NewCATA")]
+        [RegisterMessage("CATA.NewSECT")]
+        [RegisterMessage("CATA.NewPTSE")]
+        private void NewNode(Message msg)
+        {
+            string strType = msg.ID.Substring(msg.ID.Length - 4).ToUpper();
+            NodeObject parent = (msg.Params as List<object>)[0] as NodeObject;
+            if (parent != null && strType == "CATA")
+            {
+                parent = parent.Accessor.Owner.Root;
+            }
+            if (!ClassRelationManager.Instance.IsParent(strType, parent))
+            {
+                new Message("WriteMessage").AddParam("\n不能在该层次创建" + ClassRelationManager.Instance.GetNameByType(strType) + "～！ ").Invoke();
+                return;
+            }
+            NodeObject newObj = NodeObject.CreateInstance(strType);
+            FormSingleNodeEditor dlg = new FormSingleNodeEditor();
+            dlg.SetEdition(newObj);
+            dlg.Text = string.Format("创建 {0}", ClassRelationManager.Instance.GetNameByType(strType));
+            if (dlg.ShowDialog(SpecTransactionHander.WndAutoCAD) == DialogResult.OK)
+            {
+                ComboMultiTransaction CMT = new ComboMultiTransaction();
+                CMT.AddCreated(newObj, parent);
+                CMT.Execute();
+            }
+        }
+
+        /// <summary>
+        /// The point set's points in the general child editor.
+        /// </summary>
+        [RegisterMessage("CATA.EditPTSE")]
+        private void EditPortSet(Message msg)
+        {
+            NodeObject node = (msg.Params as List<object>)[0] as NodeObject;
+            Form_GeneralElementEditor.ShowGeneralChildElementsEditor(node, false);
+        }
+
+        /// <summary>
+        /// The spec's name and description, edited on a copy as the catalogue tool edits a node
+        /// (FormNavigation.OnEdit).
+        /// </summary>
+        [RegisterMessage("CATA.ModifySpec")]
+        private void ModifySpec(Message msg)
+        {
+            Spec spec = (msg.Params as List<object>)[0] as Spec;
+            if (spec == null)
+            {
+                MessageBox.Show("选定的节点不是等级～！", "修改等级", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            Spec editSpec = (Spec)spec.Clone();
+            FormSingleNodeEditor dlg = new FormSingleNodeEditor();
+            dlg.SetEdition(editSpec);
+            dlg.Text = "编辑 " + spec.GetNavigationName();
+            if (dlg.ShowDialog(SpecTransactionHander.WndAutoCAD) == DialogResult.OK && dlg.IsEditionModified)
+            {
+                ComboMultiTransaction CMT = new ComboMultiTransaction();
+                CMT.AddModify(spec, editSpec);
+                CMT.Execute();
+            }
         }
     }
 }
