@@ -17,6 +17,15 @@ namespace SpecTransaction
             // Application.Run.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // The project of the login the launcher saved (config\LoginInfo.xml), opened and
+            // logged in as the plug-in's start does; the tool's tree reads its catalogue module.
+            Pelretec.FrameWork.LoginInfo info = Pelretec.FrameWork.SerializeConfig.LoadXml(typeof(Pelretec.FrameWork.LoginInfo)) as Pelretec.FrameWork.LoginInfo;
+            Pelretec.FrameWork.Project prj = info == null ? null : Pelretec.FrameWork.Application.Instance().OpenProject(info);
+            string strMsg = "无法打开项目，请先用登录程序登录！";
+            if (prj == null || !prj.Login(info, out strMsg))
+            {
+                MessageBox.Show(strMsg);
+            }
             Application.Run(new FormMain());
         }
     }

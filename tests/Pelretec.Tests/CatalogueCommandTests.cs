@@ -1,0 +1,284 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NHibernate;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.Catalogue.CatalogueDomain.PT;
+using Pelretec.Catalogue.Transaction;
+using Pelretec.Catalogue.Transaction.UI;
+using Pelretec.Forms;
+using Pelretec.FrameWork;
+using Pelretec.FrameWork.ClassRelation;
+using Pelretec.SpecTransaction.EditService;
+using Pelretec.SpecTransaction.UI;
+using Xunit;
+using Application = Pelretec.FrameWork.Application;
+using Message = Pelretec.Msg.Message;
+using Module = Pelretec.FrameWork.Module;
+using CatalogueNode = Pelretec.Catalogue.CatalogueDomain.Catalogue;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// The catalogue commands and editors, on a project made as in CatalogueTests whose ROOT holds
+    /// the shipped run/config (the class relations and the catalogue configuration's files).
+    /// Runs in the collection "Application" (one Application singleton).
+    /// </summary>
+    [Collection("Application")]
+    public class CatalogueCommandTests : IDisposable
+    {
+        private static readonly FieldInfo[] ms_singletons = new FieldInfo[]
+        {
+            typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(ElementTypeManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(ParagonConfiguration).GetField("ms_Instance", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(EditServiceManager).GetField("ms_instance", BindingFlags.NonPublic | BindingFlags.Static),
+        };
+        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        private readonly string m_strOldRoot;
+        private readonly object m_oldPrjManager;
+        private readonly string m_strRoot;
+        private Module m_module;
+
+        public CatalogueCommandTests()
+        {
+            m_strOldRoot = Application.Instance().PelretecPath;
+            m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
+            m_strRoot = (string)typeof(CatalogueTests).GetMethod("MakeCatalogueProject", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            string config = FindRunConfig();
+            Directory.CreateDirectory(Path.Combine(m_strRoot, "config"));
+            File.Copy(Path.Combine(config, "ClassRelation.xml"), Path.Combine(m_strRoot, "config", "ClassRelation.xml"));
+            string paragon = Path.Combine(m_strRoot, "Config", "Default", "Paragon");
+            Directory.CreateDirectory(paragon);
+            foreach (string file in Directory.GetFiles(Path.Combine(config, "Default", "Paragon")))
+            {
+                File.Copy(file, Path.Combine(paragon, Path.GetFileName(file)));
+            }
+            Application.Instance().PelretecPath = m_strRoot;
+            ms_prjManager.SetValue(Application.Instance(), null);
+            ResetSingletons();
+            m_module = Login();
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form is Form_ElementEditor || form is Form_PersistentSettings)
+                {
+                    form.Dispose();
+                }
+            }
+            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+            Application.Instance().PelretecPath = m_strOldRoot;
+            ms_prjManager.SetValue(Application.Instance(), m_oldPrjManager);
+            ResetSingletons();
+            Directory.Delete(m_strRoot, true);
+        }
+
+        private static void ResetSingletons()
+        {
+            foreach (FieldInfo field in ms_singletons)
+            {
+                field.SetValue(null, null);
+            }
+        }
+
+        /// <summary>
+        /// run/config of the tree this file stands in.
+        /// </summary>
+        private static string FindRunConfig([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
+        }
+
+        private static Module Login()
+        {
+            object[] args = new object[] { null };
+            Project prj = (Project)typeof(CatalogueTests).GetMethod("Login", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+            return prj.OpenModule(Module.CataModule);
+        }
+
+        private Module Reopen()
+        {
+            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+            m_module = Login();
+            return m_module;
+        }
+
+        private void Save(NodeObject node, NodeObject owner)
+        {
+            owner.AddSub(node);
+            ITransaction tran = m_module.Accessor.BeginTransaction();
+            m_module.Accessor.Save(node);
+            tran.Commit();
+        }
+
+        private static T Field<T>(object obj, string strName)
+        {
+            return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        /// <summary>
+        /// Sends the message; the node dialog it shows (modal) gets its values from fill and OK.
+        /// </summary>
+        private static void InvokeWithNodeDialog(Message msg, Action<NodeObject, FormSingleNodeEditor> fill)
+        {
+            bool bShown = false;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                FormSingleNodeEditor dlg = System.Windows.Forms.Application.OpenForms.OfType<FormSingleNodeEditor>().FirstOrDefault(f => f.Visible);
+                if (dlg == null)
+                {
+                    return;
+                }
+                timer.Stop();
+                bShown = true;
+                fill((NodeObject)Field<PropertyGrid>(dlg, "m_pGridNode").SelectedObject, dlg);
+                Field<Button>(dlg, "m_btnOK").PerformClick();
+            };
+            timer.Start();
+            msg.Invoke();
+            timer.Dispose();
+            Assert.True(bShown);
+        }
+
+        [Fact]
+        public void NewCataMakesACatalogueUnderTheWorld()
+        {
+            CatalogueNode other = new CatalogueNode();
+            other.Name = "CATA-0";
+            Save(other, m_module.Root);
+
+            // The active node is a catalogue: the new one still goes under the module's root.
+            InvokeWithNodeDialog(new Message("CATA.NewCATA").AddParam(other), (node, dlg) => node.Name = "CATA-1");
+
+            Module module = Reopen();
+            Assert.Contains(module.Root.SubObjects, n => n is CatalogueNode && n.Name == "/CATA-1" && n.Type == "CATA");
+        }
+
+        [Fact]
+        public void NewSectMakesASectionInTheCatalogue()
+        {
+            CatalogueNode cata = new CatalogueNode();
+            cata.Name = "CATA-1";
+            Save(cata, m_module.Root);
+
+            InvokeWithNodeDialog(new Message("CATA.NewSECT").AddParam(cata), (node, dlg) => node.Name = "SECT-1");
+
+            Module module = Reopen();
+            NodeObject readCata = Assert.Single(module.Root.SubObjects);
+            module.Accessor.GetTree(readCata.Id, 1);
+            Section sect = Assert.IsType<Section>(Assert.Single(readCata.SubObjects));
+            Assert.Equal("/SECT-1", sect.Name);
+        }
+
+        [Fact]
+        public void NewSectUnderTheWorldIsRefused()
+        {
+            // A dialog shown by mistake is cancelled, so the test ends either way.
+            FormSingleNodeEditor shown = null;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                shown = System.Windows.Forms.Application.OpenForms.OfType<FormSingleNodeEditor>().FirstOrDefault(f => f.Visible);
+                if (shown != null)
+                {
+                    timer.Stop();
+                    Field<Button>(shown, "m_btnCancel").PerformClick();
+                }
+            };
+            timer.Start();
+            new Message("CATA.NewSECT").AddParam(m_module.Root).Invoke();
+            timer.Dispose();
+            Assert.Null(shown);
+            Assert.Empty(m_module.Root.SubObjects);
+        }
+
+        [Fact]
+        public void NewPtseMakesAPointSetInTheCategory()
+        {
+            CatalogueNode cata = new CatalogueNode();
+            Section sect = new Section();
+            cata.AddSub(sect);
+            Category cate = new Category();
+            cate.Name = "CATE-1";
+            sect.AddSub(cate);
+            Save(cata, m_module.Root);
+
+            InvokeWithNodeDialog(new Message("CATA.NewPTSE").AddParam(cate), (node, dlg) => node.Name = "PTSE-1");
+
+            Module module = Reopen();
+            GTPortSet ptse = (GTPortSet)module.Accessor.Get(Assert.Single(cate.SubObjects).Id);
+            Assert.Equal("/PTSE-1", ptse.Name);
+            Assert.Equal("PTSE", ptse.Type);
+        }
+
+        [Fact]
+        public void EditPtseShowsThePointsOfTheSet()
+        {
+            GTPortSet ptse = new GTPortSet();
+            ptse.Type = "PTSE";
+            GTAxialPPoint pt = new GTAxialPPoint();
+            pt.Number = 1;
+            ptse.AddSub(pt);
+            CatalogueNode cata = new CatalogueNode();
+            Section sect = new Section();
+            cata.AddSub(sect);
+            Category cate = new Category();
+            sect.AddSub(cate);
+            cate.AddSub(ptse);
+            Save(cata, m_module.Root);
+
+            new Message("CATA.EditPTSE").AddParam(ptse).Invoke();
+
+            Form_GeneralElementEditor editor = System.Windows.Forms.Application.OpenForms.OfType<Form_GeneralElementEditor>().Single(f => f.Visible);
+            ComboBox types = Field<ComboBox>(editor, "ComboBox_ChildrenType");
+            Assert.Equal(3, types.Items.Count);
+            Assert.Single(Field<SimpleDataGridView>(editor, "SDGV_Children").Rows.Cast<DataGridViewRow>(), r => !r.IsNewRow);
+        }
+
+        [Fact]
+        public void ModifySpecKeepsTheNewDescription()
+        {
+            Spwl spwl = new Spwl();
+            Spec spec = new Spec();
+            spec.Name = "A1";
+            spec.Purpose = "PIPE";
+            spwl.AddSub(spec);
+            Save(spwl, m_module.Root);
+
+            InvokeWithNodeDialog(new Message("CATA.ModifySpec").AddParam(spec), (node, dlg) =>
+            {
+                Assert.NotSame(spec, node);
+                ((Spec)node).Description = "CS 300#";
+                dlg.GetType().GetField("m_bModified", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dlg, true);
+            });
+
+            Assert.Equal("CS 300#", spec.Description);
+            Module module = Reopen();
+            Assert.Equal("CS 300#", ((Spec)module.Accessor.Get(spec.Id)).Description);
+        }
+
+        [Theory]
+        [InlineData("CATA.SetCataGenericTypes")]
+        [InlineData("CATA.SetCataElementTypePurposes")]
+        [InlineData("CATA.SetCataReferenceAreas")]
+        public void SetCataCommandsShowTheCatalogueConfiguration(string strMessage)
+        {
+            new Message(strMessage).AddParam(m_module.Root).Invoke();
+
+            Form_ParagonConfiguration dlg = System.Windows.Forms.Application.OpenForms.OfType<Form_ParagonConfiguration>().Single(f => f.Visible);
+            Assert.Equal(ParagonConfiguration.Instance.GenericGroupConfigUri, Field<TextBox>(dlg, "TextBox_GenericGroup").Text);
+            Assert.Equal(ParagonConfiguration.Instance.ElementPurposeConfigUri, Field<TextBox>(dlg, "TextBox_ElementPurpose").Text);
+            Assert.Equal(ParagonConfiguration.Instance.ReferenceAreaConfigUri, Field<TextBox>(dlg, "TextBox_ReferenceArea").Text);
+        }
+    }
+}
