@@ -1027,7 +1027,7 @@ namespace Pelretec.RegisterCommand
         [CommandMethod("NewHvac")]
         public void CreateHvac()
         {
-            new Message("NewHvac").Invoke();
+            new Message("NewHvac").AddParam((object)Application.Instance().ActiveObject).Invoke();
         }
         [CommandMethod("NewHvac2")]
         public void CreateHvac2()

@@ -165,7 +165,7 @@ namespace Pelretec.P3e
         /// Placeholders: {0} is the driver class, {3} is the dialect, and {1};{2} are joined into
         /// the connection string.
         /// </summary>
-        private static string m_strAccess = "<?xml version='1.0' encoding='utf-8'?><hibernate-configuration xmlns='urn:nhibernate-configuration-2.2'><session-factory ><property name='connection.release_mode'>on_close</property><property name='connection.provider'>NHibernate.Connection.DriverConnectionProvider</property><property name='connection.driver_class'>NHibernate.Driver.{0}</property><property name='connection.provider'>NHibernate.Connection.DriverConnectionProvider</property><property name='connection.connection_string'>{1};{2}</property><property name='show_sql'>true</property><property name='dialect'>NHibernate.Dialect.{3}</property><property name='use_outer_join'>false</property></session-factory></hibernate-configuration>";
+        private static string m_strAccess = "<?xml version='1.0' encoding='utf-8'?><hibernate-configuration xmlns='urn:nhibernate-configuration-2.2'><session-factory ><property name='connection.release_mode'>on_close</property><property name='connection.provider'>NHibernate.Connection.DriverConnectionProvider</property><property name='connection.driver_class'>NHibernate.Driver.{0}</property><property name='connection.provider'>NHibernate.Connection.DriverConnectionProvider</property><property name='connection.connection_string'>{1};{2}</property><property name='show_sql'>true</property><property name='dialect'>NHibernate.Dialect.{3}</property><property name='max_fetch_depth'>0</property></session-factory></hibernate-configuration>";
 
         private String m_strDbType;
         public string DbType

@@ -31,17 +31,21 @@ namespace Autodesk.AutoCAD.EditorInput
         public void Clear() { m_keywords.Clear(); }
 
         /// <summary>The global name of the keyword the input names (in full or by its leading
-        /// capitals, case-insensitive); null when it names none.</summary>
+        /// capitals, case-insensitive; after '_' by its global name); null when it names none.</summary>
         internal string Match(string input)
         {
+            // A leading underscore names a keyword by its global name.
+            bool global = input.StartsWith("_");
+            if (global)
+                input = input.Substring(1);
             foreach (Keyword k in m_keywords)
             {
                 if (!k.Enabled)
                     continue;
-                if (string.Equals(input, k.LocalName, StringComparison.OrdinalIgnoreCase) || string.Equals(input, k.GlobalName, StringComparison.OrdinalIgnoreCase))
+                if ((!global && string.Equals(input, k.LocalName, StringComparison.OrdinalIgnoreCase)) || string.Equals(input, k.GlobalName, StringComparison.OrdinalIgnoreCase))
                     return k.GlobalName;
                 string abbrev = "";
-                foreach (char c in k.LocalName)
+                foreach (char c in global ? k.GlobalName : k.LocalName)
                 {
                     if (!char.IsUpper(c) && !char.IsDigit(c))
                         break;
