@@ -11,9 +11,7 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Colors;
 
 using Pelretec.FrameWork;
-using Pelretec.CommonForms;
 using Pelretec.Msg;
-using Autodesk.AutoCAD.Interop;
 using Pelretec.Design.Equip;
 using Pelretec.Design.Primitives;
 using Pelretec.Licence;

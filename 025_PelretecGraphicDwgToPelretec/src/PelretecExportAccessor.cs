@@ -4,8 +4,6 @@ using Pelretec.FrameWork;
 using System.Collections;
 using Pelretec.PdmsDars;
 using Pelretec.FrameWork.ClassRelation;
-using Pelretec.FrameWork.AttributeParser;
-using Pelretec.FrameWork.BasicAttrParser;
 
 namespace Pelretec.Graphic.DwgToPelretec
 {

@@ -118,9 +118,9 @@ namespace Pelretec.Plugin.PdmsMacro
                     }
                     if (temp.StartsWith("OLD "))
                     {
-                        // Owner keeps the whole line, command word included, and that line is the
-                        // key passed to accesser.Get.
-                        owner = strLine;
+                        // Owner is the name after the command word; it is the key passed to
+                        // accesser.Get.
+                        owner = strLine.Substring(4).Trim();
                         // Resetting here makes the next RULE SET line clear and reload the new
                         // owner's rule list.
                         ruleList = null;

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 // Stand-in for PDMS's attribute readers (PdmsDars.dll). A PDMS element is given as its
 // attributes' texts (attribute name -> text as PDMS answers it, e.g. "N 45 E", "1 2 3",
-// "Y is N and Z is U"); each reader turns one attribute's text into its value.
+// "Y is N and Z is U"); each reader turns one attribute's text into its value. Built into
+// Pelretec.dll with the type directory; PdmsDars.dll forwards it there.
 namespace Pelretec.PdmsDars
 {
     public class PdmsOperator

@@ -27,6 +27,15 @@ namespace Pelretec.FrameWork
             m_info = infos[0];
         }
 
+        /// <summary>
+        /// A database kept in memory (no session), numbered dbNumber.
+        /// </summary>
+        public DbCombo(uint dbNumber)
+        {
+            m_info = new DatabaseInfo();
+            m_info.DbNumber = dbNumber;
+        }
+
         public ISession Session
         {
             get { return m_session; }
