@@ -15,6 +15,7 @@ using Pelretec.Msg;
 using Pelretec.Design.Equip;
 using Pelretec.Design.Primitives;
 using Pelretec.Licence;
+using ObjectId = Autodesk.AutoCAD.DatabaseServices.ObjectId;
 
 #endregion
 

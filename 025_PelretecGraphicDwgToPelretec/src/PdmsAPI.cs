@@ -396,14 +396,14 @@ namespace Pelretec.Graphic.DwgToPelretec
 
                 bool result = false;
 
-                SurfaceType t = SurfaceType.NURBS;
+                SurfaceType t = SurfaceType.kOthers;
                 while (!faceTraverser.Done())
                 {
                     nCount++;
                     using (BrFace face = faceTraverser.Face)
                     {
                         t = face.GetSurfaceType();
-                        if (t != SurfaceType.Planar)
+                        if (t != SurfaceType.kPlane)
                         {
                             type = t;
                             result = true;
@@ -504,7 +504,7 @@ namespace Pelretec.Graphic.DwgToPelretec
         void CreateShell(BrShell shell)
         {
             int nCount = 0;
-            SurfaceType type = SurfaceType.NURBS;
+            SurfaceType type = SurfaceType.kOthers;
             // An all-planar shell counts as not closed here and is always meshed.
             if (!HasClosedSurface(shell, ref nCount, ref type))
             {
@@ -512,7 +512,7 @@ namespace Pelretec.Graphic.DwgToPelretec
             }
             else if (nCount <= 3)
             {
-                if (type == SurfaceType.Cylinder || type == SurfaceType.Cone || type == SurfaceType.Sphere)
+                if (type == SurfaceType.kCylinder || type == SurfaceType.kCone || type == SurfaceType.kSphere)
                 {
                     CreateCloseSurface(shell);
                 }
@@ -617,7 +617,7 @@ namespace Pelretec.Graphic.DwgToPelretec
                     brMesh2dControl.MaxSubdivisions = 0;
                     // Quadrilateral elements are requested; CreateFace still accepts any element
                     // with three or more nodes.
-                    brMesh2dControl.ElementShape = Element2dShape.kff_brep_element2d_shape_quad;
+                    brMesh2dControl.ElementShape = Element2dShape.kAllQuadrilaterals;
 
                 }
                 return m_Instance;

@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -29,5 +30,9 @@ namespace Pelretec.AutoCAD.BrepModel
                 Pelretec.AutoCAD.BrepModel.Module1.BrBrep_Set(this.GetImp(), pEntity);
             }
         }
-    }
+    
+        public BrBrep() : base(NativeObjects.New(new Module1.Brep()), true)
+        {
+        }
+}
 }

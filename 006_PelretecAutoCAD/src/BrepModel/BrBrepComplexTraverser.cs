@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -62,5 +63,9 @@ namespace Pelretec.AutoCAD.BrepModel
                 }
             }
         }
-    }
+    
+        public BrBrepComplexTraverser() : base(NativeObjects.New(new Module1.Traverser()), true)
+        {
+        }
+}
 }

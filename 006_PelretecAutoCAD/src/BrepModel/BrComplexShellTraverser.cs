@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -38,6 +39,13 @@ namespace Pelretec.AutoCAD.BrepModel
         /// </summary>
         public BrShell Shell
         {
+            get
+            {
+                unsafe
+                {
+                    return new BrShell(Pelretec.AutoCAD.BrepModel.Module1.BrTraverser_Current((AcBrTraverser*)this.UnmanagedObject.ToPointer()));
+                }
+            }
             set
             {
                 unsafe
@@ -73,5 +81,9 @@ namespace Pelretec.AutoCAD.BrepModel
                 AcBr.ErrorStatus result = Pelretec.AutoCAD.BrepModel.Module1.BrComplexShellTraverser_SetComplex1(this.GetImp(), pValue);
             }
         }
-    }
+    
+        public BrComplexShellTraverser() : base(NativeObjects.New(new Module1.Traverser()), true)
+        {
+        }
+}
 }

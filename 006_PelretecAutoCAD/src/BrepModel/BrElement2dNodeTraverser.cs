@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -52,5 +53,20 @@ namespace Pelretec.AutoCAD.BrepModel
                 Pelretec.AutoCAD.BrepModel.Module1.BrElement2dNodeTraverser_SetNode(this.GetImp(), (AcBrNode*)node.UnmanagedObject.ToPointer());
             }
         }
-    }
+    
+        public BrElement2dNodeTraverser() : base(NativeObjects.New(new Module1.Traverser()), true)
+        {
+        }
+
+        /// <summary>
+        /// The node the traverser is on.
+        /// </summary>
+        public BrNode GetNode()
+        {
+            unsafe
+            {
+                return new BrNode(Pelretec.AutoCAD.BrepModel.Module1.BrTraverser_Current((AcBrTraverser*)this.UnmanagedObject.ToPointer()));
+            }
+        }
+}
 }

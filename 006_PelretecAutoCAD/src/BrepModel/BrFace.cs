@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -19,5 +20,24 @@ namespace Pelretec.AutoCAD.BrepModel
         public BrFace() 
         {
         }
-    }
+    
+        /// <summary>
+        /// The face's surface, bounded by its loops.
+        /// </summary>
+        public Autodesk.AutoCAD.Geometry.Surface GetSurface()
+        {
+            unsafe
+            {
+                return Pelretec.AutoCAD.BrepModel.Module1.BrFace_GetSurface(this.GetImp());
+            }
+        }
+
+        public SurfaceType GetSurfaceType()
+        {
+            unsafe
+            {
+                return Pelretec.AutoCAD.BrepModel.Module1.BrFace_GetSurfaceType(this.GetImp());
+            }
+        }
+}
 }

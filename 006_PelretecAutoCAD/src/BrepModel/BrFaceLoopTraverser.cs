@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -38,6 +39,13 @@ namespace Pelretec.AutoCAD.BrepModel
         /// </summary>
         public BrLoop Loop
         {
+            get
+            {
+                unsafe
+                {
+                    return new BrLoop(Pelretec.AutoCAD.BrepModel.Module1.BrTraverser_Current((AcBrTraverser*)this.UnmanagedObject.ToPointer()));
+                }
+            }
             set
             {
                 unsafe
@@ -59,5 +67,9 @@ namespace Pelretec.AutoCAD.BrepModel
                 AcBr.ErrorStatus result = Pelretec.AutoCAD.BrepModel.Module1.BrFaceLoopTraverser_SetFaceAndLoop(this.GetImp(), pValue);
             }
         }
-    }
+    
+        public BrFaceLoopTraverser() : base(NativeObjects.New(new Module1.Traverser()), true)
+        {
+        }
+}
 }

@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -37,6 +38,13 @@ namespace Pelretec.AutoCAD.BrepModel
         /// </summary>
         public BrVertex Vertex
         {
+            get
+            {
+                unsafe
+                {
+                    return new BrVertex(Pelretec.AutoCAD.BrepModel.Module1.BrTraverser_Current((AcBrTraverser*)this.UnmanagedObject.ToPointer()));
+                }
+            }
             set
             {
                 unsafe
@@ -47,5 +55,9 @@ namespace Pelretec.AutoCAD.BrepModel
                 }
             }
         }
-    }
+    
+        public BrLoopVertexTraverser() : base(NativeObjects.New(new Module1.Traverser()), true)
+        {
+        }
+}
 }

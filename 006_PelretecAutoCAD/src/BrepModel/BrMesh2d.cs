@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -31,5 +32,9 @@ namespace Pelretec.AutoCAD.BrepModel
         {
             AcBrMesh2d* pThis = (AcBrMesh2d*)this.UnmanagedObject.ToPointer(); return pThis;
         }
-    }
+    
+        public BrMesh2d() : base(NativeObjects.New(new Module1.Mesh2d()), true)
+        {
+        }
+}
 }

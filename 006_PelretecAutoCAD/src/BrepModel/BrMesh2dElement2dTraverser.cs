@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 namespace Pelretec.AutoCAD.BrepModel
 {
     public class BrMesh2dElement2dTraverser : BrTraverser
@@ -39,5 +40,9 @@ namespace Pelretec.AutoCAD.BrepModel
                 Pelretec.AutoCAD.BrepModel.Module1.BrMesh2dElement2dTraverser_SetElement(this.GetImp(), (AcBrElement2d*)element.UnmanagedObject.ToPointer());
             }
         }
-    }
+    
+        public BrMesh2dElement2dTraverser() : base(NativeObjects.New(new Module1.Traverser()), true)
+        {
+        }
+}
 }

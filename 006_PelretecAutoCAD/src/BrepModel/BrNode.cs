@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -10,5 +11,10 @@ namespace Pelretec.AutoCAD.BrepModel
         public BrNode(System.IntPtr unmanagedPointer) : base(unmanagedPointer, false) 
         {
         }
-    }
+    
+        public Autodesk.AutoCAD.Geometry.Point3d GetPoint()
+        {
+            return Pelretec.AutoCAD.BrepModel.Module1.BrNode_GetPoint(this.UnmanagedObject);
+        }
+}
 }

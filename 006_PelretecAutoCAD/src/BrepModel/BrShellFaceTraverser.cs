@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -38,6 +39,13 @@ namespace Pelretec.AutoCAD.BrepModel
         /// </summary>
         public BrFace Face
         {
+            get
+            {
+                unsafe
+                {
+                    return new BrFace(Pelretec.AutoCAD.BrepModel.Module1.BrTraverser_Current((AcBrTraverser*)this.UnmanagedObject.ToPointer()));
+                }
+            }
             set
             {
                 unsafe
@@ -74,5 +82,9 @@ namespace Pelretec.AutoCAD.BrepModel
             }
         }
 
-    }
+    
+        public BrShellFaceTraverser() : base(NativeObjects.New(new Module1.Traverser()), true)
+        {
+        }
+}
 }

@@ -1,3 +1,4 @@
+using Autodesk.AutoCAD.Runtime;
 using System;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -15,5 +16,13 @@ namespace Pelretec.AutoCAD.BrepModel
         public BrVertex( System.IntPtr unmanagedPointer) : base(unmanagedPointer, false) 
         {
         }
-    }
+    
+        public Autodesk.AutoCAD.Geometry.Point3d GetPoint()
+        {
+            unsafe
+            {
+                return Pelretec.AutoCAD.BrepModel.Module1.BrVertex_GetPoint(this.GetImp());
+            }
+        }
+}
 }

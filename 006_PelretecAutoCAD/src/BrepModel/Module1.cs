@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 
 namespace Pelretec.AutoCAD.BrepModel
@@ -9,8 +11,15 @@ namespace Pelretec.AutoCAD.BrepModel
     /// traverser its owner (brep, complex, shell, face, loop, edge, mesh ...) and its current
     /// element, and step it. A native object is the object behind its pointer (NativeObjects); a
     /// traverser is a Traverser below, whose elements are the topology of its owner's boundary
-    /// representation. The stand-in host keeps no boundary representation of its solids, so an
-    /// owner has no elements and a traversal is done at once.
+    /// representation. The stand-in host's solids are primitives, so a brep is the topology of its
+    /// solid's primitive, in world coordinates: a box (six planar faces of four vertices), a
+    /// frustum (its planar ends, each a circle loop of one vertex, and a cylinder or cone face
+    /// with the two circles' vertices; a pointed end has no face and its loop is the apex), a
+    /// sphere (one face, no loops); one complex of one shell. Other solids (wedges, pyramids,
+    /// tori, swept and combined solids) give no faces. A 2-D mesh of a shell or face has one
+    /// element a planar face with a loop of three or more vertices, its nodes the loop's vertices
+    /// (split into triangles from the first vertex when the control asks for triangles); the
+    /// subdivision settings of the control are kept but not applied.
     /// </summary>
     internal static unsafe class Module1
     {
@@ -30,6 +39,198 @@ namespace Pelretec.AutoCAD.BrepModel
         internal sealed class Brep
         {
             public IntPtr Entity;
+            public readonly List<IntPtr> Complexes = new List<IntPtr>();
+        }
+
+        internal sealed class Complex { public readonly List<IntPtr> Shells = new List<IntPtr>(); }
+        internal sealed class Shell { public readonly List<IntPtr> Faces = new List<IntPtr>(); }
+        internal sealed class Loop { public readonly List<IntPtr> Vertices = new List<IntPtr>(); }
+        internal sealed class Vertex { public Point3d Point; }
+
+        internal sealed class Face
+        {
+            public Surface Surface;
+            public SurfaceType Type;
+            public readonly List<IntPtr> Loops = new List<IntPtr>();
+        }
+
+        internal sealed class Mesh2dControl
+        {
+            public int MinSubdivisionsInU;
+            public int MinSubdivisionsInV;
+            public int MaxSubdivisions;
+            public double MaxNodeSpacing;
+            public Element2dShape ElementShape = Element2dShape.kDefault;
+        }
+
+        /// <summary>
+        /// A native mesh filter: the entities (brep, shell or face) to mesh, each with its control.
+        /// </summary>
+        internal sealed class Mesh2dFilter
+        {
+            public readonly List<KeyValuePair<IntPtr, IntPtr>> Entries = new List<KeyValuePair<IntPtr, IntPtr>>();
+        }
+
+        internal sealed class Mesh2d { public readonly List<IntPtr> Elements = new List<IntPtr>(); }
+        internal sealed class Element2d { public readonly List<IntPtr> Nodes = new List<IntPtr>(); }
+        internal sealed class Node { public Point3d Point; }
+
+        /// <summary>
+        /// The elements of a native owner, in order.
+        /// </summary>
+        private static IEnumerable<IntPtr> ElementsOf(object owner)
+        {
+            if (owner is Brep) return ((Brep)owner).Complexes;
+            if (owner is Complex) return ((Complex)owner).Shells;
+            if (owner is Shell) return ((Shell)owner).Faces;
+            if (owner is Face) return ((Face)owner).Loops;
+            if (owner is Loop) return ((Loop)owner).Vertices;
+            if (owner is Mesh2d) return ((Mesh2d)owner).Elements;
+            if (owner is Element2d) return ((Element2d)owner).Nodes;
+            return new IntPtr[0];
+        }
+
+        private static IntPtr NewLoop(params Point3d[] points)
+        {
+            Loop loop = new Loop();
+            foreach (Point3d p in points)
+            {
+                Vertex v = new Vertex();
+                v.Point = p;
+                loop.Vertices.Add(NativeObjects.New(v));
+            }
+            return NativeObjects.New(loop);
+        }
+
+        private static IntPtr NewFace(Surface surface, SurfaceType type, params IntPtr[] loops)
+        {
+            Face face = new Face();
+            face.Surface = new ExternalBoundedSurface(surface);
+            face.Type = type;
+            face.Loops.AddRange(loops);
+            return NativeObjects.New(face);
+        }
+
+        /// <summary>
+        /// The faces of the solid's primitive, in world coordinates.
+        /// </summary>
+        private static List<IntPtr> FacesOf(Solid3d solid)
+        {
+            List<IntPtr> faces = new List<IntPtr>();
+            double[] a = solid.GetPrimitiveParameters();
+            Matrix3d m = solid.PrimitiveTransform;
+            Point3d o = Point3d.Origin.TransformBy(m);
+            Vector3d x = Vector3d.XAxis.TransformBy(m).GetNormal();
+            Vector3d z = Vector3d.ZAxis.TransformBy(m).GetNormal();
+            if (solid.PrimitiveKind == "Box")
+            {
+                Point3d[] c = new Point3d[8];
+                for (int i = 0; i < 8; i++)
+                    c[i] = new Point3d((i & 1) == 0 ? -a[0] / 2 : a[0] / 2, (i & 2) == 0 ? -a[1] / 2 : a[1] / 2, (i & 4) == 0 ? -a[2] / 2 : a[2] / 2).TransformBy(m);
+                // each face's corners, counter-clockwise seen from outside
+                int[][] quads = new int[][] { new int[] { 0, 2, 3, 1 }, new int[] { 4, 5, 7, 6 }, new int[] { 0, 1, 5, 4 },
+                                              new int[] { 2, 6, 7, 3 }, new int[] { 0, 4, 6, 2 }, new int[] { 1, 3, 7, 5 } };
+                foreach (int[] q in quads)
+                {
+                    Vector3d normal = (c[q[1]] - c[q[0]]).CrossProduct(c[q[3]] - c[q[0]]);
+                    faces.Add(NewFace(new Plane(c[q[0]], normal), SurfaceType.kPlane, NewLoop(c[q[0]], c[q[1]], c[q[2]], c[q[3]])));
+                }
+            }
+            else if (solid.PrimitiveKind == "Frustum" && a[1] == a[2])
+            {
+                double h = a[0], r = a[1], rt = a[3];
+                Point3d baseCenter = new Point3d(0, 0, -h / 2).TransformBy(m);
+                Point3d topCenter = new Point3d(0, 0, h / 2).TransformBy(m);
+                Point3d baseVertex = new Point3d(r, 0, -h / 2).TransformBy(m);
+                Point3d topVertex = new Point3d(rt, 0, h / 2).TransformBy(m);
+                IntPtr baseLoop = NewLoop(baseVertex);
+                IntPtr topLoop = NewLoop(topVertex);
+                faces.Add(NewFace(new Plane(baseCenter, -z), SurfaceType.kPlane, NewLoop(baseVertex)));
+                if (rt > 0)
+                    faces.Add(NewFace(new Plane(topCenter, z), SurfaceType.kPlane, NewLoop(topVertex)));
+                if (rt == r)
+                    faces.Add(NewFace(new Cylinder(r, o, z, x), SurfaceType.kCylinder, baseLoop, topLoop));
+                else
+                    faces.Add(NewFace(new Cone(h, r - rt, baseCenter, r, z, x), SurfaceType.kCone, baseLoop, topLoop));
+            }
+            else if (solid.PrimitiveKind == "Sphere")
+            {
+                faces.Add(NewFace(new Sphere(a[0], o, z, x, -Math.PI / 2, Math.PI / 2, 0, 2 * Math.PI), SurfaceType.kSphere));
+            }
+            return faces;
+        }
+
+        internal static IntPtr BrTraverser_Current(AcBrTraverser* traverser)
+        {
+            Traverser t = GetTraverser(traverser);
+            if (t == null || t.Index >= t.Elements.Count)
+                return IntPtr.Zero;
+            return t.Elements[t.Index];
+        }
+
+        internal static Surface BrFace_GetSurface(AcBrFace* face)
+        {
+            Face f = NativeObjects.Get<Face>(new IntPtr(face));
+            return f == null ? null : f.Surface;
+        }
+
+        internal static SurfaceType BrFace_GetSurfaceType(AcBrFace* face)
+        {
+            Face f = NativeObjects.Get<Face>(new IntPtr(face));
+            return f == null ? SurfaceType.kOthers : f.Type;
+        }
+
+        internal static Point3d BrVertex_GetPoint(AcBrVertex* vertex)
+        {
+            return NativeObjects.Get<Vertex>(new IntPtr(vertex)).Point;
+        }
+
+        internal static Point3d BrNode_GetPoint(IntPtr node)
+        {
+            return NativeObjects.Get<Node>(node).Point;
+        }
+
+        internal static Mesh2dControl BrMesh2dControl_Get(AcBrMesh2dControl* control)
+        {
+            return NativeObjects.Get<Mesh2dControl>(new IntPtr(control));
+        }
+
+        internal static AcBr.ErrorStatus BrMesh2dFilter_Insert(AcBrMesh2dFilter* filter, AcBrEntity* entity, AcBrMesh2dControl* control)
+        {
+            Mesh2dFilter f = NativeObjects.Get<Mesh2dFilter>(new IntPtr(filter));
+            if (f == null || entity == null || control == null)
+                return AcBr.ErrorStatus.eNullObjectPointer;
+            f.Entries.Add(new KeyValuePair<IntPtr, IntPtr>(new IntPtr(entity), new IntPtr(control)));
+            return AcBr.ErrorStatus.eOk;
+        }
+
+        /// <summary>
+        /// The planar faces under a native entity (brep, complex, shell or face).
+        /// </summary>
+        private static void CollectFaces(IntPtr entity, List<Face> faces)
+        {
+            object owner = NativeObjects.Get(entity);
+            if (owner is Face)
+            {
+                faces.Add((Face)owner);
+                return;
+            }
+            if (owner is Loop || owner is Vertex)
+                return;
+            foreach (IntPtr element in ElementsOf(owner))
+                CollectFaces(element, faces);
+        }
+
+        private static IntPtr NewElement(IList<Point3d> points)
+        {
+            Element2d element = new Element2d();
+            foreach (Point3d p in points)
+            {
+                Node node = new Node();
+                node.Point = p;
+                element.Nodes.Add(NativeObjects.New(node));
+            }
+            return NativeObjects.New(element);
         }
 
         private static Traverser GetTraverser(void* p)
@@ -47,6 +248,7 @@ namespace Pelretec.AutoCAD.BrepModel
                 return AcBr.ErrorStatus.eNullObjectPointer;
             t.Owner = new IntPtr(owner);
             t.Elements.Clear();
+            t.Elements.AddRange(ElementsOf(NativeObjects.Get(t.Owner)));
             t.Index = 0;
             return AcBr.ErrorStatus.eOk;
         }
@@ -98,6 +300,15 @@ namespace Pelretec.AutoCAD.BrepModel
             if (b == null || entity == null)
                 return AcBr.ErrorStatus.eNullObjectPointer;
             b.Entity = new IntPtr(entity);
+            b.Complexes.Clear();
+            Solid3d solid = NativeObjects.Get(b.Entity) as Solid3d;
+            if (solid == null || solid.IsNull)
+                return AcBr.ErrorStatus.eOk;
+            Shell shell = new Shell();
+            shell.Faces.AddRange(FacesOf(solid));
+            Complex complex = new Complex();
+            complex.Shells.Add(NativeObjects.New(shell));
+            b.Complexes.Add(NativeObjects.New(complex));
             return AcBr.ErrorStatus.eOk;
         }
 
@@ -169,13 +380,44 @@ namespace Pelretec.AutoCAD.BrepModel
         internal static AcBr.ErrorStatus BrElement2dNodeTraverser_SetNode(AcBrElement2dNodeTraverser* t, AcBrNode* node) { return SetElement(t, node); }
 
         /// <summary>
-        /// Meshes the filter's entities into the mesh: with no boundary representation, the mesh
-        /// gets no elements.
+        /// Meshes the filter's entities into the mesh: an element a planar face with a polygon
+        /// loop (see above).
         /// </summary>
         internal static AcBr.ErrorStatus BrMesh2d_Generate(AcBrMesh2d* mesh, AcBrMesh2dFilter* filter)
         {
-            if (mesh == null || filter == null)
+            Mesh2d m = NativeObjects.Get<Mesh2d>(new IntPtr(mesh));
+            Mesh2dFilter f = NativeObjects.Get<Mesh2dFilter>(new IntPtr(filter));
+            if (m == null || f == null)
                 return AcBr.ErrorStatus.eNullObjectPointer;
+            m.Elements.Clear();
+            foreach (KeyValuePair<IntPtr, IntPtr> entry in f.Entries)
+            {
+                Mesh2dControl control = NativeObjects.Get<Mesh2dControl>(entry.Value);
+                List<Face> faces = new List<Face>();
+                CollectFaces(entry.Key, faces);
+                foreach (Face face in faces)
+                {
+                    if (face.Type != SurfaceType.kPlane)
+                        continue;
+                    foreach (IntPtr loopPtr in face.Loops)
+                    {
+                        List<Point3d> points = new List<Point3d>();
+                        foreach (IntPtr v in NativeObjects.Get<Loop>(loopPtr).Vertices)
+                            points.Add(NativeObjects.Get<Vertex>(v).Point);
+                        if (points.Count < 3)
+                            continue;
+                        if (control != null && control.ElementShape == Element2dShape.kAllTriangles)
+                        {
+                            for (int i = 1; i + 1 < points.Count; i++)
+                                m.Elements.Add(NewElement(new Point3d[] { points[0], points[i], points[i + 1] }));
+                        }
+                        else
+                        {
+                            m.Elements.Add(NewElement(points));
+                        }
+                    }
+                }
+            }
             return AcBr.ErrorStatus.eOk;
         }
     }

@@ -4,7 +4,7 @@ using System;
 
 namespace Autodesk.AutoCAD.Geometry
 {
-    public class Plane
+    public class Plane : Surface
     {
         Point3d m_origin;
         Vector3d m_normal;
