@@ -11,12 +11,11 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Colors;
 
 using Pelretec.FrameWork;
-using Pelretec.CommonForms;
 using Pelretec.Msg;
-using Autodesk.AutoCAD.Interop;
 using Pelretec.Design.Equip;
 using Pelretec.Design.Primitives;
 using Pelretec.Licence;
+using ObjectId = Autodesk.AutoCAD.DatabaseServices.ObjectId;
 
 #endregion
 
