@@ -29,6 +29,7 @@ namespace Pelretec.Design.Pipe
         /// </summary>
         GmPPoint GetPoint(int nIndex); //be used by tube, 
         BaseContextHandleStrategy GetContext();
+        string GetDescName();
 
         NodeObject Owner
         {

@@ -179,12 +179,12 @@ namespace Pelretec.Draft.Report
         /// </summary>
         private double GetBoltDistance(ComponentInfo info)
         {
-            PipePoint startPipePoint = info.End.GetArrivePoint();
+            Pelretec.Graphics.GeometricModel.GmPPoint startPipePoint = info.End.GetArrivePoint();
 
             var posStart = startPipePoint.Axis.Location;
 
 
-            PipePoint endPipePoint = info.First.GetLeavePoint();
+            Pelretec.Graphics.GeometricModel.GmPPoint endPipePoint = info.First.GetLeavePoint();
 
             var posEnd = endPipePoint.Axis.Location;
 
@@ -345,9 +345,9 @@ namespace Pelretec.Draft.Report
                 }
             }
             SpecCriteria specCiteria = new SpecCriteria();
-            specCiteria.Add(SearchFor.CATE_TYPE, "BOLT");
-            specCiteria.Add(SearchFor.SIZE1, diameter);
-            specCiteria.Add(SearchFor.BOLTTYPE, boltType != "BOLT" ? boltType : (object)SearchValueType.FLG);
+            specCiteria.Add(SearchFor.eByType, "BOLT");
+            specCiteria.Add(SearchFor.eByBoltDiameter, diameter);
+            specCiteria.Add(SearchFor.eByBoltType, boltType != "BOLT" ? boltType : (object)SearchValueType.eStringForDefault);
             List<Spco> spcos = specCiteria.List(boltSpec).GetListSpco();
             if (spcos.Count > 0)
             {
@@ -571,9 +571,9 @@ namespace Pelretec.Draft.Report
         private Spco QueryBoltSpco(Spec boltSpec,string strBoltType,double dDiameter)
         {
             SpecCriteria specCiteria = new SpecCriteria();
-            specCiteria.Add(SearchFor.CATE_TYPE, "BOLT");
-            specCiteria.Add(SearchFor.SIZE1, dDiameter);
-            specCiteria.Add(SearchFor.BOLTTYPE, strBoltType != "BOLT" ? strBoltType : (object)SearchValueType.FLG);
+            specCiteria.Add(SearchFor.eByType, "BOLT");
+            specCiteria.Add(SearchFor.eByBoltDiameter, dDiameter);
+            specCiteria.Add(SearchFor.eByBoltType, strBoltType != "BOLT" ? strBoltType : (object)SearchValueType.eStringForDefault);
             List<Spco> spcos = specCiteria.List(boltSpec).GetListSpco();
             if (spcos.Count > 0)
             {

@@ -33,7 +33,7 @@ namespace Pelretec.Draft.Report
         {
             // When bolts are counted per branch, a unit that starts or ends at a branch end is
             // left out. In every other mode the unit is always counted.
-            if (mSpec.Bolt == MaterialStatisticType.ByBranch)
+            if (mSpec.Bolt == MaterialStatisticType.OnlyNozzleBoltNotStatistic)
             {
                 if (Items[0] is BranchEndComponent || Items[Items.Count - 1] is BranchEndComponent)
                 {
@@ -348,9 +348,9 @@ namespace Pelretec.Draft.Report
                 }
             }            
             SpecCriteria criteria = new SpecCriteria();
-            criteria.Add(SearchFor.TypeIs, "BOLT");//类型
-            criteria.Add(SearchFor.Diameter, dDiameter);//直径
-            criteria.Add(SearchFor.ItemCode, strType != "BOLT" ? strType:(object)SearchValueType.Undefined);//螺栓代码
+            criteria.Add(SearchFor.eByType, "BOLT");//类型
+            criteria.Add(SearchFor.eByBoltDiameter, dDiameter);//直径
+            criteria.Add(SearchFor.eByBoltType, strType != "BOLT" ? strType:(object)SearchValueType.eStringForDefault);//螺栓代码
             List<Spco> boltSpcos = criteria.List(Spec).GetListSpco();
             // When several catalogue items match, the first one is used.
             if (boltSpcos.Count > 0)

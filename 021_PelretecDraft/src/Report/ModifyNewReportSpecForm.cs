@@ -60,13 +60,13 @@ namespace Pelretec.Draft.Report
             // announced.
             string delete = base.OnDelete();
             if (delete != null)
-                InvokeModified(SpecType.报表规则, ModifyType.删除, delete);
+                InvokeModified(SpecType.eREPORT, ModifyType.eDelete, delete);
             return delete;
         }
         protected override void OnCopy()
         {
             base.OnCopy();
-            InvokeModified(SpecType.报表规则, ModifyType.添加, SelectedFile);
+            InvokeModified(SpecType.eREPORT, ModifyType.eAdded, SelectedFile);
         }
 
         protected override void OnSetToDefault()

@@ -543,8 +543,8 @@ namespace Pelretec.Draft.Transaction
                 if (!graphic.HasDimStyle(strDimName))
                 {
                     dim = graphic.OpenDimStyle(strDimName, true);
-                    dim.EnumTextAndArray = DimStyleTextAndArrow.txtUpArrowUp;
-                    dim.EnumTextMove = DimStyleTextMove.bMoveOnly;
+                    dim.EnumTextAndArray = DimStyleTextAndArrow.FirstTextThenArrow;
+                    dim.EnumTextMove = DimStyleTextMove.MoveTextWithoutLeader;
                     dim.DimTextStyle = dimSpec.DimTextStyle;
                     dim.DimTextAgint = dimSpec.DimTextAgint;
                     dim.DimTextHeight = dimSpec.TextHeight;
@@ -556,7 +556,7 @@ namespace Pelretec.Draft.Transaction
             ILayerTableRecord layertr;
 
             //图层
-            string strLayer = CadLayer.BreadthLine.ToString();
+            string strLayer = CadLayer.Backing.ToString();
             layertr = graphic.GetLayerTableRecord(strLayer, true);
             if (bIsISO && content != null)
                 layertr.Color = content.ColorOfBreadth;
@@ -574,7 +574,7 @@ namespace Pelretec.Draft.Transaction
             strLayer = CadLayer.PipeN.ToString();//CL-x图层中仍然可以包含其他信息(文字)
             graphic.GetLayerTableRecord(strLayer, true);
 
-            strLayer = CadLayer.Tube.ToString();
+            strLayer = CadLayer.Pipes.ToString();
             layertr = graphic.GetLayerTableRecord(strLayer, true);
             if (bIsISO && content != null)
             {
@@ -582,7 +582,7 @@ namespace Pelretec.Draft.Transaction
                 layertr.Color = content.ColorOfTube;
             }
 
-            strLayer = CadLayer.Symbol.ToString();
+            strLayer = CadLayer.Fittings.ToString();
             layertr = graphic.GetLayerTableRecord(strLayer, true);
             if (bIsISO && content != null)
             {
@@ -590,7 +590,7 @@ namespace Pelretec.Draft.Transaction
                 layertr.LineWeight = content.SymbolLineWeight;
             }
 
-            strLayer = CadLayer.Weld.ToString();
+            strLayer = CadLayer.Welds.ToString();
             layertr = graphic.GetLayerTableRecord(strLayer, true);
             if (bIsISO)
             {
@@ -601,7 +601,7 @@ namespace Pelretec.Draft.Transaction
                     layertr.Color = content.ColorOfWeld;
             }
 
-            strLayer = CadLayer.Text.ToString();
+            strLayer = CadLayer.Tag.ToString();
             layertr = graphic.GetLayerTableRecord(strLayer, true);
             if (bIsISO && content != null)
                 layertr.Color = content.ColorOfTag;
@@ -619,7 +619,7 @@ namespace Pelretec.Draft.Transaction
 
             // Drawing starts on the breadth line layer, so everything not put on another layer
             // lands there.
-            graphic.CurrentLayer = CadLayer.BreadthLine.ToString();
+            graphic.CurrentLayer = CadLayer.Backing.ToString();
         }
 #endregion
 

@@ -151,7 +151,7 @@ namespace Pelretec.Draft.Transaction
         }
         public static void WriteLine(string strText)
         {
-            DocumentManager.CurrentDocument.Editor.WriteMessage(strText + "\n");
+            Application.DocumentManager.CurrentDocument.Editor.WriteMessage(strText + "\n");
         }
 
         #region new layout service
@@ -272,7 +272,7 @@ namespace Pelretec.Draft.Transaction
             if (prop != null)
             {
                 NorthArrow arrow = null;
-                if (arrowProperty.ArrowType == NorthArrowType.ForXYZ)
+                if (arrowProperty.ArrowType == NorthArrowType.ArrowWithAxis)
                 {
                     arrow = new NorthArrowForXYZ();
                 }

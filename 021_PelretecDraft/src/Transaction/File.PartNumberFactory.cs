@@ -7,6 +7,7 @@ using Pelretec.Draft.Report.Tables;
 using Pelretec.Draft.Isometric;
 using RalriNo;
 
+using AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
 namespace Pelretec.Draft.Transaction
 {
     public class PartNumberFactory
@@ -40,7 +41,7 @@ namespace Pelretec.Draft.Transaction
             GePoint3d pos, GeDirection3d vFlow)
         {
             SkewDimensionSpec skewSetting = m_Spec.DimsionSpec.SkewDimension;
-            if (skewSetting.FallIndicator == FallIndicator.nNone) return null;
+            if (skewSetting.FallIndicator == FallIndicator.SuppressFallingLineIndic) return null;
 
             GeVector3d vDim = ptDimEnd - ptDimStart;
 
@@ -105,7 +106,7 @@ namespace Pelretec.Draft.Transaction
                 pt += new GeVector3d(vDir) * dDistance;
             }
             
-            return CreateText(strValue, EnclosureShape.cNone, AttachmentType.cOverLine, pt, vFlow);
+            return CreateText(strValue, EnclosureShape.None, AttachmentType.BottomCenter, pt, vFlow);
         }
 
         /*
@@ -136,25 +137,25 @@ namespace Pelretec.Draft.Transaction
             GmSet setGm = new GmSet();
 
             //零件编号在图框中的序号.
-            if (imiSpec.TubeSegmentTag == TubeSegmentTag.cTurnEveryTime)
+            if (imiSpec.TubeSegmentTag == TubeSegmentTag.EnableShow)
             {
                 // Tube, weld and hanger numbers come from counters that live as long as this
                 // factory. The order of calls therefore fixes the numbering, and one instance must
                 // serve a whole drawing to keep the numbers unique.
                 int nTemp = ++m_nTubePartNumber;
                 setGm.Add((GmEntity)CreateText(nTemp.ToString(),
-                    EnclosureShape.cRetangle, AttachmentType.cAlongDirection, position, vFlow));
+                    EnclosureShape.Rectangle, AttachmentType.MiddleCenter, position, vFlow));
             }
 
             GmEntity gmEntity = CreateText(item.PartNumber.ToString(),
-                    m_IsoDimSpec.TagShape, AttachmentType.cLine, position + vFlow * 1, vFlow);
+                    m_IsoDimSpec.TagShape, AttachmentType.MiddleCenter, position + vFlow * 1, vFlow);
 
             setGm.Add(gmEntity);
 
-            if (bInsertBore && imiSpec.BoreShowAtReduceAndBranchHead == BoreShowAtReduceAndBranchHead.cTurnEveryTime)
+            if (bInsertBore && imiSpec.BoreShowAtReduceAndBranchHead == BoreShowAtReduceAndBranchHead.EnableShow)
             {
                 setGm.Add((GmEntity)CreateText("DN" + item.Bore,
-                    EnclosureShape.cNone, AttachmentType.cLine, position + vFlow * 4, vFlow));
+                    EnclosureShape.None, AttachmentType.MiddleCenter, position + vFlow * 4, vFlow));
             }
 
             return setGm;
@@ -168,14 +169,14 @@ namespace Pelretec.Draft.Transaction
         {
             // A tee shows the bore only when the setting says once-for-branch. The cross below
             // needs once-for-all.
-            bool bShowBore = (m_IsoDimSpec.BoreShowForTeeOrCross == BoreShowForTeeOrCross.cOnceForBranch);
+            bool bShowBore = (m_IsoDimSpec.BoreShowForTeeOrCross == BoreShowForTeeOrCross.SeparateShow);
 
             return CreatePartNumberWithBore(pos, point1, point3, item, bShowBore);
         }
 
         public GmEntity CreateCrossPartNumber(GePoint3d pos, GmPPoint point1, GmPPoint point3, MaterialItem item)
         {
-            bool bShowBore = (m_IsoDimSpec.BoreShowForTeeOrCross == BoreShowForTeeOrCross.cOnceForAll);
+            bool bShowBore = (m_IsoDimSpec.BoreShowForTeeOrCross == BoreShowForTeeOrCross.CombinedShow);
                 
             return CreatePartNumberWithBore(pos, point1, point3, item, bShowBore);
         }
@@ -186,7 +187,7 @@ namespace Pelretec.Draft.Transaction
          */
         public GmEntity CreateReducePartNumber(IList<GmPPoint> realPoints, IList<GePoint3d> dimPoints, MaterialItem item)
         {
-            bool bShowBore = (m_IsoDimSpec.BoreShowAtReduceAndBranchHead == BoreShowAtReduceAndBranchHead.cTurnEveryTime);
+            bool bShowBore = (m_IsoDimSpec.BoreShowAtReduceAndBranchHead == BoreShowAtReduceAndBranchHead.EnableShow);
 
             // Requires at least three real points. Points 1 and 2 supply the two bores, as in
             // "DN450X300".
@@ -249,7 +250,7 @@ namespace Pelretec.Draft.Transaction
                 {
                     leader.TextSet.Add(CreateText(value));
                 }
-                leader.TextSet.AttachmentType = AttachmentType.cHorizenTal;
+                leader.TextSet.AttachmentType = AttachmentType.MiddleLeft;
 
                 m_leaders.Add(leader);
             }
@@ -265,7 +266,7 @@ namespace Pelretec.Draft.Transaction
             GePoint3d desPoint = point + GetDesiredOffset((-vFlow));
             leader.Vertexts.Add(desPoint);
             // The weld number is incremented before use, so the first weld is 1.
-            leader.TextSet.Add(CreateText((++m_nWeldPartNumber).ToString(), EnclosureShape.cCircle));
+            leader.TextSet.Add(CreateText((++m_nWeldPartNumber).ToString(), EnclosureShape.Circle));
             m_leaders.Add(leader);
 
             return leader;

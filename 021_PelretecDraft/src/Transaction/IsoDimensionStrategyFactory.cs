@@ -20,16 +20,16 @@ namespace Pelretec.Draft.Transaction
         {
             // Masking keeps only the combined-type bits, so gasket, tube-allowance or valve flags
             // set in DimType do not change which case matches.
-            DimensionType dimType = dimspec.DimType & DimensionType.CombinedTypeMask;
+            DimensionType dimType = dimspec.DimType & DimensionType.MainDimRange;
             switch (dimType)
             {
-                case DimensionType.StringDimension:
+                case DimensionType.BaseString:
                     return new StringSupportDimensionStrategy();
 
-                case DimensionType.OverallDimension:
+                case DimensionType.FullString:
                     return new OverallSupportDimensionStrategy();                    
                     
-                case DimensionType.BaseAndGasketDimension:
+                case DimensionType.Composite:
                 default:
                     return null;
             }
@@ -48,19 +48,19 @@ namespace Pelretec.Draft.Transaction
             container.AddHeadForPre(new PreHandleDimensionStrategy());
 
            
-            DimensionType dimType = dimspec.DimType & DimensionType.CombinedTypeMask;
+            DimensionType dimType = dimspec.DimType & DimensionType.MainDimRange;
             IIsoDimensionStrategy strategy;
             switch (dimType)
             {
                 // Overall dimension returns early, so none of the per-component strategies below
                 // are added for it; separate-gasket is added last and therefore tried before the
                 // base string strategy.
-                case DimensionType.OverallDimension:
+                case DimensionType.FullString:
                     container.AddHead(new BaseStringDimensionStrategy(dimspec));
                     container.AddHead(new SeperateGasketDimensionStrategy());
                     return container;
-                case DimensionType.StringDimension:
-                case DimensionType.BaseAndGasketDimension:
+                case DimensionType.BaseString:
+                case DimensionType.Composite:
                     // The base string strategy returns true for every component, so it must stay
                     // first in insertion order (last in the chain) or it would stop every strategy
                     // after it.
@@ -136,7 +136,7 @@ namespace Pelretec.Draft.Transaction
 
             switch (type)
             {
-                case OtherComponentDimensionType.NotDim:
+                case OtherComponentDimensionType.NotDimensionType:
                     return new OtherComponentNotDimensionStrategy();
                 default:
                     return null;
@@ -147,14 +147,14 @@ namespace Pelretec.Draft.Transaction
         {
             // Only one gasket mode is honoured; if the masked bits match none of the three values,
             // null is returned and no gasket strategy is added.
-            DimensionType dimType = dimspec.DimType & DimensionType.HandleGasketDimensionMask;
+            DimensionType dimType = dimspec.DimType & DimensionType.GasketRange;
             switch (dimType)
             {
                 case DimensionType.IncludeGasket:
                     return new IncludeGasketDimensionStrategy();
                 case DimensionType.ExcludeGasket:
                     return new ExcludeGasketDimensionStrategy();
-                case DimensionType.SeperateGasket:
+                case DimensionType.SeparateGasket:
                     return new SeperateGasketDimensionStrategy();
             }
             return null;
@@ -167,9 +167,9 @@ namespace Pelretec.Draft.Transaction
 
             switch (type)
             {
-                case ElbowDimensionType.Overall:
+                case ElbowDimensionType.CombineTubeWithBend:
                     return new CombineTubeWithBendDimensionStrategy();
-                case ElbowDimensionType.NotDim:
+                case ElbowDimensionType.NoDimensionBend:
                     return new BendNotDimensionStrategy();
                 default:
                     return null;
@@ -182,9 +182,9 @@ namespace Pelretec.Draft.Transaction
 
             switch (type)
             {
-                case FlangeDimensionType.Overall:
+                case FlangeDimensionType.CombineTubeWithFlange:
                     return new CombineTubeWithFlangeDimensionStrategy();
-                case FlangeDimensionType.NotDim:
+                case FlangeDimensionType.NotDimensionFlange:
                     return new FlangeNotDimensionStrategy();
                 default:
                     return null;
@@ -193,11 +193,11 @@ namespace Pelretec.Draft.Transaction
 
         private static IIsoDimensionStrategy CreateTeeToCenterDimensionStrategy(IsoDimensionLayerSpec dimspec)
         {
-            if (dimspec.TeeDimensionType == TeeDimensionType.Gene2Center)
+            if (dimspec.TeeDimensionType == TeeDimensionType.DimensionTeeCenter)
             {
                 return new TeeToCenterDimensionStrategy();
             }
-            if (dimspec.TeeDimensionType == TeeDimensionType.NotDim)
+            if (dimspec.TeeDimensionType == TeeDimensionType.NoDimensionTee)
             {
                 return new TeeNotDimensionStrategy();
             }
@@ -208,10 +208,10 @@ namespace Pelretec.Draft.Transaction
         {
             // Masking with TubeAllowance itself tests a single flag: the result equals
             // TubeAllowance only when that bit is set.
-            DimensionType dimType = dimspec.DimType & DimensionType.TubeAllowance;
+            DimensionType dimType = dimspec.DimType & DimensionType.ShowAllowance;
             switch (dimType)
             {
-                case DimensionType.TubeAllowance:
+                case DimensionType.ShowAllowance:
                     return new TubeAllowanceDimensionStrategy();
                 default:
                     return null;
@@ -222,15 +222,14 @@ namespace Pelretec.Draft.Transaction
         {
             // Overall and centerline both return null here; the centerline strategy is added in
             // the outer layer instead, through CreateToValueAndInstrumentCenterlineStrategy.
-            DimensionType dimType = dimspec.DimType & DimensionType.ValveAndInstrumentMask;
+            DimensionType dimType = dimspec.DimType & DimensionType.ValveAndInstrumentRange;
 
             switch (dimType)
             {
-                case DimensionType.ValveAndInstrumentNoDim:
+                case DimensionType.MessageOnlyForValveAndInstrument:
                     return new ValveAndInstrumentNoDimensionStrategy();
-                case DimensionType.ValveAndInstrumentOverall:
+                case DimensionType.NormalForValveAndInstrument:
                     return null;
-                case DimensionType.ValveAndInstrumentCenterline:
                 default:
                     return null;
             }
@@ -252,22 +251,22 @@ namespace Pelretec.Draft.Transaction
 
             #region Outer dimension
             
-            DimensionType dimType = dimspec.DimType & DimensionType.OverallTypeMask;
+            DimensionType dimType = dimspec.DimType & DimensionType.MainDimRange & ~DimensionType.ToValveCenterline;
             switch (dimType)
             {
-                case DimensionType.OverallStopAtBranch:
+                case DimensionType.StopAtBranch:
                     container.AddHead(new OverallStopAtBranch());
                     break;
-                case DimensionType.OverallAcrossBranch:                   
+                case DimensionType.AcrossBranch:                   
                     container.AddHead(new OverallAcrossBranch());
                     break;
-                case DimensionType.OverallNoDim:
+                case DimensionType.Off:
                 default:
                     return null;
             }
 
             // Added after the overall strategy, so it is tried first.
-            if ((dimspec.DimType & DimensionType.Have2Center) != 0)
+            if ((dimspec.DimType & DimensionType.ToValveCenterline) != 0)
             {
                 container.AddHead(CreateToValueAndInstrumentCenterlineStrategy(dimspec));
             }

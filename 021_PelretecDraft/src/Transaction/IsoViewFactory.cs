@@ -9,6 +9,7 @@ using Pelretec.Draft.Layout;
 using Pelretec.Draft.Specification;
 using Pelretec.Draft.Report.Tables;
 
+using AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
 namespace Pelretec.Draft.Transaction
 {
     /// <summary>
@@ -226,7 +227,7 @@ namespace Pelretec.Draft.Transaction
                 GmText txt = new GmText();
                 txt.Context = strText;
                 txt.Direction = GeDirection3d.DX;
-                txt.AttachmentType = AttachmentType.Center;
+                txt.AttachmentType = AttachmentType.MiddleCenter;
                 txt.Height = 4.5;
 
                 GePoint3d ptModel = new GePoint3d(model.Location.X,model.Location.Y, 0);

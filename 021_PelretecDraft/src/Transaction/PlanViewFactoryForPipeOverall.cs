@@ -10,6 +10,7 @@ using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Design.Equip;
 
+using AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
 namespace Pelretec.Draft.Transaction
 {
     internal sealed class PlanViewFactoryForPipeOverall : PlanViewFactory
@@ -213,7 +214,7 @@ namespace Pelretec.Draft.Transaction
                     GeDirection3d dir = new GeDirection3d(new GeVector3d(start, end));
                     GmText textBranch = new GmText();
                     textBranch.Context = branch.GetNavigationName();
-                    textBranch.AttachmentType = AttachmentType.MIDDLE_CENTER;
+                    textBranch.AttachmentType = AttachmentType.MiddleCenter;
                     // The label sits at the midpoint of the run: start plus half the tube length
                     // along the run direction. For a 400-long tube it lands 200 along from the
                     // arrive point.
@@ -272,7 +273,7 @@ namespace Pelretec.Draft.Transaction
                     GeDirection3d dir = new GeDirection3d(new GeVector3d(start, end));
                     GmText pipeName = new GmText();
                     pipeName.Context = pipe.GetNavigationName();
-                    pipeName.AttachmentType = AttachmentType.BOTTOM_CENTER;
+                    pipeName.AttachmentType = AttachmentType.BottomCenter;
                     pipeName.Location = start + dir * longestTube.GetLength() / 2;
                     pipeName.Location = pipeName.Location.Transformed(info.Transform);
                     dir = dir.Transformed(info.Transform);
@@ -311,7 +312,7 @@ namespace Pelretec.Draft.Transaction
                     // anchored bottom-left. The equipment leader mirrors this to the right so the
                     // two labels separate.
                     leaderNozzle.Vertexts.Add(new GePoint3d(location.X - 8.0, location.Y - 6.0, 0.0));
-                    leaderNozzle.AttachmentType = AttachmentType.BOTTOM_LEFT;
+                    leaderNozzle.AttachmentType = AttachmentType.BottomLeft;
                     return leaderNozzle;
                 }
                 catch (Exception e)
@@ -334,7 +335,7 @@ namespace Pelretec.Draft.Transaction
                     // The leader goes 8 right and 6 down, the mirror of the nozzle leader, with
                     // the text anchored bottom-right.
                     leaderEquip.Vertexts.Add(new GePoint3d(location.X + 8.0, location.Y - 6.0, 0.0));
-                    leaderEquip.AttachmentType = AttachmentType.BOTTOM_RIGHT;
+                    leaderEquip.AttachmentType = AttachmentType.BottomRight;
                     return leaderEquip;
                 }
                 catch (Exception e)

@@ -54,12 +54,12 @@ namespace Pelretec.Draft.Transaction
 
             switch (eType)
             {
-                case PlanType.设备总图:
-                case PlanType.管道总图:
-                case PlanType.管道设备总图:
+                case PlanType.eEquipLocation:
+                case PlanType.ePipeLocation:
+                case PlanType.eOverall:
                     factory = new PlanViewFactoryForPipeEquipOverall();
                     break;
-                case PlanType.管道平面总图:
+                case PlanType.ePipeOverall:
                     factory = new PlanViewFactoryForPipeOverall();
                     break;
                 default:
@@ -175,8 +175,8 @@ namespace Pelretec.Draft.Transaction
             }
 
             View view = new View();
-            view.Add(CadLayer.管线.ToString(), planEntity.GmStructSection);
-            view.Add(CadLayer.设备位置尺寸层.ToString(), planEntity.EquipPosDim);
+            view.Add(CadLayer.Struct.ToString(), planEntity.GmStructSection);
+            view.Add(CadLayer.EquipPosDim.ToString(), planEntity.EquipPosDim);
 
             //--设置文字大小
 
@@ -394,8 +394,8 @@ namespace Pelretec.Draft.Transaction
             }
 
             PlanView view = new PlanView();
-            view.Add(CadLayer.管线.ToString(), planEntity.GmStructSection);
-            view.Add(CadLayer.设备位置尺寸层.ToString(), planEntity.EquipPosDim);
+            view.Add(CadLayer.Struct.ToString(), planEntity.GmStructSection);
+            view.Add(CadLayer.EquipPosDim.ToString(), planEntity.EquipPosDim);
             view.TagEntity = planEntity.GmLeaderSet;
             view.DimEntity = planEntity.GmDimensionSet;
             view.PipeEntity = planEntity.GmPanEntity;
@@ -610,7 +610,7 @@ namespace Pelretec.Draft.Transaction
                             // Process pipes and other tube components go to separate layers.
                             if (PlanEntity.IsPipingPipe(node as ITubeComponent))
                             {
-                                SetToLayer(obj, CadLayer.工艺管道.ToString(), true);
+                                SetToLayer(obj, CadLayer.Pipes.ToString(), true);
                             }
                             else
                             {
@@ -619,15 +619,15 @@ namespace Pelretec.Draft.Transaction
                         }
                         else if (IsType(node, "EQUI"))
                         {
-                            SetToLayer(obj, CadLayer.设备.ToString(), true);
+                            SetToLayer(obj, CadLayer.Equipment.ToString(), true);
                         }
                         else if (IsType(node, "STRU"))
                         {
-                            SetToLayer(obj, CadLayer.钢结构.ToString(), true);
+                            SetToLayer(obj, CadLayer.Struct.ToString(), true);
                         }
                         else if (node is Branch)
                         {
-                            SetToLayer(node, CadLayer.本专业管道.ToString(), true);
+                            SetToLayer(node, CadLayer.pos.ToString(), true);
                         }
                     }
                     else
@@ -779,11 +779,11 @@ namespace Pelretec.Draft.Transaction
                 curDimStyle.Dimlfac = curDimStyle.Dimlfac / (Math.Sqrt(6) / 3);
             }
 
-            if (m_Spec.PlanContent.PlanType == PlanType.设备总图)
+            if (m_Spec.PlanContent.PlanType == PlanType.eEquipLocation)
             {
                 curDimStyle.Dimclrd = Pelretec.Graphics.GeometricModel.Color.FromRGB(m_Spec.PlanContent.ColorDimenEquip);
             }
-            else if (m_Spec.PlanContent.PlanType == PlanType.管道总图)  //--管道的所有方向的尺寸颜色是管道的颜色!
+            else if (m_Spec.PlanContent.PlanType == PlanType.ePipeLocation)  //--管道的所有方向的尺寸颜色是管道的颜色!
             {
                 curDimStyle.Dimclrd = Pelretec.Graphics.GeometricModel.Color.FromRGB(m_Spec.PlanContent.ColorDimenPipe);
             }

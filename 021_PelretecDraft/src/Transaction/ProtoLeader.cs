@@ -4,6 +4,7 @@ using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Design.Pipe;
 
+using AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
 namespace Pelretec.Draft.Transaction
 {
     /// <summary>
@@ -316,7 +317,7 @@ namespace Pelretec.Draft.Transaction
         {
             // An attachment that is already set is kept. Only leaders with None get one from the
             // direction of their first segment.
-            if (Leader.AttachmentType == AttachmentType.None)
+            if (Leader.AttachmentType == AttachmentType.NotSet)
             {
                 GeVector3d v = FirstVector;
                 // The text attaches on the side the leader came from. For example, a segment going
@@ -325,22 +326,22 @@ namespace Pelretec.Draft.Transaction
                 {
                     if (FirstVector.Y >= 0)
                     {
-                        SetAttachmentMode( AttachmentType.LeftBottom);
+                        SetAttachmentMode( AttachmentType.BottomLeft);
                     }
                     else
                     {
-                        SetAttachmentMode(AttachmentType.LeftTop);
+                        SetAttachmentMode(AttachmentType.TopLeft);
                     }
                 }
                 else
                 {
                     if (FirstVector.Y >= 0)
                     {
-                        SetAttachmentMode( AttachmentType.RightBottom);
+                        SetAttachmentMode( AttachmentType.BottomRight);
                     }
                     else
                     {
-                        SetAttachmentMode(AttachmentType.RightTop);
+                        SetAttachmentMode(AttachmentType.TopRight);
                     }
                 }
             }

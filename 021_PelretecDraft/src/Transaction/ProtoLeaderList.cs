@@ -1,3 +1,4 @@
+using AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
 namespace Pelretec.Draft.Transaction
 {
     using System.Collections.Generic;
@@ -28,52 +29,52 @@ namespace Pelretec.Draft.Transaction
             {
                 if (ArrangementParameters.IsAbsoluteDownward(layoutDirection, contentIncrement))
                 {
-                    SetAttachmentMode(AttachmentType.Bottom);
+                    SetAttachmentMode(AttachmentType.BottomLeft);
                 }
                 else if (ArrangementParameters.IsAbsoluteUpward(layoutDirection, contentIncrement))
                 {
-                    SetAttachmentMode(AttachmentType.Top);
+                    SetAttachmentMode(AttachmentType.TopLeft);
                 }
                 else
                 {
-                    SetAttachmentMode(AttachmentType.Bottom);
+                    SetAttachmentMode(AttachmentType.BottomLeft);
                 }
             }
             else if (ArrangementParameters.IsAbsoluteLeftward(layoutDirection, contentIncrement))
             {
                 if (ArrangementParameters.IsAbsoluteDownward(layoutDirection, contentIncrement))
                 {
-                    SetAttachmentMode(AttachmentType.TopLeft);
+                    SetAttachmentMode(AttachmentType.TopRight);
                 }
                 else if (ArrangementParameters.IsAbsoluteUpward(layoutDirection, contentIncrement))
                 {
-                    SetAttachmentMode(AttachmentType.BottomLeft);
+                    SetAttachmentMode(AttachmentType.BottomRight);
                 }
                 else
                 {
-                    SetAttachmentMode(AttachmentType.TopLeft);
+                    SetAttachmentMode(AttachmentType.TopRight);
                 }
             }
             else if (contentIncrement.X >= 0.0)
             {
                 if (contentIncrement.Y >= 0.0)
                 {
-                    SetAttachmentMode(AttachmentType.Top);
+                    SetAttachmentMode(AttachmentType.TopLeft);
                 }
                 else
                 {
-                    SetAttachmentMode(AttachmentType.Bottom);
+                    SetAttachmentMode(AttachmentType.BottomLeft);
                 }
             }
             else
             {
                 if (contentIncrement.Y >= 0.0)
                 {
-                    SetAttachmentMode(AttachmentType.BottomLeft);
+                    SetAttachmentMode(AttachmentType.BottomRight);
                 }
                 else
                 {
-                    SetAttachmentMode(AttachmentType.TopLeft);
+                    SetAttachmentMode(AttachmentType.TopRight);
                 }
             }
         }

@@ -68,7 +68,7 @@ namespace Pelretec.Draft.UI
             string strFileName)
         {
             // Only plan-draft rule changes refresh the listing.
-            if (eSpecType != ModifyFileForm.SpecType.PlanDraft)
+            if (eSpecType != ModifyFileForm.SpecType.ePLAN)
                 return;
             UpdateSpecs();
         }
@@ -546,7 +546,7 @@ namespace Pelretec.Draft.UI
                 return new GeDirection3d(0, 0, 0);
             }
             strDir = strDir.ToUpper();
-            return DirectionParse.ParseStringToVector(strDir).Direction;
+            return DirectionParse.ParseStringToVector(strDir);
         }
 
         /// <summary>

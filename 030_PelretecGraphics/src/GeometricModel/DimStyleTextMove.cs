@@ -5,6 +5,7 @@ namespace Pelretec.Graphics.GeometricModel
     /// </summary>
     public enum DimStyleTextMove
     {
-        MoveTextWithALeader = 1
+        MoveTextWithALeader = 1,
+        MoveTextWithoutLeader = 2
     }
 }

@@ -114,6 +114,14 @@ namespace Pelretec.FrameWork.ClassRelation
         }
 
         /// <summary>
+        /// The relation element of a type: null when the type has none.
+        /// </summary>
+        public XmlElement QueryNode(string strType)
+        {
+            return string.IsNullOrEmpty(strType) ? null : GetSection("Relations")[strType];
+        }
+
+        /// <summary>
         /// The relations of the children a node of this type may hold.
         /// </summary>
         public IList<XmlElement> QueryChildNodes(string strParentType)

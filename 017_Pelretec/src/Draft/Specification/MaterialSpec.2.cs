@@ -42,7 +42,12 @@ namespace Pelretec.Draft.Specification
         Equipment,
         Struct,
         EquipPosDim,
-        Gridlines
+        Gridlines,
+        FilterTube,
+        LocatePcom,
+        PipeN,
+        Primary,
+        pos
     }
 
     /// <summary>
@@ -244,7 +249,8 @@ namespace Pelretec.Draft.Specification
         eEquipLocation = 1,
         ePipeLocation = 2,
         eOverall = 4,
-        ePipeOverall = 6
+        ePipeOverall = 6,
+        Nuclear = 8
     }
 
     public enum SkewDimensionShow

@@ -11,6 +11,7 @@ using Pelretec.Propcon;
 using Pelretec.Propcon.PropconDomain;
 
 using Pelretec.Catalogue.CatalogueDomain;
+using Category = Pelretec.Catalogue.CatalogueDomain.Category;
 using Pelretec.Draft.Specification;
 using Pelretec.Draft.Transaction;
 
@@ -246,20 +247,20 @@ namespace Pelretec.Draft.Report.Tables
             MaterialSpec spec = this.m_MaterialSpec;
             if (bShopFlag)
             {
-                if (spec.Fabrication == MaterialStatisticType.Not ||
-                    spec.Fabrication == MaterialStatisticType.Systemable)
+                if (spec.Fabrication == MaterialStatisticType.NotStatistic ||
+                    spec.Fabrication == MaterialStatisticType.ForbidStatistic)
                 { return false; }
-                if (spec.Fabrication == MaterialStatisticType.All && strGtype != "TUBE")
+                if (spec.Fabrication == MaterialStatisticType.OnlyTubeStatistic && strGtype != "TUBE")
                 {
                     return false;
                 }
             }
             else
             {
-                if (spec.Erection == MaterialStatisticType.Not ||
-                    spec.Erection == MaterialStatisticType.Systemable)
+                if (spec.Erection == MaterialStatisticType.NotStatistic ||
+                    spec.Erection == MaterialStatisticType.ForbidStatistic)
                 { return false; }
-                if (spec.Erection == MaterialStatisticType.All && strGtype != "TUBE")
+                if (spec.Erection == MaterialStatisticType.OnlyTubeStatistic && strGtype != "TUBE")
                 {
                     return false;
                 }
@@ -267,11 +268,11 @@ namespace Pelretec.Draft.Report.Tables
 
             switch (strGtype)
             {
-                case "TUBE": if (spec.Tube == MaterialStatisticType.System)return true; else return false;
-                case "GASK": if (spec.Gasket == MaterialStatisticType.System)return true; else return false;
-                case "WELD": if (spec.Weld == MaterialStatisticType.System)return true; else return false;
+                case "TUBE": if (spec.Tube == MaterialStatisticType.NormalStatic)return true; else return false;
+                case "GASK": if (spec.Gasket == MaterialStatisticType.NormalStatic)return true; else return false;
+                case "WELD": if (spec.Weld == MaterialStatisticType.NormalStatic)return true; else return false;
                 case "BOLT":
-                    if (spec.Bolt == MaterialStatisticType.System || spec.Bolt == MaterialStatisticType.SystemWeld)
+                    if (spec.Bolt == MaterialStatisticType.NormalStatic || spec.Bolt == MaterialStatisticType.OnlyNozzleBoltNotStatistic)
                         return true;
                     else return false;
             }
@@ -346,7 +347,7 @@ namespace Pelretec.Draft.Report.Tables
             {
                 return;
             }
-            IAccess ai =boltSpec.Accessor;
+            PersistAccessor ai =boltSpec.Accessor;
             foreach (ObjectId nid in arArray)
             {
                 BoltSet blset = ai.Get(nid)as BoltSet  ;
@@ -365,7 +366,7 @@ namespace Pelretec.Draft.Report.Tables
                     continue;
                 }
                 SpecCriteria criter = new SpecCriteria();
-                criter.Add (SearchFor.Gtype,"BOLT" );
+                criter.Add (SearchFor.eByType,"BOLT" );
                 double diater= 0;
                 try
                 {
@@ -376,14 +377,14 @@ namespace Pelretec.Draft.Report.Tables
                     ErrorManager.Error (ex);
                     continue;
                 }
-                criter.Add (SearchFor.Bore,(double) diater);
+                criter.Add (SearchFor.eByBoltDiameter,(double) diater);
                 string  type = bltPort.Btype;
                 // A port type of BOLT is searched as stud type STUD.
                 if(type == "BOLT")
                 {
                     type = "STUD";
                 }
-                criter.Add(SearchFor.Stype,type);
+                criter.Add(SearchFor.eBySType,type);
 
                 List<Spco> listSpco = criter.List(boltSpec).GetListSpco();
                 if (listSpco.Count == 0)

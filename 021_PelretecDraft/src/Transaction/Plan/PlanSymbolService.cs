@@ -11,6 +11,7 @@ using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Draft.Specification;
 using Pelretec.Catalogue.CatalogueDomain;
+using Category = Pelretec.Catalogue.CatalogueDomain.Category;
 using Pelretec.FrameWork;
 using Pelretec.Msg;
 
@@ -412,7 +413,7 @@ namespace Pelretec.Draft.Transaction.Plan
 
             // 获取颜色
             Color color = comSymbol.PipeCom.GetColor();
-            color.ColorMethod = ColorMethod.eDraftSymbol;
+            color.ColorMethod = ColorMethod.ByColor;
 
             // 显示符号
             // 显示符号的部分小结：对于唯一的点（非A-L，Branch）只发送符号，对于两个点则发送管线，其他情况下发送管线+符号+焊口
@@ -591,8 +592,8 @@ namespace Pelretec.Draft.Transaction.Plan
             // 300 apart and a symbol 60 wide give 5.
             double dbScale = A.Axis.Location.DistanceTo(L.Axis.Location) / Math.Abs(symbol.End.X - symbol.Start.X); // 符号的比例（相对于中心点缩放）
             GeVector3d tubeAxis = GetAxis(tubeComponent, tubeFlow); // 管线的轴向方向
-            GeGeneralCoordinateSystem3d cs1 = new GeGeneralCoordinateSystem3d(new GeAxis3d(sp, vSym), vSymFlow);
-            GeGeneralCoordinateSystem3d cs2 = new GeGeneralCoordinateSystem3d(new GeAxis3d(cp, tubeAxis), tubeFlow);
+            GeGeneralCoordinateSystem3d cs1 = new GeGeneralCoordinateSystem3d(new GeAxis3d(sp, vSym), new GeDirection3d(vSymFlow));
+            GeGeneralCoordinateSystem3d cs2 = new GeGeneralCoordinateSystem3d(new GeAxis3d(cp, tubeAxis), new GeDirection3d(tubeFlow));
             GeTransformation3d transformation = GeTransformation3d.Displacement(cs1, cs2);
             // Scaling is pre-multiplied, so it is applied about the component centre before the
             // displacement into the component's frame.
@@ -708,8 +709,8 @@ namespace Pelretec.Draft.Transaction.Plan
             GmPPoint A = com.GetPoint(1);
             GmPPoint L = com.GetPoint(2);
 
-            GeDirection3d tubeFlow = L.Axis.Location - A.Axis.Location; // 管线的流向
-            GeDirection3d tubeAxis = GetAxis(com, tubeFlow); // 管线的轴向方向
+            GeDirection3d tubeFlow = new GeDirection3d(L.Axis.Location - A.Axis.Location); // 管线的流向
+            GeDirection3d tubeAxis = new GeDirection3d(GetAxis(com, tubeFlow)); // 管线的轴向方向
 
             GePoint3d cp = m_planEntity.ModelToDraft((A.Axis.Location + L.Axis.Location.ToVector()) / 2); // 管件中心       
 
@@ -746,7 +747,7 @@ namespace Pelretec.Draft.Transaction.Plan
                 tubeAxis = m_planEntity.ModelToDraft(tubeAxis);
 
                 GeTransformation3d t2 = GeTransformation3d.Displacement(
-                    new GeGeneralCoordinateSystem3d(new GeAxis3d(sp, vSym), vSymFlow), new GeGeneralCoordinateSystem3d(new GeAxis3d(cp, tubeAxis), tubeFlow));
+                    new GeGeneralCoordinateSystem3d(new GeAxis3d(sp, vSym), new GeDirection3d(vSymFlow)), new GeGeneralCoordinateSystem3d(new GeAxis3d(cp, tubeAxis), new GeDirection3d(tubeFlow)));
 
                 double dbDim3 = A.Axis.Location.DistanceTo(L.Axis.Location) * m_planEntity.ViewProxy.ModelPropery.Scale;
 
@@ -815,8 +816,8 @@ namespace Pelretec.Draft.Transaction.Plan
             if (A == null || L == null) 
                 return null;
 
-            GeDirection3d tubeFlow = L.Axis.Location - A.Axis.Location; // 管线的流向
-            GeDirection3d tubeAxis = GetAxis(com, tubeFlow); // 管线的轴向方向
+            GeDirection3d tubeFlow = new GeDirection3d(L.Axis.Location - A.Axis.Location); // 管线的流向
+            GeDirection3d tubeAxis = new GeDirection3d(GetAxis(com, tubeFlow)); // 管线的轴向方向
 
             bool bFlowIsParallelToViewOrientation = tubeFlow.IsParallelTo(m_planEntity.ViewProxy.GetViewDirection());
             bool bAxisIsParallelToViewOrientation = tubeAxis.IsParallelTo(m_planEntity.ViewProxy.GetViewDirection());

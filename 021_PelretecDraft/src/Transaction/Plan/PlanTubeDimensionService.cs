@@ -8,6 +8,7 @@ using Pelretec.Catalogue.Interface;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Draft.Symbol;
 
+using AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
 namespace Pelretec.Draft.Transaction.Plan
 {
     /// <summary>
@@ -248,7 +249,7 @@ namespace Pelretec.Draft.Transaction.Plan
             planEntity.GmLeaderSet.Add(leader);
 
             // 文本和块
-            text.Context = m_Spec.PlanContent.Elevation.GetElevationText(pos.Z, 0, PlanElevationTypes.Sea);
+            text.Context = m_Spec.PlanContent.Elevation.GetElevationText(pos.Z, 0, PlanElevationTypes.eCenterLine);
             IsoDimensionSpec theDimSpec = m_Spec.DimsionSpec;
             if (theDimSpec != null)
             {

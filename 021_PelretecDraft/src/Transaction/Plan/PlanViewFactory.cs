@@ -30,15 +30,14 @@ namespace Pelretec.Draft.Transaction.Plan
             PlanViewFactory viewFactory = null;
             switch (eType)
             {
-                case PlanType.PlanOverall:
-                case PlanType.SectionOverall:
-                case PlanType.PipeEquip:
+                case PlanType.ePipeLocation:
+                case PlanType.eOverall:
+                case PlanType.eEquipLocation:
                     viewFactory = new PlanViewFactoryForPipeEquipOverall();
                     break;
-                case PlanType.PipeOverall:
+                case PlanType.ePipeOverall:
                     viewFactory = new PlanViewFactoryForPipeOverall();
                     break;
-                case PlanType.GroundOverall:
                 default:
                     throw new Exception("不能识别的平断面图出图类型：" + eType + "，须为其提供实现方法！");
             }
@@ -253,9 +252,9 @@ namespace Pelretec.Draft.Transaction.Plan
                 return null;
             }
             PlanView planView = new PlanView();
-            planView.Add(CadLayer.structSection.ToString(), planEntity.GmStructSection);
+            planView.Add(CadLayer.Struct.ToString(), planEntity.GmStructSection);
 
-            planView.Add(CadLayer.equipPosDim.ToString(), planEntity.EquipPosDim);
+            planView.Add(CadLayer.EquipPosDim.ToString(), planEntity.EquipPosDim);
             planView.TagEntity = planEntity.GmLeaderSet;
             planView.DimEntity = planEntity.GmDimensionSet;
 
@@ -469,7 +468,7 @@ namespace Pelretec.Draft.Transaction.Plan
                         {
                             if (PlanEntity.IsPipingPipe(node as Pelretec.Design.Pipe.ITubeComponent))
                             {
-                                SetToLayer(item, CadLayer.pipe.ToString(), true);
+                                SetToLayer(item, CadLayer.Pipes.ToString(), true);
                             }
                             else
                             {
@@ -478,11 +477,11 @@ namespace Pelretec.Draft.Transaction.Plan
                         }
                         else if (IsType(node , "EQUI"))
                         {
-                            SetToLayer(item, CadLayer.pcomAsSymbol.ToString(), true);
+                            SetToLayer(item, CadLayer.Equipment.ToString(), true);
                         }
                         else if (IsType(node , "STRU"))
                         {
-                            SetToLayer(item, CadLayer.pcomAsSolid.ToString(), true);
+                            SetToLayer(item, CadLayer.Struct.ToString(), true);
                         }
                         else if (node is Pelretec.Design.Pipe.Branch)
                         {
@@ -607,11 +606,11 @@ namespace Pelretec.Draft.Transaction.Plan
             }
             
 
-            if (m_Spec.PlanContent.PlanType == PlanType.PipeEquip)
+            if (m_Spec.PlanContent.PlanType == PlanType.eEquipLocation)
             {
                 dimSyle.Dimclrd = Pelretec.Graphics.GeometricModel.Color.FromRGB(m_Spec.PlanContent.ColorDimenEquip);
             }
-            else if (m_Spec.PlanContent.PlanType == PlanType.PlanOverall)
+            else if (m_Spec.PlanContent.PlanType == PlanType.ePipeLocation)
             {
                 dimSyle.Dimclrd = Pelretec.Graphics.GeometricModel.Color.FromRGB(m_Spec.PlanContent.ColorDimenPipe);
             }

@@ -1,3 +1,4 @@
+using AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
 namespace Pelretec.Draft.Transaction.Plan
 {
     using System;

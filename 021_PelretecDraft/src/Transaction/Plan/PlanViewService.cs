@@ -13,6 +13,7 @@ using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design.StructDomain;
 
+using AttachmentType = Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint;
 namespace Pelretec.Draft.Transaction.Plan
 {
     internal class PlanViewService
@@ -33,15 +34,15 @@ namespace Pelretec.Draft.Transaction.Plan
 
         private DraftSpec m_Spec;
 
-        private Pelretec.Graphics.GeometricModel.Color m_ColorPipeDimension = new Pelretec.Graphics.GeometricModel.Color(128, 255, 128, ColorMethod.cmByLayer);
+        private Pelretec.Graphics.GeometricModel.Color m_ColorPipeDimension = new Pelretec.Graphics.GeometricModel.Color(128, 255, 128, ColorMethod.ByLayer);
 
-        private Pelretec.Graphics.GeometricModel.Color m_ColorEquipDimension = new Pelretec.Graphics.GeometricModel.Color(128, 255, 128, ColorMethod.cmByLayer);
+        private Pelretec.Graphics.GeometricModel.Color m_ColorEquipDimension = new Pelretec.Graphics.GeometricModel.Color(128, 255, 128, ColorMethod.ByLayer);
 
-        private Pelretec.Graphics.GeometricModel.Color m_ColorEquipLoaction = new Pelretec.Graphics.GeometricModel.Color(255, 128, 128, ColorMethod.cmByLayer);
+        private Pelretec.Graphics.GeometricModel.Color m_ColorEquipLoaction = new Pelretec.Graphics.GeometricModel.Color(255, 128, 128, ColorMethod.ByLayer);
 
-        private Pelretec.Graphics.GeometricModel.Color m_ColorViewBox = new Pelretec.Graphics.GeometricModel.Color(255, 128, 128, ColorMethod.cmByLayer);
+        private Pelretec.Graphics.GeometricModel.Color m_ColorViewBox = new Pelretec.Graphics.GeometricModel.Color(255, 128, 128, ColorMethod.ByLayer);
 
-        private Pelretec.Graphics.GeometricModel.Color m_ColorStructSection = new Color(225, 225, 128, ColorMethod.cmByLayer);
+        private Pelretec.Graphics.GeometricModel.Color m_ColorStructSection = new Color(225, 225, 128, ColorMethod.ByLayer);
 
         public PlanViewService(DraftSpec spec)
         {
@@ -49,19 +50,19 @@ namespace Pelretec.Draft.Transaction.Plan
             {
                 m_Spec = spec;
                 m_ColorStructSection = Color.FromRGB(spec.PlanContent.ColorStructSections);
-                m_ColorStructSection.ColorMethod = ColorMethod.cmByLayer;
+                m_ColorStructSection.ColorMethod = ColorMethod.ByLayer;
 
                 m_ColorViewBox = Color.FromRGB(spec.PlanContent.ColorViewBox);
-                m_ColorViewBox.ColorMethod = ColorMethod.cmByLayer;
+                m_ColorViewBox.ColorMethod = ColorMethod.ByLayer;
 
                 m_ColorEquipLoaction = Color.FromRGB(spec.PlanContent.ColorEquipLocation);
-                m_ColorEquipLoaction.ColorMethod = ColorMethod.cmByLayer;
+                m_ColorEquipLoaction.ColorMethod = ColorMethod.ByLayer;
 
                 m_ColorEquipDimension = Color.FromRGB(spec.PlanContent.ColorDimenEquip);
-                m_ColorEquipDimension.ColorMethod = ColorMethod.cmByLayer;
+                m_ColorEquipDimension.ColorMethod = ColorMethod.ByLayer;
 
                 m_ColorPipeDimension = Color.FromRGB(spec.PlanContent.ColorDimenPipe);
-                m_ColorPipeDimension.ColorMethod = ColorMethod.cmByLayer;
+                m_ColorPipeDimension.ColorMethod = ColorMethod.ByLayer;
             }
             catch (Exception exception)
             {
@@ -166,7 +167,7 @@ namespace Pelretec.Draft.Transaction.Plan
 			if (planEntity == null)
 				return;
 
-			if (m_Spec.PlanContent.PlanType == PlanType.Equipment
+			if (m_Spec.PlanContent.PlanType == PlanType.eEquipLocation
 				&& m_Spec.PlanContent.DrawingEquip.AutoDimension)
 			{
                 DimenInfoServer equipDimen = new DimenInfoServer(
@@ -178,7 +179,7 @@ namespace Pelretec.Draft.Transaction.Plan
 						planEntity, m_Spec);
 				planEntity.GmDimensionSet.Add(set);
 			}
-			else if (m_Spec.PlanContent.PlanType == PlanType.Pipe
+			else if (m_Spec.PlanContent.PlanType == PlanType.ePipeLocation
 				&& m_Spec.PlanContent.DrawingPipe.AutoDimension)
 			{
                 DimenInfoServer pipeDimen = null;
@@ -252,7 +253,7 @@ namespace Pelretec.Draft.Transaction.Plan
             }
 
             MyAxis3d axis = new MyAxis3d();
-            if (m_Spec.PlanContent.DrawingEquip.PlanDimensionType == PlanDimensionType.Position)
+            if (m_Spec.PlanContent.DrawingEquip.PlanDimensionType == PlanDimensionType.eDimenCenterPos)
             {
                 foreach (Equipment equip in mapEquipToNozzle.Keys)
                 {
@@ -268,7 +269,7 @@ namespace Pelretec.Draft.Transaction.Plan
                     dimenInfoServer.CreateDimenInfo(axis, planEntity);
                 }
             }
-            else if (m_Spec.PlanContent.DrawingEquip.PlanDimensionType == PlanDimensionType.Nozzle)
+            else if (m_Spec.PlanContent.DrawingEquip.PlanDimensionType == PlanDimensionType.eDimenNozzle)
             {
                 foreach (DesNozzle nozzle in mapEquipToNozzle.Values)
                 {
@@ -1011,13 +1012,13 @@ namespace Pelretec.Draft.Transaction.Plan
 			GmText nameGmText = new GmText();
 			nameGmText.Context = equipName;
 			nameGmText.Location = nameBasePoint;
-            nameGmText.AttachmentType = AttachmentType.AttachmentPointBottomLeft;
+            nameGmText.AttachmentType = AttachmentType.BottomLeft;
 			nameGmText.Color = Color.FromRGB( m_Spec.PlanContent.ColorEquipLocation );
 
 			GmText eLevelGmText = new GmText();
 			eLevelGmText.Context = equipELevation;
 			eLevelGmText.Location = eLevelBasePoint;
-            eLevelGmText.AttachmentType = AttachmentType.AttachmentPointTopLeft;
+            eLevelGmText.AttachmentType = AttachmentType.TopLeft;
 			eLevelGmText.Color = Color.FromRGB( m_Spec.PlanContent.ColorEquipLocation );
 			
 			GmSet set = new GmSet();
@@ -1062,7 +1063,7 @@ namespace Pelretec.Draft.Transaction.Plan
                 strLabelText = strLabelText.Substring(1);
             }
 			gmText.Context = strLabelText;
-            gmText.EnclosureShape = Graphics.GeometricModel.EnclosureShape.ES_SEGMENT;
+            gmText.EnclosureShape = Graphics.GeometricModel.EnclosureShape.None;
             gmText.Height = m_Spec.DimsionSpec.TextHeight;
 
             GeDirection3d viewDir;
@@ -1395,10 +1396,10 @@ namespace Pelretec.Draft.Transaction.Plan
 
                 GmText text = new GmText();
                 text.Color = m_ColorStructSection;
-                text.AttachmentType = AttachmentType.AttachmentPointMiddleRight;
+                text.AttachmentType = AttachmentType.MiddleRight;
                 text.Context = sect.Description;
                 text.Location = new GePoint3d(leftView - mc_DimenLineShort - mc_DimenLineTextHight, endPt.Y, 0);
-                text.EnclosureShape = Graphics.GeometricModel.EnclosureShape.ES_CIRCLE;
+                text.EnclosureShape = Graphics.GeometricModel.EnclosureShape.Circle;
                 gmSetExtends.Add(text);
             }
 
@@ -1435,10 +1436,10 @@ namespace Pelretec.Draft.Transaction.Plan
 
                 GmText text = new GmText();
                 text.Color = m_ColorStructSection;
-                text.AttachmentType = AttachmentType.AttachmentPointBottomCenter;
+                text.AttachmentType = AttachmentType.BottomCenter;
                 text.Context = sect.Description;
                 text.Location = new GePoint3d(endPt.X, topView + mc_DimenLineShort + mc_DimenLineTextHight, 0);
-                text.EnclosureShape = Graphics.GeometricModel.EnclosureShape.ES_CIRCLE;
+                text.EnclosureShape = Graphics.GeometricModel.EnclosureShape.Circle;
                 gmSetExtends.Add(text);
             }
 
@@ -1470,10 +1471,10 @@ namespace Pelretec.Draft.Transaction.Plan
 
                     GmText text = new GmText();
                     text.Color = m_ColorStructSection;
-                    text.AttachmentType = AttachmentType.AttachmentPointTopCenter;
+                    text.AttachmentType = AttachmentType.TopCenter;
                     text.Context = sect.Description;
                     text.Location = new GePoint3d(endPt.X, bottomView - mc_DimenLineShort - mc_DimenLineTextHight, 0);
-                    text.EnclosureShape = Graphics.GeometricModel.EnclosureShape.ES_CIRCLE;
+                    text.EnclosureShape = Graphics.GeometricModel.EnclosureShape.Circle;
                     gmSetExtends.Add(text);
 
                     // For a view direction that is not along a single axis, the bottom line is
@@ -1531,7 +1532,7 @@ namespace Pelretec.Draft.Transaction.Plan
         #region 差异符号核查
         private void CreateDifferenceSpecFlag( PlanEntity planEntity )
         {
-			if ( m_Spec.PlanContent.PlanType != PlanType.Pipe
+			if ( m_Spec.PlanContent.PlanType != PlanType.ePipeLocation
 				|| !m_Spec.PlanContent.DrawingPipe.TagXSpec )
 			{
 				return;
