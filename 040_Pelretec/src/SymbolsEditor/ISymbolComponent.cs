@@ -65,6 +65,7 @@ namespace Pelretec.SymbolsEditor
     {
         // 编辑项类型
         ComponentType Type();
+        Pelretec.PaintPanel.Components.GraphicComponent Clone();
     }
     #endregion
 }

@@ -9,6 +9,7 @@ using Pelretec.Graphics.GeometricProcessor;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using Rectangle = System.Drawing.Rectangle;
+using Color = System.Drawing.Color;
 
 namespace Pelretec.Layout.Component
 {
