@@ -100,9 +100,12 @@ namespace Pelretec.Draft.DraftModifySpec
         public void UpdateSpec()
         {
 
-            // Asks every added form to update the spec, not only the one currently shown.
+            // Asks every added form that was shown to update the spec, not only the one currently
+            // shown. A form never shown has not loaded the spec into its controls (UpdatePage).
             foreach (SpecForm form in m_FormList)
             {
+                if (!form.Created)
+                    continue;
                 form.UpdateSpec();
             }
         }

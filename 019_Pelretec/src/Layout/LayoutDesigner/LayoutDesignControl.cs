@@ -694,9 +694,30 @@ namespace Pelretec.Layout.LayoutDesigner
         /// <param name="e"></param>
         void SelectionService_SelectionChanged(object sender, EventArgs e)
         {
-            // This handler can run again inside itself, because SetSelectedComponents raises
-            // SelectionChanged. The paper is never left selected. When it is picked, its Property
-            // stays in the grid and the selection is emptied.
+            // The handler's own SetSelectedComponents calls raise SelectionChanged again; they are
+            // not handled again. (Mono's selection service selects the root when the selection is
+            // emptied, and raises the event on every set, so handling them would never end.)
+            if (m_bSelectionChanging)
+            {
+                return;
+            }
+            m_bSelectionChanging = true;
+            try
+            {
+                OnSelectionChanged(sender, e);
+            }
+            finally
+            {
+                m_bSelectionChanging = false;
+            }
+        }
+
+        private bool m_bSelectionChanging = false;
+
+        void OnSelectionChanged(object sender, EventArgs e)
+        {
+            // The paper is never left selected. When it is picked, its Property stays in the grid
+            // and the selection is emptied.
             ISelectionService selectionService = (ISelectionService)sender;
             if (selectionService.SelectionCount == 0)
             {
