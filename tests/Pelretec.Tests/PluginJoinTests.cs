@@ -254,7 +254,7 @@ namespace Pelretec.Tests
         }
     
         [Fact]
-        public void AutoClashChecksEveryPartOfTheItemOfTheActivePrimitive()
+        public void AutoClashChecksTheItemOfTheActivePrimitiveAgainstTheOtherItemsInTheDrawing()
         {
             PelretecAccessor accessor = new PelretecAccessor();
             World world = new World();
@@ -266,33 +266,43 @@ namespace Pelretec.Tests
             world.AddSub(site);
             Zone zone = new Zone();
             site.AddSub(zone);
-            Pelretec.Design.Equip.Equipment equi = new Pelretec.Design.Equip.Equipment();
-            equi.Id = new Pelretec.FrameWork.ObjectId("=1/20");
-            // read from the database already: showing it reads nothing
-            ((System.Collections.Hashtable)typeof(PelretecAccessor).GetField("haveBeenGet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(accessor))[equi.Id] = null;
-            zone.AddSub(equi);
-            GTDesBox[] boxes = new GTDesBox[] { new GTDesBox(), new GTDesBox(), new GTDesBox() };
-            double[] xs = new double[] { 0, 50, 5000 };
-            for (int i = 0; i < boxes.Length; i++)
-            {
-                boxes[i].Id = new Pelretec.FrameWork.ObjectId("=1/" + (21 + i));
-                boxes[i].Xlength = boxes[i].Ylength = boxes[i].Zlength = 100;
-                boxes[i].Pos = new GePoint3d(xs[i], 0, 0);
-                equi.AddSub(boxes[i]);
-            }
             if (Application.DocumentManager.CurrentDocument == null)
             {
                 Application.DocumentManager.CreateModelDocument();
             }
-            equi.Show(Application.DocumentManager.CurrentDocument.GraphicSpace);
+            // two equipments: the first's boxes at x 0 and 5000, the second's at x 50
+            System.Collections.Hashtable read = (System.Collections.Hashtable)typeof(PelretecAccessor).GetField("haveBeenGet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(accessor);
+            GTDesBox[] boxes = new GTDesBox[3];
+            double[] xs = new double[] { 0, 5000, 50 };
+            Pelretec.Design.Equip.Equipment[] equis = new Pelretec.Design.Equip.Equipment[2];
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                if (i < 2)
+                {
+                    equis[i] = new Pelretec.Design.Equip.Equipment();
+                    equis[i].Id = new Pelretec.FrameWork.ObjectId("=1/" + (10 + i));
+                    // read from the database already: showing it reads nothing
+                    read[equis[i].Id] = null;
+                    zone.AddSub(equis[i]);
+                }
+                boxes[i] = new GTDesBox();
+                boxes[i].Id = new Pelretec.FrameWork.ObjectId("=1/" + (20 + i));
+                boxes[i].Xlength = boxes[i].Ylength = boxes[i].Zlength = 100;
+                boxes[i].Pos = new GePoint3d(xs[i], 0, 0);
+                equis[i < 2 ? 0 : 1].AddSub(boxes[i]);
+            }
+            equis[0].Show(Application.DocumentManager.CurrentDocument.GraphicSpace);
+            equis[1].Show(Application.DocumentManager.CurrentDocument.GraphicSpace);
 
             // the command sends the active node: a primitive stands for its equipment
             new Pelretec.Msg.Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.AUTO_CLASH_DETECTION).AddParam(boxes[0]).Invoke();
 
             Pelretec.Design.DesignClashDetection.ClashExecuteEngine engine = Pelretec.Design.DesignClashDetection.ClashExecuteEngine.Instance;
-            // the equipment's three boxes were each checked
-            Assert.Equal(3, engine.ClashList.ClashEntities.Count);
-            Assert.All(engine.ClashList.ClashEntities, c => Assert.True(c.IsCheck));
+            // the first equipment's two boxes were checked; the box at 0 runs into the second's
+            Assert.Equal(2, engine.ClashList.ClashEntities.Count);
+            Pelretec.Design.DesignClashDetection.DesignObstruction clash = Assert.Single(engine.ResultList.Items);
+            Assert.Equal(-50.0, clash.ClashNode.GeomExtents.MinPoint.X, 6);
+            Assert.Equal(0.0, clash.ObstructionNode.GeomExtents.MinPoint.X, 6);
             engine.Clear();
         }
     }
