@@ -305,5 +305,69 @@ namespace Pelretec.Tests
             Assert.Equal(0.0, clash.ObstructionNode.GeomExtents.MinPoint.X, 6);
             engine.Clear();
         }
+    
+        /// <summary>A design module's accessor that finds its nodes by name in memory.</summary>
+        private class NamedAccessor : PelretecAccessor
+        {
+            public System.Collections.Generic.Dictionary<string, NodeObject> Named = new System.Collections.Generic.Dictionary<string, NodeObject>();
+
+            public override NodeObject Get(string strName)
+            {
+                NodeObject node;
+                Named.TryGetValue(strName.StartsWith("/") ? strName : "/" + strName, out node);
+                return node;
+            }
+        }
+
+        [Fact]
+        public void TheCheckerListsTheTableRowsThatDifferFromTheModelOrAreNotInIt()
+        {
+            // the sheet as the spreadsheet reader gives it: the index row, then numbered data rows
+            System.Data.DataTable table = new System.Data.DataTable();
+            table.Columns.Add("设备表");
+            table.Columns.Add("F2");
+            table.Columns.Add("F3");
+            table.Rows.Add("序号", "位号", "长 度");
+            table.Rows.Add("1", "B1", "100");
+            table.Rows.Add("2", "B2", "80");
+            table.Rows.Add("3", "B9", "5");
+            System.Data.DataSet sheet = new System.Data.DataSet();
+            sheet.Tables.Add(table);
+            // (the spreadsheet driver is Windows' own: the read sheet is handed in)
+            Pelretec.Plugin.Checker2D3D.ExcelData data = (Pelretec.Plugin.Checker2D3D.ExcelData)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Pelretec.Plugin.Checker2D3D.ExcelData));
+            typeof(Pelretec.Plugin.Checker2D3D.ExcelData).GetField("m_dataset", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(data, sheet);
+            typeof(Pelretec.Plugin.Checker2D3D.ExcelData).GetField("m_columnNames", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(data, new System.Collections.Generic.List<string>());
+            typeof(Pelretec.Plugin.Checker2D3D.ExcelData).GetField("m_columnIds", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(data, new System.Collections.Generic.List<string>());
+
+            Pelretec.Plugin.Checker2D3D.MapperConfig config = new Pelretec.Plugin.Checker2D3D.MapperConfig();
+            config.IndexName = "[序号]";
+            config.标识 = "[位号]";
+            Pelretec.Plugin.Checker2D3D.Mapper mapper = new Pelretec.Plugin.Checker2D3D.Mapper();
+            mapper.Pdms = "XLENGTH";
+            mapper.Excel = "[长度]";
+            config.List.Add(mapper);
+            config.Trim();
+            typeof(Pelretec.Plugin.Checker2D3D.ExcelData).GetMethod("ReadColumns", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(data, new object[] { config.IndexName });
+
+            NamedAccessor accessor = new NamedAccessor();
+            World world = new World();
+            world.Accessor = accessor;
+            MemoryProject project = new MemoryProject();
+            project.Add(new Module(project, Module.DesignModule, world, accessor));
+            foreach (string strName in new string[] { "B1", "B2" })
+            {
+                GTDesBox box = new GTDesBox();
+                box.Name = "/" + strName;
+                box.Xlength = strName == "B1" ? 100 : 90;
+                world.AddSub(box);
+                accessor.Named["/" + strName] = box;
+            }
+
+            System.Collections.Generic.List<string[]> differences = Pelretec.Plugin.Checker2D3D.Checker2D3DForm.Check(data, config, project);
+
+            Assert.Equal(2, differences.Count);
+            Assert.Equal(new string[] { "4", "B2", "XLENGTH", "90", "80" }, differences[0]);
+            Assert.Equal(new string[] { "5", "B9", "", "模型中不存在", "" }, differences[1]);
+        }
     }
 }
