@@ -254,7 +254,7 @@ namespace Pelretec.Tests
         }
     
         [Fact]
-        public void AutoClashChecksEveryPartOfTheItemOfTheActivePrimitive()
+        public void AutoClashChecksTheItemOfTheActivePrimitiveAgainstTheOtherItemsInTheDrawing()
         {
             PelretecAccessor accessor = new PelretecAccessor();
             World world = new World();
@@ -266,34 +266,108 @@ namespace Pelretec.Tests
             world.AddSub(site);
             Zone zone = new Zone();
             site.AddSub(zone);
-            Pelretec.Design.Equip.Equipment equi = new Pelretec.Design.Equip.Equipment();
-            equi.Id = new Pelretec.FrameWork.ObjectId("=1/20");
-            // read from the database already: showing it reads nothing
-            ((System.Collections.Hashtable)typeof(PelretecAccessor).GetField("haveBeenGet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(accessor))[equi.Id] = null;
-            zone.AddSub(equi);
-            GTDesBox[] boxes = new GTDesBox[] { new GTDesBox(), new GTDesBox(), new GTDesBox() };
-            double[] xs = new double[] { 0, 50, 5000 };
-            for (int i = 0; i < boxes.Length; i++)
-            {
-                boxes[i].Id = new Pelretec.FrameWork.ObjectId("=1/" + (21 + i));
-                boxes[i].Xlength = boxes[i].Ylength = boxes[i].Zlength = 100;
-                boxes[i].Pos = new GePoint3d(xs[i], 0, 0);
-                equi.AddSub(boxes[i]);
-            }
             if (Application.DocumentManager.CurrentDocument == null)
             {
                 Application.DocumentManager.CreateModelDocument();
             }
-            equi.Show(Application.DocumentManager.CurrentDocument.GraphicSpace);
+            // two equipments: the first's boxes at x 0 and 5000, the second's at x 50
+            System.Collections.Hashtable read = (System.Collections.Hashtable)typeof(PelretecAccessor).GetField("haveBeenGet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(accessor);
+            GTDesBox[] boxes = new GTDesBox[3];
+            double[] xs = new double[] { 0, 5000, 50 };
+            Pelretec.Design.Equip.Equipment[] equis = new Pelretec.Design.Equip.Equipment[2];
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                if (i < 2)
+                {
+                    equis[i] = new Pelretec.Design.Equip.Equipment();
+                    equis[i].Id = new Pelretec.FrameWork.ObjectId("=1/" + (10 + i));
+                    // read from the database already: showing it reads nothing
+                    read[equis[i].Id] = null;
+                    zone.AddSub(equis[i]);
+                }
+                boxes[i] = new GTDesBox();
+                boxes[i].Id = new Pelretec.FrameWork.ObjectId("=1/" + (20 + i));
+                boxes[i].Xlength = boxes[i].Ylength = boxes[i].Zlength = 100;
+                boxes[i].Pos = new GePoint3d(xs[i], 0, 0);
+                equis[i < 2 ? 0 : 1].AddSub(boxes[i]);
+            }
+            equis[0].Show(Application.DocumentManager.CurrentDocument.GraphicSpace);
+            equis[1].Show(Application.DocumentManager.CurrentDocument.GraphicSpace);
 
             // the command sends the active node: a primitive stands for its equipment
             new Pelretec.Msg.Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.AUTO_CLASH_DETECTION).AddParam(boxes[0]).Invoke();
 
             Pelretec.Design.DesignClashDetection.ClashExecuteEngine engine = Pelretec.Design.DesignClashDetection.ClashExecuteEngine.Instance;
-            // the equipment's three boxes were each checked
-            Assert.Equal(3, engine.ClashList.ClashEntities.Count);
-            Assert.All(engine.ClashList.ClashEntities, c => Assert.True(c.IsCheck));
+            // the first equipment's two boxes were checked; the box at 0 runs into the second's
+            Assert.Equal(2, engine.ClashList.ClashEntities.Count);
+            Pelretec.Design.DesignClashDetection.DesignObstruction clash = Assert.Single(engine.ResultList.Items);
+            Assert.Equal(-50.0, clash.ClashNode.GeomExtents.MinPoint.X, 6);
+            Assert.Equal(0.0, clash.ObstructionNode.GeomExtents.MinPoint.X, 6);
             engine.Clear();
+        }
+    
+        /// <summary>A design module's accessor that finds its nodes by name in memory.</summary>
+        private class NamedAccessor : PelretecAccessor
+        {
+            public System.Collections.Generic.Dictionary<string, NodeObject> Named = new System.Collections.Generic.Dictionary<string, NodeObject>();
+
+            public override NodeObject Get(string strName)
+            {
+                NodeObject node;
+                Named.TryGetValue(strName.StartsWith("/") ? strName : "/" + strName, out node);
+                return node;
+            }
+        }
+
+        [Fact]
+        public void TheCheckerListsTheTableRowsThatDifferFromTheModelOrAreNotInIt()
+        {
+            // the sheet as the spreadsheet reader gives it: the index row, then numbered data rows
+            System.Data.DataTable table = new System.Data.DataTable();
+            table.Columns.Add("设备表");
+            table.Columns.Add("F2");
+            table.Columns.Add("F3");
+            table.Rows.Add("序号", "位号", "长 度");
+            table.Rows.Add("1", "B1", "100");
+            table.Rows.Add("2", "B2", "80");
+            table.Rows.Add("3", "B9", "5");
+            System.Data.DataSet sheet = new System.Data.DataSet();
+            sheet.Tables.Add(table);
+            // (the spreadsheet driver is Windows' own: the read sheet is handed in)
+            Pelretec.Plugin.Checker2D3D.ExcelData data = (Pelretec.Plugin.Checker2D3D.ExcelData)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Pelretec.Plugin.Checker2D3D.ExcelData));
+            typeof(Pelretec.Plugin.Checker2D3D.ExcelData).GetField("m_dataset", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(data, sheet);
+            typeof(Pelretec.Plugin.Checker2D3D.ExcelData).GetField("m_columnNames", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(data, new System.Collections.Generic.List<string>());
+            typeof(Pelretec.Plugin.Checker2D3D.ExcelData).GetField("m_columnIds", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(data, new System.Collections.Generic.List<string>());
+
+            Pelretec.Plugin.Checker2D3D.MapperConfig config = new Pelretec.Plugin.Checker2D3D.MapperConfig();
+            config.IndexName = "[序号]";
+            config.标识 = "[位号]";
+            Pelretec.Plugin.Checker2D3D.Mapper mapper = new Pelretec.Plugin.Checker2D3D.Mapper();
+            mapper.Pdms = "XLENGTH";
+            mapper.Excel = "[长度]";
+            config.List.Add(mapper);
+            config.Trim();
+            typeof(Pelretec.Plugin.Checker2D3D.ExcelData).GetMethod("ReadColumns", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(data, new object[] { config.IndexName });
+
+            NamedAccessor accessor = new NamedAccessor();
+            World world = new World();
+            world.Accessor = accessor;
+            MemoryProject project = new MemoryProject();
+            project.Add(new Module(project, Module.DesignModule, world, accessor));
+            foreach (string strName in new string[] { "B1", "B2" })
+            {
+                GTDesBox box = new GTDesBox();
+                box.Name = "/" + strName;
+                box.Xlength = strName == "B1" ? 100 : 90;
+                world.AddSub(box);
+                accessor.Named["/" + strName] = box;
+            }
+
+            System.Collections.Generic.List<string[]> differences = Pelretec.Plugin.Checker2D3D.Checker2D3DForm.Check(data, config, project);
+
+            Assert.Equal(2, differences.Count);
+            Assert.Equal(new string[] { "4", "B2", "XLENGTH", "90", "80" }, differences[0]);
+            Assert.Equal(new string[] { "5", "B9", "", "模型中不存在", "" }, differences[1]);
         }
     }
 }
