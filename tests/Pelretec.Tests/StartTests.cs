@@ -269,6 +269,26 @@ namespace Pelretec.Tests
         }
 
         [Fact]
+        public void ATypedCancelEndsDefaultDbsPromptAndKeepsTheDefault()
+        {
+            string strName = NewProjectName();
+            CreateProjectWithDesignDatabases(strName, 2);
+            PelretecProject project = Application.Instance().OpenProject(strName, ProjectType.ePelretecType) as PelretecProject;
+            string strMsg;
+            Assert.True(project.Login(Info(strName, "secret"), out strMsg), strMsg);
+            Module module = project.OpenModule(Module.DesignModule);
+            Application.Instance().ActiveObject = module.Root;
+            PelretecAccessor accessor = (PelretecAccessor)module.Accessor;
+
+            CadHost.Type("^C\n2");
+            Assert.True(CadHost.RunCommand("DEFAULTDB"));
+
+            Assert.Equal(1u, accessor.DefaultDb);
+            // the prompt took the cancel alone: the next input waits for the next command
+            Assert.Equal("2", CadHost.NextLine());
+        }
+
+        [Fact]
         public void RedefineAndUndefineAllCommandSendTheReplacedCommandsToTheCadSystem()
         {
             Type managerType = typeof(DaldaZo.InitPelretecProject).Assembly.GetType("DaldaZo.ReplaceCadCommandManager");
