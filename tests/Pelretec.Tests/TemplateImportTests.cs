@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.Catalogue.CatalogueDomain.GM;
+using Pelretec.FrameWork;
+using Pelretec.FrameWork.ClassRelation;
+using Xunit;
+using Application = Pelretec.FrameWork.Application;
+using Message = Pelretec.Msg.Message;
+using Module = Pelretec.FrameWork.Module;
+using CatalogueNode = Pelretec.Catalogue.CatalogueDomain.Catalogue;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// The catalogue import from template files (008 PelretecImportTmpl), on a catalogue project
+    /// made as in CatalogueTests with the shipped class relations. Runs in the collection
+    /// "Application" (one Application singleton).
+    /// </summary>
+    [Collection("Application")]
+    public class TemplateImportTests : IDisposable
+    {
+        private static readonly FieldInfo[] ms_singletons = new FieldInfo[]
+        {
+            typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static),
+        };
+        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        private readonly string m_strOldRoot;
+        private readonly object m_oldPrjManager;
+        private readonly string m_strRoot;
+
+        public TemplateImportTests()
+        {
+            m_strOldRoot = Application.Instance().PelretecPath;
+            m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
+            m_strRoot = (string)typeof(CatalogueTests).GetMethod("MakeCatalogueProject", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Directory.CreateDirectory(Path.Combine(m_strRoot, "config"));
+            File.Copy(Path.Combine(RunConfig(), "ClassRelation.xml"), Path.Combine(m_strRoot, "config", "ClassRelation.xml"));
+            Application.Instance().PelretecPath = m_strRoot;
+            ms_prjManager.SetValue(Application.Instance(), null);
+            ResetSingletons();
+        }
+
+        public void Dispose()
+        {
+            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+            Application.Instance().PelretecPath = m_strOldRoot;
+            ms_prjManager.SetValue(Application.Instance(), m_oldPrjManager);
+            ResetSingletons();
+            Directory.Delete(m_strRoot, true);
+        }
+
+        private static void ResetSingletons()
+        {
+            foreach (FieldInfo field in ms_singletons)
+            {
+                field.SetValue(null, null);
+            }
+        }
+
+        private static string RunConfig([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
+        }
+
+        private static Module Login()
+        {
+            object[] args = new object[] { null };
+            Project prj = (Project)typeof(CatalogueTests).GetMethod("Login", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+            return prj.OpenModule(Module.CataModule);
+        }
+
+        /// <summary>
+        /// Sends the message; the file dialog it shows (modal) is answered with strFile.
+        /// </summary>
+        private static void InvokeWithFileDialog(Message msg, string strFile)
+        {
+            bool bShown = false;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form form = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                if (form == null)
+                {
+                    return;
+                }
+                timer.Stop();
+                bShown = true;
+                object dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                FieldInfo name = typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance);
+                FieldInfo open = typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance);
+                ((ComboBox)name.GetValue(dialog)).Text = strFile;
+                ((Button)open.GetValue(dialog)).PerformClick();
+            };
+            timer.Start();
+            msg.Invoke();
+            timer.Dispose();
+            Assert.True(bShown);
+        }
+
+        [Fact]
+        public void ImportMakesTheComponentWithItsDataAndBox()
+        {
+            string dir = Path.Combine(m_strRoot, "tmpl");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "EQUI.txt"), "1 PUMPS PUMP\n");
+            File.WriteAllText(Path.Combine(dir, "PUMP.idx"), "PUMPS\n-\n1 P1 PUMP1\n");
+            File.WriteAllText(Path.Combine(dir, "PUMP1.gle"),
+                "[PARAM]\n;Centrifugal pump\nA:Length:1000\n:H=500\n[MODEL]\nSBOX:Pxlength=RPRO A:Pylength=H:Pzlength=H/2\n");
+
+            Module module = Login();
+            Application.Instance().ActiveObject = module.Root;
+            InvokeWithFileDialog(new Message("CATA.ImportEquipCataFromPdsoft"), Path.Combine(dir, "EQUI.txt"));
+
+            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+            module = Login();
+            CatalogueNode cata = module.Root.SubObjects.OfType<CatalogueNode>().Single();
+            module.Accessor.GetTree(cata.Id, 4);
+            Section sect = Assert.IsType<Section>(Assert.Single(cata.SubObjects));
+            Assert.Equal("/PUMPS", sect.Name);
+            NodeObject cate = Assert.IsType<Category>(Assert.Single(sect.SubObjects));
+            Component scom = cate.SubObjects.OfType<Component>().Single();
+            Assert.Equal("Centrifugal pump", scom.Description);
+
+            DataSet dtse = (DataSet)module.Accessor.Get(scom.Dtref);
+            Data desp = dtse.SubObjects.OfType<Data>().Single(d => d.Purpose == "DESP");
+            Assert.Equal(new object[] { "A", "A=Length", "1000", 1 }, new object[] { desp.DKey, desp.Dtitle, desp.Dproperty, desp.Number });
+
+            GeometrySet gmse = (GeometrySet)module.Accessor.Get(scom.Gmref);
+            GTBox box = Assert.IsType<GTBox>(Assert.Single(gmse.SubObjects));
+            Assert.Equal(new[] { "RPRO A", "500", "(500)/2" }, new[] { box.Pxlength, box.Pylength, box.Pzlength });
+
+            Spwl spwl = module.Root.SubObjects.OfType<Spwl>().Single();
+            module.Accessor.GetTree(spwl.Id, 4);
+            Spco spco = (Spco)Assert.Single(Assert.Single(Assert.Single(spwl.SubObjects).SubObjects).SubObjects);
+            Assert.Equal(scom.Id, spco.Catref);
+        }
+    }
+}
