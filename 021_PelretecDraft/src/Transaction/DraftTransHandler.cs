@@ -556,7 +556,7 @@ namespace Pelretec.Draft.Transaction
             ILayerTableRecord layertr;
 
             //图层
-            string strLayer = CadLayer.Backing.ToString();
+            string strLayer = CadLayer.Default.ToString();
             layertr = graphic.GetLayerTableRecord(strLayer, true);
             if (bIsISO && content != null)
                 layertr.Color = content.ColorOfBreadth;
@@ -619,7 +619,7 @@ namespace Pelretec.Draft.Transaction
 
             // Drawing starts on the breadth line layer, so everything not put on another layer
             // lands there.
-            graphic.CurrentLayer = CadLayer.Backing.ToString();
+            graphic.CurrentLayer = CadLayer.Default.ToString();
         }
 #endregion
 

@@ -7,7 +7,8 @@ namespace Pelretec.Draft.Specification
     /// <summary>
     /// 出图配置：默认的出图规则文件、新建规则用的模板文件和表格输出比例。
     /// Kept in ROOT\config\DraftConfig.xml (SerializeConfig.LoadXml); the spec editors set the
-    /// defaults and save at once.
+    /// defaults and save at once. The files' paths are kept relative to ROOT ("$\config\..."),
+    /// as the specs keep their symbol files, and given full.
     /// </summary>
     [Serializable]
     public class DraftConfig : SerializeConfig
@@ -75,44 +76,44 @@ namespace Pelretec.Draft.Specification
 
         public string DefaultIsoPath
         {
-            get { return m_strDefaultIsoPath; }
-            set { m_strDefaultIsoPath = value; }
+            get { return PathConvert.GetFullpath(m_strDefaultIsoPath); }
+            set { m_strDefaultIsoPath = PathConvert.GetRelativepath(value); }
         }
 
         public string DefaultPlanPath
         {
-            get { return m_strDefaultPlanPath; }
-            set { m_strDefaultPlanPath = value; }
+            get { return PathConvert.GetFullpath(m_strDefaultPlanPath); }
+            set { m_strDefaultPlanPath = PathConvert.GetRelativepath(value); }
         }
 
         public string DefaultReportSpecPath
         {
-            get { return m_strDefaultReportSpecPath; }
-            set { m_strDefaultReportSpecPath = value; }
+            get { return PathConvert.GetFullpath(m_strDefaultReportSpecPath); }
+            set { m_strDefaultReportSpecPath = PathConvert.GetRelativepath(value); }
         }
 
         public string DefaultNewReportSpec
         {
-            get { return m_strDefaultNewReportSpec; }
-            set { m_strDefaultNewReportSpec = value; }
+            get { return PathConvert.GetFullpath(m_strDefaultNewReportSpec); }
+            set { m_strDefaultNewReportSpec = PathConvert.GetRelativepath(value); }
         }
 
         public string TemplateIsoPath
         {
-            get { return m_strTemplateIsoPath; }
-            set { m_strTemplateIsoPath = value; }
+            get { return PathConvert.GetFullpath(m_strTemplateIsoPath); }
+            set { m_strTemplateIsoPath = PathConvert.GetRelativepath(value); }
         }
 
         public string TemplatePlanPath
         {
-            get { return m_strTemplatePlanPath; }
-            set { m_strTemplatePlanPath = value; }
+            get { return PathConvert.GetFullpath(m_strTemplatePlanPath); }
+            set { m_strTemplatePlanPath = PathConvert.GetRelativepath(value); }
         }
 
         public string TemplateTablePath
         {
-            get { return m_strTemplateTablePath; }
-            set { m_strTemplateTablePath = value; }
+            get { return PathConvert.GetFullpath(m_strTemplateTablePath); }
+            set { m_strTemplateTablePath = PathConvert.GetRelativepath(value); }
         }
 
         public double Scale
