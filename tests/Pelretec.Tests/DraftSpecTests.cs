@@ -97,5 +97,55 @@ namespace Pelretec.Tests
                 Directory.Delete(root, true);
             }
         }
+        // MdfSymbol: the symbol editor opens the project's symbol file; an end point placed on
+        // the drawing panel and committed is saved to the file and read back from it.
+        [Fact]
+        public void ASymbolEditedInTheSymbolEditorIsSavedToTheSymbolFile()
+        {
+            string oldRoot = Application.Instance().PelretecPath;
+            string root = NewRoot();
+            string strFile = Path.Combine(root, "Config", "Draft", "Iso", "symbols.asc");
+            File.WriteAllText(strFile, "LANGUAGE CHN;DRAFT_VERSION 1;REV 0;NEW_SKEY VVFL;OLD_SKEY VVFL;MIRROW 0;MIRROR_TYPE NONE;TYPE 6;" +
+                "SKEY_SPINDLE NONE;HEIGHT_TAP1 0;HEIGHT_TAP2 0;BREAK_OUTDIST 0;SCALE_FACTOR 2;DESCRIPTION 阀门;Valve\r\n" +
+                "SYMBOL_SHEET VALVES\r\n_START=0,0,0\r\n_END=20,0,0\r\n_SPINDLE=10,0,0\r\n\r\n");
+            // The editor reads its rules beside the assembly, which the test runner may have
+            // copied elsewhere.
+            string strRules = Path.Combine(Path.GetDirectoryName(typeof(Symbol).Assembly.Location), "Symbols.Config");
+            if (!File.Exists(strRules))
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Symbols.Config"), strRules);
+            }
+            Application.Instance().PelretecPath = root;
+            try
+            {
+                new Message("Draft.Modify.Symbol").Invoke();
+                Pelretec.SymbolsEditor.MainForm editor = StaticField<Pelretec.SymbolsEditor.MainForm>("ms_formSymbolEditor");
+                Assert.True(editor.Visible);
+
+                // The end point tool, clicked at (15, 5) on the panel, then the commit and save.
+                Type type = editor.GetType();
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                type.GetMethod("OnTSBtnSymbolComponentsClicked", flags).Invoke(editor, new object[] { Field<object>(editor, "m_tSBtnSymbolEnd"), EventArgs.Empty });
+                Pelretec.PaintPanel.PaintPanel panel = Field<Pelretec.PaintPanel.PaintPanel>(editor, "m_paintPanel");
+                panel.GraphicComponent.OnCommitted(new System.Drawing.PointF(15, 5), new System.Drawing.PointF(15, 5));
+                type.GetMethod("m_paintPanel_OnDrawingCommited", flags).Invoke(editor, new object[] { panel.GraphicComponent });
+                type.GetMethod("m_tSBtnCommit_Click", flags).Invoke(editor, new object[] { null, EventArgs.Empty });
+                type.GetMethod("m_TSMSave_Click", flags).Invoke(editor, new object[] { null, EventArgs.Empty });
+                editor.Hide();
+
+                SymbolManager read = new SymbolManager();
+                read.LoadSymbolsASC(strFile);
+                Symbol symbol = read.FindSymbol("VVFL");
+                Assert.Equal(30.0, symbol.End.X, 6);
+                Assert.Equal(10.0, symbol.End.Y, 6);
+                Assert.Equal("VALVES", symbol.SymbolSheet);
+                Assert.Equal("Valve", symbol.SymbolDecriptionsEn);
+            }
+            finally
+            {
+                Application.Instance().PelretecPath = oldRoot;
+                Directory.Delete(root, true);
+            }
+        }
     }
 }

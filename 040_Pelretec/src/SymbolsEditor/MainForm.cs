@@ -701,14 +701,16 @@ namespace Pelretec.SymbolsEditor
                         m_symbolManager.Symbols[symbol.GetId()] = symbol;
 
                         // The item is removed and added again, so a committed symbol always ends
-                        // up last in the combo list and selected.
+                        // up last in the combo list and selected. (Removing the selected item may
+                        // raise the selection change, which empties m_CurrentSymbol; the symbol
+                        // held here is the one added.)
                         int iIndex = m_tSComboBoxSymbols.Items.IndexOf(m_CurrentSymbol);
                         if (iIndex >= 0)
                         {
                               m_tSComboBoxSymbols.Items.Remove(symbol);
                         }
 
-                        iIndex = m_tSComboBoxSymbols.Items.Add(m_CurrentSymbol);
+                        iIndex = m_tSComboBoxSymbols.Items.Add(symbol);
                         this.m_tSComboBoxSymbols.SelectedIndex = iIndex;
 
                         // Editing ends, and the buttons return to the browsing state.

@@ -185,9 +185,9 @@ namespace Pelretec.Draft.Symbol
                         if (strLine.IndexOf("CONSTANTS=") >= 0)
                         {
                               strLine = strLine.Replace("CONSTANTS=", "");
-                              strLine.Replace(',', ' ');
-                              // Constants are separated by single spaces, and each must parse as a
-                              // double. "CONSTANTS=1 2.5" gives 1 and 2.5.
+                              strLine = strLine.Replace(',', ' ');
+                              // Constants are separated by commas or single spaces, and each must
+                              // parse as a double. "CONSTANTS=1,2.5" gives 1 and 2.5.
                               Args = strLine.Split(' ');
                               for (Int32 i32Cons = 0; i32Cons < Args.Length; i32Cons++)
                               {
@@ -428,12 +428,14 @@ namespace Pelretec.Draft.Symbol
                   {
                         // Numbers are written with the default ToString, which uses the current
                         // culture.
-                        infor.Add("LANGUAGE=" + symbol.Language + ";DRAFT_VERSION=" + symbol.DraftVersion + ";REV=" + symbol.Rev + ";NEW_SKEY=" + symbol.SkeyNew + ";OLD_SKEY=" + symbol.SKeyOld + ";MIRROW=" + ((Int32)symbol.MirrorType).ToString() + ";MIRROR_TYPE=" + symbol.SpindleMirrorRule + ";TYPE=" + symbol.Type.ToString() + ";SKEY_SPINDLE=" + symbol.SKeySpindle + ";HEIGHT_TAP1=" + symbol.HeightTappingPoints1 + ";HEIGHT_TAP2=" + symbol.HeightTappingPoints2 + ";BREAK_OUTDIST=" + symbol.BreakOutDistance + ";SCALE_FACTOR=" + symbol.ScaleFactor + ";" + symbol.SymbolDecriptions + "," + symbol.SymbolDecriptionsEn);
+                        // Each key and its value are separated by a space, the form LoadSymbol reads
+                        // by position (values at the odd indices, the descriptions at 27 and 28).
+                        infor.Add("LANGUAGE " + symbol.Language + ";DRAFT_VERSION " + symbol.DraftVersion + ";REV " + symbol.Rev + ";NEW_SKEY " + symbol.SkeyNew + ";OLD_SKEY " + symbol.SKeyOld + ";MIRROW " + ((Int32)symbol.MirrorType).ToString() + ";MIRROR_TYPE " + symbol.SpindleMirrorRule + ";TYPE " + symbol.Type.ToString() + ";SKEY_SPINDLE " + symbol.SKeySpindle + ";HEIGHT_TAP1 " + symbol.HeightTappingPoints1 + ";HEIGHT_TAP2 " + symbol.HeightTappingPoints2 + ";BREAK_OUTDIST " + symbol.BreakOutDistance + ";SCALE_FACTOR " + symbol.ScaleFactor + ";DESCRIPTION " + symbol.SymbolDecriptions + ";" + symbol.SymbolDecriptionsEn);
                         // Symbol Dimensions
                         String strKeyDimension = "UCLIP_DRAFT=";
-                        // Dimensions are joined in threes, the trailing comma is trimmed, then
-                        // ",;" and the sheet name follow. With no dimensions, the line is
-                        // "UCLIP_DRAFT=;" followed by the sheet name.
+                        // Dimensions are joined in threes and the trailing comma is trimmed; with no
+                        // dimensions there is no such line. The sheet name follows on its own line,
+                        // after its key, where LoadSymbol reads it.
                         if ((symbol.Dimensions != null) && (symbol.Dimensions.Count > 0))
                         {
                               foreach (Object[] tuKeyInteger in symbol.Dimensions)
@@ -441,13 +443,9 @@ namespace Pelretec.Draft.Symbol
                                     strKeyDimension += String.Format("{0},{1},{2},", tuKeyInteger[0].ToString(), tuKeyInteger[1].ToString(), tuKeyInteger[2].ToString());
                               }
                               strKeyDimension = strKeyDimension.TrimEnd(',');
-                              strKeyDimension += String.Format(",;{0}", symbol.SymbolSheet);
                               infor.Add(strKeyDimension);
                         }
-                        else
-                        {
-                              infor.Add(String.Format("{0};{1}", strKeyDimension, symbol.SymbolSheet));
-                        }
+                        infor.Add(String.Format("SYMBOL_SHEET {0}", symbol.SymbolSheet));
 
                         // Constant Assigned When Loaded From XML.
                         String strKeyConstants = "CONSTANTS=";
