@@ -144,10 +144,10 @@ namespace Pelretec
                 }
                 else
                 {
-                     // Enum names are expected to be "LineWeight" plus hundredths of a millimetre,
-                     // so skipping the first four characters leaves the digits, e.g.
-                     // "LineWeight025" gives "025", which divides to 0.25.
-                     str = LW.ToString().Substring(4);
+                     // The value is the weight in hundredths of a millimetre (the enum gives a
+                     // weight more than one name, so its name is not read), e.g. 25 gives "025",
+                     // which divides to 0.25.
+                     str = ((int)LW).ToString("000");
 
                     fLineWeight = (double.Parse(str) / 100);
                     str = string.Format("{0, -4:0.00}", fLineWeight) + " mm";

@@ -45,8 +45,8 @@ namespace Pelretec.Tests
             return root;
         }
 
-        // MdfIso: the spec dialog of the selected file opens over the layout designer; a value
-        // changed on its iso page and confirmed is written to the file, and read back from it.
+        // MdfIso: the spec dialog of the selected file opens over the layout designer; a box
+        // ticked on its iso page and confirmed is written to the file, and read back from it.
         [Fact]
         public void AnIsoSpecChangedInItsDialogIsSavedToItsFile()
         {
@@ -64,30 +64,41 @@ namespace Pelretec.Tests
                 form.SelectedFile = "iso.xml";
 
                 // The edit shows the spec dialog modally, over the layout designer of its first
-                // page: the spec it edits is changed and the dialog confirmed from its own loop.
-                bool bConfirmed = false;
+                // page: its iso page is opened, a box ticked there and the dialog confirmed, from
+                // the dialog's own message loop.
+                int nStep = 0;
                 timer.Interval = 100;
                 timer.Tick += delegate
                 {
                     foreach (Form open in System.Windows.Forms.Application.OpenForms)
                     {
                         DraftSpecForm specForm = open as DraftSpecForm;
-                        if (specForm != null && specForm.Visible && !bConfirmed)
+                        if (specForm == null || !specForm.Visible)
                         {
-                            bConfirmed = true;
-                            specForm.Spec.IsoContent.IsoModelMinBranchTag = 7;
-                            Field<Button>(specForm, "button_OK").PerformClick();
-                            return;
+                            continue;
                         }
+                        TabControl tabs = Field<TabControl>(specForm, "tabControl1");
+                        if (nStep == 0)
+                        {
+                            tabs.SelectedIndex = 1;
+                            nStep = 1;
+                        }
+                        else if (nStep == 1)
+                        {
+                            Field<CheckBox>(tabs.TabPages[1].Controls[0], "m_cBoxNewFileForEachPipe").Checked = true;
+                            Field<Button>(specForm, "button_OK").PerformClick();
+                            nStep = 2;
+                        }
+                        return;
                     }
                 };
                 timer.Start();
                 Field<Button>(form, "Botton_ModifyFile").PerformClick();
                 timer.Stop();
 
-                Assert.True(bConfirmed);
+                Assert.Equal(2, nStep);
                 DraftSpec read = SpecFactory.CreateNode(strFile) as DraftSpec;
-                Assert.Equal(7, read.IsoContent.IsoModelMinBranchTag);
+                Assert.True(read.IsoContent.NewFileForEachPipe);
                 form.Hide();
             }
             finally

@@ -20,6 +20,9 @@ namespace Pelretec.Draft.DraftModifySpec
         }
         private void SpecForm_Load(object sender, EventArgs e)
         {
+            // A page is part of the dialog that shows it. (Mono's ShowDialog disables every other
+            // open form, the pages embedded in the dialog too.)
+            this.Enabled = true;
             UpdatePage();
         }
         /// <summary>
