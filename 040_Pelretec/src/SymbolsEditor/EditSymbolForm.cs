@@ -22,6 +22,8 @@ namespace Pelretec.SymbolsEditor
             m_Symbol = symbol;
             m_Edit = (symbol == null) ? new Symbol() : symbol.Clone();
 
+            // The size is set first: the anchored controls keep their distances to its edges.
+            this.ClientSize = new Size(392, 448);
             m_propertyGrid = new PropertyGrid();
             m_propertyGrid.Location = new Point(8, 8);
             m_propertyGrid.Size = new Size(376, 400);
@@ -43,7 +45,6 @@ namespace Pelretec.SymbolsEditor
             this.Controls.Add(m_btnCancel);
             this.AcceptButton = m_btnOK;
             this.CancelButton = m_btnCancel;
-            this.ClientSize = new Size(392, 448);
             this.Text = (symbol == null) ? "新建符号" : "编辑符号";
             this.StartPosition = FormStartPosition.CenterParent;
             this.ShowInTaskbar = false;

@@ -16,6 +16,8 @@ namespace Pelretec.Draft.DraftModifySpec
 
         public DraftSettingForm(DraftConfig config)
         {
+            // The size is set first: the anchored controls keep their distances to its edges.
+            this.ClientSize = new Size(432, 368);
             m_propertyGrid = new PropertyGrid();
             m_propertyGrid.Location = new Point(8, 8);
             m_propertyGrid.Size = new Size(416, 320);
@@ -37,9 +39,8 @@ namespace Pelretec.Draft.DraftModifySpec
             this.Controls.Add(m_btnCancel);
             this.AcceptButton = m_btnOK;
             this.CancelButton = m_btnCancel;
-            this.ClientSize = new Size(432, 368);
             this.Text = "出图设置";
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.ShowInTaskbar = false;
         }
     }

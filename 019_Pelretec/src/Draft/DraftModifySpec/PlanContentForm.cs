@@ -181,7 +181,7 @@ namespace Pelretec.Draft.DraftModifySpec
             1,
             0,
             0,
-            1});
+            65536});
             this.m_numWeldScale.Location = new System.Drawing.Point(200, 135);
             this.m_numWeldScale.Maximum = new decimal(new int[] {
             1000,

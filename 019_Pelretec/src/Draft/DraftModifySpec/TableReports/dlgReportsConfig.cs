@@ -20,6 +20,8 @@ namespace Pelretec.Draft.DraftModifySpec.TableReports
 
         public dlgReportsConfig()
         {
+            // The size is set first: the anchored controls keep their distances to its edges.
+            this.ClientSize = new Size(432, 448);
             m_propertyGrid = new PropertyGrid();
             m_propertyGrid.Location = new Point(8, 8);
             m_propertyGrid.Size = new Size(416, 400);
@@ -40,7 +42,6 @@ namespace Pelretec.Draft.DraftModifySpec.TableReports
             this.Controls.Add(m_btnCancel);
             this.AcceptButton = m_btnOK;
             this.CancelButton = m_btnCancel;
-            this.ClientSize = new Size(432, 448);
             this.Text = "报表规则";
             this.ShowInTaskbar = false;
         }
