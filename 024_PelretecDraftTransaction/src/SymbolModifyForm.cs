@@ -13,6 +13,7 @@ using Pelretec.FrameWork;
 using Pelretec.Draft.Domain;
 using Pelretec.Design;
 using Pelretec.DataCheck;
+using Size = System.Drawing.Size;
 namespace Pelretec.Draft.Transaction
 {
     /// <summary>
@@ -136,7 +137,7 @@ namespace Pelretec.Draft.Transaction
             Domain.View curView = null;
             if (array.Length>4)
             {
-                curView = NodeObject.GetElementByFullName(array[0], array[1], Module.DraftModule, array[array.Length - 1]) as Domain.View;
+                curView = NodeObject.GetElementByFullName(new string[] { array[0], array[1], Module.DraftModule, array[array.Length - 1] }) as Domain.View;
             }
 
             GeTransformation3d tran = GeTransformation3d.Identity;

@@ -158,5 +158,15 @@ namespace Pelretec.Tests
                 Directory.Delete(root, true);
             }
         }
+        // The draft menu's view items and the view tree's section items send these messages:
+        // each reaches the draft transaction handler (024).
+        [Fact]
+        public void TheDraftViewMessagesReachTheirHandler()
+        {
+            foreach (string strMessage in new string[] { "NewVSECP", "NewVSECF", "NewVSECS", "UpdateView", "ModifyView", "SaveView", "ModifySymbol", "ModifyDraftConfig" })
+            {
+                Assert.True(Pelretec.Msg.MessageCenter.Instance.Enabled(new Message(strMessage)), strMessage);
+            }
+        }
     }
 }

@@ -483,13 +483,17 @@ namespace Pelretec.Graphics.EditorInput
             if (acadResult.Status != AcEd.PromptStatus.OK)
                 return result;
             List<object> nodes = new List<object>();
+            List<object> entities = new List<object>();
             foreach (ObjectId id in acadResult.Value.GetObjectIds())
             {
                 NodeObject node = GetObjectBy(id);
                 if (node != null && !nodes.Contains(node))
+                {
                     nodes.Add(node);
+                    entities.Add(Pelretec.Graphics.CadFacade.DatabaseServices.CfEntity.ConvertFrom(new ArxObjectId(id)));
+                }
             }
-            result.Value = new SelectionSet(nodes);
+            result.Value = new SelectionSet(nodes, entities);
             return result;
         }
 
