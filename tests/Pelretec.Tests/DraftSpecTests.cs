@@ -158,6 +158,39 @@ namespace Pelretec.Tests
                 Directory.Delete(root, true);
             }
         }
+        // ReportsConfig: the report rule chosen in the rule list opens in its editor; a value
+        // changed there and confirmed is saved to the rule's file.
+        [Fact]
+        public void AReportRuleChangedInItsEditorIsSavedToItsFile()
+        {
+            string oldRoot = Application.Instance().PelretecPath;
+            string root = NewRoot();
+            Directory.CreateDirectory(Path.Combine(root, "Config", "Draft", "Report"));
+            string strFile = Path.Combine(root, "Config", "Draft", "Report", "report.xml");
+            Application.Instance().PelretecPath = root;
+            try
+            {
+                ReportsConfig.SaveAs(ReportsConfig.Default, strFile);
+                new Message("Draft.Modify.ReportSpec").Invoke();
+                ModifyReportSpecForm form = StaticField<ModifyReportSpecForm>("ms_formModifyReportSpec");
+                form.SelectedFile = "report.xml";
+                Field<Button>(form, "Botton_ModifyFile").PerformClick();
+
+                Form editor = Array.Find(form.OwnedForms, f => f is Pelretec.Draft.DraftModifySpec.TableReports.dlgReportsConfig);
+                ReportsConfig config = Field<PropertyGrid>(editor, "m_propertyGrid").SelectedObject as ReportsConfig;
+                config.TableSaveDirectory = root;
+                Field<Button>(editor, "m_btnOK").PerformClick();
+                form.Hide();
+
+                Assert.Equal(root, ReportsConfig.LoadFrom(strFile).TableSaveDirectory);
+            }
+            finally
+            {
+                Application.Instance().PelretecPath = oldRoot;
+                Directory.Delete(root, true);
+            }
+        }
+
         // The draft menu's view items and the view tree's section items send these messages:
         // each reaches the draft transaction handler (024).
         [Fact]
