@@ -45,8 +45,8 @@ namespace Pelretec.Tests
             return root;
         }
 
-        // MdfIso: the spec dialog of the selected file opens over the layout designer; a value
-        // changed on its iso page and confirmed is written to the file, and read back from it.
+        // MdfIso: the spec dialog of the selected file opens over the layout designer; a box
+        // ticked on its iso page and confirmed is written to the file, and read back from it.
         [Fact]
         public void AnIsoSpecChangedInItsDialogIsSavedToItsFile()
         {
@@ -64,30 +64,41 @@ namespace Pelretec.Tests
                 form.SelectedFile = "iso.xml";
 
                 // The edit shows the spec dialog modally, over the layout designer of its first
-                // page: the spec it edits is changed and the dialog confirmed from its own loop.
-                bool bConfirmed = false;
+                // page: its iso page is opened, a box ticked there and the dialog confirmed, from
+                // the dialog's own message loop.
+                int nStep = 0;
                 timer.Interval = 100;
                 timer.Tick += delegate
                 {
                     foreach (Form open in System.Windows.Forms.Application.OpenForms)
                     {
                         DraftSpecForm specForm = open as DraftSpecForm;
-                        if (specForm != null && specForm.Visible && !bConfirmed)
+                        if (specForm == null || !specForm.Visible)
                         {
-                            bConfirmed = true;
-                            specForm.Spec.IsoContent.IsoModelMinBranchTag = 7;
-                            Field<Button>(specForm, "button_OK").PerformClick();
-                            return;
+                            continue;
                         }
+                        TabControl tabs = Field<TabControl>(specForm, "tabControl1");
+                        if (nStep == 0)
+                        {
+                            tabs.SelectedIndex = 1;
+                            nStep = 1;
+                        }
+                        else if (nStep == 1)
+                        {
+                            Field<CheckBox>(tabs.TabPages[1].Controls[0], "m_cBoxNewFileForEachPipe").Checked = true;
+                            Field<Button>(specForm, "button_OK").PerformClick();
+                            nStep = 2;
+                        }
+                        return;
                     }
                 };
                 timer.Start();
                 Field<Button>(form, "Botton_ModifyFile").PerformClick();
                 timer.Stop();
 
-                Assert.True(bConfirmed);
+                Assert.Equal(2, nStep);
                 DraftSpec read = SpecFactory.CreateNode(strFile) as DraftSpec;
-                Assert.Equal(7, read.IsoContent.IsoModelMinBranchTag);
+                Assert.True(read.IsoContent.NewFileForEachPipe);
                 form.Hide();
             }
             finally
@@ -95,6 +106,99 @@ namespace Pelretec.Tests
                 timer.Dispose();
                 Application.Instance().PelretecPath = oldRoot;
                 Directory.Delete(root, true);
+            }
+        }
+        // MdfSymbol: the symbol editor opens the project's symbol file; an end point placed on
+        // the drawing panel and committed is saved to the file and read back from it.
+        [Fact]
+        public void ASymbolEditedInTheSymbolEditorIsSavedToTheSymbolFile()
+        {
+            string oldRoot = Application.Instance().PelretecPath;
+            string root = NewRoot();
+            string strFile = Path.Combine(root, "Config", "Draft", "Iso", "symbols.asc");
+            File.WriteAllText(strFile, "LANGUAGE CHN;DRAFT_VERSION 1;REV 0;NEW_SKEY VVFL;OLD_SKEY VVFL;MIRROW 0;MIRROR_TYPE NONE;TYPE 6;" +
+                "SKEY_SPINDLE NONE;HEIGHT_TAP1 0;HEIGHT_TAP2 0;BREAK_OUTDIST 0;SCALE_FACTOR 2;DESCRIPTION 阀门;Valve\r\n" +
+                "SYMBOL_SHEET VALVES\r\n_START=0,0,0\r\n_END=20,0,0\r\n_SPINDLE=10,0,0\r\n\r\n");
+            // The editor reads its rules beside the assembly, which the test runner may have
+            // copied elsewhere.
+            string strRules = Path.Combine(Path.GetDirectoryName(typeof(Symbol).Assembly.Location), "Symbols.Config");
+            if (!File.Exists(strRules))
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Symbols.Config"), strRules);
+            }
+            Application.Instance().PelretecPath = root;
+            try
+            {
+                new Message("Draft.Modify.Symbol").Invoke();
+                Pelretec.SymbolsEditor.MainForm editor = StaticField<Pelretec.SymbolsEditor.MainForm>("ms_formSymbolEditor");
+                Assert.True(editor.Visible);
+
+                // The end point tool, clicked at (15, 5) on the panel, then the commit and save.
+                Type type = editor.GetType();
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                type.GetMethod("OnTSBtnSymbolComponentsClicked", flags).Invoke(editor, new object[] { Field<object>(editor, "m_tSBtnSymbolEnd"), EventArgs.Empty });
+                Pelretec.PaintPanel.PaintPanel panel = Field<Pelretec.PaintPanel.PaintPanel>(editor, "m_paintPanel");
+                panel.GraphicComponent.OnCommitted(new System.Drawing.PointF(15, 5), new System.Drawing.PointF(15, 5));
+                type.GetMethod("m_paintPanel_OnDrawingCommited", flags).Invoke(editor, new object[] { panel.GraphicComponent });
+                type.GetMethod("m_tSBtnCommit_Click", flags).Invoke(editor, new object[] { null, EventArgs.Empty });
+                type.GetMethod("m_TSMSave_Click", flags).Invoke(editor, new object[] { null, EventArgs.Empty });
+                editor.Hide();
+
+                SymbolManager read = new SymbolManager();
+                read.LoadSymbolsASC(strFile);
+                Symbol symbol = read.FindSymbol("VVFL");
+                Assert.Equal(30.0, symbol.End.X, 6);
+                Assert.Equal(10.0, symbol.End.Y, 6);
+                Assert.Equal("VALVES", symbol.SymbolSheet);
+                Assert.Equal("Valve", symbol.SymbolDecriptionsEn);
+            }
+            finally
+            {
+                Application.Instance().PelretecPath = oldRoot;
+                Directory.Delete(root, true);
+            }
+        }
+        // ReportsConfig: the report rule chosen in the rule list opens in its editor; a value
+        // changed there and confirmed is saved to the rule's file.
+        [Fact]
+        public void AReportRuleChangedInItsEditorIsSavedToItsFile()
+        {
+            string oldRoot = Application.Instance().PelretecPath;
+            string root = NewRoot();
+            Directory.CreateDirectory(Path.Combine(root, "Config", "Draft", "Report"));
+            string strFile = Path.Combine(root, "Config", "Draft", "Report", "report.xml");
+            Application.Instance().PelretecPath = root;
+            try
+            {
+                ReportsConfig.SaveAs(ReportsConfig.Default, strFile);
+                new Message("Draft.Modify.ReportSpec").Invoke();
+                ModifyReportSpecForm form = StaticField<ModifyReportSpecForm>("ms_formModifyReportSpec");
+                form.SelectedFile = "report.xml";
+                Field<Button>(form, "Botton_ModifyFile").PerformClick();
+
+                Form editor = Array.Find(form.OwnedForms, f => f is Pelretec.Draft.DraftModifySpec.TableReports.dlgReportsConfig);
+                ReportsConfig config = Field<PropertyGrid>(editor, "m_propertyGrid").SelectedObject as ReportsConfig;
+                config.TableSaveDirectory = root;
+                Field<Button>(editor, "m_btnOK").PerformClick();
+                form.Hide();
+
+                Assert.Equal(root, ReportsConfig.LoadFrom(strFile).TableSaveDirectory);
+            }
+            finally
+            {
+                Application.Instance().PelretecPath = oldRoot;
+                Directory.Delete(root, true);
+            }
+        }
+
+        // The draft menu's view items and the view tree's section items send these messages:
+        // each reaches the draft transaction handler (024).
+        [Fact]
+        public void TheDraftViewMessagesReachTheirHandler()
+        {
+            foreach (string strMessage in new string[] { "NewVSECP", "NewVSECF", "NewVSECS", "UpdateView", "ModifyView", "SaveView", "ModifySymbol", "ModifyDraftConfig" })
+            {
+                Assert.True(Pelretec.Msg.MessageCenter.Instance.Enabled(new Message(strMessage)), strMessage);
             }
         }
     }
