@@ -280,5 +280,108 @@ namespace Pelretec.Tests
             Assert.Equal(ParagonConfiguration.Instance.ElementPurposeConfigUri, Field<TextBox>(dlg, "TextBox_ElementPurpose").Text);
             Assert.Equal(ParagonConfiguration.Instance.ReferenceAreaConfigUri, Field<TextBox>(dlg, "TextBox_ReferenceArea").Text);
         }
+
+        /// <summary>
+        /// Types the name, and leaves the box as the user does (its binding writes on validation).
+        /// </summary>
+        private static void SetName(Form form, string strName)
+        {
+            TextBox box = Field<TextBox>(form, "TextBox_CEName");
+            box.Text = strName;
+            box.DataBindings["Text"].WriteValue();
+        }
+
+        private Category SaveCategory()
+        {
+            CatalogueNode cata = new CatalogueNode();
+            Section sect = new Section();
+            cata.AddSub(sect);
+            Category cate = new Category();
+            cate.Name = "CATE-1";
+            sect.AddSub(cate);
+            Save(cata, m_module.Root);
+            return cate;
+        }
+
+        [Fact]
+        public void EditDtseShowsTheRowsAndKeepsTheEdits()
+        {
+            Category cate = SaveCategory();
+            DataSet dtse = new DataSet();
+            dtse.Type = "DTSE";
+            dtse.Name = "DTSE-1";
+            Data data = new Data();
+            data.Number = 1;
+            data.DKey = "BORE";
+            data.Dtitle = "Bore";
+            dtse.AddSub(data);
+            Save(dtse, cate);
+
+            new Message("CATA.EditDTSE").AddParam(dtse).Invoke();
+
+            Form_DataSetDefinition form = System.Windows.Forms.Application.OpenForms.OfType<Form_DataSetDefinition>().Single(f => f.Visible);
+            DataGridView grid = Field<DataGridView>(form, "DataGridView_CataloguePropertyDefinitions");
+            Assert.Equal("BORE", grid.Rows[0].Cells["Column_Key"].Value);
+            SetName(form, "/DTSE-2");
+            grid.Rows[0].Cells["Column_Title"].Value = "Nominal bore";
+            ((Button)typeof(Form_Editor).GetField("Button_OK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+
+            Module module = Reopen();
+            DataSet readSet = (DataSet)module.Accessor.Get(dtse.Id);
+            Assert.Equal("/DTSE-2", readSet.Name);
+            Data readData = Assert.IsType<Data>(Assert.Single(readSet.SubObjects));
+            Assert.Equal("Nominal bore", readData.Dtitle);
+            Assert.Equal("BORE", readData.DKey);
+        }
+
+        [Fact]
+        public void NewGmseWithABoxKeepsItsNameAndPrimitive()
+        {
+            Category cate = SaveCategory();
+
+            new Message("CATA.NewGMSE").AddParam(cate).Invoke();
+
+            Form_GeometrySetDefinition form = System.Windows.Forms.Application.OpenForms.OfType<Form_GeometrySetDefinition>().Single(f => f.Visible);
+            DataGridView grid = Field<DataGridView>(form, "DGV_GeometrySet");
+            // The type cell of the new row, chosen in its list as the user does.
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[(int)Util.CEGMSEDGVColumnIndexs.Type];
+            Assert.True(grid.BeginEdit(true));
+            DataGridViewComboBoxEditingControl combo = Assert.IsType<DataGridViewComboBoxEditingControl>(grid.EditingControl);
+            combo.SelectedItem = PrimitiveType.Box;
+            grid.EndEdit();
+            SetName(form, "/GMSE-1");
+            ((Button)typeof(Form_Editor).GetField("Button_OK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+
+            Module module = Reopen();
+            GeometrySet gmse = (GeometrySet)module.Accessor.Get(Assert.Single(cate.SubObjects).Id);
+            Assert.Equal("/GMSE-1", gmse.Name);
+            Assert.IsType<Pelretec.Catalogue.CatalogueDomain.GM.GTBox>(Assert.Single(gmse.SubObjects));
+        }
+
+        [Fact]
+        public void ARepresentationRuleAddedInTheGridIsSavedAndReadBack()
+        {
+            new Message("CATA.SetCataDrawingRepresentationRules").AddParam(m_module.Root).Invoke();
+
+            Form_DrawingRepresentationSettings form = System.Windows.Forms.Application.OpenForms.OfType<Form_DrawingRepresentationSettings>().Single(f => f.Visible);
+            SimpleDataGridView grid = Field<SimpleDataGridView>(form, "DGV_DrawingRepresentation");
+            int nRows = grid.NewRowIndex;
+            // A name typed in the new row, then the row left, as the user does.
+            grid.CurrentCell = grid.Rows[nRows].Cells[0];
+            Assert.True(grid.BeginEdit(true));
+            grid.EditingControl.Text = "INSU";
+            grid.EndEdit();
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+
+            // 另存为 writes the form's configuration to the file chosen.
+            string file = Path.Combine(m_strRoot, "Saved.drc");
+            typeof(Form_PersistentSettings).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { file });
+
+            DrawingRepresentationConfigurationExchanger exchanger = new DrawingRepresentationConfigurationExchanger(null);
+            exchanger.Read(file);
+            Assert.Equal(nRows + 1, exchanger.DrawingRepresentationConfig.DrawingRepresentationList.Count);
+            DrawingRepresentation rule = exchanger.DrawingRepresentationConfig.DrawingRepresentationList[nRows];
+            Assert.Equal("INSU", rule.Keyword);
+        }
     }
 }

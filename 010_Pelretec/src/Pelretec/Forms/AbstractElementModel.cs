@@ -318,6 +318,8 @@ namespace Pelretec.Forms
         {
             try
             {
+                // The element's own values (its name) first, then its children.
+                bool bModified = base.SaveToSource();
                 //SourceChildren.Clone
                 ElementList theSourceChildren = new ElementList(this.SourceOperatingElement.SubObjects);
                 NodeObject theSourceChild = null;
@@ -353,7 +355,7 @@ namespace Pelretec.Forms
                     CommonTransaction.CommonTransInterface.ModifyMultiNode(modifyOperates);
                 }
 
-                if (createOperates.Count > 0 || modifyOperates.Count > 0 || deleteNodes.Count > 0)
+                if (bModified || createOperates.Count > 0 || modifyOperates.Count > 0 || deleteNodes.Count > 0)
                 {
                     return true;
                 }

@@ -1563,6 +1563,10 @@ namespace Pelretec.Forms
                 return;
             try
             {
+                // A row the user added may have no tag yet (Mono raises no RowsAdded for it).
+                foreach (DataGridViewRow aRow in Rows)
+                    if (!aRow.IsNewRow)
+                        AttachTagToRow(aRow);
                 // Items whose rows are gone are removed first, so that items created below are not
                 // mistaken for removed ones.
                 if (Model != null)

@@ -84,6 +84,15 @@ namespace Pelretec.Catalogue.Transaction.UI
 			Fill_DGV_DrawingRepresentation();
 		}
 
+		/// <summary>
+		/// The grid commits by table: its rows go to the configuration before it is written.
+		/// </summary>
+		protected override void Save(string uri)
+		{
+			DGV_DrawingRepresentation.UpdateModel();
+			base.Save(uri);
+		}
+
 		protected override PersistenceExchanger PersistenceExchanger
 		{
 			get { return this.DrawingRepresentationConfigurationExchanger; }
