@@ -291,6 +291,18 @@ namespace Pelretec.Tests
             box.DataBindings["Text"].WriteValue();
         }
 
+        private static System.Collections.Generic.IEnumerable<NodeObject> AllBelow(NodeObject node)
+        {
+            foreach (NodeObject sub in node.SubObjects)
+            {
+                yield return sub;
+                foreach (NodeObject below in AllBelow(sub))
+                {
+                    yield return below;
+                }
+            }
+        }
+
         private Category SaveCategory()
         {
             CatalogueNode cata = new CatalogueNode();
@@ -382,6 +394,94 @@ namespace Pelretec.Tests
             Assert.Equal(nRows + 1, exchanger.DrawingRepresentationConfig.DrawingRepresentationList.Count);
             DrawingRepresentation rule = exchanger.DrawingRepresentationConfig.DrawingRepresentationList[nRows];
             Assert.Equal("INSU", rule.Keyword);
+        }
+
+        [Fact]
+        public void AComponentMadeInTheCategoryEditorGoesIntoASpec()
+        {
+            Category cate = SaveCategory();
+            cate.GType = "FLAN";
+            GTPortSet ptse = new GTPortSet();
+            ptse.Type = "PTSE";
+            GTAxialPPoint pt = new GTAxialPPoint();
+            pt.Number = 1;
+            pt.Pbore = "PARAM 1";
+            pt.Paxis = "Y";
+            pt.Pdistance = "0";
+            pt.Pwidth = "0";
+            pt.Pheight = "0";
+            ptse.AddSub(pt);
+            Save(ptse, cate);
+            DataSet dtse = new DataSet();
+            dtse.Type = "DTSE";
+            Data bore = new Data();
+            bore.Number = 1;
+            bore.Purpose = "PARA";
+            bore.Dtitle = "Bore";
+            dtse.AddSub(bore);
+            Save(dtse, cate);
+            cate.Ptref = ptse.Id;
+            cate.Dtref = dtse.Id;
+            ITransaction tran = m_module.Accessor.BeginTransaction();
+            m_module.Accessor.Update(cate);
+            tran.Commit();
+            Spwl spwl = new Spwl();
+            Spec spec = new Spec();
+            spec.Name = "A1";
+            spec.Purpose = "PIPE";
+            spec.Question = "TYPE";
+            spwl.AddSub(spec);
+            Save(spwl, m_module.Root);
+
+            // The category's component grid, as the category editor sets it up.
+            Form host = new Form();
+            ControlObjectDataGridViewEditor editor = new ControlObjectDataGridViewEditor();
+            editor.Dock = DockStyle.Fill;
+            host.Controls.Add(editor);
+            host.Show();
+            EditServiceForScom service = (EditServiceForScom)EditServiceManager.Instance.GetEditService("SCOM", cate.GType);
+            editor.Initialize(Pelretec.SpecTransaction.ApplicationService.ConfigService.Config, service);
+            editor.SetContent(cate, "SCOM", null, false, true);
+            DataGridView grid = editor.DataGridViewEx;
+            // A component of bore 100 typed in a new row and applied.
+            // (the value as the grid's parser for the column's type gives it).
+            grid.Rows.Add();
+            DataGridViewCell cell = grid.Rows[0].Cells[0];
+            cell.Value = Pelretec.SpecTransaction.ValueTypes.ITypePraserManager.Instance.GetPraser(cell.ValueType).ParsingFrom("100", cell);
+            editor.ApplyModify();
+            CatalogueComponent scom = Assert.IsAssignableFrom<CatalogueComponent>(Assert.Single(cate.SubObjects, n => n is CatalogueComponent));
+            Assert.Equal(100.0, Assert.Single(scom.GetBoreList()));
+
+            // Added to the spec from the component grid: the spec item gets the component.
+            Pelretec.SpecTransaction.ApplicationService.ConfigService.CurrentSpec = spec;
+            grid.Rows[0].Selected = true;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            string shown = "";
+            System.Collections.Generic.List<Form> before = System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList();
+            timer.Tick += delegate
+            {
+                // The dialogs the job opens: its own is confirmed, a message is closed.
+                foreach (Form dlg in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f) && f.Visible).ToList())
+                {
+                    shown += dlg.GetType().Name + ":" + dlg.Text + ";";
+                    if (dlg is FormAddSCOMToSPEC)
+                        Field<Button>(dlg, "m_btnOK").PerformClick();
+                    else
+                        dlg.Close();
+                }
+            };
+            timer.Start();
+            typeof(EditServiceForScom).GetMethod("AddToSpec", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { new DataGridViewRow[] { grid.Rows[0] }, spec });
+            timer.Dispose();
+            host.Dispose();
+            Assert.StartsWith("FormAddSCOMToSPEC", shown);
+            Assert.DoesNotContain("FormAddSCOMToSPEC", shown.Substring(1));
+
+            Module module = Reopen();
+            Spec readSpec = (Spec)module.Accessor.Get(spec.Id);
+            module.Accessor.GetTree(readSpec.Id);
+            Assert.Contains(AllBelow(readSpec), n => n is Spco && ((Spco)n).Catref == scom.Id);
         }
     }
 }

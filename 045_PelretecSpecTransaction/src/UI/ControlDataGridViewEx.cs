@@ -263,6 +263,19 @@ namespace Pelretec.SpecTransaction.UI
         /// Sets a cell from text in this order: raw string for an untyped cell, then the registered
         /// parser, then the type's TypeConverter, and last the raw string.
         /// </summary>
+        /// <summary>
+        /// The cells' value type picks their parser. Mono's cells do not take it from their
+        /// column as .NET's do, so the column's template carries it.
+        /// </summary>
+        protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
+        {
+            if (e.Column.CellTemplate != null && e.Column.ValueType != null)
+            {
+                e.Column.CellTemplate.ValueType = e.Column.ValueType;
+            }
+            base.OnColumnAdded(e);
+        }
+
         protected override void OnSetCellValue(DataGridViewCell cell, string strValue)
         {
             try
