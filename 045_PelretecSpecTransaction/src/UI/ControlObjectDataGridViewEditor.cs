@@ -115,6 +115,7 @@ namespace Pelretec.SpecTransaction.UI
 
             DataGridViewEx.SelectionChanged += new EventHandler(DataGridViewEx_SelectionChanged);
             DataGridViewEx.RowsAdded += new DataGridViewRowsAddedEventHandler(DataGridViewEx_RowsAdded);
+            DataGridViewEx.UserAddedRow += new DataGridViewRowEventHandler(DataGridViewEx_UserAddedRow);
             DataGridViewEx.RowsRemoved += new DataGridViewRowsRemovedEventHandler(DataGridViewEx_RowsRemoved);
             DataGridViewEx.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewEx_CellValueChanged);
             DataGridViewEx.ColumnDisplayIndexChanged += new DataGridViewColumnEventHandler(DataGridViewEx_ColumnDisplayIndexChanged);
@@ -841,6 +842,21 @@ namespace Pelretec.SpecTransaction.UI
                 ApplicationService.WriteMessageOfException(ex);
             }
 
+        }
+
+        /// <summary>
+        /// Mono raises no RowsAdded for a row the user adds, only UserAddedRow: such a row, and the
+        /// new placeholder after it, get their tags here.
+        /// </summary>
+        void DataGridViewEx_UserAddedRow(object sender, DataGridViewRowEventArgs e)
+        {
+            for (int i = Math.Max(e.Row.Index - 1, 0); i <= e.Row.Index; i++)
+            {
+                if (DataGridViewEx.Rows[i].Tag == null)
+                {
+                    DataGridViewEx_RowsAdded(sender, new DataGridViewRowsAddedEventArgs(i, 1));
+                }
+            }
         }
 
         /// <summary>
