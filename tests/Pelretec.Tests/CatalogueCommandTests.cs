@@ -280,5 +280,208 @@ namespace Pelretec.Tests
             Assert.Equal(ParagonConfiguration.Instance.ElementPurposeConfigUri, Field<TextBox>(dlg, "TextBox_ElementPurpose").Text);
             Assert.Equal(ParagonConfiguration.Instance.ReferenceAreaConfigUri, Field<TextBox>(dlg, "TextBox_ReferenceArea").Text);
         }
+
+        /// <summary>
+        /// Types the name, and leaves the box as the user does (its binding writes on validation).
+        /// </summary>
+        private static void SetName(Form form, string strName)
+        {
+            TextBox box = Field<TextBox>(form, "TextBox_CEName");
+            box.Text = strName;
+            box.DataBindings["Text"].WriteValue();
+        }
+
+        private static System.Collections.Generic.IEnumerable<NodeObject> AllBelow(NodeObject node)
+        {
+            foreach (NodeObject sub in node.SubObjects)
+            {
+                yield return sub;
+                foreach (NodeObject below in AllBelow(sub))
+                {
+                    yield return below;
+                }
+            }
+        }
+
+        private Category SaveCategory()
+        {
+            CatalogueNode cata = new CatalogueNode();
+            Section sect = new Section();
+            cata.AddSub(sect);
+            Category cate = new Category();
+            cate.Name = "CATE-1";
+            sect.AddSub(cate);
+            Save(cata, m_module.Root);
+            return cate;
+        }
+
+        [Fact]
+        public void EditDtseShowsTheRowsAndKeepsTheEdits()
+        {
+            Category cate = SaveCategory();
+            DataSet dtse = new DataSet();
+            dtse.Type = "DTSE";
+            dtse.Name = "DTSE-1";
+            Data data = new Data();
+            data.Number = 1;
+            data.DKey = "BORE";
+            data.Dtitle = "Bore";
+            dtse.AddSub(data);
+            Save(dtse, cate);
+
+            new Message("CATA.EditDTSE").AddParam(dtse).Invoke();
+
+            Form_DataSetDefinition form = System.Windows.Forms.Application.OpenForms.OfType<Form_DataSetDefinition>().Single(f => f.Visible);
+            DataGridView grid = Field<DataGridView>(form, "DataGridView_CataloguePropertyDefinitions");
+            Assert.Equal("BORE", grid.Rows[0].Cells["Column_Key"].Value);
+            SetName(form, "/DTSE-2");
+            grid.Rows[0].Cells["Column_Title"].Value = "Nominal bore";
+            ((Button)typeof(Form_Editor).GetField("Button_OK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+
+            Module module = Reopen();
+            DataSet readSet = (DataSet)module.Accessor.Get(dtse.Id);
+            Assert.Equal("/DTSE-2", readSet.Name);
+            Data readData = Assert.IsType<Data>(Assert.Single(readSet.SubObjects));
+            Assert.Equal("Nominal bore", readData.Dtitle);
+            Assert.Equal("BORE", readData.DKey);
+        }
+
+        [Fact]
+        public void NewGmseWithABoxKeepsItsNameAndPrimitive()
+        {
+            Category cate = SaveCategory();
+
+            new Message("CATA.NewGMSE").AddParam(cate).Invoke();
+
+            Form_GeometrySetDefinition form = System.Windows.Forms.Application.OpenForms.OfType<Form_GeometrySetDefinition>().Single(f => f.Visible);
+            DataGridView grid = Field<DataGridView>(form, "DGV_GeometrySet");
+            // The type cell of the new row, chosen in its list as the user does.
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[(int)Util.CEGMSEDGVColumnIndexs.Type];
+            Assert.True(grid.BeginEdit(true));
+            DataGridViewComboBoxEditingControl combo = Assert.IsType<DataGridViewComboBoxEditingControl>(grid.EditingControl);
+            combo.SelectedItem = PrimitiveType.Box;
+            grid.EndEdit();
+            SetName(form, "/GMSE-1");
+            ((Button)typeof(Form_Editor).GetField("Button_OK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+
+            Module module = Reopen();
+            GeometrySet gmse = (GeometrySet)module.Accessor.Get(Assert.Single(cate.SubObjects).Id);
+            Assert.Equal("/GMSE-1", gmse.Name);
+            Assert.IsType<Pelretec.Catalogue.CatalogueDomain.GM.GTBox>(Assert.Single(gmse.SubObjects));
+        }
+
+        [Fact]
+        public void ARepresentationRuleAddedInTheGridIsSavedAndReadBack()
+        {
+            new Message("CATA.SetCataDrawingRepresentationRules").AddParam(m_module.Root).Invoke();
+
+            Form_DrawingRepresentationSettings form = System.Windows.Forms.Application.OpenForms.OfType<Form_DrawingRepresentationSettings>().Single(f => f.Visible);
+            SimpleDataGridView grid = Field<SimpleDataGridView>(form, "DGV_DrawingRepresentation");
+            int nRows = grid.NewRowIndex;
+            // A name typed in the new row, then the row left, as the user does.
+            grid.CurrentCell = grid.Rows[nRows].Cells[0];
+            Assert.True(grid.BeginEdit(true));
+            grid.EditingControl.Text = "INSU";
+            grid.EndEdit();
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+
+            // 另存为 writes the form's configuration to the file chosen.
+            string file = Path.Combine(m_strRoot, "Saved.drc");
+            typeof(Form_PersistentSettings).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { file });
+
+            DrawingRepresentationConfigurationExchanger exchanger = new DrawingRepresentationConfigurationExchanger(null);
+            exchanger.Read(file);
+            Assert.Equal(nRows + 1, exchanger.DrawingRepresentationConfig.DrawingRepresentationList.Count);
+            DrawingRepresentation rule = exchanger.DrawingRepresentationConfig.DrawingRepresentationList[nRows];
+            Assert.Equal("INSU", rule.Keyword);
+        }
+
+        [Fact]
+        public void AComponentMadeInTheCategoryEditorGoesIntoASpec()
+        {
+            Category cate = SaveCategory();
+            cate.GType = "FLAN";
+            GTPortSet ptse = new GTPortSet();
+            ptse.Type = "PTSE";
+            GTAxialPPoint pt = new GTAxialPPoint();
+            pt.Number = 1;
+            pt.Pbore = "PARAM 1";
+            pt.Paxis = "Y";
+            pt.Pdistance = "0";
+            pt.Pwidth = "0";
+            pt.Pheight = "0";
+            ptse.AddSub(pt);
+            Save(ptse, cate);
+            DataSet dtse = new DataSet();
+            dtse.Type = "DTSE";
+            Data bore = new Data();
+            bore.Number = 1;
+            bore.Purpose = "PARA";
+            bore.Dtitle = "Bore";
+            dtse.AddSub(bore);
+            Save(dtse, cate);
+            cate.Ptref = ptse.Id;
+            cate.Dtref = dtse.Id;
+            ITransaction tran = m_module.Accessor.BeginTransaction();
+            m_module.Accessor.Update(cate);
+            tran.Commit();
+            Spwl spwl = new Spwl();
+            Spec spec = new Spec();
+            spec.Name = "A1";
+            spec.Purpose = "PIPE";
+            spec.Question = "TYPE";
+            spwl.AddSub(spec);
+            Save(spwl, m_module.Root);
+
+            // The category's component grid, as the category editor sets it up.
+            Form host = new Form();
+            ControlObjectDataGridViewEditor editor = new ControlObjectDataGridViewEditor();
+            editor.Dock = DockStyle.Fill;
+            host.Controls.Add(editor);
+            host.Show();
+            EditServiceForScom service = (EditServiceForScom)EditServiceManager.Instance.GetEditService("SCOM", cate.GType);
+            editor.Initialize(Pelretec.SpecTransaction.ApplicationService.ConfigService.Config, service);
+            editor.SetContent(cate, "SCOM", null, false, true);
+            DataGridView grid = editor.DataGridViewEx;
+            // A component of bore 100 typed in a new row and applied.
+            // (the value as the grid's parser for the column's type gives it).
+            grid.Rows.Add();
+            DataGridViewCell cell = grid.Rows[0].Cells[0];
+            cell.Value = Pelretec.SpecTransaction.ValueTypes.ITypePraserManager.Instance.GetPraser(cell.ValueType).ParsingFrom("100", cell);
+            editor.ApplyModify();
+            CatalogueComponent scom = Assert.IsAssignableFrom<CatalogueComponent>(Assert.Single(cate.SubObjects, n => n is CatalogueComponent));
+            Assert.Equal(100.0, Assert.Single(scom.GetBoreList()));
+
+            // Added to the spec from the component grid: the spec item gets the component.
+            Pelretec.SpecTransaction.ApplicationService.ConfigService.CurrentSpec = spec;
+            grid.Rows[0].Selected = true;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            string shown = "";
+            System.Collections.Generic.List<Form> before = System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList();
+            timer.Tick += delegate
+            {
+                // The dialogs the job opens: its own is confirmed, a message is closed.
+                foreach (Form dlg in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f) && f.Visible).ToList())
+                {
+                    shown += dlg.GetType().Name + ":" + dlg.Text + ";";
+                    if (dlg is FormAddSCOMToSPEC)
+                        Field<Button>(dlg, "m_btnOK").PerformClick();
+                    else
+                        dlg.Close();
+                }
+            };
+            timer.Start();
+            typeof(EditServiceForScom).GetMethod("AddToSpec", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { new DataGridViewRow[] { grid.Rows[0] }, spec });
+            timer.Dispose();
+            host.Dispose();
+            Assert.StartsWith("FormAddSCOMToSPEC", shown);
+            Assert.DoesNotContain("FormAddSCOMToSPEC", shown.Substring(1));
+
+            Module module = Reopen();
+            Spec readSpec = (Spec)module.Accessor.Get(spec.Id);
+            module.Accessor.GetTree(readSpec.Id);
+            Assert.Contains(AllBelow(readSpec), n => n is Spco && ((Spco)n).Catref == scom.Id);
+        }
     }
 }
