@@ -281,11 +281,11 @@ namespace Pelretec.CommonTransaction {
 		}
 
 		/// <summary>
-		/// 发送激活节点的图形消息
+		/// 发送激活节点的消息（置为当前节点）
 		/// </summary>
 		/// <param name="node">文档类节点</param>
 		public static void ActiveNode(NodeObject node) {
-			Message msg = new Message(PelretecEnum.AutoCAD, PelretecEnum.Active);
+			Message msg = new Message(PelretecEnum.F_PROJECT, PelretecEnum.ACTIVE_NODE);
 			msg.AddParam(node);
 			msg.Invoke();
 		}

@@ -119,7 +119,19 @@ namespace Pelretec.PipeTransaction
 
         public bool Save(HvacSpec newSpec, string fileName)
         {
-            return newSpec.SaveXml(SpecSavePath + fileName + ".xml");
+            if (!newSpec.SaveXml(SpecSavePath + fileName + ".xml"))
+            {
+                return false;
+            }
+            // A new spec is added to SpecList.xml, from which the spec lists are filled.
+            if (!GetCurrentSpecList().Contains(fileName))
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.Load(m_strSpecSavePath + "SpecList.xml");
+                doc.DocumentElement.AppendChild(doc.CreateElement("Spec")).InnerText = fileName;
+                doc.Save(m_strSpecSavePath + "SpecList.xml");
+            }
+            return true;
         }
 
         public List<string> GetCurrentSpecList()
