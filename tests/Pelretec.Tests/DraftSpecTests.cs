@@ -109,7 +109,8 @@ namespace Pelretec.Tests
             }
         }
         // MdfSymbol: the symbol editor opens the project's symbol file; an end point placed on
-        // the drawing panel and committed is saved to the file and read back from it.
+        // the drawing panel and committed is saved to the file and read back from it, with the
+        // symbol's outline.
         [Fact]
         public void ASymbolEditedInTheSymbolEditorIsSavedToTheSymbolFile()
         {
@@ -118,7 +119,7 @@ namespace Pelretec.Tests
             string strFile = Path.Combine(root, "Config", "Draft", "Iso", "symbols.asc");
             File.WriteAllText(strFile, "LANGUAGE CHN;DRAFT_VERSION 1;REV 0;NEW_SKEY VVFL;OLD_SKEY VVFL;MIRROW 0;MIRROR_TYPE NONE;TYPE 6;" +
                 "SKEY_SPINDLE NONE;HEIGHT_TAP1 0;HEIGHT_TAP2 0;BREAK_OUTDIST 0;SCALE_FACTOR 2;DESCRIPTION 阀门;Valve\r\n" +
-                "SYMBOL_SHEET VALVES\r\n_START=0,0,0\r\n_END=20,0,0\r\n_SPINDLE=10,0,0\r\n\r\n");
+                "SYMBOL_SHEET VALVES\r\n_START=0,0,0\r\n_END=20,0,0\r\n_SPINDLE=10,0,0\r\n_BORDER1=0,-5,0,0,5,0,20,-5,0,20,5,0,0,-5,0,0, 0 ,0\r\n\r\n");
             // The editor reads its rules beside the assembly, which the test runner may have
             // copied elsewhere.
             string strRules = Path.Combine(Path.GetDirectoryName(typeof(Symbol).Assembly.Location), "Symbols.Config");
@@ -151,6 +152,9 @@ namespace Pelretec.Tests
                 Assert.Equal(10.0, symbol.End.Y, 6);
                 Assert.Equal("VALVES", symbol.SymbolSheet);
                 Assert.Equal("Valve", symbol.SymbolDecriptionsEn);
+                Assert.Equal(5, Assert.Single(symbol.ListBorders).Count);
+                Assert.Equal(20.0, symbol.ListBorders[0][2].X, 6);
+                Assert.Equal(-5.0, symbol.ListBorders[0][2].Y, 6);
             }
             finally
             {

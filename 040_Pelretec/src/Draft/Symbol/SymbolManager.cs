@@ -254,19 +254,20 @@ namespace Pelretec.Draft.Symbol
                               if (strLine.IndexOf("_BORDER" + i32Border.ToString() + "=") >= 0)
                               {
                                     // For each n from 1 to 99, the layers are tested in the order
-                                    // BORDERn, INSULATIONn, TRACINGn. A polyline may span several
-                                    // lines and ends at the first line ending with ",0, 0 ,0", the
-                                    // terminator SaveAs appends. Without a terminator the reading
-                                    // runs off the end and throws.
+                                    // BORDERn, INSULATIONn, TRACINGn. A polyline's coordinates are
+                                    // read in threes; it may span several lines and ends at the
+                                    // first line ending with ",0, 0 ,0", the terminator SaveAs
+                                    // appends. Without a terminator the reading runs off the end
+                                    // and throws.
                                     strLine = strLine.Replace("_BORDER" + i32Border.ToString() + "=", "");
                                     strLine.Replace(',', ' ');
                                     List<GePoint3d> listBorder = new List<GePoint3d>();
                                     while (true)
                                     {
                                           Args = strLine.Split(',');
-                                          for (Int32 i32Point = 0; i32Point < Args.Length; i32Point++)
+                                          for (Int32 i32Point = 0; i32Point + 2 < Args.Length; i32Point += 3)
                                           {
-                                                listBorder.Add(Helper.GetPoint3dFromString(Args[i32Point]));
+                                                listBorder.Add(Helper.GetPoint3dFromString(new String[] { Args[i32Point], Args[i32Point + 1], Args[i32Point + 2] }));
                                           }
                                           // 线是连接的，该完成条件两次 0, 0 ,0
                                           if (strLine.EndsWith(",0, 0 ,0"))
@@ -275,6 +276,8 @@ namespace Pelretec.Draft.Symbol
                                           }
                                           strLine = liststrRawData[i32Xia++];
                                     }
+                                    // The terminator is no point of the polyline.
+                                    listBorder.RemoveAt(listBorder.Count - 1);
                                     symbol.ListBorders.Add(listBorder);
                                     // Reads the line after the layer, ready for the next key test.
                                     strLine = liststrRawData[i32Xia++];
@@ -289,9 +292,9 @@ namespace Pelretec.Draft.Symbol
                                     while (true)
                                     {
                                           Args = strLine.Split(',');
-                                          for (Int32 i32Point = 0; i32Point < Args.Length; i32Point++)
+                                          for (Int32 i32Point = 0; i32Point + 2 < Args.Length; i32Point += 3)
                                           {
-                                                listBorder.Add(Helper.GetPoint3dFromString(Args[i32Point]));
+                                                listBorder.Add(Helper.GetPoint3dFromString(new String[] { Args[i32Point], Args[i32Point + 1], Args[i32Point + 2] }));
                                           }
                                           // 线是连接的，该完成条件两次 0, 0 ,0
                                           if (strLine.EndsWith(",0, 0 ,0"))
@@ -300,6 +303,8 @@ namespace Pelretec.Draft.Symbol
                                           }
                                           strLine = liststrRawData[i32Xia++];
                                     }
+                                    // The terminator is no point of the polyline.
+                                    listBorder.RemoveAt(listBorder.Count - 1);
                                     symbol.ListInsulations.Add(listBorder);
                                     strLine = liststrRawData[i32Xia++];
                               }
@@ -313,9 +318,9 @@ namespace Pelretec.Draft.Symbol
                                     while (true)
                                     {
                                           Args = strLine.Split(',');
-                                          for (Int32 i32Point = 0; i32Point < Args.Length; i32Point++)
+                                          for (Int32 i32Point = 0; i32Point + 2 < Args.Length; i32Point += 3)
                                           {
-                                                listBorder.Add(Helper.GetPoint3dFromString(Args[i32Point]));
+                                                listBorder.Add(Helper.GetPoint3dFromString(new String[] { Args[i32Point], Args[i32Point + 1], Args[i32Point + 2] }));
                                           }
                                           // 线是连接的，该完成条件两次 0, 0 ,0
                                           if (strLine.EndsWith(",0, 0 ,0"))
@@ -324,6 +329,8 @@ namespace Pelretec.Draft.Symbol
                                           }
                                           strLine = liststrRawData[i32Xia++];
                                     }
+                                    // The terminator is no point of the polyline.
+                                    listBorder.RemoveAt(listBorder.Count - 1);
                                     symbol.ListTracings.Add(listBorder);
                                     strLine = liststrRawData[i32Xia++];
                               }
@@ -491,7 +498,9 @@ namespace Pelretec.Draft.Symbol
                               infor.Add(strKeySpindle);
                         }
 
-                        // Symbol Components
+                        // Symbol Components: the layer keys are numbered on through all three
+                        // layers (_BORDER1, _BORDER2, _INSULATION3 ...), as LoadSymbol reads them.
+                        Int32 iLayer = 0;
                         if (symbol.ListBorders.Count > 0)
                         {
                               // One line per polyline: every coordinate, comma-separated, then
@@ -506,7 +515,7 @@ namespace Pelretec.Draft.Symbol
                                           strP += p3.XString + "," + p3.YString + "," + p3.ZString + ",";
                                     }
                                     strP = strP.TrimEnd(',');
-                                    strP = String.Format("_BORDER={0},{1}", strP, strPZero);
+                                    strP = String.Format("_BORDER{0}={1},{2}", ++iLayer, strP, strPZero);
                                     infor.Add(strP);
                               }
                         }
@@ -519,7 +528,7 @@ namespace Pelretec.Draft.Symbol
                                     strP += p3.XString + "," + p3.YString + "," + p3.ZString + ",";
                               }
                               strP = strP.TrimEnd(',');
-                              strP = String.Format("_INSULATION={0},{1}", strP, strPZero);
+                              strP = String.Format("_INSULATION{0}={1},{2}", ++iLayer, strP, strPZero);
                               infor.Add(strP);
                         }
 
@@ -535,7 +544,7 @@ namespace Pelretec.Draft.Symbol
                                     strP += p3.XString + "," + p3.YString + "," + p3.ZString + ",";
                               }
                               strP = strP.TrimEnd(',');
-                              strP = String.Format("_TRACING={0},{1}", strP, strPZero);
+                              strP = String.Format("_TRACING{0}={1},{2}", ++iLayer, strP, strPZero);
                               infor.Add(strP);
                         }
                         // 每条记录以空行结束      
