@@ -125,7 +125,7 @@ namespace Pelretec.Design.Equip.UI
                 m_groupSizes = new GroupBox();
                 m_groupSizes.Name = "groupBox_Sizes";
                 m_groupSizes.Text = "属性:";
-                m_groupSizes.Location = new Point(12, 282);
+                m_groupSizes.Location = new Point(12, 160);
                 this.Controls.Add(m_groupSizes);
             }
             int y = 17 + m_groupSizes.Controls.Count / 2 * 24;
@@ -146,7 +146,7 @@ namespace Pelretec.Design.Equip.UI
             button_ok.Location = new Point(12, yButtons);
             button_quit.Location = new Point(80, yButtons);
             button_apply.Location = new Point(148, yButtons);
-            this.ClientSize = new Size(Math.Max(this.ClientSize.Width, 232), yButtons + 35);
+            this.ClientSize = new Size(Math.Max(this.ClientSize.Width, selectWCSControl_PrimiveWCS.Right + 12), yButtons + 35);
             return box;
         }
 

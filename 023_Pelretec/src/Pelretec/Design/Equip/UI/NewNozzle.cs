@@ -32,24 +32,24 @@ namespace Pelretec.Design.Equip.UI
             this.button_Type = new Button();
             this.button_Type.Name = "button_Type";
             this.button_Type.Text = "管嘴类型...";
-            this.button_Type.Location = new Point(214, 12);
+            this.button_Type.Location = new Point(329, 39);
             this.button_Type.Size = new Size(90, 23);
             this.button_Type.Click += new EventHandler(this.button_Type_Click);
             this.button_Setting = new Button();
             this.button_Setting.Name = "button_Setting";
             this.button_Setting.Text = "管嘴属性...";
-            this.button_Setting.Location = new Point(214, 41);
+            this.button_Setting.Location = new Point(329, 68);
             this.button_Setting.Size = new Size(90, 23);
             this.button_Setting.Click += new EventHandler(this.button_Setting_Click);
             this.label_Type = new Label();
             this.label_Type.Name = "label_Type";
             this.label_Type.AutoSize = true;
-            this.label_Type.Location = new Point(214, 70);
+            this.label_Type.Location = new Point(329, 97);
             this.label_Type.Text = "未选择类型";
             this.Controls.Add(this.button_Type);
             this.Controls.Add(this.button_Setting);
             this.Controls.Add(this.label_Type);
-            this.ClientSize = new Size(316, this.ClientSize.Height);
+            this.ClientSize = new Size(431, this.ClientSize.Height);
             m_type.DataChanged += new DataChangedHandler(this.Type_DataChanged);
         }
 

@@ -12,10 +12,10 @@ namespace Pelretec.Design.Equip.UI
         {
             this.Name = "NewSubEquipment";
             this.Text = "创建子设备";
-            this.button_ok.Location = new System.Drawing.Point(12, 282);
-            this.button_quit.Location = new System.Drawing.Point(80, 282);
-            this.button_apply.Location = new System.Drawing.Point(148, 282);
-            this.ClientSize = new System.Drawing.Size(232, 317);
+            this.button_ok.Location = new System.Drawing.Point(12, 160);
+            this.button_quit.Location = new System.Drawing.Point(80, 160);
+            this.button_apply.Location = new System.Drawing.Point(148, 160);
+            this.ClientSize = new System.Drawing.Size(this.selectWCSControl_PrimiveWCS.Right + 12, 195);
         }
 
         protected override NodeObject NewPrimitive()
