@@ -31,8 +31,8 @@ namespace Pelretec.Tests
     /// <summary>
     /// The equipment commands' handler (023 MessageHandle): an equipment made under a zone of a
     /// project with its box and cylinder, saved in the project's design database; the explicit
-    /// move, the origin by a key point and the connection of key points through their forms and
-    /// transactions, the key points answered by an editor that hands out the ones given.
+    /// move, the origin by a key point, the connection of key points and the slide through their
+    /// forms and transactions, the key points answered by an editor that hands out the ones given.
     /// </summary>
     [Collection("Application")]
     public class EquipTests : IDisposable
@@ -390,6 +390,24 @@ namespace Pelretec.Tests
             GmPPoint top = cylinder.GetPoint(1);
             Assert.True(top.Axis.Location.IsEqualTo(target.Axis.Location, 1e-6), "top at " + top.Axis.Location + ", target " + target.Axis.Location);
             Assert.True(top.Axis.Direction.IsEqualTo(target.Axis.Direction.Reversed()), "top facing " + top.Axis.Direction);
+        }
+
+        [Fact]
+        public void ASlideTurnsThePrimitiveAboutTheAxisTypedThroughItsOrigin()
+        {
+            GTDesBox box;
+            MemoryEquipment(out box);
+
+            new Message(PdmsTypeManager.DTCFC, PdmsTypeManager.SHARE).AddParam(box).Invoke();
+            ModifySlidPrimitive form = OpenForm<ModifySlidPrimitive>();
+            Type(form, "AxisText", "X");
+            Type(form, "AngleText", 90);
+            Click(typeof(ModifySlidPrimitive), form, "Apply");
+            form.Close();
+
+            Assert.True(box.GetPos().IsEqualTo(new GePoint3d(1000, 0, 150), 1e-6), "box at " + box.GetPos());
+            // its top (P3, up before) now faces -Y
+            Assert.True(box.GetPoint(3).Axis.Direction.IsEqualTo(GeDirection3d.DY.Reversed(), 1e-9), "top facing " + box.GetPoint(3).Axis.Direction);
         }
     }
 }
