@@ -58,6 +58,8 @@ namespace Pelretec.Tests
             {
                 File.Copy(file, Path.Combine(paragon, Path.GetFileName(file)));
             }
+            Directory.CreateDirectory(Path.Combine(m_strRoot, "Project", "TemplateDatabase"));
+            File.Copy(Path.Combine(config, "..", "Project", "TemplateDatabase", "Category.mdb"), Path.Combine(m_strRoot, "Project", "TemplateDatabase", "Category.mdb"));
             Application.Instance().PelretecPath = m_strRoot;
             ms_prjManager.SetValue(Application.Instance(), null);
             ResetSingletons();
@@ -284,9 +286,9 @@ namespace Pelretec.Tests
         /// <summary>
         /// Types the name, and leaves the box as the user does (its binding writes on validation).
         /// </summary>
-        private static void SetName(Form form, string strName)
+        private static void SetName(Form form, string strName, string strBox = "TextBox_CEName")
         {
-            TextBox box = Field<TextBox>(form, "TextBox_CEName");
+            TextBox box = Field<TextBox>(form, strBox);
             box.Text = strName;
             box.DataBindings["Text"].WriteValue();
         }
@@ -306,9 +308,9 @@ namespace Pelretec.Tests
         private Category SaveCategory()
         {
             CatalogueNode cata = new CatalogueNode();
-            Section sect = new Section();
+            Section sect = (Section)NodeObject.CreateInstance("SECT");
             cata.AddSub(sect);
-            Category cate = new Category();
+            Category cate = (Category)NodeObject.CreateInstance("CATE");
             cate.Name = "CATE-1";
             sect.AddSub(cate);
             Save(cata, m_module.Root);
@@ -482,6 +484,31 @@ namespace Pelretec.Tests
             Spec readSpec = (Spec)module.Accessor.Get(spec.Id);
             module.Accessor.GetTree(readSpec.Id);
             Assert.Contains(AllBelow(readSpec), n => n is Spco && ((Spco)n).Catref == scom.Id);
+        }
+
+        [Fact]
+        public void NewCateMakesACategoryWithItsSetsAndReadsTheTemplates()
+        {
+            Section sect = SaveCategory().Owner as Section;
+
+            new Message("CATA.NewCATE").AddParam(sect).Invoke();
+
+            Form_CategoryDefinition form = System.Windows.Forms.Application.OpenForms.OfType<Form_CategoryDefinition>().Single(f => f.Visible);
+            // The template database opened (Project\TemplateDatabase\Category.mdb).
+            Assert.NotNull(typeof(Form_CategoryDefinition).GetField("m_acc", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+            Assert.Contains((System.Collections.Generic.List<GenericType>)Field<ComboBox>(form, "ComboBox_GenericType").DataSource, t => t.Name == "FLAN");
+            Field<TabControl>(form, "tabControl1").SelectedIndex = 1;
+            SetName(form, "/CATE-2", "TextBox_Name");
+            Field<TextBox>(form, "TextBox_DataSet").Text = "/CATE-2-DT";
+            Field<Button>(form, "Button_OK").PerformClick();
+
+            Module module = Reopen();
+            NodeObject readSect = module.Accessor.Get(sect.Id);
+            module.Accessor.GetTree(readSect.Id);
+            Category cate = (Category)Assert.Single(readSect.SubObjects, n => n.Name == "/CATE-2");
+            Assert.Contains(cate.SubObjects, n => n is DataSet && n.Name == "/CATE-2-DT");
+            Assert.Contains(cate.SubObjects, n => n is GTPortSet);
+            Assert.Contains(cate.SubObjects, n => n is GeometrySet);
         }
     }
 }

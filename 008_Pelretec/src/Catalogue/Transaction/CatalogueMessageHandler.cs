@@ -47,7 +47,7 @@ namespace Pelretec.Catalogue.Transaction
         private void NewCategory(Message msg)
         {
             NodeObject parent = (msg.Params as List<object>)[0] as NodeObject;
-            Form_CategoryDefinition dlg = new Form_CategoryDefinition(new Category(), parent);
+            Form_CategoryDefinition dlg = new Form_CategoryDefinition(NodeObject.CreateInstance("CATE"), parent);
             dlg.Show(SpecTransactionHander.WndAutoCAD);
         }
 
