@@ -336,9 +336,12 @@ namespace Pelretec.Tests
             Form_DataSetDefinition form = System.Windows.Forms.Application.OpenForms.OfType<Form_DataSetDefinition>().Single(f => f.Visible);
             DataGridView grid = Field<DataGridView>(form, "DataGridView_CataloguePropertyDefinitions");
             Assert.Equal("BORE", grid.Rows[0].Cells["Column_Key"].Value);
+            Button ok = (Button)typeof(Form_Editor).GetField("Button_OK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            // The buttons stand below the grid, in the form's corner.
+            Assert.True(ok.Top >= grid.Bottom, ok.Bounds + " " + grid.Bounds);
             SetName(form, "/DTSE-2");
             grid.Rows[0].Cells["Column_Title"].Value = "Nominal bore";
-            ((Button)typeof(Form_Editor).GetField("Button_OK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+            ok.PerformClick();
 
             Module module = Reopen();
             DataSet readSet = (DataSet)module.Accessor.Get(dtse.Id);

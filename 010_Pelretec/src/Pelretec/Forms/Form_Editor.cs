@@ -16,9 +16,30 @@ namespace Pelretec.Forms
         private object m_Model = null;
         private WorkMode m_WorkMode = WorkMode.Edit;
 
+        /// <summary>
+        /// The buttons' distance from the bottom right corner, as this designer places them.
+        /// </summary>
+        private System.Drawing.Size m_szButtonsMargin;
+
         public Form_Editor()
         {
             InitializeComponent();
+            m_szButtonsMargin = new System.Drawing.Size(ClientSize.Width - Button_Apply.Right, ClientSize.Height - Button_Apply.Bottom);
+        }
+
+        /// <summary>
+        /// Mono does not move the anchored buttons when a derived form's designer enlarges the
+        /// form, and leaves them under its controls: they are put back in the corner.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            int dx = ClientSize.Width - m_szButtonsMargin.Width - Button_Apply.Right;
+            int dy = ClientSize.Height - m_szButtonsMargin.Height - Button_Apply.Bottom;
+            foreach (Button button in new Button[] { Button_OK, Button_Cancel, Button_Apply })
+            {
+                button.Location = new System.Drawing.Point(button.Left + dx, button.Top + dy);
+            }
         }
 
         /// <summary>
