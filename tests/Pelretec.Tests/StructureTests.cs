@@ -1,0 +1,345 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Pelretec.Admin;
+using Pelretec.Admin.Transaction;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.CommonTransaction;
+using Pelretec.Design;
+using Pelretec.Design.Primitives;
+using Pelretec.Design.StructDomain;
+using Pelretec.Design.StructureTransaction.AslModeller;
+using Pelretec.FrameWork;
+using Pelretec.FrameWork.ClassRelation;
+using Pelretec.Graphics.EditorInput;
+using Pelretec.Graphics.GeometricModel;
+using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.ProgramLogin;
+using Xunit;
+using Application = Pelretec.FrameWork.Application;
+using CadHost = Autodesk.AutoCAD.Host.Host;
+using Message = Pelretec.Msg.Message;
+using Frmw = Pelretec.Design.StructDomain.FrameWork;
+using Module = Pelretec.FrameWork.Module;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// The structure commands' handler (047 StructMessageHandle), one job a family: a structure
+    /// made through its name dialog, a ladder built by the ladder modeller, a beam placed between
+    /// two picked points, a panel drawn point by point, and a wall fitting asked of a node that is
+    /// no wall. The structure, the ladder and the beam are read back from the design database.
+    /// </summary>
+    [Collection("Application")]
+    public class StructureTests : IDisposable
+    {
+        private static object Field(Type type, object obj, string strName)
+        {
+            return type.GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+        private static readonly FieldInfo ms_types = typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static);
+        private const string Prj = "STRT";
+        private readonly string m_strOldRoot = Application.Instance().PelretecPath;
+        private readonly object m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
+        private readonly LoginInfo m_info = new LoginInfo(ProjectType.ePelretecType, Prj, "SYSTEM", "secret", "", Module.DesignModule);
+        private Project m_project;
+        private Module m_module;
+        private Zone m_zone;
+
+        /// <summary>
+        /// A ROOT whose class relations hold the structure's types, with a project made by the
+        /// launcher and a design database made by the admin; logged in, with the zone /S1/Z1
+        /// saved in it.
+        /// </summary>
+        public StructureTests()
+        {
+            string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(root, "config"));
+            string types = "";
+            foreach (string type in new[] { "Zone", "Site", "StructDomain.Struct STRU", "StructDomain.FrameWork FRMW", "StructDomain.SubStruct SUBS",
+                "StructDomain.StructSection SCTN", "StructDomain.Pane PANE", "StructDomain.Ploo PLOO",
+                "Primitives.GTDesBox BOX", "Primitives.GTDesCylinder CYLI", "Primitives.GTDesCircularTorus CTOR", "Primitives.GTDesRectangularTorus RTOR",
+                "Primitives.GTDesDish DISH", "Primitives.GTDesCone CONE", "Primitives.GTDesSnout SNOU", "Primitives.GTDesPyramid PYRA" })
+            {
+                string[] parts = type.Split(' ');
+                string code = parts.Length > 1 ? parts[1] : parts[0].ToUpper();
+                types += "<" + code + " ClassName=\"Pelretec.Design." + parts[0] + "\" Module=\"DESI\" />";
+            }
+            File.WriteAllText(Path.Combine(root, "config", "ClassRelation.xml"),
+                "<ClassRelation><Types>" + types + "</Types><Relations>" +
+                "<ZONE><STRU Name=\"结构\" Command=\"STRU\" ClassName=\"Pelretec.Design.StructDomain.Struct\" /></ZONE>" +
+                "<STRU><FRMW Name=\"框架\" Command=\"FRMW\" ClassName=\"Pelretec.Design.StructDomain.FrameWork\" /></STRU>" +
+                "<FRMW><SCTN Name=\"型钢\" Command=\"SCTN\" ClassName=\"Pelretec.Design.StructDomain.StructSection\" />" +
+                "<PANE Name=\"板\" Command=\"PANE\" ClassName=\"Pelretec.Design.StructDomain.Pane\" /></FRMW>" +
+                "</Relations><STypes/></ClassRelation>");
+            Application.Instance().PelretecPath = root;
+            ms_prjManager.SetValue(Application.Instance(), null);
+            ms_classRelation.SetValue(null, null);
+            ms_types.SetValue(null, null);
+
+            using (LoginForm form = new LoginForm())
+            {
+                form.combo_ProjectName.Text = Prj;
+                form.textBox_UserName.Text = "SYSTEM";
+                form.textBox_Password.Text = "secret";
+                LoginStrategy.CreateStrategy(ProjectType.ePelretecType, form).CreateProject();
+            }
+            m_info.SaveXml(Path.Combine(root, "config", "LoginInfo.xml"));
+            AdminManager.Instance.OpenCurrentProject();
+            DB db = new DB();
+            db.Name = "DESIGN1";
+            db.Number = 1;
+            db.DbType = Module.DesignModule;
+            AdminManager.Instance.CreateDbFile(db);
+            AdminManager.Instance.CurrentPrj.AdminAccessor.DbList.Add(db);
+            AdminManager.Instance.Update();
+            AdminManager.Instance.CloseCurrentProject();
+
+            Site site = new Site();
+            site.Name = "/S1";
+            m_zone = new Zone();
+            m_zone.Name = "/Z1";
+            Open();
+            Assert.True(CommonTransInterface.CreateNodeToParent(site, m_module.Root, false));
+            Assert.True(CommonTransInterface.CreateNodeToParent(m_zone, site, false));
+        }
+
+        private void Open()
+        {
+            m_project = Application.Instance().OpenProject(Prj, ProjectType.ePelretecType);
+            string strMsg;
+            Assert.True(m_project.Login(m_info, out strMsg), strMsg);
+            m_module = m_project.OpenModule(Module.DesignModule);
+        }
+
+        /// <summary>The project closed and opened again: the zone as read from the design database.</summary>
+        private Zone Reopen()
+        {
+            Application.Instance().CloseProject(Prj, ProjectType.ePelretecType);
+            ms_prjManager.SetValue(Application.Instance(), null);
+            Open();
+            return (Zone)m_module.Root.SubObjects.OfType<Site>().Single().SubObjects.Single();
+        }
+
+        public void Dispose()
+        {
+            Application.Instance().CloseProject(Prj, ProjectType.ePelretecType);
+            Application.Instance().PelretecPath = m_strOldRoot;
+            ms_prjManager.SetValue(Application.Instance(), m_oldPrjManager);
+            ms_classRelation.SetValue(null, null);
+            ms_types.SetValue(null, null);
+        }
+
+        /// <summary>
+        /// Runs the action; each message box it shows (a modal form of Mono's) is read and closed.
+        /// Their texts, in order.
+        /// </summary>
+        private static List<string> Boxes(Action action)
+        {
+            List<string> shown = new List<string>();
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 200;
+                timer.Tick += delegate
+                {
+                    foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    {
+                        shown.Add((string)Field(box.GetType(), box, "msgbox_text"));
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+
+        private static T Create<T>(NodeObject owner, string strName) where T : NodeObject, new()
+        {
+            T node = new T();
+            node.Name = strName;
+            Assert.True(CommonTransInterface.CreateNodeToParent(node, owner, false));
+            return node;
+        }
+
+        [Fact]
+        public void NewStruOpensTheNameDialogWhoseOkMakesTheStructureUnderTheZone()
+        {
+            Application.Instance().ActiveObject = m_zone;
+
+            // the command NewStru sends the active node and the type it makes
+            new Message("NewStru").AddParam(m_zone).AddParam(PdmsTypeManager.STRU).Invoke();
+            Form form = Assert.Single(System.Windows.Forms.Application.OpenForms.Cast<Form>(), f => f.Visible && f.GetType().Name == "NewStructTransaction");
+            Assert.Equal("/Z1_ST001", ((TextBox)Field(form.GetType(), form, "m_txtName")).Text);
+            ((Button)Field(form.GetType(), form, "m_btnOK")).PerformClick();
+
+            Assert.False(form.Visible);
+            Struct stru = Assert.IsType<Struct>(Assert.Single(Reopen().SubObjects));
+            Assert.Equal("/Z1_ST001", stru.Name);
+        }
+
+        [Fact]
+        public void NewLadderBuildsTheNamedFrontExitLadderWithItsBoltedHandrailPlatesAndPipes()
+        {
+            Application.Instance().ActiveObject = m_zone;
+
+            Assert.Empty(Boxes(delegate { new Message("NewLadder").Invoke(); }));
+            ladder form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<ladder>(), f => f.Visible);
+            ((TextBox)Field(typeof(ladder), form, "Ladder_Name")).Text = "/LAD1";
+            // the straight ladder (front exit), 2000 high, 200 clear of the wall: at most 2300
+            // high, the default bolted handrail (JF) takes its short form
+            ((TabControl)Field(typeof(ladder), form, "ladderSelect_tabControl")).SelectedIndex = 1;
+            ((Control)Field(typeof(ladder), form, "m_dtxtFEHeight")).Text = "2000";
+            ((Control)Field(typeof(ladder), form, "m_dtxtFEClearance")).Text = "200";
+            Assert.Empty(Boxes(((Button)Field(typeof(ladder), form, "Lad_button_ok")).PerformClick));
+
+            // read back from the design database
+            Struct stru = Assert.IsType<Struct>(Assert.Single(Reopen().SubObjects));
+            Assert.Equal("/LAD1", stru.Name);
+            List<NodeObject> parts = stru.SubObjects.SelectMany(s => s.SubObjects).ToList();
+            // HEI 2000, CLE 200 and the defaults HC 535, HI 76, HD 38: each side plate runs
+            // CLE + HI + HD/2 = 295 along Y and is centred on its given point, a soft obstruction
+            // on levels 2 to 4, as the handrail's other forms give their plates
+            GTDesBox plate = parts.OfType<GTDesBox>().Single(b => b.Xlength == 6 && b.Zlength == 535 && b.GetPos().X > 0);
+            Assert.True(plate.GetPos().IsEqualTo(new GePoint3d(319, 147.5, 2267.5), 1e-6), "plate at " + plate.GetPos());
+            Assert.Equal(295, plate.Ylength, 6);
+            Assert.Equal(new[] { 2, 2, 4 }, new[] { plate.Obstruct, plate.LowerBoundOfLevels, plate.UpperBoundOfLevels });
+            // the 165 long pipes of the lower rail run from their top end at X 488 and -323
+            // towards -X, so they stand mirrored about the ladder's middle
+            double[] pipes = parts.OfType<GTDesCylinder>().Where(c => c.Height == 165).Select(c => Math.Round(c.GetPos().X, 6)).OrderBy(x => x).ToArray();
+            Assert.Equal(new[] { -405.5, 405.5 }, pipes);
+        }
+
+        /// <summary>The drawing's editor, with the beam's point prompts answered from a list and then cancelled.</summary>
+        private class BeamPointsEditor : IEditor
+        {
+            private readonly IEditor m_editor;
+            private readonly Queue<GePoint3d> m_points;
+
+            public BeamPointsEditor(IEditor editor, params GePoint3d[] points)
+            {
+                m_editor = editor;
+                m_points = new Queue<GePoint3d>(points);
+            }
+
+            private PromptPointWithPickObjectResult Next()
+            {
+                PromptPointWithPickObjectResult result = new PromptPointWithPickObjectResult();
+                result.Status = m_points.Count > 0 ? PromptStatus.OK : PromptStatus.Cancel;
+                if (m_points.Count > 0)
+                {
+                    result.Value = m_points.Dequeue();
+                }
+                return result;
+            }
+
+            public PromptPointWithPickObjectResult GetPointWithPickedObject(string message) { return Next(); }
+            public PromptPointWithPickObjectResult GetPointWithPickedObject(PromptPointOptions options) { return Next(); }
+            public void SetFocusToCad() { }
+            public IGrDocument Document { get { return m_editor.Document; } set { m_editor.Document = value; } }
+            public GeTransformation3d CurrentUserCoordinateSystem { get { return m_editor.CurrentUserCoordinateSystem; } }
+            public bool IsQuiescent { get { return true; } }
+            public bool IsDragging { get { return false; } }
+            public PromptEntityResult GetEntity(string message) { throw new NotSupportedException(); }
+            public PromptPointResult GetPoint(string message) { throw new NotSupportedException(); }
+            public PromptPointResult GetPoint(PromptPointOptions options) { throw new NotSupportedException(); }
+            public PromptPointResult GetProfilePoint(PromptProfileOptions options) { throw new NotSupportedException(); }
+            public PromptKeyPointResult GetKeyPointAndPickedObject(string message) { throw new NotSupportedException(); }
+            public PromptKeyPointResult GetKeyPointAndPickedObject(PromptPointOptions options) { throw new NotSupportedException(); }
+            public PromptDirectionResult GetDirection(PromptDirectionOptions options) { throw new NotSupportedException(); }
+            public PromptDoubleResult GetDistance(string message) { throw new NotSupportedException(); }
+            public PromptDoubleResult GetDistance(PromptDistanceOptions options) { throw new NotSupportedException(); }
+            public PromptDoubleResult GetDouble(PromptDoubleOptions options) { throw new NotSupportedException(); }
+            public PromptIntegerResult GetInteger(PromptIntegerOptions options) { throw new NotSupportedException(); }
+            public PromptResult GetKeywords(PromptKeywordOptions options) { throw new NotSupportedException(); }
+            public PromptResult GetString(PromptStringOptions options) { throw new NotSupportedException(); }
+            public PromptEntityResult GetEntity(PromptEntityOptions options) { throw new NotSupportedException(); }
+            public PromptSelectionResult GetSelection() { throw new NotSupportedException(); }
+            public PromptSelectionResult GetSelection(PromptSelectionOptions options) { throw new NotSupportedException(); }
+            public PromptPlaneResult GetPlane() { throw new NotSupportedException(); }
+            public PromptTransformResult GetTransformByModel(PromptTransformOptions options) { throw new NotSupportedException(); }
+            public GeDirection3d GetViewDirectionCurrentViewportByWCS() { throw new NotSupportedException(); }
+            public void WriteMessage(string message) { m_editor.WriteMessage(message); }
+            public void UpdateScreen() { }
+            public void InitSystemVariable() { }
+        }
+
+        [Fact]
+        public void NewBeamPlacesABeamBetweenThePickedPointsWithTheProfileOfTheFramesBeams()
+        {
+            // a catalogue module, kept in memory, holding the section profile the frame's first
+            // beam refers to
+            PelretecAccessor cataAccessor = new PelretecAccessor();
+            World cataWorld = new World();
+            cataWorld.Accessor = cataAccessor;
+            ((Dictionary<string, Module>)typeof(Project).GetField("m_ModuleDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_project))
+                .Add(Module.CataModule, new Module(m_project, Module.CataModule, cataWorld, cataAccessor));
+            Spco profile = new Spco();
+            profile.Id = new ObjectId("=7/12");
+            cataWorld.AddSub(profile);
+            cataAccessor.HashCache[profile.Id] = profile;
+            Frmw frmw = Create<Frmw>(Create<Struct>(m_zone, "/ST1"), "/FR1");
+            StructSection first = new StructSection();
+            first.Purpose = "BEAM";
+            first.Spref = profile.Id;
+            first.Jusline = "TOS";
+            Assert.True(CommonTransInterface.CreateNodeToParent(first, frmw, false));
+            Application.Instance().ActiveObject = frmw;
+            IGrDocument document = Application.DocumentManager.CurrentDocument;
+            IEditor editor = document.Editor;
+            document.Editor = new BeamPointsEditor(editor, new GePoint3d(0, 0, 3000), new GePoint3d(6000, 0, 3000));
+            try
+            {
+                Assert.Empty(Boxes(delegate { new Message("NewBeam").Invoke(); }));
+            }
+            finally
+            {
+                document.Editor = editor;
+            }
+
+            StructSection beam = Assert.IsType<StructSection>(frmw.SubObjects.Last());
+            Assert.NotSame(first, beam);
+            Assert.Equal("BEAM", beam.Purpose);
+            Assert.Equal(profile.Id, beam.Spref);
+            Assert.Equal("TOS", beam.Jusline);
+            Assert.True(beam.StartPosition.IsEqualTo(new GePoint3d(0, 0, 3000), 1e-9), "start at " + beam.StartPosition);
+            Assert.True(beam.EndPosition.IsEqualTo(new GePoint3d(6000, 0, 3000), 1e-9), "end at " + beam.EndPosition);
+            Assert.True(beam.StartDrn.IsEqualTo(GeDirection3d.DX) && beam.EndDrn.IsEqualTo(GeDirection3d.DX.Reversed()));
+            // read back from the design database
+            StructSection saved = Assert.Single(Reopen().SubObjects.Single().SubObjects.Single().SubObjects.OfType<StructSection>(), s => s.Id == beam.Id);
+            Assert.Equal(profile.Id, saved.Spref);
+            Assert.True(saved.EndPosition.IsEqualTo(new GePoint3d(6000, 0, 3000), 1e-9), "saved end at " + saved.EndPosition);
+        }
+
+        [Fact]
+        public void NewPaneDrawsAPanelThroughTheTypedCornersUnderTheFrame()
+        {
+            Frmw frmw = Create<Frmw>(Create<Struct>(m_zone, "/ST1"), "/FR1");
+            Application.Instance().ActiveObject = frmw;
+
+            // the corners, then F(inish)
+            CadHost.Type("0,0,0 2000,0,0 2000,1500,0 F");
+            Assert.Empty(Boxes(delegate { new Message("NewPane").Invoke(); }));
+
+            Pane pane = Assert.IsType<Pane>(Assert.Single(frmw.SubObjects));
+            Assert.Equal(3, pane.SubObjects.SelectMany(l => l.SubObjects).Count());
+        }
+
+        [Fact]
+        public void NewWfitAskedOfANodeThatIsNoWallOnlySaysSo()
+        {
+            Application.Instance().ActiveObject = m_zone;
+            List<string> shown = Boxes(delegate { new Message("NewWFIT").Invoke(); });
+
+            Assert.Equal(new[] { "请选择墙类型节点！" }, shown);
+            Assert.Empty(m_zone.SubObjects);
+            Assert.DoesNotContain(System.Windows.Forms.Application.OpenForms.Cast<Form>(), f => f.Visible && f.GetType().Name == "WallFittingForm");
+        }
+    }
+}
