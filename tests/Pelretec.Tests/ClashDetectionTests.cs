@@ -1,0 +1,216 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.Catalogue.CatalogueDomain.GM;
+using Pelretec.Catalogue.CatalogueDomain.PT;
+using Pelretec.Design;
+using Pelretec.Design.DesignClashDetection;
+using Pelretec.Design.Pipe;
+using Pelretec.Forms;
+using Pelretec.FrameWork;
+using Pelretec.FrameWork.ClassRelation;
+using Pelretec.Graphics.GeometricProcessor;
+using Xunit;
+using Application = Pelretec.FrameWork.Application;
+using CadHost = Autodesk.AutoCAD.Host.Host;
+using Module = Pelretec.FrameWork.Module;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// The clash check (012) as its command opens it: the window's domain tree, its run button,
+    /// the clash engine on the components of the checked elements.
+    /// </summary>
+    [Collection("Application")]
+    public class ClashDetectionTests
+    {
+        static ClashDetectionTests()
+        {
+            CadHost.LoadCommands(typeof(DaldaZo.InitPelretecProject).Assembly);
+        }
+
+        /// <summary>A project over the one design module the test keeps in memory.</summary>
+        private class MemoryProject : Project
+        {
+            public void Add(Module module)
+            {
+                m_ModuleDictionary.Add(module.Name, module);
+            }
+
+            public override Module OpenModule(string strModule)
+            {
+                Module module;
+                m_ModuleDictionary.TryGetValue(strModule, out module);
+                return module;
+            }
+
+            protected override void Login(LoginInfo info)
+            {
+            }
+
+            public override string Name
+            {
+                get { return "TEST"; }
+            }
+
+            public override ProjectType Type
+            {
+                get { return ProjectType.ePelretecType; }
+            }
+        }
+
+        /// <summary>
+        /// A pipe component whose catalogue component is given (not read from a catalogue): a
+        /// hard-obstruction cylinder of the given diameter and length along Z between its two
+        /// points.
+        /// </summary>
+        private class CataPart : PipeComponent
+        {
+            private readonly CatalogueComponent m_scom;
+
+            public CataPart(double diameter, double length)
+            {
+                GTPortSet ptse = new GTPortSet();
+                for (int i = 1; i <= 2; i++)
+                {
+                    GTAxialPPoint point = new GTAxialPPoint();
+                    point.Number = i;
+                    point.Pbore = diameter.ToString();
+                    point.Pwidth = "0";
+                    point.Pheight = "0";
+                    point.Pdistance = i == 1 ? "0" : length.ToString();
+                    point.Paxis = i == 1 ? "-Z" : "Z";
+                    ptse.AddSub(point);
+                }
+                GeometrySet gmse = new GeometrySet();
+                GTSCylinder cyl = new GTSCylinder();
+                cyl.Pdiameter = diameter.ToString();
+                cyl.Pheight = length.ToString();
+                cyl.Pdistance = "0";
+                cyl.Paxis = "Z";
+                cyl.Obstruction = 2;
+                cyl.Tuflag = true;
+                gmse.AddSub(cyl);
+                m_scom = new CatalogueComponent();
+                m_scom.PortSet = ptse;
+                m_scom.GeometrySet = gmse;
+            }
+
+            public override CatalogueComponent GetScom()
+            {
+                return m_scom;
+            }
+        }
+
+        private static readonly FieldInfo[] ms_singletons = new FieldInfo[]
+        {
+            typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(ElementTypeManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
+        };
+
+        /// <summary>A ROOT holding the shipped run/config (the element types, the tree's icons).</summary>
+        private static string NewRoot([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
+        {
+            string root = Path.Combine(Path.GetTempPath(), "pelretec-" + Path.GetRandomFileName());
+            string config = Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
+            foreach (string file in Directory.GetFiles(config, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(root, "config", file.Substring(config.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            System.Diagnostics.Process.Start("ln", "-s config " + Path.Combine(root, "Config")).WaitForExit();
+            return root;
+        }
+
+        private static void ResetSingletons()
+        {
+            foreach (FieldInfo field in ms_singletons)
+            {
+                field.SetValue(null, null);
+            }
+        }
+
+        private static T Field<T>(object obj, string strName)
+        {
+            return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        [Fact]
+        public void TheClashWindowFindsTheTwoOverlappingComponentsOfTwoPipes()
+        {
+            Project oldProject = Application.Instance().ActiveProject;
+            string oldRoot = Application.Instance().PelretecPath;
+            string root = NewRoot();
+            Application.Instance().PelretecPath = root;
+            ResetSingletons();
+            // the clash rule's element types are read once per process: read them under this ROOT
+            foreach (string strField in new string[] { "s_Full", "s_Default" })
+            {
+                typeof(CheckWithinElementTypeList).GetField(strField, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
+            ClashDetectionContext.Instance.Rule = new ClashDetectionRule();
+            PelretecAccessor accessor = new PelretecAccessor();
+            World world = new DESIWorld(accessor);
+            MemoryProject project = new MemoryProject();
+            Module module = new Module(project, Module.DesignModule, world, accessor);
+            project.Add(module);
+            project.ActiveModule = module;
+            Application.Instance().ActiveProject = project;
+            if (Application.DocumentManager.CurrentDocument == null)
+            {
+                Application.DocumentManager.CreateModelDocument();
+            }
+            Site site = new Site();
+            world.AddSub(site);
+            Zone zone = new Zone();
+            site.AddSub(zone);
+            // two pipes whose components (100 wide, 300 long) stand 60 apart; made here, as
+            // NewPipeComponent stops at the licence check
+            CataPart[] parts = new CataPart[2];
+            for (int i = 0; i < 2; i++)
+            {
+                Pipe pipe = new Pipe();
+                pipe.Id = new ObjectId("=1/" + (10 + i));
+                zone.AddSub(pipe);
+                Branch branch = new Branch();
+                branch.Id = new ObjectId("=1/" + (20 + i));
+                pipe.AddSub(branch);
+                parts[i] = new CataPart(100, 300);
+                parts[i].Id = new ObjectId("=1/" + (30 + i));
+                parts[i].Pos = new GePoint3d(60 * i, 0, 0);
+                branch.AddSub(parts[i]);
+            }
+            try
+            {
+                Assert.True(CadHost.RunCommand("ClashDetection"));
+                Form form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<Form_ClashDetection>(), f => f.Visible);
+                // the domain: the site, ticked in the window's tree
+                TreeView tree = Field<TreeView>(form, "TV_SuperElementDomain");
+                ElementTreeNode siteNode = (ElementTreeNode)tree.Nodes[0].Nodes[0];
+                Assert.Same(site, siteNode.Element);
+                siteNode.Checked = true;
+                Field<Button>(form, "BTN_Run").PerformClick();
+
+                ListViewItem row = Assert.Single(Field<ListView>(form, "LV_ClashingTable").Items.Cast<ListViewItem>());
+                Assert.Equal("硬碰撞", row.Text);
+                Assert.Equal(new[] { parts[0].Id.ToString(), parts[1].Id.ToString() }, new[] { row.SubItems[1].Text, row.SubItems[2].Text }.OrderBy(s => s));
+                form.Close();
+            }
+            finally
+            {
+                foreach (Form form in System.Windows.Forms.Application.OpenForms.OfType<Form_ClashDetection>().ToList())
+                {
+                    form.Dispose();
+                }
+                Application.Instance().ActiveProject = oldProject;
+                Application.Instance().PelretecPath = oldRoot;
+                ResetSingletons();
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
