@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Pelretec.Design;
+using Pelretec.Design.Pipe;
+using Pelretec.Draft.Specification;
+using Pelretec.Draft.Transaction;
+using Pelretec.FrameWork;
+using Xunit;
+using CadHost = Autodesk.AutoCAD.Host.Host;
+using CadApplication = Autodesk.AutoCAD.ApplicationServices.Application;
+using CadDatabase = Autodesk.AutoCAD.DatabaseServices.Database;
+using CadTransaction = Autodesk.AutoCAD.DatabaseServices.Transaction;
+using CadBlockTable = Autodesk.AutoCAD.DatabaseServices.BlockTable;
+using CadBlockTableRecord = Autodesk.AutoCAD.DatabaseServices.BlockTableRecord;
+using CadOpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
+using CadObjectId = Autodesk.AutoCAD.DatabaseServices.ObjectId;
+using CadEntity = Autodesk.AutoCAD.DatabaseServices.Entity;
+using Message = Pelretec.Msg.Message;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// Drafting (021): the plan drawing of a zone, made through the draft handler into the host's
+    /// drawing with the default plan rules that ship.
+    /// </summary>
+    [Collection("Application")]
+    public class DraftPlanTests
+    {
+        /// <summary>The names of the design nodes whose data the entities of the drawing carry.</summary>
+        static List<string> DrawnNodes(string strApplication)
+        {
+            List<string> list = new List<string>();
+            CadDatabase db = CadApplication.DocumentManager.MdiActiveDocument.Database;
+            using (CadTransaction tr = db.TransactionManager.StartTransaction())
+            {
+                CadBlockTable bt = (CadBlockTable)tr.GetObject(db.BlockTableId, CadOpenMode.ForRead);
+                CadBlockTableRecord ms = (CadBlockTableRecord)tr.GetObject(bt[CadBlockTableRecord.ModelSpace], CadOpenMode.ForRead);
+                foreach (CadObjectId id in ms)
+                {
+                    CadEntity entity = (CadEntity)tr.GetObject(id, CadOpenMode.ForRead);
+                    Autodesk.AutoCAD.DatabaseServices.ResultBuffer rb = entity.IsErased ? null : entity.GetXDataForApplication(strApplication);
+                    if (rb != null)
+                        list.AddRange(rb.AsArray().Where(tv => tv.TypeCode == 1000).Select(tv => (string)tv.Value));
+                }
+            }
+            return list;
+        }
+
+        // AutoPlane (its handler, behind the licence check) reads the default plan rules that ship
+        // in run/config, shows the zone in the graphic space, has the drafting module make its
+        // profile and lays the view out: the pipe's entities are in the host's drawing as the
+        // plan's.
+        [Fact]
+        public void AnAutoPlanOfAZoneThroughTheHandlerPutsItsPipesEntitiesInTheHostsDrawing()
+        {
+            Branch branch = DraftIsoTests.CreateBranch();
+            Zone zone = (Zone)branch.Owner.Owner;
+            Project project = branch.GetModule().Owner;
+            string from = Path.GetDirectoryName(new Uri(typeof(DraftTransHandler).Assembly.CodeBase).LocalPath);
+            string to = Path.GetDirectoryName(typeof(DraftTransHandler).Assembly.Location);
+            foreach (string so in Directory.GetFiles(from, "*.so"))
+                if (!File.Exists(Path.Combine(to, Path.GetFileName(so))))
+                    File.Copy(so, Path.Combine(to, Path.GetFileName(so)));
+            // the host joins the drafting module's stand-in when it starts
+            Assert.True(Autodesk.AutoCAD.Host.DraftProfileEntryPoints.Register());
+            string strRun = from;
+            while (!File.Exists(Path.Combine(strRun, "run", "config", "DraftConfig.xml")))
+                strRun = Path.GetDirectoryName(strRun);
+            FieldInfo config = typeof(DraftConfig).GetField("ms_Instance", BindingFlags.NonPublic | BindingFlags.Static);
+            // the drawing's entities name their nodes by the open project
+            Dictionary<string, Project> projects = (Dictionary<string, Project>)typeof(Application).GetField("m_ProjectDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Application.Instance());
+            string strProject = project.Name + "-" + project.Type;
+            string strOldRoot = Application.Instance().PelretecPath;
+            try
+            {
+                projects[strProject] = project;
+                Application.Instance().PelretecPath = Path.Combine(strRun, "run");
+                config.SetValue(null, null);
+                if (Application.DocumentManager.CurrentDocument == null)
+                    Application.DocumentManager.CreateModelDocument();
+                typeof(DraftTransHandler).GetMethod("AutoDrawPlan", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new DraftTransHandler(), new object[] { new Message(PelretecEnum.NodeTreeRightFunction, (PelretecEnum)13007)
+                        .AddParam(Application.DocumentManager.CurrentDocument.GraphicSpace).AddParam(zone) });
+            }
+            finally
+            {
+                projects.Remove(strProject);
+                Application.Instance().PelretecPath = strOldRoot;
+                config.SetValue(null, null);
+            }
+
+            List<string> drawn = DrawnNodes("PELRETEC_Draft");
+            Assert.Contains(drawn, s => s.Contains(branch.SubObjects[0].Id.ToString()));
+        }
+    }
+}
