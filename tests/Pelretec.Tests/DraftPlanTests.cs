@@ -95,5 +95,52 @@ namespace Pelretec.Tests
             List<string> drawn = DrawnNodes("PELRETEC_Draft");
             Assert.Contains(drawn, s => s.Contains(branch.SubObjects[0].Id.ToString()));
         }
+
+        // AutoReport (its handler, behind the licence check) with the default report rules that
+        // ship in run/config, sent to a folder of the test's: it types Report_, the host runs it,
+        // and the material list table, filled from its template through its transform, is
+        // written to an Excel XML file with a row for each of the branch's components.
+        [Fact]
+        public void AnAutoReportOfABranchThroughTheHandlerWritesItsComponentsToAnExcelFile()
+        {
+            Branch branch = DraftIsoTests.CreateBranch();
+            CadHost.LoadCommands(typeof(DraftTransHandler).Assembly);
+            string strRun = Path.GetDirectoryName(new Uri(typeof(DraftTransHandler).Assembly.CodeBase).LocalPath);
+            while (!File.Exists(Path.Combine(strRun, "run", "config", "DraftConfig.xml")))
+                strRun = Path.GetDirectoryName(strRun);
+            FieldInfo config = typeof(DraftConfig).GetField("ms_Instance", BindingFlags.NonPublic | BindingFlags.Static);
+            string strOldRoot = Application.Instance().PelretecPath;
+            string strFolder = Path.Combine(Path.GetTempPath(), "pelretec-autoreport-" + Path.GetRandomFileName());
+            try
+            {
+                Application.Instance().PelretecPath = Path.Combine(strRun, "run");
+                config.SetValue(null, null);
+                if (Application.DocumentManager.CurrentDocument == null)
+                    Application.DocumentManager.CreateModelDocument();
+                ReportsConfig rules = ReportsConfig.LoadFrom(DraftConfig.Instance.DefaultReportSpecPath);
+                rules.TableSaveDirectory = strFolder;
+                typeof(DraftTransHandler).GetMethod("AutoReport", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new DraftTransHandler(), new object[] { new Message("DRAFT.AutoReport").AddParam(new List<NodeObject> { branch }).AddParam(rules) });
+                Assert.Equal("\x1b\x1b", CadHost.NextLine());
+                string strTyped = CadHost.NextLine();
+                Assert.Equal("Report_", strTyped);
+                Assert.True(CadHost.RunCommand(strTyped));
+
+                string strFile = Assert.Single(Directory.GetFiles(strFolder));
+                Pelretec.Excel.Table table = Pelretec.Excel.ExcelXmlDocument.PraseExcel(strFile).Worksheets[0].Table;
+                List<string> types = new List<string>();
+                for (ulong i = 2; i <= (ulong)table.Rows.Count; i++)
+                    types.Add(table[i, 1].Value);
+                Assert.Contains("VALV", types);
+                Assert.Contains("ELBO", types);
+            }
+            finally
+            {
+                Application.Instance().PelretecPath = strOldRoot;
+                config.SetValue(null, null);
+                if (Directory.Exists(strFolder))
+                    Directory.Delete(strFolder, true);
+            }
+        }
     }
 }
