@@ -50,7 +50,7 @@ namespace Pelretec.Tests
                 ITransaction tran = module.Accessor.BeginTransaction();
                 module.Accessor.Save(spwl);
                 tran.Commit();
-                // The property world has no mapping file yet, so it stays in memory only.
+                // The property world is only added in memory: the macro is written from the module tree.
                 ComponentWorld cmpw = new ComponentWorld();
                 cmpw.Name = "/CMPW-1";
                 cmpw.Type = PdmsTypeManager.CMPW;
