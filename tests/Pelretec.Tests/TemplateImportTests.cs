@@ -98,6 +98,8 @@ namespace Pelretec.Tests
                 ((ComboBox)name.GetValue(dialog)).Text = strFile;
                 ((Button)open.GetValue(dialog)).PerformClick();
             };
+            // Mono's file dialog starts on the desktop folder, and stops on a warning where it is missing
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.GetDirectoryName(strFile));
             timer.Start();
             msg.Invoke();
             timer.Dispose();
