@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NHibernate;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.Catalogue.CatalogueDomain.PT;
+using Pelretec.FrameWork;
+using Pelretec.SpecTransaction.UI;
+using Xunit;
+using Application = Pelretec.FrameWork.Application;
+using Module = Pelretec.FrameWork.Module;
+using CatalogueNode = Pelretec.Catalogue.CatalogueDomain.Catalogue;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// The catalogue tool's automatic spec generation (工具 > 自动生成等级, FormAutoCreateSpec)
+    /// on a catalogue project made as in CatalogueImportTests.
+    /// Runs in the collection "Application" (one Application singleton).
+    /// </summary>
+    [Collection("Application")]
+    public class CatalogueAutoSpecTests
+    {
+        private static T Field<T>(object obj, string strName)
+        {
+            return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        private static void Save(Module module, NodeObject node, NodeObject owner)
+        {
+            owner.AddSub(node);
+            ITransaction tran = module.Accessor.BeginTransaction();
+            module.Accessor.Save(node);
+            tran.Commit();
+        }
+
+        private static System.Collections.Generic.IEnumerable<NodeObject> AllBelow(NodeObject node)
+        {
+            return (System.Collections.Generic.IEnumerable<NodeObject>)typeof(CatalogueImportTests).GetMethod("AllBelow", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { node });
+        }
+
+        private static string FindRunConfig([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
+        }
+
+        [Fact]
+        public void TheConfigurationMadeFromTheCatalogueFillsTheSpecWithItsComponents()
+        {
+            using (CatalogueImportTests project = new CatalogueImportTests())
+            {
+                Module module = Field<Module>(project, "m_module");
+                string strRoot = Field<string>(project, "m_strRoot");
+                Directory.CreateDirectory(Path.Combine(strRoot, "Config", "Plugin"));
+
+                // The GD87 catalogue: a flange category of 1.6 MPa, its bore PARAM 1, two sizes.
+                CatalogueNode cata = new CatalogueNode();
+                cata.Name = "GD87-CATALOGUE";
+                Save(module, cata, module.Root);
+                Section sect = (Section)NodeObject.CreateInstance("SECT");
+                sect.Name = "GD87-FLAN";
+                Save(module, sect, cata);
+                Category cate = (Category)NodeObject.CreateInstance("CATE");
+                cate.Name = "GD87-FLAN-WN";
+                cate.GType = "FLAN";
+                cate.Description = "WN FLANGE PN1.6";
+                Save(module, cate, sect);
+                GTPortSet ptse = new GTPortSet();
+                ptse.Type = "PTSE";
+                GTAxialPPoint pt = new GTAxialPPoint();
+                pt.Number = 1;
+                pt.Pbore = "PARAM 1";
+                pt.Paxis = "Y";
+                pt.Pdistance = "0";
+                pt.Pwidth = "0";
+                pt.Pheight = "0";
+                ptse.AddSub(pt);
+                Save(module, ptse, cate);
+                cate.Ptref = ptse.Id;
+                ITransaction tran = module.Accessor.BeginTransaction();
+                module.Accessor.Update(cate);
+                tran.Commit();
+                foreach (double bore in new double[] { 50, 100 })
+                {
+                    Component scom = (Component)NodeObject.CreateInstance("SCOM");
+                    scom.Name = "GD87-FLAN-WN-" + bore;
+                    scom.Param = new Pelretec.FrameWork.BaseType.StdArrayList();
+                    scom.Param.Add(bore);
+                    scom.Ptref = ptse.Id;
+                    Save(module, scom, cate);
+                }
+                // Its spec world with spec CD01 (material 20, 1.6 MPa), still empty.
+                Spwl spwl = new Spwl();
+                spwl.Name = "GD87-SPEC";
+                Spec spec = new Spec();
+                spec.Name = "CD01";
+                spec.Purpose = "PIPE";
+                spec.Question = "TYPE";
+                spwl.AddSub(spec);
+                Save(module, spwl, module.Root);
+
+                FormAutoCreateSpec form = new FormAutoCreateSpec();
+                form.Show();
+                string shown = "";
+                Timer timer = new Timer();
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    foreach (Form dlg in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        shown += dlg.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg) + ";";
+                        dlg.Close();
+                    }
+                };
+                timer.Start();
+                // 生成配置 writes the configuration the shipped file shows; 生成 reads it.
+                Field<Button>(form, "button_CreateConfig").PerformClick();
+                string strConfig = Path.Combine(strRoot, "Config", "Plugin", "CatatoSpecConfig.xml");
+                Assert.Equal(File.ReadAllText(Path.Combine(FindRunConfig(), "Plugin", "CatatoSpecConfig.xml")), File.ReadAllText(strConfig));
+                Field<Button>(form, "button_Apply").PerformClick();
+                timer.Dispose();
+                form.Dispose();
+                Assert.Contains("导入完成!", shown);
+
+                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+                module = (Module)typeof(CatalogueImportTests).GetMethod("Login", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                Spec read = (Spec)module.Accessor.GetFromFullName("/CD01");
+                module.Accessor.GetTree(read.Id);
+                Category readCate = (Category)module.Accessor.GetFromFullName("/GD87-FLAN-WN");
+                module.Accessor.GetTree(readCate.Id);
+                Assert.Contains("NEW SPCO /CD01/GD87-FLAN-WN:100", File.ReadAllText(Path.Combine(strRoot, "config", "Pdmsmac", "Cata.txt"), System.Text.Encoding.GetEncoding("gb2312")));
+                Assert.Equal(
+                    readCate.SubObjects.OfType<CatalogueComponent>().Select(c => c.Id).OrderBy(id => id.ObjId),
+                    AllBelow(read).OfType<Spco>().Select(s => s.Catref).OrderBy(id => id.ObjId));
+            }
+        }
+    }
+}
