@@ -150,9 +150,10 @@ namespace Pelretec.SpecTransaction
                             continue;
                         }
 
+                        MaterialText catText = mText;
                         if (!string.IsNullOrEmpty(cat.Material))
                         {
-                            mText = GetMaterial(node, map.Material);
+                            catText = GetMaterial(node, cat.Material);
                         }
                     
                          DetailText dText = null;
@@ -173,7 +174,7 @@ namespace Pelretec.SpecTransaction
                             }
                         }
 
-                        Create(category, spec, mText, dText);
+                        Create(category, spec, catText, dText);
                     }
                     catch (Exception ex)
                     {

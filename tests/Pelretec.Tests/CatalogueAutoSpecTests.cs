@@ -7,6 +7,7 @@ using NHibernate;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.CatalogueDomain.PT;
 using Pelretec.FrameWork;
+using Pelretec.SpecTransaction;
 using Pelretec.SpecTransaction.UI;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
@@ -46,6 +47,58 @@ namespace Pelretec.Tests
             return Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
         }
 
+        /// <summary>
+        /// The GD87 catalogue: a flange category of 1.6 MPa, its bore PARAM 1, two sizes; and its
+        /// spec world with spec CD01 (material 20, 1.6 MPa), still empty.
+        /// </summary>
+        private static CatalogueNode MakeGd87Catalogue(Module module)
+        {
+            CatalogueNode cata = new CatalogueNode();
+            cata.Name = "GD87-CATALOGUE";
+            Save(module, cata, module.Root);
+            Section sect = (Section)NodeObject.CreateInstance("SECT");
+            sect.Name = "GD87-FLAN";
+            Save(module, sect, cata);
+            Category cate = (Category)NodeObject.CreateInstance("CATE");
+            cate.Name = "GD87-FLAN-WN";
+            cate.GType = "FLAN";
+            cate.Description = "WN FLANGE PN1.6";
+            Save(module, cate, sect);
+            GTPortSet ptse = new GTPortSet();
+            ptse.Type = "PTSE";
+            GTAxialPPoint pt = new GTAxialPPoint();
+            pt.Number = 1;
+            pt.Pbore = "PARAM 1";
+            pt.Paxis = "Y";
+            pt.Pdistance = "0";
+            pt.Pwidth = "0";
+            pt.Pheight = "0";
+            ptse.AddSub(pt);
+            Save(module, ptse, cate);
+            cate.Ptref = ptse.Id;
+            ITransaction tran = module.Accessor.BeginTransaction();
+            module.Accessor.Update(cate);
+            tran.Commit();
+            foreach (double bore in new double[] { 50, 100 })
+            {
+                Component scom = (Component)NodeObject.CreateInstance("SCOM");
+                scom.Name = "GD87-FLAN-WN-" + bore;
+                scom.Param = new Pelretec.FrameWork.BaseType.StdArrayList();
+                scom.Param.Add(bore);
+                scom.Ptref = ptse.Id;
+                Save(module, scom, cate);
+            }
+            Spwl spwl = new Spwl();
+            spwl.Name = "GD87-SPEC";
+            Spec spec = new Spec();
+            spec.Name = "CD01";
+            spec.Purpose = "PIPE";
+            spec.Question = "TYPE";
+            spwl.AddSub(spec);
+            Save(module, spwl, module.Root);
+            return cata;
+        }
+
         [Fact]
         public void TheConfigurationMadeFromTheCatalogueFillsTheSpecWithItsComponents()
         {
@@ -55,51 +108,7 @@ namespace Pelretec.Tests
                 string strRoot = Field<string>(project, "m_strRoot");
                 Directory.CreateDirectory(Path.Combine(strRoot, "Config", "Plugin"));
 
-                // The GD87 catalogue: a flange category of 1.6 MPa, its bore PARAM 1, two sizes.
-                CatalogueNode cata = new CatalogueNode();
-                cata.Name = "GD87-CATALOGUE";
-                Save(module, cata, module.Root);
-                Section sect = (Section)NodeObject.CreateInstance("SECT");
-                sect.Name = "GD87-FLAN";
-                Save(module, sect, cata);
-                Category cate = (Category)NodeObject.CreateInstance("CATE");
-                cate.Name = "GD87-FLAN-WN";
-                cate.GType = "FLAN";
-                cate.Description = "WN FLANGE PN1.6";
-                Save(module, cate, sect);
-                GTPortSet ptse = new GTPortSet();
-                ptse.Type = "PTSE";
-                GTAxialPPoint pt = new GTAxialPPoint();
-                pt.Number = 1;
-                pt.Pbore = "PARAM 1";
-                pt.Paxis = "Y";
-                pt.Pdistance = "0";
-                pt.Pwidth = "0";
-                pt.Pheight = "0";
-                ptse.AddSub(pt);
-                Save(module, ptse, cate);
-                cate.Ptref = ptse.Id;
-                ITransaction tran = module.Accessor.BeginTransaction();
-                module.Accessor.Update(cate);
-                tran.Commit();
-                foreach (double bore in new double[] { 50, 100 })
-                {
-                    Component scom = (Component)NodeObject.CreateInstance("SCOM");
-                    scom.Name = "GD87-FLAN-WN-" + bore;
-                    scom.Param = new Pelretec.FrameWork.BaseType.StdArrayList();
-                    scom.Param.Add(bore);
-                    scom.Ptref = ptse.Id;
-                    Save(module, scom, cate);
-                }
-                // Its spec world with spec CD01 (material 20, 1.6 MPa), still empty.
-                Spwl spwl = new Spwl();
-                spwl.Name = "GD87-SPEC";
-                Spec spec = new Spec();
-                spec.Name = "CD01";
-                spec.Purpose = "PIPE";
-                spec.Question = "TYPE";
-                spwl.AddSub(spec);
-                Save(module, spwl, module.Root);
+                MakeGd87Catalogue(module);
 
                 FormAutoCreateSpec form = new FormAutoCreateSpec();
                 form.Show();
@@ -134,6 +143,43 @@ namespace Pelretec.Tests
                 Assert.Equal(
                     readCate.SubObjects.OfType<CatalogueComponent>().Select(c => c.Id).OrderBy(id => id.ObjId),
                     AllBelow(read).OfType<Spco>().Select(s => s.Catref).OrderBy(id => id.ObjId));
+            }
+        }
+
+        [Fact]
+        public void ACategorysOwnMaterialGoesToItsSpecItemsInPlaceOfTheSpecs()
+        {
+            using (CatalogueImportTests project = new CatalogueImportTests())
+            {
+                Module module = Field<Module>(project, "m_module");
+                CatalogueNode cata = MakeGd87Catalogue(module);
+                Section texts = new Section();
+                texts.Type = "SECT";
+                texts.Name = "MATERIAL-TEXT";
+                texts.Purpose = "MATERIAL";
+                Save(module, texts, cata);
+                foreach (string strMaterial in new string[] { "20", "A106B" })
+                {
+                    MaterialText text = (MaterialText)NodeObject.CreateInstance("SMTE");
+                    text.Xtext = strMaterial;
+                    Save(module, text, texts);
+                }
+                CataToSpecConfig config = new CataToSpecConfig();
+                config.MaterialSection = "/MATERIAL-TEXT";
+                SpecToCateMap map = new SpecToCateMap();
+                map.SpecName = "/CD01";
+                map.Material = "20";
+                CategoryInfo info = new CategoryInfo();
+                info.Name = "/GD87-FLAN-WN";
+                info.Material = "A106B";
+                map.CategoryInfos.Add(info);
+                config.SpecToCateMaps.Add(map);
+
+                new CateToSpecServicer(config).Perform();
+
+                Spec spec = (Spec)module.Accessor.GetFromFullName("/CD01");
+                ObjectId a106b = texts.SubObjects.OfType<MaterialText>().Single(t => t.Xtext == "A106B").Id;
+                Assert.Equal(new[] { a106b, a106b }, AllBelow(spec).OfType<Spco>().Select(s => s.Matxt));
             }
         }
     }
