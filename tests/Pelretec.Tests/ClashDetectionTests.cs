@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.CatalogueDomain.GM;
 using Pelretec.Catalogue.CatalogueDomain.PT;
-using Pelretec.Design;
 using Pelretec.Design.DesignClashDetection;
 using Pelretec.Design.Pipe;
 using Pelretec.Forms;
@@ -15,7 +14,6 @@ using Pelretec.Graphics.GeometricProcessor;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
 using CadHost = Autodesk.AutoCAD.Host.Host;
-using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
 {
@@ -29,36 +27,6 @@ namespace Pelretec.Tests
         static ClashDetectionTests()
         {
             CadHost.LoadCommands(typeof(DaldaZo.InitPelretecProject).Assembly);
-        }
-
-        /// <summary>A project over the one design module the test keeps in memory.</summary>
-        private class MemoryProject : Project
-        {
-            public void Add(Module module)
-            {
-                m_ModuleDictionary.Add(module.Name, module);
-            }
-
-            public override Module OpenModule(string strModule)
-            {
-                Module module;
-                m_ModuleDictionary.TryGetValue(strModule, out module);
-                return module;
-            }
-
-            protected override void Login(LoginInfo info)
-            {
-            }
-
-            public override string Name
-            {
-                get { return "TEST"; }
-            }
-
-            public override ProjectType Type
-            {
-                get { return ProjectType.ePelretecType; }
-            }
         }
 
         /// <summary>
@@ -153,21 +121,13 @@ namespace Pelretec.Tests
                 typeof(CheckWithinElementTypeList).GetField(strField, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             }
             ClashDetectionContext.Instance.Rule = new ClashDetectionRule();
-            PelretecAccessor accessor = new PelretecAccessor();
-            World world = new DESIWorld(accessor);
-            MemoryProject project = new MemoryProject();
-            Module module = new Module(project, Module.DesignModule, world, accessor);
-            project.Add(module);
-            project.ActiveModule = module;
-            Application.Instance().ActiveProject = project;
+            MemoryDesign design = new MemoryDesign(new DESIWorld(new PelretecAccessor()));
+            design.Project.ActiveModule = design.Module;
+            Application.Instance().ActiveProject = design.Project;
             if (Application.DocumentManager.CurrentDocument == null)
             {
                 Application.DocumentManager.CreateModelDocument();
             }
-            Site site = new Site();
-            world.AddSub(site);
-            Zone zone = new Zone();
-            site.AddSub(zone);
             // two pipes whose components (100 wide, 300 long) stand 60 apart; made here, as
             // NewPipeComponent stops at the licence check
             CataPart[] parts = new CataPart[2];
@@ -175,7 +135,7 @@ namespace Pelretec.Tests
             {
                 Pipe pipe = new Pipe();
                 pipe.Id = new ObjectId("=1/" + (10 + i));
-                zone.AddSub(pipe);
+                design.Zone.AddSub(pipe);
                 Branch branch = new Branch();
                 branch.Id = new ObjectId("=1/" + (20 + i));
                 pipe.AddSub(branch);
@@ -191,7 +151,7 @@ namespace Pelretec.Tests
                 // the domain: the site, ticked in the window's tree
                 TreeView tree = Field<TreeView>(form, "TV_SuperElementDomain");
                 ElementTreeNode siteNode = (ElementTreeNode)tree.Nodes[0].Nodes[0];
-                Assert.Same(site, siteNode.Element);
+                Assert.Same(design.Site, siteNode.Element);
                 siteNode.Checked = true;
                 Field<Button>(form, "BTN_Run").PerformClick();
 

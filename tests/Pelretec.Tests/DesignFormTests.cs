@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using Pelretec.Design;
 using Pelretec.Design.DesignClashDetection;
 using Pelretec.Design.Pipe;
-using Pelretec.FrameWork;
-using Pelretec.FrameWork.ClassRelation;
 using Pelretec.PipeTransaction;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
@@ -29,39 +27,6 @@ namespace Pelretec.Tests
             CadHost.LoadCommands(typeof(DaldaZo.InitPelretecProject).Assembly);
         }
 
-        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
-        private static readonly FieldInfo ms_types = typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static);
-
-        /// <summary>A project over the one design module the test keeps in memory.</summary>
-        private class MemoryProject : Project
-        {
-            public void Add(Module module)
-            {
-                m_ModuleDictionary.Add(module.Name, module);
-            }
-
-            public override Module OpenModule(string strModule)
-            {
-                Module module;
-                m_ModuleDictionary.TryGetValue(strModule, out module);
-                return module;
-            }
-
-            protected override void Login(LoginInfo info)
-            {
-            }
-
-            public override string Name
-            {
-                get { return "TEST"; }
-            }
-
-            public override ProjectType Type
-            {
-                get { return ProjectType.ePelretecType; }
-            }
-        }
-
         private static object Field(object obj, string strName)
         {
             return obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
@@ -71,56 +36,30 @@ namespace Pelretec.Tests
         /// A ROOT for the test: config\ClassRelation.xml with the HVAC type and pipes under a zone,
         /// Config\Icon\Icon.xml with one icon for the element trees (whose icon list is read once).
         /// </summary>
-        private static string NewRoot()
+        private static TestRoot NewRoot()
         {
-            string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(Path.Combine(root, "config"));
-            File.WriteAllText(Path.Combine(root, "config", "ClassRelation.xml"),
-                "<ClassRelation><Types><HVAC ClassName=\"Pelretec.Design.Pipe.Pipe\" Module=\"DESI\" /></Types>" +
+            TestRoot root = new TestRoot("<ClassRelation><Types><HVAC ClassName=\"Pelretec.Design.Pipe.Pipe\" Module=\"DESI\" /></Types>" +
                 "<Relations><ZONE><PIPE /></ZONE></Relations><STypes/></ClassRelation>");
-            Directory.CreateDirectory(Path.Combine(root, "Config", "Icon"));
-            File.WriteAllText(Path.Combine(root, "Config", "Icon", "Icon.xml"), "<Icon><property Type=\"Others\" Name=\"Others.ico\" /></Icon>");
-            using (FileStream icon = File.Create(Path.Combine(root, "Config", "Icon", "Others.ico")))
+            Directory.CreateDirectory(Path.Combine(root.Root, "Config", "Icon"));
+            File.WriteAllText(Path.Combine(root.Root, "Config", "Icon", "Icon.xml"), "<Icon><property Type=\"Others\" Name=\"Others.ico\" /></Icon>");
+            using (FileStream icon = File.Create(Path.Combine(root.Root, "Config", "Icon", "Others.ico")))
             {
                 System.Drawing.SystemIcons.Application.Save(icon);
             }
-            Application.Instance().PelretecPath = root;
-            ms_classRelation.SetValue(null, null);
-            ms_types.SetValue(null, null);
             return root;
-        }
-
-        private static void DropRoot(string root, string oldRoot)
-        {
-            Application.Instance().PelretecPath = oldRoot;
-            ms_classRelation.SetValue(null, null);
-            ms_types.SetValue(null, null);
-            Directory.Delete(root, true);
         }
 
         [Fact]
         public void NewHvacOpensThePipeFormForAnHvacUnderTheActiveZone()
         {
-            string oldRoot = Application.Instance().PelretecPath;
-            string root = NewRoot();
-            PelretecAccessor accessor = new PelretecAccessor();
-            World world = new World();
-            world.Accessor = accessor;
-            MemoryProject project = new MemoryProject();
-            project.Add(new Module(project, Module.DesignModule, world, accessor));
-            // the pipe form shows the new pipe's specs from the catalogue (here none)
-            PelretecAccessor cataAccessor = new PelretecAccessor();
-            World cataWorld = new World();
-            cataWorld.Accessor = cataAccessor;
-            project.Add(new Module(project, Module.CataModule, cataWorld, cataAccessor));
-            Site site = new Site();
-            world.AddSub(site);
-            Zone zone = new Zone();
-            zone.Name = "/Z1";
-            site.AddSub(zone);
-            Application.Instance().ActiveObject = zone;
-            try
+            using (NewRoot())
             {
+                MemoryDesign design = new MemoryDesign();
+                // the pipe form shows the new pipe's specs from the catalogue (here none)
+                design.AddModule(Module.CataModule);
+                Zone zone = design.Zone;
+                zone.Name = "/Z1";
+                Application.Instance().ActiveObject = zone;
                 Assert.True(CadHost.RunCommand("NewHvac"));
 
                 PipeForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeForm>(), f => f.Visible);
@@ -130,18 +69,12 @@ namespace Pelretec.Tests
                 Assert.Same(zone, Field(form, "m_parent"));
                 form.Close();
             }
-            finally
-            {
-                DropRoot(root, oldRoot);
-            }
         }
 
         [Fact]
         public void ClashDetectionOpensItsWindowOnItsRules()
         {
-            string oldRoot = Application.Instance().PelretecPath;
-            string root = NewRoot();
-            try
+            using (NewRoot())
             {
                 Assert.True(CadHost.RunCommand("ClashDetection"));
 
@@ -150,10 +83,6 @@ namespace Pelretec.Tests
                 Assert.Equal(0, tabs.SelectedIndex);
                 form.Close();
                 Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<Form_ClashDetection>());
-            }
-            finally
-            {
-                DropRoot(root, oldRoot);
             }
         }
     }

@@ -9,7 +9,6 @@ using Pelretec.Graphics.GeometricProcessor;
 using Xunit;
 using CadHost = Autodesk.AutoCAD.Host.Host;
 using Message = Pelretec.Msg.Message;
-using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
 {
@@ -27,55 +26,16 @@ namespace Pelretec.Tests
             return type.GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
         }
 
-        /// <summary>A project over the one design module the test keeps in memory.</summary>
-        private class MemoryProject : Project
-        {
-            public void Add(Module module)
-            {
-                m_ModuleDictionary.Add(module.Name, module);
-            }
-
-            public override Module OpenModule(string strModule)
-            {
-                Module module;
-                m_ModuleDictionary.TryGetValue(strModule, out module);
-                return module;
-            }
-
-            protected override void Login(LoginInfo info)
-            {
-            }
-
-            public override string Name
-            {
-                get { return "TEST"; }
-            }
-
-            public override ProjectType Type
-            {
-                get { return ProjectType.ePelretecType; }
-            }
-        }
-
         [Fact]
         public void MoveDistanceOpensTheMoveDialogWhichMovesTheZoneByThePickedDistanceAlongItsDirection()
         {
-            // a design module whose nodes are not saved yet (ObjId 0): the accessor writes nothing
-            PelretecAccessor accessor = new PelretecAccessor();
-            World world = new World();
-            world.Accessor = accessor;
-            MemoryProject project = new MemoryProject();
-            Module module = new Module(project, Module.DesignModule, world, accessor);
-            project.Add(module);
-            Site site = new Site();
-            site.Pos = new GePoint3d(1000, 0, 0);
-            world.AddSub(site);
-            Zone zone = new Zone();
+            MemoryDesign design = new MemoryDesign();
+            design.Site.Pos = new GePoint3d(1000, 0, 0);
+            Zone zone = design.Zone;
             zone.Name = "/Z1";
             zone.Pos = new GePoint3d(0, 200, 0);
-            site.AddSub(zone);
             // the module's cache holds the zone, as it holds every node it has read
-            accessor.HashCache[zone.Id] = zone;
+            design.Accessor.HashCache[zone.Id] = zone;
 
             // the command MoveDistance sends the active node
             new Message(PelretecEnum.DesignCommand, PelretecEnum.MoveDistance).AddParam(zone).Invoke();
@@ -89,7 +49,7 @@ namespace Pelretec.Tests
 
             Assert.False(form.Visible);
             Assert.True(zone.GetPos().IsEqualTo(new GePoint3d(1000, 200, 250), 1e-6), "zone at " + zone.GetPos());
-            module.CommandManager.Undo();
+            design.Module.CommandManager.Undo();
             Assert.True(zone.GetPos().IsEqualTo(new GePoint3d(1000, 200, 0), 1e-6), "undone to " + zone.GetPos());
         }
 

@@ -1,12 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Pelretec.Admin;
-using Pelretec.Admin.Transaction;
 using Pelretec.CommonTransaction;
 using Pelretec.Design;
 using Pelretec.Design.DesignTransaction;
@@ -14,13 +11,11 @@ using Pelretec.Design.Equip;
 using Pelretec.Design.Equip.UI;
 using Pelretec.Design.Primitives;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.ClassRelation;
 using Pelretec.FrameWork.Config;
 using Pelretec.Graphics;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.ProgramLogin;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;
@@ -37,26 +32,14 @@ namespace Pelretec.Tests
     [Collection("Application")]
     public class EquipTests : IDisposable
     {
-        private static readonly FieldInfo ms_DocumentManager =
-            typeof(Application).GetField("m_DocumentManager", BindingFlags.NonPublic | BindingFlags.Static);
-
-        private static readonly FieldInfo ms_ClassRelations =
-            typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
-
-        private static readonly FieldInfo ms_TypeDict =
-            typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static);
-
-        private string m_strOldRoot;
-
+        private TestRoot m_root;
 
         public void Dispose()
         {
-            ms_DocumentManager.SetValue(null, null);
-            if (m_strOldRoot != null)
+            ScriptedDocumentManager.Release();
+            if (m_root != null)
             {
-                Application.Instance().PelretecPath = m_strOldRoot;
-                ms_ClassRelations.SetValue(null, null);
-                ms_TypeDict.SetValue(null, null);
+                m_root.Dispose();
             }
         }
 
@@ -66,10 +49,7 @@ namespace Pelretec.Tests
         /// </summary>
         private void UseRootWithEquipmentRelations()
         {
-            string strRoot = Path.Combine(Path.GetTempPath(), "pelretec-" + Path.GetRandomFileName());
-            Directory.CreateDirectory(Path.Combine(strRoot, "config"));
-            File.WriteAllText(Path.Combine(strRoot, "config", "ClassRelation.xml"),
-                "<ClassRelation><Types>"
+            m_root = new TestRoot("<ClassRelation><Types>"
                 + "<EQUI ClassName=\"Pelretec.Design.Equip.Equipment\" Module=\"DESI\" Name=\"设备\" />"
                 + "</Types><Relations>"
                 + "<DESIWorld><SITE ClassName=\"Pelretec.Design.Site\" /></DESIWorld>"
@@ -77,12 +57,6 @@ namespace Pelretec.Tests
                 + "<ZONE><EQUI ClassName=\"Pelretec.Design.Equip.Equipment\" /></ZONE>"
                 + "<EQUI><BOX ClassName=\"Pelretec.Design.Primitives.GTDesBox\" /><CYLI ClassName=\"Pelretec.Design.Primitives.GTDesCylinder\" /></EQUI>"
                 + "</Relations><STypes/></ClassRelation>");
-            m_strOldRoot = Application.Instance().PelretecPath;
-            Application.Instance().PelretecPath = strRoot;
-            // The relations and the types read from them are read once per process: read them
-            // again from this ROOT.
-            ms_ClassRelations.SetValue(null, null);
-            ms_TypeDict.SetValue(null, null);
         }
 
         private static object Field(Type type, object obj, string strName)
@@ -113,114 +87,14 @@ namespace Pelretec.Tests
         }
 
         /// <summary>
-        /// An editor whose key point picks are answered from the queue given, in a document drawing
+        /// An editor whose key point picks are answered from its queue, in a document drawing
         /// into the host's.
         /// </summary>
-        private class KeyPointEditor : IEditor
+        private static ScriptedEditor UseKeyPointEditor()
         {
-            public readonly Queue<PromptKeyPointResult> Picks = new Queue<PromptKeyPointResult>();
-
-            public void Pick(NodeObject node, int nPoint)
-            {
-                PromptKeyPointResult result = new PromptKeyPointResult();
-                result.Status = PromptStatus.OK;
-                result.PickedObject = node;
-                result.KeyPoint = (node as IPPointComponent).GetPoint(nPoint);
-                Picks.Enqueue(result);
-            }
-
-            public PromptKeyPointResult GetKeyPointAndPickedObject(string message) { return Picks.Dequeue(); }
-            public PromptKeyPointResult GetKeyPointAndPickedObject(PromptPointOptions options) { return Picks.Dequeue(); }
-            public void SetFocusToCad() { }
-            public IGrDocument Document { get; set; }
-            public GeTransformation3d CurrentUserCoordinateSystem { get { throw new NotSupportedException(); } }
-            public bool IsQuiescent { get { return true; } }
-            public bool IsDragging { get { return false; } }
-            public PromptPointResult GetPoint(string message) { throw new NotSupportedException(); }
-            public PromptPointResult GetPoint(PromptPointOptions options) { throw new NotSupportedException(); }
-            public PromptPointResult GetProfilePoint(PromptProfileOptions options) { throw new NotSupportedException(); }
-            public PromptPointWithPickObjectResult GetPointWithPickedObject(string message) { throw new NotSupportedException(); }
-            public PromptPointWithPickObjectResult GetPointWithPickedObject(PromptPointOptions options) { throw new NotSupportedException(); }
-            public PromptDirectionResult GetDirection(PromptDirectionOptions options) { throw new NotSupportedException(); }
-            public PromptDoubleResult GetDistance(string message) { throw new NotSupportedException(); }
-            public PromptDoubleResult GetDistance(PromptDistanceOptions options) { throw new NotSupportedException(); }
-            public PromptDoubleResult GetDouble(PromptDoubleOptions options) { throw new NotSupportedException(); }
-            public PromptIntegerResult GetInteger(PromptIntegerOptions options) { throw new NotSupportedException(); }
-            public PromptResult GetKeywords(PromptKeywordOptions options) { throw new NotSupportedException(); }
-            public PromptResult GetString(PromptStringOptions options) { throw new NotSupportedException(); }
-            public PromptEntityResult GetEntity(string message) { throw new NotSupportedException(); }
-            public PromptEntityResult GetEntity(PromptEntityOptions options) { throw new NotSupportedException(); }
-            public PromptSelectionResult GetSelection() { throw new NotSupportedException(); }
-            public PromptSelectionResult GetSelection(PromptSelectionOptions options) { throw new NotSupportedException(); }
-            public PromptPlaneResult GetPlane() { throw new NotSupportedException(); }
-            public PromptTransformResult GetTransformByModel(PromptTransformOptions options) { throw new NotSupportedException(); }
-            public GeDirection3d GetViewDirectionCurrentViewportByWCS() { throw new NotSupportedException(); }
-            public void WriteMessage(string message) { }
-            public void UpdateScreen() { }
-            public void InitSystemVariable() { }
-        }
-
-        private class KeyPointDocument : IGrDocument
-        {
-            public DocumentType DocumentType { get; set; }
-            public IGraphicSpace GraphicSpace { get; set; }
-            public IEditor Editor { get; set; }
-            public string CommandInProgress { get { return ""; } }
-            public void CloseAndSave(string strFile) { }
-            public void CloseAndDiscard() { }
-            public void CancelCommand() { }
-            public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) { }
-        }
-
-        private class KeyPointDocumentManager : AbstractGrDocumentManager
-        {
-            public KeyPointDocumentManager(IEditor editor, IGrDocument drawing)
-            {
-                CurrentDocument = new KeyPointDocument();
-                CurrentDocument.DocumentType = drawing.DocumentType;
-                CurrentDocument.GraphicSpace = drawing.GraphicSpace;
-                CurrentDocument.Editor = editor;
-            }
-            public override IGrDocument CreateModelDocument() { return CurrentDocument; }
-            public override IGrDocument CreatePaperDocument() { return CurrentDocument; }
-            public override IGrDocument ActiveDocument { get { return CurrentDocument; } set { } }
-        }
-
-        private static KeyPointEditor UseKeyPointEditor()
-        {
-            KeyPointEditor editor = new KeyPointEditor();
-            ms_DocumentManager.SetValue(null, new KeyPointDocumentManager(editor, Application.DocumentManager.CurrentDocument));
+            ScriptedEditor editor = new ScriptedEditor();
+            ScriptedDocumentManager.Use(editor, Application.DocumentManager.CurrentDocument);
             return editor;
-        }
-
-        /// <summary>A project over the one design module the test keeps in memory.</summary>
-        private class MemoryProject : Project
-        {
-            public void Add(Module module)
-            {
-                m_ModuleDictionary.Add(module.Name, module);
-            }
-
-            public override Module OpenModule(string strModule)
-            {
-                Module module;
-                m_ModuleDictionary.TryGetValue(strModule, out module);
-                return module;
-            }
-
-            protected override void Login(LoginInfo info)
-            {
-            }
-
-            public override string Name
-            {
-                get { return "TEST"; }
-            }
-
-            public override ProjectType Type
-            {
-                get { return ProjectType.ePelretecType; }
-            }
         }
 
         /// <summary>
@@ -230,18 +104,10 @@ namespace Pelretec.Tests
         /// </summary>
         private static Equipment MemoryEquipment(out GTDesBox box)
         {
-            PelretecAccessor accessor = new PelretecAccessor();
-            World world = new World();
-            world.Accessor = accessor;
-            MemoryProject project = new MemoryProject();
-            project.Add(new Module(project, Module.DesignModule, world, accessor));
-            Site site = new Site();
-            world.AddSub(site);
-            Zone zone = new Zone();
-            site.AddSub(zone);
+            MemoryDesign design = new MemoryDesign();
             Equipment equipment = new Equipment();
             equipment.Name = "/E1";
-            zone.AddSub(equipment);
+            design.Zone.AddSub(equipment);
             equipment.SetPos(new GePoint3d(1000, 0, 0));
             box = new GTDesBox();
             box.Xlength = 100;
@@ -249,7 +115,7 @@ namespace Pelretec.Tests
             box.Zlength = 300;
             equipment.AddSub(box);
             box.SetPos(new GePoint3d(1000, 0, 150));
-            accessor.HashCache[equipment.Id] = equipment;
+            design.Accessor.HashCache[equipment.Id] = equipment;
             return equipment;
         }
 
@@ -258,29 +124,7 @@ namespace Pelretec.Tests
         {
             UseRootWithEquipmentRelations();
             string strName = "E" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
-            string strConfig = Application.Instance().PelretecPath + @"\config";
-            Directory.CreateDirectory(strConfig);
-            using (LoginForm form = new LoginForm())
-            {
-                form.combo_ProjectName.Text = strName;
-                form.textBox_UserName.Text = "SYSTEM";
-                form.textBox_Password.Text = "secret";
-                LoginStrategy.CreateStrategy(ProjectType.ePelretecType, form).CreateProject();
-            }
-            LoginInfo info = new LoginInfo(ProjectType.ePelretecType, strName, "SYSTEM", "secret", "", Module.DesignModule);
-            info.SaveXml(strConfig + @"\LoginInfo.xml");
-            AdminManager.Instance.OpenCurrentProject();
-            DB db = new DB();
-            db.Name = "DESI1";
-            db.Number = 1;
-            db.DbType = Module.DesignModule;
-            AdminManager.Instance.CreateDbFile(db);
-            AdminManager.Instance.CurrentPrj.AdminAccessor.DbList.Add(db);
-            AdminManager.Instance.Update();
-            AdminManager.Instance.CloseCurrentProject();
-            Project project = Application.Instance().OpenProject(strName, ProjectType.ePelretecType);
-            string strMsg;
-            Assert.True(project.Login(info, out strMsg), strMsg);
+            Project project = TestRoot.Login(TestRoot.MakeProject(strName, "DESI1"));
             Module module = project.OpenModule(Module.DesignModule);
             Site site = new Site();
             site.Name = "/S1";
@@ -359,9 +203,9 @@ namespace Pelretec.Tests
         {
             GTDesBox box;
             Equipment equipment = MemoryEquipment(out box);
-            KeyPointEditor editor = UseKeyPointEditor();
+            ScriptedEditor editor = UseKeyPointEditor();
             // P3 of the box: the centre of its top face
-            editor.Pick(box, 3);
+            editor.PickKeyPoint(box, 3);
 
             new Message(PdmsTypeManager.DTCFC, PdmsTypeManager.IDEQUIPORIG).AddParam(equipment).Invoke();
 
@@ -379,11 +223,11 @@ namespace Pelretec.Tests
             cylinder.Height = 400;
             equipment.AddSub(cylinder);
             cylinder.SetPos(new GePoint3d(0, 0, 0));
-            KeyPointEditor editor = UseKeyPointEditor();
+            ScriptedEditor editor = UseKeyPointEditor();
             // the cylinder's top (P1, up at (0, 0, 200)) onto the centre of the box's +X face (P1)
             GmPPoint target = box.GetPoint(1);
-            editor.Pick(cylinder, 1);
-            editor.Pick(box, 1);
+            editor.PickKeyPoint(cylinder, 1);
+            editor.PickKeyPoint(box, 1);
 
             new Message(PdmsTypeManager.DTCFC, PdmsTypeManager.POINTIPCON).AddParam(cylinder).Invoke();
 

@@ -9,8 +9,6 @@ using Pelretec.CommandUI;
 using Pelretec.CommonTransaction;
 using Pelretec.Forms;
 using Pelretec.FrameWork;
-using Pelretec.Graphics.EditorInput;
-using Pelretec.Graphics.GeometricModel;
 using Xunit;
 
 namespace Pelretec.Tests
@@ -24,42 +22,6 @@ namespace Pelretec.Tests
     [Collection("Application")]
     public partial class NodeTransactionTests : IDisposable
     {
-        /// <summary>A project over one module whose database the test makes.</summary>
-        private class TestProject : Project
-        {
-            public TestProject()
-            {
-                m_bIsInit = true;
-            }
-
-            public void Add(Module module)
-            {
-                m_ModuleDictionary.Add(module.Name, module);
-                ActiveModule = module;
-            }
-
-            public override Module OpenModule(string strModule)
-            {
-                Module module;
-                m_ModuleDictionary.TryGetValue(strModule, out module);
-                return module;
-            }
-
-            protected override void Login(LoginInfo info)
-            {
-            }
-
-            public override string Name
-            {
-                get { return "TEST"; }
-            }
-
-            public override ProjectType Type
-            {
-                get { return ProjectType.ePelretecType; }
-            }
-        }
-
         /// <summary>The property editor with its commit button's action reachable.</summary>
         private class TestPropertyEditer : PropertyEditer
         {
@@ -79,41 +41,7 @@ namespace Pelretec.Tests
             }
         }
 
-        /// <summary>
-        /// The CAD document the transactions redraw in, here one with no graphic space: the tests
-        /// check the model and its database, not the drawing.
-        /// </summary>
-        private class NoGraphicsDocument : IGrDocument
-        {
-            public DocumentType DocumentType { get; set; }
-            public IGraphicSpace GraphicSpace { get; set; }
-            public IEditor Editor { get; set; }
-            public string CommandInProgress { get { return ""; } }
-            public void CloseAndSave(string strFile) { }
-            public void CloseAndDiscard() { }
-            public void CancelCommand() { }
-            public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) { }
-        }
-
-        private class NoGraphicsDocumentManager : AbstractGrDocumentManager
-        {
-            public NoGraphicsDocumentManager()
-            {
-                CurrentDocument = new NoGraphicsDocument();
-            }
-            public override IGrDocument CreateModelDocument() { return CurrentDocument; }
-            public override IGrDocument CreatePaperDocument() { return CurrentDocument; }
-            public override IGrDocument ActiveDocument { get { return CurrentDocument; } set { } }
-        }
-
-        private static readonly System.Reflection.FieldInfo ms_DocumentManager =
-            typeof(Application).GetField("m_DocumentManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-
-        private static readonly System.Reflection.FieldInfo ms_ClassRelations =
-            typeof(Pelretec.FrameWork.ClassRelation.ClassRelationManager).GetField("m_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-
-        private readonly string m_strOldRoot;
-        private readonly string m_strRoot;
+        private readonly TestRoot m_root;
         private readonly ISession m_session;
         private readonly Module m_module;
         private readonly World m_world;
@@ -121,16 +49,9 @@ namespace Pelretec.Tests
         public NodeTransactionTests()
         {
             // ROOT\config\ClassRelation.xml: SITE under the world, ZONE under SITE.
-            m_strRoot = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(Path.Combine(m_strRoot, "config"));
-            File.WriteAllText(Path.Combine(m_strRoot, "config", "ClassRelation.xml"),
-                "<ClassRelation><Types/><Relations><WORL><SITE/></WORL><SITE><ZONE/></SITE></Relations><STypes/></ClassRelation>");
-            m_strOldRoot = Application.Instance().PelretecPath;
-            Application.Instance().PelretecPath = m_strRoot;
-            // The relations are read once per process: read them again from this ROOT.
-            ms_ClassRelations.SetValue(null, null);
+            m_root = new TestRoot("<ClassRelation><Types/><Relations><WORL><SITE/></WORL><SITE><ZONE/></SITE></Relations><STypes/></ClassRelation>");
 
-            string strDb = Path.Combine(m_strRoot, "test.mdb");
+            string strDb = Path.Combine(m_root.Root, "test.mdb");
             Configuration config = new Configuration().Configure(DbConfig.BuildXmlReader(strDb));
             config.AddResource("DomainFrame.DatabaseInfo.hbm.xml", typeof(NodeObject).Assembly);
             new SchemaExport(config).Create(false, true);
@@ -145,27 +66,22 @@ namespace Pelretec.Tests
             accessor.AddSession(m_session);
             m_world = new World();
             m_world.Accessor = accessor;
-            TestProject project = new TestProject();
+            MemoryProject project = new MemoryProject(true);
             m_module = new Module(project, Module.DesignModule, m_world, accessor);
             project.Add(m_module);
+            project.ActiveModule = m_module;
             Application.Instance().ActiveProject = project;
-            ms_DocumentManager.SetValue(null, new NoGraphicsDocumentManager());
+            // the CAD document the transactions redraw in, here one with no graphic space: the
+            // tests check the model and its database, not the drawing
+            ScriptedDocumentManager.Use();
         }
 
         public void Dispose()
         {
             Application.Instance().ActiveProject = null;
-            ms_DocumentManager.SetValue(null, null);
-            ms_ClassRelations.SetValue(null, null);
-            Application.Instance().PelretecPath = m_strOldRoot;
+            ScriptedDocumentManager.Release();
             m_session.Dispose();
-            try
-            {
-                Directory.Delete(m_strRoot, true);
-            }
-            catch (IOException)
-            {
-            }
+            m_root.Dispose();
         }
 
         private NodeObject NewNode(string strType, string strName)

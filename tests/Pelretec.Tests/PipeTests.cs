@@ -1,17 +1,14 @@
 using System;
 using System.Reflection;
 using System.Collections.Generic;
-using Pelretec.Design;
 using Pelretec.Design.DesignClashDetection;
 using Pelretec.Design.Pipe;
 using Pelretec.FrameWork;
-using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.PipeTransaction;
 using Xunit;
 using Message = Pelretec.Msg.Message;
-using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
 {
@@ -25,86 +22,11 @@ namespace Pelretec.Tests
     [Collection("Application")]
     public class PipeTests : IDisposable
     {
-        /// <summary>An editor whose entity prompt picks the given object.</summary>
-        private class PickEditor : IEditor
-        {
-            private readonly object m_pick;
-
-            public PickEditor(object pick)
-            {
-                m_pick = pick;
-            }
-
-            public PromptEntityResult GetEntity(string message)
-            {
-                PromptEntityResult result = new PromptEntityResult();
-                result.Status = PromptStatus.OK;
-                result.PickObject = m_pick;
-                return result;
-            }
-
-            public void SetFocusToCad() { }
-            public IGrDocument Document { get; set; }
-            public GeTransformation3d CurrentUserCoordinateSystem { get { throw new NotSupportedException(); } }
-            public bool IsQuiescent { get { return true; } }
-            public bool IsDragging { get { return false; } }
-            public PromptPointResult GetPoint(string message) { throw new NotSupportedException(); }
-            public PromptPointResult GetPoint(PromptPointOptions options) { throw new NotSupportedException(); }
-            public PromptPointResult GetProfilePoint(PromptProfileOptions options) { throw new NotSupportedException(); }
-            public PromptKeyPointResult GetKeyPointAndPickedObject(string message) { throw new NotSupportedException(); }
-            public PromptKeyPointResult GetKeyPointAndPickedObject(PromptPointOptions options) { throw new NotSupportedException(); }
-            public PromptPointWithPickObjectResult GetPointWithPickedObject(string message) { throw new NotSupportedException(); }
-            public PromptPointWithPickObjectResult GetPointWithPickedObject(PromptPointOptions options) { throw new NotSupportedException(); }
-            public PromptDirectionResult GetDirection(PromptDirectionOptions options) { throw new NotSupportedException(); }
-            public PromptDoubleResult GetDistance(string message) { throw new NotSupportedException(); }
-            public PromptDoubleResult GetDistance(PromptDistanceOptions options) { throw new NotSupportedException(); }
-            public PromptDoubleResult GetDouble(PromptDoubleOptions options) { throw new NotSupportedException(); }
-            public PromptIntegerResult GetInteger(PromptIntegerOptions options) { throw new NotSupportedException(); }
-            public PromptResult GetKeywords(PromptKeywordOptions options) { throw new NotSupportedException(); }
-            public PromptResult GetString(PromptStringOptions options) { throw new NotSupportedException(); }
-            public PromptEntityResult GetEntity(PromptEntityOptions options) { throw new NotSupportedException(); }
-            public PromptSelectionResult GetSelection() { throw new NotSupportedException(); }
-            public PromptSelectionResult GetSelection(PromptSelectionOptions options) { throw new NotSupportedException(); }
-            public PromptPlaneResult GetPlane() { throw new NotSupportedException(); }
-            public PromptTransformResult GetTransformByModel(PromptTransformOptions options) { throw new NotSupportedException(); }
-            public GeDirection3d GetViewDirectionCurrentViewportByWCS() { throw new NotSupportedException(); }
-            public void WriteMessage(string message) { }
-            public void UpdateScreen() { }
-            public void InitSystemVariable() { }
-        }
-
-        private class PickDocument : IGrDocument
-        {
-            public DocumentType DocumentType { get; set; }
-            public IGraphicSpace GraphicSpace { get; set; }
-            public IEditor Editor { get; set; }
-            public string CommandInProgress { get { return ""; } }
-            public void CloseAndSave(string strFile) { }
-            public void CloseAndDiscard() { }
-            public void CancelCommand() { }
-            public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) { }
-        }
-
-        private class PickDocumentManager : AbstractGrDocumentManager
-        {
-            public PickDocumentManager(IEditor editor)
-            {
-                CurrentDocument = new PickDocument();
-                CurrentDocument.Editor = editor;
-            }
-            public override IGrDocument CreateModelDocument() { return CurrentDocument; }
-            public override IGrDocument CreatePaperDocument() { return CurrentDocument; }
-            public override IGrDocument ActiveDocument { get { return CurrentDocument; } set { } }
-        }
-
-        private static readonly FieldInfo ms_DocumentManager =
-            typeof(Application).GetField("m_DocumentManager", BindingFlags.NonPublic | BindingFlags.Static);
-
         private static readonly Assembly ms_Pelretec = typeof(Branch).Assembly;
 
         public void Dispose()
         {
-            ms_DocumentManager.SetValue(null, null);
+            ScriptedDocumentManager.Release();
         }
 
         private static Branch NewBranch(Pipe pipe, string strId)
@@ -134,7 +56,9 @@ namespace Pelretec.Tests
             Branch other = NewBranch(pipe, "=1/11");
             other.SetBranchTailPort(Port(new GePoint3d(5000, 2000, 300), GeDirection3d.DY));
             Branch branch = NewBranch(pipe, "=1/12");
-            ms_DocumentManager.SetValue(null, new PickDocumentManager(new PickEditor(other)));
+            ScriptedEditor editor = new ScriptedEditor();
+            editor.PickEntity(other);
+            ScriptedDocumentManager.Use(editor);
 
             Type toolType = ms_Pelretec.GetType("Pelretec.PipeTransaction.ConnectTypeTool");
             object eType = toolType.GetMethod("StringToEnum").Invoke(null, new object[] { "BranchTail" });
@@ -184,52 +108,12 @@ namespace Pelretec.Tests
             Assert.Equal(new List<CDElement> { wide }, space.SelectCrossing(Box(1500, 1550)));
         }
 
-        /// <summary>A project over the one design module the test keeps in memory.</summary>
-        private class MemoryProject : Project
-        {
-            public void Add(Module module)
-            {
-                m_ModuleDictionary.Add(module.Name, module);
-            }
-
-            public override Module OpenModule(string strModule)
-            {
-                Module module;
-                m_ModuleDictionary.TryGetValue(strModule, out module);
-                return module;
-            }
-
-            protected override void Login(LoginInfo info)
-            {
-            }
-
-            public override string Name
-            {
-                get { return "TEST"; }
-            }
-
-            public override ProjectType Type
-            {
-                get { return ProjectType.ePelretecType; }
-            }
-        }
-
         [Fact]
         public void BranchReverseReachesThePipeHandlerWhichTurnsTheBranchRoundInOneUndoableStep()
         {
-            // a design module whose nodes are not saved yet (ObjId 0): the accessor writes nothing
-            PelretecAccessor accessor = new PelretecAccessor();
-            World world = new World();
-            world.Accessor = accessor;
-            MemoryProject project = new MemoryProject();
-            Module module = new Module(project, Module.DesignModule, world, accessor);
-            project.Add(module);
-            Site site = new Site();
-            world.AddSub(site);
-            Zone zone = new Zone();
-            site.AddSub(zone);
+            MemoryDesign design = new MemoryDesign();
             Pipe pipe = new Pipe();
-            zone.AddSub(pipe);
+            design.Zone.AddSub(pipe);
             // head at the origin facing +X, tail 1000 along X facing back; tube specs: the head
             // tube, then each component's leaving tube
             Branch branch = new Branch();
@@ -262,7 +146,7 @@ namespace Pelretec.Tests
             Assert.Equal(tubeA, b.Lstube);
             Assert.Equal(tubeH, a.Lstube);
 
-            module.CommandManager.Undo();
+            design.Module.CommandManager.Undo();
             Assert.Equal(new NodeObject[] { a, b }, new NodeObject[] { branch.SubObjects[0], branch.SubObjects[1] });
             Assert.True(a.ListKey < b.ListKey, "stored order undone");
             Assert.Equal(1, a.Arrive);

@@ -9,7 +9,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using NHibernate;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design.DesignTransaction.Refrence;
-using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Design.StructDomain;
 using Pelretec.Design.Primitives;
@@ -192,86 +191,38 @@ namespace Pelretec.Tests
             }
         }
     
-        /// <summary>A project over the one design module the test keeps in memory.</summary>
-        private class MemoryProject : Project
-        {
-            public void Add(Module module)
-            {
-                m_ModuleDictionary.Add(module.Name, module);
-            }
-
-            public override Module OpenModule(string strModule)
-            {
-                Module module;
-                m_ModuleDictionary.TryGetValue(strModule, out module);
-                return module;
-            }
-
-            protected override void Login(LoginInfo info)
-            {
-            }
-
-            public override string Name
-            {
-                get { return "TEST"; }
-            }
-
-            public override ProjectType Type
-            {
-                get { return ProjectType.ePelretecType; }
-            }
-        }
-
         [Fact]
         public void SetGridlineTagShowsTheLabelsOfTheGridAboveTheActiveNode()
         {
-            PelretecAccessor accessor = new PelretecAccessor();
-            World world = new World();
-            world.Accessor = accessor;
-            MemoryProject project = new MemoryProject();
-            Module module = new Module(project, Module.DesignModule, world, accessor);
-            project.Add(module);
-            Site site = new Site();
-            world.AddSub(site);
-            Zone zone = new Zone();
-            site.AddSub(zone);
+            MemoryDesign design = new MemoryDesign();
             Struct stru = new Struct();
             stru.Purpose = PdmsTypeManager.GRID;
-            zone.AddSub(stru);
+            design.Zone.AddSub(stru);
             Pelretec.Design.StructDomain.FrameWork frmw = new Pelretec.Design.StructDomain.FrameWork();
             frmw.Purpose = PdmsTypeManager.GRID;
             frmw.gridFlag = (int)GridLineFlag.eCircle;
             stru.AddSub(frmw);
-            accessor.HashCache[frmw.Id] = frmw;
+            design.Accessor.HashCache[frmw.Id] = frmw;
 
             // the command sends the active node: here the grid's structure
             new Pelretec.Msg.Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_GRIDLINE_TAG).AddParam(stru).Invoke();
 
             Assert.Equal((int)(GridLineFlag.eCircle | GridLineFlag.eKey), frmw.gridFlag);
             Assert.True(frmw.ReadGridLineInfo().HasFlag(GridLineFlag.eKey));
-            module.CommandManager.Undo();
+            design.Module.CommandManager.Undo();
             Assert.Equal((int)GridLineFlag.eCircle, frmw.gridFlag);
         }
     
         [Fact]
         public void AutoClashChecksTheItemOfTheActivePrimitiveAgainstTheOtherItemsInTheDrawing()
         {
-            PelretecAccessor accessor = new PelretecAccessor();
-            World world = new World();
-            world.Accessor = accessor;
-            MemoryProject project = new MemoryProject();
-            Module module = new Module(project, Module.DesignModule, world, accessor);
-            project.Add(module);
-            Site site = new Site();
-            world.AddSub(site);
-            Zone zone = new Zone();
-            site.AddSub(zone);
+            MemoryDesign design = new MemoryDesign();
             if (Application.DocumentManager.CurrentDocument == null)
             {
                 Application.DocumentManager.CreateModelDocument();
             }
             // two equipments: the first's boxes at x 0 and 5000, the second's at x 50
-            System.Collections.Hashtable read = (System.Collections.Hashtable)typeof(PelretecAccessor).GetField("haveBeenGet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(accessor);
+            System.Collections.Hashtable read = (System.Collections.Hashtable)typeof(PelretecAccessor).GetField("haveBeenGet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(design.Accessor);
             GTDesBox[] boxes = new GTDesBox[3];
             double[] xs = new double[] { 0, 5000, 50 };
             Pelretec.Design.Equip.Equipment[] equis = new Pelretec.Design.Equip.Equipment[2];
@@ -283,7 +234,7 @@ namespace Pelretec.Tests
                     equis[i].Id = new Pelretec.FrameWork.ObjectId("=1/" + (10 + i));
                     // read from the database already: showing it reads nothing
                     read[equis[i].Id] = null;
-                    zone.AddSub(equis[i]);
+                    design.Zone.AddSub(equis[i]);
                 }
                 boxes[i] = new GTDesBox();
                 boxes[i].Id = new Pelretec.FrameWork.ObjectId("=1/" + (20 + i));

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Pelretec.Design.Pipe;
 using Pelretec.Design.StructDomain;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Plugin.AlviRen;
 using Pelretec.Plugin.STAADReader;
 using Pelretec.Stress.StressInterface;
@@ -18,8 +16,6 @@ namespace Pelretec.Tests
     [Collection("Application")]
     public class PluginTests
     {
-        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
-        private static readonly FieldInfo ms_typeDict = typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static);
 
         [Fact]
         public void StaadFileGivesJointsMembersAndSections()
@@ -146,29 +142,6 @@ namespace Pelretec.Tests
             }
         }
 
-        /// <summary>A project with no module open: every lookup through it finds nothing.</summary>
-        private class EmptyProject : Project
-        {
-            public override Module OpenModule(string strModule)
-            {
-                return null;
-            }
-
-            protected override void Login(LoginInfo info)
-            {
-            }
-
-            public override string Name
-            {
-                get { return "TEST"; }
-            }
-
-            public override ProjectType Type
-            {
-                get { return ProjectType.ePelretecType; }
-            }
-        }
-
         [Fact]
         public void PcfExportWritesThePipelineAndBothOpenEndsOfItsBranch()
         {
@@ -177,7 +150,7 @@ namespace Pelretec.Tests
             // a design module whose database holds nothing: the pipe has no spec, the branch ends
             // connect to nothing
             PelretecAccessor accessor = new PelretecAccessor();
-            new Module(new EmptyProject(), Module.DesignModule, pipe, accessor);
+            new Module(new MemoryProject(), Module.DesignModule, pipe, accessor);
             pipe.Accessor = accessor;
             pipe.AddSub(new Branch());
             string file = Path.GetTempFileName();
@@ -204,7 +177,7 @@ namespace Pelretec.Tests
             Pelretec.Design.Pipe.Pipe pipe = new Pelretec.Design.Pipe.Pipe();
             pipe.Name = "/P1";
             PelretecAccessor accessor = new PelretecAccessor();
-            new Module(new EmptyProject(), Module.DesignModule, pipe, accessor);
+            new Module(new MemoryProject(), Module.DesignModule, pipe, accessor);
             pipe.Accessor = accessor;
             pipe.AddSub(new Branch());
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -233,20 +206,12 @@ namespace Pelretec.Tests
         public void StaadImportGivesAFrameworkWithOneSubFrameworkALevel()
         {
             // the node types come from ROOT\config\ClassRelation.xml, read once per process
-            string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(Path.Combine(root, "config"));
-            File.WriteAllText(Path.Combine(root, "config", "ClassRelation.xml"),
-                "<ClassRelation><Types>" +
+            using (TestRoot root = new TestRoot("<ClassRelation><Types>" +
                 "<FRMW ClassName=\"Pelretec.Design.StructDomain.FrameWork\" Module=\"DESI\" />" +
                 "<SBFR ClassName=\"Pelretec.Design.StructDomain.SubFrameWork\" Module=\"DESI\" />" +
-                "</Types><Relations/><STypes/></ClassRelation>");
-            string oldRoot = Application.Instance().PelretecPath;
-            Application.Instance().PelretecPath = root;
-            ms_classRelation.SetValue(null, null);
-            ms_typeDict.SetValue(null, null);
-            string file = Path.Combine(root, "model.std");
-            try
+                "</Types><Relations/><STypes/></ClassRelation>"))
             {
+                string file = Path.Combine(root.Root, "model.std");
                 File.WriteAllText(file,
                     "UNIT METER KN\n" +
                     "JOINT COORDINATES\n" +
@@ -266,13 +231,6 @@ namespace Pelretec.Tests
                 StructSection beam = (StructSection)design.SubObjects[1].SubObjects[0];
                 Assert.Equal(3000.0, beam.StartPosition.Z, 6);
                 Assert.Equal(4000.0, beam.EndPosition.X, 6);
-            }
-            finally
-            {
-                ms_classRelation.SetValue(null, null);
-                ms_typeDict.SetValue(null, null);
-                Application.Instance().PelretecPath = oldRoot;
-                Directory.Delete(root, true);
             }
         }
     }

@@ -112,28 +112,6 @@ namespace Pelretec.Tests
         }
 
         /// <summary>
-        /// A project made by the launcher, with design databases DESIGN1.. numbered 1.. made by
-        /// the admin, and saved as the login.
-        /// </summary>
-        private static void CreateProjectWithDesignDatabases(string strName, int nCount)
-        {
-            CreateProject(strName, "SYSTEM", "secret");
-            Info(strName, "secret").SaveXml(ConfigPath + @"\LoginInfo.xml");
-            AdminManager.Instance.OpenCurrentProject();
-            for (int i = 1; i <= nCount; i++)
-            {
-                DB db = new DB();
-                db.Name = "DESIGN" + i;
-                db.Number = i;
-                db.DbType = Module.DesignModule;
-                AdminManager.Instance.CreateDbFile(db);
-                AdminManager.Instance.CurrentPrj.AdminAccessor.DbList.Add(db);
-            }
-            AdminManager.Instance.Update();
-            AdminManager.Instance.CloseCurrentProject();
-        }
-
-        /// <summary>
         /// Runs the command through the host. Each form it opens (a dialog while its own loop
         /// runs) is handed to onForm and then closed; the forms, in the order they opened.
         /// </summary>
@@ -192,7 +170,7 @@ namespace Pelretec.Tests
         public void OpeningAProjectFromTheMenuShowsItsMainWindowAndTheRefusedLicence()
         {
             string strName = NewProjectName();
-            CreateProjectWithDesignDatabases(strName, 1);
+            TestRoot.MakeProject(strName, "DESIGN1");
             try
             {
                 // what the login form opened from the menu sends after its login (LoginStrategy.Ok)
@@ -253,7 +231,7 @@ namespace Pelretec.Tests
         public void DefaultDbMakesTheTypedDesignDatabaseTheDefault()
         {
             string strName = NewProjectName();
-            CreateProjectWithDesignDatabases(strName, 2);
+            TestRoot.MakeProject(strName, "DESIGN1", "DESIGN2");
             PelretecProject project = Application.Instance().OpenProject(strName, ProjectType.ePelretecType) as PelretecProject;
             string strMsg;
             Assert.True(project.Login(Info(strName, "secret"), out strMsg), strMsg);
@@ -272,7 +250,7 @@ namespace Pelretec.Tests
         public void ATypedCancelEndsDefaultDbsPromptAndKeepsTheDefault()
         {
             string strName = NewProjectName();
-            CreateProjectWithDesignDatabases(strName, 2);
+            TestRoot.MakeProject(strName, "DESIGN1", "DESIGN2");
             PelretecProject project = Application.Instance().OpenProject(strName, ProjectType.ePelretecType) as PelretecProject;
             string strMsg;
             Assert.True(project.Login(Info(strName, "secret"), out strMsg), strMsg);

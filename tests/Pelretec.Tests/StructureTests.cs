@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Pelretec.Admin;
-using Pelretec.Admin.Transaction;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.CommonTransaction;
 using Pelretec.Design;
@@ -13,11 +10,9 @@ using Pelretec.Design.Primitives;
 using Pelretec.Design.StructDomain;
 using Pelretec.Design.StructureTransaction.AslModeller;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
-using Pelretec.ProgramLogin;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
 using CadHost = Autodesk.AutoCAD.Host.Host;
@@ -42,12 +37,10 @@ namespace Pelretec.Tests
         }
 
         private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
-        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
-        private static readonly FieldInfo ms_types = typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static);
         private const string Prj = "STRT";
-        private readonly string m_strOldRoot = Application.Instance().PelretecPath;
         private readonly object m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
-        private readonly LoginInfo m_info = new LoginInfo(ProjectType.ePelretecType, Prj, "SYSTEM", "secret", "", Module.DesignModule);
+        private readonly TestRoot m_root;
+        private readonly LoginInfo m_info;
         private Project m_project;
         private Module m_module;
         private Zone m_zone;
@@ -59,8 +52,6 @@ namespace Pelretec.Tests
         /// </summary>
         public StructureTests()
         {
-            string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(Path.Combine(root, "config"));
             string types = "";
             foreach (string type in new[] { "Zone", "Site", "StructDomain.Struct STRU", "StructDomain.FrameWork FRMW", "StructDomain.SubStruct SUBS",
                 "StructDomain.StructSection SCTN", "StructDomain.Pane PANE", "StructDomain.Ploo PLOO",
@@ -71,35 +62,14 @@ namespace Pelretec.Tests
                 string code = parts.Length > 1 ? parts[1] : parts[0].ToUpper();
                 types += "<" + code + " ClassName=\"Pelretec.Design." + parts[0] + "\" Module=\"DESI\" />";
             }
-            File.WriteAllText(Path.Combine(root, "config", "ClassRelation.xml"),
-                "<ClassRelation><Types>" + types + "</Types><Relations>" +
+            m_root = new TestRoot("<ClassRelation><Types>" + types + "</Types><Relations>" +
                 "<ZONE><STRU Name=\"结构\" Command=\"STRU\" ClassName=\"Pelretec.Design.StructDomain.Struct\" /></ZONE>" +
                 "<STRU><FRMW Name=\"框架\" Command=\"FRMW\" ClassName=\"Pelretec.Design.StructDomain.FrameWork\" /></STRU>" +
                 "<FRMW><SCTN Name=\"型钢\" Command=\"SCTN\" ClassName=\"Pelretec.Design.StructDomain.StructSection\" />" +
                 "<PANE Name=\"板\" Command=\"PANE\" ClassName=\"Pelretec.Design.StructDomain.Pane\" /></FRMW>" +
                 "</Relations><STypes/></ClassRelation>");
-            Application.Instance().PelretecPath = root;
             ms_prjManager.SetValue(Application.Instance(), null);
-            ms_classRelation.SetValue(null, null);
-            ms_types.SetValue(null, null);
-
-            using (LoginForm form = new LoginForm())
-            {
-                form.combo_ProjectName.Text = Prj;
-                form.textBox_UserName.Text = "SYSTEM";
-                form.textBox_Password.Text = "secret";
-                LoginStrategy.CreateStrategy(ProjectType.ePelretecType, form).CreateProject();
-            }
-            m_info.SaveXml(Path.Combine(root, "config", "LoginInfo.xml"));
-            AdminManager.Instance.OpenCurrentProject();
-            DB db = new DB();
-            db.Name = "DESIGN1";
-            db.Number = 1;
-            db.DbType = Module.DesignModule;
-            AdminManager.Instance.CreateDbFile(db);
-            AdminManager.Instance.CurrentPrj.AdminAccessor.DbList.Add(db);
-            AdminManager.Instance.Update();
-            AdminManager.Instance.CloseCurrentProject();
+            m_info = TestRoot.MakeProject(Prj, "DESIGN1");
 
             Site site = new Site();
             site.Name = "/S1";
@@ -112,9 +82,7 @@ namespace Pelretec.Tests
 
         private void Open()
         {
-            m_project = Application.Instance().OpenProject(Prj, ProjectType.ePelretecType);
-            string strMsg;
-            Assert.True(m_project.Login(m_info, out strMsg), strMsg);
+            m_project = TestRoot.Login(m_info);
             m_module = m_project.OpenModule(Module.DesignModule);
         }
 
@@ -130,10 +98,8 @@ namespace Pelretec.Tests
         public void Dispose()
         {
             Application.Instance().CloseProject(Prj, ProjectType.ePelretecType);
-            Application.Instance().PelretecPath = m_strOldRoot;
+            m_root.Dispose();
             ms_prjManager.SetValue(Application.Instance(), m_oldPrjManager);
-            ms_classRelation.SetValue(null, null);
-            ms_types.SetValue(null, null);
         }
 
         /// <summary>
@@ -216,60 +182,6 @@ namespace Pelretec.Tests
             Assert.Equal(new[] { -405.5, 405.5 }, pipes);
         }
 
-        /// <summary>The drawing's editor, with the beam's point prompts answered from a list and then cancelled.</summary>
-        private class BeamPointsEditor : IEditor
-        {
-            private readonly IEditor m_editor;
-            private readonly Queue<GePoint3d> m_points;
-
-            public BeamPointsEditor(IEditor editor, params GePoint3d[] points)
-            {
-                m_editor = editor;
-                m_points = new Queue<GePoint3d>(points);
-            }
-
-            private PromptPointWithPickObjectResult Next()
-            {
-                PromptPointWithPickObjectResult result = new PromptPointWithPickObjectResult();
-                result.Status = m_points.Count > 0 ? PromptStatus.OK : PromptStatus.Cancel;
-                if (m_points.Count > 0)
-                {
-                    result.Value = m_points.Dequeue();
-                }
-                return result;
-            }
-
-            public PromptPointWithPickObjectResult GetPointWithPickedObject(string message) { return Next(); }
-            public PromptPointWithPickObjectResult GetPointWithPickedObject(PromptPointOptions options) { return Next(); }
-            public void SetFocusToCad() { }
-            public IGrDocument Document { get { return m_editor.Document; } set { m_editor.Document = value; } }
-            public GeTransformation3d CurrentUserCoordinateSystem { get { return m_editor.CurrentUserCoordinateSystem; } }
-            public bool IsQuiescent { get { return true; } }
-            public bool IsDragging { get { return false; } }
-            public PromptEntityResult GetEntity(string message) { throw new NotSupportedException(); }
-            public PromptPointResult GetPoint(string message) { throw new NotSupportedException(); }
-            public PromptPointResult GetPoint(PromptPointOptions options) { throw new NotSupportedException(); }
-            public PromptPointResult GetProfilePoint(PromptProfileOptions options) { throw new NotSupportedException(); }
-            public PromptKeyPointResult GetKeyPointAndPickedObject(string message) { throw new NotSupportedException(); }
-            public PromptKeyPointResult GetKeyPointAndPickedObject(PromptPointOptions options) { throw new NotSupportedException(); }
-            public PromptDirectionResult GetDirection(PromptDirectionOptions options) { throw new NotSupportedException(); }
-            public PromptDoubleResult GetDistance(string message) { throw new NotSupportedException(); }
-            public PromptDoubleResult GetDistance(PromptDistanceOptions options) { throw new NotSupportedException(); }
-            public PromptDoubleResult GetDouble(PromptDoubleOptions options) { throw new NotSupportedException(); }
-            public PromptIntegerResult GetInteger(PromptIntegerOptions options) { throw new NotSupportedException(); }
-            public PromptResult GetKeywords(PromptKeywordOptions options) { throw new NotSupportedException(); }
-            public PromptResult GetString(PromptStringOptions options) { throw new NotSupportedException(); }
-            public PromptEntityResult GetEntity(PromptEntityOptions options) { throw new NotSupportedException(); }
-            public PromptSelectionResult GetSelection() { throw new NotSupportedException(); }
-            public PromptSelectionResult GetSelection(PromptSelectionOptions options) { throw new NotSupportedException(); }
-            public PromptPlaneResult GetPlane() { throw new NotSupportedException(); }
-            public PromptTransformResult GetTransformByModel(PromptTransformOptions options) { throw new NotSupportedException(); }
-            public GeDirection3d GetViewDirectionCurrentViewportByWCS() { throw new NotSupportedException(); }
-            public void WriteMessage(string message) { m_editor.WriteMessage(message); }
-            public void UpdateScreen() { }
-            public void InitSystemVariable() { }
-        }
-
         [Fact]
         public void NewBeamPlacesABeamBetweenThePickedPointsWithTheProfileOfTheFramesBeams()
         {
@@ -293,7 +205,10 @@ namespace Pelretec.Tests
             Application.Instance().ActiveObject = frmw;
             IGrDocument document = Application.DocumentManager.CurrentDocument;
             IEditor editor = document.Editor;
-            document.Editor = new BeamPointsEditor(editor, new GePoint3d(0, 0, 3000), new GePoint3d(6000, 0, 3000));
+            // the drawing's editor, with the beam's point prompts answered and then cancelled
+            ScriptedEditor points = new ScriptedEditor(editor);
+            points.PickPointsThenCancel(new GePoint3d(0, 0, 3000), new GePoint3d(6000, 0, 3000));
+            document.Editor = points;
             try
             {
                 Assert.Empty(Boxes(delegate { new Message("NewBeam").Invoke(); }));
