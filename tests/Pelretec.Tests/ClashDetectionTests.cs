@@ -79,21 +79,6 @@ namespace Pelretec.Tests
             typeof(ElementTypeManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
         };
 
-        /// <summary>A ROOT holding the shipped run/config (the element types, the tree's icons).</summary>
-        private static string NewRoot([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
-        {
-            string root = Path.Combine(Path.GetTempPath(), "pelretec-" + Path.GetRandomFileName());
-            string config = Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
-            foreach (string file in Directory.GetFiles(config, "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(root, "config", file.Substring(config.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            System.Diagnostics.Process.Start("ln", "-s config " + Path.Combine(root, "Config")).WaitForExit();
-            return root;
-        }
-
         private static void ResetSingletons()
         {
             foreach (FieldInfo field in ms_singletons)
@@ -112,7 +97,8 @@ namespace Pelretec.Tests
         {
             Project oldProject = Application.Instance().ActiveProject;
             string oldRoot = Application.Instance().PelretecPath;
-            string root = NewRoot();
+            // the shipped run/config: the element types, the tree's icons
+            string root = TestRoot.NewWithRunConfig();
             Application.Instance().PelretecPath = root;
             ResetSingletons();
             // the clash rule's element types are read once per process: read them under this ROOT

@@ -4,9 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using NHibernate;
-using NHibernate.Cfg;
-using NHibernate.Tool.hbm2ddl;
-using Pelretec.Admin;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Msg;
@@ -155,55 +152,9 @@ namespace Pelretec.Tests
                 m_strOldRoot = Application.Instance().PelretecPath;
                 m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
                 m_strRoot = Path.Combine(Path.GetTempPath(), "pelretec-" + Path.GetRandomFileName());
-                string prjPath = Path.Combine(m_strRoot, "Project", "SAM");
-                Directory.CreateDirectory(prjPath);
-
-                ProjectManager prjManager = new ProjectManager();
-                ProjectInfo info = new ProjectInfo();
-                info.Name = "SAM";
-                info.Path = prjPath;
-                prjManager.PrjList.Add(info);
-                Assert.True(prjManager.Save(Path.Combine(m_strRoot, "Project", "ProjectManager.mdb")));
-
-                AdminObjectManager admin = new AdminObjectManager();
-                User user = new User();
-                user.Name = "SYSTEM";
-                user.Password = "XXXXXX";
-                user.IsAdmin = true;
-                admin.UserList.Add(user);
-                DB db = new DB();
-                db.Name = "SAMDICT";
-                db.Number = 1;
-                db.DbType = Module.LexiconModule;
-                admin.DbList.Add(db);
-                Assert.True(admin.Save(Path.Combine(prjPath, "Admin.mdb")));
-
-                CreateDatabase(Path.Combine(prjPath, "SAMDICT.mdb"), 1);
+                TestRoot.MakeSamProject(m_strRoot, (Module.LexiconModule, "DomainFrame."));
                 Application.Instance().PelretecPath = m_strRoot;
                 ms_prjManager.SetValue(Application.Instance(), null);
-            }
-
-            private static void CreateDatabase(string path, uint dbNumber)
-            {
-                Configuration cfg = new Configuration().Configure(DbConfig.BuildXmlReader(path));
-                Assembly pelretec = typeof(NodeObject).Assembly;
-                foreach (string name in pelretec.GetManifestResourceNames())
-                {
-                    if (name.StartsWith("DomainFrame.") && name.EndsWith(".hbm.xml"))
-                    {
-                        cfg.AddResource(name, pelretec);
-                    }
-                }
-                using (ISessionFactory factory = cfg.BuildSessionFactory())
-                using (ISession session = factory.OpenSession())
-                {
-                    new SchemaExport(cfg).Execute(false, true, false, session.Connection, null);
-                    DatabaseInfo info = new DatabaseInfo();
-                    info.DbNumber = dbNumber;
-                    info.DbType = Module.LexiconModule;
-                    session.Save(info);
-                    session.Flush();
-                }
             }
 
             public Project Login(string userName, string password, out string strMsg)

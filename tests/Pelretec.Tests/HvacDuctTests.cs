@@ -4,9 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using NHibernate;
-using NHibernate.Cfg;
-using NHibernate.Tool.hbm2ddl;
-using Pelretec.Admin;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
@@ -45,73 +42,14 @@ namespace Pelretec.Tests
             return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
         }
 
-        private static void MakeDb(string strPath, string strModule, uint nNumber, string strPrefix)
-        {
-            Configuration cfg = new Configuration().Configure(DbConfig.BuildXmlReader(strPath));
-            Assembly pelretec = typeof(NodeObject).Assembly;
-            cfg.AddResource("DomainFrame.DatabaseInfo.hbm.xml", pelretec);
-            foreach (string name in pelretec.GetManifestResourceNames())
-            {
-                if (name.StartsWith(strPrefix) && name.EndsWith(".hbm.xml"))
-                {
-                    cfg.AddResource(name, pelretec);
-                }
-            }
-            using (ISessionFactory factory = cfg.BuildSessionFactory())
-            using (ISession session = factory.OpenSession())
-            {
-                new SchemaExport(cfg).Execute(false, true, false, session.Connection, null);
-                DatabaseInfo dbInfo = new DatabaseInfo();
-                dbInfo.DbNumber = nNumber;
-                dbInfo.DbType = strModule;
-                session.Save(dbInfo);
-                session.Flush();
-            }
-        }
-
         /// <summary>
         /// ROOT with project SAM (a catalogue and a design database, user SYSTEM) and the shipped
         /// run/config under both spellings the code uses.
         /// </summary>
         private static string MakeProject([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
         {
-            string root = Path.Combine(Path.GetTempPath(), "pelretec-" + Path.GetRandomFileName());
-            string prjPath = Path.Combine(root, "Project", "SAM");
-            Directory.CreateDirectory(prjPath);
-            ProjectManager prjManager = new ProjectManager();
-            ProjectInfo info = new ProjectInfo();
-            info.Name = "SAM";
-            info.Path = prjPath;
-            prjManager.PrjList.Add(info);
-            Assert.True(prjManager.Save(Path.Combine(root, "Project", "ProjectManager.mdb")));
-            AdminObjectManager admin = new AdminObjectManager();
-            User user = new User();
-            user.Name = "SYSTEM";
-            user.Password = "XXXXXX";
-            user.IsAdmin = true;
-            admin.UserList.Add(user);
-            string[] modules = new string[] { Module.CataModule, Module.DesignModule };
-            string[] prefixes = new string[] { "CatalogueDomain.", "DesignDomain." };
-            for (int i = 0; i < 2; i++)
-            {
-                DB db = new DB();
-                db.Name = "SAM" + modules[i];
-                db.Number = i + 1;
-                db.DbType = modules[i];
-                admin.DbList.Add(db);
-                MakeDb(Path.Combine(prjPath, db.Name + ".mdb"), modules[i], (uint)(i + 1), prefixes[i]);
-            }
-            Assert.True(admin.Save(Path.Combine(prjPath, "Admin.mdb")));
-
-            string config = Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
-            foreach (string file in Directory.GetFiles(config, "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(root, "config", file.Substring(config.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            // the other spelling, as in the run layout
-            System.Diagnostics.Process.Start("ln", "-s config " + Path.Combine(root, "Config")).WaitForExit();
+            string root = TestRoot.NewWithRunConfig(strSource);
+            TestRoot.MakeSamProject(root, (Module.CataModule, "CatalogueDomain."), (Module.DesignModule, "DesignDomain."));
             return root;
         }
 
@@ -155,14 +93,7 @@ namespace Pelretec.Tests
             HvacUIFactory.Instance.HvacUIConfig.Load(Path.Combine(root, "Config", "HVAC", "HvacUI.xml"));
             try
             {
-                LoginInfo info = new LoginInfo();
-                info.ProjectName = "SAM";
-                info.ProjectType = ProjectType.ePelretecType;
-                info.UserName = "SYSTEM";
-                info.Password = "XXXXXX";
-                Project prj = Application.Instance().OpenProject(info);
-                string strMsg;
-                Assert.True(prj.Login(info, out strMsg), strMsg);
+                Project prj = TestRoot.LoginSam();
                 // the catalogue's HVAC spec (purpose HVAC, as the catalogue's spec setting gives it)
                 Module cata = prj.OpenModule(Module.CataModule);
                 Spwl spwl = new Spwl();

@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using NHibernate;
+using NHibernate.Cfg;
+using NHibernate.Tool.hbm2ddl;
 using Pelretec.Admin;
 using Pelretec.Admin.Transaction;
 using Pelretec.Design;
@@ -354,6 +358,97 @@ namespace Pelretec.Tests
             AdminManager.Instance.Update();
             AdminManager.Instance.CloseCurrentProject();
             return info;
+        }
+
+        /// <summary>
+        /// A new temporary ROOT holding the shipped run/config, under both spellings the code
+        /// uses (config and Config). Its path.
+        /// </summary>
+        public static string NewWithRunConfig([CallerFilePath] string strSource = null)
+        {
+            string root = Path.Combine(Path.GetTempPath(), "pelretec-" + Path.GetRandomFileName());
+            string config = Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
+            foreach (string file in Directory.GetFiles(config, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(root, "config", file.Substring(config.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            System.Diagnostics.Process.Start("ln", "-s config " + Path.Combine(root, "Config")).WaitForExit();
+            return root;
+        }
+
+        /// <summary>
+        /// Project SAM as the program keeps it, written into the ROOT given: Project\ProjectManager.mdb
+        /// listing it, Project\SAM\Admin.mdb with the admin user SYSTEM (password XXXXXX) and the
+        /// databases given, SAM + module, numbered 1..; each database made with its DatabaseInfo
+        /// and the tables of the mappings whose resource names start with the prefix given.
+        /// </summary>
+        public static void MakeSamProject(string root, params (string Module, string Mappings)[] databases)
+        {
+            string prjPath = Path.Combine(root, "Project", "SAM");
+            Directory.CreateDirectory(prjPath);
+            ProjectManager prjManager = new ProjectManager();
+            ProjectInfo info = new ProjectInfo();
+            info.Name = "SAM";
+            info.Path = prjPath;
+            prjManager.PrjList.Add(info);
+            Assert.True(prjManager.Save(Path.Combine(root, "Project", "ProjectManager.mdb")));
+            AdminObjectManager admin = new AdminObjectManager();
+            User user = new User();
+            user.Name = "SYSTEM";
+            user.Password = "XXXXXX";
+            user.IsAdmin = true;
+            admin.UserList.Add(user);
+            for (int i = 0; i < databases.Length; i++)
+            {
+                DB db = new DB();
+                db.Name = "SAM" + databases[i].Module;
+                db.Number = i + 1;
+                db.DbType = databases[i].Module;
+                admin.DbList.Add(db);
+                MakeDatabase(Path.Combine(prjPath, db.Name + ".mdb"), databases[i].Module, (uint)(i + 1), databases[i].Mappings);
+            }
+            Assert.True(admin.Save(Path.Combine(prjPath, "Admin.mdb")));
+        }
+
+        private static void MakeDatabase(string strPath, string strModule, uint nNumber, string strMappings)
+        {
+            const string DatabaseInfoMapping = "DomainFrame.DatabaseInfo.hbm.xml";
+            Configuration cfg = new Configuration().Configure(DbConfig.BuildXmlReader(strPath));
+            Assembly pelretec = typeof(NodeObject).Assembly;
+            cfg.AddResource(DatabaseInfoMapping, pelretec);
+            foreach (string name in pelretec.GetManifestResourceNames())
+            {
+                if (name.StartsWith(strMappings) && name.EndsWith(".hbm.xml") && name != DatabaseInfoMapping)
+                {
+                    cfg.AddResource(name, pelretec);
+                }
+            }
+            using (ISessionFactory factory = cfg.BuildSessionFactory())
+            using (ISession session = factory.OpenSession())
+            {
+                new SchemaExport(cfg).Execute(false, true, false, session.Connection, null);
+                DatabaseInfo dbInfo = new DatabaseInfo();
+                dbInfo.DbNumber = nNumber;
+                dbInfo.DbType = strModule;
+                session.Save(dbInfo);
+                session.Flush();
+            }
+        }
+
+        /// <summary>Project SAM of the program's ROOT opened and logged in as SYSTEM.</summary>
+        public static Project LoginSam()
+        {
+            LoginInfo info = new LoginInfo();
+            info.ProjectName = "SAM";
+            info.ProjectType = ProjectType.ePelretecType;
+            info.UserName = "SYSTEM";
+            info.Password = "XXXXXX";
+            Project prj = Application.Instance().OpenProject(info);
+            string strMsg;
+            Assert.True(prj.Login(info, out strMsg), strMsg);
+            return prj;
         }
 
         /// <summary>The project opened and logged in with the login given.</summary>
