@@ -21,17 +21,76 @@ using Module = Pelretec.FrameWork.Module;
 namespace Pelretec.Tests
 {
     /// <summary>
-    /// NewPipeComponent (message E_DESIGN/E_PIPECOMP_NEW) on a branch whose spec the catalogue's
-    /// import made. Its handler carries the licence feature A3DModeling, which MessageCenter
-    /// checks: the test calls the handler behind that check. The project is made as in
-    /// CatalogueDesignTests. Runs in the collection "Application" (one Application singleton).
+    /// NewPipeComponent (message E_DESIGN/E_PIPECOMP_NEW) on a branch of a spec of the catalogue.
+    /// Its handler carries the licence feature A3DModeling, which MessageCenter checks: the tests
+    /// call the handler behind that check. The project (a catalogue and a design database, the
+    /// shipped run/config) is made as in CatalogueDesignTests. Runs in the collection
+    /// "Application" (one Application singleton).
     /// </summary>
     [Collection("Application")]
-    public class PipeComponentTests
+    public class PipeComponentTests : IDisposable
     {
         private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
         private static readonly FieldInfo ms_types = typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private readonly string m_strOldRoot;
+        private readonly object m_oldPrjManager;
+        private readonly string m_strRoot;
+        private readonly Module m_cata;
+        private readonly Module m_desi;
+        private readonly Timer m_timer = new Timer();
+        private string m_strShown = "";
+
+        public PipeComponentTests()
+        {
+            m_strOldRoot = Application.Instance().PelretecPath;
+            m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
+            m_strRoot = MakeProject();
+            Application.Instance().PelretecPath = m_strRoot;
+            ms_prjManager.SetValue(Application.Instance(), null);
+            ms_classRelation.SetValue(null, null);
+            ms_types.SetValue(null, null);
+            LoginInfo info = new LoginInfo();
+            info.ProjectName = "SAM";
+            info.ProjectType = ProjectType.ePelretecType;
+            info.UserName = "SYSTEM";
+            info.Password = "XXXXXX";
+            Project prj = Application.Instance().OpenProject(info);
+            string strMsg;
+            Assert.True(prj.Login(info, out strMsg), strMsg);
+            m_cata = prj.OpenModule(Module.CataModule);
+            m_desi = prj.OpenModule(Module.DesignModule);
+
+            // The messages the job shows (Mono's message box keeps its text in msgbox_text), and
+            // any other modal dialog by its type: closed until the test ends.
+            m_timer.Interval = 200;
+            m_timer.Tick += delegate
+            {
+                foreach (Form dlg in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && (f.Modal || f.GetType().Name == "MessageBoxForm")).ToList())
+                {
+                    FieldInfo text = dlg.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    m_strShown += (text != null ? text.GetValue(dlg) : dlg.GetType().Name) + ";";
+                    dlg.Close();
+                }
+            };
+            m_timer.Start();
+        }
+
+        public void Dispose()
+        {
+            m_timer.Dispose();
+            foreach (Form form in System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>().ToList())
+            {
+                form.Dispose();
+            }
+            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+            Application.Instance().PelretecPath = m_strOldRoot;
+            ms_prjManager.SetValue(Application.Instance(), m_oldPrjManager);
+            ms_classRelation.SetValue(null, null);
+            ms_types.SetValue(null, null);
+            Directory.Delete(m_strRoot, true);
+        }
 
         private static T Field<T>(object obj, string strName)
         {
@@ -56,118 +115,110 @@ namespace Pelretec.Tests
             return port;
         }
 
+        /// <summary>
+        /// A branch of bore 100 in the spec, head at the origin facing +X, tail 1000 along X,
+        /// saved in the design and made the active object; then the handler of NewPipeComponent.
+        /// </summary>
+        private Branch NewPipeComponentOnABranchOf(Spec spec)
+        {
+            Site site = new Site();
+            site.Name = "/S1";
+            Zone zone = new Zone();
+            site.AddSub(zone);
+            Pipe pipe = (Pipe)NodeObject.CreateInstance(PdmsTypeManager.PIPE);
+            pipe.Pspec = spec.Id;
+            zone.AddSub(pipe);
+            Branch branch = new Branch();
+            branch.Pspec = spec.Id;
+            pipe.AddSub(branch);
+            branch.SetBranchHeadPort(Port(GePoint3d.Origin, GeDirection3d.DX));
+            branch.SetBranchTailPort(Port(new GePoint3d(1000, 0, 0), GeDirection3d.DX.Reversed()));
+            m_desi.Root.AddSub(site);
+            ITransaction tran = m_desi.Accessor.BeginTransaction();
+            m_desi.Accessor.Save(site);
+            tran.Commit();
+            Application.Instance().ActiveObject = branch;
+
+            typeof(PipeComponentForm).Assembly.GetType("Pelretec.PipeTransaction.PipeMessageHandler")
+                .GetMethod("CreatePipeComponent", BindingFlags.Public | BindingFlags.Static)
+                .Invoke(null, new object[] { new Pelretec.Msg.Message(PelretecEnum.E_DESIGN, PelretecEnum.E_PIPECOMP_NEW).AddParam(branch) });
+            return branch;
+        }
+
         [Fact]
         public void NewPipeComponentOffersTheImportedSpecsValvesAndMakesOneUnderTheBranch()
         {
-            string oldRoot = Application.Instance().PelretecPath;
-            object oldPrjManager = ms_prjManager.GetValue(Application.Instance());
-            string root = MakeProject();
-            Application.Instance().PelretecPath = root;
-            ms_prjManager.SetValue(Application.Instance(), null);
-            ms_classRelation.SetValue(null, null);
-            ms_types.SetValue(null, null);
-            Timer timer = new Timer();
-            try
-            {
-                LoginInfo info = new LoginInfo();
-                info.ProjectName = "SAM";
-                info.ProjectType = ProjectType.ePelretecType;
-                info.UserName = "SYSTEM";
-                info.Password = "XXXXXX";
-                Project prj = Application.Instance().OpenProject(info);
-                string strMsg;
-                Assert.True(prj.Login(info, out strMsg), strMsg);
-                Module cata = prj.OpenModule(Module.CataModule);
+            // spec A1 of globe valves of bores 50 and 100, imported from Excel with the shipped
+            // configuration; the template's valve leaves at its point 2, 150 along -Y
+            CatalogueImportTests.SaveTemplate(m_cata);
+            GTPortSet ptse = (GTPortSet)m_cata.Accessor.GetFromFullName("/EXAMPLE-GLOBE-PENE-PT");
+            GTAxialPPoint leave = new GTAxialPPoint();
+            leave.Number = 2;
+            leave.Pbore = "PARAM 1";
+            leave.Paxis = "-Y";
+            leave.Pdistance = "150";
+            leave.Pwidth = "0";
+            leave.Pheight = "0";
+            ptse.AddSub(leave);
+            ITransaction tran = m_cata.Accessor.BeginTransaction();
+            m_cata.Accessor.Save(leave);
+            tran.Commit();
+            string strExcel = Path.Combine(m_strRoot, "valves.xlsx");
+            CatalogueImportTests.WriteXlsx(strExcel, CatalogueImportTests.VALVES);
+            ExcelReader reader = new ExcelReader();
+            Assert.True(reader.Read(strExcel));
+            new PDMSTransformService(GEDIConfig.Load(Path.Combine(m_strRoot, "config", "ImportConfig.xml")).Types[0]).TransToPdms(reader.Datas);
 
-                // spec A1 of globe valves of bores 50 and 100, imported from Excel with the shipped configuration;
-                // the template's valve leaves at its point 2, 150 along -Y
-                CatalogueImportTests.SaveTemplate(cata);
-                GTPortSet ptse = (GTPortSet)cata.Accessor.GetFromFullName("/EXAMPLE-GLOBE-PENE-PT");
-                GTAxialPPoint leave = new GTAxialPPoint();
-                leave.Number = 2;
-                leave.Pbore = "PARAM 1";
-                leave.Paxis = "-Y";
-                leave.Pdistance = "150";
-                leave.Pwidth = "0";
-                leave.Pheight = "0";
-                ptse.AddSub(leave);
-                ITransaction tran = cata.Accessor.BeginTransaction();
-                cata.Accessor.Save(leave);
-                tran.Commit();
-                string strExcel = Path.Combine(root, "valves.xlsx");
-                CatalogueImportTests.WriteXlsx(strExcel, CatalogueImportTests.VALVES);
-                ExcelReader reader = new ExcelReader();
-                Assert.True(reader.Read(strExcel));
-                new PDMSTransformService(GEDIConfig.Load(Path.Combine(root, "config", "ImportConfig.xml")).Types[0]).TransToPdms(reader.Datas);
-                Spec spec = (Spec)cata.Accessor.GetFromFullName("/A1");
+            Branch branch = NewPipeComponentOnABranchOf((Spec)m_cata.Accessor.GetFromFullName("/A1"));
+            PipeComponentForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>(), f => f.Visible);
+            Assert.IsType<PipeComponentForm>(form);
+            Assert.Equal("A1", form.selectSpecControl.m_specListBox.Text);
+            ListBox types = Field<ListBox>(form, "m_typeListBox");
+            Assert.Equal(new[] { "VALV", PdmsTypeManager.ASSEMBLIES }, types.Items.Cast<ComboBoxItem>().Select(i => (string)i.Tag));
+            types.SelectedIndex = 0;
+            Field<Button>(form, "m_btnCreate").PerformClick();
+            // the catalogue has no connection compatibility table and the spec no tube: the
+            // valve is put 100 along the head's axis, gets no leaving tube, and the user is told both
+            Assert.Equal("端面类型不匹配，默认向后移动100mm;等级 A1 中没有公称直径为 100mm 的合适的直管!;", m_strShown);
 
-                // a branch of bore 100 in spec A1, head at the origin facing +X, tail 1000 along X
-                Module desi = prj.OpenModule(Module.DesignModule);
-                Site site = new Site();
-                site.Name = "/S1";
-                Zone zone = new Zone();
-                site.AddSub(zone);
-                Pipe pipe = (Pipe)NodeObject.CreateInstance(PdmsTypeManager.PIPE);
-                pipe.Pspec = spec.Id;
-                zone.AddSub(pipe);
-                Branch branch = new Branch();
-                branch.Pspec = spec.Id;
-                pipe.AddSub(branch);
-                branch.SetBranchHeadPort(Port(GePoint3d.Origin, GeDirection3d.DX));
-                branch.SetBranchTailPort(Port(new GePoint3d(1000, 0, 0), GeDirection3d.DX.Reversed()));
-                desi.Root.AddSub(site);
-                tran = desi.Accessor.BeginTransaction();
-                desi.Accessor.Save(site);
-                tran.Commit();
-                Application.Instance().ActiveObject = branch;
+            PipeComponent valve = Assert.IsType<PipeComponent>(Assert.Single(branch.SubObjects));
+            Spco spco = (Spco)m_cata.Accessor.Get(valve.Spref);
+            Assert.Equal("/A1-GLOBE-100", m_cata.Accessor.Get(spco.Catref).Name);
+            Assert.Equal("VALV", valve.Type);
+            Assert.True(valve.GetArrivePoint().Axis.Location.IsEqualTo(new GePoint3d(100, 0, 0), 1e-9), "arrives at " + valve.GetArrivePoint().Axis.Location);
+            Assert.Equal(valve.Id, Assert.Single(m_desi.Accessor.CreateCriteria(typeof(PipeComponent)).List<PipeComponent>()).Id);
+        }
 
-                string shown = "";
-                timer.Interval = 200;
-                timer.Tick += delegate
-                {
-                    // the messages the job shows, and any other modal dialog (by its type)
-                    foreach (Form dlg in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && (f.Modal || f.GetType().Name == "MessageBoxForm")).ToList())
-                    {
-                        FieldInfo text = dlg.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        shown += (text != null ? text.GetValue(dlg) : dlg.GetType().Name) + ";";
-                        dlg.Close();
-                    }
-                };
-                timer.Start();
-                typeof(PipeComponentForm).Assembly.GetType("Pelretec.PipeTransaction.PipeMessageHandler")
-                    .GetMethod("CreatePipeComponent", BindingFlags.Public | BindingFlags.Static)
-                    .Invoke(null, new object[] { new Pelretec.Msg.Message(PelretecEnum.E_DESIGN, PelretecEnum.E_PIPECOMP_NEW).AddParam(branch) });
-                PipeComponentForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>(), f => f.Visible);
-                Assert.Equal("A1", form.selectSpecControl.m_specListBox.Text);
-                ListBox types = Field<ListBox>(form, "m_typeListBox");
-                Assert.Equal(new[] { "VALV", PdmsTypeManager.ASSEMBLIES }, types.Items.Cast<ComboBoxItem>().Select(i => (string)i.Tag));
-                types.SelectedIndex = 0;
-                Field<Button>(form, "m_btnCreate").PerformClick();
-                // the catalogue has no connection compatibility table and the spec no tube: the
-                // valve is put 100 along the head's axis, gets no leaving tube, and the user is told both
-                Assert.Equal("端面类型不匹配，默认向后移动100mm;等级 A1 中没有公称直径为 100mm 的合适的直管!;", shown);
+        [Fact]
+        public void OnABranchOfACableTraySpecNewPipeComponentOpensTheTrayComponentForm()
+        {
+            // a spec whose text names it a cable-tray spec (SpecConfig's default: TRAY), with a
+            // bend of bore 100
+            Spwl spwl = (Spwl)NodeObject.CreateInstance(PdmsTypeManager.SPWL);
+            spwl.Name = "/T";
+            Spec spec = (Spec)NodeObject.CreateInstance(PdmsTypeManager.SPEC);
+            spec.Name = "/T1";
+            spec.Question = "TYPE";
+            spwl.AddSub(spec);
+            Text text = (Text)NodeObject.CreateInstance(PdmsTypeManager.TEXT);
+            text.Stext = "TRAY";
+            spec.AddSub(text);
+            Sele sele = (Sele)NodeObject.CreateInstance(PdmsTypeManager.SELE);
+            sele.Tanswer = "BEND";
+            sele.Question = "PBOR";
+            spec.AddSub(sele);
+            Spco spco = (Spco)NodeObject.CreateInstance(PdmsTypeManager.SPCO);
+            spco.Answer = 100;
+            sele.AddSub(spco);
+            m_cata.Root.AddSub(spwl);
+            ITransaction tran = m_cata.Accessor.BeginTransaction();
+            m_cata.Accessor.Save(spwl);
+            tran.Commit();
 
-                PipeComponent valve = Assert.IsType<PipeComponent>(Assert.Single(branch.SubObjects));
-                Spco spco = (Spco)cata.Accessor.Get(valve.Spref);
-                Assert.Equal("/A1-GLOBE-100", cata.Accessor.Get(spco.Catref).Name);
-                Assert.Equal("VALV", valve.Type);
-                Assert.True(valve.GetArrivePoint().Axis.Location.IsEqualTo(new GePoint3d(100, 0, 0), 1e-9), "arrives at " + valve.GetArrivePoint().Axis.Location);
-                Assert.Equal(valve.Id, Assert.Single(desi.Accessor.CreateCriteria(typeof(PipeComponent)).List<PipeComponent>()).Id);
-            }
-            finally
-            {
-                timer.Dispose();
-                foreach (Form form in System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>().ToList())
-                {
-                    form.Dispose();
-                }
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-                Application.Instance().PelretecPath = oldRoot;
-                ms_prjManager.SetValue(Application.Instance(), oldPrjManager);
-                ms_classRelation.SetValue(null, null);
-                ms_types.SetValue(null, null);
-                Directory.Delete(root, true);
-            }
+            NewPipeComponentOnABranchOf(spec);
+            Assert.Equal("", m_strShown);
+            PipeComponentForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentFormForTray>(), f => f.Visible);
+            Assert.Equal(new[] { "BEND" }, Field<ListBox>(form, "m_typeListBox").Items.Cast<ComboBoxItem>().Select(i => (string)i.Tag));
         }
     }
 }
