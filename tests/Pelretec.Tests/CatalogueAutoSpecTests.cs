@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using NHibernate;
 using Pelretec.Catalogue.CatalogueDomain;
@@ -10,43 +9,21 @@ using Pelretec.FrameWork;
 using Pelretec.SpecTransaction;
 using Pelretec.SpecTransaction.UI;
 using Xunit;
-using Application = Pelretec.FrameWork.Application;
 using Module = Pelretec.FrameWork.Module;
 using CatalogueNode = Pelretec.Catalogue.CatalogueDomain.Catalogue;
+using static Pelretec.Tests.CatalogueData;
+using static Pelretec.Tests.Dialogs;
 
 namespace Pelretec.Tests
 {
     /// <summary>
     /// The catalogue tool's automatic spec generation (工具 > 自动生成等级, FormAutoCreateSpec)
-    /// on a catalogue project made as in CatalogueImportTests.
+    /// on a catalogue project made by SamProject.
     /// Runs in the collection "Application" (one Application singleton).
     /// </summary>
     [Collection("Application")]
     public class CatalogueAutoSpecTests
     {
-        private static T Field<T>(object obj, string strName)
-        {
-            return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
-
-        private static void Save(Module module, NodeObject node, NodeObject owner)
-        {
-            owner.AddSub(node);
-            ITransaction tran = module.Accessor.BeginTransaction();
-            module.Accessor.Save(node);
-            tran.Commit();
-        }
-
-        private static System.Collections.Generic.IEnumerable<NodeObject> AllBelow(NodeObject node)
-        {
-            return (System.Collections.Generic.IEnumerable<NodeObject>)typeof(CatalogueImportTests).GetMethod("AllBelow", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { node });
-        }
-
-        private static string FindRunConfig([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
-        {
-            return Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
-        }
-
         /// <summary>
         /// The GD87 catalogue: a flange category of 1.6 MPa, its bore PARAM 1, two sizes; and its
         /// spec world with spec CD01 (material 20, 1.6 MPa), still empty.
@@ -64,16 +41,7 @@ namespace Pelretec.Tests
             cate.GType = "FLAN";
             cate.Description = "WN FLANGE PN1.6";
             Save(module, cate, sect);
-            GTPortSet ptse = new GTPortSet();
-            ptse.Type = "PTSE";
-            GTAxialPPoint pt = new GTAxialPPoint();
-            pt.Number = 1;
-            pt.Pbore = "PARAM 1";
-            pt.Paxis = "Y";
-            pt.Pdistance = "0";
-            pt.Pwidth = "0";
-            pt.Pheight = "0";
-            ptse.AddSub(pt);
+            GTPortSet ptse = PointSet();
             Save(module, ptse, cate);
             cate.Ptref = ptse.Id;
             ITransaction tran = module.Accessor.BeginTransaction();
@@ -102,39 +70,28 @@ namespace Pelretec.Tests
         [Fact]
         public void TheConfigurationMadeFromTheCatalogueFillsTheSpecWithItsComponents()
         {
-            using (CatalogueImportTests project = new CatalogueImportTests())
+            using (SamProject project = new SamProject(SamProject.Cata))
             {
-                Module module = Field<Module>(project, "m_module");
-                string strRoot = Field<string>(project, "m_strRoot");
-                Directory.CreateDirectory(Path.Combine(strRoot, "Config", "Plugin"));
+                Module module = project.Open();
+                string strRoot = project.Root;
+                // the configuration the form writes, not the shipped one
+                string strConfig = Path.Combine(strRoot, "Config", "Plugin", "CatatoSpecConfig.xml");
+                File.Delete(strConfig);
 
                 MakeGd87Catalogue(module);
 
                 FormAutoCreateSpec form = new FormAutoCreateSpec();
                 form.Show();
-                string shown = "";
-                Timer timer = new Timer();
-                timer.Interval = 50;
-                timer.Tick += delegate
-                {
-                    foreach (Form dlg in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        shown += dlg.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg) + ";";
-                        dlg.Close();
-                    }
-                };
-                timer.Start();
+                DialogCloser messages = new DialogCloser();
                 // 生成配置 writes the configuration the shipped file shows; 生成 reads it.
                 Field<Button>(form, "button_CreateConfig").PerformClick();
-                string strConfig = Path.Combine(strRoot, "Config", "Plugin", "CatatoSpecConfig.xml");
-                Assert.Equal(File.ReadAllText(Path.Combine(FindRunConfig(), "Plugin", "CatatoSpecConfig.xml")), File.ReadAllText(strConfig));
+                Assert.Equal(File.ReadAllText(Path.Combine(TestRoot.RunConfig(), "Plugin", "CatatoSpecConfig.xml")), File.ReadAllText(strConfig));
                 Field<Button>(form, "button_Apply").PerformClick();
-                timer.Dispose();
+                messages.Dispose();
                 form.Dispose();
-                Assert.Contains("导入完成!", shown);
+                Assert.Contains("导入完成!", messages.Shown);
 
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-                module = (Module)typeof(CatalogueImportTests).GetMethod("Login", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                module = project.Reopen();
                 Spec read = (Spec)module.Accessor.GetFromFullName("/CD01");
                 module.Accessor.GetTree(read.Id);
                 Category readCate = (Category)module.Accessor.GetFromFullName("/GD87-FLAN-WN");
@@ -149,9 +106,9 @@ namespace Pelretec.Tests
         [Fact]
         public void ACategorysOwnMaterialGoesToItsSpecItemsInPlaceOfTheSpecs()
         {
-            using (CatalogueImportTests project = new CatalogueImportTests())
+            using (SamProject project = new SamProject(SamProject.Cata))
             {
-                Module module = Field<Module>(project, "m_module");
+                Module module = project.Open();
                 CatalogueNode cata = MakeGd87Catalogue(module);
                 Section texts = new Section();
                 texts.Type = "SECT";

@@ -10,60 +10,34 @@ using Pelretec.Catalogue.Transaction;
 using Pelretec.Catalogue.Transaction.UI;
 using Pelretec.Forms;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.ClassRelation;
 using Pelretec.SpecTransaction.EditService;
 using Pelretec.SpecTransaction.UI;
 using Xunit;
-using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;
 using Module = Pelretec.FrameWork.Module;
 using CatalogueNode = Pelretec.Catalogue.CatalogueDomain.Catalogue;
+using static Pelretec.Tests.CatalogueData;
+using static Pelretec.Tests.Dialogs;
 
 namespace Pelretec.Tests
 {
     /// <summary>
-    /// The catalogue commands and editors, on a project made as in CatalogueTests whose ROOT holds
+    /// The catalogue commands and editors, on a catalogue project made by SamProject, whose ROOT holds
     /// the shipped run/config (the class relations and the catalogue configuration's files).
     /// Runs in the collection "Application" (one Application singleton).
     /// </summary>
     [Collection("Application")]
     public class CatalogueCommandTests : IDisposable
     {
-        private static readonly FieldInfo[] ms_singletons = new FieldInfo[]
-        {
-            typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
-            typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static),
-            typeof(ElementTypeManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
-            typeof(ParagonConfiguration).GetField("ms_Instance", BindingFlags.NonPublic | BindingFlags.Static),
-            typeof(EditServiceManager).GetField("ms_instance", BindingFlags.NonPublic | BindingFlags.Static),
-        };
-        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
-
-        private readonly string m_strOldRoot;
-        private readonly object m_oldPrjManager;
-        private readonly string m_strRoot;
+        private readonly SamProject m_project = new SamProject(SamProject.Cata);
         private Module m_module;
 
         public CatalogueCommandTests()
         {
-            m_strOldRoot = Application.Instance().PelretecPath;
-            m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
-            m_strRoot = (string)typeof(CatalogueTests).GetMethod("MakeCatalogueProject", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            string config = FindRunConfig();
-            Directory.CreateDirectory(Path.Combine(m_strRoot, "config"));
-            File.Copy(Path.Combine(config, "ClassRelation.xml"), Path.Combine(m_strRoot, "config", "ClassRelation.xml"));
-            string paragon = Path.Combine(m_strRoot, "Config", "Default", "Paragon");
-            Directory.CreateDirectory(paragon);
-            foreach (string file in Directory.GetFiles(Path.Combine(config, "Default", "Paragon")))
-            {
-                File.Copy(file, Path.Combine(paragon, Path.GetFileName(file)));
-            }
-            Directory.CreateDirectory(Path.Combine(m_strRoot, "Project", "TemplateDatabase"));
-            File.Copy(Path.Combine(config, "..", "Project", "TemplateDatabase", "Category.mdb"), Path.Combine(m_strRoot, "Project", "TemplateDatabase", "Category.mdb"));
-            Application.Instance().PelretecPath = m_strRoot;
-            ms_prjManager.SetValue(Application.Instance(), null);
-            ResetSingletons();
-            m_module = Login();
+            string templates = Path.Combine(m_project.Root, "Project", "TemplateDatabase");
+            Directory.CreateDirectory(templates);
+            File.Copy(Path.Combine(TestRoot.RunConfig(), "..", "Project", "TemplateDatabase", "Category.mdb"), Path.Combine(templates, "Category.mdb"));
+            m_module = m_project.Open();
         }
 
         public void Dispose()
@@ -75,54 +49,12 @@ namespace Pelretec.Tests
                     form.Dispose();
                 }
             }
-            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-            Application.Instance().PelretecPath = m_strOldRoot;
-            ms_prjManager.SetValue(Application.Instance(), m_oldPrjManager);
-            ResetSingletons();
-            Directory.Delete(m_strRoot, true);
-        }
-
-        private static void ResetSingletons()
-        {
-            foreach (FieldInfo field in ms_singletons)
-            {
-                field.SetValue(null, null);
-            }
-        }
-
-        /// <summary>
-        /// run/config of the tree this file stands in.
-        /// </summary>
-        private static string FindRunConfig([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
-        {
-            return Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
-        }
-
-        private static Module Login()
-        {
-            object[] args = new object[] { null };
-            Project prj = (Project)typeof(CatalogueTests).GetMethod("Login", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
-            return prj.OpenModule(Module.CataModule);
+            m_project.Dispose();
         }
 
         private Module Reopen()
         {
-            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-            m_module = Login();
-            return m_module;
-        }
-
-        private void Save(NodeObject node, NodeObject owner)
-        {
-            owner.AddSub(node);
-            ITransaction tran = m_module.Accessor.BeginTransaction();
-            m_module.Accessor.Save(node);
-            tran.Commit();
-        }
-
-        private static T Field<T>(object obj, string strName)
-        {
-            return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+            return m_module = m_project.Reopen();
         }
 
         /// <summary>
@@ -130,25 +62,11 @@ namespace Pelretec.Tests
         /// </summary>
         private static void InvokeWithNodeDialog(Message msg, Action<NodeObject, FormSingleNodeEditor> fill)
         {
-            bool bShown = false;
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
+            WithDialog<FormSingleNodeEditor>(() => msg.Invoke(), dlg =>
             {
-                FormSingleNodeEditor dlg = System.Windows.Forms.Application.OpenForms.OfType<FormSingleNodeEditor>().FirstOrDefault(f => f.Visible);
-                if (dlg == null)
-                {
-                    return;
-                }
-                timer.Stop();
-                bShown = true;
                 fill((NodeObject)Field<PropertyGrid>(dlg, "m_pGridNode").SelectedObject, dlg);
                 Field<Button>(dlg, "m_btnOK").PerformClick();
-            };
-            timer.Start();
-            msg.Invoke();
-            timer.Dispose();
-            Assert.True(bShown);
+            });
         }
 
         [Fact]
@@ -156,7 +74,7 @@ namespace Pelretec.Tests
         {
             CatalogueNode other = new CatalogueNode();
             other.Name = "CATA-0";
-            Save(other, m_module.Root);
+            Save(m_module, other, m_module.Root);
 
             // The active node is a catalogue: the new one still goes under the module's root.
             InvokeWithNodeDialog(new Message("CATA.NewCATA").AddParam(other), (node, dlg) => node.Name = "CATA-1");
@@ -170,7 +88,7 @@ namespace Pelretec.Tests
         {
             CatalogueNode cata = new CatalogueNode();
             cata.Name = "CATA-1";
-            Save(cata, m_module.Root);
+            Save(m_module, cata, m_module.Root);
 
             InvokeWithNodeDialog(new Message("CATA.NewSECT").AddParam(cata), (node, dlg) => node.Name = "SECT-1");
 
@@ -190,11 +108,11 @@ namespace Pelretec.Tests
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                shown = System.Windows.Forms.Application.OpenForms.OfType<FormSingleNodeEditor>().FirstOrDefault(f => f.Visible);
-                if (shown != null)
+                FormSingleNodeEditor dlg = System.Windows.Forms.Application.OpenForms.OfType<FormSingleNodeEditor>().FirstOrDefault(f => f.Visible);
+                if (dlg != null)
                 {
-                    timer.Stop();
-                    Field<Button>(shown, "m_btnCancel").PerformClick();
+                    shown = dlg;
+                    Field<Button>(dlg, "m_btnCancel").PerformClick();
                 }
             };
             timer.Start();
@@ -213,7 +131,7 @@ namespace Pelretec.Tests
             Category cate = new Category();
             cate.Name = "CATE-1";
             sect.AddSub(cate);
-            Save(cata, m_module.Root);
+            Save(m_module, cata, m_module.Root);
 
             InvokeWithNodeDialog(new Message("CATA.NewPTSE").AddParam(cate), (node, dlg) => node.Name = "PTSE-1");
 
@@ -237,7 +155,7 @@ namespace Pelretec.Tests
             Category cate = new Category();
             sect.AddSub(cate);
             cate.AddSub(ptse);
-            Save(cata, m_module.Root);
+            Save(m_module, cata, m_module.Root);
 
             new Message("CATA.EditPTSE").AddParam(ptse).Invoke();
 
@@ -255,7 +173,7 @@ namespace Pelretec.Tests
             spec.Name = "A1";
             spec.Purpose = "PIPE";
             spwl.AddSub(spec);
-            Save(spwl, m_module.Root);
+            Save(m_module, spwl, m_module.Root);
 
             InvokeWithNodeDialog(new Message("CATA.ModifySpec").AddParam(spec), (node, dlg) =>
             {
@@ -293,18 +211,6 @@ namespace Pelretec.Tests
             box.DataBindings["Text"].WriteValue();
         }
 
-        private static System.Collections.Generic.IEnumerable<NodeObject> AllBelow(NodeObject node)
-        {
-            foreach (NodeObject sub in node.SubObjects)
-            {
-                yield return sub;
-                foreach (NodeObject below in AllBelow(sub))
-                {
-                    yield return below;
-                }
-            }
-        }
-
         private Category SaveCategory()
         {
             CatalogueNode cata = new CatalogueNode();
@@ -313,7 +219,7 @@ namespace Pelretec.Tests
             Category cate = (Category)NodeObject.CreateInstance("CATE");
             cate.Name = "CATE-1";
             sect.AddSub(cate);
-            Save(cata, m_module.Root);
+            Save(m_module, cata, m_module.Root);
             return cate;
         }
 
@@ -329,14 +235,14 @@ namespace Pelretec.Tests
             data.DKey = "BORE";
             data.Dtitle = "Bore";
             dtse.AddSub(data);
-            Save(dtse, cate);
+            Save(m_module, dtse, cate);
 
             new Message("CATA.EditDTSE").AddParam(dtse).Invoke();
 
             Form_DataSetDefinition form = System.Windows.Forms.Application.OpenForms.OfType<Form_DataSetDefinition>().Single(f => f.Visible);
             DataGridView grid = Field<DataGridView>(form, "DataGridView_CataloguePropertyDefinitions");
             Assert.Equal("BORE", grid.Rows[0].Cells["Column_Key"].Value);
-            Button ok = (Button)typeof(Form_Editor).GetField("Button_OK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Button ok = Field<Button>(form, "Button_OK");
             // The buttons stand below the grid, in the form's corner.
             Assert.True(ok.Top >= grid.Bottom, ok.Bounds + " " + grid.Bounds);
             SetName(form, "/DTSE-2");
@@ -367,7 +273,7 @@ namespace Pelretec.Tests
             combo.SelectedItem = PrimitiveType.Box;
             grid.EndEdit();
             SetName(form, "/GMSE-1");
-            ((Button)typeof(Form_Editor).GetField("Button_OK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+            Field<Button>(form, "Button_OK").PerformClick();
 
             Module module = Reopen();
             GeometrySet gmse = (GeometrySet)module.Accessor.Get(Assert.Single(cate.SubObjects).Id);
@@ -391,7 +297,7 @@ namespace Pelretec.Tests
             grid.CurrentCell = grid.Rows[0].Cells[0];
 
             // 另存为 writes the form's configuration to the file chosen.
-            string file = Path.Combine(m_strRoot, "Saved.drc");
+            string file = Path.Combine(m_project.Root, "Saved.drc");
             typeof(Form_PersistentSettings).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { file });
 
             DrawingRepresentationConfigurationExchanger exchanger = new DrawingRepresentationConfigurationExchanger(null);
@@ -406,17 +312,8 @@ namespace Pelretec.Tests
         {
             Category cate = SaveCategory();
             cate.GType = "FLAN";
-            GTPortSet ptse = new GTPortSet();
-            ptse.Type = "PTSE";
-            GTAxialPPoint pt = new GTAxialPPoint();
-            pt.Number = 1;
-            pt.Pbore = "PARAM 1";
-            pt.Paxis = "Y";
-            pt.Pdistance = "0";
-            pt.Pwidth = "0";
-            pt.Pheight = "0";
-            ptse.AddSub(pt);
-            Save(ptse, cate);
+            GTPortSet ptse = PointSet();
+            Save(m_module, ptse, cate);
             DataSet dtse = new DataSet();
             dtse.Type = "DTSE";
             Data bore = new Data();
@@ -424,7 +321,7 @@ namespace Pelretec.Tests
             bore.Purpose = "PARA";
             bore.Dtitle = "Bore";
             dtse.AddSub(bore);
-            Save(dtse, cate);
+            Save(m_module, dtse, cate);
             cate.Ptref = ptse.Id;
             cate.Dtref = dtse.Id;
             ITransaction tran = m_module.Accessor.BeginTransaction();
@@ -436,7 +333,7 @@ namespace Pelretec.Tests
             spec.Purpose = "PIPE";
             spec.Question = "TYPE";
             spwl.AddSub(spec);
-            Save(spwl, m_module.Root);
+            Save(m_module, spwl, m_module.Root);
 
             // The category's component grid, as the category editor sets it up.
             Form host = new Form();

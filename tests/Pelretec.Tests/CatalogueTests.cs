@@ -1,15 +1,9 @@
 using System;
-using System.IO;
-using System.Reflection;
 using NHibernate;
-using NHibernate.Cfg;
-using NHibernate.Tool.hbm2ddl;
-using Pelretec.Admin;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.CatalogueDomain.GM;
 using Pelretec.Catalogue.CatalogueDomain.PT;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.ClassRelation;
 using Xunit;
 using Module = Pelretec.FrameWork.Module;
 using CatalogueNode = Pelretec.Catalogue.CatalogueDomain.Catalogue;
@@ -24,91 +18,12 @@ namespace Pelretec.Tests
     [Collection("Application")]
     public class CatalogueTests
     {
-        /// <summary>
-        /// ROOT\Project\SAM with Admin.mdb listing one catalogue database SAMCATA (number 1),
-        /// whose file holds the tables of the mappings the CATA module adds (AdminObject).
-        /// </summary>
-        private static string MakeCatalogueProject()
-        {
-            string root = Path.Combine(Path.GetTempPath(), "pelretec-" + Path.GetRandomFileName());
-            string prjPath = Path.Combine(root, "Project", "SAM");
-            Directory.CreateDirectory(prjPath);
-
-            ProjectManager prjManager = new ProjectManager();
-            ProjectInfo info = new ProjectInfo();
-            info.Name = "SAM";
-            info.Path = prjPath;
-            prjManager.PrjList.Add(info);
-            Assert.True(prjManager.Save(Path.Combine(root, "Project", "ProjectManager.mdb")));
-
-            AdminObjectManager admin = new AdminObjectManager();
-            User user = new User();
-            user.Name = "SYSTEM";
-            user.Password = "XXXXXX";
-            user.IsAdmin = true;
-            admin.UserList.Add(user);
-            DB db = new DB();
-            db.Name = "SAMCATA";
-            db.Number = 1;
-            db.DbType = Module.CataModule;
-            admin.DbList.Add(db);
-            Assert.True(admin.Save(Path.Combine(prjPath, "Admin.mdb")));
-
-            string path = Path.Combine(prjPath, "SAMCATA.mdb");
-            Configuration cfg = new Configuration().Configure(DbConfig.BuildXmlReader(path));
-            Assembly pelretec = typeof(NodeObject).Assembly;
-            cfg.AddResource("DomainFrame.DatabaseInfo.hbm.xml", pelretec);
-            foreach (string name in pelretec.GetManifestResourceNames())
-            {
-                if (name.StartsWith("CatalogueDomain.") && name.EndsWith(".hbm.xml"))
-                {
-                    cfg.AddResource(name, pelretec);
-                }
-            }
-            using (ISessionFactory factory = cfg.BuildSessionFactory())
-            using (ISession session = factory.OpenSession())
-            {
-                new SchemaExport(cfg).Execute(false, true, false, session.Connection, null);
-                DatabaseInfo dbInfo = new DatabaseInfo();
-                dbInfo.DbNumber = 1;
-                dbInfo.DbType = Module.CataModule;
-                session.Save(dbInfo);
-                session.Flush();
-            }
-            return root;
-        }
-
-        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
-        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
-
-        /// <summary>
-        /// Opens project SAM of the current ROOT and logs in as SYSTEM.
-        /// </summary>
-        private static Project Login(out string strMsg)
-        {
-            LoginInfo info = new LoginInfo();
-            info.ProjectName = "SAM";
-            info.ProjectType = ProjectType.ePelretecType;
-            info.UserName = "SYSTEM";
-            info.Password = "XXXXXX";
-            Project prj = Application.Instance().OpenProject(info);
-            Assert.True(prj.Login(info, out strMsg), strMsg);
-            return prj;
-        }
-
         [Fact]
         public void ACatalogueTreeSavedInTheCatalogueModuleIsReadBack()
         {
-            string oldRoot = Application.Instance().PelretecPath;
-            object oldPrjManager = ms_prjManager.GetValue(Application.Instance());
-            string root = MakeCatalogueProject();
-            Application.Instance().PelretecPath = root;
-            ms_prjManager.SetValue(Application.Instance(), null);
-            string strMsg;
-            try
+            using (SamProject project = new SamProject(SamProject.Cata))
             {
-                Project prj = Login(out strMsg);
-                Module module = prj.OpenModule(Module.CataModule);
+                Module module = project.Open();
                 Assert.IsType<CATAWorld>(module.Root);
 
                 CatalogueNode cata = new CatalogueNode();
@@ -149,10 +64,8 @@ namespace Pelretec.Tests
                 module.Accessor.Update(cate);
                 tran.Commit();
                 ObjectId cylId = cyl.Id;
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
 
-                prj = Login(out strMsg);
-                module = prj.OpenModule(Module.CataModule);
+                module = project.Reopen();
                 CatalogueNode readCata = Assert.IsType<CatalogueNode>(Assert.Single(module.Root.SubObjects));
                 Assert.Equal("/CATA-1", readCata.Name);
                 Assert.Equal("CATA", readCata.Type);
@@ -178,14 +91,6 @@ namespace Pelretec.Tests
                 Assert.Equal("PARAM 1", readPt.Pbore);
                 Assert.Equal("PARAM 2", readPt.Pdistance);
                 Assert.Equal("PTAX", readPt.Type);
-            }
-            finally
-            {
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-                Application.Instance().PelretecPath = oldRoot;
-                ms_prjManager.SetValue(Application.Instance(), oldPrjManager);
-                ms_classRelation.SetValue(null, null);
-                Directory.Delete(root, true);
             }
         }
     }

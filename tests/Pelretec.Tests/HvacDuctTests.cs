@@ -3,12 +3,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using NHibernate;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.ClassRelation;
 using Pelretec.HvacTransaction;
 using Pelretec.HvacTransaction.HvacUI;
 using Pelretec.PipeTransaction;
@@ -16,6 +14,8 @@ using Xunit;
 using Application = Pelretec.FrameWork.Application;
 using CadHost = Autodesk.AutoCAD.Host.Host;
 using Module = Pelretec.FrameWork.Module;
+using static Pelretec.Tests.CatalogueData;
+using static Pelretec.Tests.Dialogs;
 
 namespace Pelretec.Tests
 {
@@ -32,68 +32,21 @@ namespace Pelretec.Tests
             CadHost.LoadCommands(typeof(DaldaZo.InitPelretecProject).Assembly);
         }
 
-        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
-        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
-        private static readonly FieldInfo ms_types = typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static);
         private static readonly FieldInfo ms_specPath = typeof(HvacSpecManagger).GetField("m_strSpecSavePath", BindingFlags.NonPublic | BindingFlags.Instance);
-
-        private static T Field<T>(object obj, string strName)
-        {
-            return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
-
-        /// <summary>
-        /// ROOT with project SAM (a catalogue and a design database, user SYSTEM) and the shipped
-        /// run/config under both spellings the code uses.
-        /// </summary>
-        private static string MakeProject([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
-        {
-            string root = TestRoot.NewWithRunConfig(strSource);
-            TestRoot.MakeSamProject(root, (Module.CataModule, "CatalogueDomain."), (Module.DesignModule, "DesignDomain."));
-            return root;
-        }
-
-        /// <summary>Sends the command; the modal dialog it opens gets its values from fill.</summary>
-        private static void WithDialog<T>(Action open, Action<T> fill) where T : Form
-        {
-            bool bShown = false;
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                T dlg = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (dlg == null)
-                {
-                    return;
-                }
-                timer.Stop();
-                bShown = true;
-                fill(dlg);
-            };
-            timer.Start();
-            open();
-            timer.Dispose();
-            Assert.True(bShown);
-        }
 
         [Fact]
         public void AnHvacUnderTheZoneGetsAMainBranchOfRectangularDuctsOnASpecOfTheSpecGenerator()
         {
-            string oldRoot = Application.Instance().PelretecPath;
-            object oldPrjManager = ms_prjManager.GetValue(Application.Instance());
-            string root = MakeProject();
-            Application.Instance().PelretecPath = root;
+            SamProject project = new SamProject(SamProject.Cata, SamProject.Design);
+            string root = project.Root;
             string oldSpecPath = HvacSpecManagger.Instance.SpecSavePath;
             string oldHvacUI = HvacUIFactory.Instance.HvacUIConfig.OuterXml;
-            ms_prjManager.SetValue(Application.Instance(), null);
-            ms_classRelation.SetValue(null, null);
-            ms_types.SetValue(null, null);
             // both read ROOT once per process: here the shipped files under this ROOT
             ms_specPath.SetValue(HvacSpecManagger.Instance, root + "\\Config\\HVAC\\Specs\\");
             HvacUIFactory.Instance.HvacUIConfig.Load(Path.Combine(root, "Config", "HVAC", "HvacUI.xml"));
             try
             {
-                Project prj = TestRoot.LoginSam();
+                Project prj = project.Project;
                 // the catalogue's HVAC spec (purpose HVAC, as the catalogue's spec setting gives it)
                 Module cata = prj.OpenModule(Module.CataModule);
                 Spwl spwl = new Spwl();
@@ -102,20 +55,14 @@ namespace Pelretec.Tests
                 spec.Name = "/D1";
                 spec.Purpose = "HVAC";
                 spwl.AddSub(spec);
-                cata.Root.AddSub(spwl);
-                ITransaction tran = cata.Accessor.BeginTransaction();
-                cata.Accessor.Save(spwl);
-                tran.Commit();
+                Save(cata, spwl, cata.Root);
                 Module desi = prj.OpenModule(Module.DesignModule);
                 Site site = new Site();
                 site.Name = "/S1";
                 Zone zone = new Zone();
                 zone.Name = "/Z1";
                 site.AddSub(zone);
-                desi.Root.AddSub(site);
-                tran = desi.Accessor.BeginTransaction();
-                desi.Accessor.Save(site);
-                tran.Commit();
+                Save(desi, site, desi.Root);
                 Application.Instance().ActiveObject = zone;
 
                 // NewHvac: the pipe form, its spec dialog, OK
@@ -173,14 +120,9 @@ namespace Pelretec.Tests
                         form.Dispose();
                     }
                 }
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-                Application.Instance().PelretecPath = oldRoot;
-                ms_prjManager.SetValue(Application.Instance(), oldPrjManager);
-                ms_classRelation.SetValue(null, null);
-                ms_types.SetValue(null, null);
+                project.Dispose();
                 ms_specPath.SetValue(HvacSpecManagger.Instance, oldSpecPath);
                 HvacUIFactory.Instance.HvacUIConfig.LoadXml(oldHvacUI);
-                Directory.Delete(root, true);
             }
         }
     }

@@ -1,22 +1,20 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using NHibernate;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.CatalogueDomain.PT;
 using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.PipeTransaction;
-using Pelretec.SpecTransaction.ImportGEDI;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
 using Module = Pelretec.FrameWork.Module;
+using static Pelretec.Tests.CatalogueData;
+using static Pelretec.Tests.Dialogs;
 
 namespace Pelretec.Tests
 {
@@ -24,87 +22,32 @@ namespace Pelretec.Tests
     /// NewPipeComponent (message E_DESIGN/E_PIPECOMP_NEW) on a branch of a spec of the catalogue.
     /// Its handler carries the licence feature A3DModeling, which MessageCenter checks: the tests
     /// call the handler behind that check. The project (a catalogue and a design database, the
-    /// shipped run/config) is made as in CatalogueDesignTests. Runs in the collection
-    /// "Application" (one Application singleton).
+    /// shipped run/config) is made by SamProject. Runs in the collection "Application" (one
+    /// Application singleton).
     /// </summary>
     [Collection("Application")]
     public class PipeComponentTests : IDisposable
     {
-        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
-        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
-        private static readonly FieldInfo ms_types = typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static);
-
-        private readonly string m_strOldRoot;
-        private readonly object m_oldPrjManager;
-        private readonly string m_strRoot;
+        private readonly SamProject m_project = new SamProject(SamProject.Cata, SamProject.Design);
         private readonly Module m_cata;
         private readonly Module m_desi;
-        private readonly Timer m_timer = new Timer();
-        private string m_strShown = "";
+        // The messages the job shows, and any other modal dialog by its type: closed until the test ends.
+        private readonly DialogCloser m_messages = new DialogCloser(true);
 
         public PipeComponentTests()
         {
-            m_strOldRoot = Application.Instance().PelretecPath;
-            m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
-            m_strRoot = MakeProject();
-            Application.Instance().PelretecPath = m_strRoot;
-            ms_prjManager.SetValue(Application.Instance(), null);
-            ms_classRelation.SetValue(null, null);
-            ms_types.SetValue(null, null);
-            LoginInfo info = new LoginInfo();
-            info.ProjectName = "SAM";
-            info.ProjectType = ProjectType.ePelretecType;
-            info.UserName = "SYSTEM";
-            info.Password = "XXXXXX";
-            Project prj = Application.Instance().OpenProject(info);
-            string strMsg;
-            Assert.True(prj.Login(info, out strMsg), strMsg);
-            m_cata = prj.OpenModule(Module.CataModule);
-            m_desi = prj.OpenModule(Module.DesignModule);
-
-            // The messages the job shows (Mono's message box keeps its text in msgbox_text), and
-            // any other modal dialog by its type: closed until the test ends.
-            m_timer.Interval = 200;
-            m_timer.Tick += delegate
-            {
-                foreach (Form dlg in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && (f.Modal || f.GetType().Name == "MessageBoxForm")).ToList())
-                {
-                    FieldInfo text = dlg.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    m_strShown += (text != null ? text.GetValue(dlg) : dlg.GetType().Name) + ";";
-                    dlg.Close();
-                }
-            };
-            m_timer.Start();
+            m_cata = m_project.Open();
+            m_desi = m_project.Open(Module.DesignModule);
         }
 
         public void Dispose()
         {
-            m_timer.Dispose();
+            m_messages.Dispose();
             foreach (Form form in System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>().ToList())
             {
                 form.Dispose();
             }
-            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-            Application.Instance().PelretecPath = m_strOldRoot;
-            ms_prjManager.SetValue(Application.Instance(), m_oldPrjManager);
-            ms_classRelation.SetValue(null, null);
-            ms_types.SetValue(null, null);
-            Directory.Delete(m_strRoot, true);
-        }
-
-        private static T Field<T>(object obj, string strName)
-        {
-            for (Type type = obj.GetType(); ; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(strName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                if (field != null)
-                    return (T)field.GetValue(obj);
-            }
-        }
-
-        private static string MakeProject([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
-        {
-            return (string)typeof(HvacDuctTests).GetMethod("MakeProject", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { strSource });
+            m_project.Dispose();
         }
 
         private static GmPPoint Port(GePoint3d location, GeDirection3d direction)
@@ -133,10 +76,7 @@ namespace Pelretec.Tests
             pipe.AddSub(branch);
             branch.SetBranchHeadPort(Port(GePoint3d.Origin, GeDirection3d.DX));
             branch.SetBranchTailPort(Port(new GePoint3d(1000, 0, 0), GeDirection3d.DX.Reversed()));
-            m_desi.Root.AddSub(site);
-            ITransaction tran = m_desi.Accessor.BeginTransaction();
-            m_desi.Accessor.Save(site);
-            tran.Commit();
+            Save(m_desi, site, m_desi.Root);
             Application.Instance().ActiveObject = branch;
 
             typeof(PipeComponentForm).Assembly.GetType("Pelretec.PipeTransaction.PipeMessageHandler")
@@ -150,7 +90,7 @@ namespace Pelretec.Tests
         {
             // spec A1 of globe valves of bores 50 and 100, imported from Excel with the shipped
             // configuration; the template's valve leaves at its point 2, 150 along -Y
-            CatalogueImportTests.SaveTemplate(m_cata);
+            SaveTemplate(m_cata);
             GTPortSet ptse = (GTPortSet)m_cata.Accessor.GetFromFullName("/EXAMPLE-GLOBE-PENE-PT");
             GTAxialPPoint leave = new GTAxialPPoint();
             leave.Number = 2;
@@ -159,15 +99,8 @@ namespace Pelretec.Tests
             leave.Pdistance = "150";
             leave.Pwidth = "0";
             leave.Pheight = "0";
-            ptse.AddSub(leave);
-            ITransaction tran = m_cata.Accessor.BeginTransaction();
-            m_cata.Accessor.Save(leave);
-            tran.Commit();
-            string strExcel = Path.Combine(m_strRoot, "valves.xlsx");
-            CatalogueImportTests.WriteXlsx(strExcel, CatalogueImportTests.VALVES);
-            ExcelReader reader = new ExcelReader();
-            Assert.True(reader.Read(strExcel));
-            new PDMSTransformService(GEDIConfig.Load(Path.Combine(m_strRoot, "config", "ImportConfig.xml")).Types[0]).TransToPdms(reader.Datas);
+            Save(m_cata, leave, ptse);
+            ImportValves(m_project.Root);
 
             Branch branch = NewPipeComponentOnABranchOf((Spec)m_cata.Accessor.GetFromFullName("/A1"));
             PipeComponentForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>(), f => f.Visible);
@@ -179,7 +112,7 @@ namespace Pelretec.Tests
             Field<Button>(form, "m_btnCreate").PerformClick();
             // the catalogue has no connection compatibility table and the spec no tube: the
             // valve is put 100 along the head's axis, gets no leaving tube, and the user is told both
-            Assert.Equal("端面类型不匹配，默认向后移动100mm;等级 A1 中没有公称直径为 100mm 的合适的直管!;", m_strShown);
+            Assert.Equal("端面类型不匹配，默认向后移动100mm;等级 A1 中没有公称直径为 100mm 的合适的直管!;", m_messages.Shown);
 
             PipeComponent valve = Assert.IsType<PipeComponent>(Assert.Single(branch.SubObjects));
             Spco spco = (Spco)m_cata.Accessor.Get(valve.Spref);
@@ -210,13 +143,10 @@ namespace Pelretec.Tests
             Spco spco = (Spco)NodeObject.CreateInstance(PdmsTypeManager.SPCO);
             spco.Answer = 100;
             sele.AddSub(spco);
-            m_cata.Root.AddSub(spwl);
-            ITransaction tran = m_cata.Accessor.BeginTransaction();
-            m_cata.Accessor.Save(spwl);
-            tran.Commit();
+            Save(m_cata, spwl, m_cata.Root);
 
             NewPipeComponentOnABranchOf(spec);
-            Assert.Equal("", m_strShown);
+            Assert.Equal("", m_messages.Shown);
             PipeComponentForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentFormForTray>(), f => f.Visible);
             Assert.Equal(new[] { "BEND" }, Field<ListBox>(form, "m_typeListBox").Items.Cast<ComboBoxItem>().Select(i => (string)i.Tag));
         }

@@ -1,12 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
-using NHibernate;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Design.DesignTransaction.Refrence;
 using Pelretec.Design.Pipe;
@@ -14,7 +12,6 @@ using Pelretec.Design.StructDomain;
 using Pelretec.Design.Primitives;
 using Pelretec.Forms.DwgViewerUI;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.SellaRa;
@@ -22,6 +19,7 @@ using Xunit;
 using Application = Pelretec.FrameWork.Application;
 using CadLine = Autodesk.AutoCAD.DatabaseServices.Line;
 using Module = Pelretec.FrameWork.Module;
+using static Pelretec.Tests.Dialogs;
 
 namespace Pelretec.Tests
 {
@@ -33,19 +31,6 @@ namespace Pelretec.Tests
     [Collection("Application")]
     public class PluginJoinTests
     {
-        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
-        private static readonly FieldInfo ms_classRelation = typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
-
-        private static T Field<T>(object obj, string strName)
-        {
-            return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
-
-        private static object CallCatalogueTests(string strMethod, object[] args)
-        {
-            return typeof(CatalogueTests).GetMethod(strMethod, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
-        }
-
         /// <summary>The property of a node as the property table hands it to an editor.</summary>
         private class PropertyContext : ITypeDescriptorContext
         {
@@ -93,55 +78,29 @@ namespace Pelretec.Tests
         [Fact]
         public void APipesSpecReferenceIsPickedFromTheCataloguesSpecsThroughItsReferencePick()
         {
-            string oldRoot = Application.Instance().PelretecPath;
-            object oldPrjManager = ms_prjManager.GetValue(Application.Instance());
-            string root = (string)CallCatalogueTests("MakeCatalogueProject", new object[0]);
-            Application.Instance().PelretecPath = root;
-            ms_prjManager.SetValue(Application.Instance(), null);
-            try
+            using (SamProject project = new SamProject(SamProject.Cata))
             {
-                Project prj = (Project)CallCatalogueTests("Login", new object[] { null });
-                Module module = prj.OpenModule(Module.CataModule);
+                Module module = project.Open();
                 Spwl spwl = new Spwl();
                 spwl.Name = "SPWL-1";
                 Spec spec = new Spec();
                 spec.Name = "A1";
                 spec.Purpose = "PIPE";
                 spwl.AddSub(spec);
-                module.Root.AddSub(spwl);
-                ITransaction tran = module.Accessor.BeginTransaction();
-                module.Accessor.Save(spwl);
-                tran.Commit();
+                CatalogueData.Save(module, spwl, module.Root);
 
                 Pipe pipe = new Pipe();
                 // the chooser lists the catalogue's specs; the first is taken
-                Timer timer = new Timer();
-                timer.Interval = 50;
-                timer.Tick += delegate
-                {
-                    FormSpecSelection form = System.Windows.Forms.Application.OpenForms.OfType<FormSpecSelection>().FirstOrDefault(f => f.Visible);
-                    if (form != null)
-                    {
-                        timer.Stop();
-                        ListBox list = Field<ListBox>(form, "m_lBoxMain");
-                        list.SelectedIndex = list.Items.Count - 1;
-                        Field<Button>(form, "m_btnOK").PerformClick();
-                    }
-                };
-                timer.Start();
                 UITypeEditor editor = (UITypeEditor)TypeDescriptor.GetEditor(typeof(Pelretec.FrameWork.ObjectId), typeof(UITypeEditor));
-                object value = editor.EditValue(new PropertyContext(pipe, "Pspec"), null, pipe.Pspec);
-                timer.Dispose();
+                object value = null;
+                WithDialog<FormSpecSelection>(() => value = editor.EditValue(new PropertyContext(pipe, "Pspec"), null, pipe.Pspec), form =>
+                {
+                    ListBox list = Field<ListBox>(form, "m_lBoxMain");
+                    list.SelectedIndex = list.Items.Count - 1;
+                    Field<Button>(form, "m_btnOK").PerformClick();
+                });
 
                 Assert.Equal(spec.Id, value);
-            }
-            finally
-            {
-                Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-                Application.Instance().PelretecPath = oldRoot;
-                ms_prjManager.SetValue(Application.Instance(), oldPrjManager);
-                ms_classRelation.SetValue(null, null);
-                Directory.Delete(root, true);
             }
         }
     

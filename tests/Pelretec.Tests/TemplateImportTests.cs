@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.CatalogueDomain.GM;
 using Pelretec.FrameWork;
-using Pelretec.FrameWork.ClassRelation;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;
@@ -17,62 +16,17 @@ namespace Pelretec.Tests
 {
     /// <summary>
     /// The catalogue import from template files (008 PelretecImportTmpl), on a catalogue project
-    /// made as in CatalogueTests with the shipped class relations. Runs in the collection
+    /// made by SamProject. Runs in the collection
     /// "Application" (one Application singleton).
     /// </summary>
     [Collection("Application")]
     public class TemplateImportTests : IDisposable
     {
-        private static readonly FieldInfo[] ms_singletons = new FieldInfo[]
-        {
-            typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
-            typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static),
-        };
-        private static readonly FieldInfo ms_prjManager = typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
-
-        private readonly string m_strOldRoot;
-        private readonly object m_oldPrjManager;
-        private readonly string m_strRoot;
-
-        public TemplateImportTests()
-        {
-            m_strOldRoot = Application.Instance().PelretecPath;
-            m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
-            m_strRoot = (string)typeof(CatalogueTests).GetMethod("MakeCatalogueProject", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            Directory.CreateDirectory(Path.Combine(m_strRoot, "config"));
-            File.Copy(Path.Combine(RunConfig(), "ClassRelation.xml"), Path.Combine(m_strRoot, "config", "ClassRelation.xml"));
-            Application.Instance().PelretecPath = m_strRoot;
-            ms_prjManager.SetValue(Application.Instance(), null);
-            ResetSingletons();
-        }
+        private readonly SamProject m_project = new SamProject(SamProject.Cata);
 
         public void Dispose()
         {
-            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-            Application.Instance().PelretecPath = m_strOldRoot;
-            ms_prjManager.SetValue(Application.Instance(), m_oldPrjManager);
-            ResetSingletons();
-            Directory.Delete(m_strRoot, true);
-        }
-
-        private static void ResetSingletons()
-        {
-            foreach (FieldInfo field in ms_singletons)
-            {
-                field.SetValue(null, null);
-            }
-        }
-
-        private static string RunConfig([System.Runtime.CompilerServices.CallerFilePath] string strSource = null)
-        {
-            return Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
-        }
-
-        private static Module Login()
-        {
-            object[] args = new object[] { null };
-            Project prj = (Project)typeof(CatalogueTests).GetMethod("Login", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
-            return prj.OpenModule(Module.CataModule);
+            m_project.Dispose();
         }
 
         /// <summary>
@@ -109,19 +63,18 @@ namespace Pelretec.Tests
         [Fact]
         public void ImportMakesTheComponentWithItsDataAndBox()
         {
-            string dir = Path.Combine(m_strRoot, "tmpl");
+            string dir = Path.Combine(m_project.Root, "tmpl");
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "EQUI.txt"), "1 PUMPS PUMP\n");
             File.WriteAllText(Path.Combine(dir, "PUMP.idx"), "PUMPS\n-\n1 P1 PUMP1\n");
             File.WriteAllText(Path.Combine(dir, "PUMP1.gle"),
                 "[PARAM]\n;Centrifugal pump\nA:Length:1000\n:H=500\n[MODEL]\nSBOX:Pxlength=RPRO A:Pylength=H:Pzlength=H/2\n");
 
-            Module module = Login();
+            Module module = m_project.Open();
             Application.Instance().ActiveObject = module.Root;
             InvokeWithFileDialog(new Message("CATA.ImportEquipCataFromPdsoft"), Path.Combine(dir, "EQUI.txt"));
 
-            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
-            module = Login();
+            module = m_project.Reopen();
             CatalogueNode cata = module.Root.SubObjects.OfType<CatalogueNode>().Single();
             module.Accessor.GetTree(cata.Id, 4);
             Section sect = Assert.IsType<Section>(Assert.Single(cata.SubObjects));

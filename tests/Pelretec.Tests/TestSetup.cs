@@ -1,13 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text;
+using System.Windows.Forms;
 using NHibernate;
 using NHibernate.Cfg;
 using NHibernate.Tool.hbm2ddl;
 using Pelretec.Admin;
 using Pelretec.Admin.Transaction;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.Catalogue.CatalogueDomain.PT;
+using Pelretec.Catalogue.Transaction;
 using Pelretec.Design;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.ClassRelation;
@@ -15,9 +22,13 @@ using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.ProgramLogin;
+using Pelretec.SpecTransaction.EditService;
+using Pelretec.SpecTransaction.ImportGEDI;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
 using Module = Pelretec.FrameWork.Module;
+using CatalogueNode = Pelretec.Catalogue.CatalogueDomain.Catalogue;
+using Timer = System.Windows.Forms.Timer;
 
 namespace Pelretec.Tests
 {
@@ -360,6 +371,12 @@ namespace Pelretec.Tests
             return info;
         }
 
+        /// <summary>The shipped run/config.</summary>
+        public static string RunConfig([CallerFilePath] string strSource = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
+        }
+
         /// <summary>
         /// A new temporary ROOT holding the shipped run/config, under both spellings the code
         /// uses (config and Config). Its path.
@@ -367,7 +384,7 @@ namespace Pelretec.Tests
         public static string NewWithRunConfig([CallerFilePath] string strSource = null)
         {
             string root = Path.Combine(Path.GetTempPath(), "pelretec-" + Path.GetRandomFileName());
-            string config = Path.Combine(Path.GetDirectoryName(strSource), "..", "..", "run", "config");
+            string config = RunConfig(strSource);
             foreach (string file in Directory.GetFiles(config, "*", SearchOption.AllDirectories))
             {
                 string target = Path.Combine(root, "config", file.Substring(config.Length + 1));
@@ -458,6 +475,271 @@ namespace Pelretec.Tests
             string strMsg;
             Assert.True(project.Login(info, out strMsg), strMsg);
             return project;
+        }
+    }
+
+    /// <summary>
+    /// Project SAM with the databases given (TestRoot.MakeSamProject) in a new ROOT holding the
+    /// shipped run/config (TestRoot.NewWithRunConfig): the program pointed at it, what it reads
+    /// from ROOT once per process dropped, and logged in as SYSTEM. Dispose closes the project,
+    /// points the program back at the ROOT before, drops what was read meanwhile and deletes the ROOT.
+    /// </summary>
+    public sealed class SamProject : IDisposable
+    {
+        public static readonly (string, string) Cata = (Module.CataModule, "CatalogueDomain.");
+        public static readonly (string, string) Design = (Module.DesignModule, "DesignDomain.");
+
+        private static readonly FieldInfo ms_prjManager =
+            typeof(Application).GetField("m_prjManager", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        private static readonly FieldInfo[] ms_singletons = new FieldInfo[]
+        {
+            typeof(ClassRelationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(NodeObject).GetField("m_pdmsTypeDict", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(ElementTypeManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(ParagonConfiguration).GetField("ms_Instance", BindingFlags.NonPublic | BindingFlags.Static),
+            typeof(EditServiceManager).GetField("ms_instance", BindingFlags.NonPublic | BindingFlags.Static),
+        };
+
+        private readonly string m_strOldRoot = Application.Instance().PelretecPath;
+        private readonly object m_oldPrjManager = ms_prjManager.GetValue(Application.Instance());
+        public readonly string Root = TestRoot.NewWithRunConfig();
+        public Project Project { get; private set; }
+
+        public SamProject(params (string Module, string Mappings)[] databases)
+        {
+            TestRoot.MakeSamProject(Root, databases);
+            Application.Instance().PelretecPath = Root;
+            ms_prjManager.SetValue(Application.Instance(), null);
+            ResetSingletons();
+            Project = TestRoot.LoginSam();
+        }
+
+        private static void ResetSingletons()
+        {
+            foreach (FieldInfo field in ms_singletons)
+            {
+                field.SetValue(null, null);
+            }
+        }
+
+        /// <summary>The project's module of the name given (none: the catalogue).</summary>
+        public Module Open(string strModule = null)
+        {
+            return Project.OpenModule(strModule ?? Module.CataModule);
+        }
+
+        /// <summary>The project closed, opened again and logged in; its module of the name given.</summary>
+        public Module Reopen(string strModule = null)
+        {
+            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+            Project = TestRoot.LoginSam();
+            return Open(strModule);
+        }
+
+        public void Dispose()
+        {
+            Application.Instance().CloseProject("SAM", ProjectType.ePelretecType);
+            Application.Instance().PelretecPath = m_strOldRoot;
+            ms_prjManager.SetValue(Application.Instance(), m_oldPrjManager);
+            ResetSingletons();
+            Directory.Delete(Root, true);
+        }
+    }
+
+    /// <summary>
+    /// Until disposed, a timer closes the message boxes shown (Mono's message box keeps its text
+    /// in msgbox_text) and, with bModal, any other modal dialog, named by its type: Shown
+    /// gathers them, each followed by ";".
+    /// </summary>
+    public sealed class DialogCloser : IDisposable
+    {
+        private readonly Timer m_timer = new Timer();
+        public string Shown = "";
+
+        public DialogCloser(bool bModal = false)
+        {
+            m_timer.Interval = 50;
+            m_timer.Tick += delegate
+            {
+                foreach (Form dlg in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && (bModal && f.Modal || f.GetType().Name == "MessageBoxForm")).ToList())
+                {
+                    FieldInfo text = dlg.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Shown += (text != null ? text.GetValue(dlg) : dlg.GetType().Name) + ";";
+                    dlg.Close();
+                }
+            };
+            m_timer.Start();
+        }
+
+        public void Dispose()
+        {
+            m_timer.Dispose();
+        }
+    }
+
+    /// <summary>The forms of the code under test: their fields, and the dialogs a call shows.</summary>
+    public static class Dialogs
+    {
+        /// <summary>The field of the object (of its class or a base class) of the name given.</summary>
+        public static T Field<T>(object obj, string strName)
+        {
+            for (Type type = obj.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(strName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (field != null)
+                    return (T)field.GetValue(obj);
+            }
+        }
+
+        /// <summary>
+        /// Runs the call; the first dialog of the type it shows gets its values from fill (which
+        /// closes it). Until the call returns, any other of the type shown is closed.
+        /// </summary>
+        public static void WithDialog<T>(Action call, Action<T> fill) where T : Form
+        {
+            T answered = null;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                T dlg = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f != answered);
+                if (dlg != null && answered != null)
+                {
+                    dlg.Close();
+                }
+                else if (dlg != null)
+                {
+                    answered = dlg;
+                    fill(dlg);
+                }
+            };
+            timer.Start();
+            call();
+            timer.Dispose();
+            Assert.NotNull(answered);
+        }
+    }
+
+    /// <summary>Catalogue contents the catalogue tests share.</summary>
+    public static class CatalogueData
+    {
+        /// <summary>Two globe valves of spec A1, of bores 50 and 100, as the configuration reads them.</summary>
+        public static readonly string[][] VALVES = new string[][]
+        {
+            new[] { "设计人姓名", "SPEC码", "阀门形式代码", "连接方式1", "SCOM名称", "公称直径1", "描述", "阀门的材料", "接管壁厚1", "重量(kg)", "阀门的型式", "ITEMCODE" },
+            new[] { "ZHANG", "A1", "BMTJF", "FBRA", "A1-GLOBE-50", "50", "GLOBE VALVE DN50", "CS", "3.5", "12", "GLOBE", "V050" },
+            new[] { "ZHANG", "A1", "BMTJF", "FBRA", "A1-GLOBE-100", "100", "GLOBE VALVE DN100", "CS", "4", "30", "GLOBE", "V100" },
+        };
+
+        /// <summary>
+        /// A one-sheet .xlsx whose cells are inline strings, or numbers where the text parses.
+        /// </summary>
+        public static void WriteXlsx(string strFile, string[][] rows)
+        {
+            StringBuilder sheet = new StringBuilder("<?xml version=\"1.0\" encoding=\"UTF-8\"?><worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>");
+            for (int r = 0; r < rows.Length; r++)
+            {
+                sheet.AppendFormat("<row r=\"{0}\">", r + 1);
+                for (int c = 0; c < rows[r].Length; c++)
+                {
+                    string strRef = (char)('A' + c) + (r + 1).ToString();
+                    double d;
+                    if (double.TryParse(rows[r][c], out d))
+                        sheet.AppendFormat("<c r=\"{0}\"><v>{1}</v></c>", strRef, rows[r][c]);
+                    else
+                        sheet.AppendFormat("<c r=\"{0}\" t=\"inlineStr\"><is><t>{1}</t></is></c>", strRef, System.Security.SecurityElement.Escape(rows[r][c]));
+                }
+                sheet.Append("</row>");
+            }
+            sheet.Append("</sheetData></worksheet>");
+            using (ZipArchive zip = ZipFile.Open(strFile, ZipArchiveMode.Create))
+            {
+                Action<string, string> add = (name, text) =>
+                {
+                    using (StreamWriter writer = new StreamWriter(zip.CreateEntry(name).Open(), new UTF8Encoding(false)))
+                        writer.Write(text);
+                };
+                add("[Content_Types].xml", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
+                add("_rels/.rels", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
+                add("xl/workbook.xml", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>");
+                add("xl/_rels/workbook.xml.rels", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
+                add("xl/worksheets/sheet1.xml", sheet.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The valve template the configuration names for BMTJF+FBRA: a category with a point set
+        /// whose one point's bore is parameter 1, and the text that names parameter 1.
+        /// </summary>
+        public static void SaveTemplate(Module module)
+        {
+            CatalogueNode cata = new CatalogueNode();
+            cata.Name = "EXAMPLE";
+            Section sect = (Section)NodeObject.CreateInstance("SECT");
+            cata.AddSub(sect);
+            Category cate = (Category)NodeObject.CreateInstance("CATE");
+            cate.Name = "EXAMPLE-GLOBE-PENE";
+            sect.AddSub(cate);
+            GTPortSet ptse = PointSet();
+            ptse.Name = "EXAMPLE-GLOBE-PENE-PT";
+            cate.AddSub(ptse);
+            Text text = (Text)NodeObject.CreateInstance("TEXT");
+            text.Name = "EXAMPLE-GLOBE-PENE-PA1";
+            text.Stext = "NOMINAL BORE";
+            cate.AddSub(text);
+            Save(module, cata, module.Root);
+        }
+
+        /// <summary>A point set of one point, number 1 along Y, its bore parameter 1.</summary>
+        public static GTPortSet PointSet()
+        {
+            GTPortSet ptse = new GTPortSet();
+            ptse.Type = "PTSE";
+            GTAxialPPoint pt = new GTAxialPPoint();
+            pt.Number = 1;
+            pt.Pbore = "PARAM 1";
+            pt.Paxis = "Y";
+            pt.Pdistance = "0";
+            pt.Pwidth = "0";
+            pt.Pheight = "0";
+            ptse.AddSub(pt);
+            return ptse;
+        }
+
+        /// <summary>
+        /// Spec A1 of the valves (VALVES) imported from Excel with the shipped configuration of
+        /// the ROOT given, over the template (SaveTemplate).
+        /// </summary>
+        public static void ImportValves(string strRoot)
+        {
+            string strExcel = Path.Combine(strRoot, "valves.xlsx");
+            WriteXlsx(strExcel, VALVES);
+            ExcelReader reader = new ExcelReader();
+            Assert.True(reader.Read(strExcel));
+            new PDMSTransformService(GEDIConfig.Load(Path.Combine(strRoot, "config", "ImportConfig.xml")).Types[0]).TransToPdms(reader.Datas);
+        }
+
+        /// <summary>The node added under the owner and saved in the module.</summary>
+        public static void Save(Module module, NodeObject node, NodeObject owner)
+        {
+            owner.AddSub(node);
+            ITransaction tran = module.Accessor.BeginTransaction();
+            module.Accessor.Save(node);
+            tran.Commit();
+        }
+
+        /// <summary>The nodes below the node, each before its own.</summary>
+        public static IEnumerable<NodeObject> AllBelow(NodeObject node)
+        {
+            foreach (NodeObject sub in node.SubObjects)
+            {
+                yield return sub;
+                foreach (NodeObject below in AllBelow(sub))
+                {
+                    yield return below;
+                }
+            }
         }
     }
 }
