@@ -88,7 +88,7 @@ namespace Pelretec.Draft.Report
 
         public string CreateFileName()
         {
-           return string.Format(@"$\Config\DRAFT\NewReport\Table\{0}.xml", this.Name);
+           return string.Format(@"$\Config\Draft\NewReport\Table\{0}.xml", this.Name);
         }
 
         /// <summary>
