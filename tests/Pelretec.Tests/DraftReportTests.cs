@@ -194,7 +194,8 @@ namespace Pelretec.Tests
         }
 
         // TableScheme: the material file of the nodes selected in the active module, counted by
-        // the default report rules' material spec, is written to the scheme folder.
+        // the default report rules' material spec, is written to the scheme folder, each selected
+        // node once.
         [Fact]
         public void TableSchemeWritesTheMaterialFileOfTheSelectedBranch()
         {
@@ -212,6 +213,7 @@ namespace Pelretec.Tests
                     .Invoke(new DraftTransHandler(), null);
 
                 string xml = File.ReadAllText(Path.Combine(root, "config", "Draft", "Scheme", "material.xml"));
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(xml, "<MaterialBranch "));
                 Assert.Contains("VALV100", xml);
                 Assert.Contains("ELBO100", xml);
             }

@@ -102,7 +102,7 @@ namespace Pelretec.Draft.Report
                 // created or found. Selecting both a node and one of its descendants adds the
                 // descendant a second time under its own parent.
                 MaterialNode pNode = GetParentNode(node) as MaterialNode;
-                pNode.Add(Create(node, pNode));
+                Create(node, pNode);
             }
             return m_Word;
         }
@@ -113,7 +113,7 @@ namespace Pelretec.Draft.Report
             if (node.Accessor != null)
                 node.Accessor.GetTree(node.Id);
             MaterialNode pNode = GetParentNode(node) as MaterialNode;
-            pNode.Add(Create(node, pNode));
+            Create(node, pNode);
             return m_Word;
         }
 
