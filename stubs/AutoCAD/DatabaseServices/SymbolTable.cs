@@ -1,5 +1,7 @@
 // Stand-in for the CAD system's managed API (Autodesk.AutoCAD.DatabaseServices.SymbolTable): the
-// records of one kind, by name (case-insensitive), in the order they were added.
+// records of one kind, by name (case-insensitive), in the order they were added. Records with no
+// name (the unnamed blocks a plug-in adds) are taken each time, as the CAD system takes anonymous
+// blocks.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,7 +45,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             if (Database == null)
                 throw new Runtime.Exception(ErrorStatus.NotApplicable, "table is not in a database");
-            if (Has(record.Name))
+            if (record.Name.Length > 0 && Has(record.Name))
                 throw new Runtime.Exception(ErrorStatus.DuplicateRecordName, record.Name);
             Database.TransactionManager.Changing(this);
             ObjectId id = record.AddToDatabase(Database, ObjectId);
