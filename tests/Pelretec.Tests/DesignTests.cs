@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Autodesk.AutoCAD.EditorInput;
 using Pelretec.Design;
 using Pelretec.Design.DesignTransaction;
 using Pelretec.FrameWork;
@@ -9,6 +10,8 @@ using Pelretec.Graphics.GeometricProcessor;
 using Xunit;
 using CadHost = Autodesk.AutoCAD.Host.Host;
 using Message = Pelretec.Msg.Message;
+using Application = Pelretec.FrameWork.Application;
+using CadApplication = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace Pelretec.Tests
 {
@@ -16,7 +19,8 @@ namespace Pelretec.Tests
     /// The design domain's placement rule (013 DesignNodeObject): a node's Pos, DirY and DirZ are
     /// stored in its owner's frame, and SetPos/GetPos convert through the chain of design owners.
     /// The design commands' handler (015 DesignMessageHandler): a move by distance, its distance
-    /// picked in the drawing and answered by the host.
+    /// picked in the drawing and answered by the host; the model editor typed in the host, once
+    /// and again.
     /// </summary>
     [Collection("Application")]
     public class DesignTests
@@ -51,6 +55,36 @@ namespace Pelretec.Tests
             Assert.True(zone.GetPos().IsEqualTo(new GePoint3d(1000, 200, 250), 1e-6), "zone at " + zone.GetPos());
             design.Module.CommandManager.Undo();
             Assert.True(zone.GetPos().IsEqualTo(new GePoint3d(1000, 200, 0), 1e-6), "undone to " + zone.GetPos());
+        }
+
+        [Fact]
+        public void ModelEditorTypedTwiceShowsItsHandlePromptEachTimeAndIsCancelled()
+        {
+            CadHost.LoadCommands(typeof(DaldaZo.InitPelretecProject).Assembly);
+            MemoryDesign design = new MemoryDesign();
+            Application.Instance().ActiveObject = design.Zone;
+            if (Application.DocumentManager.CurrentDocument == null)
+            {
+                Application.DocumentManager.CreateModelDocument();
+            }
+            Editor editor = CadApplication.DocumentManager.MdiActiveDocument.Editor;
+            int nPrompts = 0;
+            PromptNestedEntityOptionsEventHandler count = delegate { nPrompts++; };
+            editor.PromptingForNestedEntity += count;
+            try
+            {
+                for (int i = 1; i <= 2; i++)
+                {
+                    // each run's handle prompt takes the typed cancel
+                    CadHost.Type("^C");
+                    Assert.True(CadHost.RunCommand("ModelEditor"));
+                    Assert.Equal(i, nPrompts);
+                }
+            }
+            finally
+            {
+                editor.PromptingForNestedEntity -= count;
+            }
         }
 
         [Fact]
