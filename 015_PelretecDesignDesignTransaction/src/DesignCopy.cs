@@ -142,27 +142,27 @@ namespace Pelretec.Design.DesignTransaction
             this.tabPage_Mirror = new TabPage("镜像");
             this.label_LineOffset = NewLabel("偏移:", 6, 12);
             this.selectPoint_LineOffset = new SelectPointControl();
-            this.label_LineCount = NewLabel("数量:", 6, 76);
-            this.numericUpDown_LineCount = NewCount(80, 74, 1);
+            this.label_LineCount = NewLabel("数量:", 6, 110);
+            this.numericUpDown_LineCount = NewCount(80, 108, 1);
             this.label_ArrayOffset = NewLabel("间距:", 6, 12);
             this.selectPoint_ArrayOffset = new SelectPointControl();
-            this.label_ArrayCount = NewLabel("X/Y/Z数量:", 6, 76);
-            this.numericUpDown_ArrayX = NewCount(80, 74, 1);
-            this.numericUpDown_ArrayY = NewCount(135, 74, 1);
-            this.numericUpDown_ArrayZ = NewCount(190, 74, 1);
+            this.label_ArrayCount = NewLabel("X/Y/Z数量:", 6, 110);
+            this.numericUpDown_ArrayX = NewCount(80, 108, 1);
+            this.numericUpDown_ArrayY = NewCount(135, 108, 1);
+            this.numericUpDown_ArrayZ = NewCount(190, 108, 1);
             this.label_RotatePoint = NewLabel("轴点:", 6, 12);
             this.selectPoint_RotatePoint = new SelectPointControl();
-            this.label_RotateAxis = NewLabel("轴方向:", 6, 76);
+            this.label_RotateAxis = NewLabel("轴方向:", 6, 110);
             this.selectDirection_RotateAxis = new SelectDirectionControl();
-            this.label_RotateAngle = NewLabel("角度:", 6, 110);
+            this.label_RotateAngle = NewLabel("角度:", 6, 140);
             this.textBox_RotateAngle = new TextBox();
-            this.label_RotateOffset = NewLabel("偏移:", 6, 140);
+            this.label_RotateOffset = NewLabel("偏移:", 6, 170);
             this.selectPoint_RotateOffset = new SelectPointControl();
-            this.label_RotateCount = NewLabel("数量:", 6, 204);
-            this.numericUpDown_RotateCount = NewCount(80, 202, 1);
+            this.label_RotateCount = NewLabel("数量:", 6, 270);
+            this.numericUpDown_RotateCount = NewCount(80, 268, 1);
             this.label_MirrorPoint = NewLabel("镜像面点:", 6, 12);
             this.selectPoint_MirrorPoint = new SelectPointControl();
-            this.label_MirrorNormal = NewLabel("镜像面法向:", 6, 76);
+            this.label_MirrorNormal = NewLabel("镜像面法向:", 6, 110);
             this.selectDirection_MirrorNormal = new SelectDirectionControl();
             this.button_Apply = new Button();
             this.button_Cancel = new Button();
@@ -174,13 +174,13 @@ namespace Pelretec.Design.DesignTransaction
             this.selectPoint_LineOffset.Location = new System.Drawing.Point(80, 6);
             this.selectPoint_ArrayOffset.Location = new System.Drawing.Point(80, 6);
             this.selectPoint_RotatePoint.Location = new System.Drawing.Point(80, 6);
-            this.selectPoint_RotateOffset.Location = new System.Drawing.Point(80, 134);
+            this.selectPoint_RotateOffset.Location = new System.Drawing.Point(80, 164);
             this.selectPoint_MirrorPoint.Location = new System.Drawing.Point(80, 6);
-            this.selectDirection_RotateAxis.Location = new System.Drawing.Point(80, 68);
+            this.selectDirection_RotateAxis.Location = new System.Drawing.Point(80, 106);
             this.selectDirection_RotateAxis.Size = new System.Drawing.Size(167, 32);
-            this.selectDirection_MirrorNormal.Location = new System.Drawing.Point(80, 68);
+            this.selectDirection_MirrorNormal.Location = new System.Drawing.Point(80, 106);
             this.selectDirection_MirrorNormal.Size = new System.Drawing.Size(167, 32);
-            this.textBox_RotateAngle.Location = new System.Drawing.Point(80, 106);
+            this.textBox_RotateAngle.Location = new System.Drawing.Point(80, 136);
             this.textBox_RotateAngle.Size = new System.Drawing.Size(80, 21);
             this.textBox_RotateAngle.Text = "90";
             this.numericUpDown_ArrayX.Value = 2;
@@ -221,11 +221,11 @@ namespace Pelretec.Design.DesignTransaction
             this.tabControl_Mode.Location = new System.Drawing.Point(8, 8);
             this.tabControl_Mode.Name = "tabControl_Mode";
             this.tabControl_Mode.SelectedIndex = 0;
-            this.tabControl_Mode.Size = new System.Drawing.Size(300, 260);
+            this.tabControl_Mode.Size = new System.Drawing.Size(300, 326);
             // 
             // button_Apply
             // 
-            this.button_Apply.Location = new System.Drawing.Point(164, 276);
+            this.button_Apply.Location = new System.Drawing.Point(164, 342);
             this.button_Apply.Name = "button_Apply";
             this.button_Apply.Size = new System.Drawing.Size(68, 23);
             this.button_Apply.Text = "应 用";
@@ -234,7 +234,7 @@ namespace Pelretec.Design.DesignTransaction
             // 
             // button_Cancel
             // 
-            this.button_Cancel.Location = new System.Drawing.Point(240, 276);
+            this.button_Cancel.Location = new System.Drawing.Point(240, 342);
             this.button_Cancel.Name = "button_Cancel";
             this.button_Cancel.Size = new System.Drawing.Size(68, 23);
             this.button_Cancel.Text = "关 闭";
@@ -246,7 +246,7 @@ namespace Pelretec.Design.DesignTransaction
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.button_Cancel;
-            this.ClientSize = new System.Drawing.Size(316, 308);
+            this.ClientSize = new System.Drawing.Size(316, 374);
             this.Controls.Add(this.tabControl_Mode);
             this.Controls.Add(this.button_Apply);
             this.Controls.Add(this.button_Cancel);

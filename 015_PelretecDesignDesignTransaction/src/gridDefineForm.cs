@@ -132,6 +132,7 @@ namespace Pelretec.Design.DesignTransaction
 
                 StructDomain.FrameWork frmw = NodeObject.CreateInstance("FRMW") as StructDomain.FrameWork;
                 frmw.Purpose = PdmsTypeManager.GRID;
+                if (m_oldGrid != null) frmw.gridFlag = m_oldGrid.gridFlag;
                 SubFrameWork xGrid = CreateGridLines(PdmsTypeManager.XGRID, textBox_XLabel.Text, listX, listY, extend);
                 SubFrameWork yGrid = CreateGridLines(PdmsTypeManager.YGRID, textBox_YLabel.Text, listY, listX, extend);
 

@@ -5,19 +5,24 @@ using System.Reflection;
 using System.Windows.Forms;
 using Pelretec.Design;
 using Pelretec.Design.DesignClashDetection;
+using Pelretec.Design.DesignTransaction;
+using Pelretec.Design.StructDomain;
 using Pelretec.Design.Pipe;
+using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.PipeTransaction;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
 using CadHost = Autodesk.AutoCAD.Host.Host;
 using Module = Pelretec.FrameWork.Module;
+using static Pelretec.Tests.CatalogueData;
 
 namespace Pelretec.Tests
 {
     /// <summary>
     /// Design commands typed into the host that open their forms: NewHvac (002) hands the active
     /// node to the pipe handler (043), whose form makes an HVAC under it; ClashDetection (012)
-    /// opens the clash check's window.
+    /// opens the clash check's window. NewGridlines, SetGridlineTag and ModifyGridline (015's grid
+    /// form); CopyOffset (015's group copy form).
     /// </summary>
     [Collection("Application")]
     public class DesignFormTests
@@ -83,6 +88,76 @@ namespace Pelretec.Tests
                 Assert.Equal(0, tabs.SelectedIndex);
                 form.Close();
                 Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<Form_ClashDetection>());
+            }
+        }
+
+        /// <summary>A design project with a site and a zone /Z1 saved, the zone active.</summary>
+        private static Zone SaveZone(SamProject project)
+        {
+            Module desi = project.Project.OpenModule(Module.DesignModule);
+            Site site = new Site();
+            site.Name = "/S1";
+            Zone zone = new Zone();
+            zone.Name = "/Z1";
+            site.AddSub(zone);
+            Save(desi, site, desi.Root);
+            Application.Instance().ActiveObject = zone;
+            return zone;
+        }
+
+        [Fact]
+        public void ModifyGridlineKeepsTheLabelsSetGridlineTagTurnedOn()
+        {
+            using (SamProject project = new SamProject(SamProject.Design))
+            {
+                Zone zone = SaveZone(project);
+                Assert.True(CadHost.RunCommand("NewGridlines"));
+                Form form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<gridDefineForm>(), f => f.Visible);
+                ((TextBox)Field(form, "textBox_Name")).Text = "GRID-D";
+                ((TextBox)Field(form, "textBox_X")).Text = "0 6000 6000";
+                ((TextBox)Field(form, "textBox_XLabel")).Text = "1 2 3";
+                ((TextBox)Field(form, "textBox_Y")).Text = "0 5000";
+                ((TextBox)Field(form, "textBox_YLabel")).Text = "A B";
+                ((Button)Field(form, "button_OK")).PerformClick();
+                Struct stru = Assert.IsType<Struct>(Assert.Single(zone.SubObjects));
+                Application.Instance().ActiveObject = stru;
+                Assert.True(CadHost.RunCommand("SetGridlineTag"));
+
+                Assert.True(CadHost.RunCommand("ModifyGridline"));
+                form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<gridDefineForm>(), f => f.Visible);
+                ((TextBox)Field(form, "textBox_Y")).Text = "0 5000 4000";
+                ((Button)Field(form, "button_OK")).PerformClick();
+
+                Pelretec.Design.StructDomain.FrameWork frmw = Assert.IsType<Pelretec.Design.StructDomain.FrameWork>(Assert.Single(stru.SubObjects));
+                Assert.Equal(3, frmw.ReadGridLineInfo().ListY.Count);
+                Assert.Equal((int)GridLineFlag.eKey, frmw.gridFlag);
+            }
+        }
+
+        [Fact]
+        public void CopyOffsetMakesAsManyCopiesAsItsCountBoxSays()
+        {
+            using (SamProject project = new SamProject(SamProject.Design))
+            {
+                Zone zone = SaveZone(project);
+                zone.GetModule().SetSelectNodes(zone);
+                Assert.True(CadHost.RunCommand("CopyOffset"));
+                Form form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<DesignCopy>(), f => f.Visible);
+                try
+                {
+                    // the count box is the control found at its middle: no other lies over it
+                    NumericUpDown count = (NumericUpDown)Field(form, "numericUpDown_LineCount");
+                    Assert.Same(count, count.Parent.GetChildAtPoint(new System.Drawing.Point(count.Left + count.Width / 2, count.Top + count.Height / 2)));
+                    count.Value = 3;
+                    ((SelectPointControl)Field(form, "selectPoint_LineOffset")).Point = new GePoint3d(1000, 0, 0);
+                    ((Button)Field(form, "button_Apply")).PerformClick();
+
+                    Assert.Equal(new double[] { 0, 1000, 2000, 3000 }, zone.Owner.SubObjects.Cast<Zone>().Select(z => z.GetPos().X).OrderBy(x => x));
+                }
+                finally
+                {
+                    form.Close();
+                }
             }
         }
     }
