@@ -175,7 +175,7 @@ namespace Pelretec.Forms
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.SDGV_Children.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.SDGV_Children.CommitMode = SimpleDataGridView.DataCommitMode.Row;
+            this.SDGV_Children.CommitMode = SimpleDataGridView.DataCommitMode.Table;
             this.SDGV_Children.DynamicDefaultTag = null;
             this.SDGV_Children.Location = new System.Drawing.Point(12, 70);
             this.SDGV_Children.Name = "SDGV_Children";
@@ -257,7 +257,9 @@ namespace Pelretec.Forms
         {
             try
             {
-                // Writes every group, not just the visible one, back into the model's children.
+                // The grid's rows are pushed into the shown group first; then every group, not just
+                // the visible one, is written back into the model's children.
+                this.SDGV_Children.UpdateModel();
                 this.ChildrenGroups.WriteTo(this.ElementModel.Children);
             }
             catch (Exception ex)

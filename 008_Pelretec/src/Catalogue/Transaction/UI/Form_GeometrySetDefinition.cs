@@ -1082,7 +1082,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                 {
                     return;
                 }
-                PrimitiveType priType = (PrimitiveType)cells[0].Value;
+                PrimitiveType priType = (PrimitiveType)Enum.Parse(typeof(PrimitiveType), cells[0].Value.ToString());
                 if (priType != Util.GetPrimitiveType(elmt))
                 {
                     elmt = Util.NewPrimitive(priType);
