@@ -13,8 +13,7 @@ namespace SpecTransaction
         [STAThread]
         static void Main()
         {
-            // These must be called before any window is created, which is why they come before
-            // Application.Run.
+            // These must be called before any window is created, which is why they come first.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // The project of the login the launcher saved (config\LoginInfo.xml), opened and
@@ -26,7 +25,9 @@ namespace SpecTransaction
             {
                 MessageBox.Show(strMsg);
             }
-            Application.Run(new FormMain());
+            // Shown modally: FormMain only hides on a user's close when it is not modal (the host's
+            // CataTool keeps its window), so the tool's own program ends when its window is closed.
+            new FormMain().ShowDialog();
         }
     }
 }
