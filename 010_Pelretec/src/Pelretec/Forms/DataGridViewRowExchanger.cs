@@ -480,7 +480,13 @@ namespace Pelretec.Forms
 					else if (kvp.Value[0].ListPropertyIndex < 0
 						&& kvp.Value[0].Property.CanWrite)
 					{
-						kvp.Value[0].Property.SetValue(data, row.Cells[kvp.Value[0].Column.Index].Value, null);
+						// Mono's grid keeps the text typed into a cell (it raises no CellParsing), so the
+						// text is converted to the property's type here as OnCellParsing converts it.
+						object value = row.Cells[kvp.Value[0].Column.Index].Value;
+						TypeConverter converter = TypeDescriptor.GetConverter(kvp.Key.PropertyType);
+						if (value is string && !kvp.Key.PropertyType.IsInstanceOfType(value) && converter.CanConvertFrom(typeof(string)))
+							value = (string)value == string.Empty ? null : converter.ConvertFrom(value);
+						kvp.Value[0].Property.SetValue(data, value, null);
 					}
 				}
 			}
