@@ -165,6 +165,47 @@ namespace Pelretec.Tests
             Assert.Single(Field<SimpleDataGridView>(editor, "SDGV_Children").Rows.Cast<DataGridViewRow>(), r => !r.IsNewRow);
         }
 
+        /// <summary>
+        /// Text typed into a cell of the grid as the user types it: the cell's editing control
+        /// gets the text and the edit is ended.
+        /// </summary>
+        private static void TypeInto(DataGridView grid, int nRow, string strColumn, string strText)
+        {
+            grid.CurrentCell = grid.Rows[nRow].Cells[strColumn];
+            Assert.True(grid.BeginEdit(true));
+            grid.EditingControl.Text = strText;
+            grid.NotifyCurrentCellDirty(true);
+            grid.EndEdit();
+        }
+
+        [Fact]
+        public void EditPtseSavesThePointRowsTypedIntoTheGrid()
+        {
+            Category cate = SaveCategory();
+            GTPortSet ptse = new GTPortSet();
+            ptse.Type = "PTSE";
+            Save(m_module, ptse, cate);
+
+            new Message("CATA.EditPTSE").AddParam(ptse).Invoke();
+
+            Form_GeneralElementEditor editor = System.Windows.Forms.Application.OpenForms.OfType<Form_GeneralElementEditor>().Single(f => f.Visible);
+            SimpleDataGridView grid = Field<SimpleDataGridView>(editor, "SDGV_Children");
+            // Two axial points (the grid's first type) typed into the new row, one after the other.
+            for (int i = 1; i <= 2; i++)
+            {
+                int nRow = grid.NewRowIndex;
+                TypeInto(grid, nRow, "Number", i.ToString());
+                TypeInto(grid, nRow, "Pdistance", (100 * i).ToString());
+            }
+            Field<Button>(editor, "Button_OK").PerformClick();
+
+            Module module = Reopen();
+            module.Accessor.GetTree(ptse.Id, 1);
+            GTAxialPPoint[] points = module.Accessor.Get(ptse.Id).SubObjects.Cast<GTAxialPPoint>().OrderBy(p => p.Number).ToArray();
+            Assert.Equal(new[] { 1, 2 }, points.Select(p => p.Number));
+            Assert.Equal(new[] { "100", "200" }, points.Select(p => p.Pdistance));
+        }
+
         [Fact]
         public void ModifySpecKeepsTheNewDescription()
         {
@@ -279,6 +320,40 @@ namespace Pelretec.Tests
             GeometrySet gmse = (GeometrySet)module.Accessor.Get(Assert.Single(cate.SubObjects).Id);
             Assert.Equal("/GMSE-1", gmse.Name);
             Assert.IsType<Pelretec.Catalogue.CatalogueDomain.GM.GTBox>(Assert.Single(gmse.SubObjects));
+        }
+
+        [Fact]
+        public void EditGmseKeepsThePrimitiveNameAndSolidTick()
+        {
+            Category cate = SaveCategory();
+            GeometrySet gmse = GeometrySet.Create();
+            gmse.Name = "GMSE-1";
+            Save(m_module, gmse, cate);
+
+            new Message("CATA.EditGMSE").AddParam(gmse).Invoke();
+
+            Form_GeometrySetDefinition form = System.Windows.Forms.Application.OpenForms.OfType<Form_GeometrySetDefinition>().Single(f => f.Visible);
+            DataGridView grid = Field<DataGridView>(form, "DGV_GeometrySet");
+            int nRow = grid.NewRowIndex;
+            grid.CurrentCell = grid.Rows[nRow].Cells[(int)Util.CEGMSEDGVColumnIndexs.Type];
+            Assert.True(grid.BeginEdit(true));
+            ((DataGridViewComboBoxEditingControl)grid.EditingControl).SelectedItem = PrimitiveType.Box;
+            grid.EndEdit();
+            TypeInto(grid, nRow, "Column_Name", "WEBOX");
+            // The solid tick (实体标记) clicked as the check box cell takes a click: an edit begun,
+            // its value toggled, and the edit ended.
+            grid.CurrentCell = grid.Rows[nRow].Cells["Column_TubeFlag"];
+            Assert.True(grid.BeginEdit(false));
+            ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
+            grid.NotifyCurrentCellDirty(true);
+            grid.EndEdit();
+            Field<Button>(form, "Button_OK").PerformClick();
+
+            Module module = Reopen();
+            module.Accessor.GetTree(gmse.Id, 1);
+            Pelretec.Catalogue.CatalogueDomain.GM.GTBox box = Assert.IsType<Pelretec.Catalogue.CatalogueDomain.GM.GTBox>(Assert.Single(module.Accessor.Get(gmse.Id).SubObjects));
+            Assert.Equal("/WEBOX", box.Name);
+            Assert.True(box.Tuflag);
         }
 
         [Fact]
