@@ -10,6 +10,7 @@ using Pelretec.Catalogue.Transaction;
 using Pelretec.Catalogue.Transaction.UI;
 using Pelretec.Forms;
 using Pelretec.FrameWork;
+using Pelretec.Graphics.GeometricModel;
 using Pelretec.SpecTransaction.EditService;
 using Pelretec.SpecTransaction.UI;
 using Xunit;
@@ -334,12 +335,19 @@ namespace Pelretec.Tests
 
             Form_GeometrySetDefinition form = System.Windows.Forms.Application.OpenForms.OfType<Form_GeometrySetDefinition>().Single(f => f.Visible);
             DataGridView grid = Field<DataGridView>(form, "DGV_GeometrySet");
+            // In the new row a box chosen, named, its upper level typed and its obstruction chosen
+            // (the row's other cells, read with the tick), and its solid tick clicked.
             int nRow = grid.NewRowIndex;
             grid.CurrentCell = grid.Rows[nRow].Cells[(int)Util.CEGMSEDGVColumnIndexs.Type];
             Assert.True(grid.BeginEdit(true));
             ((DataGridViewComboBoxEditingControl)grid.EditingControl).SelectedItem = PrimitiveType.Box;
             grid.EndEdit();
             TypeInto(grid, nRow, "Column_Name", "WEBOX");
+            TypeInto(grid, nRow, "Column_UpperDrawingLevel", "8");
+            grid.CurrentCell = grid.Rows[nRow].Cells[(int)Util.CEGMSEDGVColumnIndexs.Obstruction];
+            Assert.True(grid.BeginEdit(true));
+            ((DataGridViewComboBoxEditingControl)grid.EditingControl).SelectedItem = Obstruction.eSoft;
+            grid.EndEdit();
             // The solid tick (实体标记) clicked as the check box cell takes a click: an edit begun,
             // its value toggled, and the edit ended.
             grid.CurrentCell = grid.Rows[nRow].Cells["Column_TubeFlag"];
@@ -354,6 +362,8 @@ namespace Pelretec.Tests
             Pelretec.Catalogue.CatalogueDomain.GM.GTBox box = Assert.IsType<Pelretec.Catalogue.CatalogueDomain.GM.GTBox>(Assert.Single(module.Accessor.Get(gmse.Id).SubObjects));
             Assert.Equal("/WEBOX", box.Name);
             Assert.True(box.Tuflag);
+            Assert.Equal((int)Obstruction.eSoft, box.Obstruction);
+            Assert.Equal(8, (int)box.Level[1]);
         }
 
         [Fact]

@@ -133,22 +133,23 @@ namespace Pelretec.Catalogue.Transaction
                 // centre-line flag. SetRepresentationRule(row) writes the same layout, so change
                 // both together.
                 DataGridViewCellCollection cells = row.Cells;
-                // The casts unbox directly, so each cell must hold an int, the Obstruction enum or
-                // a bool. Any other type throws and is reported below.
+                // The levels and the obstruction are read from an int or enum, or from the text
+                // Mono's grid keeps for a typed level or a chosen item; the flags must hold a bool.
+                // Any other value throws and is reported below.
                 if (cells[3].Value != null)
-                    repRule.LowerDrawingLevel = (int)cells[3].Value;
+                    repRule.LowerDrawingLevel = Convert.ToInt32(cells[3].Value);
                 else
                     repRule.LowerDrawingLevel = 0;
 
                 // An empty cell gives the defaults: levels 0 to 10, explicit bounding, and both
                 // flags false.
                 if (cells[4].Value != null)
-                    repRule.UpperDrawingLevel = (int)cells[4].Value;
+                    repRule.UpperDrawingLevel = Convert.ToInt32(cells[4].Value);
                 else
                     repRule.UpperDrawingLevel = 10;
 
                 if (cells[5].Value != null)
-                    repRule.Obstruction = (Obstruction)cells[5].Value;
+                    repRule.Obstruction = (Obstruction)Enum.Parse(typeof(Obstruction), cells[5].Value.ToString());
                 else
                     repRule.Obstruction = Obstruction.eHard;
 
