@@ -75,24 +75,84 @@ namespace Pelretec.Plugin.PdmsMacro
             }
         }
         /// <summary>
-        /// 从文件读入宏
+        /// 从文件读入宏: each NEW block is made under the active node and saved, then each line of
+        /// the reference block is set on the imported node its name line names, all in one
+        /// transaction. m_nodeObject stays null, as for a multi-selection.
         /// </summary>
         public NodeMacro(string strFilePathName)
         {
             StreamReader inputFile = new StreamReader(strFilePathName, Encoding.GetEncoding("gb2312"));
-            while (!inputFile.EndOfStream)
+            NodeObject owner = Application.Instance().ActiveObject;
+            PersistAccessor accesser = owner.Accessor;
+            ITransaction trans = accesser.BeginTransaction();
+            try
             {
-                string strLine = inputFile.ReadLine();
-                String temp = strLine.ToUpper();
-                if (temp.StartsWith("NEW")
-                    || temp.StartsWith("OLD")
-                    || temp.StartsWith("/")) continue;
+                // the nodes read by their PDMS names, gathered again after each NEW block
+                Dictionary<string, NodeMacro> macros = null;
+                NodeMacro refMacro = null;
+                while (!inputFile.EndOfStream)
+                {
+                    string strLine = inputFile.ReadLine();
+                    String temp = strLine.ToUpper();
+                    if (temp.StartsWith("NEW "))
+                    {
+                        NodeMacro sub = new NodeMacro(owner, strLine, inputFile);
+                        m_subs.Add(sub);
+                        accesser.Save(sub.GetDomainObject());
+                        macros = null;
+                        continue;
+                    }
+                    if (macros == null)
+                    {
+                        macros = new Dictionary<string, NodeMacro>();
+                        GetPdmsNames(macros);
+                    }
+                    if (macros.ContainsKey(strLine.Trim()))
+                    {
+                        // the name line of a node's reference block, as GetPdmsName wrote it
+                        refMacro = macros[strLine.Trim()];
+                    }
+                    else if (temp.StartsWith("OLD")
+                        || temp.StartsWith("/")) refMacro = null;
+                    else if (refMacro != null)
+                    {
+                        refMacro.ReadPropMacro(strLine);
+                    }
+                }
+                inputFile.Close();
+                trans.Commit();
+            }
+            catch (Exception ex)
+            {
+                ErrorManager.Error(ex);
+                trans.Rollback();
+                throw ex;
             }
         }
         /// <summary>
-        /// Empty constructor; it builds no content from the reader.
+        /// Reads the block of one NEW line: the node of its type and name is made under owner, the
+        /// attribute lines after it are set on it, and each NEW line inside makes a child, up to
+        /// the block's END.
         /// </summary>
-        private NodeMacro(StreamReader file) { }
+        private NodeMacro(NodeObject owner, string strNewLine, StreamReader file)
+        {
+            string[] words = strNewLine.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            this.m_nodeObject = NodeObject.CreateInstance(words[1].ToUpper());
+            if (m_nodeObject == null) throw new Exception("未知类型" + words[1]);
+            if (words.Length > 2)
+                m_nodeObject.Name = words[2];
+            owner.AddSub(m_nodeObject);
+            while (!file.EndOfStream)
+            {
+                string strLine = file.ReadLine();
+                String temp = strLine.Trim().ToUpper();
+                if (temp == "END") break;
+                if (temp.StartsWith("NEW "))
+                    m_subs.Add(new NodeMacro(m_nodeObject, strLine, file));
+                else
+                    ReadPropMacro(strLine);
+            }
+        }
         #endregion
 
         /// <summary>
@@ -506,6 +566,98 @@ namespace Pelretec.Plugin.PdmsMacro
         {
             return this.m_nodeObject;
         }
+
+        #region 根据宏指令设置Pdms对象的属性
+        /// <summary>
+        /// Adds this macro and those below it under the PDMS names (GetPdmsName) of their nodes.
+        /// </summary>
+        private void GetPdmsNames(IDictionary<string, NodeMacro> macros)
+        {
+            if (m_nodeObject != null)
+                macros[m_nodeObject.GetPdmsName()] = this;
+            foreach (NodeMacro node in m_subs)
+            {
+                node.GetPdmsNames(macros);
+            }
+        }
+
+        /// <summary>
+        /// The inverse of CreateMacro for one line "attribute value": the attribute names the
+        /// node's property through the type directory, and its value is read as CreateMacro wrote
+        /// it. Lines of no property the type directory maps (handles, END) are passed over.
+        /// </summary>
+        private void ReadPropMacro(string strLine)
+        {
+            strLine = strLine.Trim();
+            int index = strLine.IndexOf(' ');
+            if (index < 0) return;
+            PropertyInfo p = m_nodeObject.GetProperty(strLine.Substring(0, index));
+            if (p == null || !p.CanWrite) return;
+            TypeDirectory.PdmsTypeInfo info = TypeDirectory.GetTypeInfoToMacro(m_nodeObject.Type, p.Name);
+            if (info == null) return;
+            string strValue = strLine.Substring(index + 1).Trim();
+            if (info.process == new TypeDirectory.GetAttribAnyType(PdmsOperator.GetAttribDirZ))
+            {
+                //"Y is {0} and Z is {1}"
+                int nAnd = strValue.IndexOf(" and Z is ");
+                m_nodeObject.GetType().GetProperty("DirY").SetValue(m_nodeObject, DirectionParse.ParseStringToVector(strValue.Substring(5, nAnd - 5)), null);
+                p.SetValue(m_nodeObject, DirectionParse.ParseStringToVector(strValue.Substring(nAnd + 10)), null);
+            }
+            else if (TypeDirectory.IsString(info))
+            {
+                p.SetValue(m_nodeObject, strValue.Substring(1, strValue.Length - 2).Replace("''", "'"), null);
+            }
+            else if (p.PropertyType == typeof(GePoint3d))
+            {
+                p.SetValue(m_nodeObject, GetPos(strValue), null);
+            }
+            else if (p.PropertyType == typeof(GeDirection3d))
+            {
+                p.SetValue(m_nodeObject, DirectionParse.ParseStringToVector(strValue), null);
+            }
+            else if (p.PropertyType == typeof(ObjectId))
+            {
+                NodeObject refNode = GetRefObj(strValue);
+                if (refNode != null)
+                    p.SetValue(m_nodeObject, refNode.Id, null);
+            }
+            else if (p.PropertyType.IsPrimitive)
+            {
+                p.SetValue(m_nodeObject, Convert.ChangeType(strValue.Replace("EX", "E"), p.PropertyType), null);
+            }
+        }
+        /// <summary>
+        /// The inverse of GetRefObjName for a named node ("TYPE /NAME"), looked up as it does: in
+        /// the node's own module, then the catalogue module, then the propcon module. Null for
+        /// Nulref or a name not found, so the reference is left unset.
+        /// </summary>
+        private NodeObject GetRefObj(string strPdmsName)
+        {
+            string[] words = strPdmsName.Split(' ');
+            if (words.Length != 2 || !words[1].StartsWith("/"))
+                return null;
+            NodeObject node = this.m_nodeObject.Accessor.Get(words[1]);
+            if (node == null)
+            {
+                Pelretec.FrameWork.Module module = this.m_nodeObject.Accessor.Owner.Owner.OpenModule(Pelretec.FrameWork.Module.CataModule);
+                node = module.Accessor.Get(words[1]);
+            }
+            if (node == null)
+            {
+                Pelretec.FrameWork.Module module = this.m_nodeObject.Accessor.Owner.Owner.OpenModule(Pelretec.FrameWork.Module.PropconModule);
+                node = module.Accessor.Get(words[1]);
+            }
+            return node;
+        }
+        /// <summary>
+        /// The inverse of GetPos: "E x N y U z", EX for an exponent.
+        /// </summary>
+        private GePoint3d GetPos(string strPos)
+        {
+            string[] xyz = strPos.Replace("EX", "E").Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            return new GePoint3d(double.Parse(xyz[1]), double.Parse(xyz[3]), double.Parse(xyz[5]));
+        }
+        #endregion
         /// <summary>
         /// Writes GB2312 and overwrites the file. All property blocks come first, so every object
         /// is created before any reference command that names it.

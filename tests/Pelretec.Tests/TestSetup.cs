@@ -742,4 +742,54 @@ namespace Pelretec.Tests
             }
         }
     }
+
+    /// <summary>The file dialogs a job opens, answered as a user would.</summary>
+    public static class FileDialogs
+    {
+        /// <summary>
+        /// Runs the action; a file dialog it opens is answered with strFile (typed in its name box,
+        /// then its accept button), and any other new dialog is closed.
+        /// </summary>
+        public static void Answer(string strFile, Action action)
+        {
+            List<Form> before = System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList();
+            EventHandler answer = delegate
+            {
+                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!form.Visible || !form.Modal || before.Contains(form))
+                        continue;
+                    ComboBox name = Descendants(form).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (name != null && form.AcceptButton is Button)
+                    {
+                        name.Text = strFile;
+                        ((Button)form.AcceptButton).PerformClick();
+                    }
+                    else
+                    {
+                        form.Close();
+                    }
+                }
+            };
+            // Mono's file dialog starts on the desktop folder, and stops on a warning where it is missing
+            System.Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.GetDirectoryName(strFile));
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 200;
+                timer.Tick += answer;
+                timer.Start();
+                action();
+            }
+        }
+
+        public static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control sub in Descendants(child))
+                    yield return sub;
+            }
+        }
+    }
 }

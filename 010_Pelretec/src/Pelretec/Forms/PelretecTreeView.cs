@@ -460,7 +460,7 @@ namespace Pelretec.Forms
             {
                 set.Add(node.NodeObject);
             }
-            Message mesShowRef = new Message(PelretecEnum.WinForms, PelretecEnum.NavigatorShowRefsNodes);
+            Message mesShowRef = new Message(PelretecEnum.Tree, PelretecEnum.ShowRefNodes);
             mesShowRef.AddParam(set).Invoke();
         }
         void ZoomE(object sender, EventArgs e)
