@@ -4,10 +4,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using Pelretec.Design;
 using Pelretec.Design.DesignTransaction;
+using Pelretec.Design.Pipe;
+using Pelretec.Forms;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
 using Xunit;
 using CadHost = Autodesk.AutoCAD.Host.Host;
+using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;
 
 namespace Pelretec.Tests
@@ -16,7 +19,7 @@ namespace Pelretec.Tests
     /// The design domain's placement rule (013 DesignNodeObject): a node's Pos, DirY and DirZ are
     /// stored in its owner's frame, and SetPos/GetPos convert through the chain of design owners.
     /// The design commands' handler (015 DesignMessageHandler): a move by distance, its distance
-    /// picked in the drawing and answered by the host.
+    /// picked in the drawing and answered by the host. The design tree's right-click menu.
     /// </summary>
     [Collection("Application")]
     public class DesignTests
@@ -72,6 +75,45 @@ namespace Pelretec.Tests
             Assert.True(inner.Pos.IsEqualTo(new GePoint3d(10, 0, 3), 1e-9), "stored " + inner.Pos);
             Assert.True(inner.GetPos().IsEqualTo(new GePoint3d(1000, 510, 3), 1e-9), "read " + inner.GetPos());
             Assert.True((zone.GetTransform() * GePoint3d.Origin).IsEqualTo(new GePoint3d(1000, 500, 0), 1e-9));
+        }
+
+        [Fact]
+        public void TheTreesShowRefNodesOpensTheRelatedNodesOfThePipeSelected()
+        {
+            MemoryDesign design = new MemoryDesign();
+            design.Zone.Name = "/Z1";
+            design.Zone.Id = new ObjectId(0, 1);
+            Pipe pipe = new Pipe();
+            pipe.Name = "/P1";
+            pipe.Id = new ObjectId(0, 2);
+            pipe.Orrf = design.Zone.Id;
+            design.Zone.AddSub(pipe);
+            design.Accessor.HashCache[design.Zone.Id] = design.Zone;
+            Application.Instance().ActiveObject = pipe;
+
+            // the tree's icons are read from the shipped config
+            string strRoot = Application.Instance().PelretecPath;
+            Application.Instance().PelretecPath = System.IO.Path.Combine(TestRoot.RunConfig(), "..");
+            using (DialogCloser messages = new DialogCloser())
+            using (PelretecTreeView tree = new PelretecTreeView())
+            {
+                tree.LoadRoot(design.World);
+                Application.Instance().PelretecPath = strRoot;
+                tree.Browse(pipe);
+                typeof(PelretecTreeView).GetMethod("CreateDynamicMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, null);
+                tree.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "显示相关节点").PerformClick();
+                Assert.Equal("", messages.Shown);
+            }
+
+            Form form = Assert.Single(System.Windows.Forms.Application.OpenForms.Cast<Form>(), f => f.Text == "相关节点");
+            try
+            {
+                Assert.Equal("PIPE /P1.Orrf -> ZONE /Z1", Assert.Single(form.Controls.OfType<ListBox>().Single().Items.Cast<object>()).ToString());
+            }
+            finally
+            {
+                form.Close();
+            }
         }
     }
 }
