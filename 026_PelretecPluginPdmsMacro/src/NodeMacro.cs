@@ -128,6 +128,13 @@ namespace Pelretec.Plugin.PdmsMacro
                 trans.Rollback();
                 throw ex;
             }
+            // the tree and the views are told of the nodes made
+            List<NodeObject> made = new List<NodeObject>();
+            foreach (NodeMacro sub in m_subs)
+            {
+                made.Add(sub.GetDomainObject());
+            }
+            accesser.Owner.Owner.ChangedEvent.CreateNode(made);
         }
         /// <summary>
         /// Reads the block of one NEW line: the node of its type and name is made under owner, the
