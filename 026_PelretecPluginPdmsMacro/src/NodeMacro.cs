@@ -591,7 +591,8 @@ namespace Pelretec.Plugin.PdmsMacro
         /// <summary>
         /// The inverse of CreateMacro for one line "attribute value": the attribute names the
         /// node's property through the type directory, and its value is read as CreateMacro wrote
-        /// it. Lines of no property the type directory maps (handles, END) are passed over.
+        /// it. Lines of no property the type directory maps (handles, END) are passed over; a line
+        /// that fails is logged without stopping the others.
         /// </summary>
         private void ReadPropMacro(string strLine)
         {
@@ -602,35 +603,42 @@ namespace Pelretec.Plugin.PdmsMacro
             if (p == null || !p.CanWrite) return;
             TypeDirectory.PdmsTypeInfo info = TypeDirectory.GetTypeInfoToMacro(m_nodeObject.Type, p.Name);
             if (info == null) return;
-            string strValue = strLine.Substring(index + 1).Trim();
-            if (info.process == new TypeDirectory.GetAttribAnyType(PdmsOperator.GetAttribDirZ))
+            try
             {
-                //"Y is {0} and Z is {1}"
-                int nAnd = strValue.IndexOf(" and Z is ");
-                m_nodeObject.GetType().GetProperty("DirY").SetValue(m_nodeObject, DirectionParse.ParseStringToVector(strValue.Substring(5, nAnd - 5)), null);
-                p.SetValue(m_nodeObject, DirectionParse.ParseStringToVector(strValue.Substring(nAnd + 10)), null);
+                string strValue = strLine.Substring(index + 1).Trim();
+                if (info.process == new TypeDirectory.GetAttribAnyType(PdmsOperator.GetAttribDirZ))
+                {
+                    //"Y is {0} and Z is {1}"
+                    int nAnd = strValue.IndexOf(" and Z is ");
+                    m_nodeObject.GetType().GetProperty("DirY").SetValue(m_nodeObject, DirectionParse.ParseStringToVector(strValue.Substring(5, nAnd - 5)), null);
+                    p.SetValue(m_nodeObject, DirectionParse.ParseStringToVector(strValue.Substring(nAnd + 10)), null);
+                }
+                else if (TypeDirectory.IsString(info))
+                {
+                    p.SetValue(m_nodeObject, strValue.Substring(1, strValue.Length - 2).Replace("''", "'"), null);
+                }
+                else if (p.PropertyType == typeof(GePoint3d))
+                {
+                    p.SetValue(m_nodeObject, GetPos(strValue), null);
+                }
+                else if (p.PropertyType == typeof(GeDirection3d))
+                {
+                    p.SetValue(m_nodeObject, DirectionParse.ParseStringToVector(strValue), null);
+                }
+                else if (p.PropertyType == typeof(ObjectId))
+                {
+                    NodeObject refNode = GetRefObj(strValue);
+                    if (refNode != null)
+                        p.SetValue(m_nodeObject, refNode.Id, null);
+                }
+                else if (p.PropertyType.IsPrimitive)
+                {
+                    p.SetValue(m_nodeObject, Convert.ChangeType(strValue.Replace("EX", "E"), p.PropertyType), null);
+                }
             }
-            else if (TypeDirectory.IsString(info))
+            catch (Exception ex)
             {
-                p.SetValue(m_nodeObject, strValue.Substring(1, strValue.Length - 2).Replace("''", "'"), null);
-            }
-            else if (p.PropertyType == typeof(GePoint3d))
-            {
-                p.SetValue(m_nodeObject, GetPos(strValue), null);
-            }
-            else if (p.PropertyType == typeof(GeDirection3d))
-            {
-                p.SetValue(m_nodeObject, DirectionParse.ParseStringToVector(strValue), null);
-            }
-            else if (p.PropertyType == typeof(ObjectId))
-            {
-                NodeObject refNode = GetRefObj(strValue);
-                if (refNode != null)
-                    p.SetValue(m_nodeObject, refNode.Id, null);
-            }
-            else if (p.PropertyType.IsPrimitive)
-            {
-                p.SetValue(m_nodeObject, Convert.ChangeType(strValue.Replace("EX", "E"), p.PropertyType), null);
+                ErrorManager.Error(m_nodeObject.GetPdmsName() + " " + strLine + ex.ToString());
             }
         }
         /// <summary>
