@@ -1,15 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.Catalogue.CatalogueDomain.GM;
+using Pelretec.Catalogue.CatalogueDomain.PT;
 using Pelretec.CommonTransaction;
 using Pelretec.Design;
 using Pelretec.Design.Primitives;
 using Pelretec.Design.StructDomain;
 using Pelretec.Design.StructureTransaction.AslModeller;
+using Pelretec.Design.StructureTransaction.BeamsColumns;
 using Pelretec.FrameWork;
+using Pelretec.FrameWork.ClassRelation;
 using Pelretec.Graphics.EditorInput;
 using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
@@ -255,6 +260,120 @@ namespace Pelretec.Tests
             Assert.Equal(new[] { "请选择墙类型节点！" }, shown);
             Assert.Empty(m_zone.SubObjects);
             Assert.DoesNotContain(System.Windows.Forms.Application.OpenForms.Cast<Form>(), f => f.Visible && f.GetType().Name == "WallFittingForm");
+        }
+    }
+}
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// Beams, columns, braces and walls on a section profile made in the project's catalogue as a
+    /// user makes it: each node through the catalogue tree's create path (a type its class
+    /// relations offer under the node, made there), a steel spec holding the profile, and the
+    /// profile picked in steelProfile's dialog. Project SAM with a catalogue and a design database.
+    /// </summary>
+    [Collection("Application")]
+    public class StructureProfileTests : IDisposable
+    {
+        private readonly SamProject m_project = new SamProject(SamProject.Cata, SamProject.Design);
+        private readonly Spco m_profile;
+        private readonly Frmw m_frmw;
+
+        public StructureProfileTests()
+        {
+            Module cata = m_project.Open();
+            NodeObject sect = Make(Make(cata.Root, "CATA", "/STEEL"), "SECT", "/STEEL-SECTIONS");
+            NodeObject stca = Make(sect, "STCA", "/HEA");
+            // the profile's geometry: a 100 x 200 rectangle about its neutral axis NA
+            NodeObject gmse = Make(stca, "GMSE", "/HEA-GM");
+            NodeObject spro = Make(gmse, "SPRO", null);
+            foreach (string[] xy in new[] { new[] { "-50", "-100" }, new[] { "50", "-100" }, new[] { "50", "100" }, new[] { "-50", "100" } })
+            {
+                Make<StruSpVertice>(spro, "SPVE", null, v => { v.Px = xy[0]; v.Py = xy[1]; });
+            }
+            NodeObject ptse = Make(stca, "PTSE", "/HEA-PT");
+            Make<GTPLine>(ptse, "PLIN", null, p => { p.Pskey = "NA"; p.Px = "0"; p.Py = "0"; p.Plaxis = "Y"; });
+            StruProfile sprf = Make<StruProfile>(stca, "SPRF", "/HEA100", p => { p.Gstref = gmse.Id; p.Pstref = ptse.Id; });
+            // a steel spec (purpose STL, and WALL for the wall picker) holding it
+            Spec spec = Make<Spec>(Make(cata.Root, "SPWL", "/STEEL-SPECS"), "SPEC", "/STL", s => { s.Purpose = "STL WALL"; s.Question = "TYPE"; });
+            m_profile = Make<Spco>(Make(spec, "SELE", null), "SPCO", "/STL-HEA100", s => s.Catref = sprf.Id);
+
+            Module desi = m_project.Open(Module.DesignModule);
+            m_frmw = Make<Frmw>(Make(Make(Make(desi.Root, "SITE", "/SITE-F"), "ZONE", "/ZONE-F"), "STRU", "/STRU-F"), "FRMW", "/FRAME-A");
+            Application.Instance().ActiveObject = m_frmw;
+            // the settings the dialogs keep, read from this project's ROOT
+            typeof(BeamColumnSetting).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new BeamColumnSetting());
+        }
+
+        public void Dispose()
+        {
+            m_project.Dispose();
+        }
+
+        /// <summary>A node of the type made under the parent, as the tree's 创建 menu makes it.</summary>
+        private static T Make<T>(NodeObject parent, string strType, string strName, Action<T> set = null) where T : NodeObject
+        {
+            Assert.Contains(strType, ClassRelationManager.Instance.QueryChildNodeTypes(parent.Type));
+            T node = (T)NodeObject.CreateInstance(strType);
+            if (strName != null)
+                node.Name = strName;
+            if (set != null)
+                set(node);
+            Assert.True(CommonTransInterface.CreateNodeToParent(node, parent, false));
+            return node;
+        }
+
+        private static NodeObject Make(NodeObject parent, string strType, string strName)
+        {
+            return Make<NodeObject>(parent, strType, strName);
+        }
+
+        /// <summary>
+        /// steelProfile: the button given (column, beam or wall 选择..) opens the picker, the
+        /// profile is chosen in the first standard's tree and confirmed, and the settings applied.
+        /// </summary>
+        private void PickInSteelProfile(params string[] buttons)
+        {
+            new Message("Pelretec.Steel.DefaultProfile").Invoke();
+            Form settings = System.Windows.Forms.Application.OpenForms.OfType<BeamsColumnDefaultSetting>().Single(f => f.Visible);
+            foreach (string button in buttons)
+            {
+                Dialogs.Field<Button>(settings, button).PerformClick();
+                selectSctnProfileForm picker = System.Windows.Forms.Application.OpenForms.OfType<selectSctnProfileForm>().Single(f => f.Visible);
+                TreeView tree = Dialogs.Field<TreeView>(picker, "profiletreeView");
+                TreeNode sele = Assert.Single(tree.Nodes.Cast<TreeNode>());
+                sele.Expand();
+                tree.SelectedNode = Assert.Single(sele.Nodes.Cast<TreeNode>(), n => n.Tag == m_profile);
+                Dialogs.Field<Button>(picker, "okbutton").PerformClick();
+                Assert.False(picker.Visible);
+            }
+            Dialogs.Field<Button>(settings, "Applybutton").PerformClick();
+        }
+
+        /// <summary>The frame read back from the design database after the project is opened again.</summary>
+        private Frmw Reopen()
+        {
+            return (Frmw)m_project.Reopen(Module.DesignModule).Accessor.Get(m_frmw.Id);
+        }
+
+        [Fact]
+        public void NewColumnStandsAColumnOfTheProfilePickedInSteelProfile()
+        {
+            PickInSteelProfile("Profilebutton");
+            Assert.Contains(m_profile.Id.ToString(), File.ReadAllText(Path.Combine(m_project.Root, "config", "UI", "STEEL", typeof(BeamColumnSetting).FullName + ".xml")));
+
+            CadHost.Type("1000,2000,0 ^C");
+            using (DialogCloser closer = new DialogCloser())
+            {
+                new Message("NewColumn").Invoke();
+                Assert.Equal("", closer.Shown);
+            }
+
+            StructSection column = Assert.IsType<StructSection>(Assert.Single(Reopen().SubObjects));
+            Assert.Equal("COLUMN", column.Purpose);
+            Assert.Equal(m_profile.Id, column.Spref);
+            Assert.True(column.StartPosition.IsEqualTo(new GePoint3d(1000, 2000, 0), 1e-9), "start at " + column.StartPosition);
+            Assert.True(column.EndPosition.IsEqualTo(new GePoint3d(1000, 2000, new BeamColumnSetting().DefaultLength), 1e-9), "end at " + column.EndPosition);
         }
     }
 }

@@ -176,7 +176,7 @@ namespace Pelretec.StructureTransaction.WallsFloors
 
         private void CreatFitting()
         {
-            this.m_struFitting.Spref = this.m_defaultSettings.WallProfileRef.Id;
+            this.m_struFitting.Spref = this.m_defaultSettings.WallProfileRef == null ? null : this.m_defaultSettings.WallProfileRef.Id;
             if (this.m_struFitting.Spref == null)
             {
                 MessageBox.Show("请先选择类型！");
