@@ -375,5 +375,69 @@ namespace Pelretec.Tests
             Assert.True(column.StartPosition.IsEqualTo(new GePoint3d(1000, 2000, 0), 1e-9), "start at " + column.StartPosition);
             Assert.True(column.EndPosition.IsEqualTo(new GePoint3d(1000, 2000, new BeamColumnSetting().DefaultLength), 1e-9), "end at " + column.EndPosition);
         }
+
+        [Fact]
+        public void NewBraceJoinsTwoColumnsWithABraceOfTheBeamProfile()
+        {
+            PickInSteelProfile("Profilebutton", "button_beamProfile");
+            CadHost.Type("0,0,0 6000,0,0 ^C");
+            new Message("NewColumn").Invoke();
+            StructSection left = m_frmw.SubObjects.OfType<StructSection>().Single(c => c.StartPosition.X == 0);
+            StructSection right = m_frmw.SubObjects.OfType<StructSection>().Single(c => c.StartPosition.X == 6000);
+
+            new Message("NewBrace").Invoke();
+            BracingConfigurationsForm form = System.Windows.Forms.Application.OpenForms.OfType<BracingConfigurationsForm>().Single(f => f.Visible);
+            // the single brace, from the first column's foot to the second column's head
+            Dialogs.Field<RadioButton>(form, "radio_singleBraceFirst").Checked = true;
+            IGrDocument document = Application.DocumentManager.CurrentDocument;
+            IEditor editor = document.Editor;
+            ScriptedEditor picks = new ScriptedEditor(editor);
+            foreach (Tuple<StructSection, GePoint3d> pick in new[] { Tuple.Create(left, left.StartPositionWCS()), Tuple.Create(right, right.EndPositionWCS()) })
+            {
+                PromptEntityResult result = new PromptEntityResult();
+                result.Status = PromptStatus.OK;
+                result.PickObject = pick.Item1;
+                result.PickPoint = pick.Item2;
+                picks.Entities.Enqueue(result);
+            }
+            document.Editor = picks;
+            try
+            {
+                using (DialogCloser closer = new DialogCloser())
+                {
+                    Dialogs.Field<Button>(form, "button_Apply").PerformClick();
+                    Assert.Equal("", closer.Shown);
+                }
+            }
+            finally
+            {
+                document.Editor = editor;
+                form.Close();
+            }
+
+            StructSection brace = Assert.Single(Reopen().SubObjects.OfType<StructSection>(), s => s.Id != left.Id && s.Id != right.Id);
+            Assert.Equal(m_profile.Id, brace.Spref);
+            Assert.True(brace.StartPosition.IsEqualTo(left.StartPosition, 1e-9), "start at " + brace.StartPosition);
+            Assert.True(brace.EndPosition.IsEqualTo(right.EndPosition, 1e-9), "end at " + brace.EndPosition);
+        }
+
+        [Fact]
+        public void NewStWallMakesAWallOfTheWallProfileBetweenTheTypedPoints()
+        {
+            PickInSteelProfile("button_wallProfile");
+
+            CadHost.Type("0,0,0 4000,0,0 ^C");
+            using (DialogCloser closer = new DialogCloser())
+            {
+                new Message("NewSTWall").Invoke();
+                Assert.Equal("", closer.Shown);
+            }
+
+            StructSection wall = Assert.IsType<StructSection>(Assert.Single(Reopen().SubObjects.OfType<StructSection>()));
+            Assert.Equal("WALL", wall.Gtype);
+            Assert.Equal(m_profile.Id, wall.Spref);
+            Assert.True(wall.StartPosition.IsEqualTo(GePoint3d.Origin, 1e-9), "start at " + wall.StartPosition);
+            Assert.True(wall.EndPosition.IsEqualTo(new GePoint3d(4000, 0, 0), 1e-9), "end at " + wall.EndPosition);
+        }
     }
 }

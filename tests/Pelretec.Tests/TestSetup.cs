@@ -150,7 +150,14 @@ namespace Pelretec.Tests
         public PromptSelectionResult GetSelection(PromptSelectionOptions options) { throw new NotSupportedException(); }
         public PromptPlaneResult GetPlane() { throw new NotSupportedException(); }
         public PromptTransformResult GetTransformByModel(PromptTransformOptions options) { throw new NotSupportedException(); }
-        public GeDirection3d GetViewDirectionCurrentViewportByWCS() { throw new NotSupportedException(); }
+        public GeDirection3d GetViewDirectionCurrentViewportByWCS()
+        {
+            if (m_editor == null)
+            {
+                throw new NotSupportedException();
+            }
+            return m_editor.GetViewDirectionCurrentViewportByWCS();
+        }
     }
 
     /// <summary>The CAD document of a ScriptedDocumentManager.</summary>
