@@ -284,12 +284,12 @@ namespace Pelretec.Tests
             Module cata = m_project.Open();
             NodeObject sect = Make(Make(cata.Root, "CATA", "/STEEL"), "SECT", "/STEEL-SECTIONS");
             NodeObject stca = Make(sect, "STCA", "/HEA");
-            // the profile's geometry: a 100 x 200 rectangle about its neutral axis NA
+            // the profile's geometry: a 100 x 200 rectangle about its neutral axis NA, its Y along Y
             NodeObject gmse = Make(stca, "GMSE", "/HEA-GM");
-            NodeObject spro = Make(gmse, "SPRO", null);
+            NodeObject spro = Make<GTProfile>(gmse, "SPRO", null, p => p.Plaxis = "Y");
             foreach (string[] xy in new[] { new[] { "-50", "-100" }, new[] { "50", "-100" }, new[] { "50", "100" }, new[] { "-50", "100" } })
             {
-                Make<StruSpVertice>(spro, "SPVE", null, v => { v.Px = xy[0]; v.Py = xy[1]; });
+                Make<StruSpVertice>(spro, "SPVE", null, v => { v.Px = xy[0]; v.Py = xy[1]; v.Dx = v.Dy = v.Dradius = v.Pradius = "0"; });
             }
             NodeObject ptse = Make(stca, "PTSE", "/HEA-PT");
             Make<GTPLine>(ptse, "PLIN", null, p => { p.Pskey = "NA"; p.Px = "0"; p.Py = "0"; p.Plaxis = "Y"; });
@@ -374,6 +374,10 @@ namespace Pelretec.Tests
             Assert.Equal(m_profile.Id, column.Spref);
             Assert.True(column.StartPosition.IsEqualTo(new GePoint3d(1000, 2000, 0), 1e-9), "start at " + column.StartPosition);
             Assert.True(column.EndPosition.IsEqualTo(new GePoint3d(1000, 2000, new BeamColumnSetting().DefaultLength), 1e-9), "end at " + column.EndPosition);
+            // its solid: the profile's outline, run up the column's length
+            GmStructalProfile solid = Assert.Single(((GmSet)column.CreateEntity()).Portions.OfType<GmSet>().SelectMany(p => p.Portions).OfType<GmStructalProfile>());
+            Assert.Equal(4, solid.Region.Count);
+            Assert.Equal(new BeamColumnSetting().DefaultLength, solid.Height, 6);
         }
 
         [Fact]
