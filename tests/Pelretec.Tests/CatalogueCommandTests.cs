@@ -161,7 +161,8 @@ namespace Pelretec.Tests
 
             Form_GeneralElementEditor editor = System.Windows.Forms.Application.OpenForms.OfType<Form_GeneralElementEditor>().Single(f => f.Visible);
             ComboBox types = Field<ComboBox>(editor, "ComboBox_ChildrenType");
-            Assert.Equal(3, types.Items.Count);
+            // the point kinds PTAX, PTCA, PTMI and the profile line PLIN
+            Assert.Equal(4, types.Items.Count);
             Assert.Single(Field<SimpleDataGridView>(editor, "SDGV_Children").Rows.Cast<DataGridViewRow>(), r => !r.IsNewRow);
         }
 
