@@ -769,8 +769,8 @@ namespace Pelretec.HvacTransaction.HvacUI
                     // A matching element without TYPE, Spref or Lstube throws here. If no element
                     // matches, the attribute is returned with nothing filled.
                     defaultAtt.TYPE = element.Attributes["TYPE"].Value;
-                    defaultAtt.Spref = new ObjectId(element.Attributes["Spref"].Value);
-                    defaultAtt.Lstube = new ObjectId(element.Attributes["Lstube"].Value);
+                    defaultAtt.Spref = HvacUIFactory.GetCataReference(element.Attributes["Spref"].Value);
+                    defaultAtt.Lstube = HvacUIFactory.GetCataReference(element.Attributes["Lstube"].Value);
                     break;
                 }
             }

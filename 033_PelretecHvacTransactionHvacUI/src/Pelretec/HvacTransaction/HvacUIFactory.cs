@@ -159,6 +159,24 @@ namespace Pelretec.HvacTransaction
 		#endregion
 
 		#region 辅助函数
+		/// <summary>
+		/// A catalogue reference of the configuration (Spref, Lstube): /* for none, an id, or the
+		/// name of a component in the project's catalogue, such as /HVAC-RECTSTRA.
+		/// </summary>
+		public static ObjectId GetCataReference(string strRef)
+		{
+			if (strRef.StartsWith("/") && strRef != "/*")
+			{
+				NodeObject node = Pelretec.FrameWork.Application.Instance().ActiveProject.OpenModule(Pelretec.FrameWork.Module.CataModule).Accessor.Get(strRef);
+				if (node == null)
+				{
+					throw new Exception("元件库中没有元件" + strRef);
+				}
+				return node.Id;
+			}
+			return new ObjectId(strRef);
+		}
+
 		//创建控件区域
 		private void CreateSubControl( XmlNode formParm, HvacComponentsBaseDialog OwnerControl)
 		{
@@ -200,8 +218,8 @@ namespace Pelretec.HvacTransaction
 			attribute.SHAP = formParm.Name.Substring( 0, 4);
 			attribute.DESC = formParm.Name.Substring( 4);
 			attribute.TYPE = formParm.Attributes["TYPE"].Value;
-			attribute.Spref = new ObjectId(formParm.Attributes["Spref"].Value);
-			attribute.Lstube = new ObjectId(formParm.Attributes["Lstube"].Value);
+			attribute.Spref = GetCataReference(formParm.Attributes["Spref"].Value);
+			attribute.Lstube = GetCataReference(formParm.Attributes["Lstube"].Value);
 		
 			OwnerControl.DefaultAtt = attribute;
 
