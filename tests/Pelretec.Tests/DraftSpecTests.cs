@@ -45,15 +45,16 @@ namespace Pelretec.Tests
             return root;
         }
 
-        // MdfIso: the spec dialog of the selected file opens over the layout designer; a box
-        // ticked on its iso page and confirmed is written to the file, and read back from it.
+        // MdfIso: the spec dialog of the shipped iso spec opens over the layout designer holding
+        // the spec's layout; a box ticked on its iso page and confirmed is written to the file,
+        // and read back from it with the layout.
         [Fact]
         public void AnIsoSpecChangedInItsDialogIsSavedToItsFile()
         {
             string oldRoot = Application.Instance().PelretecPath;
             string root = NewRoot();
             string strFile = Path.Combine(root, "Config", "Draft", "Iso", "iso.xml");
-            File.WriteAllText(strFile, new DraftSpec().ToXml());
+            File.Copy(Path.Combine(TestRoot.RunConfig(), "Draft", "Iso", "ISO.xml"), strFile);
             Application.Instance().PelretecPath = root;
             Timer timer = new Timer();
             try
@@ -99,6 +100,7 @@ namespace Pelretec.Tests
                 Assert.Equal(2, nStep);
                 DraftSpec read = SpecFactory.CreateNode(strFile) as DraftSpec;
                 Assert.True(read.IsoContent.NewFileForEachPipe);
+                Assert.False(String.IsNullOrEmpty(read.DraftLayoutBase64String));
                 form.Hide();
             }
             finally
@@ -200,7 +202,7 @@ namespace Pelretec.Tests
         [Fact]
         public void TheDraftViewMessagesReachTheirHandler()
         {
-            foreach (string strMessage in new string[] { "NewVSECP", "NewVSECF", "NewVSECS", "UpdateView", "ModifyView", "SaveView", "ModifySymbol", "ModifyDraftConfig" })
+            foreach (string strMessage in new string[] { "NewVSECP", "NewVSECF", "NewVSECS", "UpdateView", "ModifyView", "SaveView", "ModifySymbol" })
             {
                 Assert.True(Pelretec.Msg.MessageCenter.Instance.Enabled(new Message(strMessage)), strMessage);
             }

@@ -48,6 +48,10 @@ namespace Pelretec.Layout.LayoutDesigner
                 return;
             }
             PerfomCommandAction("Delete");
+            // The sheet's components are added to the selected container: the paint area is left
+            // selected, as a delete leaves the deleted components' parent. (Mono's SelectAll also
+            // selects the paper, and its Delete of the paper alone leaves nothing selected.)
+            SetSelection(Paper.PaintAera);
         }
         /// <summary>
         /// 信息显示
