@@ -98,6 +98,11 @@ namespace Pelretec.Draft.Symbol
             {
                   m_strId = strId;
             }
+
+            public override string ToString()
+            {
+                  return string.Format("Symbol Key: {0}", this.SKeyOld);
+            }
             #endregion
 
             #region SKeyOld
