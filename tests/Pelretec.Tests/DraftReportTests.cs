@@ -195,9 +195,9 @@ namespace Pelretec.Tests
 
         // TableScheme: the material file of the nodes selected in the active module, counted by
         // the default report rules' material spec, is written to the scheme folder, each selected
-        // node once.
+        // node once and the zone the two selected pipes share once.
         [Fact]
-        public void TableSchemeWritesTheMaterialFileOfTheSelectedBranch()
+        public void TableSchemeWritesTheMaterialFileOfTwoPipesOfOneZone()
         {
             string oldRoot = Application.Instance().PelretecPath;
             Project oldProject = Application.Instance().ActiveProject;
@@ -205,7 +205,11 @@ namespace Pelretec.Tests
             Branch branch = DraftIsoTests.CreateBranch();
             Project project = branch.GetModule().Owner;
             project.ActiveModule = branch.GetModule();
-            project.ActiveModule.SetSelectNodes(branch);
+            Pipe pipe2 = new Pipe();
+            pipe2.Id = new ObjectId("=3/9001");
+            pipe2.Name = "/P2";
+            branch.Owner.Owner.AddSub(pipe2);
+            project.ActiveModule.SetSelectNodes(new NodeObject[] { branch.Owner, pipe2 });
             try
             {
                 Application.Instance().ActiveProject = project;
@@ -213,6 +217,8 @@ namespace Pelretec.Tests
                     .Invoke(new DraftTransHandler(), null);
 
                 string xml = File.ReadAllText(Path.Combine(root, "config", "Draft", "Scheme", "material.xml"));
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(xml, "<MaterialZone "));
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(xml, "<MaterialPipe ").Count);
                 Assert.Single(System.Text.RegularExpressions.Regex.Matches(xml, "<MaterialBranch "));
                 Assert.Contains("VALV100", xml);
                 Assert.Contains("ELBO100", xml);

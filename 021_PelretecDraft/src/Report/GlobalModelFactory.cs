@@ -47,10 +47,10 @@ namespace Pelretec.Draft.Report
             while (sNode.Count != 0)
             {
                 NodeObject theNode = sNode.Pop();
-                // Ancestors are looked up by Id across the whole tree. Two selected nodes that
-                // share an area or pipe therefore reuse one material node instead of creating it
-                // twice.
-                MaterialNode findNode = m_Word.Find(theNode.Id.ToString());
+                // Ancestors are looked up by Id among the children of the node above them. Two
+                // selected nodes that share an area or pipe therefore reuse one material node
+                // instead of creating it twice.
+                MaterialNode findNode = mNode.Find(theNode.Id.ToString());
                 if (findNode == null)
                 {
                     MaterialNode newNode = CreateSingle(theNode, mNode);
