@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Pelretec.Draft.Domain;
+using Pelretec.Forms;
+using Pelretec.FrameWork;
+using Xunit;
+using Application = Pelretec.FrameWork.Application;
+using Message = Pelretec.Msg.Message;
+using Module = Pelretec.FrameWork.Module;
+using View = Pelretec.Draft.Domain.View;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// The draft library's tree (出图库): its 创建 menu makes the drawing levels down to a VIEW,
+    /// which the draft menu's view items act on.
+    /// </summary>
+    [Collection("Application")]
+    public class DraftViewTests
+    {
+        /// <summary>The tree's 创建 item of the name given, on the node, clicked.</summary>
+        private static void Create(NodeObject node, string strName)
+        {
+            PelretecTreeView.CreateImageList();
+            using (PelretecTreeView tree = new PelretecTreeView())
+            {
+                tree.ContextMenuStrip = new ContextMenuStrip();
+                typeof(PelretecTreeView).GetMethod("DynamicStripCreate", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tree, new object[] { new PelretecTreeNode(node) });
+                ToolStripMenuItem create = tree.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "创建");
+                create.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == strName).PerformClick();
+            }
+        }
+
+        // A department, registry, drawing, sheet and view made through the tree's 创建 menu from
+        // the draft world are saved to the draft database; the view selected, the draft menu's
+        // save-as item copies it beside itself.
+        [Fact]
+        public void AViewMadeInTheDraftTreeIsSavedAndTheViewItemsRunOnIt()
+        {
+            using (SamProject project = new SamProject((Module.DraftModule, "DraftDomain.")))
+            {
+                if (Application.DocumentManager.CurrentDocument == null)
+                {
+                    Application.DocumentManager.CreateModelDocument();
+                }
+                Module draft = project.Open(Module.DraftModule);
+                project.Project.ActiveModule = draft;
+                NodeObject node = draft.Root;
+                foreach (string strName in new string[] { "部门", "登记册", "图纸", "图页", "视图" })
+                {
+                    Create(node, strName);
+                    node = Assert.Single(node.SubObjects.Cast<NodeObject>());
+                }
+                View view = Assert.IsType<View>(node);
+
+                draft.SetSelectNodes(view);
+                new Message("UpdateView").Invoke();
+                new Message("SaveView").Invoke();
+
+                draft = project.Reopen(Module.DraftModule);
+                NodeObject sheet = draft.Accessor.Get(view.Owner.Id);
+                Assert.Equal(2, sheet.SubObjects.Cast<NodeObject>().Count(n => n is View));
+            }
+        }
+    }
+}
