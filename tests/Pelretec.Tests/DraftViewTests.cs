@@ -5,7 +5,9 @@ using System.Windows.Forms;
 using Pelretec.Draft.Domain;
 using Pelretec.Forms;
 using Pelretec.FrameWork;
+using Pelretec.Graphics.GeometricProcessor;
 using Xunit;
+using CadHost = Autodesk.AutoCAD.Host.Host;
 using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;
 using Module = Pelretec.FrameWork.Module;
@@ -36,7 +38,8 @@ namespace Pelretec.Tests
 
         // A department, registry, drawing, sheet and view made through the tree's 创建 menu from
         // the draft world are saved to the draft database; the view selected, the draft menu's
-        // save-as item copies it beside itself.
+        // save-as item copies it beside itself, its modify item opens its properties, and its
+        // new-section item gives it a section.
         [Fact]
         public void AViewMadeInTheDraftTreeIsSavedAndTheViewItemsRunOnIt()
         {
@@ -59,10 +62,20 @@ namespace Pelretec.Tests
                 draft.SetSelectNodes(view);
                 new Message("UpdateView").Invoke();
                 new Message("SaveView").Invoke();
+                new Message("ModifyView").Invoke();
+                PropertyEditer editor = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PropertyEditer>(), f => f.Visible);
+                editor.Close();
+                // a flat section of the view, at its base point and normal typed
+                Application.Instance().ActiveObject = view;
+                CadHost.Type("0,0,0 0,1,0");
+                new Message("NewVSECF").Invoke();
 
                 draft = project.Reopen(Module.DraftModule);
                 NodeObject sheet = draft.Accessor.Get(view.Owner.Id);
                 Assert.Equal(2, sheet.SubObjects.Cast<NodeObject>().Count(n => n is View));
+                ViewSection section = Assert.IsType<ViewSection>(Assert.Single(draft.Accessor.Get(view.Id).SubObjects.Cast<NodeObject>()));
+                FlatPlane plane = Assert.IsType<FlatPlane>(draft.Accessor.Get(section.Plrf));
+                Assert.Equal(GeDirection3d.DY, plane.Normal);
             }
         }
     }
