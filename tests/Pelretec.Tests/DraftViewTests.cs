@@ -62,8 +62,9 @@ namespace Pelretec.Tests
                 draft.SetSelectNodes(view);
                 new Message("UpdateView").Invoke();
                 new Message("SaveView").Invoke();
+                var before = System.Windows.Forms.Application.OpenForms.OfType<PropertyEditer>().ToList();
                 new Message("ModifyView").Invoke();
-                PropertyEditer editor = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PropertyEditer>(), f => f.Visible);
+                PropertyEditer editor = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PropertyEditer>().Except(before), f => f.Visible);
                 editor.Close();
                 // a flat section of the view, at its base point and normal typed
                 Application.Instance().ActiveObject = view;
