@@ -74,8 +74,10 @@ namespace Pelretec.Tests
         [Fact]
         public void ClashDetectionOpensItsWindowOnItsRules()
         {
-            using (NewRoot())
+            // the window shows the sites of the active project's design module
+            using (SamProject project = new SamProject(SamProject.Design))
             {
+                project.Open(Module.DesignModule);
                 Assert.True(CadHost.RunCommand("ClashDetection"));
 
                 Form form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<Form_ClashDetection>(), f => f.Visible);

@@ -6,6 +6,8 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using NHibernate;
 using NHibernate.Cfg;
@@ -25,13 +27,62 @@ using Pelretec.ProgramLogin;
 using Pelretec.SpecTransaction.EditService;
 using Pelretec.SpecTransaction.ImportGEDI;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 using Application = Pelretec.FrameWork.Application;
 using Module = Pelretec.FrameWork.Module;
 using CatalogueNode = Pelretec.Catalogue.CatalogueDomain.Catalogue;
 using Timer = System.Windows.Forms.Timer;
 
+[assembly: TestFramework("Pelretec.Tests.UiThreadFramework", "Pelretec.Tests")]
+
 namespace Pelretec.Tests
 {
+    /// <summary>
+    /// Runs every test on one thread, as the host runs the program on its one UI thread: the
+    /// windows the program keeps for the whole process (the progress bar, the main window) belong
+    /// to the thread that made them, and a call from another thread waits for that one to take it.
+    /// The thread runs a message loop, as the host does, for what the tests hand back to it.
+    /// </summary>
+    public class UiThreadFramework : XunitTestFramework
+    {
+        public UiThreadFramework(IMessageSink messageSink)
+            : base(messageSink)
+        {
+        }
+
+        protected override ITestFrameworkExecutor CreateExecutor(AssemblyName assemblyName)
+        {
+            return new Executor(assemblyName, SourceInformationProvider, DiagnosticMessageSink);
+        }
+
+        private class Executor : XunitTestFrameworkExecutor
+        {
+            public Executor(AssemblyName assemblyName, ISourceInformationProvider sourceInformationProvider, IMessageSink diagnosticMessageSink)
+                : base(assemblyName, sourceInformationProvider, diagnosticMessageSink)
+            {
+            }
+
+            protected override void RunTestCases(IEnumerable<IXunitTestCase> testCases, IMessageSink executionMessageSink, ITestFrameworkExecutionOptions executionOptions)
+            {
+                Thread ui = new Thread(delegate ()
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    using (XunitTestAssemblyRunner runner = new XunitTestAssemblyRunner(TestAssembly, testCases, DiagnosticMessageSink, executionMessageSink, executionOptions))
+                    {
+                        ApplicationContext loop = new ApplicationContext();
+                        runner.RunAsync().ContinueWith(delegate { loop.ExitThread(); }, TaskScheduler.FromCurrentSynchronizationContext());
+                        System.Windows.Forms.Application.Run(loop);
+                    }
+                });
+                ui.Name = "UI";
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                ui.Join();
+            }
+        }
+    }
+
     /// <summary>
     /// An editor that answers the prompts a test scripts from its queues, in the order queued;
     /// every other prompt is not supported. Over the drawing's own editor, it keeps that editor's
