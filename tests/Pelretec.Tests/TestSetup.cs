@@ -42,7 +42,7 @@ namespace Pelretec.Tests
     /// Runs every test on one thread, as the host runs the program on its one UI thread: the
     /// windows the program keeps for the whole process (the progress bar, the main window) belong
     /// to the thread that made them, and a call from another thread waits for that one to take it.
-    /// The thread runs a message loop, as the host does, for what the tests hand back to it.
+    /// Test classes need nothing for it.
     /// </summary>
     public class UiThreadFramework : XunitTestFramework
     {
@@ -67,12 +67,16 @@ namespace Pelretec.Tests
             {
                 Thread ui = new Thread(delegate ()
                 {
+                    // what is handed back to this thread (after an await) comes as a message
                     SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     using (XunitTestAssemblyRunner runner = new XunitTestAssemblyRunner(TestAssembly, testCases, DiagnosticMessageSink, executionMessageSink, executionOptions))
                     {
-                        ApplicationContext loop = new ApplicationContext();
-                        runner.RunAsync().ContinueWith(delegate { loop.ExitThread(); }, TaskScheduler.FromCurrentSynchronizationContext());
-                        System.Windows.Forms.Application.Run(loop);
+                        Task run = runner.RunAsync();
+                        while (!run.IsCompleted)
+                        {
+                            System.Windows.Forms.Application.DoEvents();
+                            Thread.Sleep(10);
+                        }
                     }
                 });
                 ui.Name = "UI";
