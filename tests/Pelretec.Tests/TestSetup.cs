@@ -67,8 +67,15 @@ namespace Pelretec.Tests
             {
                 Thread ui = new Thread(delegate ()
                 {
-                    // what is handed back to this thread (after an await) comes as a message
-                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    // what is handed back to this thread (after an await) comes as a message; with no
+                    // display there are none, and the tests that need one fail, as they would anyway
+                    try
+                    {
+                        SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    }
+                    catch (TypeInitializationException)
+                    {
+                    }
                     using (XunitTestAssemblyRunner runner = new XunitTestAssemblyRunner(TestAssembly, testCases, DiagnosticMessageSink, executionMessageSink, executionOptions))
                     {
                         Task run = runner.RunAsync();
