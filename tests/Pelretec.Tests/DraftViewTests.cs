@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -6,6 +7,7 @@ using Pelretec.Draft.Domain;
 using Pelretec.Forms;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.Tools;
 using Xunit;
 using CadHost = Autodesk.AutoCAD.Host.Host;
 using Application = Pelretec.FrameWork.Application;
@@ -61,6 +63,10 @@ namespace Pelretec.Tests
 
                 draft.SetSelectNodes(view);
                 new Message("UpdateView").Invoke();
+                // the drawing the host saved of the view, stored compressed, is written back as it
+                // was saved for the view's display to read
+                string strFile = Path.Combine(project.Root, "Config", "PADD", project.Project.Name, view.Id.EnvId + "_" + view.Id.ObjId + ".dwg");
+                Assert.Equal(PelretecZip.Decompress(view.ViewFileData), File.ReadAllBytes(strFile));
                 new Message("SaveView").Invoke();
                 var before = System.Windows.Forms.Application.OpenForms.OfType<PropertyEditer>().ToList();
                 new Message("ModifyView").Invoke();

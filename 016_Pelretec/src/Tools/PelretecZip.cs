@@ -61,7 +61,8 @@ namespace Pelretec.Tools
 
         /// <summary>
         /// Checks for a fixed four-byte prefix and requires more than four bytes, so null or short
-        /// arrays are never treated as compressed.
+        /// arrays are never treated as compressed. The prefix is what the framework's first
+        /// deflate coder writes; a later one writes none, and its data compresses back to itself.
         /// </summary>
         public static bool IsCompressed(Byte[] data)
         {
@@ -71,7 +72,14 @@ namespace Pelretec.Tools
             {
                 return true;
             }
-            return false;
+            try
+            {
+                return data != null && data.Length > 4 && Convert.ToBase64String(Compress(Decompress(data))) == Convert.ToBase64String(data);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 

@@ -1,8 +1,8 @@
 // Stand-in for the CAD system's managed API (Autodesk.AutoCAD.DatabaseServices.Database): a
 // drawing database kept in memory, with its symbol tables, named objects dictionary and
 // header variables. The stand-in reads and writes no DWG files: SaveAs keeps a copy of the
-// drawing under the file's name for the session (and writes a text list of its objects there),
-// ReadDwgFile reads such a copy back.
+// drawing for the session and writes a text list of its objects to the file, headed by the copy's
+// number; ReadDwgFile reads back the copy that a file's list names, wherever the list was copied to.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,7 +23,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         DimStyleTableRecord m_dimVariables = new DimStyleTableRecord();
         Matrix3d m_ucs = Matrix3d.Identity;
         bool m_lineWeightDisplay;
-        static readonly Dictionary<string, Database> s_saved = new Dictionary<string, Database>(StringComparer.OrdinalIgnoreCase);
+        static readonly List<Database> s_saved = new List<Database>();
+        static readonly string s_session = Guid.NewGuid().ToString("N");
 
         public Database() : this(true, false) { }
 
@@ -219,18 +220,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return id;
         }
 
-        /// <summary>Keeps a copy of the drawing under the file's name and writes a text list of its objects there.</summary>
+        /// <summary>Keeps a copy of the drawing for the session and writes a text list of its objects to the file, headed by the copy's number.</summary>
         public void SaveAs(string fileName, DwgVersion version)
         {
             string path = Path.GetFullPath(fileName);
             using (StreamWriter w = new StreamWriter(path))
             {
                 w.WriteLine("drawing of the CAD host stand-in (" + version + "), not a DWG file");
+                w.WriteLine("session " + s_session + " drawing " + s_saved.Count);
                 foreach (DBObject o in Objects)
                     if (!o.IsErased)
                         w.WriteLine(o.ObjectId + " " + o.GetType().Name + " owner " + o.OwnerId);
             }
-            s_saved[path] = (Database)Clone();
+            s_saved.Add((Database)Clone());
             m_filename = path;
         }
 
@@ -238,11 +240,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void ReadDwgFile(string fileName, FileShare mode, bool allowCPConversion, string password)
         {
             string path = Path.GetFullPath(fileName);
-            Database saved;
-            if (!s_saved.TryGetValue(path, out saved))
+            Database copy = Saved(path);
+            if (copy == null)
                 throw new Runtime.Exception(File.Exists(path) ? ErrorStatus.NotApplicable : ErrorStatus.FileNotFound,
-                    fileName + (File.Exists(path) ? ": the stand-in host reads no DWG files" : ""));
-            Database copy = (Database)saved.Clone();
+                    fileName + (File.Exists(path) ? ": the stand-in host reads no DWG files, only the lists of drawings it saved this session" : ""));
             foreach (DBObject o in copy.Objects)
                 o.MoveToDatabase(this);
             foreach (FieldInfo f in typeof(Database).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
@@ -251,11 +252,23 @@ namespace Autodesk.AutoCAD.DatabaseServices
             m_filename = path;
         }
 
-        /// <summary>A drawing saved this session under the file name; null when there is none.</summary>
+        /// <summary>The drawing saved this session that the file's list names; null when the file names none.</summary>
         internal static Database Saved(string fileName)
         {
-            Database saved;
-            return s_saved.TryGetValue(Path.GetFullPath(fileName), out saved) ? (Database)saved.Clone() : null;
+            string path = Path.GetFullPath(fileName);
+            if (!File.Exists(path))
+                return null;
+            string line;
+            using (StreamReader r = new StreamReader(path))
+            {
+                r.ReadLine();
+                line = r.ReadLine();
+            }
+            string prefix = "session " + s_session + " drawing ";
+            int n;
+            if (line == null || !line.StartsWith(prefix) || !int.TryParse(line.Substring(prefix.Length), out n) || n >= s_saved.Count)
+                return null;
+            return (Database)s_saved[n].Clone();
         }
 
         internal BlockTable BlockTable { get { return (BlockTable)m_blockTableId.Object; } }
