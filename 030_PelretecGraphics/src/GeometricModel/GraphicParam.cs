@@ -40,7 +40,7 @@ namespace Pelretec.Graphics.GeometricModel
       /// ScomId has no default and starts as null, unlike Id and XData, which start as empty
       /// strings.
       /// </summary>
-      GrEntityRepresentation m_EntityRep;
+      GrEntityRepresentation m_EntityRep = GrEntityRepresentation.DesignComponent;
 
       #endregion Private Field Member
    }
