@@ -206,7 +206,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         protected internal override void TransformGeometry(Matrix3d transform)
         {
             m_transform = transform * m_transform;
-            m_profile = Array.ConvertAll(m_profile, p => p.TransformBy(transform));
             foreach (KeyValuePair<BooleanOperationType, Solid3d> op in m_operands)
                 op.Value.TransformGeometry(transform);
         }
