@@ -1,7 +1,8 @@
 // Stand-in for the CAD system's own commands that the plug-in types through SendStringToExecute
 // ("_.ZOOM _W <corner> <corner> "): a command name may carry the CAD system's prefixes ('_' for
 // the English name, '.' for the built-in command). The stand-in host has no view, so ZOOM reads
-// its option and points as the CAD system does and reports the window.
+// its option and points as the CAD system does and reports the window; VPOINT, typed by the user,
+// sets the view direction (VIEWDIR) the plug-in reads.
 using System;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.ApplicationServices;
@@ -14,6 +15,7 @@ namespace Autodesk.AutoCAD.Host
         static readonly Dictionary<string, Action<Editor>> s_commands = new Dictionary<string, Action<Editor>>(StringComparer.OrdinalIgnoreCase)
         {
             { "ZOOM", Zoom },
+            { "VPOINT", Vpoint },
         };
 
         /// <summary>Runs the host's own command of that name; false when it has none.</summary>
@@ -26,6 +28,14 @@ namespace Autodesk.AutoCAD.Host
             Console.WriteLine("Command: " + name);
             command(doc.Editor);
             return true;
+        }
+
+        /// <summary>VPOINT: the view point, seen from which toward the origin the drawing is viewed, sets VIEWDIR.</summary>
+        static void Vpoint(Editor editor)
+        {
+            PromptPointResult r = editor.GetPoint(new PromptPointOptions("Specify a view point:"));
+            if (r.Status == PromptStatus.OK && !r.Value.GetAsVector().IsZeroLength())
+                Application.SetSystemVariable("VIEWDIR", r.Value);
         }
 
         /// <summary>ZOOM: a window (W, or a first corner typed at once), All, Extents or Previous.</summary>
