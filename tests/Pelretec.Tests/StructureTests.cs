@@ -284,9 +284,10 @@ namespace Pelretec.Tests
             Module cata = m_project.Open();
             NodeObject sect = Make(Make(cata.Root, "CATA", "/STEEL"), "SECT", "/STEEL-SECTIONS");
             NodeObject stca = Make(sect, "STCA", "/HEA");
-            // the profile's geometry: a 100 x 200 rectangle about its neutral axis NA, its Y along Y
+            // the profile's geometry: a 100 x 200 rectangle about its neutral axis NA, its Y along Y,
+            // shown in solid mode (实体标记)
             NodeObject gmse = Make(stca, "GMSE", "/HEA-GM");
-            NodeObject spro = Make<GTProfile>(gmse, "SPRO", null, p => p.Plaxis = "Y");
+            NodeObject spro = Make<GTProfile>(gmse, "SPRO", null, p => { p.Plaxis = "Y"; p.Tuflag = true; });
             foreach (string[] xy in new[] { new[] { "-50", "-100" }, new[] { "50", "-100" }, new[] { "50", "100" }, new[] { "-50", "100" } })
             {
                 Make<StruSpVertice>(spro, "SPVE", null, v => { v.Px = xy[0]; v.Py = xy[1]; v.Dx = v.Dy = v.Dradius = v.Pradius = "0"; });
@@ -378,6 +379,12 @@ namespace Pelretec.Tests
             GmStructalProfile solid = Assert.Single(((GmSet)column.CreateEntity()).Portions.OfType<GmSet>().SelectMany(p => p.Portions).OfType<GmStructalProfile>());
             Assert.Equal(4, solid.Region.Count);
             Assert.Equal(new BeamColumnSetting().DefaultLength, solid.Height, 6);
+            // and drawn into the host's drawing where it stands
+            Autodesk.AutoCAD.DatabaseServices.Database db = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database;
+            IEnumerable<Autodesk.AutoCAD.DatabaseServices.Solid3d> drawn = ((Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)db.ModelSpaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
+                .Cast<Autodesk.AutoCAD.DatabaseServices.ObjectId>().Select(id => id.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead)).OfType<Autodesk.AutoCAD.DatabaseServices.Solid3d>().Where(s => !s.IsNull);
+            Assert.Contains(drawn, s => s.GeometricExtents.MinPoint.DistanceTo(new Autodesk.AutoCAD.Geometry.Point3d(950, 1900, 0)) < 1e-6
+                && s.GeometricExtents.MaxPoint.DistanceTo(new Autodesk.AutoCAD.Geometry.Point3d(1050, 2100, new BeamColumnSetting().DefaultLength)) < 1e-6);
         }
 
         [Fact]
