@@ -13,7 +13,6 @@ using Xunit;
 using CadHost = Autodesk.AutoCAD.Host.Host;
 using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;
-using Application = Pelretec.FrameWork.Application;
 using CadApplication = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace Pelretec.Tests
