@@ -277,6 +277,7 @@ namespace Pelretec.Tests
             data.Number = 1;
             data.DKey = "BORE";
             data.Dtitle = "Bore";
+            data.Purpose = "DESP";
             dtse.AddSub(data);
             Save(m_module, dtse, cate);
 
@@ -285,6 +286,8 @@ namespace Pelretec.Tests
             Form_DataSetDefinition form = System.Windows.Forms.Application.OpenForms.OfType<Form_DataSetDefinition>().Single(f => f.Visible);
             DataGridView grid = Field<DataGridView>(form, "DataGridView_CataloguePropertyDefinitions");
             Assert.Equal("BORE", grid.Rows[0].Cells["Column_Key"].Value);
+            // the grid names the design parameter; the catalogue keeps DESP, as its readers take it
+            Assert.Equal("Design Parameter", grid.Rows[0].Cells["Column_Definition"].Value);
             Button ok = Field<Button>(form, "Button_OK");
             // The buttons stand below the grid, in the form's corner.
             Assert.True(ok.Top >= grid.Bottom, ok.Bounds + " " + grid.Bounds);
@@ -298,6 +301,7 @@ namespace Pelretec.Tests
             Data readData = Assert.IsType<Data>(Assert.Single(readSet.SubObjects));
             Assert.Equal("Nominal bore", readData.Dtitle);
             Assert.Equal("BORE", readData.DKey);
+            Assert.Equal("DESP", readData.Purpose);
         }
 
         [Fact]

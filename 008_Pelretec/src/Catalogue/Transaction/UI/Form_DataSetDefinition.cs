@@ -32,6 +32,10 @@ namespace Pelretec.Catalogue.Transaction.UI
         private Label Label_ID;
         private TextBox TextBox_ID;
         private Label Label_Name;
+        // The property kinds as the grid names them and as the catalogue keeps them (DESP is read
+        // as a design parameter, PARA as a parameter, PLOT as a plot file).
+        private static readonly string[] ms_kindNames = { "Design Parameter", "Parameter", "Plotfile" };
+        private static readonly string[] ms_kindCodes = { "DESP", "PARA", "PLOT" };
 
         public Form_DataSetDefinition(NodeObject theSourceOperatingElement, NodeObject theParentElement)
             : base(theSourceOperatingElement, theParentElement)
@@ -455,7 +459,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                 }
                 elmt.Dtitle = cells["Column_Title"].Value as string;
                 elmt.DKey = cells["Column_Key"].Value as string;
-                elmt.Purpose = cells["Column_Definition"].Value as string;
+                elmt.Purpose = Kind(cells["Column_Definition"].Value as string, ms_kindNames, ms_kindCodes);
                 // An unset check box counts as hidden; the grid shows the inverse of Lhide.
                 if (cells["Column_Display"].Value != null)
                 {
@@ -475,6 +479,12 @@ namespace Pelretec.Catalogue.Transaction.UI
             }
         }
 
+        private static string Kind(string kind, string[] from, string[] to)
+        {
+            int i = Array.IndexOf(from, kind);
+            return i < 0 ? kind : to[i];
+        }
+
         /// <summary>
         /// A new row has no cells and gets them from the grid's columns in column order, so the
         /// value array must match the order the columns are added. An existing row is updated by
@@ -486,14 +496,14 @@ namespace Pelretec.Catalogue.Transaction.UI
             DataGridViewCellCollection cells = row.Cells;
             if (cells.Count == 0)
             {
-                row.CreateCells(this.DataGridView_CataloguePropertyDefinitions, new object[] { elmt.Number, elmt.Dtitle, elmt.DKey, elmt.Purpose, !elmt.Lhide, elmt.Ptype, elmt.Pproperty, elmt.Dproperty });
+                row.CreateCells(this.DataGridView_CataloguePropertyDefinitions, new object[] { elmt.Number, elmt.Dtitle, elmt.DKey, Kind(elmt.Purpose, ms_kindCodes, ms_kindNames), !elmt.Lhide, elmt.Ptype, elmt.Pproperty, elmt.Dproperty });
             }
             else
             {
                 cells["Column_Number"].Value = elmt.Number;
                 cells["Column_Title"].Value = elmt.Dtitle;
                 cells["Column_Key"].Value = elmt.DKey;
-                cells["Column_Definition"].Value = elmt.Purpose;
+                cells["Column_Definition"].Value = Kind(elmt.Purpose, ms_kindCodes, ms_kindNames);
                 cells["Column_Display"].Value = !elmt.Lhide;
                 cells["Column_DataType"].Value = elmt.Ptype;
                 cells["Column_Expression"].Value = elmt.Pproperty;
