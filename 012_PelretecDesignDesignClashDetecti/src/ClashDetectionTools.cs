@@ -25,7 +25,7 @@ namespace Pelretec.Design.DesignClashDetection
                     return s_FullNameList;
                 // Built once on first read and then shared; callers that change this list change
                 // it for every later read and for the Full type list built from it.
-                s_FullNameList = new List<string>(new string[] { "DESIWorld", "SITE", "ZONE", "PIPE", "BRAN", "EQUI", "STRU", "SUBS", "HANG", "REST","PTR","FRMW","SBFR" });
+                s_FullNameList = new List<string>(new string[] { "DESIWorld", "SITE", "ZONE", "PIPE", "HVAC", "BRAN", "EQUI", "STRU", "SUBS", "HANG", "REST","PTR","FRMW","SBFR" });
                 return s_FullNameList;
             }
         }
