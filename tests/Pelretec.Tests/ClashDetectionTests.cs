@@ -92,8 +92,10 @@ namespace Pelretec.Tests
             return (T)obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
         }
 
-        [Fact]
-        public void TheClashWindowFindsTheTwoOverlappingComponentsOfTwoPipes()
+        [Theory]
+        [InlineData("PIPE")]
+        [InlineData("HVAC")]
+        public void TheClashWindowFindsTheTwoOverlappingComponentsOfTwoPipes(string strType)
         {
             Project oldProject = Application.Instance().ActiveProject;
             string oldRoot = Application.Instance().PelretecPath;
@@ -114,13 +116,14 @@ namespace Pelretec.Tests
             {
                 Application.DocumentManager.CreateModelDocument();
             }
-            // two pipes whose components (100 wide, 300 long) stand 60 apart; made here, as
-            // NewPipeComponent stops at the licence check
+            // two pipes (or HVACs) whose components (100 wide, 300 long) stand 60 apart; made
+            // here, as NewPipeComponent stops at the licence check
             CataPart[] parts = new CataPart[2];
             for (int i = 0; i < 2; i++)
             {
                 Pipe pipe = new Pipe();
                 pipe.Id = new ObjectId("=1/" + (10 + i));
+                pipe.Type = strType;
                 design.Zone.AddSub(pipe);
                 Branch branch = new Branch();
                 branch.Id = new ObjectId("=1/" + (20 + i));
@@ -134,6 +137,9 @@ namespace Pelretec.Tests
             {
                 Assert.True(CadHost.RunCommand("ClashDetection"));
                 Form form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<Form_ClashDetection>(), f => f.Visible);
+                // 规则: the type's elements are checked within (PIPE is by default)
+                CheckedListBox types = Field<CheckedListBox>(form, "CLB_CheckWithinElementTypeList");
+                types.SetItemChecked(types.Items.Cast<ElementType>().ToList().FindIndex(t => t.Name == strType), true);
                 // the domain: the site, ticked in the window's tree
                 TreeView tree = Field<TreeView>(form, "TV_SuperElementDomain");
                 ElementTreeNode siteNode = (ElementTreeNode)tree.Nodes[0].Nodes[0];
