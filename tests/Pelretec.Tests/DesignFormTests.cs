@@ -79,8 +79,13 @@ namespace Pelretec.Tests
         [Fact]
         public void ClashDetectionOpensItsWindowOnItsRules()
         {
+            Pelretec.FrameWork.Project oldProject = Application.Instance().ActiveProject;
             using (NewRoot())
             {
+                // the window's domain tree shows the active project's design
+                MemoryDesign design = new MemoryDesign();
+                design.Project.ActiveModule = design.Module;
+                Application.Instance().ActiveProject = design.Project;
                 Assert.True(CadHost.RunCommand("ClashDetection"));
 
                 Form form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<Form_ClashDetection>(), f => f.Visible);
@@ -88,6 +93,7 @@ namespace Pelretec.Tests
                 Assert.Equal(0, tabs.SelectedIndex);
                 form.Close();
                 Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<Form_ClashDetection>());
+                Application.Instance().ActiveProject = oldProject;
             }
         }
 
