@@ -197,6 +197,58 @@ namespace Pelretec.Tests
             }
         }
 
+        // DraftSetting: a default changed in the setting dialog and confirmed is saved to
+        // config\DraftConfig.xml relative to the root, as the shipped file keeps the rest, and
+        // read back as the same full paths.
+        [Fact]
+        public void TheDraftSettingIsSavedWithPathsRelativeToTheRoot()
+        {
+            string oldRoot = Application.Instance().PelretecPath;
+            string root = NewRoot();
+            Directory.CreateDirectory(Path.Combine(root, "config"));
+            string strFile = Path.Combine(root, "config", "DraftConfig.xml");
+            File.Copy(Path.Combine(TestRoot.RunConfig(), "DraftConfig.xml"), strFile);
+            FieldInfo instance = typeof(DraftConfig).GetField("ms_Instance", BindingFlags.NonPublic | BindingFlags.Static);
+            Application.Instance().PelretecPath = root;
+            instance.SetValue(null, null);
+            Timer timer = new Timer();
+            try
+            {
+                timer.Interval = 100;
+                timer.Tick += delegate
+                {
+                    foreach (Form open in System.Windows.Forms.Application.OpenForms)
+                    {
+                        if (open is DraftSettingForm && open.Visible)
+                        {
+                            DraftConfig edited = Field<PropertyGrid>(open, "m_propertyGrid").SelectedObject as DraftConfig;
+                            edited.DefaultPlanPath = root + "\\config\\Draft\\Plan\\plan.xml";
+                            Field<Button>(open, "m_btnOK").PerformClick();
+                            return;
+                        }
+                    }
+                };
+                timer.Start();
+                new Message("Draft.Setting").Invoke();
+                timer.Stop();
+
+                string strXml = File.ReadAllText(strFile);
+                Assert.DoesNotContain(root, strXml);
+                Assert.Contains("<DefaultPlanPath>$\\config\\Draft\\Plan\\plan.xml</DefaultPlanPath>", strXml);
+                Assert.Contains("<DefaultIsoPath>$\\config\\Draft\\Iso\\ISO.xml</DefaultIsoPath>", strXml);
+                instance.SetValue(null, null);
+                Assert.Equal(root + "\\config\\Draft\\Plan\\plan.xml", DraftConfig.Instance.DefaultPlanPath);
+                Assert.Equal(root + "\\config\\Draft\\Iso\\ISO.xml", DraftConfig.Instance.DefaultIsoPath);
+            }
+            finally
+            {
+                timer.Dispose();
+                Application.Instance().PelretecPath = oldRoot;
+                instance.SetValue(null, null);
+                Directory.Delete(root, true);
+            }
+        }
+
         // The draft menu's view items and the view tree's section items send these messages:
         // each reaches the draft transaction handler (024).
         [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
 using Pelretec.FrameWork;
 
 namespace Pelretec.Draft.Specification
@@ -8,7 +10,8 @@ namespace Pelretec.Draft.Specification
     /// 出图配置：默认的出图规则文件、新建规则用的模板文件和表格输出比例。
     /// Kept in ROOT\config\DraftConfig.xml (SerializeConfig.LoadXml); the spec editors set the
     /// defaults and save at once. The files' paths are kept relative to ROOT ("$\config\..."),
-    /// as the specs keep their symbol files, and given full.
+    /// as the specs keep their symbol files, and given full; the Real* properties are the kept
+    /// form the XML holds, under the full paths' names.
     /// </summary>
     [Serializable]
     public class DraftConfig : SerializeConfig
@@ -74,46 +77,102 @@ namespace Pelretec.Draft.Specification
             return SaveXml();
         }
 
+        [XmlIgnore]
         public string DefaultIsoPath
         {
             get { return PathConvert.GetFullpath(m_strDefaultIsoPath); }
             set { m_strDefaultIsoPath = PathConvert.GetRelativepath(value); }
         }
 
+        [Browsable(false), XmlElement("DefaultIsoPath")]
+        public string RealDefaultIsoPath
+        {
+            get { return m_strDefaultIsoPath; }
+            set { m_strDefaultIsoPath = value; }
+        }
+
+        [XmlIgnore]
         public string DefaultPlanPath
         {
             get { return PathConvert.GetFullpath(m_strDefaultPlanPath); }
             set { m_strDefaultPlanPath = PathConvert.GetRelativepath(value); }
         }
 
+        [Browsable(false), XmlElement("DefaultPlanPath")]
+        public string RealDefaultPlanPath
+        {
+            get { return m_strDefaultPlanPath; }
+            set { m_strDefaultPlanPath = value; }
+        }
+
+        [XmlIgnore]
         public string DefaultReportSpecPath
         {
             get { return PathConvert.GetFullpath(m_strDefaultReportSpecPath); }
             set { m_strDefaultReportSpecPath = PathConvert.GetRelativepath(value); }
         }
 
+        [Browsable(false), XmlElement("DefaultReportSpecPath")]
+        public string RealDefaultReportSpecPath
+        {
+            get { return m_strDefaultReportSpecPath; }
+            set { m_strDefaultReportSpecPath = value; }
+        }
+
+        [XmlIgnore]
         public string DefaultNewReportSpec
         {
             get { return PathConvert.GetFullpath(m_strDefaultNewReportSpec); }
             set { m_strDefaultNewReportSpec = PathConvert.GetRelativepath(value); }
         }
 
+        [Browsable(false), XmlElement("DefaultNewReportSpec")]
+        public string RealDefaultNewReportSpec
+        {
+            get { return m_strDefaultNewReportSpec; }
+            set { m_strDefaultNewReportSpec = value; }
+        }
+
+        [XmlIgnore]
         public string TemplateIsoPath
         {
             get { return PathConvert.GetFullpath(m_strTemplateIsoPath); }
             set { m_strTemplateIsoPath = PathConvert.GetRelativepath(value); }
         }
 
+        [Browsable(false), XmlElement("TemplateIsoPath")]
+        public string RealTemplateIsoPath
+        {
+            get { return m_strTemplateIsoPath; }
+            set { m_strTemplateIsoPath = value; }
+        }
+
+        [XmlIgnore]
         public string TemplatePlanPath
         {
             get { return PathConvert.GetFullpath(m_strTemplatePlanPath); }
             set { m_strTemplatePlanPath = PathConvert.GetRelativepath(value); }
         }
 
+        [Browsable(false), XmlElement("TemplatePlanPath")]
+        public string RealTemplatePlanPath
+        {
+            get { return m_strTemplatePlanPath; }
+            set { m_strTemplatePlanPath = value; }
+        }
+
+        [XmlIgnore]
         public string TemplateTablePath
         {
             get { return PathConvert.GetFullpath(m_strTemplateTablePath); }
             set { m_strTemplateTablePath = PathConvert.GetRelativepath(value); }
+        }
+
+        [Browsable(false), XmlElement("TemplateTablePath")]
+        public string RealTemplateTablePath
+        {
+            get { return m_strTemplateTablePath; }
+            set { m_strTemplateTablePath = value; }
         }
 
         public double Scale
