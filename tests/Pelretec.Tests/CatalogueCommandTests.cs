@@ -199,13 +199,17 @@ namespace Pelretec.Tests
                 TypeInto(grid, nRow, "Number", i.ToString());
                 TypeInto(grid, nRow, "Pdistance", (100 * i).ToString());
             }
+            // 应用 keeps both rows in the grid, and 确定 after it saves an edit of the first.
+            Field<Button>(editor, "Button_Apply").PerformClick();
+            Assert.Equal(2, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+            TypeInto(grid, 0, "Pdistance", "50");
             Field<Button>(editor, "Button_OK").PerformClick();
 
             Module module = Reopen();
             module.Accessor.GetTree(ptse.Id, 1);
             GTAxialPPoint[] points = module.Accessor.Get(ptse.Id).SubObjects.Cast<GTAxialPPoint>().OrderBy(p => p.Number).ToArray();
             Assert.Equal(new[] { 1, 2 }, points.Select(p => p.Number));
-            Assert.Equal(new[] { "100", "200" }, points.Select(p => p.Pdistance));
+            Assert.Equal(new[] { "50", "200" }, points.Select(p => p.Pdistance));
         }
 
         [Fact]

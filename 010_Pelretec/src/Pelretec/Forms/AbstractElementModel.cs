@@ -330,7 +330,7 @@ namespace Pelretec.Forms
                     theSourceChild = theSourceChildren.GetItem(aChild.Id);
                     if (theSourceChild == null)
                     {
-                        createOperates.Add(aChild, this.SourceOperatingElement);
+                        createOperates.Add(aChild.Clone() as NodeObject, this.SourceOperatingElement);
                     }
                     else if (!IsElementEqual(theSourceChild, aChild))
                     {
