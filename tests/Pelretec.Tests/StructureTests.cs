@@ -433,6 +433,37 @@ namespace Pelretec.Tests
         }
 
         [Fact]
+        public void NewBraceCrossesAnXBraceBetweenColumnsJoinedByBeamsPickedAtTheirPointPrompts()
+        {
+            PickInSteelProfile("Profilebutton", "button_beamProfile");
+            CadHost.Type("0,0,0 1000,0,0 ^C");
+            new Message("NewColumn").Invoke();
+            // two beams, 100 and 400 up, each end typed on a column: the point falls on it
+            CadHost.Type("0,0,100 1000,0,100 0,0,400 1000,0,400 ^C");
+            using (DialogCloser closer = new DialogCloser())
+            {
+                new Message("NewBeam").Invoke();
+                Assert.Equal("建议不要将梁柱混建在一起，是否继续？;", closer.Shown);
+            }
+
+            new Message("NewBrace").Invoke();
+            BracingConfigurationsForm form = System.Windows.Forms.Application.OpenForms.OfType<BracingConfigurationsForm>().Single(f => f.Visible);
+            Assert.True(Dialogs.Field<RadioButton>(form, "radio_xBrace").Checked);
+            // the first column picked nearest its lower joint, the second nearest its upper one
+            CadHost.Type("0,0,210 1000,0,290");
+            using (DialogCloser closer = new DialogCloser())
+            {
+                Dialogs.Field<Button>(form, "button_Apply").PerformClick();
+                Assert.Equal("", closer.Shown);
+            }
+            form.Close();
+
+            List<StructSection> braces = Reopen().SubObjects.OfType<StructSection>().Skip(4).ToList();
+            Assert.Equal(new[] { "0,0,100 1000,0,400", "1000,0,100 0,0,400" }, braces.Select(b => b.StartPosition + " " + b.EndPosition));
+            Assert.All(braces, b => Assert.Equal(m_profile.Id, b.Spref));
+        }
+
+        [Fact]
         public void NewStWallMakesAWallOfTheWallProfileBetweenTheTypedPoints()
         {
             PickInSteelProfile("button_wallProfile");

@@ -57,6 +57,7 @@ namespace Pelretec.Design.StructureTransaction
             beam.Accessor.BuildObjectsId(beam);
 
             MultiCreateOperate multiOper = new MultiCreateOperate();
+            multiOper.IsImport = true;
             multiOper.Add(beam, beam.Owner);
 
             foreach(StructSection column in columns)
