@@ -133,18 +133,36 @@ namespace Pelretec.Tests
         }
 
         /// <summary>
-        /// The rectangular straight's catalogue component as HvacUI.xml names it, /HVAC-RECTSTRA:
-        /// its data set's design parameters (the keys the dialog writes), two points along X at
-        /// 0 and LENG, and a box of LENG by A by B.
+        /// The catalogue components as HvacUI.xml names them, each in a category of its own: the
+        /// rectangular straight /HVAC-RECTSTRA and the oval-to-round transition /HVAC-TRANFORD,
+        /// each with a data set of the design parameters (the keys the dialogs write), two points
+        /// along X at 0 and LENG, and a box of LENG by A by B (a snout from A to the outlet's
+        /// diameter for the transition).
         /// </summary>
-        private static void SaveRectStraight(Module cata)
+        private static void SaveHvacComponents(Module cata)
         {
             CatalogueNode node = (CatalogueNode)NodeObject.CreateInstance("CATA");
             node.Name = "/HVAC";
             Section sect = (Section)NodeObject.CreateInstance("SECT");
             node.AddSub(sect);
+            Component rect = SaveHvacCategory(sect, "RECT", "RECTSTRA", "RECT", "RECT");
+            Component tran = SaveHvacCategory(sect, "TRAN", "TRANFORD", "OVAL", "CIRC");
+            Save(cata, node, cata.Root);
+            ITransaction transaction = cata.Accessor.BeginTransaction();
+            foreach (Component scom in new[] { rect, tran })
+            {
+                scom.Dtref = scom.Owner.SubObjects.OfType<DataSet>().Single().Id;
+                scom.Ptref = scom.Owner.SubObjects.OfType<GTPortSet>().Single().Id;
+                scom.Gmref = scom.Owner.SubObjects.OfType<GeometrySet>().Single().Id;
+                cata.Accessor.Update(scom);
+            }
+            transaction.Commit();
+        }
+
+        private static Component SaveHvacCategory(Section sect, string shape, string dialog, string arrive, string leave)
+        {
             Category cate = (Category)NodeObject.CreateInstance("CATE");
-            cate.Name = "/HVAC-RECT";
+            cate.Name = "/HVAC-" + shape;
             sect.AddSub(cate);
             DataSet dtse = (DataSet)NodeObject.CreateInstance("DTSE");
             cate.AddSub(dtse);
@@ -167,36 +185,51 @@ namespace Pelretec.Tests
                 pt.Number = n;
                 pt.Paxis = n == 1 ? "-X" : "X";
                 pt.Pdistance = n == 1 ? "0" : "DESP 5";
-                pt.Pconnect = "RECT";
-                pt.Pbore = "DESP 1";
-                pt.Pwidth = "DESP 1";
-                pt.Pheight = "DESP 2";
+                pt.Pconnect = n == 1 ? arrive : leave;
+                // the round outlet's size is its diameter, ALEA
+                pt.Pbore = n == 2 && leave == "CIRC" ? "DESP 3" : "DESP 1";
+                pt.Pwidth = pt.Pbore;
+                pt.Pheight = n == 2 && leave == "CIRC" ? "DESP 3" : "DESP 2";
                 ptse.AddSub(pt);
             }
             GeometrySet gmse = (GeometrySet)NodeObject.CreateInstance("GMSE");
             cate.AddSub(gmse);
-            GTBox box = (GTBox)NodeObject.CreateInstance("SBOX");
-            box.Px = "DESP 5 / 2";
-            box.Py = "0";
-            box.Pz = "0";
-            box.Pxlength = "DESP 5";
-            box.Pylength = "DESP 1";
-            box.Pzlength = "DESP 2";
-            gmse.AddSub(box);
+            if (leave == "CIRC")
+            {
+                GTSnout snout = (GTSnout)NodeObject.CreateInstance("LSNO");
+                snout.Paaxis = "X";
+                snout.Pbaxis = "Y";
+                snout.Pbdistance = "0";
+                snout.Ptdistance = "DESP 5";
+                snout.Pbdiameter = "DESP 1";
+                snout.Ptdiameter = "DESP 3";
+                snout.Poffset = "0";
+                gmse.AddSub(snout);
+            }
+            else
+            {
+                GTBox box = (GTBox)NodeObject.CreateInstance("SBOX");
+                box.Px = "DESP 5 / 2";
+                box.Py = "0";
+                box.Pz = "0";
+                box.Pxlength = "DESP 5";
+                box.Pylength = "DESP 1";
+                box.Pzlength = "DESP 2";
+                gmse.AddSub(box);
+            }
             Component scom = (Component)NodeObject.CreateInstance("SCOM");
-            scom.Name = "/HVAC-RECTSTRA";
+            scom.Name = "/HVAC-" + dialog;
             cate.AddSub(scom);
-            Save(cata, node, cata.Root);
-            scom.Dtref = dtse.Id;
-            scom.Ptref = ptse.Id;
-            scom.Gmref = gmse.Id;
-            ITransaction tran = cata.Accessor.BeginTransaction();
-            cata.Accessor.Update(scom);
-            tran.Commit();
+            return scom;
         }
 
-        [Fact]
-        public void AStraightDuctMadeInItsDialogHasItsCatalogueComponentsPortsAndBox()
+        /// <summary>
+        /// On a project with the catalogue's HVAC components and the duct spec DUCT (as the spec
+        /// generator saves it), a branch of 400 x 300 heading along X from the origin under an
+        /// HVAC, active; NewHvac2, the category and type picked in its main window, then test on
+        /// the component dialog it opens.
+        /// </summary>
+        private static void WithComponentDialog<T>(string hconnect, int category, Action<SamProject, Branch, T> test) where T : HvacComponentsBaseDialog
         {
             SamProject project = new SamProject(SamProject.Cata, SamProject.Design);
             string root = project.Root;
@@ -207,8 +240,7 @@ namespace Pelretec.Tests
             try
             {
                 Project prj = project.Project;
-                SaveRectStraight(prj.OpenModule(Module.CataModule));
-                // the duct spec DUCT, as the spec generator saves it
+                SaveHvacComponents(prj.OpenModule(Module.CataModule));
                 HvacSpec duct = new HvacSpec();
                 duct.SheetMaterial = "GALV";
                 HvacSpecItem item = new HvacSpecItem();
@@ -219,7 +251,6 @@ namespace Pelretec.Tests
                 {
                     new System.Xml.Serialization.XmlSerializer(typeof(HvacSpec)).Serialize(stream, duct);
                 }
-                // a rectangular branch of 400 x 300 heading along X, under an HVAC
                 Module desi = prj.OpenModule(Module.DesignModule);
                 Site site = new Site();
                 site.Name = "/S1";
@@ -229,7 +260,7 @@ namespace Pelretec.Tests
                 zone.AddSub(hvac);
                 Branch branch = (Branch)NodeObject.CreateInstance(PdmsTypeManager.BRAN);
                 branch.Name = "/B1";
-                branch.Hconnect = "RECT";
+                branch.Hconnect = hconnect;
                 branch.HSizeX = 400;
                 branch.HSizeY = 300;
                 branch.HDirection = GeDirection3d.DX;
@@ -239,30 +270,12 @@ namespace Pelretec.Tests
                 Save(desi, site, desi.Root);
                 Application.Instance().ActiveObject = branch;
 
-                // NewHvac2: 矩形风管 > 直管, OK with its defaults (the branch's size, 1000 long)
                 Assert.True(CadHost.RunCommand("NewHvac2"));
                 HvacMainForm mainForm = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<HvacMainForm>(), f => f.Visible);
-                Field<ListBox>(mainForm, "m_lstCategory").SelectedIndex = 1;
+                Field<ListBox>(mainForm, "m_lstCategory").SelectedIndex = category;
                 Field<ListBox>(mainForm, "m_lstAvailableType").SelectedIndex = 0;
-                RECTSTRA dlg = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<RECTSTRA>(), f => f.Visible);
-                using (DialogCloser closer = new DialogCloser())
-                {
-                    Field<Button>(dlg, "m_btnOK").PerformClick();
-                    Assert.Equal("", closer.Shown);
-                }
-                mainForm.Close();
-
-                PipeComponent strt = Assert.IsAssignableFrom<PipeComponent>(Assert.Single(branch.SubObjects));
-                Assert.Equal("STRT", strt.Type);
-                Assert.Equal(0.75, strt.GetDesparamByDkey("GAUG"));
-                Assert.Equal("GALV", StringOperations.DecodeFloat(strt.GetDesparamByDkey("MATL")));
-                Assert.True(strt.GetLeavePoint().Axis.Location.IsEqualTo(new GePoint3d(1000, 0, 0)));
-                Assert.Single(((GmSet)strt.CreateEntity()).Portions);
-
-                desi = project.Reopen(Module.DesignModule);
-                PipeComponent read = Assert.IsAssignableFrom<PipeComponent>(desi.Accessor.Get(strt.Id));
-                Assert.Equal(300, read.GetDesparamByDkey("BARR"));
-                Assert.True(read.GetArrivePoint().Axis.Location.IsEqualTo(new GePoint3d(0, 0, 0)));
+                T dlg = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<T>(), f => f.Visible);
+                test(project, branch, dlg);
             }
             finally
             {
@@ -277,6 +290,60 @@ namespace Pelretec.Tests
                 ms_specPath.SetValue(HvacSpecManagger.Instance, oldSpecPath);
                 HvacUIFactory.Instance.HvacUIConfig.LoadXml(oldHvacUI);
             }
+        }
+
+        [Fact]
+        public void AStraightDuctMadeInItsDialogHasItsCatalogueComponentsPortsAndBox()
+        {
+            // NewHvac2: 矩形风管 > 直管, OK with its defaults (the branch's size, 1000 long)
+            WithComponentDialog<RECTSTRA>("RECT", 1, (project, branch, dlg) =>
+            {
+                using (DialogCloser closer = new DialogCloser())
+                {
+                    Field<Button>(dlg, "m_btnOK").PerformClick();
+                    Assert.Equal("", closer.Shown);
+                }
+
+                PipeComponent strt = Assert.IsAssignableFrom<PipeComponent>(Assert.Single(branch.SubObjects));
+                Assert.Equal("STRT", strt.Type);
+                Assert.Equal(0.75, strt.GetDesparamByDkey("GAUG"));
+                Assert.Equal("GALV", StringOperations.DecodeFloat(strt.GetDesparamByDkey("MATL")));
+                Assert.True(strt.GetLeavePoint().Axis.Location.IsEqualTo(new GePoint3d(1000, 0, 0)));
+                Assert.Single(((GmSet)strt.CreateEntity()).Portions);
+
+                Module desi = project.Reopen(Module.DesignModule);
+                PipeComponent read = Assert.IsAssignableFrom<PipeComponent>(desi.Accessor.Get(strt.Id));
+                Assert.Equal(300, read.GetDesparamByDkey("BARR"));
+                Assert.True(read.GetArrivePoint().Axis.Location.IsEqualTo(new GePoint3d(0, 0, 0)));
+            });
+        }
+
+        [Fact]
+        public void AnOvalToRoundTransitionMadeInItsDialogGoesFromTheOvalBranchToARoundOutlet()
+        {
+            // NewHvac2: 变径风管 > 扁圆变圆, outlet diameter 250, 300 long by default
+            WithComponentDialog<TRANFORD>("OVAL", 4, (project, branch, dlg) =>
+            {
+                dlg.FindControlByName("ALEA").Text = "250";
+                using (DialogCloser closer = new DialogCloser())
+                {
+                    Field<Button>(dlg, "m_btnOK").PerformClick();
+                    Assert.Equal("", closer.Shown);
+                }
+
+                PipeComponent trns = Assert.IsAssignableFrom<PipeComponent>(Assert.Single(branch.SubObjects));
+                Assert.Equal("TRNS", trns.Type);
+                Assert.Equal("OVAL", trns.GetArrivePoint().ConnectionType);
+                Assert.Equal("CIRC", trns.GetLeavePoint().ConnectionType);
+                Assert.True(trns.GetLeavePoint().Axis.Location.IsEqualTo(new GePoint3d(300, 0, 0)));
+                Assert.Single(((GmSet)trns.CreateEntity()).Portions);
+
+                Module desi = project.Reopen(Module.DesignModule);
+                PipeComponent read = Assert.IsAssignableFrom<PipeComponent>(desi.Accessor.Get(trns.Id));
+                Assert.Equal(trns.Spref, read.Spref);
+                Assert.Equal(400, read.GetDesparamByDkey("AARR"));
+                Assert.Equal(250, read.GetDesparamByDkey("ALEA"));
+            });
         }
     }
 }
