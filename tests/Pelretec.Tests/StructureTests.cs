@@ -450,5 +450,42 @@ namespace Pelretec.Tests
             Assert.True(wall.StartPosition.IsEqualTo(GePoint3d.Origin, 1e-9), "start at " + wall.StartPosition);
             Assert.True(wall.EndPosition.IsEqualTo(new GePoint3d(4000, 0, 0), 1e-9), "end at " + wall.EndPosition);
         }
+
+        /// <summary>
+        /// ModifySteelSpec on the frame picked in the tree: its picker, shown modally over the
+        /// main window, is answered (确定 hides it); then the main window takes clicks again.
+        /// </summary>
+        [Fact]
+        public void ModifySteelSpecGivesTheMainWindowBackWhenItsPickerIsAnswered()
+        {
+            CadHost.LoadCommands(typeof(DaldaZo.InitPelretecProject).Assembly);
+            PickInSteelProfile("Profilebutton");
+            CadHost.Type("1000,2000,0 ^C");
+            new Message("NewColumn").Invoke();
+            m_frmw.GetModule().SetSelectNodes(m_frmw);
+            m_project.Project.MainForm.Show();
+            Form main = (Form)m_project.Project.MainForm;
+            bool disabled = false;
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    selectSctnProfileForm picker = System.Windows.Forms.Application.OpenForms.OfType<selectSctnProfileForm>().SingleOrDefault(f => f.Visible && f.Modal);
+                    if (picker == null)
+                        return;
+                    disabled = !main.Enabled;
+                    TreeView tree = Dialogs.Field<TreeView>(picker, "profiletreeView");
+                    tree.Nodes[0].Expand();
+                    tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Tag == m_profile);
+                    Dialogs.Field<Button>(picker, "okbutton").PerformClick();
+                };
+                timer.Start();
+                Assert.True(CadHost.RunCommand("ModifySteelSpec"));
+            }
+            Assert.True(disabled, "the picker is shown modally over the main window");
+            Assert.True(main.Enabled);
+            main.Hide();
+        }
     }
 }
