@@ -164,6 +164,8 @@ namespace Pelretec.Design.DesignTransaction
                         CommonTransInterface.CreateNodeToParent(section, sbfr, true);
                     }
                 }
+                // the frame's labels stand at its lines, so it is drawn once they are made
+                CommonTransInterface.UpdateCE(frmw);
                 Close();
             }
             catch (Exception ex)

@@ -113,6 +113,7 @@ namespace Pelretec.Tests
             using (SamProject project = new SamProject(SamProject.Design))
             {
                 Zone zone = SaveZone(project);
+                Autodesk.AutoCAD.DatabaseServices.ObjectId[] before = Drawn().ToArray();
                 Assert.True(CadHost.RunCommand("NewGridlines"));
                 Form form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<gridDefineForm>(), f => f.Visible);
                 ((TextBox)Field(form, "textBox_Name")).Text = "GRID-D";
@@ -124,6 +125,7 @@ namespace Pelretec.Tests
                 Struct stru = Assert.IsType<Struct>(Assert.Single(zone.SubObjects));
                 Application.Instance().ActiveObject = stru;
                 Assert.True(CadHost.RunCommand("SetGridlineTag"));
+                Autodesk.AutoCAD.DatabaseServices.ObjectId[] oldGrid = Drawn().Except(before).ToArray();
 
                 Assert.True(CadHost.RunCommand("ModifyGridline"));
                 form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<gridDefineForm>(), f => f.Visible);
@@ -133,7 +135,18 @@ namespace Pelretec.Tests
                 Pelretec.Design.StructDomain.FrameWork frmw = Assert.IsType<Pelretec.Design.StructDomain.FrameWork>(Assert.Single(stru.SubObjects));
                 Assert.Equal(3, frmw.ReadGridLineInfo().ListY.Count);
                 Assert.Equal((int)GridLineFlag.eKey, frmw.gridFlag);
+                // the old grid with its labels is erased: the drawing holds the new grid's labels alone
+                Assert.Empty(Drawn().Intersect(oldGrid));
+                Assert.Equal(new[] { "1", "2", "3", "A", "B" }, Drawn().Except(before).Select(id => id.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
+                    .OfType<Autodesk.AutoCAD.DatabaseServices.MText>().Select(t => t.Contents).OrderBy(t => t));
             }
+        }
+
+        /// <summary>The entities of the active drawing's model space.</summary>
+        private static System.Collections.Generic.IEnumerable<Autodesk.AutoCAD.DatabaseServices.ObjectId> Drawn()
+        {
+            Autodesk.AutoCAD.DatabaseServices.Database db = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database;
+            return ((Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)db.ModelSpaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead)).Cast<Autodesk.AutoCAD.DatabaseServices.ObjectId>().ToList();
         }
 
         [Fact]

@@ -210,15 +210,32 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 op.Value.TransformGeometry(transform);
         }
 
-        /// <summary>Unites, subtracts or intersects the other solid into this one; the other is left empty.</summary>
+        /// <summary>
+        /// Unites, subtracts or intersects the other solid into this one; the other is left empty.
+        /// An empty solid is the empty set: united into, it becomes the other solid.
+        /// </summary>
         public void BooleanOperation(BooleanOperationType operation, Solid3d solid)
         {
-            if (solid == null || solid.IsNull || IsNull)
-                throw new Runtime.Exception(ErrorStatus.InvalidInput, "boolean operation with an empty solid");
+            if (solid == null)
+                throw new Runtime.Exception(ErrorStatus.InvalidInput, "boolean operation with no solid");
             if (Database != null)
                 Database.TransactionManager.Changing(this);
             Solid3d operand = (Solid3d)solid.Clone();
-            m_operands.Add(new KeyValuePair<BooleanOperationType, Solid3d>(operation, operand));
+            if (IsNull && operation == BooleanOperationType.BoolUnite)
+            {
+                m_kind = operand.m_kind;
+                m_parameters = operand.m_parameters;
+                m_profile = operand.m_profile;
+                m_transform = operand.m_transform;
+                m_operands = operand.m_operands;
+            }
+            else if (solid.IsNull && operation == BooleanOperationType.BoolIntersect)
+            {
+                m_kind = null;
+                m_operands = new List<KeyValuePair<BooleanOperationType, Solid3d>>();
+            }
+            else if (!IsNull && !solid.IsNull)
+                m_operands.Add(new KeyValuePair<BooleanOperationType, Solid3d>(operation, operand));
             solid.m_kind = null;
             solid.m_operands = new List<KeyValuePair<BooleanOperationType, Solid3d>>();
         }

@@ -105,6 +105,21 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
             m_Texts.Clear();
         }
 
+        /// <summary>
+        /// The list wraps no entity of its own: its texts are erased.
+        /// </summary>
+        public override bool IsErased
+        {
+            get { return m_Texts.Count > 0 && m_Texts[0].IsErased; }
+            set
+            {
+                foreach (GrAnnotation text in m_Texts)
+                {
+                    text.IsErased = value;
+                }
+            }
+        }
+
         public override Color Color
         {
             get { return GeomTextSet.Color; }
