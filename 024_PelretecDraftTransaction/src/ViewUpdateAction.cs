@@ -31,6 +31,7 @@ namespace Pelretec.Draft.Transaction
                     View view = node as View;
                     if (view != null)
                     {
+                        view.UpdateView();
                         view.Update(space);
                     }
                 }

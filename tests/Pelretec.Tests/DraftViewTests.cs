@@ -1,8 +1,14 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Pelretec.Catalogue.CatalogueDomain;
+using Pelretec.Catalogue.CatalogueDomain.GM;
+using Pelretec.Catalogue.CatalogueDomain.PT;
+using Pelretec.CommonTransaction;
+using Pelretec.Design.StructureTransaction.BeamsColumns;
 using Pelretec.Draft.Domain;
 using Pelretec.Forms;
 using Pelretec.FrameWork;
@@ -83,6 +89,114 @@ namespace Pelretec.Tests
                 ViewSection section = Assert.IsType<ViewSection>(Assert.Single(draft.Accessor.Get(view.Id).SubObjects.Cast<NodeObject>()));
                 FlatPlane plane = Assert.IsType<FlatPlane>(draft.Accessor.Get(section.Plrf));
                 Assert.Equal(GeDirection3d.DY, plane.Normal);
+            }
+        }
+        /// <summary>A node of the type made under the parent, as the tree's 创建 menu makes it.</summary>
+        private static T Make<T>(NodeObject parent, string strType, string strName, Action<T> set = null) where T : NodeObject
+        {
+            T node = (T)NodeObject.CreateInstance(strType);
+            node.Name = strName;
+            if (set != null)
+                set(node);
+            Assert.True(CommonTransInterface.CreateNodeToParent(node, parent, false));
+            return node;
+        }
+
+        /// <summary>The property typed in a property editor on the node, and committed.</summary>
+        private static void Type(NodeObject node, string strProperty, string strText)
+        {
+            using (PropertyEditer editor = new PropertyEditer())
+            {
+                editor.SetEditObject(node);
+                object clone = Dialogs.Field<PropertyGrid>(editor, "m_propertyGrid").SelectedObject;
+                PropertyDescriptor property = TypeDescriptor.GetProperties(clone)[strProperty];
+                property.SetValue(clone, property.Converter.ConvertFrom(new PropertyContext(clone, property), null, strText));
+                typeof(PropertyEditer).GetMethod("SaveChanges", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, null);
+            }
+        }
+
+        private class PropertyContext : ITypeDescriptorContext
+        {
+            public PropertyContext(object instance, PropertyDescriptor property) { Instance = instance; PropertyDescriptor = property; }
+            public IContainer Container { get { return null; } }
+            public object Instance { get; private set; }
+            public PropertyDescriptor PropertyDescriptor { get; private set; }
+            public void OnComponentChanged() { }
+            public bool OnComponentChanging() { return true; }
+            public object GetService(Type serviceType) { return null; }
+        }
+
+        // A view whose model part (an IDLI made in the tree, its added entry naming a steel frame
+        // by the name typed) and ruleset (an RRST with no rule: the default style) are typed in
+        // draws the frame's column in the drawing UpdateView saves.
+        [Fact]
+        public void UpdateViewDrawsTheColumnOfTheFrameItsModelPartAdds()
+        {
+            using (SamProject project = new SamProject(SamProject.Cata, SamProject.Design, (Module.DraftModule, "DraftDomain.")))
+            {
+                if (Application.DocumentManager.CurrentDocument == null)
+                {
+                    Application.DocumentManager.CreateModelDocument();
+                }
+                // a column on a 100 x 200 profile of the catalogue, as the steel steps make it
+                Module cata = project.Open();
+                NodeObject stca = Make<NodeObject>(Make<NodeObject>(Make<NodeObject>(cata.Root, "CATA", "/STEEL"), "SECT", "/STEEL-SECTIONS"), "STCA", "/HEA");
+                NodeObject gmse = Make<NodeObject>(stca, "GMSE", "/HEA-GM");
+                NodeObject spro = Make<GTProfile>(gmse, "SPRO", null, p => { p.Plaxis = "Y"; p.Tuflag = true; });
+                foreach (string[] xy in new[] { new[] { "-50", "-100" }, new[] { "50", "-100" }, new[] { "50", "100" }, new[] { "-50", "100" } })
+                {
+                    Make<StruSpVertice>(spro, "SPVE", null, v => { v.Px = xy[0]; v.Py = xy[1]; v.Dx = v.Dy = v.Dradius = v.Pradius = "0"; });
+                }
+                NodeObject ptse = Make<NodeObject>(stca, "PTSE", "/HEA-PT");
+                Make<GTPLine>(ptse, "PLIN", null, p => { p.Pskey = "NA"; p.Px = "0"; p.Py = "0"; p.Plaxis = "Y"; });
+                StruProfile sprf = Make<StruProfile>(stca, "SPRF", "/HEA100", p => { p.Gstref = gmse.Id; p.Pstref = ptse.Id; });
+                Spec spec = Make<Spec>(Make<NodeObject>(cata.Root, "SPWL", "/STEEL-SPECS"), "SPEC", "/STL", s => { s.Purpose = "STL"; s.Question = "TYPE"; });
+                Spco profile = Make<Spco>(Make<NodeObject>(spec, "SELE", null), "SPCO", "/STL-HEA100", s => s.Catref = sprf.Id);
+                Module desi = project.Open(Module.DesignModule);
+                NodeObject frmw = Make<NodeObject>(Make<NodeObject>(Make<NodeObject>(Make<NodeObject>(desi.Root, "SITE", "/SITE-L"), "ZONE", "/ZONE-L"), "STRU", "/STRU-L"), "FRMW", "/FRAME-L");
+                BeamColumnSetting setting = new BeamColumnSetting();
+                setting.ColumnProfileRef = profile;
+                setting.ColumnJustificationLine = setting.ColumnMemberLine = setting.ColumnJointLine = "NA";
+                setting.Write();
+                Application.Instance().ActiveObject = frmw;
+                CadHost.Type("1000,2000,0 ^C");
+                using (DialogCloser closer = new DialogCloser())
+                {
+                    new Message("NewColumn").Invoke();
+                    Assert.Equal("", closer.Shown);
+                }
+                Assert.Single(frmw.SubObjects);
+
+                Module draft = project.Open(Module.DraftModule);
+                project.Project.ActiveModule = draft;
+                NodeObject node = draft.Root;
+                foreach (string strName in new string[] { "部门", "登记册", "图纸", "图页", "视图" })
+                {
+                    Create(node, strName);
+                    node = Assert.Single(node.SubObjects.Cast<NodeObject>(), n => !(n is IdListLibrary || n is RepresentationLibrary));
+                }
+                View view = Assert.IsType<View>(node);
+                Create(draft.Root, "模型局部库");
+                NodeObject dllb = Assert.Single(draft.Root.SubObjects.Cast<NodeObject>(), n => n is IdListLibrary);
+                Create(dllb, "模型局部");
+                IDList idli = Assert.IsType<IDList>(Assert.Single(dllb.SubObjects));
+                Type(idli, "Name", "/MODEL-L");
+                Create(idli, "添加项");
+                Type(Assert.IsType<AddEntry>(Assert.Single(idli.SubObjects)), "Idname", "/FRAME-L");
+                Create(draft.Root, "表达规则库");
+                NodeObject rplb = Assert.Single(draft.Root.SubObjects.Cast<NodeObject>(), n => n is RepresentationLibrary);
+                Create(rplb, "表达规则集");
+                Type(Assert.IsType<RepresentationRuleset>(Assert.Single(rplb.SubObjects)), "Name", "/STYLE-L");
+                Type(view, "Idlname", "/MODEL-L");
+                Type(view, "Rrsf", "/STYLE-L");
+
+                draft = project.Reopen(Module.DraftModule);
+                project.Project.ActiveModule = draft;
+                draft.SetSelectNodes(draft.Accessor.Get(view.Id));
+                new Message("UpdateView").Invoke();
+                string strFile = Path.Combine(project.Root, "Config", "PADD", project.Project.Name, view.Id.EnvId + "_" + view.Id.ObjId + ".dwg");
+                // the column's entity in the model drawing the view saved
+                Assert.Contains(") Polyline owner (", File.ReadAllText(strFile));
             }
         }
     }

@@ -40,7 +40,7 @@ namespace Pelretec.Converters
             {
                 return null;
             }
-            NodeObject node = instance.Accessor.Get(strValue);
+            NodeObject node = instance.Accessor.Owner.Owner.Get(strValue);
             return node == null ? null : node.Id;
         }
 
