@@ -128,7 +128,7 @@ namespace Pelretec.Tests
 
         // A view whose model part (an IDLI made in the tree, its added entry naming a steel frame
         // by the name typed) and ruleset (an RRST with no rule: the default style) are typed in
-        // draws the frame's column in the drawing UpdateView saves.
+        // draws the frame's column in the drawing UpdateView saves, and shows it in the host's drawing.
         [Fact]
         public void UpdateViewDrawsTheColumnOfTheFrameItsModelPartAdds()
         {
@@ -165,7 +165,7 @@ namespace Pelretec.Tests
                     new Message("NewColumn").Invoke();
                     Assert.Equal("", closer.Shown);
                 }
-                Assert.Single(frmw.SubObjects);
+                NodeObject column = Assert.Single(frmw.SubObjects.Cast<NodeObject>());
 
                 Module draft = project.Open(Module.DraftModule);
                 project.Project.ActiveModule = draft;
@@ -195,8 +195,13 @@ namespace Pelretec.Tests
                 draft.SetSelectNodes(draft.Accessor.Get(view.Id));
                 new Message("UpdateView").Invoke();
                 string strFile = Path.Combine(project.Root, "Config", "PADD", project.Project.Name, view.Id.EnvId + "_" + view.Id.ObjId + ".dwg");
-                // the column's entity in the model drawing the view saved
+                // the column's entity in the model drawing the view saved,
                 Assert.Contains(") Polyline owner (", File.ReadAllText(strFile));
+                // and, shown in the host's drawing, its profile tagged with the column's id
+                Autodesk.AutoCAD.DatabaseServices.Database db = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database;
+                Assert.Contains(((Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)db.ModelSpaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
+                    .Cast<Autodesk.AutoCAD.DatabaseServices.ObjectId>().Select(id => id.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead)).OfType<Autodesk.AutoCAD.DatabaseServices.Polyline>(),
+                    p => p.XData != null && p.XData.AsArray().Any(v => ("" + v.Value).Contains(column.Id.ToString())));
             }
         }
     }

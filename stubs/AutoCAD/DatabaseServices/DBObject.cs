@@ -172,6 +172,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             copy.m_ownerId = ObjectId.Null;
             copy.m_database = null;
             copy.m_extensionDictionary = ObjectId.Null;
+            copy.m_openMode = OpenMode.ForWrite;
             return copy;
         }
     }

@@ -189,8 +189,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return CopyBlock(dataBase, dataBase.BlockTable[sourceBlockName], destinationBlockName);
         }
 
-        /// <summary>A copy of the source block's entities as a block here; blocks they insert and
-        /// layers they lie on come along when this database lacks them.</summary>
+        /// <summary>A copy of the source block's entities as a block here; blocks they insert,
+        /// layers they lie on and line types they are drawn in come along when this database lacks them.</summary>
         ObjectId CopyBlock(Database source, ObjectId sourceBlockId, string name)
         {
             if (BlockTable.Has(name))
@@ -215,6 +215,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     layer.Name = e.Layer;
                     LayerTable.Add(layer);
                 }
+                if (!LinetypeTable.Has(e.Linetype))
+                    LinetypeTable.Add((LinetypeTableRecord)source.LinetypeTable[e.Linetype].GetObjectChecked().Clone());
                 to.AppendEntity(e);
             }
             return id;
