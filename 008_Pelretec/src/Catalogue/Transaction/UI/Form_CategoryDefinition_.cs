@@ -66,6 +66,19 @@ namespace Pelretec.Catalogue.Transaction.UI
                 SourceOperatingElement = theOperatingElement;
                 OperatingElement = SourceOperatingElement.Clone() as NodeObject;
             }
+            // The controls bound to the previous clone are bound to this one (none are bound yet
+            // on the first call), so edits reach the source only through Apply.
+            foreach (Control control in new Control[] { TextBox_Name, TextBox_Description, TextBox_ConnectionType, TextBox_Standard, TextBox_DataSet,
+                TextBox_PortSet, TextBox_GeometryModelSet, TextBox_DetailText, ComboBox_Purpose, ComboBox_GenericType, ComboBox_SymbolKey })
+            {
+                foreach (Binding binding in new ArrayList(control.DataBindings))
+                {
+                    // Mono's Remove leaves the binding on the control's Validating event: it writes no more.
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                    control.DataBindings.Remove(binding);
+                    control.DataBindings.Add(new Binding(binding.PropertyName, OperatingCategory, binding.BindingMemberInfo.BindingField) { DataSourceNullValue = binding.DataSourceNullValue });
+                }
+            }
         }
 
         public void AttachNodeChangedEvent()
@@ -161,7 +174,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                     this.ComboBox_Purpose.ValueMember = "PurposeName";
                     // Purpose is bound only when the parent's purpose permits at least one.
                     // Otherwise the combo box stays empty and unbound.
-                    this.ComboBox_Purpose.DataBindings.Add(new Binding("SelectedValue", OperatingCategory, ElementPurposeManager.PurposePropertyName));
+                    this.ComboBox_Purpose.DataBindings.Add(new Binding("SelectedValue", OperatingCategory, ElementPurposeManager.PurposePropertyName) { DataSourceNullValue = null });
                 }
                 //查询得到GenericTypes
                 List<GenericType> genericTypes = ParagonConfiguration.Instance.GenericGroupForPiping.GenericTypeList;
@@ -169,7 +182,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                 {
                     ComboBox_GenericType.DataSource = genericTypes;
                     ComboBox_GenericType.ValueMember = "Name";
-                    ComboBox_GenericType.DataBindings.Add(new Binding("SelectedValue", OperatingCategory, "GType"));
+                    ComboBox_GenericType.DataBindings.Add(new Binding("SelectedValue", OperatingCategory, "GType") { DataSourceNullValue = null });
                 }
 
                 // The symbol-key list follows the generic type that is selected once binding is
@@ -179,7 +192,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                 {
                     ComboBox_SymbolKey.DataSource = genericType.SymbolKeyList;
                     ComboBox_SymbolKey.ValueMember = "Name";
-                    ComboBox_SymbolKey.DataBindings.Add(new Binding("SelectedValue", OperatingCategory, "Skey"));
+                    ComboBox_SymbolKey.DataBindings.Add(new Binding("SelectedValue", OperatingCategory, "Skey") { DataSourceNullValue = null });
                 }
 
                 ComboBox_GenericType.SelectedValueChanged+=
@@ -618,9 +631,9 @@ namespace Pelretec.Catalogue.Transaction.UI
             try
             {
                 // In "create" mode a new set, named from the text box and given its type code, is
-                // added as a sub-object of the category. Otherwise the reference is set from the
-                // chosen id, which is null in "none" mode and so clears it.
-                if (ComboBox_DataSet.SelectedIndex == 1)//创建
+                // added as a sub-object of the category when it is created. Otherwise the
+                // reference is set from the chosen id, which is null in "none" mode and so clears it.
+                if (ComboBox_DataSet.SelectedIndex == 1 && ShouldCreateElement)//创建
                 {
                     DataSet newDataSet = new DataSet();
                     newDataSet.Type = "DTSE";
@@ -632,7 +645,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                     OperatingCategory.Dtref = CurrentDataSet;
                 }
 
-                if (ComboBox_PortSet.SelectedIndex == 1)//创建
+                if (ComboBox_PortSet.SelectedIndex == 1 && ShouldCreateElement)//创建
                 {
                     GTPortSet newGTPortSet = new GTPortSet();
                     newGTPortSet.Type = "PTSE";
@@ -644,7 +657,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                     OperatingCategory.Ptref = CurrentPortSet;
                 }
 
-                if (ComboBox_GeometryModelSet.SelectedIndex == 1)//创建
+                if (ComboBox_GeometryModelSet.SelectedIndex == 1 && ShouldCreateElement)//创建
                 {
                     GeometrySet newGeometrySet = new GeometrySet();
                     newGeometrySet.Type = "GMSE";
@@ -656,7 +669,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                     OperatingCategory.Gmref = CurrentGeometryModelSet;
                 }
 
-                if (ComboBox_DetailText.SelectedIndex == 1)//创建
+                if (ComboBox_DetailText.SelectedIndex == 1 && ShouldCreateElement)//创建
                 {
                     DetailText newDetailText = new DetailText();
                     newDetailText.Type = "SDTE";
@@ -691,8 +704,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                     {
                         CommonTransInterface.CreateNodeToParent(OperatingElement, ParentElement, false);
                         IsElementSaved = true;
-                        SourceOperatingElement = OperatingElement;//防止被第二次点击
-                        OperatingElement = SourceOperatingElement.Clone() as NodeObject;//防止被第二次点击
+                        SetOperatingElement(OperatingElement, null);//防止被第二次点击
                     }
                     else
                     {
@@ -847,6 +859,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                     theSession.FlushMode = FlushMode.Never;
                     m_acc = new PelretecAccessor();
                     m_acc.AddSession(theSession);
+                    new FrameWork.Module(null, FrameWork.Module.CataModule, new CATAWorld(m_acc), m_acc);
                 }
                 // Keeps the tree from being filled twice if Load runs again on the same form.
                 if (cateDict.Count == 0)
