@@ -1,12 +1,19 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using NHibernate;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.Catalogue.CatalogueDomain.GM;
 using Pelretec.Catalogue.CatalogueDomain.PT;
+using Pelretec.Catalogue.Transaction.UI;
 using Pelretec.FrameWork;
 using Xunit;
+using Message = Pelretec.Msg.Message;
 using Module = Pelretec.FrameWork.Module;
 using CatalogueNode = Pelretec.Catalogue.CatalogueDomain.Catalogue;
+using static Pelretec.Tests.CatalogueData;
+using static Pelretec.Tests.Dialogs;
 
 namespace Pelretec.Tests
 {
@@ -91,6 +98,76 @@ namespace Pelretec.Tests
                 Assert.Equal("PARAM 1", readPt.Pbore);
                 Assert.Equal("PARAM 2", readPt.Pdistance);
                 Assert.Equal("PTAX", readPt.Type);
+            }
+        }
+
+        /// <summary>
+        /// 创建 > 元件类别 on a section of the project's catalogue (the active node, as the tree makes it)
+        /// with the shipped template database; its dialog, open.
+        /// </summary>
+        private static Form_CategoryDefinition NewCate(SamProject project, out Module module, out Section sect)
+        {
+            string templates = Path.Combine(project.Root, "Project", "TemplateDatabase");
+            Directory.CreateDirectory(templates);
+            File.Copy(Path.Combine(TestRoot.RunConfig(), "..", "Project", "TemplateDatabase", "Category.mdb"), Path.Combine(templates, "Category.mdb"));
+            module = project.Open();
+            CatalogueNode cata = new CatalogueNode();
+            sect = (Section)NodeObject.CreateInstance("SECT");
+            sect.Name = "SECT-K";
+            cata.AddSub(sect);
+            Save(module, cata, module.Root);
+            Pelretec.FrameWork.Application.Instance().ActiveObject = sect;
+            new Message("CATA.NewCATE").AddParam(sect).Invoke();
+            return System.Windows.Forms.Application.OpenForms.OfType<Form_CategoryDefinition>().Single(f => f.Visible);
+        }
+
+        [Fact]
+        public void NewCateCopiesTheTemplateCategoryUnderTheSection()
+        {
+            using (SamProject project = new SamProject(SamProject.Cata))
+            {
+                Form_CategoryDefinition form = NewCate(project, out Module module, out Section sect);
+                // 通过模板创建 lists the template's section and its category (by description).
+                TreeView tree = Field<TreeView>(form, "treeView1");
+                tree.SelectedNode = Assert.Single(Assert.Single(tree.Nodes.Cast<TreeNode>()).Nodes.Cast<TreeNode>());
+                Assert.Equal("模板类别", tree.SelectedNode.Text);
+                Field<Button>(form, "Button_OK").PerformClick();
+                Assert.True(form.IsDisposed);
+
+                module = project.Reopen();
+                NodeObject readSect = module.Accessor.Get(sect.Id);
+                module.Accessor.GetTree(readSect.Id);
+                Category cate = Assert.IsType<Category>(Assert.Single(readSect.SubObjects));
+                Assert.Equal("/TEMPLATE-CATE", cate.Name);
+                Assert.Equal(new[] { "DTSE", "PTSE", "GMSE", "SDTE" }, cate.SubObjects.Cast<NodeObject>().Select(n => n.Type));
+            }
+        }
+
+        [Fact]
+        public void NewCateCancelClosesTheDialogAndSavesNoMore()
+        {
+            using (SamProject project = new SamProject(SamProject.Cata))
+            {
+                Form_CategoryDefinition form = NewCate(project, out Module module, out Section sect);
+                Field<TabControl>(form, "tabControl1").SelectedIndex = 1;
+                TextBox name = Field<TextBox>(form, "TextBox_Name");
+                name.Text = "/CATE-K";
+                name.DataBindings["Text"].WriteValue();
+                // Made with no type, then applied again: the second Apply adds no sets.
+                Field<Button>(form, "Button_Apply").PerformClick();
+                Field<Button>(form, "Button_Apply").PerformClick();
+                Field<ComboBox>(form, "ComboBox_GenericType").SelectedValue = "TUBE";
+                Field<Button>(form, "Button_Cancel").PerformClick();
+                Assert.True(form.IsDisposed);
+                // A later change in the catalogue saves what its session holds.
+                Save(module, NodeObject.CreateInstance("SECT"), sect.Owner);
+
+                module = project.Reopen();
+                NodeObject readSect = module.Accessor.Get(sect.Id);
+                module.Accessor.GetTree(readSect.Id);
+                Category cate = Assert.IsType<Category>(Assert.Single(readSect.SubObjects));
+                Assert.Null(cate.GType);
+                Assert.Equal(4, cate.SubObjects.Count);
             }
         }
     }
