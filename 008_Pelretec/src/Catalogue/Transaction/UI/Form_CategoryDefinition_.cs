@@ -859,6 +859,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                     theSession.FlushMode = FlushMode.Never;
                     m_acc = new PelretecAccessor();
                     m_acc.AddSession(theSession);
+                    // A module of its own (no project) gives the accessor the root its world reads.
                     new FrameWork.Module(null, FrameWork.Module.CataModule, new CATAWorld(m_acc), m_acc);
                 }
                 // Keeps the tree from being filled twice if Load runs again on the same form.
