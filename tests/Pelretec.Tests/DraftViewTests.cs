@@ -5,9 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
-using Pelretec.Catalogue.CatalogueDomain.GM;
-using Pelretec.Catalogue.CatalogueDomain.PT;
-using Pelretec.CommonTransaction;
 using Pelretec.Design.StructureTransaction.BeamsColumns;
 using Pelretec.Draft.Domain;
 using Pelretec.Forms;
@@ -15,6 +12,7 @@ using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
 using Pelretec.Tools;
 using Xunit;
+using static Pelretec.Tests.StructureProfileTests;
 using CadHost = Autodesk.AutoCAD.Host.Host;
 using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;
@@ -91,17 +89,6 @@ namespace Pelretec.Tests
                 Assert.Equal(GeDirection3d.DY, plane.Normal);
             }
         }
-        /// <summary>A node of the type made under the parent, as the tree's 创建 menu makes it.</summary>
-        private static T Make<T>(NodeObject parent, string strType, string strName, Action<T> set = null) where T : NodeObject
-        {
-            T node = (T)NodeObject.CreateInstance(strType);
-            node.Name = strName;
-            if (set != null)
-                set(node);
-            Assert.True(CommonTransInterface.CreateNodeToParent(node, parent, false));
-            return node;
-        }
-
         /// <summary>The property typed in a property editor on the node, and committed.</summary>
         private static void Type(NodeObject node, string strProperty, string strText)
         {
@@ -140,20 +127,9 @@ namespace Pelretec.Tests
                 }
                 // a column on a 100 x 200 profile of the catalogue, as the steel steps make it
                 Module cata = project.Open();
-                NodeObject stca = Make<NodeObject>(Make<NodeObject>(Make<NodeObject>(cata.Root, "CATA", "/STEEL"), "SECT", "/STEEL-SECTIONS"), "STCA", "/HEA");
-                NodeObject gmse = Make<NodeObject>(stca, "GMSE", "/HEA-GM");
-                NodeObject spro = Make<GTProfile>(gmse, "SPRO", null, p => { p.Plaxis = "Y"; p.Tuflag = true; });
-                foreach (string[] xy in new[] { new[] { "-50", "-100" }, new[] { "50", "-100" }, new[] { "50", "100" }, new[] { "-50", "100" } })
-                {
-                    Make<StruSpVertice>(spro, "SPVE", null, v => { v.Px = xy[0]; v.Py = xy[1]; v.Dx = v.Dy = v.Dradius = v.Pradius = "0"; });
-                }
-                NodeObject ptse = Make<NodeObject>(stca, "PTSE", "/HEA-PT");
-                Make<GTPLine>(ptse, "PLIN", null, p => { p.Pskey = "NA"; p.Px = "0"; p.Py = "0"; p.Plaxis = "Y"; });
-                StruProfile sprf = Make<StruProfile>(stca, "SPRF", "/HEA100", p => { p.Gstref = gmse.Id; p.Pstref = ptse.Id; });
-                Spec spec = Make<Spec>(Make<NodeObject>(cata.Root, "SPWL", "/STEEL-SPECS"), "SPEC", "/STL", s => { s.Purpose = "STL"; s.Question = "TYPE"; });
-                Spco profile = Make<Spco>(Make<NodeObject>(spec, "SELE", null), "SPCO", "/STL-HEA100", s => s.Catref = sprf.Id);
+                Spco profile = MakeProfile(cata);
                 Module desi = project.Open(Module.DesignModule);
-                NodeObject frmw = Make<NodeObject>(Make<NodeObject>(Make<NodeObject>(Make<NodeObject>(desi.Root, "SITE", "/SITE-L"), "ZONE", "/ZONE-L"), "STRU", "/STRU-L"), "FRMW", "/FRAME-L");
+                NodeObject frmw = Make(Make(Make(Make(desi.Root, "SITE", "/SITE-L"), "ZONE", "/ZONE-L"), "STRU", "/STRU-L"), "FRMW", "/FRAME-L");
                 BeamColumnSetting setting = new BeamColumnSetting();
                 setting.ColumnProfileRef = profile;
                 setting.ColumnJustificationLine = setting.ColumnMemberLine = setting.ColumnJointLine = "NA";

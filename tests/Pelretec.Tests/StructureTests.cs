@@ -281,7 +281,24 @@ namespace Pelretec.Tests
 
         public StructureProfileTests()
         {
-            Module cata = m_project.Open();
+            m_profile = MakeProfile(m_project.Open());
+
+            Module desi = m_project.Open(Module.DesignModule);
+            m_frmw = Make<Frmw>(Make(Make(Make(desi.Root, "SITE", "/SITE-F"), "ZONE", "/ZONE-F"), "STRU", "/STRU-F"), "FRMW", "/FRAME-A");
+            Application.Instance().ActiveObject = m_frmw;
+            // the settings the dialogs keep, read from this project's ROOT
+            typeof(BeamColumnSetting).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new BeamColumnSetting());
+        }
+
+        public void Dispose()
+        {
+            m_project.Dispose();
+        }
+
+        /// <summary>A 100 x 200 steel profile and a steel spec holding it, made in the catalogue tree
+        /// as the README's steel steps make them; the spec's component.</summary>
+        internal static Spco MakeProfile(Module cata)
+        {
             NodeObject sect = Make(Make(cata.Root, "CATA", "/STEEL"), "SECT", "/STEEL-SECTIONS");
             NodeObject stca = Make(sect, "STCA", "/HEA");
             // the profile's geometry: a 100 x 200 rectangle about its neutral axis NA, its Y along Y,
@@ -297,22 +314,11 @@ namespace Pelretec.Tests
             StruProfile sprf = Make<StruProfile>(stca, "SPRF", "/HEA100", p => { p.Gstref = gmse.Id; p.Pstref = ptse.Id; });
             // a steel spec (purpose STL, and WALL for the wall picker) holding it
             Spec spec = Make<Spec>(Make(cata.Root, "SPWL", "/STEEL-SPECS"), "SPEC", "/STL", s => { s.Purpose = "STL WALL"; s.Question = "TYPE"; });
-            m_profile = Make<Spco>(Make(spec, "SELE", null), "SPCO", "/STL-HEA100", s => s.Catref = sprf.Id);
-
-            Module desi = m_project.Open(Module.DesignModule);
-            m_frmw = Make<Frmw>(Make(Make(Make(desi.Root, "SITE", "/SITE-F"), "ZONE", "/ZONE-F"), "STRU", "/STRU-F"), "FRMW", "/FRAME-A");
-            Application.Instance().ActiveObject = m_frmw;
-            // the settings the dialogs keep, read from this project's ROOT
-            typeof(BeamColumnSetting).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new BeamColumnSetting());
-        }
-
-        public void Dispose()
-        {
-            m_project.Dispose();
+            return Make<Spco>(Make(spec, "SELE", null), "SPCO", "/STL-HEA100", s => s.Catref = sprf.Id);
         }
 
         /// <summary>A node of the type made under the parent, as the tree's 创建 menu makes it.</summary>
-        private static T Make<T>(NodeObject parent, string strType, string strName, Action<T> set = null) where T : NodeObject
+        internal static T Make<T>(NodeObject parent, string strType, string strName, Action<T> set = null) where T : NodeObject
         {
             Assert.Contains(strType, ClassRelationManager.Instance.QueryChildNodeTypes(parent.Type));
             T node = (T)NodeObject.CreateInstance(strType);
@@ -324,7 +330,7 @@ namespace Pelretec.Tests
             return node;
         }
 
-        private static NodeObject Make(NodeObject parent, string strType, string strName)
+        internal static NodeObject Make(NodeObject parent, string strType, string strName)
         {
             return Make<NodeObject>(parent, strType, strName);
         }
