@@ -115,7 +115,8 @@ namespace Pelretec.Tests
 
         // A view whose model part (an IDLI made in the tree, its added entry naming a steel frame
         // by the name typed) and ruleset (an RRST with no rule: the default style) are typed in
-        // draws the frame's column in the drawing UpdateView saves, and shows it in the host's drawing.
+        // draws the frame's column in the drawing UpdateView saves, and shows it in the host's
+        // drawing; given a section through the column, the view draws the column cut there.
         [Fact]
         public void UpdateViewDrawsTheColumnOfTheFrameItsModelPartAdds()
         {
@@ -175,9 +176,27 @@ namespace Pelretec.Tests
                 Assert.Contains(") Polyline owner (", File.ReadAllText(strFile));
                 // and, shown in the host's drawing, its profile tagged with the column's id
                 Autodesk.AutoCAD.DatabaseServices.Database db = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database;
-                Assert.Contains(((Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)db.ModelSpaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
-                    .Cast<Autodesk.AutoCAD.DatabaseServices.ObjectId>().Select(id => id.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead)).OfType<Autodesk.AutoCAD.DatabaseServices.Polyline>(),
-                    p => p.XData != null && p.XData.AsArray().Any(v => ("" + v.Value).Contains(column.Id.ToString())));
+                Func<Autodesk.AutoCAD.DatabaseServices.Polyline[]> profiles = () => ((Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)db.ModelSpaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
+                    .Cast<Autodesk.AutoCAD.DatabaseServices.ObjectId>().Select(id => id.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead)).OfType<Autodesk.AutoCAD.DatabaseServices.Polyline>()
+                    .Where(p => p.XData != null && p.XData.AsArray().Any(v => ("" + v.Value).Contains(column.Id.ToString()))).ToArray();
+                Assert.NotEmpty(profiles());
+
+                // the view turned to look at the frame from the front, with a section through the
+                // column 200 up, its normal up (typed as a point above the base point): UpdateView
+                // logs nothing, its drawing holds no solid, and the column's profile is cut there
+                view = (View)draft.Accessor.Get(view.Id);
+                Type(view, "Direction", "0, -1, 0");
+                Application.Instance().ActiveObject = view;
+                CadHost.Type("1000,2000,200 1000,2000,300");
+                Create(view, "常规剖面");
+                string strLog = Path.Combine(Application.Instance().ApplicatinPath, "log.txt");
+                long lLogged = new FileInfo(strLog).Length;
+                new Message("UpdateView").Invoke();
+                Assert.Equal(lLogged, new FileInfo(strLog).Length);
+                Assert.DoesNotContain("Solid3d", File.ReadAllText(strFile));
+                // (the part on the side of the section's normal: from 200 up to the column's top, 500)
+                Autodesk.AutoCAD.DatabaseServices.Polyline cut = Assert.Single(profiles());
+                Assert.Equal(300, cut.GetPoint3dAt(0).DistanceTo(cut.GetPoint3dAt(1)), 6);
             }
         }
     }

@@ -464,13 +464,16 @@ namespace Pelretec.Draft.Domain.Service
         }
 
         /// <summary>
-        /// Cuts the solid by intersecting it with a box placed against each plane it crosses. Box
-        /// sides default to 1.2 times the diagonal of the extents, so the box covers the solid. The
-        /// solid's colour is restored after the boolean operation.
+        /// Cuts the solid by subtracting from it a box placed behind each plane it crosses, so the
+        /// part on the side of the normal is kept, as for lines. Box sides default to 1.2 times the
+        /// diagonal of the extents, so the box covers the solid. The solid's colour is restored
+        /// after the boolean operation, and the box, left empty by it, is deleted.
         /// </summary>
         private void SliceEntity( CfSolid3d solid, IList<GePlane> planes )
         {
             GeExtents3d ext = solid.GeomExtents;
+            // An empty solid (a style's pass that draws no solid leaves one) has nothing to cut.
+            if (ext.IsEmpty) return;
             GePoint3d minPoint = ext.MinPoint;
             GePoint3d maxPoint = ext.MaxPoint;
 
@@ -511,15 +514,16 @@ namespace Pelretec.Draft.Domain.Service
 
                     CfBox box = new CfBox(x, y, w);
 
-                    // The origin is shifted back by half a depth along the normal, so the box is
-                    // centred across the plane.
+                    // The box is centred on its origin, shifted back by half a depth along the
+                    // normal, so the box lies behind the plane, up to it.
                     box.Position = new GeGeneralCoordinateSystem3d(pos - new GeVector3d(plane.Normal) * (w / 2), plane.Normal, plane.XAxis.Direction);
                     box.LayerId = solid.LayerId;
                     box.UpdateRepresentationOnDataChanged();
                     box.AddToModelSpace();
                     Color color = solid.Color;
-                    solid.BooleanOperation(GeBooleanOperationType.Intersection, box);
+                    solid.BooleanOperation(GeBooleanOperationType.Subtraction, box);
                     solid.Color = color;
+                    box.Delete();
                 }
             }
         }
