@@ -181,9 +181,9 @@ namespace Pelretec.Tests
                     .Where(p => p.XData != null && p.XData.AsArray().Any(v => ("" + v.Value).Contains(column.Id.ToString()))).ToArray();
                 Assert.NotEmpty(profiles());
 
-                // the view turned to look at the frame from the front, with a section through the
-                // column 200 up, its normal up (typed as a point above the base point): UpdateView
-                // logs nothing, its drawing holds no solid, and the column's profile is cut there
+                // the view turned to look along -Y, with a section through the column 200 up, its
+                // normal up (typed as a point above the base point): UpdateView logs nothing, its
+                // drawing holds no solid, and the column's profile is cut there
                 view = (View)draft.Accessor.Get(view.Id);
                 Type(view, "Direction", "0, -1, 0");
                 Application.Instance().ActiveObject = view;

@@ -115,7 +115,7 @@ namespace Pelretec.Draft.Domain.Service
                     solids.Add(s);
                     if (iIntersect == 0)
                     {
-                        // Solids are cut in place by box intersection, so no new entities appear
+                        // Solids are cut in place by subtracting a box, so no new entities appear
                         // here.
                         SliceEntity(s, planes);
                     }
