@@ -142,6 +142,34 @@ namespace Pelretec.Tests
             Assert.Equal("PTSE", ptse.Type);
         }
 
+        /// <summary>
+        /// A 型材类别 shown in the property editor (编辑属性) before a 点集 is made under it, renamed
+        /// there and committed (提交更改): the catalogue tree still shows its GMSE and 点集, and the
+        /// new name is saved.
+        /// </summary>
+        [Fact]
+        public void RenamingAStructuralCategoryKeepsItsSetsInTheTree()
+        {
+            NodeObject stca = StructureProfileTests.Make(StructureProfileTests.Make(StructureProfileTests.Make(m_module.Root, "CATA", "/STLCATA-N"), "SECT", "/STLSECT-N"), "STCA", null);
+            NodeObject gmse = StructureProfileTests.Make(stca, "GMSE", "/GMSE-N");
+            Pelretec.FrameWork.Application.Instance().ActiveObject = stca;
+            using (PelretecTreeView tree = new PelretecTreeView())
+            using (PropertyEditer editor = new PropertyEditer())
+            {
+                tree.LoadRoot(m_module.Root);
+                tree.Browse(gmse);
+                editor.SetEditObject(stca);
+                InvokeWithNodeDialog(new Message("CATA.NewPTSE").AddParam(stca), (node, dlg) => node.Name = "/PTSE-N");
+                ((NodeObject)Field<PropertyGrid>(editor, "m_propertyGrid").SelectedObject).Name = "/STCA-N";
+                typeof(PropertyEditer).GetMethod("SaveChanges", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, null);
+
+                TreeNode stcaNode = tree.Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+                Assert.Same(stca, ((PelretecTreeNode)stcaNode).NodeObject);
+                Assert.Equal(new[] { "GMSE GMSE-N", "点集 PTSE-N" }, stcaNode.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
+            Assert.Equal("/STCA-N", Reopen().Accessor.Get(stca.Id).Name);
+        }
+
         [Fact]
         public void EditPtseShowsThePointsOfTheSet()
         {

@@ -331,6 +331,9 @@ namespace Pelretec.Forms
                 MultiModifyOperate operation = new MultiModifyOperate();
                 foreach (KeyValuePair<NodeObject, NodeObject> pair in m_editObjs)
                 {
+                    // The grid edits attributes only: the copy takes the node's children as they
+                    // are now, so the commit keeps those made or removed since the copy was taken.
+                    pair.Value.SubObjects = pair.Key.SubObjects.Clone();
                     operation.Add(pair.Key, pair.Value, true);
                 }
                 // The state is cleared before the transaction runs. A change notification raised
