@@ -633,7 +633,7 @@ namespace Pelretec.Draft.Domain
             List<NodeObject> Objects = list.GetAddEntries();
 
             //1.创建模型图
-            ModelShowService modelShow = new ModelShowService(Objects, RepresentationRuleset, gr);
+            ModelShowService modelShow = new ModelShowService(Objects, list.GetRemoveEntries(), RepresentationRuleset, gr);
             modelShow.Run();
 
             //图元添加标识

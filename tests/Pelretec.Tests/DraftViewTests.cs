@@ -114,8 +114,9 @@ namespace Pelretec.Tests
         }
 
         // A view whose model part (an IDLI made in the tree, its added entry naming a steel frame
-        // by the name typed) and ruleset (an RRST with no rule: the default style) are typed in
-        // draws the frame's column in the drawing UpdateView saves, and shows it in the host's drawing.
+        // by the name typed, its removed entry one of the frame's two columns by its id) and
+        // ruleset (an RRST with no rule: the default style) are typed in draws the frame's other
+        // column only in the drawing UpdateView saves, and shows it in the host's drawing.
         [Fact]
         public void UpdateViewDrawsTheColumnOfTheFrameItsModelPartAdds()
         {
@@ -135,13 +136,13 @@ namespace Pelretec.Tests
                 setting.ColumnJustificationLine = setting.ColumnMemberLine = setting.ColumnJointLine = "NA";
                 setting.Write();
                 Application.Instance().ActiveObject = frmw;
-                CadHost.Type("1000,2000,0 ^C");
+                CadHost.Type("1000,2000,0 4000,2000,0 ^C");
                 using (DialogCloser closer = new DialogCloser())
                 {
                     new Message("NewColumn").Invoke();
                     Assert.Equal("", closer.Shown);
                 }
-                NodeObject column = Assert.Single(frmw.SubObjects.Cast<NodeObject>());
+                NodeObject column = frmw.SubObjects.Cast<NodeObject>().First(), removed = frmw.SubObjects.Cast<NodeObject>().Last();
 
                 Module draft = project.Open(Module.DraftModule);
                 project.Project.ActiveModule = draft;
@@ -159,6 +160,8 @@ namespace Pelretec.Tests
                 Type(idli, "Name", "/MODEL-L");
                 Create(idli, "添加项");
                 Type(Assert.IsType<AddEntry>(Assert.Single(idli.SubObjects)), "Idname", "/FRAME-L");
+                Create(idli, "移除项");
+                Type(Assert.Single(idli.SubObjects.Cast<NodeObject>(), n => n is RemoveEntry), "Idname", removed.Id.ToString());
                 Create(draft.Root, "表达规则库");
                 NodeObject rplb = Assert.Single(draft.Root.SubObjects.Cast<NodeObject>(), n => n is RepresentationLibrary);
                 Create(rplb, "表达规则集");
@@ -171,8 +174,8 @@ namespace Pelretec.Tests
                 draft.SetSelectNodes(draft.Accessor.Get(view.Id));
                 new Message("UpdateView").Invoke();
                 string strFile = Path.Combine(project.Root, "Config", "PADD", project.Project.Name, view.Id.EnvId + "_" + view.Id.ObjId + ".dwg");
-                // the column's entity in the model drawing the view saved,
-                Assert.Contains(") Polyline owner (", File.ReadAllText(strFile));
+                // the column's entity, and no other, in the model drawing the view saved,
+                Assert.Single(File.ReadAllLines(strFile), l => l.Contains(") Polyline owner ("));
                 // and, shown in the host's drawing, its profile tagged with the column's id
                 Autodesk.AutoCAD.DatabaseServices.Database db = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database;
                 Assert.Contains(((Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)db.ModelSpaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))

@@ -22,12 +22,14 @@ namespace Pelretec.Draft.Domain.Service
         /// </summary>
         private PelretecDratConfig m_DraftConfig;
         private List<NodeObject> m_List;
+        private List<NodeObject> m_Removes;
         private RepresentationRuleset m_RepresentationRuleset;
         private IGraphicSpace m_GraphicSpace;
 
-        public ModelShowService(List<NodeObject> list, RepresentationRuleset ruleset,IGraphicSpace space)
+        public ModelShowService(List<NodeObject> list, List<NodeObject> removes, RepresentationRuleset ruleset,IGraphicSpace space)
         {
             this.m_List = list;
+            this.m_Removes = removes;
             this.m_RepresentationRuleset = ruleset;
             this.m_GraphicSpace = space;
             this.m_DraftConfig = PelretecDratConfig.Load();
@@ -339,6 +341,9 @@ namespace Pelretec.Draft.Domain.Service
         /// <param name="drawList">需要返回的模型构件列表</param>
         private void GetModelObjects(NodeObject node, IList<DesignComponent> drawList)
         {
+            // A node the model part removes is left out with all it holds.
+            if (m_Removes.Contains(node))
+                return;
             // The branch head's tube is added after the branch's children, so a branch whose only
             // pipe is held by the head still gets that pipe drawn.
             if (node is Branch)//处理一个Branch中只有一根管子的场景
