@@ -299,7 +299,12 @@ namespace Pelretec.P3e
             // Every call builds a new configuration and session factory, so each Refresh pays that
             // setup cost.
             cfg = cfg.Configure(m_DbConfig.BuildXmlReader());
-            cfg = cfg.AddAssembly(this.GetType().Assembly);
+            // The P3e types' mappings: the resources of their old assembly, Pelretec.P3e.
+            foreach (string strRes in this.GetType().Assembly.GetManifestResourceNames())
+            {
+                if (strRes.StartsWith("Pelretec.P3e.") && strRes.EndsWith(".hbm.xml"))
+                    cfg = cfg.AddResource(strRes, this.GetType().Assembly);
+            }
             session = cfg.BuildSessionFactory().OpenSession();
             // With FlushMode.Never the session never writes changes back on its own, so the loaded
             // objects can be edited without touching the database.

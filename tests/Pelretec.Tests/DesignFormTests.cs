@@ -94,7 +94,7 @@ namespace Pelretec.Tests
         }
 
         /// <summary>A design project with a site and a zone /Z1 saved, the zone active.</summary>
-        private static Zone SaveZone(SamProject project)
+        internal static Zone SaveZone(SamProject project)
         {
             Module desi = project.Project.OpenModule(Module.DesignModule);
             Site site = new Site();

@@ -547,6 +547,7 @@ namespace Pelretec.BaseCommand
         /// </summary>
         /// <param name="msg">The message.</param>
         [RegisterMessage(PelretecEnum.ActionProcessor, PelretecEnum.Addlist)]
+        [RegisterMessage(PelretecEnum.MESSAGE_TYPE_PRIM, PelretecEnum.MODEL_INSERT_CHILD)]
         public static void Addlist(Message msg)
         {
             IList<NodeObject> node = msg.Params[0] as IList<NodeObject>;
@@ -574,6 +575,7 @@ namespace Pelretec.BaseCommand
         }
 
         [RegisterMessage(PelretecEnum.ActionProcessor, PelretecEnum.Hidelist)]
+        [RegisterMessage(PelretecEnum.MESSAGE_TYPE_PRIM, PelretecEnum.MODEL_REMOVE_CHILD)]
         public static void Hidelist(Message msg)
         {
             IList<NodeObject> node = msg.Params[0] as IList<NodeObject>;

@@ -1,0 +1,130 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Pelretec.Design;
+using Pelretec.Design.Equip;
+using Pelretec.Design.Primitives;
+using Pelretec.FrameWork;
+using Pelretec.Graphics.GeometricModel;
+using Pelretec.Graphics.GeometricProcessor;
+using Pelretec.P3e;
+using Xunit;
+using Application = Pelretec.FrameWork.Application;
+using CadHost = Autodesk.AutoCAD.Host.Host;
+using Module = Pelretec.FrameWork.Module;
+using static Pelretec.Tests.CatalogueData;
+
+namespace Pelretec.Tests
+{
+    /// <summary>
+    /// P3eManager (035): the schedule read from the scheduling database's SQL Server (its
+    /// stand-in, stubs/P6Server, on a free port of this machine) and the design nodes named like
+    /// its tasks shown in the model at the time chosen.
+    /// </summary>
+    [Collection("Application")]
+    public class P3eTests
+    {
+        static P3eTests()
+        {
+            CadHost.LoadCommands(typeof(DaldaZo.InitPelretecProject).Assembly);
+        }
+
+        /// <summary>An equipment of the name given saved under the zone; its box.</summary>
+        private static GTDesBox SaveEquipment(Module desi, Zone zone, string strName, double x)
+        {
+            Equipment equipment = new Equipment();
+            equipment.Name = strName;
+            GTDesBox box = new GTDesBox();
+            box.Xlength = box.Ylength = box.Zlength = 100;
+            equipment.AddSub(box);
+            box.SetPos(new GePoint3d(x, 0, 0));
+            Save(desi, equipment, zone);
+            return box;
+        }
+
+        [Fact]
+        public void TheLoginShowsTheScheduleAndTheModelShowsTheTasksEndedAtTheTimeChosen()
+        {
+            using (SamProject project = new SamProject(SamProject.Design))
+            {
+                Zone zone = DesignFormTests.SaveZone(project);
+                Module desi = zone.GetModule();
+                GTDesBox pump = SaveEquipment(desi, zone, "/PUMP-1", 0);
+                GTDesBox tank = SaveEquipment(desi, zone, "/TANK-1", 5000);
+                if (Application.DocumentManager.CurrentDocument == null)
+                {
+                    Application.DocumentManager.CreateModelDocument();
+                }
+                IGraphicSpace graphics = Application.DocumentManager.CurrentDocument.GraphicSpace;
+
+                // the schedule: a project, its WBS with a sub-WBS, the pump's task ending on 10 March
+                // and the tank's on 20 March
+                string strDb = Path.Combine(project.Root, "p6.db");
+                using (P6Server.TdsServer server = new P6Server.TdsServer(strDb, 0))
+                {
+                    server.Start();
+                    using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + strDb))
+                    {
+                        connection.Open();
+                        SQLiteCommand command = connection.CreateCommand();
+                        command.CommandText = "insert into PROJECT values (1, null, 'PLANT');"
+                            + "insert into PROJWBS values (10, 1, null, 'PLANT', '装置');"
+                            + "insert into PROJWBS values (11, 1, 10, 'EQ', '设备安装');"
+                            + "insert into TASK values (100, 11, 'A100', '/PUMP-1', '2026-03-01 08:00:00', '2026-03-10 17:00:00');"
+                            + "insert into TASK values (101, 11, 'A110', '/TANK-1', '2026-03-05 08:00:00', '2026-03-20 17:00:00');";
+                        command.ExecuteNonQuery();
+                    }
+                    TimeConfig time = P3eConfig.Instance.TimeConfig;
+                    time.StartDataTime = new DateTime(2026, 3, 1);
+                    time.EndDataTime = new DateTime(2026, 3, 31);
+                    time.CurDataTime = new DateTime(2026, 3, 15);
+
+                    Dialogs.WithDialog<Pelretec.P3e.LoginForm>(() => Assert.True(CadHost.RunCommand("P3eManager")), login =>
+                    {
+                        login.DbType = "MsSQL";
+                        login.ServiceName = "127.0.0.1," + server.Port;
+                        login.DbName = "P6";
+                        login.UserName = "planner";
+                        login.PassWord = "p6";
+                        login.DialogResult = DialogResult.OK;
+                    });
+                    P3ecProjectForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<P3ecProjectForm>(), f => f.Visible);
+                    try
+                    {
+                        // the WBS tree from its root, and the tasks below it with their dates
+                        TreeNode root = Assert.Single(Dialogs.Field<P3ecTreeView>(form, "p3ecTreeView").Nodes.Cast<TreeNode>());
+                        Assert.Equal("PLANT", root.Text);
+                        root.Expand();
+                        Assert.Equal("EQ", Assert.Single(root.Nodes.Cast<TreeNode>()).Text);
+                        DataGridView grid = Dialogs.Field<DataGridView>(form, "dataGridViewForTask");
+                        Assert.Equal(new[] { "EQ|A100|2026-03-10 17:00", "EQ|A110|2026-03-20 17:00" }, grid.Rows.Cast<DataGridViewRow>()
+                            .Select(r => r.Cells[0].Value + "|" + r.Cells[1].Value + "|" + ((DateTime)r.Cells[3].Value).ToString("yyyy-MM-dd HH:mm")).OrderBy(s => s));
+
+                        // 显示 at the 15th draws the pump alone; at the 25th both; at the 2nd neither
+                        TimeUserControl timeControl = Dialogs.Field<TimeUserControl>(form, "timeUserControl");
+                        Button show = Dialogs.Field<Button>(form, "button_ShowModel");
+                        Func<GTDesBox, bool> drawn = e => graphics.GetEntityForLeafElement(e.GetFullName()) != null;
+                        show.PerformClick();
+                        Assert.True(drawn(pump));
+                        Assert.False(drawn(tank));
+                        timeControl.UpdateTime(new DateTime(2026, 3, 25));
+                        show.PerformClick();
+                        Assert.True(drawn(pump) && drawn(tank));
+                        timeControl.UpdateTime(new DateTime(2026, 3, 2));
+                        show.PerformClick();
+                        Assert.False(drawn(pump) || drawn(tank));
+                    }
+                    finally
+                    {
+                        form.Dispose();
+                        typeof(P3ecProjectForm).Assembly.GetType("Pelretec.P3e.P3eMessageHandler")
+                            .GetField("m_Form", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                    }
+                }
+            }
+        }
+    }
+}
