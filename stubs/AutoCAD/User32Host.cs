@@ -12,13 +12,15 @@ namespace Autodesk.AutoCAD.Host
         private const int EnableWindow = 1;
         private const int ShowWindow = 2;
         private const int SetFocus = 3;
+        private const int PostMessage = 4;
 
-        private delegate IntPtr Handler(int function, IntPtr hwnd, IntPtr arg);
+        private delegate IntPtr Handler(int function, IntPtr hwnd, IntPtr arg, IntPtr wParam, IntPtr lParam);
 
         // Kept in a field so that the delegate the native side holds is never collected.
         private static readonly Handler s_handler = Handle;
 
-        [DllImport("user32.dll")]
+        // By the stand-in's file name: Mono maps the name user32.dll to a library of its own.
+        [DllImport("libuser32")]
         private static extern void user32_set_handler(Handler handler);
 
         /// <summary>Hands the user32 stand-in its handler; without the stand-in nothing is done.</summary>
@@ -36,7 +38,7 @@ namespace Autodesk.AutoCAD.Host
             }
         }
 
-        private static IntPtr Handle(int function, IntPtr hwnd, IntPtr arg)
+        private static IntPtr Handle(int function, IntPtr hwnd, IntPtr arg, IntPtr wParam, IntPtr lParam)
         {
             Control control = Control.FromHandle(hwnd);
             if (control == null)
@@ -63,6 +65,21 @@ namespace Autodesk.AutoCAD.Host
                         Control previous = form != null ? form.ActiveControl : null;
                         control.Focus();
                         return previous != null ? previous.Handle : IntPtr.Zero;
+                    }
+                case PostMessage:
+                    {
+                        // Called on any thread: the message waits in the window thread's queue
+                        // and reaches the control's WndProc there.
+                        Message message = Message.Create(hwnd, arg.ToInt32(), wParam, lParam);
+                        try
+                        {
+                            control.BeginInvoke(new MethodInvoker(() => control.WindowTarget.OnMessage(ref message)));
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            return IntPtr.Zero;
+                        }
+                        return (IntPtr)1;
                     }
                 default:
                     return IntPtr.Zero;

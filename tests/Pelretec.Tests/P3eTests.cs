@@ -3,6 +3,7 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Pelretec.Design;
 using Pelretec.Design.Equip;
@@ -45,8 +46,19 @@ namespace Pelretec.Tests
             return box;
         }
 
-        [Fact]
-        public void TheLoginShowsTheScheduleAndTheModelShowsTheTasksEndedAtTheTimeChosen()
+        /// <summary>Whether the box's node is drawn in the host's drawing.</summary>
+        private static bool Drawn(GTDesBox box)
+        {
+            return Application.DocumentManager.CurrentDocument.GraphicSpace.GetEntityForLeafElement(box.GetFullName()) != null;
+        }
+
+        /// <summary>
+        /// A pump and a tank saved; the schedule, on the stand-in, with the pump's task ending on
+        /// 10 March and the tank's on 20 March; the time control's range and time as given; the
+        /// P3eManager command answered through its login dialog. The action gets the schedule's
+        /// form and the two boxes.
+        /// </summary>
+        private static void WithScheduleForm(DateTime start, DateTime end, DateTime current, Action<P3ecProjectForm, GTDesBox, GTDesBox> action)
         {
             using (SamProject project = new SamProject(SamProject.Design))
             {
@@ -58,10 +70,8 @@ namespace Pelretec.Tests
                 {
                     Application.DocumentManager.CreateModelDocument();
                 }
-                IGraphicSpace graphics = Application.DocumentManager.CurrentDocument.GraphicSpace;
 
-                // the schedule: a project, its WBS with a sub-WBS, the pump's task ending on 10 March
-                // and the tank's on 20 March
+                // the schedule: a project, its WBS with a sub-WBS, and the two tasks
                 string strDb = Path.Combine(project.Root, "p6.db");
                 using (P6Server.TdsServer server = new P6Server.TdsServer(strDb, 0))
                 {
@@ -78,9 +88,11 @@ namespace Pelretec.Tests
                         command.ExecuteNonQuery();
                     }
                     TimeConfig time = P3eConfig.Instance.TimeConfig;
-                    time.StartDataTime = new DateTime(2026, 3, 1);
-                    time.EndDataTime = new DateTime(2026, 3, 31);
-                    time.CurDataTime = new DateTime(2026, 3, 15);
+                    time.StartDataTime = start;
+                    time.EndDataTime = end;
+                    time.CurDataTime = current;
+                    time.TimeSpan = 1;
+                    time.TimeUnit = TimeUnit.Day;
 
                     Dialogs.WithDialog<Pelretec.P3e.LoginForm>(() => Assert.True(CadHost.RunCommand("P3eManager")), login =>
                     {
@@ -94,28 +106,7 @@ namespace Pelretec.Tests
                     P3ecProjectForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<P3ecProjectForm>(), f => f.Visible);
                     try
                     {
-                        // the WBS tree from its root, and the tasks below it with their dates
-                        TreeNode root = Assert.Single(Dialogs.Field<P3ecTreeView>(form, "p3ecTreeView").Nodes.Cast<TreeNode>());
-                        Assert.Equal("PLANT", root.Text);
-                        root.Expand();
-                        Assert.Equal("EQ", Assert.Single(root.Nodes.Cast<TreeNode>()).Text);
-                        DataGridView grid = Dialogs.Field<DataGridView>(form, "dataGridViewForTask");
-                        Assert.Equal(new[] { "EQ|A100|2026-03-10 17:00", "EQ|A110|2026-03-20 17:00" }, grid.Rows.Cast<DataGridViewRow>()
-                            .Select(r => r.Cells[0].Value + "|" + r.Cells[1].Value + "|" + ((DateTime)r.Cells[3].Value).ToString("yyyy-MM-dd HH:mm")).OrderBy(s => s));
-
-                        // 显示 at the 15th draws the pump alone; at the 25th both; at the 2nd neither
-                        TimeUserControl timeControl = Dialogs.Field<TimeUserControl>(form, "timeUserControl");
-                        Button show = Dialogs.Field<Button>(form, "button_ShowModel");
-                        Func<GTDesBox, bool> drawn = e => graphics.GetEntityForLeafElement(e.GetFullName()) != null;
-                        show.PerformClick();
-                        Assert.True(drawn(pump));
-                        Assert.False(drawn(tank));
-                        timeControl.UpdateTime(new DateTime(2026, 3, 25));
-                        show.PerformClick();
-                        Assert.True(drawn(pump) && drawn(tank));
-                        timeControl.UpdateTime(new DateTime(2026, 3, 2));
-                        show.PerformClick();
-                        Assert.False(drawn(pump) || drawn(tank));
+                        action(form, pump, tank);
                     }
                     finally
                     {
@@ -125,6 +116,63 @@ namespace Pelretec.Tests
                     }
                 }
             }
+        }
+
+        [Fact]
+        public void TheLoginShowsTheScheduleAndTheModelShowsTheTasksEndedAtTheTimeChosen()
+        {
+            WithScheduleForm(new DateTime(2026, 3, 1), new DateTime(2026, 3, 31), new DateTime(2026, 3, 15), (form, pump, tank) =>
+            {
+                // the WBS tree from its root, and the tasks below it with their dates
+                TreeNode root = Assert.Single(Dialogs.Field<P3ecTreeView>(form, "p3ecTreeView").Nodes.Cast<TreeNode>());
+                Assert.Equal("PLANT", root.Text);
+                root.Expand();
+                Assert.Equal("EQ", Assert.Single(root.Nodes.Cast<TreeNode>()).Text);
+                DataGridView grid = Dialogs.Field<DataGridView>(form, "dataGridViewForTask");
+                Assert.Equal(new[] { "EQ|A100|2026-03-10 17:00", "EQ|A110|2026-03-20 17:00" }, grid.Rows.Cast<DataGridViewRow>()
+                    .Select(r => r.Cells[0].Value + "|" + r.Cells[1].Value + "|" + ((DateTime)r.Cells[3].Value).ToString("yyyy-MM-dd HH:mm")).OrderBy(s => s));
+
+                // 显示 at the 15th draws the pump alone; at the 25th both; at the 2nd neither
+                TimeUserControl timeControl = Dialogs.Field<TimeUserControl>(form, "timeUserControl");
+                Button show = Dialogs.Field<Button>(form, "button_ShowModel");
+                show.PerformClick();
+                Assert.True(Drawn(pump));
+                Assert.False(Drawn(tank));
+                timeControl.UpdateTime(new DateTime(2026, 3, 25));
+                show.PerformClick();
+                Assert.True(Drawn(pump) && Drawn(tank));
+                timeControl.UpdateTime(new DateTime(2026, 3, 2));
+                show.PerformClick();
+                Assert.False(Drawn(pump) || Drawn(tank));
+            });
+        }
+
+        // Auto-play: the control's worker posts each step to the control's window (user32's
+        // PostMessage, here the stand-in handed to the host), and the steps are taken on this
+        // thread as its messages are pumped.
+        [Fact]
+        public void AutoPlayStepsTheTimeToTheEndAndDrawsTheTasksEndedOnTheWay()
+        {
+            // the host joins the user32 stand-in when it starts
+            Autodesk.AutoCAD.Host.User32Host.Register();
+            DateTime end = new DateTime(2026, 3, 21);
+            WithScheduleForm(new DateTime(2026, 3, 18), end, new DateTime(2026, 3, 18), (form, pump, tank) =>
+            {
+                Dialogs.Field<CheckBox>(form, "checkBox_RealTimeShow").Checked = true;
+                TimeUserControl timeControl = Dialogs.Field<TimeUserControl>(form, "timeUserControl");
+                Dialogs.Field<Button>(timeControl, "Button_DoubleMoveNext").PerformClick();
+                // the play stops by itself at the end
+                Thread worker = Dialogs.Field<Thread>(timeControl, "m_workerThread");
+                DateTime bound = DateTime.Now.AddMinutes(1);
+                while (worker.IsAlive && DateTime.Now < bound)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                Assert.False(worker.IsAlive);
+                Assert.Equal(end, timeControl.CurDateTime);
+                Assert.True(Drawn(pump) && Drawn(tank));
+            });
         }
     }
 }
