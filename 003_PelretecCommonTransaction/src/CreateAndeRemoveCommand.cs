@@ -33,6 +33,7 @@ namespace Pelretec.CommonTransaction
             }
             PersistAccessor accessor = this.m_curNodeOwner.Accessor;
             ITransaction tran = accessor.BeginTransaction();
+            bool committed = false;
             try
             {
                 // The child is linked into the parent before the save so the parent's update
@@ -48,6 +49,7 @@ namespace Pelretec.CommonTransaction
                 }
                 accessor.Update(this.m_curNodeOwner, UpdateOptions.SelfAndBusinessChain);
                 tran.Commit();
+                committed = true;
                 if (this.m_bDraw)
                 {
                     CommonTransInterface.AddCE(this.m_curNode);
@@ -60,6 +62,10 @@ namespace Pelretec.CommonTransaction
             catch (Exception exception)
             {
                 ErrorManager.Error(exception, ErrorManager.eAssert);
+                if (committed)
+                {
+                    return true;
+                }
                 // The in-memory insert is undone as well, since the rollback reaches only the
                 // database.
                 this.m_curNodeOwner.Remove(this.m_curNode);
@@ -77,10 +83,12 @@ namespace Pelretec.CommonTransaction
             }
             PersistAccessor accessor = this.m_curNodeOwner.Accessor;
             ITransaction tran = accessor.BeginTransaction();
+            bool committed = false;
             try
             {
                 accessor.Delete(this.m_curNode);
                 tran.Commit();
+                committed = true;
                 CommonTransInterface.UpdateLinks(this.m_curNode as IDraw);
                 // The node leaves the parent only after the delete commits.
                 this.m_curNodeOwner.Remove(this.m_curNode);
@@ -108,6 +116,15 @@ namespace Pelretec.CommonTransaction
             catch (Exception exception)
             {
                 ErrorManager.Error(exception, ErrorManager.eAssert);
+                if (committed)
+                {
+                    // The delete is saved, so the node leaves the parent if it is still there.
+                    if (this.m_curNodeOwner.SubObjects.IndexOf(this.m_curNode) >= 0)
+                    {
+                        this.m_curNodeOwner.Remove(this.m_curNode);
+                    }
+                    return true;
+                }
                 tran.Rollback();
                 // The node is put back only if it is missing, so it is never inserted twice.
                 if (this.m_curNodeOwner.SubObjects.IndexOf(this.m_curNode) < 0)
