@@ -86,11 +86,13 @@ namespace Pelretec.CommonTransaction
             CheckNodeobject.CheckNodeObjectExist(this.m_srcNode);
             PersistAccessor accessor = this.m_srcNode.Accessor;
             ITransaction tran = accessor.BeginTransaction();
+            bool committed = false;
             try
             {
                 this.DataChange();
                 this.Update(accessor, this.m_srcNode);
                 tran.Commit();
+                committed = true;
                 this.GetModule().Owner.ChangedEvent.ModifyNode(this.m_srcNode);
                 if (this.m_bDraw && (this.m_srcNode is IDraw))
                 {
@@ -103,6 +105,10 @@ namespace Pelretec.CommonTransaction
             catch (Exception exception)
             {
                 ErrorManager.Error(exception, ErrorManager.eAssert);
+                if (committed)
+                {
+                    return true;
+                }
                 // The swap is reversed so the live node again matches the rolled-back database.
                 this.DataChange();
                 tran.Rollback();
