@@ -99,6 +99,7 @@ namespace Pelretec.CommonTransaction {
 			}
 			PersistAccessor accessor = GetModule().Accessor;
 			NHibernate.ITransaction transaction = accessor.BeginTransaction();
+			List<CreateOperate> removedList = new List<CreateOperate>();
 			try {
 				IList<IDraw> oldLinks = GetLinks();
 				foreach (CreateOperate ope in m_operateList.OperateList) {
@@ -108,6 +109,7 @@ namespace Pelretec.CommonTransaction {
 					ope.Index = ope.ParentNode.SubObjects.IndexOf(ope.SrcNode);
 					accessor.Delete(ope.SrcNode);
 					ope.ParentNode.Remove(ope.SrcNode);
+					removedList.Add(ope);
 				}
 				m_operateList.Reverse();
 				transaction.Commit();
@@ -117,11 +119,8 @@ namespace Pelretec.CommonTransaction {
 			} catch (Exception ex) {
 				try {
 					transaction.Rollback();
-					foreach (CreateOperate ope in m_operateList.OperateList) {
-						if (ope.SrcNode is IPseudoObject) {
-							continue;
-						}
-						ope.ParentNode.Insert(ope.SrcNode, ope.Index);
+					for (int i = removedList.Count - 1; i >= 0; i--) {
+						removedList[i].ParentNode.Insert(removedList[i].SrcNode, removedList[i].Index);
 					}
 					m_operateList.Reverse();
 				} catch (Exception ex1) {
