@@ -9,6 +9,8 @@ namespace Pelretec.CommonTransaction {
 	/// </summary>
 	public class MultiModifyCommand : IUndoCommand {
 		private MultiModifyOperate m_modifyCommandList;
+		private int m_swapped;
+		private bool m_reversed;
 		/// <summary>
 		/// 构造函数
 		/// </summary>
@@ -32,7 +34,7 @@ namespace Pelretec.CommonTransaction {
 				return true;
 			} catch (Exception ex) {
 				transaction.Rollback();
-				Modify();
+				Restore();
 				ErrorManager.Error(ex);
 				return false;
 			}
@@ -61,6 +63,8 @@ namespace Pelretec.CommonTransaction {
 		/// </summary>
 		private void Modify() {
 			IList<NodeObject> nodeList = new List<NodeObject>();
+			m_swapped = 0;
+			m_reversed = false;
 			foreach (ModifyOperate ope in m_modifyCommandList.OperateList) {
 				nodeList.Add(ope.SrcNode);
 				if (ope.IsDeepModify) {
@@ -72,6 +76,7 @@ namespace Pelretec.CommonTransaction {
 					ope.SrcNode.CopyFrom(ope.DestNode);
 					ope.DestNode.CopyFrom(tmp);
 				}
+				m_swapped++;
 				if (ope.SrcNode is IPseudoObject) {
 					ope.SrcNode.Accessor.Update(((IPseudoObject)ope.SrcNode).ActualObject);
 				} else {
@@ -84,7 +89,30 @@ namespace Pelretec.CommonTransaction {
 				}
 			}
 			m_modifyCommandList.Reverse();
+			m_reversed = true;
 			GetModule().Owner.ChangedEvent.ModifyNode(nodeList);
+		}
+		/// <summary>
+		/// 还原已交换的节点（仅内存）
+		/// </summary>
+		private void Restore() {
+			if (m_reversed) {
+				m_modifyCommandList.Reverse();
+				m_reversed = false;
+			}
+			for (int i = m_swapped - 1; i >= 0; i--) {
+				ModifyOperate ope = (ModifyOperate)m_modifyCommandList.OperateList[i];
+				if (ope.IsDeepModify) {
+					NodeObject tmp = ope.SrcNode.DeepClone();
+					ope.SrcNode.DeepCopyFrom(ope.DestNode);
+					ope.DestNode.DeepCopyFrom(tmp);
+				} else {
+					NodeObject tmp = ope.SrcNode.Clone() as NodeObject;
+					ope.SrcNode.CopyFrom(ope.DestNode);
+					ope.DestNode.CopyFrom(tmp);
+				}
+			}
+			m_swapped = 0;
 		}
 	}
 }
