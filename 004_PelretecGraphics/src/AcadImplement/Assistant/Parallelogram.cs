@@ -96,12 +96,13 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
 			// its magnitude. The inclination is then measured from the value to V about Normal.
 			set
 			{
+				GeVector3d oldV = V;
 				GeGeneralCoordinateSystem3d ecs = Position;
 				ecs.XDirection = value.Direction;
 				this.Position = ecs;
 
 				m_ULength = value.Magnitude;
-				m_Inclination = value.AngleWithRefTo(V, Normal);
+				m_Inclination = value.AngleWithRefTo(oldV, Normal);
 
 				UpdateRepresentationOnDataChanged();
 			}
