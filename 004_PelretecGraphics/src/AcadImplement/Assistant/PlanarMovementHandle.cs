@@ -140,12 +140,16 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
 			YAxis.Set(csys.Location, csys.YDirection * HandSize);
 
 			GeAxis3d ax = new GeAxis3d(csys.Location + csys.XDirection * HandSize, csys.XDirection);
-			// The cones are rebuilt rather than moved, and their display data is not refreshed
+			// The cones are rebuilt rather than moved, and their display data is refreshed
 			// here as it is in CreateRepresentation.
+			XArrow.Dispose();
 			XArrow = new CfCone(ax, ArrowRadius, ArrowHeight);
+			XArrow.UpdateRepresentationOnDataChanged();
 
 			ax = new GeAxis3d(csys.Location + csys.YDirection * HandSize, csys.YDirection);
+			YArrow.Dispose();
 			YArrow = new CfCone(ax, ArrowRadius, ArrowHeight);
+			YArrow.UpdateRepresentationOnDataChanged();
 		}
 
 		public override void Draw(Pelretec.Graphics.Interface.GraphicsInterface.IGeometry drawer)
