@@ -17,12 +17,15 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
 		private CfLine StarX;
 		private CfLine StarY;
 		private CfSmartBlockReference SBRef;
+		private GeAxis3d BasePos;
+		private string Number;
 
 		public Ppoint(GeAxis3d pos, double handSize, string number) : base(GeAxis3d.OZ, handSize)
 		{
+			BasePos = pos;
+			Number = number;
 			SBRef = new CfSmartBlockReference(GeGeneralCoordinateSystem3d.WCS);
-			// A null or empty number adds no label, so Clone, which passes an empty string, always
-			// drops the label.
+			// A null or empty number adds no label.
 			if (number != null && number != String.Empty)
 			{
 				CfText t = new CfText();
@@ -53,7 +56,7 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
 
 		public override object Clone()
 		{
-			return new Ppoint(this.Position.Axis, this.Size, "");
+			return new Ppoint(BasePos, this.Size, Number);
 		}
 
 		public override IList<IGrEntity> Items
