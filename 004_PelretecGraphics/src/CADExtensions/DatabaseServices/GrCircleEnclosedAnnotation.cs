@@ -152,10 +152,18 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         {
             get
             {
-                // Only the four edge-middle anchors shift by one radius; corners and centre fall
-                // to the default zero offset, so a corner anchor sits on the circle's centre.
+                // Edge-middle anchors shift by one radius along one axis, corners along both;
+                // the centre falls to the default zero offset.
                 switch (AttachmentMode)
                 {
+                    case AttachmentPoint.TopLeft:
+                        return XDirection * ActualRadius + YDirection * (-ActualRadius);
+                    case AttachmentPoint.TopRight:
+                        return XDirection * (-ActualRadius) + YDirection * (-ActualRadius);
+                    case AttachmentPoint.BottomLeft:
+                        return XDirection * ActualRadius + YDirection * ActualRadius;
+                    case AttachmentPoint.BottomRight:
+                        return XDirection * (-ActualRadius) + YDirection * ActualRadius;
                     case AttachmentPoint.MiddleLeft:
                         return XDirection * ActualRadius;
                     case AttachmentPoint.MiddleRight:
@@ -167,7 +175,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                         return YDirection * ActualRadius;
 
                     default:
-                        // Corner anchors also land here, unlike the box, which throws on unknown
+                        // Other modes land here, unlike the box, which throws on unknown
                         // modes.
                         return GeVector3d.OrignAxis;
                 }
