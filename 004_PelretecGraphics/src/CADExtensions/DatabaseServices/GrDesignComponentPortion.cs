@@ -584,6 +584,18 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 
 
         /// <summary>
+        /// 释放从指定位置起的绘图图元集合元素
+        /// </summary>
+        private static void DisposeFrom(IList<GrEntity> entities, int start)
+        {
+            for (int i = entities.Count - 1; i >= start; i--)
+            {
+                entities[i].Dispose();
+                entities.RemoveAt(i);
+            }
+        }
+
+        /// <summary>
         /// 没有组件之间的布尔运算时获取构建组件的可视分量
         /// </summary>
         private static void CreateWithoutBoolOperations(GmSet geom, IPrimitiveFilter aPrimitiveFilter, ref IList<GrSolid3d> solids, ref IList<GrEntity> entities)
@@ -630,6 +642,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         {
             //---布尔运算方式
             IList<GrSolid3d> subSolids = new List<GrSolid3d>(); //---布尔运算源图元
+            int entityStart = entities.Count;
             // The accumulator starts as an empty solid and every portion is combined into it in
             // order, so the first Union fills it and a Subtract before any Union removes from
             // nothing; only this one solid is added to the output when no operation fails.
@@ -668,13 +681,13 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                         {
                             //---求布尔运算失败后乐观算法就没有用武之地，切换到另外的算法，将先前的结果清除
                             mainSolid.Dispose();
-                            // On any failed operation everything built so far, including entities
-                            // from earlier portions and sibling recursions, is disposed and the
+                            // On any failed operation everything this set built so far, including
+                            // its entities, is disposed and the
                             // whole set is rebuilt from its first portion by the slower path;
                             // partial results are never kept.
                             DisposeAll(subSolids);
                             DisposeAll(solids);
-                            DisposeAll(entities);
+                            DisposeFrom(entities, entityStart);
                             //---采用先求和再求差的方法
                             CreateWithBoolOperationsPessimistically(geom, aPrimitiveFilter, ref solids, ref entities);
                             return;
@@ -714,7 +727,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                             theSubSolid.Dispose();
 
                             DisposeAll(solids);
-                            DisposeAll(entities);
+                            DisposeFrom(entities, entityStart);
                             //---采用先求和再求差的方法
                             CreateWithBoolOperationsPessimistically(geom, aPrimitiveFilter, ref solids, ref entities);
                             return;
