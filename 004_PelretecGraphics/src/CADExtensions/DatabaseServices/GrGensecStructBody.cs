@@ -113,6 +113,8 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                     // Other portion kinds add nothing to the solid.
                     continue;
                 }
+                if (curve == null)
+                    continue;
                 // Each portion sweeps its own copy of the placed section, so sweepRegion stays in
                 // the XY plane for the next portion.
                 polyline = ((ICloneable)sweepRegion).Clone() as IDBLightweightPolyline2d;
