@@ -205,6 +205,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
             int i = 0;
             double dis = 0;
             double tanbulge = 0;
+            double firstBulge = 0;
             double includedAngle = 0;
             GePoint3d point1 = GePoint3d.Origin;
             GePoint3d point2 = GePoint3d.Origin;
@@ -297,8 +298,11 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                     }  
                     
                     // A bulge belongs to the vertex that starts the arc, which is the most
-                    // recently added one.
-                    polyline.SetBulgeAt(index - 1, tanbulge);
+                    // recently added one, or the last one when none has been added yet.
+                    if (index > 0)
+                        polyline.SetBulgeAt(index - 1, tanbulge);
+                    else
+                        firstBulge = tanbulge;
 
                     // The outgoing tangent point ends the arc. If it is skipped, the arc runs to
                     // whichever vertex is added next.
@@ -319,6 +323,9 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                 ++i;
             }
                  
+            if (firstBulge != 0 && index > 0)
+                polyline.SetBulgeAt(index - 1, firstBulge);
+
             //
             //Close it.
             //
@@ -352,7 +359,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
             vector0 = GeVector3d.ZAxis;
             point1 = point0;
             vector1 = GeVector3d.OrignAxis;
-            for (i = 0; i < numberVerteics - 1; ++i)
+            for (i = 0; i < numberVerteics; ++i)
             {
                 point0 = polyline.GetPoint3dAt(i);
                 bugle = polyline.GetBulgeAt(i);
