@@ -65,9 +65,8 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 		
 		public override object Clone ()
 		{
-			// The clone takes the two-argument constructor, so it is added to the active
-			// document's model space whatever block holds this text.
-			GrMText newEnt = new GrMText (GeomText.Clone () as GmText, MTextShape.Clone () as IMText);
+			// The clone is added to the same block that holds this text.
+			GrMText newEnt = new GrMText (GeomText.Clone () as GmText, MTextShape.Clone () as IMText, HostBlock);
 			return newEnt;
 		}
 		
