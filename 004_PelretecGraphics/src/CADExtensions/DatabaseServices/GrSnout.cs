@@ -114,8 +114,11 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
             get
             {
                 // Places the shape at the lower of the two faces, matching the flip for negative
-                // height. Example: bottom 5, top 2 translates by 2 along Z.
-                return GeTransformation3d.Translation(GeDirection3d.DZ * Math.Min(BottomElevation, TopElevation));
+                // height. Example: bottom 5, top 2 translates by 2 along Z. When flipped, the base
+                // is the top face, so it is also shifted by the center offset.
+                double offset = Height < 0.0 ? CenterOffset : 0.0;
+                return GeTransformation3d.Translation(GeDirection3d.DZ * Math.Min(BottomElevation, TopElevation)
+                    + GeDirection3d.DX * offset);
             }
         }
 
