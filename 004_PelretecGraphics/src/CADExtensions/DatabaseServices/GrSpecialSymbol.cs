@@ -139,6 +139,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 				IDBLightweightPolyline2d pline = new CfLightweightPolyline2d();
 				// LeaderLength is set to 1 after the end points were already computed from the old
 				// value, so only the arrow width uses 1 here.
+				var savedLeaderLength = flag.LeaderLength;
 				flag.LeaderLength = 1;
 				pline.AddVertexAt(0, leftLeaderP1, 0, 0, 0);
 				pline.AddVertexAt(1, leftExtEnd, 0, flag.LeaderLength / 3, 0);
@@ -154,6 +155,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 
 				blk.AddEntity(pline);
 				pline.Color = flag.Color;
+				flag.LeaderLength = savedLeaderLength;
 			}
 
 
