@@ -138,7 +138,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			IDBRevolution sectionsAccess = RevoShape;
 			// Pangle is in degrees and the revolution takes radians; 90 becomes π/2.
 			sectionsAccess.Angle = gDef.Pangle / (double)180 * Math.PI;
-			sectionsAccess.Axis = new GeAxis3d(GeomDefinedSolid.Location, GeDirection3d.DY);
+			sectionsAccess.Axis = new GeAxis3d(GePoint3d.Origin, GeDirection3d.DY);
 			base.UpdateRepresentationOnDataChanged();
 			Section.Delete();
 			Section = null;
@@ -153,7 +153,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			{
 				// The revolution axis is Y, so a quarter turn about X is combined with the base
 				// placement to stand the solid on its base.
-				GeTransformation3d RotTrans = GeTransformation3d.Rotation(new GeAxis3d(GeomDefinedSolid.Location, GeDirection3d.DX), Math.PI /2);
+				GeTransformation3d RotTrans = GeTransformation3d.Rotation(new GeAxis3d(GePoint3d.Origin, GeDirection3d.DX), Math.PI /2);
 				return base.TransformationWrtPosition * RotTrans;
 			}
 		}
