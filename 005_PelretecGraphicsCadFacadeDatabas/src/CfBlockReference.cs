@@ -193,22 +193,20 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices {
                 // measured from the X direction derived from the newly written normal.
                 Location = value.Location;
                 Normal = value.Direction;
-                // With a normal parallel to Z, whether +Z or -Z, the rotation is forced to 0 and
-                // the given X direction is dropped.
+                // With a normal parallel to Z, whether +Z or -Z, the rotation is measured from DX
+                // about the normal.
                 if( GeVector3d.ZAxis.IsParallelTo( Normal ) ) {
-                    Rotation = 0.0;
+                    Rotation = GeDirection3d.DX.AngleWithRefTo( value.XDirection, value.Direction );
                     return;
                 }
                 GeDirection3d dir = XDirectionFromZDirection;
-                // A parallel X direction means no rotation; this also covers an antiparallel one,
-                // which then comes back as the derived direction rather than its reverse.
+                // A parallel X direction means no rotation, an antiparallel one a half turn.
                 if( dir.IsParallelTo( value.XDirection ) ) {
-                    Rotation = 0.0;
+                    Rotation = dir.AngleWithRefTo( value.XDirection, value.Direction );
                     return;
                 }
-                // The cross product of the two directions is the reference axis that gives the
-                // angle its sign.
-                Rotation = dir.AngleWithRefTo( value.XDirection, dir.Crossed( value.XDirection ) );
+                // The normal is the reference axis that gives the angle its sign.
+                Rotation = dir.AngleWithRefTo( value.XDirection, value.Direction );
             }
         }
 

@@ -364,11 +364,10 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                     return;
                 }
                 GeDirection3d xDir = XDirectionFromZDirection;
-                // A parallel x direction gives a rotation of 0; this also avoids a zero cross
-                // product as the reference vector below.
+                // A parallel x direction gives a rotation of 0, an antiparallel one a half turn.
                 if(xDir.IsParallelTo(value.XDirection))
                 {
-                    Rotation = 0.0;
+                    Rotation = xDir.AngleWithRefTo(value.XDirection, value.Direction);
                     return;
                 }
                 // The signed angle from the base x direction to the requested one, measured about
