@@ -167,9 +167,9 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 
 		public bool IsNewObject
 		{
-			// True only while a live object is wrapped. A wrapper built from an id alone reports
-			// false.
-			get { return IsInitialized && ( WrappedDBObject != null ); }
+			// True only while a live object is wrapped and no valid id is held. A wrapper built
+			// from an id alone reports false.
+			get { return !IsIdValid && ( WrappedDBObject != null ); }
 		}
 
 		public bool IsTransactionResident
