@@ -764,12 +764,12 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
       {
         // Null when the database has no document; saving then proceeds without a lock.
         lck = this.LockDocument();
-        // Any exception from the save is swallowed, so a caller cannot tell whether the file was
-        // written.
+        // Any exception from the save is passed on to the caller, so a failed write is reported.
         this.WrappedDatabase.SaveAs(fileName);
       }
       catch (Exception)
       {
+        throw;
       }
       finally
       {
