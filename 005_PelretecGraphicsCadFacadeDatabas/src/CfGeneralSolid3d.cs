@@ -238,9 +238,9 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         {
             // Fewer than three sides cannot form a polygonal base, so such input returns false.
             if (sides >= 3) {
-                // Unlike the frustum, the radius and the top radius must both be valid here.
+                // The radius must be valid; the top radius must be valid or zero, so the pyramid may end in an apex.
                 if (ModelingLimit.IsValidLength(height) && ModelingLimit.IsValidLength(radius) &&
-                    ModelingLimit.IsValidLength(topRadius)) {
+                    (topRadius == 0 || ModelingLimit.IsValidLength(topRadius))) {
                     using (
                         CfDBObjectAccessor<CfGeneralSolid3d, IGeneralSolid3d> accessor =
                             new CfDBObjectAccessor<CfGeneralSolid3d, IGeneralSolid3d>(this, AccessMode.kForWrite)) {
