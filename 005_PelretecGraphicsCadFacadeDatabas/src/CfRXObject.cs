@@ -61,8 +61,9 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 		{
 			if( WrappedRXObject != null )
 			{
-				// obj is passed through as is, still the wrapper, not its wrapped object.
-				return WrappedRXObject.CompareTo( obj );
+				// A wrapper passed as obj is compared through its wrapped object.
+				CfRXObject otherWrapper = obj as CfRXObject;
+				return WrappedRXObject.CompareTo( otherWrapper != null ? otherWrapper.WrappedRXObject : obj );
 			}
 			else if( obj == null )
 			{
