@@ -566,9 +566,8 @@ namespace Pelretec.Catalogue.CatalogueDomain
 
         public void Erase(NodeObject aElement)
         {
-            // Looks up by Id text. Entries drawn by Show are keyed by GetFullName, so this finds a
-            // match only where the two strings coincide.
-            Erase(aElement.Id.ToString());
+            // Looks up by full name, matching the keys used when entries are drawn by Show.
+            Erase(aElement.GetFullName());
         }
 
         public void Erase(string aElementId)
@@ -589,7 +588,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
         }
         public void SetColor(NodeObject aElement, Color theColor)
         {
-            SetColor(aElement.Id.ToString(), theColor);
+            SetColor(aElement.GetFullName(), theColor);
         }
         public void SetColor(string aElementId, Color color)
         {
