@@ -286,10 +286,10 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
         {
             // 判断Leve
             int level = repr.Level;
-            // Level must hold at least two entries here, read as an inclusive [lower, upper]
-            // range. For example, view level 3 with range [1,5] passes, while level 6 fails.
-            int a = (int)input.Level[0];
-            int b = (int)input.Level[1];
+            // Level is read as an inclusive [lower, upper] range, and a missing entry takes the
+            // default bound 0 or 10. For example, view level 3 with range [1,5] passes, while level 6 fails.
+            int a = input.Level.Count >= 1 ? (int)input.Level[0] : 0;
+            int b = input.Level.Count >= 2 ? (int)input.Level[1] : 10;
 
             if (level < a || level > b)
             {
