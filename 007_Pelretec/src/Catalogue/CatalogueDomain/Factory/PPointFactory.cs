@@ -125,7 +125,7 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
             zValue = (double)ParseExpress(portMixed.Pz , context);
             // When the axis names another point, the X, Y and Z values become an offset from that
             // point's location instead of an absolute position.
-            if (JudgeIsRefPoint(portMixed.Paxis))
+            if (portMixed.Paxis != null && JudgeIsRefPoint(portMixed.Paxis))
             {
                 // Checked before resolving the referenced point, because CreateAxisByRefPoint
                 // calls Create again and a loop in references would recurse.
@@ -150,7 +150,7 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
             SetCommonProperty(gmPoint, ppoint, context);
             GTAxialPPoint port = (GTAxialPPoint)ppoint;
             double nDistance =(double)ParseExpress(port.Pdistance, context);
-            if (JudgeIsRefPoint(port.Paxis))
+            if (port.Paxis != null && JudgeIsRefPoint(port.Paxis))
             {
                 HandleCircleRef(ppoint, portSet);
                 GeAxis3d axis = CreateAxisByRefPoint(port.Paxis, portSet, context);
