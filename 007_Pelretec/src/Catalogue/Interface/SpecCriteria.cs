@@ -391,15 +391,14 @@ namespace Pelretec.Catalogue.Interface {
         private bool MatchingAnyBore() {
             object oGive;
             if (m_mapCriteria.TryGetValue("PBOR_ANY", out oGive)) {
-                // This cast assumes Add stored a double. Passing a SearchValueType throws
-                // InvalidCastException here.
-                double dbValue = (double)oGive;
+                // The stored value may be a double or a SearchValueType; CompareValue handles both.
+                object oValue = oGive;
                 m_mapCriteria.TryGetValue("PBOR_ANY_Condition", out oGive);
 
                 var pNodeQuestion = m_listDueQuestion.First;
                 var pNodeAnswer = m_listDueAnswer.First;
                 while (pNodeAnswer != null) {
-                    if (pNodeQuestion.Value.Question.IndexOf("BOR") >= 0 && CompareValue(dbValue, pNodeAnswer.Value, (Condition)oGive))
+                    if (pNodeQuestion.Value.Question.IndexOf("BOR") >= 0 && CompareValue(oValue, pNodeAnswer.Value, (Condition)oGive))
                         return true;
                     pNodeAnswer = pNodeAnswer.Next;
                     pNodeQuestion = pNodeQuestion.Next;
@@ -476,9 +475,9 @@ namespace Pelretec.Catalogue.Interface {
                     m_listSpco.Add(pSpco);
                     m_listDueAnswer.RemoveLast();
                 } else {
-                    // A child that is neither Sele nor Spco leaves at once without popping, which
-                    // leaves this level's entries on the stacks.
-                    return;
+                    // A child that is neither Sele nor Spco is skipped, and the walk goes on to
+                    // the next child.
+                    continue;
                 }
             }
             m_listDueAnswer.RemoveLast();
