@@ -38,7 +38,7 @@ namespace Pelretec.Catalogue.Transaction
 				DrawingRepresentationConfig = new DrawingRepresentationConfiguration();
 				DrawingRepresentation drawingRepresentation = null;
 
-				XmlReader reader = XmlReader.Create(uri);
+				using (XmlReader reader = XmlReader.Create(uri))
 				while (reader.Read())
 				{
 					// Only DrawingRepresentation elements that have attributes are read. All
