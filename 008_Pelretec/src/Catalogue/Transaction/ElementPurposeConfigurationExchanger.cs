@@ -36,8 +36,10 @@ namespace Pelretec.Catalogue.Transaction
             {
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
-                System.IO.StreamReader streamreader = new System.IO.StreamReader(uri);
-                xmlDoc.Load(streamreader);
+                using (System.IO.StreamReader streamreader = new System.IO.StreamReader(uri))
+                {
+                    xmlDoc.Load(streamreader);
+                }
 
                 // This path is relative to the document element, so it matches the
                 // ElementPurposesRelationship/ElementPurposes layout that Write produces.
