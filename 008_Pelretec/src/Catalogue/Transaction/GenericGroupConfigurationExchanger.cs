@@ -34,12 +34,13 @@ namespace Pelretec.Catalogue.Transaction
         /// </summary>
         public override void Read(string uri)
         {
+            XmlReader reader = null;
             try
             {
                 GenericGroupMgr = new GenericGroupManager();
                 GenericGroupMgr.GenericGroupList.Clear();
 
-                XmlReader reader = XmlReader.Create(uri);
+                reader = XmlReader.Create(uri);
                 GenericTypeGroup genericTypeGroup = null;
                 GenericType genericType = null; 
                 SymbolKey symbolKey = null;
@@ -85,6 +86,13 @@ namespace Pelretec.Catalogue.Transaction
 				// Read errors are reported and not thrown, so a file that fails partway leaves the
 				// groups read up to that point.
 				ErrorManager.Error(ex);
+			}
+			finally
+			{
+				if (reader != null)
+				{
+					reader.Close();
+				}
 			}
 		}
 
