@@ -17,12 +17,13 @@ namespace Pelretec.Catalogue.Transaction
 		}
 		public override void Read(string uri)
 		{
+			XmlReader xmlReader = null;
 			try
 			{
 				// A new object replaces the one passed to the constructor, so the caller's
 				// instance is never changed by a read.
 				this.ParagonConfig = new ParagonConfiguration();
-				XmlReader xmlReader = XmlReader.Create(uri);
+				xmlReader = XmlReader.Create(uri);
 				string attribute = null;
 				Module module = Application.Instance().ActiveProject.OpenModule(PelretecEnumConverter.ToString(PelretecEnum.CatalogueModule));
 				object accessor = module.Accessor;
@@ -80,6 +81,13 @@ namespace Pelretec.Catalogue.Transaction
 				// Errors are reported, not rethrown. If reading fails partway, ParagonConfig may
 				// hold only some of its URIs.
 				ErrorManager.Error(e);
+			}
+			finally
+			{
+				if (xmlReader != null)
+				{
+					xmlReader.Close();
+				}
 			}
 		}
 		public override void Write(string uri)
