@@ -29,13 +29,14 @@ namespace Pelretec.Catalogue.Transaction
 
 		public override void Read(string uri)
 		{
+			XmlReader reader = null;
 			try
 			{
 				// The configuration is replaced even if the file has no ReferenceData element. In
 				// that case every owner stays at its default value.
 				ReferenceAreaConfig = new ReferenceData();
 
-                XmlReader reader = XmlReader.Create(uri);
+                reader = XmlReader.Create(uri);
 
                 string strTemp = null;
                 // Ids are resolved through the Catalogue module of the active project, so an
@@ -128,6 +129,13 @@ namespace Pelretec.Catalogue.Transaction
 			catch (Exception ex)
 			{
 				ErrorManager.Error(ex);
+			}
+			finally
+			{
+				if (reader != null)
+				{
+					reader.Close();
+				}
 			}
 		}
 
