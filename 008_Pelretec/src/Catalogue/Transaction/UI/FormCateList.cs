@@ -239,7 +239,7 @@ namespace Pelretec.Catalogue.Transaction.UI
 			// 是否在同一个工程里
 			string strActiveProject = active.Accessor.Owner.Owner.Name;
 			string strConfigProject = strActiveProject;
-			Pelretec.Catalogue.CatalogueDomain.Catalogue theCata = SpecConfigManager.Instance.CurrentConfig.TagCata;
+			Pelretec.Catalogue.CatalogueDomain.Catalogue theCata = SpecConfigManager.Instance.CurrentConfig == null ? null : SpecConfigManager.Instance.CurrentConfig.TagCata;
 			// With no catalogue configured, both names are equal and the project check always
 			// passes.
 			if (theCata != null)
