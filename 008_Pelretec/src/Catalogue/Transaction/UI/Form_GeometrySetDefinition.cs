@@ -548,7 +548,11 @@ namespace Pelretec.Catalogue.Transaction.UI
                         if (LastClickedCell == currentCell)
                         {
                             UpdatePrimitiveTypeSpecifiedUIFromElement(lastTag);
-                            TextBox_CEName.Text = (currentDGV.Tag as NodeObject).Name;
+                            NodeObject mainSet = currentDGV.Tag as NodeObject;
+                            TextBox_CEID.DataBindings.Clear();
+                            TextBox_CEID.DataBindings.Add(new Binding("Text", mainSet, "Id"));
+                            TextBox_CEName.DataBindings.Clear();
+                            TextBox_CEName.DataBindings.Add(new Binding("Text", mainSet, "Name"));
                             return;
                         }
                     }
