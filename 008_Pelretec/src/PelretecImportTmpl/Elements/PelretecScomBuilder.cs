@@ -259,9 +259,12 @@ namespace Pelretec.PelretecImportTmpl.Elements
                 {
                     strLine = strLine.Substring(1, strLine.Length - 1);
                     string[] strArr = strLine.Split('=');
-                    // Unlike BuildDdse, this uses Add, so a name already set in the data section
-                    // throws here.
-                    m_LocalVariables.Add(strArr[0], strArr[1]);
+                    // As in BuildDdse, later repeats of a name are ignored; a line with no '='
+                    // is skipped.
+                    if (strArr.Length > 1 && !m_LocalVariables.ContainsKey(strArr[0]))
+                    {
+                        m_LocalVariables.Add(strArr[0], strArr[1]);
+                    }
                     continue;
                 }
 
