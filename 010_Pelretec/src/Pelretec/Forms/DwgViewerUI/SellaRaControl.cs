@@ -38,9 +38,9 @@ namespace Pelretec.Forms.DwgViewerUI
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            // The viewer is cast to Control, so every ISellaRa hosted here must derive
-            // from Control or the cast throws. It is disposed whether or not disposing is true.
-            if (m_dwgViewer != null)
+            // Only a viewer that derives from Control is disposed here.
+            // It is disposed whether or not disposing is true.
+            if (m_dwgViewer is Control)
             {
                 Control ctr = (Control)m_dwgViewer;
                 ctr.Dispose();
@@ -150,6 +150,13 @@ namespace Pelretec.Forms.DwgViewerUI
             SuspendLayout();
             try
             {
+                Control ctr = m_dwgViewer as Control;
+                if (ctr != null)
+                {
+                    Controls.Remove(ctr);
+                    ctr.Dispose();
+                    m_dwgViewer = null;
+                }
                 m_dwgViewer = CreateSellaRa();
                 m_dwgViewer.InitControl(strDwgName);
                 m_dwgViewer.UpdateCE();
@@ -193,6 +200,7 @@ namespace Pelretec.Forms.DwgViewerUI
             catch (Exception error)
             {
                 ErrorManager.Error(error);
+                ResumeLayout(false);
                 return;
             }
             ResumeLayout(false);
@@ -237,7 +245,10 @@ namespace Pelretec.Forms.DwgViewerUI
             {
                 m_dwgViewer.InitControl(gMent);
             }
-            m_dwgViewer.Dock = DockStyle.Fill;
+            if (m_dwgViewer != null)
+            {
+                m_dwgViewer.Dock = DockStyle.Fill;
+            }
         }
         /// <summary>
         /// 按照Dwg名称显示
