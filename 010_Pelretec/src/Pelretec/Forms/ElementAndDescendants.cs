@@ -124,9 +124,10 @@ namespace Pelretec.Forms
             }
             catch (Exception e)
             {
-                // An exception here stops this level's remaining siblings, but the batches
-                // collected so far are still submitted by the caller.
+                // An exception here stops this level's remaining siblings and is passed on, so
+                // the caller submits none of the batches collected so far.
                 ErrorManager.Error(e);
+                throw;
             }
         }
     }
