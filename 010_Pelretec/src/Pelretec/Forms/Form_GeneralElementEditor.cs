@@ -561,10 +561,11 @@ namespace Pelretec.Forms
                     }
 
                     this.Exchanger = null;
+                    this.CurrentChildrenGroup = null;
                 }
 
-                // A null group leaves an empty grid, but CurrentChildrenGroup still points at the
-                // old group, so its layout is saved again later.
+                // A null group leaves an empty grid and no current group, so no layout is saved
+                // for it later.
                 if (aChildrenGroup == null)
                     return;
 
