@@ -67,7 +67,11 @@ namespace Pelretec.Forms
 						return;	
 						
 					if ( dr == DialogResult.Yes )	
-						OnSave();	
+					{
+						OnSave();
+						if ( IsContentChanged )
+							return;
+					}
 				}
 				
 				AfterNew();
@@ -98,7 +102,11 @@ namespace Pelretec.Forms
 						return;
 						
 					if ( dr == DialogResult.Yes )	
-						OnSave();	
+					{
+						OnSave();
+						if ( IsContentChanged )
+							return;
+					}
 				}
 				
 				OpenFileDialog ofd = new OpenFileDialog();	
@@ -157,9 +165,10 @@ namespace Pelretec.Forms
 				if ( this.CurrentSettingsUri == null )
 					this.OnSaveAs();
 				else
+				{
 					this.Save( CurrentSettingsUri );
-
-				this.IsContentChanged = false;
+					this.IsContentChanged = false;
+				}
 			}
 			catch ( Exception e )
 			{
@@ -182,7 +191,14 @@ namespace Pelretec.Forms
 				}
 						
 				if ( dr == DialogResult.Yes )	
-					OnSave();	
+				{
+					OnSave();
+					if ( IsContentChanged )
+					{
+						e.Cancel = true;
+						return;
+					}
+				}
 			}
 			
 			base.OnClosing(e);
