@@ -676,7 +676,7 @@ namespace Pelretec.Forms
                     {
                         if (tn == m_lastSelectTreeNode || tn == node)
                         {
-                            isEqual = !isEqual;
+                            isEqual = (m_lastSelectTreeNode == node) ? isEqual : !isEqual;
                             listItem.Add(tn as PelretecTreeNode);
                         }
                         else if (isEqual)
