@@ -570,14 +570,21 @@ namespace Pelretec.Forms
             {
                 RowCriterion aRowCriterion = null;
                 DataGridViewRow row = null;
-                // Index of the last row in the source. Indices past it are skipped instead of
-                // throwing.
-                int M = selectionSource.Count - 1;
+                // Rows are looked up by their grid index. Indices of rows that are not in the
+                // source are skipped instead of throwing.
                 foreach(int rowIndex in rowIndices)
                 {
-                    if (rowIndex > M)
+                    row = null;
+                    foreach (DataGridViewRow sourceRow in selectionSource)
+                    {
+                        if (sourceRow.Index == rowIndex)
+                        {
+                            row = sourceRow;
+                            break;
+                        }
+                    }
+                    if (row == null)
                         continue;
-                    row = selectionSource[rowIndex];
                     aRowCriterion = new RowCriterion();
                     // Each selected row becomes one criterion that holds its cells in every
                     // selected column. The full cross product of selected rows and columns is
@@ -1475,7 +1482,7 @@ namespace Pelretec.Forms
                     // Descriptors are taken from the type of the first item. While the list is
                     // empty, null is returned and nothing is cached, so a later call tries again.
                     if (Bs.Count > 0)
-                        m_ValueDescriptorsForBindingColumns = TypeDescriptor.GetProperties(Bs[0].GetType());
+                        m_ValueDescriptorsForBindingColumns = TypeDescriptor.GetProperties(Bs[0]);
                 }
                 return m_ValueDescriptorsForBindingColumns;
             }
@@ -2172,7 +2179,8 @@ namespace Pelretec.Forms
         {
             foreach (DataGridViewRow row in SelectedRows)
             {
-                Rows.Remove(row);
+                if (!row.IsNewRow)
+                    Rows.Remove(row);
             }
         }
 
@@ -2831,8 +2839,9 @@ namespace Pelretec.Forms
                 cell.Value = aValue;
                 
                 RowTag rowTag = cell.OwningRow.Tag as RowTag;
-                // The change is written straight to the row's business item.
-                Exchanger.RowToItem(cell.OwningRow, rowTag.Tag);
+                // The change is written straight to the row's business item, when there is one.
+                if (Exchanger != null && rowTag != null)
+                    Exchanger.RowToItem(cell.OwningRow, rowTag.Tag);
             }
             catch (Exception e2)
             {
