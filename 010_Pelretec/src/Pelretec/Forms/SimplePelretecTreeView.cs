@@ -58,10 +58,10 @@ namespace Pelretec.Forms
 
             PelretecTreeNode node = GetTreeNode(sub);
 
-            // Checks m_nodes but adds to Nodes; the two are the same only when the root is hidden.
+            // Checks and adds to m_nodes, the collection that holds the root's children.
             if (m_nodes.IndexOf(node) < 0)
             {
-                Nodes.Add(node);
+                m_nodes.Add(node);
             }
         }
 
