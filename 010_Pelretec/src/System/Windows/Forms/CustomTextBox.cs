@@ -121,8 +121,8 @@ namespace System.Windows.Forms
         /// <param name="e"></param>
         protected virtual void OnFocusLeave(object sender, EventArgs e)
         {
-            // Validation colours the box on leave, but the message box is shown whenever ShowError
-            // is on, even when the text is valid.
+            // Validation colours the box on leave, and the message box is shown when ShowError
+            // is on and the text is invalid.
             bool ret = Check();
             if (ret == false)
             {
@@ -133,7 +133,7 @@ namespace System.Windows.Forms
                 this.BackColor = m_OldBackColor;
             }
 
-            if (ShowError)
+            if (ShowError && !ret)
             {
                 HandleError();
             }
@@ -362,8 +362,11 @@ namespace System.Windows.Forms
             int result = m_nDefault;
             if (m_CheckReg.IsMatch(Text))
             {
-                // A digit run too large for int throws OverflowException here.
-                result = int.Parse(Text);
+                // A digit run too large for int falls back to the default.
+                if (!int.TryParse(Text, out result))
+                {
+                    result = m_nDefault;
+                }
             }
 
             return GetValueInRange(result);
@@ -431,10 +434,8 @@ namespace System.Windows.Forms
             }
 
             int result = 0;
-            // On overflow TryParse leaves 0, so a huge number is judged by whether 0 lies in the
-            // range.
-            int.TryParse(Text, out result);
-            if (result < m_nMinValue || result > m_nMaxValue)
+            // A number too large for int is reported as out of range.
+            if (!int.TryParse(Text, out result) || result < m_nMinValue || result > m_nMaxValue)
             {
                 m_strError = string.Format("{0}不在{1}~{2}范围之内", Text, m_nMinValue, m_nMaxValue);
                 return false;
@@ -483,9 +484,9 @@ namespace System.Windows.Forms
                 // No separator is inserted, so the text after "$" must start with one.
                 strPath = Pelretec.FrameWork.Application.Instance().PelretecPath + strPath.Substring(iLoc + 1);
             }
-            dir = new System.IO.DirectoryInfo(strPath);
             try
             {
+                dir = new System.IO.DirectoryInfo(strPath);
                 if (!dir.Exists)
                 {
                     m_strError = "指定的目录不合法或者输入的目录不存在";
