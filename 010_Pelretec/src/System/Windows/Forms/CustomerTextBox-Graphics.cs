@@ -84,12 +84,12 @@ namespace System.Windows.Forms
         protected override void HandleError()
         {
            
-            // Only runs when the format is valid; a perpendicular direction is replaced by the
+            // Only runs when the format is valid; a non-perpendicular direction is replaced by the
             // CrossCrossed result and written back through Value.
             if (base.Check())
             {
                 GeDirection3d dir = RalriNo.DirectionParse.ParseStringToVector(this.Text.ToUpper());
-                if (dir.IsPerpendicularTo(PlaneDirection))
+                if (!dir.IsPerpendicularTo(PlaneDirection))
                 {
                     dir = PlaneDirection.CrossCrossed(dir, PlaneDirection);
                     Value = dir;
