@@ -248,13 +248,16 @@ namespace Pelretec.CommandUI
         public void ActiveNode(Pelretec.Msg.Message msg)
         {
             NodeObject nodeObject = (msg.Params)[0] as NodeObject;
-            // Asks listeners whether the current active object may be left; the after-activation
-            // message is sent only when exactly one reply comes back and it is null.
+            // Asks listeners whether the current active object may be left; activation stops when
+            // any reply is not null, and the after-activation message is sent only when exactly
+            // one reply comes back and it is null.
             Message activeMessage = new Message(Pelretec.FrameWork.PelretecEnum.F_PROJECT, Pelretec.FrameWork.PelretecEnum.ACTIVE_NODE_FORBID).AddParam(Pelretec.FrameWork.Application.Instance().ActiveObject).Invoke();
-            if (activeMessage.Returns.Count == 1 &&  activeMessage.Returns[0] == null) 
-            { 
-                activeMessage.Reset(Pelretec.FrameWork.PelretecEnum.F_PROJECT, Pelretec.FrameWork.PelretecEnum.ACTIVE_NODE_AFTER).AddParam(nodeObject).Invoke(); 
+            foreach (object reply in activeMessage.Returns)
+            {
+                if (reply != null)
+                    return;
             }
+            bool sendAfter = activeMessage.Returns.Count == 1;
 
             // A pseudo object is replaced by its actual object before activation, so the active
             // object, property editor and browse all use the real node.
@@ -265,6 +268,10 @@ namespace Pelretec.CommandUI
 
             //处理激活显示树的相关操作
             Pelretec.FrameWork.Application.Instance().ActiveObject = nodeObject;
+            if (sendAfter)
+            {
+                activeMessage.Reset(Pelretec.FrameWork.PelretecEnum.F_PROJECT, Pelretec.FrameWork.PelretecEnum.ACTIVE_NODE_AFTER).AddParam(nodeObject).Invoke();
+            }
             // The cast returns null if the main form is not a ProjectWindowUI, and the next call
             // then throws.
             ProjectWindowUI uiForm = Pelretec.FrameWork.Application.Instance().ActiveProject.MainForm as ProjectWindowUI;
