@@ -73,6 +73,10 @@ namespace Pelretec.CommandUI
         {
             // Searches for the stored m_strDim, not the parameter; the two are equal once
             // SearchNext has run its reset step.
+            if (m_nStartIndex > m_theTextBox.Text.Length)
+            {
+                return -1;
+            }
             return m_theTextBox.Text.IndexOf(m_strDim, m_nStartIndex, bIgnoreCase ? StringComparison.CurrentCultureIgnoreCase : StringComparison.CurrentCulture);
         }
     }
