@@ -685,10 +685,10 @@ namespace Pelretec.Design.DesignClashDetection
                 // {0:f} writes two decimals, so 12.345 becomes "12.35". The zoom window is rounded
                 // to that precision.
                 string smallPtInUCS
-                    = string.Format("{0:f},{1:f},{2:f}",
+                    = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:f},{1:f},{2:f}",
                     minPtInUCS.X, minPtInUCS.Y, minPtInUCS.Z);
                 string bigPtInUCS
-                    = string.Format("{0:f},{1:f},{2:f}",
+                    = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:f},{1:f},{2:f}",
                     maxPtInUCS.X, maxPtInUCS.Y, maxPtInUCS.Z);
 
                 // The trailing space ends the last point entry. An example of the result is ".ZOOM
