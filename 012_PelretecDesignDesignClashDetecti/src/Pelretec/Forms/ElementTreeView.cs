@@ -292,8 +292,8 @@ namespace Pelretec.Forms
         {
             // Searches only this node's descendants, not the node itself; result must not be null.
             // A matching Checked or NotChecked node is returned without its descendants, while a
-            // PartlyChecked match is searched further. When looking for NotChecked, partly checked
-            // nodes are entered to find unchecked nodes below them.
+            // PartlyChecked match is searched further. When looking for Checked or NotChecked, partly
+            // checked nodes are entered to find matching nodes below them.
             ElementTreeNode itemNode;
             foreach (TreeNode node in this.Nodes)
             {
@@ -309,7 +309,7 @@ namespace Pelretec.Forms
                             itemNode.GetNodesOfSpecifiedChildrenCheckedStatus(status, ref result);
                         }
                     }
-                    else if (status == TreeNodesCheckedStatus.NotChecked
+                    else if ((status == TreeNodesCheckedStatus.NotChecked || status == TreeNodesCheckedStatus.Checked)
                         && itemNode.ChildrenCheckedStatus == TreeNodesCheckedStatus.PartlyChecked)
                         itemNode.GetNodesOfSpecifiedChildrenCheckedStatus(status, ref result);
                 }
