@@ -144,8 +144,8 @@ namespace Pelretec.Design
 
                 if (cata != null && cata.Param.Count > 0 && cata.Param[0] is double)
                 {
-                    // index is not shifted down by one, unlike Param and CParam.
-                    return (double)cata.Param[index];
+                    // index is 1-based, as in Param and CParam.
+                    return (double)cata.Param[index - 1];
                 }
                 return 0.0;
             }
