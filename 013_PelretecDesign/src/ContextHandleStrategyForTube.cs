@@ -212,8 +212,8 @@ namespace Pelretec.Design
 
                 if (cata != null && cata.Param.Count > 0 && cata.Param[0] is double)
                 {
-                    // index is used as given here, without the 1-based shift applied by Param.
-                    return (double)cata.Param[index];
+                    // index is 1-based here, with the same shift applied by Param.
+                    return (double)cata.Param[index - 1];
                 }
                 return 0.0;
             }
