@@ -131,9 +131,9 @@ namespace Pelretec.Design
             try
             {
                 GraphicParam gp = this.GetGraphicParam();
-                // This uses a suffixed id, distinct from the plain full name used by Show, Update
-                // and Erase, so entities drawn here do not replace those.
-                gp.Id = gp.Id + "/aTest";
+                // This uses the plain full name, the same id used by Show, Update and Erase, so
+                // entities drawn here are replaced and erased by those.
+                gp.Id = this.GetFullName();
 
                 IGrEntity rep = this.CreateEntity(this.GetRepresentationFilter());
 
