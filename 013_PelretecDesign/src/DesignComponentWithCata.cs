@@ -419,7 +419,7 @@ namespace Pelretec.Design
                         GeometryFactory.CreateEntity(gtPrimitive,
                                                      catalogComponent.PortSet,
                                                      GetContext(),
-                                                     GetRepresentationFilter());
+                                                     filter);
                     if (entity != null)
                     {
                         if (entity is CfSolid3d)
