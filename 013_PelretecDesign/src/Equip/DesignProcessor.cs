@@ -741,9 +741,9 @@ namespace Pelretec.Design.Equip
                         // Clone gives every copy its own node, so moving one copy never moves the
                         // template or the other copies.
                         DesignNodeObject newNode = desNode.Clone() as DesignNodeObject;
-                        // Each copy is offset from the template's own Pos along the segment
-                        // direction, not from the segment start point.
-                        newNode.Pos = newNode.Pos + distDir * (j * dist);
+                        // Each copy is offset from the template's own Pos, shifted by the segment
+                        // start relative to the first point, along the segment direction.
+                        newNode.Pos = newNode.Pos + (prePosition - list[0]) + distDir * (j * dist);
                         temLst.Add(newNode);
                     }
                 }
@@ -1091,12 +1091,12 @@ namespace Pelretec.Design.Equip
             pExtrusion.DirZ = normal.Direction;
             pExtrusion.DirY = normal.Direction.Crossed(sDir);
 
-            // Step between profile vertices. For example, angle 90 with 3 segments gives 30 per
-            // step, and the loops below add num + 1 outer points each way.
-            double fa = angle / num;
+            // Step between profile vertices. For example, angle 90 with 3 segments gives 30 degrees
+            // per step, and the loops below add num + 1 outer points and num + 1 inner points.
+            double fa = angle / num / 180 * Math.PI;
             GePoint3d p1 = normal.Location + sDir * rout; // 起始
             GePoint3d p2 = normal.Location + sDir * rin; // 第二个点
-            p2.Rotate(normal, angle);
+            p2.Rotate(normal, angle / 180 * Math.PI);
             DesLoop pline = new DesLoop();
             pExtrusion.AddSub(pline);
             for (int i = 0; i <= num; i++)
@@ -1108,7 +1108,7 @@ namespace Pelretec.Design.Equip
             }
             for (int i = 0; i <= num; i++)
             {
-                GePoint3d r = p1.Rotated(normal, -i * fa);
+                GePoint3d r = p2.Rotated(normal, -i * fa);
                 DesVertex v = new DesVertex();
                 v.Pos = r.Transformed(t);
                 pline.AddSub(v);
