@@ -24,7 +24,7 @@ namespace Pelretec.Converters
             // from the value argument; it is a comma-separated list, for example "1,2.5".
             DesiParamEditor value2 = context.PropertyDescriptor.GetValue(context.Instance) as DesiParamEditor;
             
-            StdArrayList tmpValue = value2.DesiParams;
+            StdArrayList tmpValue = value2 != null ? value2.DesiParams : null;
             if (tmpValue == null)
             {
                 tmpValue = new StdArrayList();
