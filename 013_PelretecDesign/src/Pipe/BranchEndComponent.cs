@@ -454,9 +454,9 @@ namespace Pelretec.Design.Pipe
                 }
                 CatalogueComponent cataComp = spco.CatalogueComponent;
                 // The thickness is read from the first catalogue parameter, but only when there
-                // are at least two parameters and the first is a double; otherwise the result is
+                // is at least one parameter and the first is a double; otherwise the result is
                 // 0.
-                if (cataComp != null && cataComp.Param.Count > 1 && cataComp.Param[0] is double)
+                if (cataComp != null && cataComp.Param.Count > 0 && cataComp.Param[0] is double)
                 {
                     return (double)cataComp.Param[0];
                 }
