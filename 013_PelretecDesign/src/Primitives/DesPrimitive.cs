@@ -274,9 +274,9 @@ namespace Pelretec.Design.Primitives
         /// <returns>可显示的对象</returns>
         public override IGrEntity Create(IGraphicSpace space)
         {
-            // The shown entity is keyed by the full name plus a suffix, and both the erase calls
+            // The shown entity is keyed by the full name, and both the erase calls
             // here and GraphicParam.Id use that same key.
-            string enPsId = GetFullName() + "\u0007TEST";
+            string enPsId = GetFullName();
             if (ForbidShow())
             {
                 // When the primitive may not be shown, the owner is drawn instead and this
