@@ -67,12 +67,12 @@ namespace Pelretec.Design.StructDomain
 
                     StructSectionBase first = tempComponent as StructSectionBase;
 
-                    List<String> lines = first.GetPLines() as List<String>;
+                    List<String> lines = GetLinesOf(tempComponent);
 
                     for (int i = 1; i < count; i++)
                     {
                         StructSectionBase ss = selects.GetValue(i) as StructSectionBase;
-                        List<String> others = ss.GetPLines() as List<String>;
+                        List<String> others = GetLinesOf(selects.GetValue(i));
 
                         int len = lines.Count;
 
@@ -98,6 +98,16 @@ namespace Pelretec.Design.StructDomain
 
             // A null result, for other components or an empty selection, leaves the drop-down with
             // no values.
+            return null;
+        }
+
+        // Profile lines of a selected section or fitting; null for any other object.
+        private static List<String> GetLinesOf(object item)
+        {
+            if (item is StructSectionBase)
+                return (item as StructSectionBase).GetPLines() as List<String>;
+            if (item is Fitting)
+                return (item as Fitting).GetPLines() as List<String>;
             return null;
         }
 
