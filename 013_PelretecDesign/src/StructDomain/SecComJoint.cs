@@ -29,7 +29,8 @@ namespace Pelretec.Design.StructDomain
 
 
                        //加偏移
-                       GmPPoint BasePoint = (GetOwnerDesignComponent() as StructSection).GetOrignPLine(PosLine) as GmPPoint;
+                       StructSection ownerSection = GetOwnerDesignComponent() as StructSection;
+                       GmPPoint BasePoint = ownerSection != null ? ownerSection.GetOrignPLine(PosLine) as GmPPoint : null;
                        if (BasePoint != null)
                        {
                            // Uses the whole axis of the point, so the joint is also turned to that
