@@ -56,9 +56,10 @@ namespace Pelretec.Design.StructDomain
                        geTransformation3d = GeTransformation3d.Translation(point.ToVector()) * GeTransformation3d.Rotation(GeAxis3d.OZ, Bangle / 180 * Math.PI);
 
 
-                       // Throws if the owning component is not a StructSection, because the cast
-                       // result is used without a null check.
-                       GmPPoint BasePoint = (GetOwnerDesignComponent() as StructSection).GetOrignPLine(PosLine) as GmPPoint;
+                       // No PosLine shift is applied if the owning component is not a
+                       // StructSection.
+                       StructSection section = GetOwnerDesignComponent() as StructSection;
+                       GmPPoint BasePoint = section != null ? section.GetOrignPLine(PosLine) as GmPPoint : null;
                        if (BasePoint != null)
                        {
                            // Only a translation by the point location; the point's axis direction
