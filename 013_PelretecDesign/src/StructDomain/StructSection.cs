@@ -717,7 +717,7 @@ namespace Pelretec.Design.StructDomain
             }
 
             // Taken before the end points change, so it still holds the old local frame.
-            Pelretec.Graphics.GeometricProcessor.GeTransformation3d newTrans = parentTrans * GetTransform(GetType());
+            Pelretec.Graphics.GeometricProcessor.GeTransformation3d newTrans = GetTransform(null);
             StartPosition = parentTrans.Inverted() * trans * parentTrans * StartPosition;
             EndPosition = parentTrans.Inverted() * trans * parentTrans * EndPosition;
 
