@@ -166,8 +166,17 @@ namespace Pelretec.Design.DesignOrientation
             }
             //转换为Branch类型
             Branch branch = ownObj as Branch;
-            // The direction is taken from the leave port of the next component.
-            GeDirection3d vtAxis = branch.Next(m_curNode as ITubeComponent).GetLeavePoint().Axis.Direction;
+            // The direction is taken from the leave port of the next component; when Order is
+            // false, the Prev component's arrive port serves as the next direction.
+            GeDirection3d vtAxis;
+            if (!PipeGlobalVar.Instance.Order)
+            {
+                vtAxis = branch.Prev(m_curNode as ITubeComponent).GetArrivePoint().Axis.Direction;
+            }
+            else
+            {
+                vtAxis = branch.Next(m_curNode as ITubeComponent).GetLeavePoint().Axis.Direction;
+            }
             vtResult = new GeVector3d(vtAxis.XYZ);
             return true;
         }
