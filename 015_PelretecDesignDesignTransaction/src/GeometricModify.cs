@@ -153,7 +153,7 @@ namespace Pelretec.Design.DesignTransaction
                     {
                         NodeModifyInfo info2 = this.GetNodeModifyInfo(node2);
                         SecondaryNode node3 = info2.CloneNode as SecondaryNode;
-                        node3.ZDistance += num;
+                        node3.ZDistance -= num;
                     }
                 }
                 // The perpendicular part always moves the whole section, even when the grip lies
