@@ -35,7 +35,7 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
             editor.SetFocusToCad();
             // 选择对象
             PromptKeyPointResult resultKeyPointRes = editor.GetKeyPointAndPickedObject("\n请选择拉伸对象的关键点:");
-            if (resultKeyPointRes.Status == Pelretec.Graphics.EditorInput.PromptStatus.Cancel)
+            if (resultKeyPointRes.Status == Pelretec.Graphics.EditorInput.PromptStatus.Cancel || resultKeyPointRes.PickedObject == null)
                 return;
 
             // Only a message is written here; execution continues with the picked object, and doIt
