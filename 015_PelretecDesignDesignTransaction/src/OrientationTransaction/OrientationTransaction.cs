@@ -401,8 +401,8 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                         {
                             GeCoordinateSystem3d coordi = transOptions.CoordinateSystem;
                             GeTransformation3d form = GeTransformation3d.Rotation(coordi.Axis, angle);
-                            TransformSelection(transResult.Transform);
-                            transOptions.CoordinateSystem = transOptions.CoordinateSystem.Transformed(transResult.Transform);
+                            TransformSelection(form);
+                            transOptions.CoordinateSystem = transOptions.CoordinateSystem.Transformed(form);
                             editor.SetFocusToCad();//焦点转移到CAD视图当中
                         }
                         else
@@ -443,13 +443,17 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                 editor.SetFocusToCad();//焦点转移到CAD视图当中
                 //首先选择连接对象
                 PromptKeyPointResult firstSelectResult = editor.GetKeyPointAndPickedObject("\n请选择连接对象的关键点:");
-                if (firstSelectResult.Status == PromptStatus.Cancel)
+                if (firstSelectResult.Status != PromptStatus.OK)
                 {
                     return;
                 }
                 // Highlighted in the highlight color only while the second key point is picked,
                 // then set back to its own color before the cancel check.
                 IPPointComponent firstPPoint = firstSelectResult.PickedObject as IPPointComponent;
+                if (firstPPoint == null)
+                {
+                    continue;
+                }
                 (firstPPoint as IDraw).Highlight(editor.Document.GraphicSpace, GlobalConfig.Instance.ColorConfig.HighlightColor);
                 GmPPoint firstKeyPoint = firstSelectResult.KeyPoint;
 
@@ -460,11 +464,15 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                 //然后选择被连接的点
                 firstSelectResult = editor.GetKeyPointAndPickedObject(secondPtOptions);
                 (firstPPoint as IDraw).Highlight(editor.Document.GraphicSpace, (firstPPoint as DesignNodeObject).GetColor());
-                if (firstSelectResult.Status == PromptStatus.Cancel)
+                if (firstSelectResult.Status != PromptStatus.OK)
                 {
                     return;
                 }
                 IPPointComponent secondSelectResult = firstSelectResult.PickedObject as IPPointComponent;
+                if (secondSelectResult == null)
+                {
+                    continue;
+                }
                 GmPPoint secondKeyPoint = firstSelectResult.KeyPoint;
 
                 // Moves the first key point's axis onto the second's with the direction reversed,
@@ -481,8 +489,8 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                 NodeObject firstRefObj = null;
                 NodeObject firstCopyObject = null;
                 // The Cref property is read by reflection because only some component types have
-                // it; when present and set, the referenced object is cloned before ConnectTo so
-                // its prior state is recorded too.
+                // it; when present and set, the referenced object is cloned and ConnectTo changes
+                // the clone so its prior state is recorded too.
                 PropertyInfo cRefInfo = firstNewPoint.GetType().GetProperty("Cref");
                 if (cRefInfo != null)
                 {
@@ -492,9 +500,9 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                         firstCopyObject = firstRefObj.Clone() as NodeObject;
                     }
                 }
-                // ConnectTo may change second and firstRefObj, so both are added to the
+                // ConnectTo may change second and firstCopyObject, so both are added to the
                 // modification alongside the moved component.
-                firstNewPoint.ConnectTo(second, firstRefObj);
+                firstNewPoint.ConnectTo(second, firstCopyObject);
 
                 MultiModifyOperate multiTrans = new MultiModifyOperate();
                 multiTrans.Add(firstPPoint as NodeObject, firstNewPoint as NodeObject, true);
