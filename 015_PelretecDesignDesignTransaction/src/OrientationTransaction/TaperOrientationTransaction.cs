@@ -117,9 +117,9 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                         //平行移动
                         GeVector3d tvTrans = new GeVector3d(transFormation.TranslationPart);
 
-                        // Only the part of the move along axis 2 is used; X is then worked out so
+                        // Only the part of the move along the local Y axis is used; X is then worked out so
                         // the point stays on the ellipse.
-                        double yOffSet = vAxis2.Dot(tvTrans);
+                        double yOffSet = (trans * tvTrans).Y;
 
                         //约束范围
                         if (yOffSet > yMax - y)
@@ -135,9 +135,8 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
 
                         //非均匀缩放系数
                         double yNew = y + yOffSet;
-                        // Uses the positive root, so the point always stays on the +X half of the
-                        // ellipse.
-                        double xNew = xMax * Math.Sqrt(1 - yNew * yNew / (yMax * yMax));
+                        // Uses the root on the same X half of the ellipse as the current point.
+                        double xNew = (x < 0 ? -xMax : xMax) * Math.Sqrt(Math.Max(0, 1 - yNew * yNew / (yMax * yMax)));
 
                         GeVector3d vOffSet = new GeVector3d(xNew - x, yOffSet, 0);
                         // The local offset is converted back to world coordinates before it is
