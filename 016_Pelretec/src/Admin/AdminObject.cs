@@ -120,7 +120,7 @@ namespace Pelretec.Admin
                     lstrDbPath = lInfo.Path;
                     break;
                 }
-                if (lInfo.Name == this.IncludeProjInfo)
+                if (string.Equals(lInfo.Name, this.IncludeProjInfo, StringComparison.OrdinalIgnoreCase))
                 {
                     lstrDbPath = lInfo.Path;
                 }
