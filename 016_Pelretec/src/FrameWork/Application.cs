@@ -119,6 +119,10 @@ namespace Pelretec.FrameWork
                 string path = m_strPelretecPath + @"\Project\ProjectManager.mdb";
                 m_prjManager = SerializeConfig.Load(path) as ProjectManager;
             }
+            if (m_prjManager == null)
+            {
+                return new List<ProjectInfo>();
+            }
             return m_prjManager.PrjList;
         }
 
@@ -187,9 +191,12 @@ namespace Pelretec.FrameWork
             if (!m_ProjectDictionary.TryGetValue(id.Id, out prj))
             {
                 prj = this.CreateProject(logInfo);
-                // If CreateProject returns null, null is stored under this key, and later opens of
-                // the same project keep returning null.
-                m_ProjectDictionary.Add(id.Id, prj);
+                // If CreateProject returns null, nothing is stored under this key, so later opens
+                // of the same project try again.
+                if (prj != null)
+                {
+                    m_ProjectDictionary.Add(id.Id, prj);
+                }
             }
             return prj;
         }
