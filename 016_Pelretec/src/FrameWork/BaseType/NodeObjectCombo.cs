@@ -58,6 +58,7 @@ namespace Pelretec.FrameWork.BaseType
                 m_root = root;
             }
             m_list.Remove(m_root);
+            IList<ObjectId> handled = new List<ObjectId>();
             // Handles one level per pass. Each member is attached to a clone of its owner, and
             // newly created owner clones become the next pass's members. The loop ends when the
             // owners found already exist in the dictionary, which at the latest is the root.
@@ -82,9 +83,13 @@ namespace Pelretec.FrameWork.BaseType
                     {
                         obj3.AddSub(obj2);
                     }
-                    m_dict.Remove(obj2.Id);
+                    handled.Add(obj2.Id);
                 }
                 m_list = list;
+            }
+            foreach (ObjectId id in handled)
+            {
+                m_dict.Remove(id);
             }
         }
 
