@@ -196,7 +196,7 @@ namespace Pelretec.FrameWork.BaseType
         [Browsable(false)]
         public bool IsMutable
         {
-            get { return false; }
+            get { return true; }
         }
 
         public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
