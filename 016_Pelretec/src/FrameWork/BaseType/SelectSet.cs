@@ -123,8 +123,8 @@ namespace Pelretec.FrameWork.BaseType
         }
 
         /// <summary>
-        /// The setter writes only the list, not the dictionary, so ContainsKey can disagree with
-        /// the indexer after an assignment.
+        /// The setter writes both the list and the dictionary, so ContainsKey agrees with the
+        /// indexer after an assignment.
         /// </summary>
         public NodeObject this[int index]
         {
@@ -134,7 +134,10 @@ namespace Pelretec.FrameWork.BaseType
             }
             set
             {
+                this.m_strParentType = "";
+                this.m_dict.Remove(this.m_list[index]);
                 this.m_list[index] = value;
+                this.m_dict[value] = value;
             }
         }
 
