@@ -249,7 +249,7 @@ namespace Pelretec.FrameWork.BaseType
                     return false;
                 for (int i = 0; i < x.Count; i++)
                 {
-                    if (x[i] != y[i])
+                    if (!object.Equals(x[i], y[i]))
                         return false;
                 }
                 return true;
