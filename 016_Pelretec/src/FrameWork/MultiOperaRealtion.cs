@@ -94,6 +94,8 @@ namespace Pelretec.FrameWork
 
             Relation rel = new Relation();
             rel.Parent = node.Owner;
+            foreach (NodeObject child in node.SubObjects)
+                rel.Children.Add(child);
             m_ModifiedDic.Add(node, rel);
             return rel;
         }
@@ -117,6 +119,7 @@ namespace Pelretec.FrameWork
                 // The first time a parent is seen, its children are seeded from its real
                 // SubObjects, so later adds and removes apply to the actual list.
                 parentRel = new Relation();
+                parentRel.Parent = parent.Owner;
                 foreach (NodeObject child in parent.SubObjects)
                 {
                     parentRel.Children.Add(child);
@@ -135,6 +138,7 @@ namespace Pelretec.FrameWork
         {
             Relation modifiedRel = GetRelation(newNode);
             modifiedRel.State = NodeState.eCut;
+            NodeObject oldParent = modifiedRel.Parent;
             modifiedRel.Parent = parent;
 
             // parent must not be null; GetParentRelation returns null for it and the next line
@@ -143,9 +147,8 @@ namespace Pelretec.FrameWork
             if (!parentRel.Children.Contains(newNode))
                 parentRel.Children.Add(newNode);
 
-            // Removes the node from its real Owner's list, not from a parent recorded earlier.
-            NodeObject oldParent = newNode.Owner;
-            if (oldParent != null)
+            // Removes the node from the parent recorded before this cut.
+            if (oldParent != null && oldParent != parent)
             {
                 parentRel = GetParentRelation(oldParent);
                 parentRel.Children.Remove(newNode);
