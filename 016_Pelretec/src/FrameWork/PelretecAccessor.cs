@@ -808,8 +808,8 @@ namespace Pelretec.FrameWork
             }
         }
         /// <summary>
-        /// Tests whether sub has itNode on its owner chain. Because the loop returns true on its
-        /// first pass, every non-World cached node counts as a sub here.
+        /// Tests whether sub has itNode on its owner chain, walking up only through owners that
+        /// are held in the cache.
         /// </summary>
         private bool IsItsSub(NodeObject itNode,NodeObject sub)
         {
@@ -825,7 +825,10 @@ namespace Pelretec.FrameWork
                     //因为也执行了GetNode，所以到顶了之前都不用判断是否在识库里(可能是proxy)
                     sub = sub.Owner;
                 }
-                return true;
+                else
+                {
+                    return false;
+                }
             }
             return false;
         }
