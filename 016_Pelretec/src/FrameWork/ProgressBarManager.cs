@@ -65,12 +65,17 @@ namespace Pelretec.FrameWork
 
       try
       {
-        // Run keeps this thread busy for as long as the bar lives. Anything it throws is dropped
-        // here.
+        // Run keeps this thread busy for as long as the bar lives. Anything it throws is logged
+        // here, and a bar that never initialised is replaced by the empty bar.
         m_progressBar.Run();
       }
-      catch
+      catch (Exception ex)
       {
+        ErrorManager.Error(ex);
+        if (!m_progressBar.IsInit())
+        {
+          m_progressBar = new NullPelretecProgressBar();
+        }
       }
     }
 
