@@ -43,17 +43,17 @@ namespace Pelretec.Msg
 
         #region Object 重载比较运算符、判断相等运算符
         /// <summary>
-        /// Compares by ID only; either operand being null throws, including in Equals when obj is
-        /// null or another type.
+        /// Compares by ID only; two nulls are equal and null never equals an instance. Equals
+        /// throws when obj is another type.
         /// </summary>
         public static bool operator==(RegisterMessage obj1, RegisterMessage obj2)
         {
-            return (obj1.ID == obj2.ID);
+            return object.ReferenceEquals(obj1, obj2) || (!object.ReferenceEquals(obj1, null) && !object.ReferenceEquals(obj2, null) && obj1.ID == obj2.ID);
         }
 
         public static bool operator!=(RegisterMessage obj1, RegisterMessage obj2)
         {
-            return (obj1.ID != obj2.ID);
+            return !(obj1 == obj2);
         }
 
         public override bool Equals(object obj)
