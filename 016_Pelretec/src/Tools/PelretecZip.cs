@@ -30,8 +30,8 @@ namespace Pelretec.Tools
             deflate.Flush();
            
             MemoryStream msReturn = new MemoryStream();
-            // The read buffer is twice the input size; reading stops on the first read shorter
-            // than the buffer, so a short read before the end of data returns partial output.
+            // The read buffer is twice the input size; reading continues until a read returns
+            // no bytes, so short reads before the end of data do not truncate the output.
             int buffLen = data.Length * 2;
             Byte[] buff = new Byte[buffLen];
             int length;
@@ -40,7 +40,7 @@ namespace Pelretec.Tools
                 length = deflate.Read(buff, 0, buff.Length);
                 msReturn.Write(buff, 0, length);
             }
-            while (length == buffLen);         
+            while (length > 0);         
 
             return msReturn.ToArray();
         }
