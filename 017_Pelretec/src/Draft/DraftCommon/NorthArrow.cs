@@ -184,6 +184,7 @@ namespace Pelretec.Draft.DraftCommon
 
         protected override GmSet CreateNorthArrow()
         {
+            m_nLeftFlag = m_nRightFlag = m_nTopFlag = m_nBottomFlag = 0;
             ProjectionInfo info = new ProjectionInfo();
             info.SetProject(Direction,1);
             info.CalculateTransform();
