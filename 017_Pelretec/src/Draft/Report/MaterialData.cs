@@ -149,6 +149,7 @@ namespace Pelretec.Draft.Report
         /// </summary>
         public virtual void WriteXml(XmlWriter writer)
         {
+            m_Elements.Clear();
             System.Reflection.PropertyInfo[] infos = this.GetType().GetProperties();
             foreach (System.Reflection.PropertyInfo info in infos)
             {
@@ -237,8 +238,8 @@ namespace Pelretec.Draft.Report
             }
         }
         /// <summary>
-        /// This list is never cleared, so calling WriteXml a second time on the same node writes
-        /// every child element again.
+        /// This list is cleared at the start of each WriteXml call, so every call writes each
+        /// child element once.
         /// </summary>
         List<KeyValuePair<string, object>> m_Elements = new List<KeyValuePair<string, object>>();
 
