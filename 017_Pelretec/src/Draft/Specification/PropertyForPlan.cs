@@ -517,10 +517,11 @@ namespace Pelretec.Draft.Specification
                 sText = "{1,4:0.000}";
             }
             string sElText = "";
-            // The sign is chosen from the centreline elevation, not the top or bottom value. Zero
-            // gets "±". Negative values get no sign from here because the formatted number already
-            // carries "-".
-            string sSign = dbElevation == 0 ? "±" : (dbElevation > 0 ? "+" : "");
+            // The sign is chosen from the value that is shown, the top or bottom value where that
+            // applies. Zero gets "±". Negative values get no sign from here because the formatted
+            // number already carries "-".
+            double dbShown = type == PlanElevationTypes.eTop ? dbElevation + dbBore : (type == PlanElevationTypes.eBottom ? dbElevation - dbBore : dbElevation);
+            string sSign = dbShown == 0 ? "±" : (dbShown > 0 ? "+" : "");
             switch (type)
             {
                 case PlanElevationTypes.eTop://管顶简写"EL22.00TOP",是管顶标高相对标高为22.（0.）米，以下简写同样理解
