@@ -305,6 +305,7 @@ namespace Pelretec.Draft.Specification
                         tTmp.TempletePathRelative = tItem.TempletePathRelative;
                         tTmp.Revers = tItem.Revers;
                         tTmp.Transverse = tItem.Transverse;
+                        tTmp.XsltFileList = tItem.XsltFileList;
                     }
                 }
 
