@@ -80,8 +80,8 @@ namespace Pelretec.Excel
             if (m_ulIndent != 0)
                 sb.AppendFormat(" ss:Indent=\"{0}\"", m_ulIndent);
 
-            // Only positive rotation is written; zero and negative angles are dropped.
-            if (m_dbRotate > 0)
+            // Rotation is written unless it is zero.
+            if (m_dbRotate != 0)
                 sb.AppendFormat(" ss:Rotate=\"{0}\"", m_dbRotate);
 
             if (m_bShrinkToFit)
