@@ -146,17 +146,17 @@ namespace Pelretec.Excel
             if (m_tagData != null)
             {
                 cell.m_tagData = m_tagData.Clone();
-                m_tagData.Owner = cell;
+                cell.m_tagData.Owner = cell;
             }
             if (m_tagNamedCell != null)
             {
                 cell.m_tagNamedCell = m_tagNamedCell.Clone();
-                m_tagNamedCell.Owner = cell;
+                cell.m_tagNamedCell.Owner = cell;
             }
             if (m_tagComment != null)
             {
                 cell.m_tagComment = m_tagComment.Clone();
-                m_tagComment.Owner = cell;
+                cell.m_tagComment.Owner = cell;
             }
             return cell;
         }
@@ -232,7 +232,7 @@ namespace Pelretec.Excel
                     // Catches a merged cell that starts left of this column and covers it. For
                     // example, Index 2 with MergeAcross 3 covers columns 2 to 5, so it matches a
                     // cell at Index 4.
-                    if (findCell.Index + findCell.MergeAcross >= this.Index && findCell.MergeAcross > 0)
+                    if (findCell.Index <= this.Index && findCell.Index + findCell.MergeAcross >= this.Index && findCell.MergeAcross > 0)
                     {
                         return findCell;
                     }
@@ -387,7 +387,7 @@ namespace Pelretec.Excel
             }
             else
             {
-                theRow.Cells.AddAfter(findCellPos, cell);
+                theRow.Cells.AddBefore(findCellPos, cell);
             }
 
             return cell;
@@ -535,7 +535,7 @@ namespace Pelretec.Excel
             {
                 sb.AppendFormat(" ss:MergeDown=\"{0}\"", m_ulMergeDown);
             }
-            sb.AppendFormat(" ss:StyleID=\"{0}\"", m_strStyleID);
+            sb.AppendFormat(" ss:StyleID=\"{0}\"", System.Security.SecurityElement.Escape(m_strStyleID));
             if (!string.IsNullOrEmpty(m_strPasteFormula))
             {
                 sb.AppendFormat(" ss:PasteFormula=\"{0}\"", ConvertToXmlValueString(m_strPasteFormula));
