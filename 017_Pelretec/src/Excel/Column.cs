@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace Pelretec.Excel
@@ -86,21 +87,21 @@ namespace Pelretec.Excel
                 sb.AppendFormat(" ss:Index=\"{0}\"", m_ulIndex);
             }
             sb.AppendFormat(" ss:AutoFitWidth=\"{0}\"", m_bAutoFitWidth ? "1" : "0");
-            // The raw field is written, so an unset width appears as -1 and not as the table
-            // default.
-            sb.AppendFormat(" ss:Width=\"{0}\"", m_dbWidth);
+            // An unset width is written as the table default when the owner is a Table.
+            double dbWidth = (m_dbWidth < 0 && this.OwnerTable != null) ? this.OwnerTable.DefaultColumnWidth : m_dbWidth;
+            sb.AppendFormat(CultureInfo.InvariantCulture, " ss:Width=\"{0}\"", dbWidth);
             if (m_bHidden)
             {
                 sb.Append(" ss:Hidden=\"1\"");
             }
             if (m_strStyleID != "Default")
             {
-                sb.AppendFormat(" ss:StyleID=\"{0}\"", m_strStyleID);
+                sb.AppendFormat(" ss:StyleID=\"{0}\"", System.Security.SecurityElement.Escape(m_strStyleID));
             }
             if (m_strCaption != "")
             {
-                // The caption is written as it is, with no XML escaping of quotes or ampersands.
-                sb.AppendFormat(" c:Caption=\"{0}\"", m_strCaption);
+                // The caption is XML-escaped before it is written.
+                sb.AppendFormat(" c:Caption=\"{0}\"", System.Security.SecurityElement.Escape(m_strCaption));
             }
             if (m_ulSpan != 0)
             {
