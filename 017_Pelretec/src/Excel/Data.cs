@@ -21,7 +21,7 @@ namespace Pelretec.Excel
             builder.Append("<Data");
             // The enum name is written as the ss:Type value.
             builder.AppendFormat(" ss:Type=\"{0}\">", m_eType);
-            builder.Append(ConvertToXmlValueString(m_strText));
+            builder.Append(m_strText);
             builder.Append("</Data>");
             return builder.ToString();
         }
