@@ -233,10 +233,10 @@ namespace Pelretec.Excel
         {
             StringBuilder sb = new StringBuilder(64);
             sb.Append('\t', nLayer);
-            sb.AppendFormat("<Style ss:ID=\"{0}\"", m_strId);
+            sb.AppendFormat("<Style ss:ID=\"{0}\"", System.Security.SecurityElement.Escape(m_strId));
             // The Name attribute is left out when Name is null.
             if (m_strName != null)
-                sb.AppendFormat(" ss:Name=\"{0}\"", m_strName);
+                sb.AppendFormat(" ss:Name=\"{0}\"", System.Security.SecurityElement.Escape(m_strName));
             sb.Append(">");
             // Child elements are written between the start and end tags at the same indent level.
             sb.Append(ChildrenToXML(nLayer));
