@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 
 namespace Pelretec.Excel
@@ -50,9 +51,9 @@ namespace Pelretec.Excel
             // A size of zero or less is not written.
             if (m_dbSize > 0)
             {
-                // The number is written with the current culture, so a locale that uses a comma
-                // decimal separator would write, for example, "10,5".
-                strbTag.AppendFormat(" ss:Size=\"{0}\"", m_dbSize);
+                // The number is written with the invariant culture, so the decimal separator is
+                // always a period, for example "10.5".
+                strbTag.AppendFormat(CultureInfo.InvariantCulture, " ss:Size=\"{0}\"", m_dbSize);
             }
 
             if (m_eVerticalAlign != VerticalAlign.None)
