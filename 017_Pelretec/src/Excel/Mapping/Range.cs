@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace Pelretec.Excel.Mapping
 {
@@ -42,8 +43,8 @@ namespace Pelretec.Excel.Mapping
                 {
                     string strOldRow = string.Format("R{0}", IndexRow);
                     // Replace changes every "R<n>" match, including the end of a range whose row
-                    // is the same, and also longer numbers that begin with the same digits.
-                    Text = Text.Replace(strOldRow, string.Format("R{0}", value));
+                    // is the same.
+                    Text = Regex.Replace(Text, strOldRow + @"(?!\d)", string.Format("R{0}", value));
                 }
             }
         }
@@ -88,7 +89,7 @@ namespace Pelretec.Excel.Mapping
                 if (Text.IndexOf('!') > 0)
                 {
                     string strOldRow = string.Format("C{0}", IndexColumn);
-                    Text = Text.Replace(strOldRow, string.Format("C{0}", value));
+                    Text = Regex.Replace(Text, strOldRow + @"(?!\d)", string.Format("C{0}", value));
                 }
                 else
                 {
