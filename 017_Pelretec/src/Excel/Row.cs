@@ -154,9 +154,9 @@ namespace Pelretec.Excel
             builder.Append("<Row");
             // Attributes that hold their default value are left out, which keeps the XML minimal.
             if (m_strCaption != "")
-                builder.AppendFormat(" c:Caption=\"{0}\"", m_strCaption);
+                builder.AppendFormat(" c:Caption=\"{0}\"", System.Security.SecurityElement.Escape(m_strCaption));
             if (m_strStyleID != "Default")
-                builder.AppendFormat(" ss:StyleID=\"{0}\"", m_strStyleID);
+                builder.AppendFormat(" ss:StyleID=\"{0}\"", System.Security.SecurityElement.Escape(m_strStyleID));
             if (m_bAutoFitHeight == false)
                 builder.Append(" ss:AutoFitHeight=\"0\"");
             if (m_bHidden == true)
@@ -164,7 +164,7 @@ namespace Pelretec.Excel
             if (m_ulSpan > 0)
                 builder.AppendFormat(" ss:Span=\"{0}\"", m_ulSpan);
             if (m_dbHeight >= 0)
-                builder.AppendFormat(" ss:Height=\"{0}\"", m_dbHeight);
+                builder.AppendFormat(" ss:Height=\"{0}\"", m_dbHeight.ToString(System.Globalization.CultureInfo.InvariantCulture));
             builder.Append(">");
             builder.Append(ChildrenToXML(nLayer));
             builder.Append('\t', nLayer);
