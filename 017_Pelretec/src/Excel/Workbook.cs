@@ -711,11 +711,11 @@ namespace Pelretec.Excel
             if (npObj.Length == 1)
                 return npObj[0] == npXPath[0];
             int i = 0;
-            // This comparison assumes the paths differ within their common length. Equal paths
-            // were rejected above.
-            while (npXPath[i] == npObj[i])
+            // This comparison stops at the end of the shorter path; an object path that is a
+            // prefix of the source is its ancestor. Equal paths were rejected above.
+            while (i < npXPath.Length && i < npObj.Length && npXPath[i] == npObj[i])
                 i++;
-            return i == npObj.Length - 1;
+            return i >= npObj.Length - 1 && i < npXPath.Length;
         }
         /// <summary>
         /// 判断两个XPath是否为兄弟节点
@@ -832,6 +832,7 @@ namespace Pelretec.Excel
                                 }
                             }
                             XPathseed.MoveToParent();
+                            listRecords[index] = data;
                             if (data.Values.Count > nCount)
                                 nCount = data.Values.Count;
                         }
@@ -849,6 +850,7 @@ namespace Pelretec.Excel
                         if (data.Matched)
                         {
                             data.Matched = false;
+                            listRecords[j] = data;
                         }
                     }
                 }
@@ -889,7 +891,7 @@ namespace Pelretec.Excel
 
         /// <summary>
         /// This is a struct, but Values is a shared list reference, so copies still add to the same
-        /// values. Matched, however, is changed only on the copy that sets it.
+        /// values. Matched is changed only on the copy that sets it, so the copy is stored back.
         /// </summary>
         protected struct Record
         {
