@@ -55,11 +55,15 @@ namespace Pelretec.FrameWork
                 new System.IO.Compression.DeflateStream(ms,
                 System.IO.Compression.CompressionMode.Decompress);
             deCompressedzipstream.Flush();
-            // Decompress reads once into a 1 MB buffer. Output larger than that, or a Read that
-            // returns less than all the data, is cut short.
+            // Decompress reads repeatedly into a 1 MB buffer. Output larger than that is cut short.
             byte[] buffer = new byte[BUFFER_SIZE];
 
-            int read = deCompressedzipstream.Read(buffer, 0, BUFFER_SIZE);
+            int read = 0;
+            int n;
+            while (read < BUFFER_SIZE && (n = deCompressedzipstream.Read(buffer, read, BUFFER_SIZE - read)) > 0)
+            {
+                read += n;
+            }
 
             deCompressedzipstream.Close();
 
