@@ -212,7 +212,7 @@ namespace Pelretec.Draft.Domain
 				double queryOffset = Doffset;			
 
 				//记录投影线原始点和投影线交点
-				GePoint3d preDimPoint = point;
+				GePoint3d preDimPoint = viewform * point;
 				// This is the base point of the shared dimension line, set Doffset along the
 				// offset direction from the first point.
 				GePoint3d localGraphLineEnd = viewform * point + projOffsetDir * queryOffset;
@@ -276,7 +276,7 @@ namespace Pelretec.Draft.Domain
 					if (i != 0)
 					{
 						///////////标注线段几何数据
-						double dLong = (localPrjPoint - preDimPoint).Dot(dimvector);
+						double dLong = (localPrjPoint - preDimPoint).Dot(localDimvector);
 
 						// Zero-length segments are skipped, but the previous point still moves
 						// forward below.
@@ -539,6 +539,8 @@ namespace Pelretec.Draft.Domain
 				//多条偏移幅度
 				double multProjLineOffset = 0;
                 CfLine firstProjLine=null;
+				EntityList firstList = null;
+				DimensionPoint firstDpt = null;
 
 				for (int i = 0; i < list.Count; i++)
 				{
@@ -615,8 +617,16 @@ namespace Pelretec.Draft.Domain
 						{
 							multProjLineOffset += DoffsetSeperate / queryOffset;
 						}
-						l.Transform(globalTransform);
-						gr.Show(l, dpt.GetGraphicParam());
+						if (projLine == firstProjLine)
+						{
+							firstList = l;
+							firstDpt = dpt;
+						}
+						else
+						{
+							l.Transform(globalTransform);
+							gr.Show(l, dpt.GetGraphicParam());
+						}
                     }
                 }
 
@@ -625,9 +635,14 @@ namespace Pelretec.Draft.Domain
 					if (firstProjLine != null)
 					{
 						// This lengthens the first projection line to reach the outermost stacked
-						// arc. It runs after that line was already shown.
+						// arc. It runs before that line is shown.
 						firstProjLine.EndPoint = firstProjLine.EndPoint + firstVector * multProjLineOffset;
 					}
+				}
+				if (firstList != null)
+				{
+					firstList.Transform(globalTransform);
+					gr.Show(firstList, firstDpt.GetGraphicParam());
 				}
 			}
 			catch (Exception e)
