@@ -221,9 +221,9 @@ namespace Pelretec.Draft.Domain.Service
                 for (int i = 0; i < doublelist.Count; i++)
                 {
                     cfrr.SetDashLengthAt(i, doublelist[i]);
-                    // The pattern length is the sum of the dash lengths, for example dashes 5, -2
-                    // and 1 give 4.
-                    patlen += doublelist[i];
+                    // The pattern length is the sum of the absolute dash lengths, for example dashes 5, -2
+                    // and 1 give 8.
+                    patlen += System.Math.Abs(doublelist[i]);
                 }
                 cfrr.PatternLength = patlen;
                 ltId = lttable.Add(cfrr);
