@@ -123,7 +123,7 @@ namespace Pelretec.Draft.Arrangement
         {
             double dHalfWidth = dWidth / 2;
             double dHalfHeight = dHeight / 2;
-            GePoint3d[] points = new GePoint3d[10];
+            GePoint3d[] points = new GePoint3d[8];
             // Corners and edge midpoints of the placed text box.
             points[0] = new GePoint3d(ptCenter.X - dHalfWidth, ptCenter.Y + dHalfHeight, 0);
             points[1] = new GePoint3d(ptCenter.X + dHalfWidth, ptCenter.Y + dHalfHeight, 0);
