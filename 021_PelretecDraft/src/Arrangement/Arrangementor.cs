@@ -255,10 +255,9 @@ namespace Pelretec.Draft.Arrangement
                     dAngleNeg = 0;
                 }
                 ptBorderCenter = bPosition ? ptPos : ptNeg;
-                // Every candidate moves the shape from the starting ray point to the new centre.
-                // Because borders is already centred on the anchor, the shape ends up offset by
-                // ptOnRadii minus ptPersistentPos from each candidate centre.
-                translation = Pelretec.Graphics.GeometricProcessor.GeTransformation3d.Translation(ptOnRadii, ptBorderCenter);
+                // Every candidate moves the shape from the anchor, where borders is already
+                // centred, to the new centre.
+                translation = Pelretec.Graphics.GeometricProcessor.GeTransformation3d.Translation(ptPersistentPos, ptBorderCenter);
                 for (int i = 0; i < borders.Length; i++)
                 {
                     containerOnPersistent[i] = borders[i].Transformed(translation);
