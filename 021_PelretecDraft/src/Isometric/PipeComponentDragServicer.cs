@@ -85,6 +85,7 @@ namespace Pelretec.Draft.Isometric
             if (m_vOffset.Magnitude > 1e-10)
             {
                 m_hasBeenProcessed.Clear();
+                SignProcessed(pipeComp);
                 MoveNextElement(pipeComp);
             }
         }
@@ -235,7 +236,7 @@ namespace Pelretec.Draft.Isometric
             }
             GmPPoint pVLeave = pipeComp.GetLeavePoint();
             GeAxis3d axis = pVLeave.Axis;
-            return (axis.Location - pipeComp.GetLeavePoint().Axis.Location).Magnitude;
+            return (axis.Location - pipeComp.GetArrivePoint().Axis.Location).Magnitude;
         }
 
         /// <summary>
