@@ -254,7 +254,7 @@ namespace Pelretec.Draft.Report
                                         // Bitlength may be shorter than Bitems or hold non-double
                                         // entries. In either case the attached item keeps its
                                         // default length.
-                                        if (type_L.Count > i && type_L[i] is double)
+                                        if (type_L != null && type_L.Count > i && type_L[i] is double)
                                         {
                                             attachBolt.Length = (Double)type_L[i];
                                         }
