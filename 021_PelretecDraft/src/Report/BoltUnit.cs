@@ -368,6 +368,7 @@ namespace Pelretec.Draft.Report
             {
                 Spco spco = null;
                 BaseContextHandleStrategy baseContext = null;
+                ITubeComponent portItem = item;
                 // For a branch end the referenced design object is read. A nozzle always uses port
                 // 1, a pipe component its own connect port.
                 if (item is BranchEndComponent)
@@ -386,6 +387,7 @@ namespace Pelretec.Draft.Report
                         spco = pipeCom.GetSpco();
                         baseContext = pipeCom.GetContext();
                         nPort = pipeCom.GetConnectPort();
+                        portItem = (pipeCom as ITubeComponent) ?? item;
                     }
                 }
                 else if (item is PipeComponent)
@@ -405,7 +407,7 @@ namespace Pelretec.Draft.Report
                 }
                 List<BoltSet> boltSetList = catCom.GetBoltSetList();
                 BoltSet boltSet = null;
-                string type = item.Type;
+                string type = portItem.Type;
                 // One set is used as is. Two sets are ordered so oneBoltSet is the larger by
                 // Compare. With more than two, none is chosen and the list stays empty.
                 if (boltSetList.Count == 1)
@@ -445,8 +447,8 @@ namespace Pelretec.Draft.Report
                         }
                     }
 
-                    double dCalBoe = item.GetPoint(calNumber).Bore;
-                    double dhisBore = item.GetPoint(nPort).Bore;
+                    double dCalBoe = portItem.GetPoint(calNumber).Bore;
+                    double dhisBore = portItem.GetPoint(nPort).Bore;
                     // If the reference bore is at least this port's bore, the smaller set is used,
                     // else the larger. For example, port 1 at bore 100 against reference port 2 at
                     // bore 50 gives the larger set.
