@@ -135,7 +135,11 @@ namespace Pelretec.Draft.Report
 
                 // map is null if no map names this root, and the call throws; entries are taken
                 // into a list first because the loop below may remove some of them.
-                XmlNodeList entryList = map.SelectNodes("x2:Entry", manager);
+                List<XmlElement> entryList = new List<XmlElement>();
+                foreach (XmlElement e in map.SelectNodes("x2:Entry", manager))
+                {
+                    entryList.Add(e);
+                }
                 foreach (XmlElement entry in entryList)
                 {
                     string strType = entry.GetAttribute("x2:Type");
