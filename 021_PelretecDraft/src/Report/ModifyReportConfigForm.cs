@@ -750,8 +750,9 @@ namespace Pelretec.Draft.Report
 
         /// <summary>
         /// The template file is rewritten only when FileName, the sequence switch, the sequence
-        /// name, the column count or a column name at the same position differs. Changes to
-        /// expression, sort, format or the check-box flags never trigger a rewrite.
+        /// name, the column count, or a column name or global flag at the same position differs.
+        /// Changes to expression, sort, format or the other check-box flags never trigger a
+        /// rewrite; a rename rewrites it in Rename.
         /// </summary>
         private bool ShouldModifyFile(ReportFormat oldForamt, ReportFormat newFormat)
         {
@@ -775,7 +776,7 @@ namespace Pelretec.Draft.Report
             {
                 ReportColumn oldColumn = oldForamt.Columns[i];
                 ReportColumn newColumn = newFormat.Columns[i];
-                if (oldColumn.Name != newColumn.Name)
+                if (oldColumn.Name != newColumn.Name || oldColumn.IsGlobal != newColumn.IsGlobal)
                 {
                     return true;
                 }
@@ -968,7 +969,15 @@ namespace Pelretec.Draft.Report
                 // nothing is written then.
                 if (m_OldFormat != null)
                 {
-                    UpdateConfig(m_OldFormat);
+                    try
+                    {
+                        UpdateConfig(m_OldFormat);
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorManager.Error(ex);
+                        MessageBox.Show(ex.Message);
+                    }
                 }
                 ListBox listBox = sender as ListBox;
                 ReportFormat format = listBox.SelectedItem as ReportFormat; ;
@@ -1194,6 +1203,7 @@ namespace Pelretec.Draft.Report
                 {
                     return;
                 }
+                UpdatePath(format);
                 // The items are re-added because the ListBox does not refresh the displayed text
                 // of an item whose name changed.
                 listBox_Formats.Items.Clear();
