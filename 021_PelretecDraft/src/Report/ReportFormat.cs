@@ -82,6 +82,7 @@ namespace Pelretec.Draft.Report
             newFomat.IsStatic = this.IsStatic;
             newFomat.SeqName = this.SeqName;
             newFomat.IsUserSeq = this.IsUserSeq;
+            newFomat.UniqueNotEqualForNull = this.UniqueNotEqualForNull;
             return newFomat;
         }
 
