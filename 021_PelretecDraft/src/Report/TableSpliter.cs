@@ -62,20 +62,20 @@ namespace Pelretec.Draft.Report
             int nTableEndIndex = 0;
             while (rowNodeTraverser != null)
             {
-                if (rowNodeTraverser.Value.Hidden)
+                if (rowNodeTraverser.Value.Hidden && rowNodeTraverser.Next != null)
                 {
                     rowNodeTraverser = rowNodeTraverser.Next;
                     continue;
                 }
 
-                dTempTableHeight += rowNodeTraverser.Value.Height;
+                dTempTableHeight += rowNodeTraverser.Value.Hidden ? 0 : rowNodeTraverser.Value.Height;
 
                 // A piece is closed when the height is exceeded or the last row is reached. On
                 // overflow, the piece ends at the previous row, so the current row starts the next
                 // piece with the header height.
                 if (dTempTableHeight > dbHeightAllowed || rowNodeTraverser.Next == null)
                 {
-                    nTableEndIndex = rowNodeTraverser.Next != null ? (int)rowNodeTraverser.Previous.Value.Index : (int)rowNodeTraverser.Value.Index;
+                    nTableEndIndex = dTempTableHeight > dbHeightAllowed ? (int)rowNodeTraverser.Previous.Value.Index : (int)rowNodeTraverser.Value.Index;
 
                     Pelretec.Excel.Table sheetRealTable = excelTable.Clone();
                     // Each piece is a clone trimmed to its row range, so pieces do not share row
@@ -86,6 +86,13 @@ namespace Pelretec.Draft.Report
 
                     dTempTableHeight = dStoreHeight + rowNodeTraverser.Value.Height;
                     nTableStartIndex = nTableEndIndex + 1;
+
+                    if (rowNodeTraverser.Next == null && nTableEndIndex < (int)rowNodeTraverser.Value.Index)
+                    {
+                        Pelretec.Excel.Table lastRealTable = excelTable.Clone();
+                        lastRealTable.Trim(nTableStartIndex, (int)rowNodeTraverser.Value.Index);
+                        tableList.Add(new Pelretec.Draft.DraftCommon.Table(lastRealTable));
+                    }
                 }
 
                 rowNodeTraverser = rowNodeTraverser.Next;
