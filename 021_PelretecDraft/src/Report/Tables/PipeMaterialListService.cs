@@ -30,12 +30,13 @@ namespace Pelretec.Draft.Report.Tables
         private MaterialList m_MaterialList;
 
         /// <summary>
-        /// Called at the start of every Create(model), so each run gets a fresh list; the bolt
-        /// cache and bolt-unit list are fields that are not cleared here and keep growing across
-        /// runs on the same instance.
+        /// Called at the start of every Create(model), so each run gets a fresh list; the bolt-unit
+        /// list is cleared here, while the bolt cache is a field kept across runs on the same
+        /// instance.
         /// </summary>
         private void Init()
         {
+            m_List.Clear();
             m_MaterialList = new MaterialList();
             m_MaterialList.MaterialSpec = this.m_MaterialSpec;
         }
