@@ -260,7 +260,7 @@ namespace Pelretec.Draft.Report.Tables
                 {
                     string s = (string)val;
                     if (s != null && s.Length > 0)
-                        strValue = s;
+                        strValue = System.Security.SecurityElement.Escape(s);
                 }
                 else if (val is double)
                 {
