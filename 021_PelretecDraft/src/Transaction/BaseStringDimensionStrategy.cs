@@ -71,9 +71,9 @@ namespace Pelretec.Draft.Transaction
                 case PMG.PDMSTYPE.REDU:
                     GePoint3d p11 = realPoints[1].Axis.Location;
                     GePoint3d p12 = realPoints[2].Axis.Location;
-                    // Here the real point is stored for both drawn and real, unlike the
-                    // IsoPipeComponent overload which uses the drawn point.
-                    container.AddContinue(p11, p11);
+                    // Here the drawn point is stored with the real point, as in the
+                    // IsoPipeComponent overload.
+                    container.AddContinue(dimPoints[1], p11);
                     GeVector3d dir1 = new GeVector3d(realPoints[1].Axis.Direction);
                     // A concentric reducer (exit along the entry axis) adds only its entry point;
                     // otherwise the axial part of the offset is added, e.g. dir1 (1,0,0) and
@@ -81,7 +81,8 @@ namespace Pelretec.Draft.Transaction
                     if (dir1.IsParallelTo(p12 - p11, length0001))
                         return true;
                     GeVector3d dir2 = (dir1 * dir1.Dot(p12 - p11));
-                    container.AddContinue(p11 + dir2, p11 + dir2);
+                    GeVector3d dir3 = dir1 * dir1.Dot(dimPoints[2] - dimPoints[1]);
+                    container.AddContinue(dimPoints[1] + dir3, p11 + dir2);
                     // Starts a new chain so the eccentric offset does not join the following
                     // dimensions.
                     container.StartNewContainer();
