@@ -316,12 +316,14 @@ namespace Pelretec.Draft.Transaction
                         }
                     }
                 }
+                nMinVecLBFinded = nMinVecLB;
+                nMinVecRTFinded = nMinVecRT;
                 return rect;
             }
             finally
             {
-                // Runs on every exit: the returned position, or the last tried candidate if
-                // nothing was free, is marked as taken, growing the grid if needed.
+                // Runs on every exit: the returned position, or the unmoved cells if nothing
+                // was free, is marked as taken, growing the grid if needed.
                 Conver(nMinVecLBFinded, nMinVecRTFinded);
             }
             
@@ -382,11 +384,11 @@ namespace Pelretec.Draft.Transaction
             // cells falls in column 2, row 1.
             PVector vec = point - m_OrginPoint;
             double dRow = vec.Y / m_dMinHeight;
-            // Casting to int truncates toward zero, so points slightly left of or below the origin
-            // still map to cell 0 instead of -1.
-            int nRow = (int)dRow;            
+            // Flooring rounds toward negative infinity, so points slightly left of or below the
+            // origin map to cell -1 instead of 0.
+            int nRow = (int)Math.Floor(dRow);            
             double dCol = vec.X / m_dMinWidth;
-            int nCol = (int)dCol;
+            int nCol = (int)Math.Floor(dCol);
             // When a coordinate lies within a tenth of a cell of a grid line it is taken as the
             // upper edge of the previous cell, so a rectangle ending exactly on a line does not
             // claim the next cell.
