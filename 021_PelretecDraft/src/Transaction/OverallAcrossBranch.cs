@@ -31,9 +31,9 @@ namespace Pelretec.Draft.Transaction
                     }
                 case "TEE":
                 case "TESO":
-                // "CROSS" here differs from the "CROS" used by the other rules, so crosses given
-                // as CROS fall to the default case.
+                // Crosses may be given as "CROSS" or as the "CROS" used by the other rules.
                 case "CROSS":
+                case "CROS":
                     {
                         GeAxis3d axis1 = realPoints[1].Axis;
                         GeAxis3d axis2 = realPoints[2].Axis;
@@ -88,6 +88,7 @@ namespace Pelretec.Draft.Transaction
                 // The isometric version adds tee centres even when the run is straight, unlike the
                 // design overload.
                 case "CROSS":
+                case "CROS":
                     {
                         container.AddContinue(dimPoints[0], realPoints[0].Axis.Location);
                         return true;
