@@ -27,8 +27,9 @@ namespace Pelretec.Draft.Transaction
                 case "ELBO":
                 case "TEE":
                 case "TESO":
-                // Only "CROSS" matches here; "CROS" falls to the default case.
+                // Both "CROSS" and "CROS" match here.
                 case "CROSS":
+                case "CROS":
                     {
                         container.AddContinue(dimPoints[0], realPoints[0].Axis.Location);
                         return true;
@@ -51,6 +52,7 @@ namespace Pelretec.Draft.Transaction
                 case "TEE":
                 case "TESO":
                 case "CROSS":
+                case "CROS":
                     {
                         container.AddContinue(dimPoints[0], realPoints[0].Axis.Location);
                         return true;
