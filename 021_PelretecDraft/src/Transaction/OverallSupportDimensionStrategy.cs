@@ -32,14 +32,14 @@ namespace Pelretec.Draft.Transaction
                         return false;
                     }
                     ITubeComponent tube = branch.Prev(pipecomponent);
-                    // When the previous component is pipe, the support's point at index 2 is
-                    // recorded and the container stays open; only a support that follows another
-                    // support adds index 1.
+                    // When the previous component is pipe, the support's own point at index 1 is
+                    // recorded and the container stays open; a support that follows another
+                    // support also adds index 1.
                     if (tube.Type != "ATTA")
                     {
                         GePoint3d line_pre = tube.GetLeavePoint().Axis.Location;
                         container.AddContinue(line_pre, line_pre);
-                        container.AddContinue(dimPoints[2], realPoints[2].Axis.Location);
+                        container.AddContinue(dimPoints[1], realPoints[1].Axis.Location);
                     }
                     else
                     {
