@@ -341,10 +341,10 @@ namespace Pelretec.Draft.Transaction.Plan
                 // (100,50).
                 m_geTransformationDistance = GeTransformation3d.Translation(origin, translate);
                 int left = (int)LeftButtomFinally.X;
-                // Top is the bottom Y plus Height because Y is stored negated. The rectangle is
+                // Top is the stored bottom Y because Y is stored negated. The rectangle is
                 // built in image coordinates, where Y points down. Coordinates are cut to int, so
                 // fractions are dropped.
-                int top = (int)(LeftButtomFinally.Y + Height);
+                int top = (int)LeftButtomFinally.Y;
 
                 m_rectOfView = new Rectangle(left, top, (int)Width, (int)Height);
             }
