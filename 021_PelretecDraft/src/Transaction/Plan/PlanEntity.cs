@@ -263,7 +263,7 @@ namespace Pelretec.Draft.Transaction.Plan
                     if (!pb.TubeVisible)
                         return false;
 
-                    return NodeVisible(branch.SubObjects[0]);
+                    return branch.SubObjects.Count > 0 && NodeVisible(branch.SubObjects[0]);
                 }
             }
             return true;
@@ -344,7 +344,8 @@ namespace Pelretec.Draft.Transaction.Plan
                         Catalogue.CatalogueDomain.Spec spec = specMod.Accessor.Get(spId) as Catalogue.CatalogueDomain.Spec;
                         if (spec != null)
                         {
-                            if (spec.IsType(Pelretec.FrameWork.PelretecEnum.RATINGCYCLE))
+                            if (spec.IsType(Pelretec.FrameWork.PelretecEnum.RATINGCYCLE) ||
+                                spec.IsType(Pelretec.FrameWork.PelretecEnum.SPECCYCLE))
                             {
                                 ms_listPipingPipe.Add(pipe);
                                 return true;
