@@ -183,9 +183,14 @@ namespace Pelretec.Draft.Transaction.Plan
             DeflateStream ds = new DeflateStream(ms, CompressionMode.Decompress, false);
             ds.Flush();            
             byte[] bOuput = new byte[BUFFER_SIZE];
-            // The output is read in one Read call into a buffer of BUFFER_SIZE bytes, matching the
+            // The output is read by repeated Read calls into a buffer of BUFFER_SIZE bytes, matching the
             // size limit enforced by Compress.
-            int nDataLength = ds.Read(bOuput, 0, BUFFER_SIZE);
+            int nDataLength = 0;
+            int nRead;
+            while (nDataLength < BUFFER_SIZE && (nRead = ds.Read(bOuput, nDataLength, BUFFER_SIZE - nDataLength)) > 0)
+            {
+                nDataLength += nRead;
+            }
             ds.Close();            
             return System.Text.Encoding.Unicode.GetString(bOuput, 0, nDataLength);
         }
