@@ -131,22 +131,34 @@ namespace Pelretec.Draft.Transaction.Plan
             // Only X and Y are shifted, by the gap between the sheet placement Point and
             // EntityPoint; Z is left as is. Example: Point (100,50) and EntityPoint (20,10) move
             // every plan object by (80,40,0).
-            GeVector3d vTemp = new GeVector3d(Point.X - EntityPoint.X, Point.Y - EntityPoint.Y, 0);
+            double dOffsetX = Point.X - EntityPoint.X;
+            double dOffsetY = Point.Y - EntityPoint.Y;
+            GeVector3d vTemp = new GeVector3d(dOffsetX - m_dAppliedOffsetX, dOffsetY - m_dAppliedOffsetY, 0);
             GeTransformation3d trans = GeTransformation3d.Translation(vTemp);
-            // The translation is applied to the objects themselves, so each further call to Show
-            // moves them again by the same offset.
+            // The translation is applied to the objects themselves, so only the part of the
+            // offset not yet applied is moved on each call to Show.
             foreach (PlanObject item in PlanObjectList)
             {
                 item.TransformBy(trans);
             }
+            m_dAppliedOffsetX = dOffsetX;
+            m_dAppliedOffsetY = dOffsetY;
         }
+        //已施加到平面对象的偏移
+        private double m_dAppliedOffsetX = 0;
+        private double m_dAppliedOffsetY = 0;
         //平面对象列表
         private List<PlanObject> m_PlanObjectList = new List<PlanObject>();
         public List<PlanObject> PlanObjectList
         {
             get { return m_PlanObjectList; }
             // The setter replaces the whole list; a null here makes Show throw when it enumerates.
-            set { m_PlanObjectList = value; }
+            set
+            {
+                m_PlanObjectList = value;
+                m_dAppliedOffsetX = 0;
+                m_dAppliedOffsetY = 0;
+            }
         }
     }
 }
