@@ -112,7 +112,7 @@ namespace Pelretec.Draft.Transaction
                             IDraw relateModel = (IDraw)relateObj;
                             // Several branches can end on the same equipment, so it is added only
                             // once.
-                            if (!listOtherModels.Contains(relateModel))
+                            if (relateModel != null && !listOtherModels.Contains(relateModel))
                             {
                                 listOtherModels.Add(relateModel);
                             }
@@ -126,7 +126,7 @@ namespace Pelretec.Draft.Transaction
                                 relateObj = relateObj.Owner;
                             }
                             IDraw relateModel = (IDraw)relateObj;
-                            if (!listOtherModels.Contains(relateModel))
+                            if (relateModel != null && !listOtherModels.Contains(relateModel))
                             {
                                 listOtherModels.Add(relateModel);
                             }

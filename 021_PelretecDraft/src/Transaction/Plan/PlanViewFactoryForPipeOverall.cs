@@ -97,8 +97,8 @@ namespace Pelretec.Draft.Transaction.Plan
                                 owner = owner.Owner;
                             IDraw odraw = owner as IDraw;
                             // The Contains check keeps equipment shared by several branches from
-                            // being shown twice; a null owner is still added once.
-                            if (!listOtherModels.Contains(odraw))
+                            // being shown twice; a null owner is skipped.
+                            if (odraw != null && !listOtherModels.Contains(odraw))
                             {
                                 listOtherModels.Add(odraw);
                             }
@@ -110,7 +110,7 @@ namespace Pelretec.Draft.Transaction.Plan
                             while (owner != null && owner.Type != "EQUI")
                                 owner = owner.Owner;
                             IDraw odraw = owner as IDraw;
-                            if (!listOtherModels.Contains(odraw))
+                            if (odraw != null && !listOtherModels.Contains(odraw))
                             {
                                 listOtherModels.Add(odraw);
                             }
@@ -318,11 +318,11 @@ namespace Pelretec.Draft.Transaction.Plan
             //获取最长的直管段
             private static Tube GetLongestTube(Branch branch, GeDirection3d viewDirection)
             {
-                // The head tube seeds the search even when it is parallel to the view; the final
-                // check rejects it only if nothing longer and non-parallel replaced it. A null
-                // head tube makes GetLength throw here.
+                // The head tube seeds the search even when it is parallel to the view; then any
+                // non-parallel tube replaces it, and the final check rejects it only if none did.
+                // A null head tube makes GetLength throw here.
                 Tube longestTube = branch.GetBranchHead().Tube;
-                double longestLength = longestTube.GetLength();
+                double longestLength = longestTube.GetArrivePoint().Axis.Direction.IsParallelTo(viewDirection) ? double.NegativeInfinity : longestTube.GetLength();
                 foreach (PipeComponent pc in branch.SubObjects)
                 {
                     if (pc.Tube != null)
