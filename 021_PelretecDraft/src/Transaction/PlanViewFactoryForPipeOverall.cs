@@ -352,7 +352,7 @@ namespace Pelretec.Draft.Transaction
             private static Tube GetLongestTube(Branch branch, GeDirection3d viewDirection)
             {
                 Tube longestTube = branch.GetBranchHead().Tube;
-                double dLongestLength = longestTube.GetLength();
+                double dLongestLength = longestTube.GetArrivePoint().Axis.Direction.IsParallelTo(viewDirection) ? double.NegativeInfinity : longestTube.GetLength();
                 foreach (PipeComponent pipeComp in branch.SubObjects)
                 {
                     if (pipeComp.Tube != null)
@@ -372,7 +372,7 @@ namespace Pelretec.Draft.Transaction
                     }
                 }
                 // The head tube is the starting candidate even when it is viewed end on. If
-                // nothing longer replaced it, null is returned so callers draw no label for this
+                // no other tube replaced it, null is returned so callers draw no label for this
                 // branch.
                 if (longestTube.GetArrivePoint().Axis.Direction.IsParallelTo(viewDirection))
                 {
