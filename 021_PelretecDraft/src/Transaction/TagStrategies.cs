@@ -136,13 +136,14 @@ namespace Pelretec.Draft.Transaction
                 currentRawLeader = iter.Current;
                 if (!CanBeOneGroupWithPrevTag(currentRawLeader))
                 {
-                    // Only a group that is closed by a break is added. The section still open when
-                    // the loop ends is never added to output.
+                    // A group that is closed by a break is added here. The section still open when
+                    // the loop ends is added after the loop.
                     output.Add(tagSection);
                     tagSection = new ProtoLeaderList();
                 }
                 tagSection.Add(currentRawLeader);
             }
+            output.Add(tagSection);
         }
     }
 
