@@ -117,7 +117,7 @@ namespace Pelretec.DwgText
                 var m3d = mText.BlockTransform;
                 // Premultiplying puts the outer transform after this insert's own, so an insert
                 // nested two deep maps child space through inner then outer, in that order.
-                m3d.PreMultiplyBy(matrix);
+                m3d = m3d.PreMultiplyBy(matrix);
                 var record = m_trans.GetObject(mText.BlockTableRecord, OpenMode.ForRead) as BlockTableRecord;
                 HandleBlockTableRecord(record, m3d, writer);
                 record.Dispose();
