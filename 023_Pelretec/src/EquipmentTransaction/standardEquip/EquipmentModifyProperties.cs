@@ -303,6 +303,8 @@ namespace EquipmentTransaction.standardEquip
                             {
                                 ItemClass item = new ItemClass(tmpl.Description);
                                 item.Add("TMPL", tmpl);
+                                item.Add("SPCO", spco);
+                                item.Add("PARENT",m_ParentNode);
                                 nIndex = control.AddList(item);
                             }
                         }
@@ -721,8 +723,9 @@ namespace EquipmentTransaction.standardEquip
                     NodeObject geometry=component.GeometrySet;
                     if (geometry==null)
                     {
-                        // Without a geometry set the dialog returns here without closing, while
-                        // m_Equipment keeps the object built so far.
+                        // Without a geometry set the dialog returns here without closing, and
+                        // m_Equipment is cleared.
+                        m_Equipment = null;
                         return;
                     }
                     // The handle gives the design processor the new equipment as context while it
