@@ -722,6 +722,7 @@ namespace EquipmentTransaction.standardEquip
                      }
                    
                     m_currentSpco = spco;
+                    m_Equipment = null;
                 }
             }
             catch (Exception ex)
