@@ -135,10 +135,12 @@ namespace EquipmentTransaction.standardEquip
             //改成设置模板，设置描述数据元素				
             DesDdse ddse=ExtractDesDdseFromTmpl(tmpl);
             DesDdse newDdse = new DesDdse();
-            // Without a description element the equipment is returned before InitDesparam runs,
-            // unlike the path below.
+            // Without a description element the equipment is initialised and returned at once.
             if (ddse == null)
+            {
+                active.InitDesparam();
                 return active;
+            }
             foreach (NodeObject node in ddse.SubObjects)
             {
                 DesData data = node as DesData;
