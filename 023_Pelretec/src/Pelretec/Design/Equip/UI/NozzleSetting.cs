@@ -49,14 +49,27 @@ namespace Pelretec.Design.Equip.UI
         {
             // The caller must put an ItemClass in Tag before the form is shown and clicked.
             ItemClass ic = this.Tag as ItemClass;
+
+            // A non-numeric temperature or pressure is reported here, before the item data is touched.
+            double temp;
+            double press;
+            try
+            {
+                temp = (double)NozzTemp.GetPelretecText();
+                press = (double)NozzPress.GetPelretecText();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message);
+                return;
+            }
+
             // Cleared first so values from an earlier submission do not linger.
             ic.Clear();
 
-            // A non-numeric temperature or pressure throws here before Invoke runs, and nothing
-            // catches it.
-            ic.Add("TEMP", (double)NozzTemp.GetPelretecText());
+            ic.Add("TEMP", temp);
             ic.Add("DUTY", NozzDuty.GetPelretecText().ToString());
-            ic.Add("PRESS", (double)NozzPress.GetPelretecText());
+            ic.Add("PRESS", press);
             ic.Add("DESC", NozzDescrip.GetPelretecText().ToString());
             ic.Add("PURP", NozzPurpose.GetPelretecText().ToString());
             ic.Invoke();
