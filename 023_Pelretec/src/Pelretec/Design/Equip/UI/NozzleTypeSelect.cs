@@ -382,9 +382,22 @@ namespace Pelretec.Design.Equip.UI
                     TreeNodeCollection node = treeView_specData.Nodes;
                     for (int i = ndlst.Count - 1; i >= 0; --i)
                     {
-                        // Assumes tree order matches SubObjects order. Expand() fires
+                        // Finds the tree node whose Tag has the object's Id. Expand() fires
                         // BeforeExpand, which loads the children before descending into them.
-                        int index = ndlst[i].Owner.SubObjects.IndexOf(ndlst[i]);
+                        int index = -1;
+                        for (int j = 0; j < node.Count; ++j)
+                        {
+                            FrameWork.NodeObject tagObj = node[j].Tag as FrameWork.NodeObject;
+                            if (tagObj != null && tagObj.Id == ndlst[i].Id)
+                            {
+                                index = j;
+                                break;
+                            }
+                        }
+                        if (index < 0)
+                        {
+                            break;
+                        }
                         if (i > 0)
                         {
                             node[index].Expand();
