@@ -35,9 +35,9 @@ namespace Pelretec.Draft.Transaction
         public SymbolModifyForm()
         {
             InitializeComponent();
-            // DXF files are offered next to DWG; both are read through the same ReadDwgFile call
+            // Only DWG files are offered, since they are read through the ReadDwgFile call
             // below.
-            m_BrowseSymbolFile.FileFilter = "dwg|*.dwg|dxf|*.dxf|All Files|*.*";
+            m_BrowseSymbolFile.FileFilter = "dwg|*.dwg|All Files|*.*";
         }
 
         private string GetSymbolFile()
