@@ -281,8 +281,10 @@ namespace Pelretec.Graphic.DwgToPelretec
         {
             ComboBoxItem item = comboBox_ElementShape.SelectedItem as ComboBoxItem;
 
-            // All five values are copied together, overwriting every setting the control held.
-            m_Mesh2dControl.ElementShape = (Element2dShape)item.Tag;
+            // All five values are copied together, overwriting every setting the control held,
+            // except that the shape is kept when no combo entry is selected.
+            if (item != null)
+                m_Mesh2dControl.ElementShape = (Element2dShape)item.Tag;
             m_Mesh2dControl.MinSubdivisionsInU = textBox_MiniDiviInU.Value;
             m_Mesh2dControl.MinSubdivisionsInV = textBox_MiniDiviInV.Value;
             m_Mesh2dControl.MaxSubdivisions = textBox_MaxDiviCount.Value;
