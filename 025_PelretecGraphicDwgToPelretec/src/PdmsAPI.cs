@@ -243,7 +243,7 @@ namespace Pelretec.Graphic.DwgToPelretec
             double[] u = surface.GetAnglesInU();
             double umin = u[0];
             double umax = u[1];
-            diry.Rotated(new Pelretec.Graphics.GeometricProcessor.GeAxis3d(Pelretec.Graphics.GeometricProcessor.GePoint3d.Origin, dirz), umin);
+            diry = diry.Rotated(new Pelretec.Graphics.GeometricProcessor.GeAxis3d(Pelretec.Graphics.GeometricProcessor.GePoint3d.Origin, dirz), umin);
             Pelretec.Design.Primitives.GTDesCircularTorus s = new Pelretec.Design.Primitives.GTDesCircularTorus();
             s.Pos = center;
             s.DirY = diry;
@@ -260,12 +260,12 @@ namespace Pelretec.Graphic.DwgToPelretec
             {
                 //add two torus
                 s.Angle = 180;
-                // The clone is taken before s.DirY is negated, so s2 keeps diry and only s gets
-                // the reversed direction.
+                // The clone is taken from s, so s keeps diry and only s2 gets the reversed
+                // direction.
                 Pelretec.Design.Primitives.GTDesCircularTorus s2 = s.Clone() as Pelretec.Design.Primitives.GTDesCircularTorus;
                 if (s2 != null)
                 {
-                    s.DirY = -diry;
+                    s2.DirY = -diry;
                     s2.Angle = angleTemp * 180 / Math.PI - 180;
                     m_Equipment.AddSub(s2);
                 }
