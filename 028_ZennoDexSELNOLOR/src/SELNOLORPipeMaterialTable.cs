@@ -267,11 +267,12 @@ namespace Pelretec.ZennoDex.SELNOLOR
             groupItems.Add(typeof(GaskItem), items_Gask);
             groupItems.Add(typeof(BoltItem), items_Bolt);
             groupItems.Add(typeof(PcomItem), items_Pcom);
+            groupItems.Add(typeof(NutItem), new List<ItemBase>());
 
             // 整理
             foreach (ItemBase item in specContiner.Data.Values)
             {
-                // The runtime type must be one of the six keys added above, or the lookup throws.
+                // The runtime type must be one of the seven keys added above, or the lookup throws.
                 groupItems[item.GetType()].Add(item);
             }
 
