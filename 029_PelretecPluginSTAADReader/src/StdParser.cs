@@ -107,7 +107,14 @@ namespace Pelretec.Plugin.STAADReader
 				if (m_lineList[i].StartsWith("UNIT"))
 				{
 					string[] strTemps = m_lineList[i].Split(new char[] { ' ' },StringSplitOptions.RemoveEmptyEntries);
-					m_stdUnit = new Unit(strTemps[1]);
+					for (int k = 1; k < strTemps.Length; k++)
+					{
+						string u = strTemps[k];
+						if (u == "METER" || u == "MM" || u == "CM" || u == "DME" || u == "INCHES")
+						{
+							m_stdUnit = new Unit(u);
+						}
+					}
 				}
 				else if (m_lineList[i].StartsWith("JOINT COORDINATES"))
 				{
@@ -297,7 +304,8 @@ namespace Pelretec.Plugin.STAADReader
 			string[] sp2 = new string[] { sp[4], sp[5], sp[6], sp[7] };
 			GetJoint(sp);
 			GetJoint(sp2);
-			int counter = InsertJoints();
+			InsertJoints();
+			int counter = int.Parse(sp2[0]) - int.Parse(sp[0]) + 1;
 			return counter;
 		}
 
@@ -305,7 +313,7 @@ namespace Pelretec.Plugin.STAADReader
 		{
 			int counter = int.Parse(sp[1]);
 			int lastlineCount = jointsCountofLine[jointsCountofLine.Count - 1];
-			int lastlineStartIndex = m_joints.Count - lastlineCount-1 ;
+			int lastlineStartIndex = m_joints.Count - lastlineCount;
 			double ix = double.Parse(sp[2]);
 			double iz = double.Parse(sp[3]);
 			double iy = double.Parse(sp[4]);
@@ -315,8 +323,8 @@ namespace Pelretec.Plugin.STAADReader
 				for (int j = 0; j < lastlineCount; j++)
 				{
 					Joint newJoint = new Joint();
-					newJoint.Index = m_joints.Count;
-					GeVector3d v1 = new GeVector3d(ix*(j+1), iy*(j+1), iz*(j+1));
+					newJoint.Index = m_joints.Count + 1;
+					GeVector3d v1 = new GeVector3d(ix*(i+1), iy*(i+1), iz*(i+1));
 					newJoint.Pos = m_joints[lastlineStartIndex+j].Pos + v1;
 					m_joints.Add(newJoint);
 				}
@@ -338,8 +346,8 @@ namespace Pelretec.Plugin.STAADReader
 				for (int j = 0; j < jointCounter; j++)
 				{
 					Joint newJoint = new Joint();
-					newJoint.Index = m_joints.Count;
-					GeVector3d v1 = new GeVector3d(ix * (j+1), iy * (j+1), iz * (j + 1));
+					newJoint.Index = m_joints.Count + 1;
+					GeVector3d v1 = new GeVector3d(ix * (i+1), iy * (i+1), iz * (i + 1));
 					newJoint.Pos = m_joints[j].Pos + v1;
 					m_joints.Add(newJoint);
 				}
@@ -354,7 +362,7 @@ namespace Pelretec.Plugin.STAADReader
 			{
 				string str = list[i];
 				string[] strTemps = str.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-				if (strTemps[0] == "REPEAT")
+				if (strTemps[0] == "REPEAT" && strTemps[1] != "ALL")
 				{
 					int count = BeamRepeat(strTemps);
 					beamCountofLine.Add(count);
@@ -388,9 +396,9 @@ namespace Pelretec.Plugin.STAADReader
 			int end = int.Parse(sp[2]);
 			Beam newBeam = new Beam(start, end);
 			newBeam.Index = index;
-			while (newBeam.Index != m_sctns.Count + 1)
+			while (newBeam.Index > m_sctns.Count + 1)
 			{
-				Beam c = m_sctns[m_sctns.Count - 1];
+				Beam c = m_sctns.Count > 0 ? m_sctns[m_sctns.Count - 1] : new Beam(0, 0);
 				Beam flagBeam = new Beam(c.StartIndex + 1, c.EndIndex + 1);
 				flagBeam.Flag = true;
 				flagBeam.Index = c.Index + 1;
@@ -424,7 +432,7 @@ namespace Pelretec.Plugin.STAADReader
 		{
 			int counter = int.Parse(sp[1]);
 			int lastlineCount = beamCountofLine[beamCountofLine.Count - 1];
-			int lastlineStartIndex = m_sctns.Count - lastlineCount-1;
+			int lastlineStartIndex = m_sctns.Count - lastlineCount;
 			int ix1 = int.Parse(sp[2]);
 			int ix2 = int.Parse(sp[3]);
 
@@ -432,10 +440,10 @@ namespace Pelretec.Plugin.STAADReader
 			{
 				for (int j = 0; j < lastlineCount; j++)
 				{
-					int start = m_sctns[lastlineStartIndex + j].StartIndex + (j + 1) * ix1;
-					int end = m_sctns[lastlineStartIndex + j].EndIndex + (j + 1) * ix2;
+					int start = m_sctns[lastlineStartIndex + j].StartIndex + (i + 1) * ix1;
+					int end = m_sctns[lastlineStartIndex + j].EndIndex + (i + 1) * ix2;
 					Beam newBeam = new Beam(start, end);
-					newBeam.Index = m_sctns.Count;
+					newBeam.Index = m_sctns.Count + 1;
 					m_sctns.Add(newBeam);
 				}
 			}
@@ -447,17 +455,17 @@ namespace Pelretec.Plugin.STAADReader
 			int counter = int.Parse(sp[2]);
 			int beamCounter = m_sctns.Count;
 
-			int ix1 = int.Parse(sp[2]);
-			int ix2 = int.Parse(sp[3]);
+			int ix1 = int.Parse(sp[3]);
+			int ix2 = int.Parse(sp[4]);
 
 			for (int i = 0; i < counter; i++)
 			{
 				for (int j = 0; j < beamCounter; j++)
 				{
-					int start = m_sctns[j].StartIndex + (j + 1) * ix1;
-					int end = m_sctns[j].EndIndex + (j + 1) * ix2;
+					int start = m_sctns[j].StartIndex + (i + 1) * ix1;
+					int end = m_sctns[j].EndIndex + (i + 1) * ix2;
 					Beam newBeam = new Beam(start, end);
-					newBeam.Index = m_sctns.Count;
+					newBeam.Index = m_sctns.Count + 1;
 					m_sctns.Add(newBeam);
 				}
 			}
@@ -509,7 +517,7 @@ namespace Pelretec.Plugin.STAADReader
 			foreach (int index in indexs)
 			{
 				int i;
-				if (strTemps[0].StartsWith("END"))
+				if (strTemps[0].StartsWith("START"))
 				{
 					i = (index - 1) * 2;
 				}
