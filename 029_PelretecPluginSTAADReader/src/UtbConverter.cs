@@ -42,14 +42,18 @@ namespace Pelretec.Plugin.STAADReader
                     //Section Type
                     string strSEC_TYPE = colsrdFile.ReadLine();
                     // Each section takes two lines, a name line then a parameter line; an odd
-                    // trailing line makes the second ReadLine return null and Trim throws outside
-                    // the try.
+                    // trailing line has no parameter line and is ignored.
                     while (!colsrdFile.EndOfStream)
                     {
                         //SEC Name
                         strTemp = colsrdFile.ReadLine().Trim();
                         
-                        strSEC_TYPE = colsrdFile.ReadLine().Trim();
+                        strSEC_TYPE = colsrdFile.ReadLine();
+                        if (strSEC_TYPE == null)
+                        {
+                            break;
+                        }
+                        strSEC_TYPE = strSEC_TYPE.Trim();
 
                         try
                         {
