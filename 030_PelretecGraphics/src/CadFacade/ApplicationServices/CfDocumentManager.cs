@@ -64,10 +64,14 @@ namespace Pelretec.Graphics.CadFacade.ApplicationServices
 
         IDocument IDocumentManager.GetDocument(IDatabase db)
         {
-            // A database that is not a CfDatabase becomes null here, and the public GetDocument
-            // then dereferences it, so plain host databases fail with a null reference rather than
-            // a lookup miss.
-            return GetDocument(db as CfDatabase);
+            // A CfDatabase goes through the public GetDocument; any other database is passed to
+            // the host as it is.
+            CfDatabase cfDb = db as CfDatabase;
+            if (cfDb != null)
+            {
+                return GetDocument(cfDb);
+            }
+            return GetDocument(WrappedDocumentManager.GetDocument(db));
         }
 
         IDocument IDocumentManager.Open(string fileName)
