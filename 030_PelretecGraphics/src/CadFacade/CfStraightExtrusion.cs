@@ -13,8 +13,8 @@ namespace Pelretec.Graphics.CadFacade
         public class CfStraightExtrusion : CfPrimitiveSolid, IDBStraightExtrusion
         {
             /// <summary>
-            /// Only the setter fills this field; wrappers built by Clone or from an existing object
-            /// start with null here, even when the stored object already has a profile.
+            /// The setter fills this field; wrappers built by Clone or from an existing object
+            /// start with null here, and the getter then fills it from the stored profile.
             /// </summary>
             public CfLightweightPolyline2d m_SectionProfile = null;
 
@@ -60,7 +60,19 @@ namespace Pelretec.Graphics.CadFacade
 
             public CfLightweightPolyline2d SectionProfile
             {
-                get { return m_SectionProfile; }
+                get
+                {
+                    if (m_SectionProfile == null)
+                    {
+						using (CfDBObjectAccessor<CfStraightExtrusion, IDBStraightExtrusion> accessor = new CfDBObjectAccessor<CfStraightExtrusion, IDBStraightExtrusion>(this, AccessMode.Read))
+						{
+							IDBLightweightPolyline2d profile = accessor.WrappedDBObject.SectionProfile;
+							if (profile != null)
+								m_SectionProfile = profile as CfLightweightPolyline2d ?? new CfLightweightPolyline2d(profile);
+						}
+                    }
+                    return m_SectionProfile;
+                }
                 set
                 {
                     // The wrapper is cached before the write, so the getter returns the same
