@@ -356,11 +356,11 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                 // reads the Normal that was just stored.
                 Location = value.Location;
                 Normal = (GeVector3d)value.Direction;
-                // When the normal is parallel to world Z, the rotation is set to 0 and
-                // value.XDirection is not used, so any turn about Z in the given frame is dropped.
+                // When the normal is parallel to world Z, the rotation is measured from world X
+                // to value.XDirection about the normal.
                 if(GeVector3d.ZAxis.IsParallelTo(Normal))
                 {
-                    Rotation = 0.0;
+                    Rotation = GeDirection3d.DX.AngleWithRefTo(value.XDirection, value.Direction);
                     return;
                 }
                 GeDirection3d xDir = XDirectionFromZDirection;
@@ -371,8 +371,8 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                     return;
                 }
                 // The signed angle from the base x direction to the requested one, measured about
-                // their cross product.
-                Rotation = xDir.AngleWithRefTo(value.XDirection, xDir.Crossed(value.XDirection));
+                // the normal.
+                Rotation = xDir.AngleWithRefTo(value.XDirection, value.Direction);
                 return;
             }
         }
