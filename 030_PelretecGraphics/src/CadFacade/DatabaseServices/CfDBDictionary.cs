@@ -131,12 +131,16 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 		}
 
 		/// <summary>
-		/// A value that is not a CfDBObject becomes null here, and the overload above then
-		/// dereferences it.
+		/// A CfDBObject goes through the overload above; any other value is stored directly
+		/// while the dictionary is open for write.
 		/// </summary>
 		public IObjectId SetAt(string searchKey, IDBObject newValue)
 		{
-			return SetAt(searchKey, newValue as CfDBObject);
+			CfDBObject facadeValue = newValue as CfDBObject;
+			if(facadeValue != null)
+				return SetAt(searchKey, facadeValue);
+			using(new CfDBObjectAccessor<CfDBDictionary, IDBDictionary>(this, AccessMode.Write))
+				return WrappedDBDictionary.SetAt(searchKey, newValue);
 		}
 
 		public void SetName(string oldName, string newName)
@@ -166,13 +170,19 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 		}
 
 		/// <summary>
-		/// The accessor is disposed on return, so the enumerator is used after the read scope has
-		/// closed.
+		/// The entries are read inside the read scope and the returned enumerator walks that
+		/// copy, so it stays usable after the accessor is disposed.
 		/// </summary>
 		public System.Collections.IDictionaryEnumerator GetEnumerator()
 		{
+			System.Collections.Specialized.OrderedDictionary entries = new System.Collections.Specialized.OrderedDictionary();
 			using(new CfDBObjectAccessor<CfDBDictionary, IDBDictionary>(this, AccessMode.Read))
-				return WrappedDBDictionary.GetEnumerator();
+			{
+				System.Collections.IDictionaryEnumerator source = WrappedDBDictionary.GetEnumerator();
+				while(source.MoveNext())
+					entries.Add(source.Key, source.Value);
+			}
+			return entries.GetEnumerator();
 		}
 
 		bool System.Collections.IDictionary.IsFixedSize {
