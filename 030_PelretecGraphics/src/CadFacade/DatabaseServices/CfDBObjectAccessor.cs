@@ -126,8 +126,15 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 			}
 			// The opened object is attached to the wrapper and detached again in
 			// DisposeTransaction.
-			m_DBObjectWrapper.WrappedDBObject = 
-				Transaction.GetObject(m_DBObjectWrapper.Id,theAccessMode,openErased,forceOpenOnLockedLayer);
+			try {
+				m_DBObjectWrapper.WrappedDBObject = 
+					Transaction.GetObject(m_DBObjectWrapper.Id,theAccessMode,openErased,forceOpenOnLockedLayer);
+			}
+			catch {
+				Transaction.Dispose();
+				Transaction = null;
+				throw;
+			}
 		}
 
 		/// <summary>
