@@ -187,8 +187,13 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 					{
 						// The new style is opened for read only while it is assigned, and is
 						// released when the assignment ends.
-						using(CfDBObjectAccessor<CfDimStyleTableRecord, IDimStyleTableRecord> idsAccessor = new CfDBObjectAccessor<CfDimStyleTableRecord, IDimStyleTableRecord>((CfDimStyleTableRecord) value, AccessMode.Read))
-							WrappedDatabase.DimstyleData = idsAccessor.WrappedDBObject;
+						if(value is CfDimStyleTableRecord)
+						{
+							using(CfDBObjectAccessor<CfDimStyleTableRecord, IDimStyleTableRecord> idsAccessor = new CfDBObjectAccessor<CfDimStyleTableRecord, IDimStyleTableRecord>((CfDimStyleTableRecord) value, AccessMode.Read))
+								WrappedDatabase.DimstyleData = idsAccessor.WrappedDBObject;
+						}
+						else
+							WrappedDatabase.DimstyleData = value;
 					}catch(Exception ex)
 					{
 						throw ex;
@@ -291,8 +296,8 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 		}
 
 		/// <summary>
-		/// Any failure while locking or saving is swallowed, so the caller cannot tell whether the
-		/// file was written.
+		/// Any failure while locking or saving is passed on to the caller, so the caller can tell
+		/// whether the file was written.
 		/// </summary>
 		public void SaveAs(String fileName)
 		{
@@ -304,6 +309,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
             }
             catch (System.Exception)
             {
+                throw;
             }
             finally
             {
