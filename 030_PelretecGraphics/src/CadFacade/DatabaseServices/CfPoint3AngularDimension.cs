@@ -90,14 +90,25 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices {
                 // points from the origin to the nearest point on the line, so the line lies in the
                 // plane.
                 pnt = geLine.GetOrthogonalProjection(GePoint3d.Origin);
-                // This fails when the line passes through the origin, because the projection is
-                // the origin itself and the direction has zero length.
+                // When the line passes through the origin, the projection is the origin itself, so
+                // the plane is instead taken through the line and a point off it.
+                if (center.DistanceTo(GePoint3d.Origin) == 0 ||
+                    (center - GePoint3d.Origin).IsParallelTo(xline1Pt - center)) {
+                    GeVector3d axis = new GeVector3d(0, 0, 1);
+                    if (axis.IsParallelTo(xline1Pt - center)) {
+                        axis = new GeVector3d(1, 0, 0);
+                    }
+                    plane2d = new GePlane(center, xline1Pt, center + axis);
+                    Normal = (GeVector3d)plane2d.Normal;
+                    Elevation = plane2d.Elevation;
+                } else {
                 Normal = (GeVector3d)(pnt - GePoint3d.Origin).Direction;
                 
                 // The distance from the origin to the projected point is the plane's offset along
                 // that normal. For example, a line through (0,3,0) parallel to X gives a normal of
                 // +Y and an elevation of 3.
                 Elevation = pnt.DistanceTo(GePoint3d.Origin);
+                }
             } else {
                 // Non-collinear points: the plane passes through the center and both extension
                 // points.
