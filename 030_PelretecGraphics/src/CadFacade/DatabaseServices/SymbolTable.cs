@@ -146,12 +146,16 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices {
 		/// A symbol table enumerator.
 		/// </returns>
 		public CfSymbolTable.Enumerator GetEnumerator() {
-			// The accessor is disposed before the caller iterates, so the returned enumerator
-			// outlives the read transaction that produced it.
+			// The record IDs are copied while the table is open for read, so the returned
+			// enumerator does not depend on the read transaction that produced them.
 			using (CfDBObjectAccessor<CfSymbolTable,ISymbolTable> accessor = 
 				new CfDBObjectAccessor<CfSymbolTable,ISymbolTable>(
 				this,AccessMode.Read)) {
-				return new CfSymbolTable.Enumerator(accessor.WrappedDBObject.GetEnumerator());
+				ArrayList ids = new ArrayList();
+				IEnumerator wrapped = accessor.WrappedDBObject.GetEnumerator();
+				while (wrapped.MoveNext())
+					ids.Add(wrapped.Current);
+				return new CfSymbolTable.Enumerator(ids.GetEnumerator());
 			}
 		}
 
