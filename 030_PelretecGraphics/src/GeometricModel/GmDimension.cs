@@ -67,8 +67,8 @@ namespace Pelretec.Graphics.GeometricModel
         /// </summary>
         public override void TransformBy(GeTransformation3d form)
         {
-            // The result of this call is not stored back into m_Normal.
-            Normal.Transform(form);
+            // The normal is transformed in place through the field.
+            m_Normal.Transform(form);
             // A text position equal to the origin is treated as not set and is left in place, so
             // text placed exactly at the origin is never moved.
             if (TextPos != GePoint3d.Origin)
