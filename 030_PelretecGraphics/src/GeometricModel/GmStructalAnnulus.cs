@@ -183,10 +183,10 @@ namespace Pelretec.Graphics.GeometricModel
             newX = originX + newRadius;
             newY = originY + newZ * sinAngle;
             m_Vertexs.Append(new GmVertex(newX, newY, newZ));
-            // The closing inner vertex reuses the tangent distance as its radius value.
+            // The closing inner vertex is a plain corner with zero radius.
             newX = originX + newRadius;
             newY = originY;
-            m_Vertexs.Append(new GmVertex(newX, newY, newZ));
+            m_Vertexs.Append(new GmVertex(newX, newY, 0));
         }
 
         private GmLoop m_RoveVertexs = new GmLoop();
