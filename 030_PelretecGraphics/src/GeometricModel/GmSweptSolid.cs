@@ -147,15 +147,11 @@ namespace Pelretec.Graphics.GeometricModel
                           m_Paaxis, m_Pbaxis, this.SectionNormal),
                           GeGeneralCoordinateSystem3d.WCS
                           );
-                    // Only the translation part of the transform is applied to the location, and
-                    // it is expressed through the local frame; rotation and scale leave the origin
-                    // point in place.
+                    // Translation part of the transform.
                     GeTransformation3d Translate =  GeTransformation3d.Translation(
                           new GeVector3d( form.TranslationPart ) );
-                    // Conjugating the translation by the frame (inverse · T · frame) applies the
-                    // offset in the frame's coordinates rather than the world's.
-                    this.Location = this.Location.Transformed(pTrans.Inverted()
-                          * Translate * pTrans);
+                    // The location is moved by the whole transform, together with the axes.
+                    this.Location = this.Location.Transformed(form);
               }
               #endregion
       }
