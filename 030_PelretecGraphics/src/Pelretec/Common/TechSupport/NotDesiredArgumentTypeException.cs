@@ -49,7 +49,7 @@ namespace Pelretec.Common.TechSupport
 			{
                 // Appends the exceptional type and the desired types after the base message. Each
                 // desired type name is followed by a newline inside the braces.
-                String Left = String.Format("{{ Exceptional type: {0} }}", ExceptionalType.FullName);
+                String Left = String.Format("{{ Exceptional type: {0} }}", ExceptionalType == null ? null : ExceptionalType.FullName);
                 String Right = "{ Desired types:";
                 foreach (Type type in DesiredTypes)
                 {
