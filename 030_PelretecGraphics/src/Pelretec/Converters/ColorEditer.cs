@@ -17,6 +17,11 @@ namespace Pelretec.Converters
         {
             Color color = value as Color;
 
+            if (color == null)
+            {
+                return base.EditValue(context, provider, value);
+            }
+
             // Alpha is not set here; only red, green and blue are passed across.
             drawing.Color drawColor = drawing.Color.FromArgb(color.Red, color.Green, color.Blue);
 
