@@ -34,13 +34,14 @@ namespace Pelretec.Converters
             {
                 string str = value as string;
                 string[] strs = str.Split(',');
-                // Exactly three comma-separated parts are required, so a decimal comma in the
-                // current culture would break parsing.
+                // Exactly three comma-separated parts are required; numbers use the invariant
+                // culture, so a decimal comma in the current culture does not break parsing.
                 if (strs.Length != 3)
                 {
                     throw new Exception("输入错误：\n  应该为 'x...x, x...x, x...x' 的形式，其中x是数字。");
                 }
-                return new GeVector3d(Double.Parse(strs[0]), Double.Parse(strs[1]), Double.Parse(strs[2]));
+                System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+                return new GeVector3d(Double.Parse(strs[0], inv), Double.Parse(strs[1], inv), Double.Parse(strs[2], inv));
             }
             return base.ConvertFrom(context, culture, value);
         }
@@ -53,7 +54,7 @@ namespace Pelretec.Converters
                 GeVector3d v = (GeVector3d)value;
                 // Full precision with no separating spaces, so the text can be parsed back by
                 // ConvertFrom.
-                return string.Format("{0},{1},{2}", v.X, v.Y, v.Z);
+                return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}", v.X, v.Y, v.Z);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
