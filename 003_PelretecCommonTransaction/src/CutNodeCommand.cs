@@ -60,6 +60,7 @@ namespace Pelretec.CommonTransaction
             CheckNodeobject.CheckNodeObjectExist(this.m_desParent);
             PersistAccessor accessor = this.m_module.Accessor;
             ITransaction tran = accessor.BeginTransaction();
+            bool committed = false;
             try
             {
                 NodeObject srcClone = this.m_srcParent.Clone() as NodeObject;
@@ -90,6 +91,7 @@ namespace Pelretec.CommonTransaction
                 // The drawing is refreshed and the change event raised only after commit, so a
                 // rollback leaves both untouched.
                 tran.Commit();
+                committed = true;
                 Pelretec.Graphics.GeometricModel.IDraw newTreeNode = this.m_desParent as Pelretec.Graphics.GeometricModel.IDraw;
                 Pelretec.Graphics.GeometricModel.IDraw sourceTreeNode = this.m_srcParent as Pelretec.Graphics.GeometricModel.IDraw;
                 Pelretec.Graphics.GeometricModel.IGraphicSpace graphicSpace = Application.DocumentManager.CurrentDocument.GraphicSpace;
@@ -105,8 +107,12 @@ namespace Pelretec.CommonTransaction
             {
                 // On failure the live objects have already been swapped, and only the database
                 // work is rolled back.
-                tran.Rollback();
                 ErrorManager.Error(exception, ErrorManager.eAssert);
+                if (committed)
+                {
+                    return true;
+                }
+                tran.Rollback();
                 return false;
             }
         }
