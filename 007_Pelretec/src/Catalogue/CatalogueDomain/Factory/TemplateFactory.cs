@@ -138,7 +138,7 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
             if (point.GetType() == typeof(GTAxialPPoint))
             {
                 GTAxialPPoint axialPPoint = (GTAxialPPoint)point;
-                if (JudgeIsRefPoint(axialPPoint.Paxis))
+                if (axialPPoint.Paxis != null && JudgeIsRefPoint(axialPPoint.Paxis))
                 {
                     strRefPoint = axialPPoint.Paxis;
                     return true;
@@ -148,7 +148,7 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
             else if (point.GetType() == typeof(GTMixedTypePPoint))
             {
                 GTMixedTypePPoint mixedTypePPoint = (GTMixedTypePPoint)point;
-                if (JudgeIsRefPoint(mixedTypePPoint.Paxis))
+                if (mixedTypePPoint.Paxis != null && JudgeIsRefPoint(mixedTypePPoint.Paxis))
                 {
                     strRefPoint = mixedTypePPoint.Paxis;
                     return true;
