@@ -108,9 +108,10 @@ namespace Pelretec.Catalogue.Transaction
             // set before the failure.
             try
             {
-                // Level holds the lower drawing level at index 0 and the upper at index 1.
-                repRule.LowerDrawingLevel = (int)elmt.Level[0];
-                repRule.UpperDrawingLevel = (int)elmt.Level[1];
+                // Level holds the lower drawing level at index 0 and the upper at index 1; a
+                // missing entry takes the default bound 0 or 10.
+                repRule.LowerDrawingLevel = elmt.Level.Count >= 1 ? (int)elmt.Level[0] : 0;
+                repRule.UpperDrawingLevel = elmt.Level.Count >= 2 ? (int)elmt.Level[1] : 10;
                 repRule.Obstruction = (Obstruction)elmt.Obstruction;
                 repRule.TubeFlag = elmt.Tuflag;
                 repRule.CentreLineFlag = elmt.Clflag;
