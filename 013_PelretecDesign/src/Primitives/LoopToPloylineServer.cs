@@ -117,6 +117,7 @@ namespace Pelretec.Design.Primitives
             int i = 0;
             double bulge = 0.0;
             double tan = 0.0;
+            double firstTan = 0.0;
             double num4 = 0.0;
             GePoint3d prePointLocation = GePoint3d.Origin;
             GePoint3d pointLocation = GePoint3d.Origin;
@@ -215,8 +216,11 @@ namespace Pelretec.Design.Primitives
                         flag = true;
                     }
                     // The bulge is set on the last emitted vertex, the segment that starts the
-                    // arc.
-                    polyline.SetBulgeAt(j - 1, tan);            //set the bulge
+                    // arc, or on the last vertex when none has been emitted yet.
+                    if (j > 0)
+                        polyline.SetBulgeAt(j - 1, tan);            //set the bulge
+                    else
+                        firstTan = tan;
                     if (ModelingLimit.IsValidLengthForLoopConversion(direction.Magnitude - bulge))         //insert the second new vertex
                     {
                         prePointLocation = pointLocation + (bulge * direction.Direction);
@@ -226,6 +230,8 @@ namespace Pelretec.Design.Primitives
                 }
                 i++;
             }
+            if (firstTan != 0.0 && j > 0)
+                polyline.SetBulgeAt(j - 1, firstTan);
             // Closing joins the last vertex back to the first, so the first vertex is not
             // repeated.
             polyline.Closed = true;
