@@ -42,16 +42,19 @@ namespace Pelretec.Draft.Layout
                     {
                         space.CurrentLayer = eunm.Current.Key;
                     }
-                    // TransformBy moves the stored entity itself, so calling Show twice shifts it
-                    // by the offset twice.
-                    entity.TransformBy(GeTransformation3d.Translation(offsetPoint));
+                    // TransformBy moves the stored entity itself, so only the part of the offset
+                    // not yet applied is moved on each call to Show.
+                    entity.TransformBy(GeTransformation3d.Translation(offsetPoint - m_AppliedOffset));
                     space.Show(entity, null);
                 }
             }
             // The default layer is restored so later drawing in the space does not land on this
             // view's last layer.
             space.CurrentLayer = Specification.CadLayer.Default.ToString();
+            m_AppliedOffset = offsetPoint;
         }
+        //已施加到图元的偏移
+        private GeVector3d m_AppliedOffset = new GeVector3d(0, 0, 0);
 
         #region 属性
         public Point EntityPoint
