@@ -611,12 +611,12 @@ namespace Pelretec.Excel
             sb.AppendFormat(" ss:ExpandedRowCount=\"{0}\"", m_ulExpandedRowCount);
             sb.AppendFormat(" x:FullColumns=\"{0}\"", m_bFullColumns ? "1" : "0");
             sb.AppendFormat(" x:FullRows=\"{0}\"", m_bFullRows ? "1" : "0");
-            sb.AppendFormat(" ss:DefaultColumnWidth=\"{0}\"", m_dbDefaultColumnWidth);
-            sb.AppendFormat(" ss:DefaultRowHeight=\"{0}\"", m_dbDefaultRowHeight);
+            sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, " ss:DefaultColumnWidth=\"{0}\"", m_dbDefaultColumnWidth);
+            sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, " ss:DefaultRowHeight=\"{0}\"", m_dbDefaultRowHeight);
             // Attributes at their default value are left out of the output.
             if (m_strStyleID != "Default")
             {
-                sb.AppendFormat(" ss:StyleID=\"{0}\"", m_strStyleID);
+                sb.AppendFormat(" ss:StyleID=\"{0}\"", System.Security.SecurityElement.Escape(m_strStyleID));
             }
             if (m_ulLeftCell > 1)
             {
