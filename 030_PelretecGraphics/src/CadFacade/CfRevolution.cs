@@ -13,8 +13,8 @@ namespace Pelretec.Graphics.CadFacade
         public class CfRevolution : CfPrimitiveSolid, IDBRevolution
         {
             /// <summary>
-            /// Set only by the SectionProfile setter; cloned or wrapped instances start with null
-            /// here, whatever the stored object holds.
+            /// The SectionProfile setter fills this field; cloned or wrapped instances start with
+            /// null here, and the getter then fills it from the stored profile.
             /// </summary>
             public CfLightweightPolyline2d m_SectionProfile = null;
 
@@ -59,7 +59,19 @@ namespace Pelretec.Graphics.CadFacade
 
             public CfLightweightPolyline2d SectionProfile
             {
-                get { return m_SectionProfile; }
+                get
+                {
+                    if (m_SectionProfile == null)
+                    {
+						using (CfDBObjectAccessor<CfRevolution, IDBRevolution> accessor = new CfDBObjectAccessor<CfRevolution, IDBRevolution>(this, AccessMode.Read))
+						{
+							IDBLightweightPolyline2d profile = accessor.WrappedDBObject.SectionProfile;
+							if (profile != null)
+								m_SectionProfile = profile as CfLightweightPolyline2d ?? new CfLightweightPolyline2d(profile);
+						}
+                    }
+                    return m_SectionProfile;
+                }
                 set
                 {
                     // The cache is updated before the stored object is written, so a null value is
