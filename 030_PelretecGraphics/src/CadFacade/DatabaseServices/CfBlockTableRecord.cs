@@ -93,7 +93,11 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         using (CfDBObjectAccessor<CfBlockTableRecord, IBlockTableRecord> accessor =
          new CfDBObjectAccessor<CfBlockTableRecord, IBlockTableRecord>(this, AccessMode.Read, true, true))
       {
-        return new Enumerator(accessor.WrappedDBObject.GetEnumerator());
+        ArrayList ids = new ArrayList();
+        IEnumerator wrapped = accessor.WrappedDBObject.GetEnumerator();
+        while (wrapped.MoveNext())
+          ids.Add(wrapped.Current);
+        return new Enumerator(ids.GetEnumerator());
       }
 
     }
