@@ -297,10 +297,10 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
             // before any length is checked.
             if (sides < 3)
                 return false;
-            // The height, radius and top radius must all pass the length check. The checks run in
-            // that order and stop at the first failure.
+            // The height and radius must pass the length check, and the top radius too unless it is
+            // zero, so the pyramid may end in an apex.
             bool bValidLength = ModelingLimit.IsValidLength(height) &&
-                ModelingLimit.IsValidLength(radius) && ModelingLimit.IsValidLength(topRadius);
+                ModelingLimit.IsValidLength(radius) && (topRadius == 0 || ModelingLimit.IsValidLength(topRadius));
             if (!bValidLength)
                 return false;
 

@@ -95,7 +95,11 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         {
             // With no wrapped object, compares equal only to null and sorts before anything else.
             if (WrappedRXObject != null)
-                return WrappedRXObject.CompareTo(obj);
+            {
+                // A wrapper passed as obj is compared through its wrapped object.
+                CfRXObject otherWrapper = obj as CfRXObject;
+                return WrappedRXObject.CompareTo(otherWrapper != null ? otherWrapper.WrappedRXObject : obj);
+            }
             else
                 return obj == null ? 0 : -1;
         }

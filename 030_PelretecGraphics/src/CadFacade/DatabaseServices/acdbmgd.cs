@@ -195,14 +195,12 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         public grx.DatabaseServices.IObjectId Id { get { return m_id; } }
 
         /// <summary>
-        /// True only while a wrappee is held. An object built from an Id alone, or one that has
-        /// been closed, reports false even when it is not resident.
+        /// True only while a wrappee is held and no valid Id is. An object built from an Id alone,
+        /// or one that has been closed, reports false even when it is not resident.
         /// </summary>
         public bool IsNewObject
         {
-            // IsInitialized is already true whenever a wrappee exists, so the wrappee test is what
-            // decides this.
-            get { return IsInitialized && null != WrappedDBObject; }
+            get { return !IsIdValid && null != WrappedDBObject; }
         }
 
         /// <summary>
