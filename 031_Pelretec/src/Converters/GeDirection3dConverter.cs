@@ -48,11 +48,11 @@ namespace Pelretec.Converters
                 if (strs.Length != 3)
                 {
                     // Only the count of parts is checked here. Number format errors come from
-                    // Double.Parse, which uses the current culture rather than the culture
-                    // argument.
+                    // Double.Parse, which uses the invariant culture, as ConvertTo writes.
                     throw new Exception("输入错误：\n  应该为 'x...x, x...x, x...x' 的形式，其中x是数字。");
                 }
-                return new GeDirection3d(Double.Parse(strs[0]), Double.Parse(strs[1]), Double.Parse(strs[2]));
+                System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+                return new GeDirection3d(Double.Parse(strs[0], inv), Double.Parse(strs[1], inv), Double.Parse(strs[2], inv));
             }
             return base.ConvertFrom(context, culture, value);
         }
@@ -69,7 +69,7 @@ namespace Pelretec.Converters
                 // Builds a format such as "{0:G4}, {1:G4}, {2:G4}". The doubled braces escape
                 // literal braces.
                 string format = String.Format("{{0:G{0}}}, {{1:G{0}}}, {{2:G{0}}}", SignificanceDigitDirection);
-                return string.Format(format, x, y, z);
+                return string.Format(System.Globalization.CultureInfo.InvariantCulture, format, x, y, z);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

@@ -47,8 +47,9 @@ namespace Pelretec.Converters
                 {
                     throw new Exception("输入错误：\n  应该为 '{ptX, ptY, ptZ, dX, dY, dZ}' 的形式~！");
                 }
-                GePoint3d pt = new GePoint3d(Double.Parse(strs[0]), Double.Parse(strs[1]), Double.Parse(strs[2]));
-                GeDirection3d d = new GeDirection3d(Double.Parse(strs[3]), Double.Parse(strs[4]), Double.Parse(strs[5]));
+                System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+                GePoint3d pt = new GePoint3d(Double.Parse(strs[0], inv), Double.Parse(strs[1], inv), Double.Parse(strs[2], inv));
+                GeDirection3d d = new GeDirection3d(Double.Parse(strs[3], inv), Double.Parse(strs[4], inv), Double.Parse(strs[5], inv));
                 return new GeAxis3d(pt, d);
             }
             return base.ConvertFrom(context, culture, value);
@@ -62,11 +63,11 @@ namespace Pelretec.Converters
                 GeAxis3d pnt = (GeAxis3d)value;
                 StringBuilder sb = new StringBuilder();
                 sb.Append("{");
-                sb.AppendFormat("{0},{1},{2}", pnt.Location.X, pnt.Location.Y, pnt.Location.Z);
+                sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}", pnt.Location.X, pnt.Location.Y, pnt.Location.Z);
                 // This full-width comma must stay the same as the one matched in ConvertFrom, or
                 // round-tripping breaks.
                 sb.Append("}，{");
-                sb.AppendFormat("{0},{1},{2}", pnt.Direction.X, pnt.Direction.Y, pnt.Direction.Z);
+                sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}", pnt.Direction.X, pnt.Direction.Y, pnt.Direction.Z);
                 sb.Append("}");
                 return sb.ToString();
             }

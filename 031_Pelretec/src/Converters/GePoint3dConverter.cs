@@ -43,7 +43,8 @@ namespace Pelretec.Converters
                     string[] strs = str.Split(',');
                     // Extra parts beyond three are ignored. Too few parts, or parse errors, fall
                     // to the catch below.
-                    return new GePoint3d(Double.Parse(strs[0]), Double.Parse(strs[1]), Double.Parse(strs[2]));
+                    System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+                    return new GePoint3d(Double.Parse(strs[0], inv), Double.Parse(strs[1], inv), Double.Parse(strs[2], inv));
                 } catch {
                     // Every failure, including a null string, is replaced by this one message and
                     // the original exception is lost.
@@ -62,7 +63,7 @@ namespace Pelretec.Converters
  
                 // Rounding affects only the displayed text. Converting that text back gives a
                 // point that loses precision.
-                return string.Format("{0},{1},{2}", Math.Round(pnt.X, DecimalDigitsCountPos), Math.Round(pnt.Y, DecimalDigitsCountPos), Math.Round(pnt.Z, DecimalDigitsCountPos));
+                return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}", Math.Round(pnt.X, DecimalDigitsCountPos), Math.Round(pnt.Y, DecimalDigitsCountPos), Math.Round(pnt.Z, DecimalDigitsCountPos));
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
