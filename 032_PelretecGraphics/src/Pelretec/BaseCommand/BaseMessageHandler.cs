@@ -169,10 +169,10 @@ namespace Pelretec.BaseCommand
             p1 = p1.TransformBy(makelcs.Inverse());
             p2 = p2.TransformBy(makelcs.Inverse());
 
-            // "{0:f}" uses the current culture. If the culture uses a comma as its decimal
-            // separator, the command line would split the coordinates incorrectly.
-            string s1 = String.Format("{0:f},{1:f},{2:f}", p1.X, p1.Y, p1.Z);
-            string s2 = String.Format("{0:f},{1:f},{2:f}", p2.X, p2.Y, p2.Z);
+            // The invariant culture keeps the decimal point, so the command line splits the
+            // coordinates at the commas only.
+            string s1 = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:f},{1:f},{2:f}", p1.X, p1.Y, p1.Z);
+            string s2 = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:f},{1:f},{2:f}", p2.X, p2.Y, p2.Z);
             // The trailing space acts as Enter and ends the second corner prompt.
             string strZoom = "_.ZOOM _W " + s1 + " " + s2 + " ";
             try
