@@ -833,40 +833,52 @@ namespace Pelretec.Draft.Symbol
             /// <param name="T"></param>
             public void TransformBy(GeTransformation3d T)
             {
-                // aStart and aEnd are local copies, so Start and End are not changed here.
+                // aStart and aEnd are local copies, so they are written back to Start and End.
                 GePoint3d aStart = this.Start;
                 aStart.Transform(T);
+                this.Start = aStart;
                 GePoint3d aEnd = this.End;
                 aEnd.Transform(T);
+                this.End = aEnd;
 
-                // Start, End, Spindle and the list points are GePoint3d values, so each Transform here
-                // acts on a copy, and the stored geometry keeps its coordinates.
-                this.Spindle.Transform(T);
+                // Start, End, Spindle and the list points are GePoint3d values, so each point is
+                // transformed as a copy and then stored back.
+                GePoint3d aSpindle = this.Spindle;
+                aSpindle.Transform(T);
+                this.Spindle = aSpindle;
 
-                foreach (GePoint3d ptTappingPoint in this.TappingPoints)
+                for (LinkedListNode<GePoint3d> node = this.TappingPoints.First; node != null; node = node.Next)
                 {
+                    GePoint3d ptTappingPoint = node.Value;
                     ptTappingPoint.Transform(T);
+                    node.Value = ptTappingPoint;
                 }
 
                 foreach (List<GePoint3d> ptList in this.ListBorders)
                 {
-                    foreach (GePoint3d pt in ptList)
+                    for (int i = 0; i < ptList.Count; i++)
                     {
+                        GePoint3d pt = ptList[i];
                         pt.Transform(T);
+                        ptList[i] = pt;
                     }
                 }
                 foreach (List<GePoint3d> ptList in this.ListTracings)
                 {
-                    foreach (GePoint3d pt in ptList)
+                    for (int i = 0; i < ptList.Count; i++)
                     {
+                        GePoint3d pt = ptList[i];
                         pt.Transform(T);
+                        ptList[i] = pt;
                     }
                 }
                 foreach (List<GePoint3d> ptList in this.ListInsulations)
                 {
-                    foreach (GePoint3d pt in ptList)
+                    for (int i = 0; i < ptList.Count; i++)
                     {
+                        GePoint3d pt = ptList[i];
                         pt.Transform(T);
+                        ptList[i] = pt;
                     }
                 }
             }
