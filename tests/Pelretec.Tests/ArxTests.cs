@@ -128,5 +128,27 @@ namespace Pelretec.Tests
                 tr.Commit();
             }
         }
+
+        /// <summary>A section loop whose first corner is rounded over its whole incoming edge
+        /// becomes a closed polyline whose closing segment carries that corner's arc, as a
+        /// structure body's section is drawn.</summary>
+        [Fact]
+        public void ALoopWhoseFirstCornerRoundsItsWholeIncomingEdgeClosesWithThatArc()
+        {
+            GmLoop loop = new GmLoop();
+            loop.Append(new GmVertex(0, 0, 10));
+            loop.Append(new GmVertex(20, 0, 0));
+            loop.Append(new GmVertex(20, 10, 0));
+            loop.Append(new GmVertex(0, 10, 0));
+            CfLightweightPolyline2d polyline = new CfLightweightPolyline2d();
+
+            new GrLoop().ConvertLoopToPolyline(loop, polyline);
+
+            Assert.Equal(4, polyline.NumberOfVertices);
+            Assert.Equal(new GePoint3d(10, 0, 0), polyline.GetPoint3dAt(0));
+            Assert.Equal(new GePoint3d(0, 10, 0), polyline.GetPoint3dAt(3));
+            Assert.Equal(0, polyline.GetBulgeAt(0));
+            Assert.Equal(Math.Tan(Math.PI / 8), Math.Abs(polyline.GetBulgeAt(3)), 6);
+        }
     }
 }

@@ -430,6 +430,29 @@ namespace Pelretec.Tests
         }
 
         [Fact]
+        public void SavingNeverSavedRulesWithTheFileDialogCancelledKeepsThemMarkedChanged()
+        {
+            new Message("CATA.SetCataDrawingRepresentationRules").AddParam(m_module.Root).Invoke();
+
+            Form_DrawingRepresentationSettings form = System.Windows.Forms.Application.OpenForms.OfType<Form_DrawingRepresentationSettings>().Single(f => f.Visible);
+            SimpleDataGridView grid = Field<SimpleDataGridView>(form, "DGV_DrawingRepresentation");
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];
+            Assert.True(grid.BeginEdit(true));
+            grid.EditingControl.Text = "INSU";
+            grid.EndEdit();
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            Assert.EndsWith("*", form.Text);
+
+            // 保存 with no file yet asks for one; the file dialog is cancelled, so nothing is written.
+            using (new DialogCloser(true))
+            {
+                Field<ToolStripMenuItem>(form, "TSMI_Save").PerformClick();
+            }
+
+            Assert.EndsWith("*", form.Text);
+        }
+
+        [Fact]
         public void AComponentMadeInTheCategoryEditorGoesIntoASpec()
         {
             Category cate = SaveCategory();

@@ -57,5 +57,34 @@ namespace Pelretec.Tests
             Assert.Equal(0.0, port.Bore, 9);
             Assert.True(port.Axis.Location.IsEqualTo(new Pelretec.Graphics.GeometricProcessor.GePoint3d(0, -30, 0)));
         }
+
+        [Fact]
+        public void APortWithNoAxisTakesTheDefaultDirectionAlsoWhenAnotherPortIsPlacedOnIt()
+        {
+            Component scom = new Component();
+            scom.Param = new StdArrayList();
+
+            GTPortSet ptse = new GTPortSet();
+            GTAxialPPoint p1 = new GTAxialPPoint();
+            p1.Number = 1;
+            p1.Pdistance = "0";
+            p1.Pbore = "0";
+            p1.Pwidth = "0";
+            p1.Pheight = "0";
+            ptse.AddSub(p1);
+            GTAxialPPoint p2 = new GTAxialPPoint();
+            p2.Number = 2;
+            p2.Paxis = "P1";
+            p2.Pdistance = "10";
+            p2.Pbore = "0";
+            p2.Pwidth = "0";
+            p2.Pheight = "0";
+            ptse.AddSub(p2);
+
+            GmPPoint port1 = GeometryFactory.CreatePoint(p1, ptse, scom.GetContext());
+            Assert.True(port1.Axis.Direction.IsEqualTo(Pelretec.Graphics.GeometricProcessor.GeDirection3d.DO));
+            GmPPoint port2 = GeometryFactory.CreatePoint(p2, ptse, scom.GetContext());
+            Assert.True(port2.Axis.Direction.IsEqualTo(Pelretec.Graphics.GeometricProcessor.GeDirection3d.DO));
+        }
     }
 }

@@ -142,5 +142,16 @@ namespace Pelretec.Tests
                     Directory.Delete(strFolder, true);
             }
         }
+
+        // A plan's pipe elevation label signs the top or bottom value it shows: with bore 200, a
+        // pipe whose centre is 50 below the datum has its top at +50, one 50 above its bottom at -50.
+        [Fact]
+        public void APipeElevationLabelSignsTheTopOrBottomValueItShows()
+        {
+            PlanElevation elevation = new PlanContent().Elevation;
+
+            Assert.Equal("EL+50TOP", elevation.GetElevationText(-50, 200, PlanElevationTypes.eTop));
+            Assert.Equal("EL-50BOP", elevation.GetElevationText(50, 200, PlanElevationTypes.eBottom));
+        }
     }
 }

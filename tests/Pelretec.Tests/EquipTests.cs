@@ -253,5 +253,26 @@ namespace Pelretec.Tests
             // its top (P3, up before) now faces -Y
             Assert.True(box.GetPoint(3).Axis.Direction.IsEqualTo(GeDirection3d.DY.Reversed(), 1e-9), "top facing " + box.GetPoint(3).Axis.Direction);
         }
+
+        [Fact]
+        public void ALinearCycleOnABentPathStartsTheCopiesOfEachLegAtThatLegsStart()
+        {
+            Pelretec.Catalogue.CatalogueDomain.GM.PelretecCenterPtRectanglar template = new Pelretec.Catalogue.CatalogueDomain.GM.PelretecCenterPtRectanglar();
+            template.PtBaseX = "0"; template.PtBaseY = "0"; template.PtBaseZ = "0";
+            template.Width = "10"; template.Length = "10"; template.Height = "10";
+            template.DirectY = "0,1,0"; template.DirectZ = "0,0,1";
+            Pelretec.Catalogue.CatalogueDomain.GM.PelretecLinerCyclePrimitives cycle = new Pelretec.Catalogue.CatalogueDomain.GM.PelretecLinerCyclePrimitives();
+            cycle.PtBaseX = "0"; cycle.PtBaseY = "0"; cycle.PtBaseZ = "0";
+            cycle.Diatance = "100";
+            cycle.Path = "200,0,0,200,200,0";
+            cycle.AddSub(template);
+
+            var copies = new DesignProcessor(RalriNo.ContextHandleStrategy.kDefaultContext).Process(cycle);
+
+            // three copies along +X from the base, then three along +Y from (200,0,0)
+            Assert.Equal(6, copies.Count);
+            GeVector3d shift = (copies[3] as DesignNodeObject).Pos - (copies[0] as DesignNodeObject).Pos;
+            Assert.True(Math.Abs(shift.X - 200) < 1e-6 && Math.Abs(shift.Y) < 1e-6 && Math.Abs(shift.Z) < 1e-6, "second leg starts " + shift + " from the first");
+        }
     }
 }

@@ -113,5 +113,34 @@ namespace Pelretec.Tests
                 File.Delete(strOutput);
             }
         }
+
+        // A list that maps an element and an attribute of that element, as a report's data gives
+        // them, fills one row per element.
+        [Fact]
+        public void AListMappingAnElementAndItsAttributeFillsOneRowPerElement()
+        {
+            string strTemplate = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(strTemplate, TEMPLATE.Replace("<x2:XPath>Length</x2:XPath>", "<x2:XPath>Pipe/@Bore</x2:XPath>"));
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                doc.LoadXml("<Tubes><统计项><Pipe Bore=\"50\">P-1</Pipe></统计项><统计项><Pipe Bore=\"80\">P-2</Pipe></统计项></Tubes>");
+
+                Workbook book = ExcelXmlDocument.PraseExcel(strTemplate);
+                book.PretreatmentMapping();
+                book.ImportData(doc.DocumentElement);
+
+                Table table = book.Worksheets[0].Table;
+                Assert.Equal(3, table.Rows.Count);
+                Assert.Equal("P-1", table[2, 1].Value);
+                Assert.Equal("50", table[2, 2].Value);
+                Assert.Equal("P-2", table[3, 1].Value);
+                Assert.Equal("80", table[3, 2].Value);
+            }
+            finally
+            {
+                File.Delete(strTemplate);
+            }
+        }
     }
 }

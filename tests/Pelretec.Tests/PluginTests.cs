@@ -233,5 +233,39 @@ namespace Pelretec.Tests
                 Assert.Equal(4000.0, beam.EndPosition.X, 6);
             }
         }
+
+        [Fact]
+        public void StaadImportRepeatsTheLastJointAndMemberLines()
+        {
+            using (TestRoot root = new TestRoot("<ClassRelation><Types>" +
+                "<FRMW ClassName=\"Pelretec.Design.StructDomain.FrameWork\" Module=\"DESI\" />" +
+                "<SBFR ClassName=\"Pelretec.Design.StructDomain.SubFrameWork\" Module=\"DESI\" />" +
+                "</Types><Relations/><STypes/></ClassRelation>"))
+            {
+                string file = Path.Combine(root.Root, "model.std");
+                File.WriteAllText(file,
+                    "UNIT MM KN\n" +
+                    "JOINT COORDINATES\n" +
+                    "1 0 0 0 2 4000 0 0\n" +
+                    "REPEAT 2 0 3000 0\n" +
+                    "MEMBER INCIDENCES\n" +
+                    "1 1 2\n" +
+                    "REPEAT 2 2 2\n" +
+                    "FINISH\n");
+                NodeObject design;
+                NodeObject cata;
+                StdParser.Parse(new FileInfo(file), out design, out cata, "");
+
+                // the beam 1-2 at level 0 is repeated at 3000 (joints 3-4) and 6000 (joints 5-6)
+                Assert.Equal(3, design.SubObjects.Count);
+                for (int i = 0; i < 3; i++)
+                {
+                    StructSection beam = (StructSection)design.SubObjects[i].SubObjects[0];
+                    Assert.Equal(3000.0 * i, beam.StartPosition.Z, 6);
+                    Assert.Equal(3000.0 * i, beam.EndPosition.Z, 6);
+                    Assert.Equal(4000.0, beam.EndPosition.X, 6);
+                }
+            }
+        }
     }
 }

@@ -87,6 +87,17 @@ namespace Pelretec.Tests
             Assert.Equal("用户名或者密码不正确", strMsg);
         }
 
+        // A login tried before its project is made fails; once the project is made it opens.
+        [Fact]
+        public void AProjectTriedBeforeItIsMadeOpensOnceMade()
+        {
+            string strName = NewProjectName();
+            Assert.Null(Application.Instance().OpenProject(strName, ProjectType.ePelretecType));
+            CreateProject(strName, "SYSTEM", "secret");
+
+            Assert.NotNull(Application.Instance().OpenProject(strName, ProjectType.ePelretecType));
+        }
+
         [Fact]
         public void TheAdminMakesADesignDatabaseThatTheProjectOpens()
         {

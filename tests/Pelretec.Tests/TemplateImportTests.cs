@@ -96,5 +96,31 @@ namespace Pelretec.Tests
             Spco spco = (Spco)Assert.Single(Assert.Single(Assert.Single(spwl.SubObjects).SubObjects).SubObjects);
             Assert.Equal(scom.Id, spco.Catref);
         }
+
+        [Fact]
+        public void AVariableSetAgainInTheModelKeepsItsDataValueAndTheImportGoesOn()
+        {
+            string dir = Path.Combine(m_project.Root, "tmpl");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "EQUI.txt"), "1 PUMPS PUMP\n");
+            File.WriteAllText(Path.Combine(dir, "PUMP.idx"), "PUMPS\n-\n1 P1 PUMP1\n");
+            File.WriteAllText(Path.Combine(dir, "PUMP1.gle"),
+                "[PARAM]\n;Centrifugal pump\nA:Length:1000\n:H=500\n[MODEL]\n:H=600\n:W\nSBOX:Pxlength=RPRO A:Pylength=H:Pzlength=H/2\n");
+
+            Module module = m_project.Open();
+            Application.Instance().ActiveObject = module.Root;
+            InvokeWithFileDialog(new Message("CATA.ImportEquipCataFromPdsoft"), Path.Combine(dir, "EQUI.txt"));
+
+            module = m_project.Reopen();
+            CatalogueNode cata = module.Root.SubObjects.OfType<CatalogueNode>().Single();
+            module.Accessor.GetTree(cata.Id, 4);
+            Section sect = Assert.IsType<Section>(Assert.Single(cata.SubObjects));
+            NodeObject cate = Assert.IsType<Category>(Assert.Single(sect.SubObjects));
+            Component scom = cate.SubObjects.OfType<Component>().Single();
+
+            GeometrySet gmse = (GeometrySet)module.Accessor.Get(scom.Gmref);
+            GTBox box = Assert.IsType<GTBox>(Assert.Single(gmse.SubObjects));
+            Assert.Equal(new[] { "RPRO A", "500", "(500)/2" }, new[] { box.Pxlength, box.Pylength, box.Pzlength });
+        }
     }
 }
