@@ -67,15 +67,7 @@ namespace Pelretec.CommonTransaction {
 			m_reversed = false;
 			foreach (ModifyOperate ope in m_modifyCommandList.OperateList) {
 				nodeList.Add(ope.SrcNode);
-				if (ope.IsDeepModify) {
-					NodeObject tmp = ope.SrcNode.DeepClone();
-					ope.SrcNode.DeepCopyFrom(ope.DestNode);
-					ope.DestNode.DeepCopyFrom(tmp);
-				} else {
-					NodeObject tmp = ope.SrcNode.Clone() as NodeObject;
-					ope.SrcNode.CopyFrom(ope.DestNode);
-					ope.DestNode.CopyFrom(tmp);
-				}
+				Swap(ope);
 				m_swapped++;
 				if (ope.SrcNode is IPseudoObject) {
 					ope.SrcNode.Accessor.Update(((IPseudoObject)ope.SrcNode).ActualObject);
@@ -102,17 +94,23 @@ namespace Pelretec.CommonTransaction {
 			}
 			for (int i = m_swapped - 1; i >= 0; i--) {
 				ModifyOperate ope = (ModifyOperate)m_modifyCommandList.OperateList[i];
-				if (ope.IsDeepModify) {
-					NodeObject tmp = ope.SrcNode.DeepClone();
-					ope.SrcNode.DeepCopyFrom(ope.DestNode);
-					ope.DestNode.DeepCopyFrom(tmp);
-				} else {
-					NodeObject tmp = ope.SrcNode.Clone() as NodeObject;
-					ope.SrcNode.CopyFrom(ope.DestNode);
-					ope.DestNode.CopyFrom(tmp);
-				}
+				Swap(ope);
 			}
 			m_swapped = 0;
+		}
+		/// <summary>
+		/// 交换源节点与目标节点的数据
+		/// </summary>
+		private static void Swap(ModifyOperate ope) {
+			if (ope.IsDeepModify) {
+				NodeObject tmp = ope.SrcNode.DeepClone();
+				ope.SrcNode.DeepCopyFrom(ope.DestNode);
+				ope.DestNode.DeepCopyFrom(tmp);
+			} else {
+				NodeObject tmp = ope.SrcNode.Clone() as NodeObject;
+				ope.SrcNode.CopyFrom(ope.DestNode);
+				ope.DestNode.CopyFrom(tmp);
+			}
 		}
 	}
 }
