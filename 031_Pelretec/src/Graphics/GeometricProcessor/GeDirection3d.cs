@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 
 using NHibernate;
 using NHibernate.SqlTypes;
@@ -719,10 +720,10 @@ namespace Pelretec.Graphics.GeometricProcessor
 
 			// Expects at least three tokens separated by single spaces. Fewer tokens throw
 			// IndexOutOfRangeException. Doubled spaces yield empty tokens that Double.Parse
-			// rejects. Double.Parse here uses the current culture, as String.Format does in
+			// rejects. Double.Parse here uses the invariant culture, as String.Format does in
 			// GetNullSafeSetString.
 			values = strValue.Split(' ');
-			xyz = new GeXYZ(Double.Parse(values[0]), Double.Parse(values[1]), Double.Parse(values[2]));
+			xyz = new GeXYZ(Double.Parse(values[0], CultureInfo.InvariantCulture), Double.Parse(values[1], CultureInfo.InvariantCulture), Double.Parse(values[2], CultureInfo.InvariantCulture));
 			// Goes through the XYZ setter, so values rounded to 10 digits on write are normalized
 			// again here.
 			val.XYZ = xyz;
@@ -745,10 +746,10 @@ namespace Pelretec.Graphics.GeometricProcessor
 			if (value != null)
 			{
 				// The struct is copied by assignment and returned boxed, so the caller gets an
-				// independent value. A null value returns this instance's own value.
+				// independent value. A null value returns null.
 				this = (GeDirection3d)value;
 			}
-			return this;
+			return value == null ? null : (object)this;
 		}
 
 		/// <summary>Not implemented.</summary>
@@ -796,7 +797,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		{
 			// G10 keeps 10 significant digits; for example, 0.5773502691896258 is written as
 			// 0.5773502692. DbToValue splits on the single spaces written here.
-			return String.Format("{0:G10} {1:G10} {2:G10}",
+			return String.Format(CultureInfo.InvariantCulture, "{0:G10} {1:G10} {2:G10}",
 				X, Y, Z);
 		}
 
