@@ -476,7 +476,7 @@ namespace Pelretec.Graphics.GeometricProcessor
             GeLine3d retVal = new GeLine3d()
             {
                 Direction = vDir.Direction,
-                Location = pln.Location + vDir.Crossed(pln.Normal) * DistanceTo(pln.Location) / Math.Sin(Normal.AngleTo(pln.Normal))
+                Location = pln.Location + vDir.Crossed(pln.Normal) * SignedDistanceTo(pln.Location) / (vDir.Magnitude * vDir.Magnitude)
             };
             return retVal;
         }
