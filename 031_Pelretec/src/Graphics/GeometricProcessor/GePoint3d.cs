@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.Common;
 using System.Xml.Serialization;
 using System.ComponentModel;
+using System.Globalization;
 
 using Pelretec.Converters;
 
@@ -524,7 +525,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 			if ( value != null )
 				this = (GePoint3d)value;
 
-			return this;
+			return value == null ? null : (object)this;
 		}
 
 		public object Disassemble(object value)
@@ -560,7 +561,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		public string GetNullSafeSetString()
 		{
 			//Can't use .ToString() because the locale may not be english!
-			return string.Format("{0:G10} {1:G10} {2:G10}", this.X, this.Y, this.Z);
+			return string.Format(CultureInfo.InvariantCulture, "{0:G10} {1:G10} {2:G10}", this.X, this.Y, this.Z);
 		}
 
 		/// <summary>
@@ -604,7 +605,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 				return point3d;
 
 			string[] values = ( strValue ).Split(' ');
-			GeXYZ xyz = new GeXYZ(double.Parse(values[0]), double.Parse(values[1]), double.Parse(values[2]));
+			GeXYZ xyz = new GeXYZ(double.Parse(values[0], CultureInfo.InvariantCulture), double.Parse(values[1], CultureInfo.InvariantCulture), double.Parse(values[2], CultureInfo.InvariantCulture));
 
 			point3d.XYZ = xyz;
 
