@@ -96,7 +96,7 @@ namespace Pelretec.Graphics.GeometricProcessor
                 {
                     if (x1 == 0)
                         return true;
-                    if (y2 > 0)
+                    if (y2 > 0 && x1 > 0)
                         sinum++;
                     continue;
                 }
@@ -105,14 +105,14 @@ namespace Pelretec.Graphics.GeometricProcessor
                 {
                     if (x2 == 0)
                         return true;
-                    if (y1 > 0)
+                    if (y1 > 0 && x2 > 0)
                         sinum++;
                     continue;
                 }
 
                 // Sign test for where the edge crosses y=0. A positive value means the crossing is
                 // right of the point; zero means the point lies on the edge.
-                double dblTemp = (x1 * (y2 - y1) - (x2 - x1) * y2) * (y2 - y1);
+                double dblTemp = (x1 * (y2 - y1) - (x2 - x1) * y1) * (y2 - y1);
                 if (dblTemp > 0)
                     sinum++;
                 else if (dblTemp == 0)
