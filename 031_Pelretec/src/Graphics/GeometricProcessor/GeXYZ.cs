@@ -476,7 +476,8 @@ namespace Pelretec.Graphics.GeometricProcessor
 
 		public override int GetHashCode()
 		{
-			return (int)(x + y + z);
+			// Equality is approximate and not transitive, so only a constant hash keeps equal values in one bucket.
+			return 0;
 		}
 
 		/// <summary>
