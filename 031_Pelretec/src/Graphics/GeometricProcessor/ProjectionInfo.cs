@@ -82,7 +82,7 @@ namespace Pelretec.Graphics.GeometricProcessor
         ///</summary>
         public void SetXYPlaneProjection()
         {
-            // For the axis-aligned views the primary and target directions are the same axis, so
+            // For the XY and YZ views the primary and target directions are the same axis, so
             // the final alignment step in CalculateTransform only acts if projection and rotation
             // carry that axis elsewhere.
             Pelretec.Graphics.GeometricProcessor.GeDirection3d aDir = new GeDirection3d(0.0, 0.0, 1.0);
@@ -114,7 +114,7 @@ namespace Pelretec.Graphics.GeometricProcessor
                 new GePlane(GePoint3d.Origin, aDir),
                 1.0,
                 GeDirection3d.DZ,
-                GeDirection3d.DZ);
+                GeDirection3d.DY);
         }
 
         /**////<summary>
