@@ -626,10 +626,8 @@ namespace Pelretec.Graphics.AcadImplement.ApplicationServices
 
         public void ExecuteInApplicationContext(ExecuteInApplicationContextCallback callback, object data)
         {
-            // The callback is cast through object to the host delegate type. Distinct delegate
-            // types never convert this way, so unless the two types are the same, the host
-            // receives null.
-            WrappedDocumentManager.ExecuteInApplicationContext((object)callback as Autodesk.AutoCAD.ApplicationServices.ExecuteInApplicationContextCallback, data);
+            // The callback is wrapped in a host delegate that forwards the data to it.
+            WrappedDocumentManager.ExecuteInApplicationContext(new Autodesk.AutoCAD.ApplicationServices.ExecuteInApplicationContextCallback(callback), data);
         }
         public void CopyTo(IDocument[] array, int index)
         {
