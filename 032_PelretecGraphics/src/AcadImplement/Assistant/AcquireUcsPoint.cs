@@ -561,9 +561,9 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
                 {
                     if (IsPolarRadiusNumberSecondLargest())
                     {
-                        // A radius shorter than X cannot reach that X. In that case the radius is
+                        // A radius shorter than |X| cannot reach that X. In that case the radius is
                         // recomputed from X and Y instead of deriving Y.
-                        if (m_PolarRadius.Value < m_X.Value)
+                        if (m_PolarRadius.Value < Math.Abs(m_X.Value))
                         {
                             m_PolarRadius.DeduceFromUserInput(Math.Sqrt(m_X.Value * m_X.Value + m_Y.Value * m_Y.Value));
                         }
@@ -635,7 +635,7 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
                 {
                     if (IsPolarRadiusNumberSecondLargest())
                     {
-                        if (m_PolarRadius.Value < m_Y.Value)
+                        if (m_PolarRadius.Value < Math.Abs(m_Y.Value))
                         {
                             m_PolarRadius.DeduceFromUserInput(Math.Sqrt(m_X.Value * m_X.Value + m_Y.Value * m_Y.Value));
                         }
@@ -798,7 +798,7 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
                         }
                         else
                         {
-                            m_PolarRadius.DeduceFromUserInput(m_Y.Value/sin);
+                            m_PolarRadius.DeduceFromUserInput(Math.Abs(m_Y.Value/sin));
                         }
 
                         m_X.DeduceFromUserInput(m_PolarRadius.Value * Math.Cos(m_PolarAngle.Value));
