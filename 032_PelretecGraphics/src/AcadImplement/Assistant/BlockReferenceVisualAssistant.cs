@@ -162,7 +162,8 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
 			}
             set 
             {
-				UnderlyingPlanarAssistant.Position = value;
+				if( UnderlyingPlanarAssistant != null )
+					UnderlyingPlanarAssistant.Position = value;
                 // Block origin and insert location are moved together so the definition's entities
                 // stay at the same world position.
                 Block.Origin = value.Location;
