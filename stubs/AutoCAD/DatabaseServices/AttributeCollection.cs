@@ -1,5 +1,5 @@
 // Stand-in for the CAD system's managed API (Autodesk.AutoCAD.DatabaseServices.AttributeCollection):
-// a block reference's attributes (enumerated as the attribute objects).
+// a block reference's attributes (enumerated as their object ids, as the CAD system does).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -28,6 +28,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal IEnumerable<AttributeReference> Attributes { get { return m_attributes; } }
 
-        public IEnumerator GetEnumerator() { return m_attributes.GetEnumerator(); }
+        public IEnumerator GetEnumerator()
+        {
+            foreach (AttributeReference attribute in m_attributes)
+                yield return attribute.ObjectId;
+        }
     }
 }

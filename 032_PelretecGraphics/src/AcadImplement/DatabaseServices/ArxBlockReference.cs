@@ -85,7 +85,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             {
                 // Each entry gets its own wrapper. An entry that is not an AttributeReference
                 // becomes a wrapper around null.
-                attList.Add(new ArxAttributeReference(enumAtts.Current as AttributeReference));
+                attList.Add(new ArxAttributeReference(((ObjectId)enumAtts.Current).GetObject(OpenMode.ForRead) as AttributeReference));
             }
             return attList;
         }
