@@ -42,7 +42,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         
         public override object Clone()
         {
-            return new ArxCone(CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+            ArxCone clone = new ArxCone(CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+            clone.Axis = Axis;
+            clone.Radius = Radius;
+            clone.m_Height = m_Height;
+            return clone;
         }
 
         #endregion
