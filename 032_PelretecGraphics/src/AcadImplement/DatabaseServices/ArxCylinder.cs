@@ -30,7 +30,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
         public override object Clone()
         {
-            return new ArxCylinder(CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+            ArxCylinder clone = new ArxCylinder(CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+            clone.Axis = Axis;
+            clone.Radius = Radius;
+            clone.m_Height = m_Height;
+            return clone;
         }
 
         /// <summary>
