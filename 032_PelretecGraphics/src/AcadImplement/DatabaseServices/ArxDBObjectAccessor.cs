@@ -56,7 +56,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
             // If the opened object is not a TArxDBObject, the "as" cast leaves DBObject null
             // rather than throwing.
-            this.m_DBObject = this.Transaction.GetObject(aDBObjectId, theAccessMode, openErased, forceOpenOnLockedLayer) as TArxDBObject;
+            try
+            {
+                this.m_DBObject = this.Transaction.GetObject(aDBObjectId, theAccessMode, openErased, forceOpenOnLockedLayer) as TArxDBObject;
+            }
+            catch
+            {
+                this.Transaction.Dispose();
+                this.Transaction = null;
+                throw;
+            }
         }
 
         /// <summary>
