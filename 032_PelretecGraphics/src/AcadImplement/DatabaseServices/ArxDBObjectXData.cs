@@ -331,7 +331,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return GTranslator.TranslatorForAcad.ToVector3d((Vector3d)Current.Value);
+                return GTranslator.TranslatorForAcad.ToVector3d(((Point3d)Current.Value).GetAsVector());
             }
         }
 
@@ -339,7 +339,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return GTranslator.TranslatorForAcad.ToVector3d((Vector3d)Current.Value);
+                return GTranslator.TranslatorForAcad.ToVector3d(((Point3d)Current.Value).GetAsVector());
             }
         }
 
