@@ -58,12 +58,18 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectId AddDBObject(OAXDBObject obj)
         {
             // Commit comes before Dispose so the new object stays in the database. If AddDBObject
-            // throws, the transaction is neither committed nor disposed here.
+            // throws, the transaction is disposed without being committed.
             ArxTransaction oT = StartTransaction();
-            OAXObjectId OId = oT.AddDBObject(obj);
-            oT.Commit();
-            oT.Dispose();
-            return OId;
+            try
+            {
+                OAXObjectId OId = oT.AddDBObject(obj);
+                oT.Commit();
+                return OId;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -76,10 +82,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // entities one at a time opens that many transactions, while the collection overloads
             // use a single one.
             ArxTransaction oT = StartTransaction();
-            OAXObjectId OId = oT.AddEntityToModelSpace(ent);
-            oT.Commit();
-            oT.Dispose();
-            return OId;
+            try
+            {
+                OAXObjectId OId = oT.AddEntityToModelSpace(ent);
+                oT.Commit();
+                return OId;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -89,10 +101,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectId AddEntityToPaperSpace(Autodesk.AutoCAD.DatabaseServices.Entity ent)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectId OId = oT.AddEntityToPaperSpace(ent);
-            oT.Commit();
-            oT.Dispose();
-            return OId;
+            try
+            {
+                OAXObjectId OId = oT.AddEntityToPaperSpace(ent);
+                oT.Commit();
+                return OId;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -104,10 +122,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // "Current space" is decided inside the transaction helper at call time, so the result
             // follows whichever space is current then.
             ArxTransaction oT = StartTransaction();
-            OAXObjectId OId = oT.AddEntityToCurrentSpace(ent);
-            oT.Commit();
-            oT.Dispose();
-            return OId;
+            try
+            {
+                OAXObjectId OId = oT.AddEntityToCurrentSpace(ent);
+                oT.Commit();
+                return OId;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -121,10 +145,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // Adds by block id. The block is opened inside the transaction helper, so the id must
             // belong to this database.
             ArxTransaction oT = StartTransaction();
-            OAXObjectId OId = oT.AddEntityToBlock(blockId, ent);
-            oT.Commit();
-            oT.Dispose();
-            return OId;
+            try
+            {
+                OAXObjectId OId = oT.AddEntityToBlock(blockId, ent);
+                oT.Commit();
+                return OId;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -138,10 +168,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // Adds into an already-open block record. That record must be open for write for the
             // append to succeed.
             ArxTransaction oT = StartTransaction();
-            OAXObjectId OId = oT.AddEntityToBlock(block, ent);
-            oT.Commit();
-            oT.Dispose();
-            return OId;
+            try
+            {
+                OAXObjectId OId = oT.AddEntityToBlock(block, ent);
+                oT.Commit();
+                return OId;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -153,10 +189,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             // The whole collection is added in one transaction and committed once at the end.
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddDBObjects(objs);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddDBObjects(objs);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -167,10 +209,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectIdCollection AddEntitiesToModelSpace(OAXDBObjectCollection ents)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddEntitiesToModelSpace(ents);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddEntitiesToModelSpace(ents);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -181,10 +229,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectIdCollection AddEntitiesToPaperSpace(OAXDBObjectCollection ents)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddEntitiesToPaperSpace(ents);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddEntitiesToPaperSpace(ents);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -195,10 +249,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectIdCollection AddEntitiesToCurrentSpace(OAXDBObjectCollection ents)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddEntitiesToCurrentSpace(ents);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddEntitiesToCurrentSpace(ents);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -210,10 +270,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectIdCollection AddEntitiesToBlock(OAXObjectId blockId, OAXDBObjectCollection ents)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddEntitiesToBlock(blockId, ents);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddEntitiesToBlock(blockId, ents);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -225,10 +291,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectIdCollection AddEntitiesToBlock(OAXBlockTableRecord block, OAXDBObjectCollection ents)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddEntitiesToBlock(block, ents);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddEntitiesToBlock(block, ents);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -241,10 +313,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // The params overload lets callers pass single objects without building a collection.
             // An empty array gives an empty id collection.
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddDBObjects(objs);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddDBObjects(objs);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -255,10 +333,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectIdCollection AddEntitiesToModelSpace(params Autodesk.AutoCAD.DatabaseServices.Entity[] ents)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddEntitiesToModelSpace(ents);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddEntitiesToModelSpace(ents);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -269,10 +353,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectIdCollection AddEntitiesToPaperSpace(params Autodesk.AutoCAD.DatabaseServices.Entity[] ents)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddEntitiesToPaperSpace(ents);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddEntitiesToPaperSpace(ents);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -283,10 +373,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectIdCollection AddEntitiesToCurrentSpace(params Autodesk.AutoCAD.DatabaseServices.Entity[] ents)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddEntitiesToCurrentSpace(ents);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddEntitiesToCurrentSpace(ents);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -298,10 +394,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectIdCollection AddEntitiesToBlock(OAXObjectId blockId, params Autodesk.AutoCAD.DatabaseServices.Entity[] ents)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddEntitiesToBlock(blockId, ents);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddEntitiesToBlock(blockId, ents);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
@@ -313,10 +415,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         public OAXObjectIdCollection AddEntitiesToBlock(OAXBlockTableRecord block, params Autodesk.AutoCAD.DatabaseServices.Entity[] ents)
         {
             ArxTransaction oT = StartTransaction();
-            OAXObjectIdCollection OIdc = oT.AddEntitiesToBlock(block, ents);
-            oT.Commit();
-            oT.Dispose();
-            return OIdc;
+            try
+            {
+                OAXObjectIdCollection OIdc = oT.AddEntitiesToBlock(block, ents);
+                oT.Commit();
+                return OIdc;
+            }
+            finally
+            {
+                oT.Dispose();
+            }
         }
 
         /// <summary>
