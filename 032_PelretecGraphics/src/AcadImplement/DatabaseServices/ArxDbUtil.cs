@@ -64,11 +64,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
         #region AcDpDimension
         // Gets whether the dimensional value is updated automatically.
-        [DllImport("acdb16.dll", EntryPoint = "?isDynamicDimension@AcDbDimension@@QBE_NXZ", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("acdb16.dll", EntryPoint = "?isDynamicDimension@AcDbDimension@@QBE_NXZ", CallingConvention = CallingConvention.ThisCall)]
         private static extern bool isDynamicDimension(System.IntPtr dim);
 
         // Sets whether the dimension value is updated automatically.
-        [DllImport("acdb16.dll", EntryPoint = "?setDynamicDimension@AcDbDimension@@QAE?AW4ErrorStatus@Acad@@_N@Z", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("acdb16.dll", EntryPoint = "?setDynamicDimension@AcDbDimension@@QAE?AW4ErrorStatus@Acad@@_N@Z", CallingConvention = CallingConvention.ThisCall)]
         private static extern void setDynamicDimension(System.IntPtr dim, bool value);
         #endregion
 
