@@ -41,7 +41,16 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
        
 		public override object Clone()
 		{
-			return new ArxPyramid(CloneAcadObject() as Acad.Solid3d); 
+			ArxPyramid clone = new ArxPyramid(CloneAcadObject() as Acad.Solid3d);
+			clone.m_Position = m_Position;
+			clone.m_Height = m_Height;
+			clone.m_BottomLengthAlongXAxis = m_BottomLengthAlongXAxis;
+			clone.m_BottomLengthAlongYAxis = m_BottomLengthAlongYAxis;
+			clone.m_TopLengthAlongXAxis = m_TopLengthAlongXAxis;
+			clone.m_TopLengthAlongYAxis = m_TopLengthAlongYAxis;
+			clone.m_CenterOffsetAlongXAxis = m_CenterOffsetAlongXAxis;
+			clone.m_CenterOffsetAlongYAxis = m_CenterOffsetAlongYAxis;
+			return clone;
 		}
 
 		#region Overrides
