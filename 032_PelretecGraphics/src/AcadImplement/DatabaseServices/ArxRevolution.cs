@@ -27,9 +27,13 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         #region MustOverride
         public override object Clone()
         {
-            // The clone wraps a copy of the underlying AutoCAD object, so Axis and Angle stay at
-            // their defaults on the new instance until set again.
-            return new ArxRevolution(this.CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+            // The clone wraps a copy of the underlying AutoCAD object and takes over Axis, Angle
+            // and the section profile of this instance.
+            var clone = new ArxRevolution(this.CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+            clone.m_Axis3d = this.m_Axis3d;
+            clone.m_Angle = this.m_Angle;
+            clone.SectionProfile = this.SectionProfile;
+            return clone;
         }
 
         public override void UpdateRepresentationOnDataChanged()
