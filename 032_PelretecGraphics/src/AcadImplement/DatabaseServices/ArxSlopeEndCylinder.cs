@@ -22,7 +22,15 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
         public override object Clone()
         {
-            return new ArxSlopeEndCylinder(CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+            ArxSlopeEndCylinder clone = new ArxSlopeEndCylinder(CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+            clone.m_Radius = m_Radius;
+            clone.m_Height = m_Height;
+            clone.m_InclinationOfTopFaceToXAxis = m_InclinationOfTopFaceToXAxis;
+            clone.m_InclinationOfTopFaceToYAxis = m_InclinationOfTopFaceToYAxis;
+            clone.m_InclinationOfBottomFaceToXAxis = m_InclinationOfBottomFaceToXAxis;
+            clone.m_InclinationOfBottomFaceToYAxis = m_InclinationOfBottomFaceToYAxis;
+            clone.m_Position = m_Position;
+            return clone;
         }
 
         /// <summary>
@@ -47,7 +55,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                 // The top and bottom allowances can differ, so the centre is shifted by half their
                 // difference to keep both slice planes at plus and minus Height/2 inside the
                 // solid.
-                Transform(GeTransformation3d.Translation(((dXTopOffset  + dYTopOffset - dXBottomOffset - dYBottomOffset) / 2.0) *GeDirection3d.DZ));
+                Transform(GeTransformation3d.Translation(((Height >= 0 ? 1.0 : -1.0) * (dXTopOffset  + dYTopOffset - dXBottomOffset - dYBottomOffset) / 2.0) *GeDirection3d.DZ));
                 GePlane  plane  =   new GePlane();
                 GeVector3d  xAxis,yAxis;
                 // The bottom cut is skipped when both bottom allowances are too small to model,
