@@ -31,7 +31,13 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
         public override object Clone()
         {
-            return new ArxSnout(CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+            ArxSnout clone = new ArxSnout(CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+            clone.m_Height = m_Height;
+            clone.m_BottomRadius = m_BottomRadius;
+            clone.m_TopRadius = m_TopRadius;
+            clone.m_CenterOffset = m_CenterOffset;
+            clone.m_Position = m_Position;
+            return clone;
         }
 
         /// <summary>
