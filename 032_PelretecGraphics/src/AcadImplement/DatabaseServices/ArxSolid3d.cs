@@ -429,26 +429,28 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                 ArxRegion newRegion = region.Clone() as ArxRegion;
                 try
                 {
-                    // The host extrudes at most MaxExtrusionHeight. The scale factor is height /
-                    // MaxExtrusionHeight about the world origin; for example, a limit of 1000 with
-                    // a height of 3000 gives a factor of 3.
+                    // The host extrudes at most MaxExtrusionHeight. The region is scaled by
+                    // MaxExtrusionHeight / height about the world origin; for example, a limit of
+                    // 1000 with a height of 3000 gives a factor of 1/3.
                     double extrusionHeight = ModelingLimit.MaxExtrusionHeight;
                     GeTransformation3d scaleMatrix = GeTransformation3d.Scaling(
                         GePoint3d.Origin,
-                        height / extrusionHeight);
+                        extrusionHeight / height);
                     newRegion.Transform(scaleMatrix);
                     this.AcadSolid3d.Extrude(newRegion.WrappedRegion,
                         extrusionHeight * temp,
                         taperAngle);
-                    // The finished solid is scaled by the same matrix, about the world origin,
-                    // after the extrusion.
-                    Transform(scaleMatrix);
+                    // The finished solid is scaled back by the inverse factor, about the world
+                    // origin, after the extrusion.
+                    Transform(GeTransformation3d.Scaling(
+                        GePoint3d.Origin,
+                        height / extrusionHeight));
                 }
                 catch(Exception ex)
                 {
-                    // Errors in this branch are logged only, and the method still reaches return
-                    // true.
+                    // Errors in this branch are logged and false is returned.
                     ErrorManager.Error(ex);
+                    return false;
                 }
                 finally
                 {
@@ -942,9 +944,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             try
             {
                 GeExtents3d extents = GeomExtents;
-                // The diagonal of the extents is used as the half-size of the cutting box, so the
-                // box is larger than the whole solid in every direction.
-                double radius = extents.MinPoint.DistanceTo(extents.MaxPoint);
+                // The diagonal of the extents plus the distance from the plane location to the
+                // extents is used as the half-size of the cutting box, so the box is larger than
+                // the whole solid in every direction.
+                double radius = extents.MinPoint.DistanceTo(extents.MaxPoint) +
+                    plane.Location.DistanceTo(extents.MinPoint);
                 // The box centre is placed one radius behind the plane, against the normal, and
                 // the box is 2·radius on each edge. It therefore spans from the plane back to
                 // 2·radius behind it. For example, with radius 10 it reaches 20 units behind the
@@ -1086,14 +1090,14 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                 lib2.DBObjectCollection objs = lib2.Body.AcisIn(asicStr);
                 // An empty result leaves the current body untouched.
                 if (objs.Count < 1) return false;
-                // The first object replaces the wrapped object before its type is checked. If it
-                // is not a Solid3d, this wrapper stays pointing at it and false is returned.
-                this.WrappedDBObject = objs[0];
-                Autodesk.AutoCAD.DatabaseServices.Solid3d solid3d = this.AcadSolid3d;
+                // The first object replaces the wrapped object only if it is a Solid3d. Otherwise
+                // the current body is kept and false is returned.
+                Autodesk.AutoCAD.DatabaseServices.Solid3d solid3d = objs[0] as lib2.Solid3d;
                 if (solid3d == null)
                 {
                     return false;
                 }
+                this.WrappedDBObject = solid3d;
                 // The remaining objects are merged into the first by union. Objects that are not
                 // solids are skipped.
                 for (int i = 1; i < objs.Count; i++)
