@@ -33,7 +33,10 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
 		public override object Clone()
 		{
-			return new ArxSphere(CloneAcadObject() as Acad.Solid3d); 
+			ArxSphere clone = new ArxSphere(CloneAcadObject() as Acad.Solid3d);
+			clone.m_Center = m_Center;
+			clone.m_Radius = m_Radius;
+			return clone;
 		}
 
 		public override GeGeneralCoordinateSystem3d Position
