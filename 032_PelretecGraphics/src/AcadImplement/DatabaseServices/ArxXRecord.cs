@@ -30,7 +30,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public TypedValueList Data
         {
-            get { return TypeConverter.Convert(WrappedXRecord.Data); }
+            get
+            {
+                ResultBuffer data = WrappedXRecord.Data;
+                return data == null ? null : TypeConverter.Convert(data);
+            }
             set { WrappedXRecord.Data = TypeConverter.Convert(value); }
         }
 
