@@ -37,9 +37,13 @@ namespace Pelretec.Graphics.AcadImplement
                 double depth = Math.Abs(geomExtents.MaxPoint.Z - geomExtents.MinPoint.Z);
                 double height = Math.Abs(geomExtents.MaxPoint.Y - geomExtents.MinPoint.Y);
                 double width = Math.Abs(geomExtents.MaxPoint.X - geomExtents.MinPoint.X);
-                // The handle is scaled to the smallest extent of the part. A flat part therefore
-                // gives a scale of zero.
-                scale = Math.Min(Math.Min(depth, height), width);
+                // The handle is scaled to the smallest extent of the part. Zero extents of a flat
+                // part are skipped.
+                double smallest = Math.Min(Math.Min(depth > 0.0 ? depth : double.MaxValue, height > 0.0 ? height : double.MaxValue), width > 0.0 ? width : double.MaxValue);
+                if (smallest < double.MaxValue)
+                {
+                    scale = smallest;
+                }
             }
             DrawHandle(gmPPoint.Axis, scale);
         }
