@@ -156,9 +156,14 @@ namespace Pelretec.Graphics.AcadImplement
             GmVertex gmVertex = new GmVertex();
             gmVertex.X = point2d2.X;
             gmVertex.Y = point2d2.Y;
-            // This value is negative whenever the end angle is numerically smaller than the start
-            // angle.
-            gmVertex.Radius = (endAngle - startAngle);
+            // Arcs run counter-clockwise, so a full turn is added whenever the end angle is
+            // numerically smaller than the start angle.
+            double sweep = endAngle - startAngle;
+            if (sweep < 0.0)
+            {
+                sweep += 2.0 * System.Math.PI;
+            }
+            gmVertex.Radius = sweep;
             list.Add(gmVertex);
             GmVertex item = new GmVertex
             {
