@@ -106,8 +106,7 @@ namespace Pelretec.Graphics
         }
 
         /// <summary>
-        /// Only a normal end unlocks; cancelled or failed orbits do not reach this handler and
-        /// leave CanOperateGraphics false.
+        /// Unlocks when the orbit ends; cancelled or failed orbits are routed here as well.
         /// </summary>
         protected override void OnCommandEnded(object sender, CommandEventArgs e)
         {
@@ -118,6 +117,16 @@ namespace Pelretec.Graphics
                 new Message("SetFocusToAutoCAD").Invoke();
                 HostDocument.Editor.WriteMessage("结束3D观察状态，Pdmax图形相关操作已解锁。\n");
             }
+        }
+
+        protected override void OnCommandCancelled(object sender, CommandEventArgs e)
+        {
+            OnCommandEnded(sender, e);
+        }
+
+        protected override void OnCommandFailed(object sender, CommandEventArgs e)
+        {
+            OnCommandEnded(sender, e);
         }
 
         public bool GraphicOperationsAllowed
