@@ -91,9 +91,10 @@ namespace Pelretec.Graphics
             if (document != null)
                 Documents.Remove(document);
 
-            // The current document is left null after any destruction, even one of an inactive
-            // drawing, until the next DocumentBecameCurrent event sets it.
-            CurrentDocument = null;
+            // The current document is left null after destruction of the current drawing,
+            // until the next DocumentBecameCurrent event sets it.
+            if (document == CurrentDocument)
+                CurrentDocument = null;
         }
 
         /// <summary>
