@@ -459,7 +459,7 @@ namespace Pelretec.Graphics
                 }
 
                 //搜索模型空间及其所有布局中的带有指定数据库数据的对象,然后擦除之
-                foreach (CfBlockTableRecord blockTableRecord in CfDatabase.CurrentDatabase.BlockTable)
+                foreach (CfBlockTableRecord blockTableRecord in this.HostDatabase.BlockTable)
                 {
                     CfBlockTableRecord.Enumerator blockTableRecordIter = blockTableRecord.GetEnumerator();
                     while (blockTableRecordIter.MoveNext())
@@ -632,6 +632,7 @@ namespace Pelretec.Graphics
 		{
 			try
 			{
+                HashSet<string> loadedIds = new HashSet<string>();
                 foreach (CfBlockTableRecord blockTableRecord in (CfBlockTable)db.BlockTable)
 				{
                     CfBlockTableRecord.Enumerator entitiesIter = blockTableRecord.GetEnumerator();
@@ -649,11 +650,14 @@ namespace Pelretec.Graphics
 								string elementId = ext.IdDesc;
 
                                 Pelretec.Graphics.Interface.IGrEntity grEntity = null;
-                                this.ElementEntityMap.TryGetValue(elementId, out grEntity);
-                                if (grEntity == null)
+                                if (loadedIds.Add(elementId))
                                 {
                                     grEntity = new GrEntitySet();
-                                    this.ElementEntityMap.Add(elementId, grEntity);
+                                    this.ElementEntityMap[elementId] = grEntity;
+                                }
+                                else
+                                {
+                                    grEntity = this.ElementEntityMap[elementId];
                                 }
                                 (grEntity as GrEntitySet).Items.Add(new GrEntity(childEntity));
 								
@@ -1025,9 +1029,8 @@ namespace Pelretec.Graphics
         /// <returns>标注样式数据库记录对象</returns>
         public IDimStyleTableRecord GetDimStyleTableRecord(string strName, bool bCreateNewWhenNotExist)
         {
-            // The existence test uses the in-memory map, so a name that is present only in the
-            // drawing's table takes the create branch.
-            if (this.HasDimStyle(strName))
+            // The existence test uses the drawing's dimension style table.
+            if (this.HostDatabase.DimStyleTable.Has(strName))
             {
                 return new CfDimStyleTableRecord(this.HostDatabase.DimStyleTable[strName]);
             }
