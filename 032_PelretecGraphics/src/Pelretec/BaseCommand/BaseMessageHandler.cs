@@ -626,26 +626,34 @@ namespace Pelretec.BaseCommand
             //使窗体失效
             Message unEbaleFormMsg = new Message("UnEnableForms");
             // Other forms are disabled while the user picks, and enabled again afterwards using
-            // the same message object. If GetSelection throws, they stay disabled and the
-            // transaction is not disposed.
+            // the same message object. This is done in finally, so even if GetSelection throws
+            // they are enabled again and the transaction is disposed.
             unEbaleFormMsg.Invoke();
             IList<GmVertex> vertexList = null;
             PromptSelectionOptions pso = new PromptSelectionOptions();
             pso.SingleOnly = true;
-            ArxTransaction trans = ArxTransaction.StartTransaction();
-            PromptSelectionResult psr = doc.Editor.GetSelection(pso);
-            if (psr.Status == PromptStatus.OK)
+            ArxTransaction trans = null;
+            try
             {
-                // With SingleOnly set, a successful selection is taken to contain at least one
-                // object, and only the first is read.
-                Entity ent = trans.GetObject(psr.Value[0].ObjectId, OpenMode.ForRead) as Entity;
-                vertexList = SelectionResultProcessor.getKeyPoints(ent);
+                trans = ArxTransaction.StartTransaction();
+                PromptSelectionResult psr = doc.Editor.GetSelection(pso);
+                if (psr.Status == PromptStatus.OK)
+                {
+                    // With SingleOnly set, a successful selection is taken to contain at least one
+                    // object, and only the first is read.
+                    Entity ent = trans.GetObject(psr.Value[0].ObjectId, OpenMode.ForRead) as Entity;
+                    vertexList = SelectionResultProcessor.getKeyPoints(ent);
+                }
+                trans.Commit();
             }
-            trans.Commit();
-            trans.Dispose();
-            //使窗体可用
-            unEbaleFormMsg.Reset("EnableForms");
-            unEbaleFormMsg.Invoke();
+            finally
+            {
+                if (trans != null)
+                    trans.Dispose();
+                //使窗体可用
+                unEbaleFormMsg.Reset("EnableForms");
+                unEbaleFormMsg.Invoke();
+            }
 
             return vertexList;
         }
