@@ -213,7 +213,7 @@ namespace Pelretec.Draft.Transaction.Plan.API
             List<long> listEntityToErase = new List<long>();
             List<Autodesk.AutoCAD.DatabaseServices.Line> listPipeLines = new List<Autodesk.AutoCAD.DatabaseServices.Line>();
             Document doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
-            DocumentLock docLock = doc.LockDocument();
+            using (DocumentLock docLock = doc.LockDocument())
             using (Autodesk.AutoCAD.DatabaseServices.Transaction trans = doc.TransactionManager.StartTransaction())
             {
                 foreach (long entityId in listEntitys)
