@@ -19,7 +19,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 		}
 		protected override void SetParticularDesignParm()
 		{
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("WKSF","TURE");
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("WKSF","TRUE");
 			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",((DesignComponentWithCata)workedComponent).GetDesparamByDkey("AARR"));
 			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ",((DesignComponentWithCata)workedComponent).GetDesparamByDkey("ARRJ"));
 			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LVAL",((DesignComponentWithCata)workedComponent).GetDesparamByDkey("AVAL"));
