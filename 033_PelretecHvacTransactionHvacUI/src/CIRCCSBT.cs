@@ -205,11 +205,16 @@ namespace Pelretec.HvacTransaction.HvacUI
 			}
 		}
 		/// <summary>
-		/// Custom size: restores base defaults, unlocks the size fields and derives them from AARR,
-		/// e.g. AARR 400 gives LENG 800, BRLE 100, WR 200.
+		/// Custom size: unlocks the size fields; in create mode also restores base defaults and
+		/// derives the sizes from AARR, e.g. AARR 400 gives LENG 800, BRLE 100, WR 200.
 		/// </summary>
 		private void InitControlValueByDefault()
 		{
+			if(OpenModel==OPNEMODEL.eMODIFY)
+			{
+				EnableControl();
+				return;
+			}
 			base.InitForCreate();
 			//当选择自定义型號時，有關規格型號的控件可編輯
 			EnableControl();
