@@ -140,6 +140,11 @@ namespace Pelretec.HvacTransaction.HvacUI
                 PipeComponent par = node as PipeComponent;
                 HvacSpecItem spec = HvacSpecManagger.Instance.GetHvacSpecItem(m_STIFShape, par.GetDesparamByDkey("AARR"), par.GetDesparamByDkey("BARR"),
                                                                               par.GetDesparamByDkey("ALEA"), par.GetDesparamByDkey("BLEA"));
+                if (spec == null)
+                {
+                    MessageBox.Show("未找到对应的规格，无法创建加固肋！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    return false;
+                }
                 int num = CalculateStifNum(spec.MaxSpace);
                 FindControlByName("SREQ").Text = num.ToString();
                 if (num == 0)
