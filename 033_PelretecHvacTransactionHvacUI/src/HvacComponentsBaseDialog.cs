@@ -421,12 +421,14 @@ namespace Pelretec.HvacTransaction.HvacUI
             if (m_openModel == OPNEMODEL.eCREATE)
             {
                 m_cmbCreateOrModify.SelectedIndex = 0;
+                m_cmbConnect.Items.Clear();
                 m_cmbConnect.Items.Add("连接");
                 InitForCreate();
             }
             else
             {
                 m_cmbCreateOrModify.SelectedIndex = 1;
+                m_cmbConnect.Items.Clear();
                 m_cmbConnect.Items.AddRange(new string[] { "连接", "位置不变" });
                 m_btnOK.Text = "应用";
                 InitForModify();
