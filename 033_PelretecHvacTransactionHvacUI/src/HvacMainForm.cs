@@ -96,8 +96,8 @@ namespace Pelretec.HvacTransaction.HvacUI
         private void m_lstAvailableType_MouseClick(object sender, MouseEventArgs e)
         {
             // Any mouse click in the type list switches back to create mode. The modify path sets
-            // eMODIFY and selects by code, which raises no MouseClick, so the mode lasts until the
-            // user clicks the list.
+            // eMODIFY and selects by code, which raises no MouseClick, and restores eCREATE once
+            // that selection has been handled.
             m_eOpenModel = OPNEMODEL.eCREATE;
         }
 
@@ -288,6 +288,7 @@ namespace Pelretec.HvacTransaction.HvacUI
                     // The mode must be set before the reselect below, because the handler passes
                     // m_eOpenModel to CreateDialog when it fires.
                     m_lstAvailableType.SelectedIndex = index;
+                    m_eOpenModel = OPNEMODEL.eCREATE;
 
                     return;
                 }
