@@ -498,9 +498,19 @@ namespace Pelretec.HvacTransaction.HvacUI
                 m_cmbSpec.SelectedIndex = 0;
             }
 
-            if (m_cmbHConnect.Items.Contains(branch.Hconnect))
+            ComboBoxItem hconnectItem = null;
+            foreach (ComboBoxItem item in m_cmbHConnect.Items)
             {
-                m_cmbHConnect.Text = branch.Hconnect;
+                if ((item.Tag as string) == branch.Hconnect)
+                {
+                    hconnectItem = item;
+                    break;
+                }
+            }
+
+            if (hconnectItem != null)
+            {
+                m_cmbHConnect.SelectedItem = hconnectItem;
             }
             else
             {
