@@ -172,8 +172,13 @@ namespace Pelretec.HvacTransaction.HvacUI
                 }
                 curNode = obj;
                 PipeComponent pipe = obj as PipeComponent;
-                // Unlike InitForCreate, objSpec is not checked for null before MaxSpace is read.
+                // As in InitForCreate, objSpec is checked for null before MaxSpace is read.
                 HvacSpecItem objSpec = HvacSpecManagger.Instance.GetHvacSpecItem(m_STIFShape,((DesignComponentWithCata)pipe).GetDesparamByDkey("AARR"), ((DesignComponentWithCata)pipe).GetDesparamByDkey("BARR"), ((DesignComponentWithCata)pipe).GetDesparamByDkey("ALEA"), ((DesignComponentWithCata)pipe).GetDesparamByDkey("BLEA"));
+                if (objSpec == null)
+                {
+                    MessageBox.Show("未找到对应的规格，无法创建加固肋！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
                 int iNum = CalculateStifNum(objSpec.MaxSpace);
                 FindControlByName("SREQ").Text = iNum.ToString();
                 // Zero stiffeners cancels creation; more than 20 asks the user, and only a No
