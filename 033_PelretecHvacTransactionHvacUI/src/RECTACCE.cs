@@ -82,12 +82,13 @@ namespace Pelretec.HvacTransaction.HvacUI {
         /// </summary>
         protected override void InitForModify() {
             base.InitForModify();
+            double savedABRA = double.Parse(this.FindControlByName("ABRA").Text);
 
             InitComboBoxValue();
             // The stored AOFF includes half of ABRA, so the dialog shows it without that half.
-            // ABRA here is the value already clamped by InitComboBoxValue.
+            // ABRA here is the saved value, read before InitComboBoxValue clamps it.
             DoubleTextBox AOFFTextBox = this.FindControlByName("AOFF") as DoubleTextBox;
-            AOFFTextBox.Value = AOFFTextBox.Value - double.Parse(this.FindControlByName("ABRA").Text) / 2;
+            AOFFTextBox.Value = AOFFTextBox.Value - savedABRA / 2;
         }
 
         /// <summary>
