@@ -175,16 +175,18 @@ namespace Pelretec.Plugin.AlviRen
                     if (sctnOffset is GlobalOffset)
                     {
                         GlobalOffset gOffset = sctnOffset as GlobalOffset;
-                        start += gOffset.StartOffset * GetLengthScale();
-                        end += gOffset.EndOffset * GetLengthScale();
-                        // The transform is applied to the running totals, so offsets already
-                        // summed from earlier entries are transformed again as well.
+                        GeVector3d startMove = gOffset.StartOffset * GetLengthScale();
+                        GeVector3d endMove = gOffset.EndOffset * GetLengthScale();
+                        // The transform is applied to this entry's offsets only, before they are
+                        // added to the running totals.
                         if (!gOffset.GlobalCoordSys)//如果不是世界坐标系，把偏心矢量转化到世界坐标
                         {
                             GeTransformation3d tranform = sctn.GetTransform(null);
-                            start = tranform * start;
-                            end = tranform * end;
+                            startMove = tranform * startMove;
+                            endMove = tranform * endMove;
                         }
+                        start += startMove;
+                        end += endMove;
                     }
                     else if (sctnOffset is ElementOffset)
                     {
