@@ -172,7 +172,7 @@ namespace Pelretec.Plugin.AlviRen
             SetElement(TheElement, strType, strSplites);
             TheElement.StartNode = int.Parse(strSplites[4]);
             TheElement.EndNode = int.Parse(strSplites[5]);
-            TheElement.Angle = int.Parse(strSplites[6]);
+            TheElement.Angle = double.Parse(strSplites[6]);
 
             return TheElement;
         }
