@@ -314,7 +314,7 @@ namespace Pelretec.Plugin.AlviRen
 
                 string[] strSplites = strLine.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 string strType = GetSectionType(strSplites);
-                if (IsSectionType(strType))
+                if (IsSectionType(strType) || IsSectionHeader(strSplites, strType))
                 {
                     if (substr.Count > 0)
                     {
@@ -341,6 +341,13 @@ namespace Pelretec.Plugin.AlviRen
             }
 
             return strSplites[1].Trim();
+        }
+
+        private bool IsSectionHeader(string[] strSplites, string strType)
+        {
+            int nSeq;
+            double dValue;
+            return strType.Length > 0 && int.TryParse(strSplites[0].Trim(), out nSeq) && !double.TryParse(strType, out dValue);
         }
 
         private bool IsSectionType(string strType)
