@@ -153,14 +153,13 @@ namespace Pelretec.Plugin.AlviRen
 
                     for (int j = 0; j < ltLastPs.Count; j++)
                     {
-                        // Pads up to the joint's sequence number and then writes into the last
-                        // slot. This only lands at index Seq-1 while sequence numbers rise; a
-                        // lower or repeated number overwrites the last entry instead.
+                        // Pads up to the joint's sequence number and then writes into index
+                        // Seq-1, so a repeated number replaces the joint already there.
                         while (pList.Count < ltLastPs[j].Seq)
                         {
                             pList.Add(null);
                         }
-                        pList[pList.Count-1] = ltLastPs[j];
+                        pList[ltLastPs[j].Seq - 1] = ltLastPs[j];
                     }
                 }
                 else
@@ -176,7 +175,10 @@ namespace Pelretec.Plugin.AlviRen
             List<PointNode> ltTemp = new List<PointNode>();
             for (int j = 0; j < list.Count; j++)
             {
-                ltTemp.Add(list[j]);
+                if (list[j] != null)
+                {
+                    ltTemp.Add(list[j]);
+                }
             }
             // A snapshot is needed because ParseRepeatJoints appends to the list it would
             // otherwise be iterating.
