@@ -224,8 +224,8 @@ namespace Pelretec.P3e
             }
             else if(m_strDbType=="Oracle")
             {
-                strDriverType = "SqlClientDriver";
-                strConnectionType = "MsSql2005Dialect";                
+                strDriverType = "OracleClientDriver";
+                strConnectionType = "Oracle9iDialect";                
             }
             else
             {
