@@ -46,9 +46,9 @@ namespace Pelretec.P3e
                 TimeConfig cfg = P3eConfig.Instance.TimeConfig;
                 timeUserControl.StartDateTime = cfg.StartDataTime;
                 timeUserControl.EndDateTime = cfg.EndDataTime;
-                timeUserControl.UpdateTime(cfg.CurDataTime);
                 timeUserControl.TimeSpan = cfg.TimeSpan;
                 timeUserControl.TimeUnit = cfg.TimeUnit;
+                timeUserControl.UpdateTime(cfg.CurDataTime);
 
             }
 
@@ -247,7 +247,7 @@ namespace Pelretec.P3e
                     // is not in the list now, so it goes to the remove set.
                     m_HasModels.Remove(name);
                 }
-                else if (!m_CreateModels.ContainsKey(name))
+                else if (!m_CreateModels.ContainsKey(name) && !m_LeaveModels.ContainsKey(name))
                 {
                     m_CreateModels.Add(name, name);
                 }
@@ -277,6 +277,7 @@ namespace Pelretec.P3e
                 if (activeProject == null)
                 {
                     MessageBox.Show("当前程序没有项目,请确认已打开了项目!");
+                    RestoreHasModels();
                     return;
                 }
                 PersistAccessor pa = activeProject.OpenModule("DESI").Accessor;
@@ -324,8 +325,25 @@ namespace Pelretec.P3e
             }
             catch (Exception err)
             {
+                RestoreHasModels();
                 MessageBox.Show(err.Message);
                 ErrorManager.Error(err);
+            }
+        }
+
+        /// <summary>
+        /// 恢复场景中原有的模型记录
+        /// </summary>
+        private void RestoreHasModels()
+        {
+            m_HasModels.Clear();
+            foreach (KeyValuePair<String, String> kvp in m_LeaveModels)
+            {
+                m_HasModels.Add(kvp.Key, kvp.Value);
+            }
+            foreach (KeyValuePair<String, String> kvp in m_RemoveModels)
+            {
+                m_HasModels.Add(kvp.Key, kvp.Value);
             }
         }
 
