@@ -225,6 +225,7 @@ namespace Pelretec.P3e
             // relies on Abort, not on the flag, to stop the old one.
             m_bEndThread = false;
             CloseThread();
+            m_hWnd = Handle;
             m_workerThread = new Thread(new ThreadStart(PostMessageForDoubleMovePrevious));
             m_workerThread.Start();
         }
@@ -254,11 +255,14 @@ namespace Pelretec.P3e
         {
             m_bEndThread = false;
             CloseThread();
+            m_hWnd = Handle;
             m_workerThread = new Thread(new ThreadStart(PostMessageFoDoubleMoveNext));
             m_workerThread.Start();
         }
 
         Thread m_workerThread = null;
+        // Window handle read on the UI thread for the worker's PostMessage calls.
+        IntPtr m_hWnd = IntPtr.Zero;
         /// <summary>
         /// Runs on the worker thread. It only posts messages, so every control access stays on the
         /// UI thread through WndProc.
@@ -268,7 +272,7 @@ namespace Pelretec.P3e
             while (!m_bEndThread)
             {
                 // 0x402 is handled in WndProc as a backward step.
-                PostMessage(Handle, 0x402, IntPtr.Zero, IntPtr.Zero);
+                PostMessage(m_hWnd, 0x402, IntPtr.Zero, IntPtr.Zero);
                 m_SingleEvent.WaitOne();
                 // Paces auto-play at one step per m_nSleepTime milliseconds (1000 ms by default).
                 Thread.Sleep(m_nSleepTime);
@@ -280,7 +284,7 @@ namespace Pelretec.P3e
             while (!m_bEndThread)
             {
                 // 0x404 is handled in WndProc as a forward step.
-                PostMessage(Handle, 0x404, IntPtr.Zero, IntPtr.Zero);
+                PostMessage(m_hWnd, 0x404, IntPtr.Zero, IntPtr.Zero);
                 m_SingleEvent.WaitOne();
                 Thread.Sleep(m_nSleepTime);
             }
@@ -307,12 +311,12 @@ namespace Pelretec.P3e
 
         private void DoubleMoveNext()
         {
-            // A step that would pass the end is rejected by UpdateTime, so the current time stays
-            // put and this test keeps passing. The worker then keeps posting unless the remaining
-            // gap is an exact multiple of the interval.
+            // A step that would pass the end is clamped to the end, so the next call takes the
+            // else branch and stops the worker.
             if (CurrentDateTimePicker.Value < EndDateTimePicker.Value)
             {
-                UpdateTime(CurrentDateTimePicker.Value + GetTimeSpan());
+                DateTime next = CurrentDateTimePicker.Value + GetTimeSpan();
+                UpdateTime(next > EndDateTimePicker.Value ? EndDateTimePicker.Value : next);
                 // Each branch must Set the event, or the worker would block forever in WaitOne.
                 m_SingleEvent.Set();
             }
@@ -329,7 +333,8 @@ namespace Pelretec.P3e
         {
             if (CurrentDateTimePicker.Value > StartDateTimePicker.Value)
             {
-                UpdateTime(CurrentDateTimePicker.Value - GetTimeSpan());
+                DateTime prev = CurrentDateTimePicker.Value - GetTimeSpan();
+                UpdateTime(prev < StartDateTimePicker.Value ? StartDateTimePicker.Value : prev);
                 m_SingleEvent.Set();
             }
             else
