@@ -126,6 +126,7 @@ namespace Pelretec.PaintPanel
 		protected override void OnSizeChanged(EventArgs e)
 		{
 			PaintAll(null);
+			base.OnSizeChanged(e);
 		}
 		protected override void OnPaint(PaintEventArgs e)
 		{
