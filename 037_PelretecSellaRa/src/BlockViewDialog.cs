@@ -244,7 +244,7 @@ namespace Pelretec.SellaRa
 
         private void ZoomWindow()
         {
-            Extents3d ext = new Extents3d();
+            Extents3d ext = spheres.Count > 0 ? spheres[0].GeometricExtents : new Extents3d();
             foreach (Entity ent in spheres)
             {
                 ext.AddExtents(ent.GeometricExtents);
@@ -458,7 +458,7 @@ namespace Pelretec.SellaRa
 
         public void SWISO()
         {
-            Extents3d ext = new Extents3d();
+            Extents3d ext = spheres.Count > 0 ? spheres[0].GeometricExtents : new Extents3d();
             Point3d extMax;
             Point3d extMin;
             // With no leaders drawn, the last loaded database supplies the extents. At least one
