@@ -164,7 +164,7 @@ namespace RalriNo
             double amp = (double)this.GetParam_d(pVars, 1);
             double ang = (double)this.GetParam_d(pVars, 2);
             double val = 0;
-            if (ang / 180 - (int)(ang / 180) > 0.000001)
+            if (Math.Abs(ang / 180 - (int)(ang / 180)) > 0.000001)
             {
                 val = ang / (360) * Math.PI;
             }
@@ -615,6 +615,10 @@ namespace RalriNo
                 discreteParam.Start = (double)(double)this.GetParam(pVars, i);
                 discreteParam.End = (double)(double)this.GetParam(pVars, i + 1);
                 discreteParam.Dif = (double)(double)this.GetParam(pVars, i + 2);
+                if (discreteParam.Dif == 0)
+                {
+                    throw new Exception("Discrete 函数的步长不能为0");
+                }
                 // A negative step swaps start and end so that the sweep always ascends. For
                 // example, (10, 0, -5) becomes 0 to 10 by 5.
                 if (discreteParam.Dif < 0)
