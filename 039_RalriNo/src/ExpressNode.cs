@@ -1010,6 +1010,10 @@ namespace RalriNo
                 // 得到所有的值
                 m_var = m_pPosNode.Var;
             }
+            else
+            {
+                m_var = GePoint3d.Origin;
+            }
 
             // 计算表达式
             double dLength = 0.0;
