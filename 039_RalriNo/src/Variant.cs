@@ -14,9 +14,10 @@ public class Variant
 	}
 	public static Variant Create(Object obj)
 	{
-		// A boxed bool, a null argument and any unlisted type fall through to the object
+		// A null argument and any unlisted type fall through to the object
 		// constructor and are stored as pointer type.
 		if(obj is int)			return new Variant((int)obj);
+		else if(obj is bool)	return new Variant((bool)obj);
 		else if(obj is double)  return new Variant((double)obj);
 		else if(obj is string)	return new Variant((string)obj);
 		
@@ -481,10 +482,11 @@ public class Variant
 	public static Variant operator - (Variant var1, Variant var2)  
 	{
 		Variant ret = null;
-		// An empty operand returns the other operand instance itself, not a copy. Because of this,
-		// empty - 5 gives 5, not -5.
-		if(var1.m_byType == DataType.eEmptyType)
-			return var2;
+		// An empty left operand before a number counts as zero, so empty - 5 gives -5. Otherwise an
+		// empty left operand yields a copy of the right one, and an empty right operand returns the left.
+		if(var1.m_byType == DataType.eEmptyType
+			&& var2.m_byType != DataType.eIntegralType && var2.m_byType != DataType.eDoubleType)
+			return new Variant(var2);
 		else if(var2.m_byType == DataType.eEmptyType)
 			return var1;
 		switch(GetTransType(var1, var2))
@@ -661,7 +663,9 @@ public class Variant
     }
     public override int GetHashCode()
     {
-        return base.GetHashCode();
+        if (m_Value == null)
+            return base.GetHashCode();
+        return m_Value.GetHashCode();
     }
     /// <summary>
     /// "="操作符
