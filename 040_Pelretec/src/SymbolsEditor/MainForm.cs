@@ -381,6 +381,7 @@ namespace Pelretec.SymbolsEditor
                               }
                         }
 
+                        this.SetEditorStatus(EditorStatus.eSymbolEditingBegin);
                         if (!m_CurrentSymbol.CanHaveSpindle)
                         {
                               m_tSBtnSymbolSp.Enabled = false;
@@ -399,7 +400,6 @@ namespace Pelretec.SymbolsEditor
 
                         // SetEditorStatus unchecks every tool, so the start tool is checked after
                         // it and the panel is set up to place the start point.
-                        this.SetEditorStatus(EditorStatus.eSymbolEditingBegin);
                         m_tSBtnSymbolStart.Checked = true;
                         m_paintPanel.GraphicComponent = new SymbolComponentPoints(m_Settings, ComponentType.eStart);
 
@@ -415,6 +415,7 @@ namespace Pelretec.SymbolsEditor
                               return;
                         }
                         m_CurrentSymbol = dlg.GetSymbol();
+                        this.SetEditorStatus(EditorStatus.eSymbolEditingBegin);
                         if (!m_CurrentSymbol.CanHaveSpindle)
                         {
                               m_tSBtnSymbolSp.Enabled = false;
@@ -429,7 +430,6 @@ namespace Pelretec.SymbolsEditor
                         }
                         this.m_linkedListUndo.Clear();
 
-                        this.SetEditorStatus(EditorStatus.eSymbolEditingBegin);
                         m_tSBtnSymbolStart.Checked = true;
                         m_paintPanel.GraphicComponent = new SymbolComponentPoints(m_Settings, ComponentType.eStart);
 
@@ -801,6 +801,7 @@ namespace Pelretec.SymbolsEditor
                               if (result == DialogResult.Yes)
                               {
                                     SaveSymbolsToFile(false);
+                                    e.Cancel = !m_bSaved && m_symbolManager.Symbols.Count > 0;
                               }
                         }
                   }
@@ -827,6 +828,10 @@ namespace Pelretec.SymbolsEditor
             /// </summary>
             private void m_tSBtnDeleteSymbol_Click(object sender, EventArgs e)
             {
+                  if (m_CurrentSymbol == null)
+                  {
+                        return;
+                  }
                   DialogResult result = MessageBox.Show(this, "确定删除\"" + this.m_CurrentSymbol.ToString() + "\"吗？", "Pdmax符号编辑器-删除符号", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                   if (result == DialogResult.OK)
                   {
@@ -1029,6 +1034,7 @@ namespace Pelretec.SymbolsEditor
                   try
                   {
                         m_symbolManager.Symbols.Clear();
+                        m_strSymbolFile = "";
                         m_symbolManager.LoadSymbolsASC(strFile);
                         m_strSymbolFile = strFile;
 
