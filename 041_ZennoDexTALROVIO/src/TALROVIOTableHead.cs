@@ -101,9 +101,10 @@ namespace Pelretec.ZennoDex.TALROVIO
             }
             public void AddItem(BasalItem item)
             {
-                // Items without a Branch owner are grouped under a null key, and Dictionary throws
-                // on a null key.
+                // Items without a Branch owner are skipped, since Dictionary throws on a null key.
                 Design.Pipe.Branch branch = item.OwnerBranch as Design.Pipe.Branch;
+                if (branch == null)
+                    return;
                 ItemSpecStringToMin itemSpecStringToMin = null;
                 this.Items.TryGetValue(branch, out itemSpecStringToMin);
                 if (itemSpecStringToMin == null)
@@ -167,12 +168,12 @@ namespace Pelretec.ZennoDex.TALROVIO
                         itemMin.Unit = "个";
                     }
                 }
-                // Quantity accumulates while Weight and TotalWeight are overwritten. TotalWeight
-                // is the whole quantity so far times the weight of the last item added. Tubes are
+                // Quantity and TotalWeight accumulate while Weight is overwritten. TotalWeight
+                // sums each item's quantity times its own weight. Tubes are
                 // scaled by 1000 before adding, so 2500 becomes 2.5 metres.
                 itemMin.Quantity += item.Quantity / itemMin.dQuantityScale;     //Count
                 itemMin.Weight = item.Weight;//SingleWeight 
-                itemMin.TotalWeight = itemMin.Quantity * item.Weight;//TotalWeight     (Num * 单重)
+                itemMin.TotalWeight += item.Quantity / itemMin.dQuantityScale * item.Weight;//TotalWeight     (Num * 单重)
             }
             public static string CreateSpecString(BasalItem item)
             {
@@ -296,7 +297,9 @@ namespace Pelretec.ZennoDex.TALROVIO
             {
                 // Each branch keeps only the last item seen for it. The Bore column therefore
                 // comes from whichever item of that branch appears last in basalItems.
-                diBranchToBasalItem[item.OwnerBranch as Design.Pipe.Branch] = item;
+                Design.Pipe.Branch ownerBranch = item.OwnerBranch as Design.Pipe.Branch;
+                if (ownerBranch != null)
+                    diBranchToBasalItem[ownerBranch] = item;
             }
             int theNo=0;
             foreach (KeyValuePair<Design.Pipe.Branch,BasalItem> keyValue in diBranchToBasalItem)
@@ -436,11 +439,9 @@ namespace Pelretec.ZennoDex.TALROVIO
                 // the same bore.
                 itemMin.Quantity += item.Quantity / itemMin.dQuantityScale;//Count
                 itemMin.SingleWeight = item.Weight;//SingleWeight
-                // TotalWeight is recomputed from the running Quantity times the latest item's
-                // Weight, not summed. If items in the same bore carry different weights, the row
-                // uses only the last one. With 2 + 3 units at a weight of 4, the result is 5 × 4 =
-                // 20.
-                itemMin.TotalWeight = itemMin.Quantity * item.Weight;//TotalWeight     (Num * 单重)
+                // TotalWeight sums each item's quantity times its own Weight. With 2 units at a
+                // weight of 4 and 3 units at a weight of 5, the result is 8 + 15 = 23.
+                itemMin.TotalWeight += item.Quantity / itemMin.dQuantityScale * item.Weight;//TotalWeight     (Num * 单重)
             }
         }
         /// <summary>
