@@ -267,7 +267,7 @@ namespace Pelretec.ZennoDex
                     record[CSpecTByBranchService.CB02_Bore] = dBore;
 
                     record[CSpecTByBranchService.CB15] = item.Spec;
-                    record[CSpecTByBranchService.CB16] = item.Quantity;
+                    record[CSpecTByBranchService.CB16] = item.Quantity / 1000.0;
 
                     record.AddToSchema();
                 }
