@@ -123,10 +123,9 @@ namespace Pelretec.ZennoDex
                 Index = 1;
                 Indexs[Index]++;
                 record = CreateBlankRecord();
-                // Only this heading falls back to a generated label such as "<21>" when the count
-                // passes the 20 labels in a row of ms_Indexs. Every other lookup into ms_Indexs
-                // indexes directly and throws IndexOutOfRangeException past the twentieth group at
-                // that level.
+                // This heading falls back to a generated label such as "<21>" when the count
+                // passes the 20 labels in a row of ms_Indexs, as do the material and subtype
+                // headings of the other categories.
                 record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : "<" + (Indexs[Index] + 1) + ">";
                 record[C1Name] = strMaterialTemp + "管件";
                 AddRecord(record);
@@ -241,7 +240,7 @@ namespace Pelretec.ZennoDex
                 Index = 1;
                 Indexs[Index]++;
                 record = CreateBlankRecord();
-                record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : "<" + (Indexs[Index] + 1) + ">";
                 record[C1Name] = strTypeKey;
                 AddRecord(record);
                 List<BasalItem> itemsTemp = dicByMaterial[strTypeKey];
@@ -254,7 +253,7 @@ namespace Pelretec.ZennoDex
                     Index = 2;
                     Indexs[Index]++;
                     record = CreateBlankRecord();
-                    record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                    record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : (Indexs[Index] + 1).ToString();
                     record[C1Name] = strMaterialKey;
                     record[C4Material] = strTypeKey;
                     AddRecord(record);
@@ -338,7 +337,7 @@ namespace Pelretec.ZennoDex
                 Index = 1;
                 Indexs[Index]++;
                 record = CreateBlankRecord();
-                record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : "<" + (Indexs[Index] + 1) + ">";
                 record[C1Name] = strTypeKey;
                 AddRecord(record);
                 List<BasalItem> itemsTemp = dicByMaterial[strTypeKey];
@@ -348,7 +347,7 @@ namespace Pelretec.ZennoDex
                     Index = 2;
                     Indexs[Index]++;
                     record = CreateBlankRecord();
-                    record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                    record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : (Indexs[Index] + 1).ToString();
                     record[C1Name] = strMaterialKey;
                     record[C4Material] = strTypeKey;
                     AddRecord(record);
@@ -429,7 +428,7 @@ namespace Pelretec.ZennoDex
                 Index = 1;
                 Indexs[Index]++;
                 record = CreateBlankRecord();
-                record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : "<" + (Indexs[Index] + 1) + ">";
                 record[C1Name] = strTypeKey;
                 AddRecord(record);
                 List<BasalItem> itemsTemp = dicByMaterial[strTypeKey];
@@ -439,7 +438,7 @@ namespace Pelretec.ZennoDex
                     Index = 2;
                     Indexs[Index]++;
                     record = CreateBlankRecord();
-                    record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                    record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : (Indexs[Index] + 1).ToString();
                     record[C1Name] = strMaterialKey;
                     record[C4Material] = strTypeKey;
                     AddRecord(record);
@@ -478,7 +477,7 @@ namespace Pelretec.ZennoDex
                 Index = 1;
                 Indexs[Index]++;
                 record = CreateBlankRecord();
-                record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : "<" + (Indexs[Index] + 1) + ">";
                 record[C1Name] = strTypeKey;
                 AddRecord(record);
                 List<BasalItem> itemsTemp = dicByMaterial[strTypeKey];
@@ -488,7 +487,7 @@ namespace Pelretec.ZennoDex
                     Index = 2;
                     Indexs[Index]++;
                     record = CreateBlankRecord();
-                    record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                    record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : (Indexs[Index] + 1).ToString();
                     record[C1Name] = strMaterialKey;
                     record[C4Material] = strTypeKey;
                     AddRecord(record);
@@ -522,7 +521,7 @@ namespace Pelretec.ZennoDex
                 Index = 1;
                 Indexs[Index]++;
                 record = CreateBlankRecord();
-                record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : "<" + (Indexs[Index] + 1) + ">";
                 record[C1Name] = strTypeKey;
                 AddRecord(record);
                 List<BasalItem> itemsTemp = dicByMaterial[strTypeKey];
@@ -532,7 +531,7 @@ namespace Pelretec.ZennoDex
                     Index = 2;
                     Indexs[Index]++;
                     record = CreateBlankRecord();
-                    record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                    record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : (Indexs[Index] + 1).ToString();
                     record[C1Name] = strMaterialKey;
                     record[C4Material] = strTypeKey;
                     AddRecord(record);
@@ -571,7 +570,7 @@ namespace Pelretec.ZennoDex
                 Index = 1;
                 Indexs[Index]++;
                 record = CreateBlankRecord();
-                record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : "<" + (Indexs[Index] + 1) + ">";
                 record[C1Name] = strTypeKey;
                 AddRecord(record);
                 List<BasalItem> itemsTemp = dicByMaterial[strTypeKey];
@@ -581,7 +580,7 @@ namespace Pelretec.ZennoDex
                     Index = 2;
                     Indexs[Index]++;
                     record = CreateBlankRecord();
-                    record[C0Index] = ms_Indexs[Index, Indexs[Index]];
+                    record[C0Index] = Indexs[Index] < ms_Indexs.GetLength(1) ? ms_Indexs[Index, Indexs[Index]] : (Indexs[Index] + 1).ToString();
                     // The name is the material joined to the subtype with no separator. A null
                     // subtype leaves just the material.
                     record[C1Name] = strTypeKey + (strMaterialKey == null ? "" : strMaterialKey);
