@@ -141,9 +141,8 @@ namespace Pelretec.ZennoDex
             // keeps the same element set.
             if (value != null)
             {
-                // InnerXml parses the text as markup, so a value containing '<' or '&' is read as
-                // XML rather than literal text and may throw on malformed content.
-                rowElement.InnerXml = value.ToString();
+                // InnerText stores the value as literal text, so '<' or '&' are escaped on output.
+                rowElement.InnerText = value.ToString();
             }
 
             return rowElement;
