@@ -236,9 +236,9 @@ namespace Pelretec.ZennoDex.JALDENOR
             // The value is right-aligned in a field of width 3 with one decimal place. A pressure
             // of 0 or below is shown as 1.0, so 0 gives "1.0" and 1.6 gives "1.6".
             recordResult[C5_RattingWorking] = string.Format("{0, 3:0.0}", pipe.Pressure > 0 ? pipe.Pressure : 1.0);
-            // Only values above 273 are written. Anything else leaves the cell empty rather than
+            // Only values above -273 are written. Anything else leaves the cell empty rather than
             // showing a placeholder temperature.
-            recordResult[C9_TempretureWorking] = pipe.Temperature > 273 ? pipe.Temperature : (object)null;
+            recordResult[C9_TempretureWorking] = pipe.Temperature > -273 ? pipe.Temperature : (object)null;
             PipeInfo pInfo = new PipeInfo(pipe);
             recordResult[C41_AttemperatorMText] = pInfo.InsulMText;
             recordResult[C42_AttemperatorThikness] = pInfo.InsulThickness;
@@ -763,7 +763,7 @@ namespace Pelretec.ZennoDex.JALDENOR
             /// </summary>
             private double GetTemperature(Branch br)
             {
-                if (br != null && br.Temperature >= -273)
+                if (br != null && br.Temperature > -273)
                 {
                     return br.Temperature;
                 }
