@@ -144,10 +144,9 @@ namespace Pelretec.ZennoDex.TORLALIA
 
             string strMaterial = item.MTexts[0];
 
-            // Valves merge on material and Bore only, e.g. "20.DN50"; valves of different subtype
-            // or rating with the same bore and material share one row showing the first one's name
-            // and rating.
-            return string.Format("{1}.DN{0}", item.Bore, strMaterial);
+            // Valves merge on material, Bore, subtype and rating, so each row shows the name
+            // and rating shared by all valves in it.
+            return string.Format("{1}.DN{0}.{2}.{3}", item.Bore, strMaterial, item.SType, item.Rating);
         }
 
     }
