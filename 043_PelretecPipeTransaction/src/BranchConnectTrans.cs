@@ -606,7 +606,7 @@ namespace Pelretec.PipeTransaction
 
         /// <summary>
         /// Sets the tail port from the first part's arrival point, reversed. Unlike the head
-        /// version there is no null check on the point and no tube re-selection.
+        /// version there is no tube re-selection.
         /// </summary>
         private void TailConnectFirstMember()
         {
@@ -621,6 +621,8 @@ namespace Pelretec.PipeTransaction
                 return;
 
             GmPPoint point = firstMember.GetArrivePoint();
+            if (point == null)
+                return;
             GeAxis3d axis = new GeAxis3d();
             axis.Direction = -point.Axis.Direction;
             axis.Location = point.Axis.Location;
@@ -632,7 +634,7 @@ namespace Pelretec.PipeTransaction
 
         /// <summary>
         /// Sets the tail port from the last part's leave point, reversed. Like
-        /// TailConnectFirstMember, it has no null check and no tube re-selection.
+        /// TailConnectFirstMember, it has no tube re-selection.
         /// </summary>
         private void TailConnectLastMember()
         {
@@ -648,6 +650,8 @@ namespace Pelretec.PipeTransaction
                 return;
 
             GmPPoint point = lastMember.GetLeavePoint();
+            if (point == null)
+                return;
             GeAxis3d axis = new GeAxis3d();
             axis.Direction = -point.Axis.Direction;
             axis.Location = point.Axis.Location;
