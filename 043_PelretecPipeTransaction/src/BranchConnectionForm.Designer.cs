@@ -242,6 +242,7 @@ namespace Pelretec.PipeTransaction
                     if (!bResult)
                     {
                         MessageBox.Show("连接分支失败!");
+                        Show();
                         return;
                     }
 
@@ -251,6 +252,8 @@ namespace Pelretec.PipeTransaction
             }
             catch (System.Exception)
             {
+                Show();
+                MessageBox.Show("连接分支失败!");
             }
 
         }
