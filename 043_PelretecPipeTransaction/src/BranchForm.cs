@@ -728,7 +728,7 @@ namespace Pelretec.PipeTransaction
 
 		private void SetBranchProperty()
 		{
-			// An empty spec label ends only this method, so the name and specs are not written.
+			// An empty spec label ends this method, and CreateBranch/ModifyBranch stop after it.
 			if (m_lbPipeSpec.Text == "")
 			{
 				MessageBox.Show("请选择分支等级！");
@@ -816,6 +816,10 @@ namespace Pelretec.PipeTransaction
 			// the specs and, on create, the attribute values.
 			SetPipeAttToBranch();
 			SetBranchProperty();
+			if (m_lbPipeSpec.Text == "")
+			{
+				return;
+			}
 			GmPPoint	headPP								= m_branch.GetBranchHeadPort();
 			GmPPoint	tailPP								= m_branch.GetBranchTailPort();
 
@@ -896,6 +900,10 @@ namespace Pelretec.PipeTransaction
 			NodeObject					newConnObj			= null;
 			ComboMultiTransaction		trans				= new ComboMultiTransaction();
 			SetBranchProperty();
+			if (m_lbPipeSpec.Text == "")
+			{
+				return;
+			}
 			GmPPoint					headPP				= m_branch.GetBranchHeadPort();
 			GmPPoint					tailPP				= m_branch.GetBranchTailPort();
 			if (m_radBranchHead.Checked)
