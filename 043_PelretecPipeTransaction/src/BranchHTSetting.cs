@@ -267,11 +267,13 @@ namespace Pelretec.PipeTransaction
             // selection switched.
             if (m_cmbHTSelect.SelectedIndex == 0)
             {
-                SaveHead();
+                if (!SaveHead())
+                    return;
             }
             else
             {
-                SaveTail();
+                if (!SaveTail())
+                    return;
             }
 
             // The tube is chosen by the head bore, so the head must be saved first for a newly
