@@ -307,7 +307,7 @@ namespace Pelretec.PipeTransaction.CableTrayTransaction
                 }
 
                 // After the loop, index equals the number of standard pieces.
-                CommonTransInterface.ActiveNode(m_curBranch.SubObjects[index]);
+                CommonTransInterface.ActiveNode(m_curBranch.SubObjects[0 != tempVHeigth ? index : index - 1]);
                 return;
             }
             #endregion
