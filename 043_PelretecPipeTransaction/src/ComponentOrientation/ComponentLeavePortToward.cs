@@ -208,7 +208,7 @@ namespace Pelretec.PipeTransaction.ComponentOrientation
             }
 
             // 当前管件的朝向
-            GeDirection3d direction = bWard ? (m_curNode as PipeComponent).GetLeavePoint().Axis.Direction : (m_curNode as PipeComponent).GetArrivePoint().Axis.Direction; 
+            GeDirection3d direction = bWard ? component.GetLeavePoint().Axis.Direction : component.GetArrivePoint().Axis.Direction;
             //当前管件的流入/流出端方向到相邻元件朝向的投影
             GeVector3d vtOriDir = DesCalculator.DirectionProject(direction, adjAxis.Direction);
 
