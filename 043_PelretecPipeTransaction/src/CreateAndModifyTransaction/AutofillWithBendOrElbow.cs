@@ -227,7 +227,8 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                     // now-current last component.
                     if (curIndex == this.m_IndexStart)
                     {
-                        this.BeginToInsert();
+                        if (this.CreateTheFirstComponent(ref curIndex))
+                            this.CreateTheLastComponents(ref curIndex);
                         return;
                     }
                     else
@@ -313,7 +314,9 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                     new GeGeneralCoordinateSystem3d(curPos, preEndDir),
                     new GeGeneralCoordinateSystem3d(nextBasePos, preEndDir));
                 preComponent.TransformBy(transMatrix);
-                this.m_curCloneBranch.Prev(preComponent).Show(this.GetCurrentGraphicSpace());
+                ITubeComponent prevNode = this.m_curCloneBranch.Prev(preComponent);
+                if (prevNode != null)
+                    prevNode.Show(this.GetCurrentGraphicSpace());
                 return false;
             }
             
