@@ -73,7 +73,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                 m_lstTrade.SelectedIndex = m_lstTrade.FindStringExact(sSPWL);
                 m_specListBox.Items.Clear();
                 List<Spec> lst;
-                m_dicTrade2Speclist.TryGetValue(sSPWL, out lst);
+                if (!m_dicTrade2Speclist.TryGetValue(sSPWL, out lst) || lst == null) return;
                 foreach (Spec spc in lst)
                 {
                     string sSpec = spc.Name != null ? SpecNameTrans.RemovePrefix(spc.Name) : spc.Id.ToString();
