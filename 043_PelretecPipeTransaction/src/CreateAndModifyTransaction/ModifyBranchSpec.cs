@@ -132,7 +132,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
 
 
             Spec curSpec = SpecOperation.GetSpecById(m_curBranch.Pspec);
-            if (curSpec != null)
+            if (curSpec != null && curSpec.Owner as Spwl != null)
             {
                 Spwl spwl = curSpec.Owner as Spwl;
                 string strshort = spwl.Name != null ? SpecNameTrans.RemovePrefix(spwl.Name) : spwl.Id.ToString();
@@ -545,6 +545,8 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                         // Applies the chosen Spco to this row's clone. Its leave bore then seeds
                         // the re-sift of the following rows.
                         info.cloneObj.Spref = desSpco.Id;
+                        info.cloneObj.Shop = desSpco.GetShopFlag();
+                        info.cloneObj.InitDesparam();
                         newBore = info.cloneObj.GetLeavePointBore();
                         break;
                     }
@@ -759,14 +761,15 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
         {
             for (int i = 0; i < m_lsvOldBranchMembers.Items.Count; i++)
             {
-                PipeComponent elem = m_curBranch.SubObjects[i] as PipeComponent;
+                PipeComponent elem = m_curBranch.Accessor.Get(new ObjectId(m_lsvOldBranchMembers.Items[i].SubItems[5].Text)) as PipeComponent;
                 if (elem != null)
                 {
+                    Spco spco = elem.GetSpco();
                     m_lsvOldBranchMembers.Items[i].Text = Pelretec.FrameWork.ClassRelation.ClassRelationManager.Instance.GetNameByType(elem.Type);
-                    m_lsvOldBranchMembers.Items[i].SubItems[1].Text = elem.GetSpco().GetSType();
-                    m_lsvOldBranchMembers.Items[i].SubItems[2].Text = elem.GetSpco().Name;
-                    m_lsvOldBranchMembers.Items[i].SubItems[3].Text = elem.Tube.GetSpco().Name;
-                    m_lsvOldBranchMembers.Items[i].SubItems[4].Text = elem.GetSpco().GetSdteRtext() ;
+                    m_lsvOldBranchMembers.Items[i].SubItems[1].Text = spco == null ? "None" : spco.GetSType();
+                    m_lsvOldBranchMembers.Items[i].SubItems[2].Text = spco == null ? "None" : spco.Name;
+                    m_lsvOldBranchMembers.Items[i].SubItems[3].Text = elem.Tube.GetSpco() == null ? "没有引用管子" : elem.Tube.GetSpco().Name;
+                    m_lsvOldBranchMembers.Items[i].SubItems[4].Text = spco == null ? "None" : spco.GetSdteRtext();
                     m_lsvOldBranchMembers.Items[i].SubItems[5].Text = elem.Id.ToString();
                 }
             }
