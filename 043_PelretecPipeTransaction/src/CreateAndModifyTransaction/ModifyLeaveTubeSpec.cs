@@ -102,6 +102,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
             }
             catch (System.Exception)
             {
+                System.Windows.Forms.MessageBox.Show("修改管子等级失败！");
             }
         }
 
