@@ -245,6 +245,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                 m_specListBox.Items.Clear();
                 List<Spec> specList = null;
                 m_dicTrade2Speclist.TryGetValue(strSpwl, out specList);
+                if (specList == null) return;
                 foreach (Spec spec in specList)
                 {
                     string strSpec = spec.Name == null ? spec.Id.ToString() : SpecNameTrans.RemovePrefix(spec.Name);
