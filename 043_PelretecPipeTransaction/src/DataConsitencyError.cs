@@ -552,7 +552,7 @@ namespace Pelretec.PipeTransaction
             {
                 // A new range is rejected when this comparison against an existing range finds an
                 // overlap.
-                if (curRange.MaxBore > range.MinLen && curRange.MinLen < range.MaxLen)
+                if (curRange.MaxBore > range.MinBore && curRange.MinBore < range.MaxBore)
                 {
                     return false;
                 }
