@@ -80,7 +80,13 @@ namespace Pelretec.PipeTransaction
             // Set the pipe grade first: a changed index raises SpecSelect_SelectedIndexChanged,
             // which refills both bore lists and selects the branch's own head and tail bores. A
             // grade not in the list gives -1, so nothing is selected.
-            m_cmbSpecSelect.SelectedIndex = m_cmbSpecSelect.FindStringExact(SpecNameTrans.GetUINameById(m_curBranch.Pspec), -1);
+            int specIndex = m_cmbSpecSelect.FindStringExact(SpecNameTrans.GetUINameById(m_curBranch.Pspec), -1);
+            bool specUnchanged = specIndex >= 0 && specIndex == m_cmbSpecSelect.SelectedIndex;
+            m_cmbSpecSelect.SelectedIndex = specIndex;
+            if (specUnchanged)
+            {
+                SpecSelect_SelectedIndexChanged(m_cmbSpecSelect, EventArgs.Empty);
+            }
             m_cmbIspecSelect.SelectedIndex = m_cmbIspecSelect.FindStringExact(SpecNameTrans.GetUINameById(m_curBranch.Ispec), -1);
             m_cmbTspecSelect.SelectedIndex = m_cmbTspecSelect.FindStringExact(SpecNameTrans.GetUINameById(m_curBranch.Tspec), -1);
 
