@@ -372,10 +372,10 @@ namespace Pelretec.PipeTransaction
                         OrientationTrans.Align(pc, REFERENCETYPE.eALIGNTOIDCURSOR);
                         break;
                     case 3:
-                        OrientationTrans.ConnectTo(pc, REFERENCETYPE.eIDCURSOR);
+                        OrientationTrans.ConnectTo(pc, REFERENCETYPE.eCONNECTTOPRE);
                         break;
                     case 4:
-                        OrientationTrans.ConnectTo(pc, REFERENCETYPE.ePPOINTCURSOR);
+                        OrientationTrans.ConnectTo(pc, REFERENCETYPE.eCONNECTTONEXT);
                         break;
                     case 5:
                         this.Visible = false;
