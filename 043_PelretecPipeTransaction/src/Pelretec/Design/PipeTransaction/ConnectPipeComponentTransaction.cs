@@ -22,6 +22,7 @@ namespace Pelretec.Design.PipeTransaction
     {
         private IList<BranchEndComponent> m_BranchEnds = new List<BranchEndComponent>();
         private IList<IPPointComponent> m_ConnectedComponentList = new List<IPPointComponent>();
+        private Dictionary<IPPointComponent, IPPointComponent> m_Clones = new Dictionary<IPPointComponent, IPPointComponent>();
 
         public override void Start()
         {
@@ -149,14 +150,26 @@ namespace Pelretec.Design.PipeTransaction
         /// </summary>
         private void Connect(IPPointComponent first, IPPointComponent second, MultiModifyOperate operates)
         {
-            IPPointComponent curFirst = ((ICloneable)first).Clone() as IPPointComponent;
-            IPPointComponent curSecond = ((ICloneable)second).Clone() as IPPointComponent;
+            IPPointComponent curFirst = GetClone(first, operates);
+            IPPointComponent curSecond = GetClone(second, operates);
 
             curFirst.ConnectTo(curSecond as NodeObject, null);
             curSecond.ConnectTo(curFirst as NodeObject, null);
+        }
 
-            operates.Add(first as NodeObject, curFirst as NodeObject, false);
-            operates.Add(second as NodeObject, curSecond as NodeObject, false);
+        /// <summary>
+        /// Returns the single clone of an original, creating it and recording its modification once.
+        /// </summary>
+        private IPPointComponent GetClone(IPPointComponent original, MultiModifyOperate operates)
+        {
+            IPPointComponent clone;
+            if (!m_Clones.TryGetValue(original, out clone))
+            {
+                clone = ((ICloneable)original).Clone() as IPPointComponent;
+                m_Clones.Add(original, clone);
+                operates.Add(original as NodeObject, clone as NodeObject, false);
+            }
+            return clone;
         }
     }
 }
