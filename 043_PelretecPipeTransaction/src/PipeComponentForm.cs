@@ -365,6 +365,9 @@ namespace Pelretec.PipeTransaction
 
             m_eModule = eModule;
 
+            PipeGlobalVar.Instance.Order = m_radFront.Checked;
+            m_positionOperation.SetInsertOrder(m_radFront.Checked);
+
             Init();
         }
 
@@ -408,7 +411,10 @@ namespace Pelretec.PipeTransaction
 
             // Setting index 0 needs at least one item. In the general module the assemblies entry
             // always provides one.
-            m_typeListBox.SelectedIndex = 0;
+            if (m_typeListBox.Items.Count > 0)
+            {
+                m_typeListBox.SelectedIndex = 0;
+            }
         }
 
         /// <summary>
