@@ -335,6 +335,8 @@ namespace Pelretec.PipeTransaction
 			// parameterless constructor supplies E_HVAC_PARTS, overriding the field's initial
 			// value.
 			m_eModule = eModule;
+			PipeGlobalVar.Instance.Order = m_radFront.Checked;
+			positionOperation1.SetInsertOrder(m_radFront.Checked);
 			Init();
         }
 
@@ -500,7 +502,10 @@ namespace Pelretec.PipeTransaction
             // same item.
             com.Spref = new ObjectId(selectSpco.Id);
             com.Type = GetCurrentSelectedType(); ;
-            com.Accessor = refNode.Accessor;
+            if (null != refNode)
+            {
+                com.Accessor = refNode.Accessor;
+            }
             com.Shop = selectSpco.GetShopFlag();
             com.InitDesparam();
 
