@@ -374,8 +374,8 @@ namespace Pelretec.PipeTransaction
             }
             else if (SHAP == "TRANFORD")
             {
-                strARRJShape = "CIRC";
-                strLEAJShape = "OVAL";
+                strARRJShape = "OVAL";
+                strLEAJShape = "CIRC";
             }
             else if (SHAP == "TRANFOFO")
             {
