@@ -106,9 +106,9 @@ namespace Pelretec.PipeTransaction
         /// <param name="bAuto">是否自动重选</param>
         private void ReSelectPipeComponent(bool bAuto)
         {
-            // Read from the unchanged branch, not its clone, so this is the bore before the
-            // change.
-            double curBore = m_curBranch.Hbore;
+            // Start from the new head bore, since the branch change is only queued and not yet
+            // applied.
+            double curBore = this.m_hBore;
             foreach (NodeObject obj in m_curBranch.SubObjects)
             {
                 PipeComponent newPipeComponent = obj.Clone() as PipeComponent;
