@@ -196,7 +196,7 @@ namespace Pelretec.PipeTransaction
 
             foreach (GroupBranchParam param in this.ParamList)
             {
-                if (param.IsBaseBranch)
+                if (param.IsBaseBranch || param == this.BaseBranch)
                 {
                     continue;
                 }
@@ -317,7 +317,7 @@ namespace Pelretec.PipeTransaction
                 MultiCreateOperate createCmdList = new MultiCreateOperate();
                 foreach (GroupBranchParam param in this.ParamList)
                 {
-                    if (param.IsBaseBranch)
+                    if (param.IsBaseBranch || param == this.BaseBranch)
                     {
                         continue;
                     }
