@@ -35,6 +35,7 @@ namespace Pelretec.PipeTransaction
             this.m_radRate = new System.Windows.Forms.RadioButton();
             this.m_radAngle = new System.Windows.Forms.RadioButton();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.panel1 = new System.Windows.Forms.Panel();
             this.m_txtHTRef = new System.Windows.Forms.TextBox();
             this.m_radBranchTail = new System.Windows.Forms.RadioButton();
             this.m_radBranchHead = new System.Windows.Forms.RadioButton();
@@ -146,8 +147,7 @@ namespace Pelretec.PipeTransaction
             // groupBox2
             // 
             this.groupBox2.Controls.Add(this.m_txtHTRef);
-            this.groupBox2.Controls.Add(this.m_radBranchTail);
-            this.groupBox2.Controls.Add(this.m_radBranchHead);
+            this.groupBox2.Controls.Add(this.panel1);
             this.groupBox2.Controls.Add(this.m_cmbConnectTo);
             this.groupBox2.Controls.Add(this.label5);
             this.groupBox2.Controls.Add(this.m_txtTimes);
@@ -172,10 +172,19 @@ namespace Pelretec.PipeTransaction
             this.m_txtHTRef.TabIndex = 25;
             this.m_txtHTRef.Text = "None";
             // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.m_radBranchTail);
+            this.panel1.Controls.Add(this.m_radBranchHead);
+            this.panel1.Location = new System.Drawing.Point(6, 62);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(219, 20);
+            this.panel1.TabIndex = 21;
+            // 
             // m_radBranchTail
             // 
             this.m_radBranchTail.AutoSize = true;
-            this.m_radBranchTail.Location = new System.Drawing.Point(129, 65);
+            this.m_radBranchTail.Location = new System.Drawing.Point(123, 3);
             this.m_radBranchTail.Name = "m_radBranchTail";
             this.m_radBranchTail.Size = new System.Drawing.Size(59, 16);
             this.m_radBranchTail.TabIndex = 21;
@@ -187,7 +196,7 @@ namespace Pelretec.PipeTransaction
             // 
             this.m_radBranchHead.AutoSize = true;
             this.m_radBranchHead.Checked = true;
-            this.m_radBranchHead.Location = new System.Drawing.Point(19, 65);
+            this.m_radBranchHead.Location = new System.Drawing.Point(13, 3);
             this.m_radBranchHead.Name = "m_radBranchHead";
             this.m_radBranchHead.Size = new System.Drawing.Size(59, 16);
             this.m_radBranchHead.TabIndex = 22;
@@ -293,5 +302,6 @@ namespace Pelretec.PipeTransaction
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.TextBox m_txtHTRef;
         private System.Windows.Forms.Button m_btnForFast;
+        private System.Windows.Forms.Panel panel1;
     }
 }
