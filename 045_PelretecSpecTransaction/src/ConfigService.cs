@@ -790,7 +790,12 @@ namespace Pelretec.SpecTransaction
             }
 
             //// 需要检测其是否超出一定的范围
-            int minIndexToSave = GetParamIndexToTitleDic(scom.Owner as Category).Count;
+            int minIndexToSave = scom.Param != null ? scom.Param.Count : 0;
+            foreach (int titleIndex in GetParamIndexToTitleDic(scom.Owner as Category).Keys)
+            {
+                if (titleIndex > minIndexToSave)
+                    minIndexToSave = titleIndex;
+            }
             if (maxIndex < minIndexToSave)
             {
                 maxIndex = minIndexToSave;
@@ -810,10 +815,10 @@ namespace Pelretec.SpecTransaction
             {
                 // 添加 _EVN
                 evnData = new Data();
-                // New entries are numbered after the highest Number found and after the count of
-                // known parameter titles, so they never reuse a slot that already holds a
-                // parameter. For example, with a highest Number of 4 and 6 titles, _EVN gets 7 and
-                // _OBJ gets 8.
+                // New entries are numbered after the highest Number found, the highest known
+                // parameter title index and the component's parameter count, so they never reuse
+                // a slot that already holds a parameter. For example, with a highest Number of 4
+                // and a highest title index of 6, _EVN gets 7 and _OBJ gets 8.
                 indexEvn = evnData.Number = ++maxIndex;
                 evnData.Purpose = strEvnPuprpose;
                 evnData.Dtitle = strKey + "的环境Id";
@@ -847,7 +852,8 @@ namespace Pelretec.SpecTransaction
             }
 
             //// 编辑组件数据：
-            if (scom.Param.Count < indexEvn || scom.Param.Count < indexObj
+            if (scom.Param == null
+                || scom.Param.Count < indexEvn || scom.Param.Count < indexObj
                 || scom.Param[indexEvn - 1] == null
                 || scom.Param[indexObj - 1] == null
                 || (double)scom.Param[indexObj - 1] != objId
