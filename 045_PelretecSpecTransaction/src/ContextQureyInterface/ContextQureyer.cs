@@ -134,18 +134,30 @@ namespace Pelretec.SpecTransaction.ContextQureyInterface
             {
                 return false;
             }
+            ITransaction tran = null;
             try
             {
                 // m_reader is not opened here. It relies on BuildId having already called ReadData
                 // through ExtractMaxId.
-                ITransaction tran = m_reader.BeginTransaction();
+                tran = m_reader.BeginTransaction();
                 MutiSave(gmContext, m_reader);
                 tran.Commit();
                 return true;
             }
             catch (System.Exception ex)
             {
+                if (tran != null && tran.IsActive)
+                {
+                    tran.Rollback();
+                }
                 ErrorManager.Error(new System.Exception("DataBaseGeometryQueryer.Save()" + ex.Message));
+            }
+            finally
+            {
+                if (tran != null)
+                {
+                    tran.Dispose();
+                }
             }
             return false;
         }
@@ -472,8 +484,8 @@ namespace Pelretec.SpecTransaction.ContextQureyInterface
             if (noj != null)
             {
                 NodeObject nej = acc.Get(noj.OwnerId);
-                // nej is not checked for null; if the owner is missing, this throws.
-                strType = nej.Name;
+                // If the owner is missing, the name is treated as null.
+                strType = nej == null ? null : nej.Name;
                 if (strType == null)
                 {
                     strType = "";
