@@ -141,9 +141,8 @@ namespace Pelretec.SpecTransaction
                             // including any value that contains '='.
                             if (arrStrTemp.Length == 2)
                             {
-                                // A duplicate key makes Add throw, and that aborts the rest of the
-                                // load; the exception is logged.
-                                m_sortList.Add(arrStrTemp[0], arrStrTemp[1]);
+                                // A duplicate key takes the value of its last line.
+                                m_sortList[arrStrTemp[0]] = arrStrTemp[1];
                             }
                         }
 
