@@ -627,8 +627,8 @@ namespace Pelretec.SpecTransaction.EditService
             if (null == this.DataGridView)
                 return;
             //! 测试
-            AllowUserCreateItem = true;
-            this.DataGridView.AllowUserToDeleteRows = this.AllowUserCreateItem;
+            this.DataGridView.AllowUserToAddRows = this.AllowUserCreateItem;
+            this.DataGridView.AllowUserToDeleteRows = this.AllowUserDeleteItem;
             //! 清除除去标头的所有行和列
             this.DataGridView.Rows.Clear();
 
@@ -856,7 +856,11 @@ namespace Pelretec.SpecTransaction.EditService
                         continue;
                     }
                     cell.ErrorText = string.Empty;
-                    TagOfCell cellTag = (TagOfCell)cell.Tag;
+                    TagOfCell cellTag = cell.Tag as TagOfCell;
+                    if (null == cellTag)
+                    {
+                        cell.Tag = cellTag = new TagOfCell(cell);
+                    }
                     bool bChanged = cellTag.IsCellValueChanged();
                     if (bChanged)
                     {
@@ -1202,9 +1206,9 @@ namespace Pelretec.SpecTransaction.EditService
                 //! 长度是按照复制源为准，列也要按照复制源为准
                 DataGridViewCell srcCell = src.Cells[i];
                 DataGridViewCell dimCell = dim.Cells[i];
-                // A value is copied only when both columns declare the same ValueType. Cells of
-                // differing type stay empty.
-                if (srcCell.OwningColumn.ValueType == dimCell.OwningColumn.ValueType)
+                // A value is copied only when the source cell and the target column declare the
+                // same ValueType. Cells of differing type stay empty.
+                if (srcCell.ValueType == dimCell.OwningColumn.ValueType)
                 {
                     dimCell.Value = srcCell.Value;
                 }
@@ -1291,12 +1295,18 @@ namespace Pelretec.SpecTransaction.EditService
         {
             try
             {
-                // The clipboard holds the row objects themselves, not copies of their values, and
-                // is shared by every editor through the static field.
+                // The clipboard holds detached copies of the rows with their cell values and types,
+                // and is shared by every editor through the static field.
                 ClipBoard.Clear();
                 foreach (DataGridViewRow row in DataGridView.SelectedRows)
                 {
-                    ClipBoard.Add(row);
+                    DataGridViewRow copy = (DataGridViewRow)row.Clone();
+                    for (int i = 0; i < row.Cells.Count; i++)
+                    {
+                        copy.Cells[i].ValueType = row.Cells[i].ValueType;
+                        copy.Cells[i].Value = row.Cells[i].Value;
+                    }
+                    ClipBoard.Add(copy);
                 }
             }
             catch (Exception ex)
