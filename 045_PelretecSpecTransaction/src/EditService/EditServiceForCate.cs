@@ -390,11 +390,11 @@ namespace Pelretec.SpecTransaction.EditService
                 owner.AddSub(theCate);
                 owner.Accessor.BuildObjectsId(theCate);
 
-                // A reference that was already filled in is overwritten with null whenever at
-                // least one set was created.
-                theCate.Dtref = theDataSet != null ? theDataSet.Id : null;
-                theCate.Ptref = thePortSet != null ? thePortSet.Id : null;
-                theCate.Gmref = theGMSet != null ? theGMSet.Id : null;
+                // Only references to newly created sets are filled in; references already
+                // entered are kept.
+                if (theDataSet != null) theCate.Dtref = theDataSet.Id;
+                if (thePortSet != null) theCate.Ptref = thePortSet.Id;
+                if (theGMSet != null) theCate.Gmref = theGMSet.Id;
 
                 // The category and the new sets it holds are saved as one import-style create.
                 MultiCreateOperate mco = new MultiCreateOperate();
