@@ -901,7 +901,7 @@ namespace Pelretec.SpecTransaction.EditService
             // The owner spec name is passed as prefix, so the property group searched or created
             // here is specific to that spec rather than the shared one used when saving grid rows.
             NodeObject propNode = TryGetParentCMPT(ownerSpec.Name);
-            if (propData != null && propNode != null)
+            if (propData != null && propNode != null && !IsSpcoExist(spco, lastSele))
             {
                 NodeObject propDataClone = (NodeObject)propData.Clone();
                 if (propNode.Accessor == null)
