@@ -86,7 +86,7 @@ namespace Pelretec.SpecTransaction.EditService
 
                     // Only the first thickness entry is shown; a missing array leaves the cell
                     // empty. The cell Tag keeps the loaded value alongside the edited Value.
-                    cell.Tag = cell.Value = (propcomData.SdthicknessArray != null ? propcomData.SdthicknessArray[0] : null);
+                    cell.Tag = cell.Value = (propcomData.SdthicknessArray != null && propcomData.SdthicknessArray.Count > 0 ? propcomData.SdthicknessArray[0] : null);
                 }
             }
         }
@@ -151,7 +151,7 @@ namespace Pelretec.SpecTransaction.EditService
             // A clone is built only when weight or the first thickness differs, or the thickness
             // entry is absent or not a double; otherwise the existing object is returned
             // unchanged.
-            if (td.Weight != weight || null == td.SdthicknessArray || !(td.SdthicknessArray[0] is double) || (double)(td.SdthicknessArray[0]) != thick)
+            if (td.Weight != weight || null == td.SdthicknessArray || td.SdthicknessArray.Count == 0 || !(td.SdthicknessArray[0] is double) || (double)(td.SdthicknessArray[0]) != thick)
             {
                 // The edit is applied to a clone, so the object passed in keeps its old values.
                 TubeData newPropcon = (TubeData)propconData.Clone();
