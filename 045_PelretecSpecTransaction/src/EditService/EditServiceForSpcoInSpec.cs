@@ -64,8 +64,7 @@ namespace Pelretec.SpecTransaction.EditService
 
             List<DataGridViewColumn> listColumns = new List<DataGridViewColumn>();
             // The question index starts at -1 and is incremented before use, so the first question
-            // column gets index 0. The modify code compares this index with qs.Count - 1 to find
-            // the component's own question.
+            // column gets index 0.
             int nColumnIndex = -1;
             foreach (string strQ in QuestionList)
             {
@@ -349,7 +348,7 @@ namespace Pelretec.SpecTransaction.EditService
                     }
                     if (cell.ValueType == TYPE_SPECANSWER)
                     {
-                        int index = GetColumnInfo(cell).QuestionIndex;
+                        int index = qs.IndexOf(GetColumnInfo(cell).Question);
                         // The last question belongs to the component itself. Its answer is written
                         // to the cloned component, not to a selection.
                         if (index == qs.Count - 1)
