@@ -461,9 +461,16 @@ namespace Pelretec.SpecTransaction.EditService
             {
                 
                 serv = m_dicKeyToEditServiceIns[keyForObject];
-                // The type-only service is shared, so setting GType here changes it for every
-                // earlier caller of this type.
-                serv.GType = strGType;
+                // The type-only service is shared, so a GType request gets its own instance of the
+                // same service type, cached under the type plus GType key.
+                if (strGType != null)
+                {
+                    EditServiceBase shared = serv;
+                    serv = TypeDescriptor.CreateInstance(null, shared.GetType(), null, null) as EditServiceBase;
+                    serv.ObjType = shared.ObjType;
+                    serv.GType = strGType;
+                    m_dicKeyToEditServiceIns.Add(keyForGType, serv);
+                }
             }
             //产生一个新的类型模型
             else
