@@ -66,8 +66,8 @@ namespace Pelretec.SpecTransaction.ImportGEDI
         }
 
         /// <summary>
-        /// Clears the caches, error list and counters for each run, but m_HiberMap and
-        /// m_NodeToNodeMap are carried over between runs.
+        /// Clears the caches, error list and counters for each run, but m_HiberMap is carried
+        /// over between runs.
         /// </summary>
         public void TransToPdms(List<RowData> datas)
         {
@@ -76,6 +76,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             this.m_ComboMultiTransaction = new ComboMultiTransaction();
             this.m_ComboMultiTransactionForCut = new ComboMultiTransaction();
             this.m_ExistNode = new Dictionary<string, NodeObject>();
+            this.m_NodeToNodeMap = new Dictionary<NodeObject, NodeObject>();
             this.m_strErrorList = new List<string>();
             this.m_nScomCount = 0;
             this.m_nCompCount = 0;
@@ -1064,6 +1065,10 @@ namespace Pelretec.SpecTransaction.ImportGEDI
 
         private Sele FindOrCreateSeleFromScom(Spec spec, CatalogueComponent scom, RowData data)
         {
+            if (scom == null || spec == null)
+            {
+                return null;
+            }
             CatalogueComponent catalogueComponent = scom;
             if (this.m_NodeToNodeMap.ContainsKey(scom))
             {
@@ -1139,10 +1144,13 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                     if (fromFullName != null && fromFullName.Owner.Owner == lastSele)
                     {
                         Sele sele3 = fromFullName.Owner as Sele;
-                        Sele sele4 = sele3.Clone() as Sele;
-                        sele4.Tanswer = this.GetSType(lastSele, sele3, data);
-                        this.m_NodeToNodeMap.Add(sele3, sele4);
-                        this.m_ComboMultiTransaction.AddModify(sele3, sele4, false);
+                        if (!this.m_NodeToNodeMap.ContainsKey(sele3))
+                        {
+                            Sele sele4 = sele3.Clone() as Sele;
+                            sele4.Tanswer = this.GetSType(lastSele, sele3, data);
+                            this.m_NodeToNodeMap.Add(sele3, sele4);
+                            this.m_ComboMultiTransaction.AddModify(sele3, sele4, false);
+                        }
                         this.CreateSele(ref nodeObject, ref owner, ref lastSele, sele3);
                     }
                     else
