@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
+using System.Globalization;
 
 namespace Pelretec.SpecTransaction.PdpDataManage
 {
@@ -50,7 +51,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
         {
             Reset();
 
-            FileStream fsFile = new FileStream(strFile, FileMode.Open);
+            FileStream fsFile = new FileStream(strFile, FileMode.Open, FileAccess.Read, FileShare.Read);
             BinaryReader br = new BinaryReader(fsFile);
             // The file is loaded in one piece, so the cast limits it to 2 GB. The stream is closed
             // only on the success path.
@@ -148,13 +149,13 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                     {
                         double dTemp = 0;
                         // Blank or unparsable numbers become 0.
-                        Double.TryParse(strTemp, out dTemp);
+                        Double.TryParse(strTemp, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dTemp);
                         rec.Add(dTemp);
                     }
                     else if (typeOfTitles[i] == typeof(bool))
                     {
-                        // Anything other than exactly "F", including blank or "N", counts as true.
-                        bool blTemp = strTemp != "F";
+                        // Only T, t, Y or y count as true; anything else, including blank or "N", is false.
+                        bool blTemp = strTemp == "T" || strTemp == "t" || strTemp == "Y" || strTemp == "y";
                         rec.Add(blTemp);
                     }
 
