@@ -67,10 +67,11 @@ namespace Pelretec.SpecTransaction.PdpDataManage
             {
                 //读注册表
                 RegistryKey hklm = Registry.LocalMachine;
-                RegistryKey software = hklm.CreateSubKey("SOFTWARE\\TELRANIA\\Piping");
+                RegistryKey software = hklm.OpenSubKey("SOFTWARE\\TELRANIA\\Piping");
                 if (software != null)
                 {
                     String address = software.GetValue("Path") as String;
+                    software.Close();
                     m_sysDbManager = new SysDataBaseManager(address + "\\EDB");
                 }
                 // Runs even without the registry key; the queries then fail on the null manager,
