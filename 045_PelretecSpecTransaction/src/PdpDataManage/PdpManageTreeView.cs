@@ -70,9 +70,9 @@ namespace Pelretec.SpecTransaction.PdpDataManage
 
                 Pelretec.Catalogue.CatalogueDomain.Catalogue cata = NodeObject.CreateInstance(PdmsTypeManager.CATA) as Pelretec.Catalogue.CatalogueDomain.Catalogue;
                 ComponentWorld cmpw = NodeObject.CreateInstance(PdmsTypeManager.CMPW) as ComponentWorld;
-                // The component world takes its name from the catalogue's name, not from
-                // strCmpwName.
-                cmpw.Name = cata.Name + "_wt";
+                cata.Name = strCataName;
+                // The component world takes its name from strCmpwName.
+                cmpw.Name = strCmpwName;
 
                 foreach (object child in this.Nodes)
                 {
