@@ -198,11 +198,12 @@ namespace Pelretec.SpecTransaction.UI
         #region Private routines
         /// <summary>
         /// Rebuilds the list as each header followed by its items, in dictionary enumeration order.
-        /// Selection indexes shift, but the stored index is not adjusted.
+        /// Selection indexes shift, so the stored index is reset.
         /// </summary>
         protected void UpdataItems()
         {
             m_bUpdataing = true;
+            m_nSelectIndex = -1;
 
             BeginUpdate();
             this.Items.Clear();
