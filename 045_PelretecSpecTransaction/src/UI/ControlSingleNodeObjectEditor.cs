@@ -189,9 +189,9 @@ namespace Pelretec.SpecTransaction.UI
             // 
             // 删除原有的控件
             // 
-            foreach (Control ctrl in this.Controls)
+            for (int i = this.Controls.Count - 1; i >= 0; i--)
             {
-                ctrl.Dispose();
+                this.Controls[i].Dispose();
             }
             this.Controls.Clear();
 
