@@ -381,7 +381,7 @@ namespace Pelretec.SpecTransaction.UI
 			{
 				if (this.NextUnit != null && NextUnit.NumTempMin.Value <= NumTempMax.Value)
 				{
-					NextUnit.NumTempMin.Value = NumTempMax.Value + 1; 
+					NextUnit.NumTempMin.Value = Math.Min(NumTempMax.Value + 1, NextUnit.NumTempMin.Maximum); 
 				}
 			}
 
@@ -392,7 +392,7 @@ namespace Pelretec.SpecTransaction.UI
 			{
 				if (NumTempMax.Value <= NumTempMin.Value)
 				{
-					NumTempMax.Value = NumTempMin.Value + 1;
+					NumTempMax.Value = Math.Min(NumTempMin.Value + 1, NumTempMax.Maximum);
 				}
 			}
 
@@ -403,7 +403,7 @@ namespace Pelretec.SpecTransaction.UI
 			{
 				if (this.NextUnit != null && NextUnit.NumBoreMin.Value <= NumBoreMax.Value)
 				{
-					NextUnit.NumBoreMin.Value = NumBoreMax.Value + 1;
+					NextUnit.NumBoreMin.Value = Math.Min(NumBoreMax.Value + 1, NextUnit.NumBoreMin.Maximum);
 				}
 			}
 
@@ -411,7 +411,7 @@ namespace Pelretec.SpecTransaction.UI
 			{
 				if (NumBoreMax.Value <= NumBoreMin.Value)
 				{
-					NumBoreMax.Value = NumBoreMin.Value + 1;
+					NumBoreMax.Value = Math.Min(NumBoreMin.Value + 1, NumBoreMax.Maximum);
 				}
 			}
 
