@@ -198,14 +198,13 @@ namespace Pelretec.SpecTransaction.UI
 			{
 				string strFile = textBox_ConfigFile.Text;
 				SerializerFactory<CataToSpecConfig> ser = new SerializerFactory<CataToSpecConfig>();
-				// Any load failure yields an empty config, so Perform runs with no maps instead of
-				// reporting the error.
+				// Any load failure is passed on to the caller, which reports the error.
 				CataToSpecConfig config = ser.Load(strFile);
 				return config;
 			}
 			catch (Exception)
 			{
-				return new CataToSpecConfig();
+				throw;
 			}
 		}
 
@@ -596,13 +595,13 @@ namespace Pelretec.SpecTransaction.UI
 		{
 			try
 			{
-				// Any failure, such as a short spec name or a missing root, ends with no message
-				// and no file written.
+				// Any failure, such as a short spec name or a missing root, is reported and no
+				// file is written.
 				CreateConfig();
 			}
-			catch (Exception)
+			catch (Exception exp)
 			{
-
+				ErrorManager.Error(exp);
 			}
 		}
 
@@ -618,7 +617,7 @@ namespace Pelretec.SpecTransaction.UI
 
 
 			// If the path is missing or is not a Spwl, this is null and the next line throws. The
-			// click handler then swallows the exception.
+			// click handler then reports the exception.
 			Spwl specRoot = catAccessor.Get(strSpecFullName) as Spwl;
 
 			catAccessor.GetTree(specRoot.Id);//先获取下规程的内容
@@ -669,10 +668,9 @@ namespace Pelretec.SpecTransaction.UI
 							{
 								foreach (SpecToCateMap map in config.SpecToCateMaps)
 								{
-									// An empty Press matches every non-empty description, because
-									// Contains("") is true. Such a map picks up every category
-									// that passes the temperature test.
-									if (strDesc.Contains(map.Press))
+									// An empty Press matches no description, so such a map keeps
+									// only the categories taken from the spec.
+									if (!string.IsNullOrEmpty(map.Press) && strDesc.Contains(map.Press))
 									{
 										// An empty Temp means only the pressure text has to appear
 										// in the description.
