@@ -177,6 +177,10 @@ namespace Pelretec.SpecTransaction.UI
                 // table's entries into the entry grid.
                 m_comboBoxLTAB.SelectedIndex = 0;
             }
+            else
+            {
+                this.m_dgViewOfDtab.SetContentNull();
+            }
         }
 
         private void UpdateLTAB(BoltLengthTable ltab)
