@@ -154,6 +154,8 @@ namespace Pelretec.SpecTransaction.UI
                     }
                 }
 
+                InitializeComboxAnswer(CurrentQuestion);
+
                 foreach (ComboBoxItem item in m_cBoxAnswer.Items)
                 {
                     if (item.Text.IndexOf(strCurrentA) >= 0)
@@ -161,6 +163,8 @@ namespace Pelretec.SpecTransaction.UI
                         m_cBoxAnswer.SelectedItem = item;
                     }
                 }
+
+                RefreshDataGridView();
             }
         }
 
