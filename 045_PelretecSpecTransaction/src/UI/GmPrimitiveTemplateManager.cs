@@ -118,6 +118,7 @@ namespace Pelretec.SpecTransaction.UI
 				}
 
 				ComboBoxItem item = null;
+				ComboBoxItem found = null;
 				// The loop looks for the first template whose tube flag, centre-line flag,
 				// obstruction and both drawing levels all match the primitive.
 				foreach(object obj in comboBox.Items)
@@ -134,11 +135,11 @@ namespace Pelretec.SpecTransaction.UI
 					if(tpl.ObstructionInt != gm.Obstruction) continue;
 					if(tpl.LowerDrawingLevel != (int)gm.Level[0]) continue;
 					if(tpl.UpperDrawingLevel != (int)gm.Level[1]) continue;
+					found = item;
 					break;
 				}
-				// If nothing matches, item still holds the last ComboBoxItem looked at, so the
-				// last template gets selected rather than none.
-				comboBox.SelectedItem = item;	
+				// If nothing matches, found stays null, so no template gets selected.
+				comboBox.SelectedItem = found;	
 			}
 			catch(Exception ex)	
 			{
