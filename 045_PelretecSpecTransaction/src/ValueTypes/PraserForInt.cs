@@ -33,8 +33,8 @@ namespace Pelretec.SpecTransaction.ValueTypes
                     }
 
                     // The check uses double.Parse, so "3.7" passes here as valid input for an
-                    // integer.
-                    double.Parse((string)obj);
+                    // integer; a value outside the Int32 range is reported.
+                    int nValue = checked((int)double.Parse((string)obj));
 
                     return true;
                 }
@@ -70,9 +70,9 @@ namespace Pelretec.SpecTransaction.ValueTypes
                     }
 
                     // The cast truncates toward zero: "3.7" gives 3 and "-3.7" gives -3. A value
-                    // outside the Int32 range does not throw here, because the cast is unchecked,
-                    // so the result is undefined.
-                    return (int)double.Parse((string)obj);
+                    // outside the Int32 range throws here, because the cast is checked,
+                    // so the cell keeps its existing value.
+                    return checked((int)double.Parse((string)obj));
                 }
 
                 return cell.Value;
