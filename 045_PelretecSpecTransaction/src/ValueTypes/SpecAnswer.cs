@@ -115,7 +115,7 @@ namespace Pelretec.SpecTransaction.ValueTypes
         /// <returns></returns>
         private bool IsDoubleLike(string value)
         {
-            if (value != null && value.Length > 0)
+            if (value != null && value.Length > 0 && value != ".")
             {
                 bool dotFlag = false;
                 foreach (char c in value)
@@ -255,7 +255,7 @@ namespace Pelretec.SpecTransaction.ValueTypes
                     }
                     else
                     {
-                        return m_strValue.CompareTo(s2.m_strValue);
+                        return string.Compare(m_strValue, s2.m_strValue);
                     }
                 }
             }
