@@ -146,8 +146,12 @@ namespace Pelretec.Stress.StressInterface
         {
             foreach(Branch br in m_branchList)
                 m_browseList.Add(br);
-            if(m_browseList.Count > 0)
-               BrowseTry(m_browseList[0]);
+            while(m_browseList.Count > 0)
+            {
+               Branch next = m_browseList[0];
+               BrowseTry(next);
+               m_browseList.Remove(next);
+            }
         }
 
         private void BrowseTry(Branch branch)
@@ -190,9 +194,22 @@ namespace Pelretec.Stress.StressInterface
                 m_cells.Add(element);
 
             ITubeComponent nextComp = GetNextTubeComp(tubeComp, bOrder);
+            // Entering a connected branch at its last component means walking it tail-to-head.
+            bool nextOrder = bOrder;
+            Branch nextOwner = nextComp == null ? null : nextComp.Owner as Branch;
+            Branch curOwner = tubeComp.Owner as Branch;
+            if(bOrder && nextComp is PipeComponent && nextOwner != null && curOwner != null
+                && nextOwner != curOwner && nextOwner.Tref == curOwner.Id
+                && nextOwner.SubObjects.IndexOf(nextComp as NodeObject) == nextOwner.SubObjects.Count - 1)
+                nextOrder = false;
+            // A branch crossed into at its starting end for the walk direction is walked whole
+            // from here, so it counts as visited too.
+            if(nextOwner != null && curOwner != null && nextOwner != curOwner
+                && nextOwner.SubObjects.IndexOf(nextComp as NodeObject) == (nextOrder ? 0 : nextOwner.SubObjects.Count - 1))
+                m_browseList.Remove(nextOwner);
             // The main run is finished first. Side branches off a tee are handled only as the
             // recursion unwinds.
-            BrowseTry(nextComp, bOrder);//顺序通过分支未处理完毕的先判断
+            BrowseTry(nextComp, nextOrder);//顺序通过分支未处理完毕的先判断
 
             //再处理支管
             if(curElement.DesignNode.Type == "TEE")
