@@ -66,11 +66,11 @@ namespace Pelretec.Stress.StressInterface
 
             private void WriteByte(string strBytes)
             {
-                // Buffer is sized by character count, so only single-byte UTF-8 text is written
-                // whole; wider characters are cut short.
-                byte[] buff = new byte[strBytes.Length];
+                // Buffer is sized by the UTF-8 byte count, so text with wider characters is
+                // written whole.
+                byte[] buff = new byte[System.Text.Encoding.UTF8.GetByteCount(strBytes)];
                 System.Text.Encoder encode = System.Text.Encoding.UTF8.GetEncoder();
-                encode.GetBytes(strBytes.ToCharArray(), 0, buff.Length, buff, 0, true);
+                encode.GetBytes(strBytes.ToCharArray(), 0, strBytes.Length, buff, 0, true);
                 m_stream.Write(buff, 0, buff.Length);
             }
 
