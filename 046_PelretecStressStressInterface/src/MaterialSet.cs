@@ -50,7 +50,7 @@ namespace Pelretec.Stress.StressInterface
             int[] idLink = new int[cap];
             for (int i = 0; i < listMater.Count; i++)
             {
-                idLink[listMater[i].Id - 1] = i;
+                idLink[listMater[i].Id - 1] = i + 1;
             }
             foreach (MaterialCode code in listCode)
             {
@@ -58,9 +58,9 @@ namespace Pelretec.Stress.StressInterface
                     continue;
 
                 Material mat = null;
-                if (code.CiiId > 0 && code.CiiId <= cap)
+                if (code.CiiId > 0 && code.CiiId <= cap && idLink[code.CiiId - 1] > 0)
                 {
-                    mat = listMater[idLink[code.CiiId - 1]];
+                    mat = listMater[idLink[code.CiiId - 1] - 1];
                 }
 
                 string fullName = code.Name;
@@ -71,11 +71,11 @@ namespace Pelretec.Stress.StressInterface
                 if (!m_hash.ContainsKey(fullName))
                     m_hash.Add(fullName, mat);
 
-                if (!m_hash.ContainsKey(fullName4))
-                    m_hash.Add(fullName4, mat);
+                if (!m_hash4Byte.ContainsKey(fullName4))
+                    m_hash4Byte.Add(fullName4, mat);
 
-                if (!m_hash.ContainsKey(fullName3))
-                    m_hash.Add(fullName3, mat);
+                if (!m_hash3Byte.ContainsKey(fullName3))
+                    m_hash3Byte.Add(fullName3, mat);
             }
         }
 
@@ -96,11 +96,11 @@ namespace Pelretec.Stress.StressInterface
             if (mat != null)
                 return mat;
 
-            mat = m_hash[n4] as Material;
+            mat = m_hash4Byte[n4] as Material;
             if (mat != null)
                 return mat;
 
-            mat = m_hash[n3] as Material;
+            mat = m_hash3Byte[n3] as Material;
             if (mat != null)
                 return mat;
 
