@@ -108,8 +108,8 @@ namespace Pelretec.Stress.StressInterface
                 // end.
                 for (j = i + 1; j < m_cellList.Count && m_cellList[j] != null && !IsTwoComp(m_cellList[i] , m_cellList[j]); j++ ) 
                     continue;
-                // A pair whose far end is the last cell in the list produces no unit.
-                if( j < m_cellList.Count-1 && m_cellList[i] != null && m_cellList[j] != null  )
+                // A pair is formed only when a cell at a different position was found.
+                if( j < m_cellList.Count && m_cellList[i] != null && m_cellList[j] != null  )
                 m_unitList.Add(factory.CreateUnit(m_cellList[i], m_cellList[j]));
                 // The far end of this unit becomes the start of the next, so units chain end to
                 // end.
