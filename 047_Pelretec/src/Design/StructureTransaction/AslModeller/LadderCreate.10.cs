@@ -113,10 +113,10 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             GePoint3d axisLoc1;
             axisLoc1 = CTORef2.GetPoint(2).Axis.Location;
             GeDirection3d dir1 = new GeDirection3d(axisLoc1 - axisLoc0);
-             // The second bend at cyli1 uses the angle between cyli2's lower-to-upper line and the
-             // incoming chord, not cyli1's own axis; the direction is taken from cyli1 below, so
+             // The second bend at cyli1 uses the angle between cyli1's lower-to-upper line and the
+             // incoming chord; the direction is taken from cyli1 below, so
              // both inputs must be valid cylinders with points 0 and 1 set.
-             vec0 = (axisLoc0 - cyli2.GetPoint(0).Axis.Location);            
+             vec0 = (axisLoc0 - cyli1.GetPoint(0).Axis.Location);            
              vec1 = (axisLoc1 - axisLoc0);
              ang0 = vec0.AngleTo(vec1);
             ang0 = (ang0 / Math.PI) * 180;
