@@ -85,8 +85,8 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
                         // of the upper pair.
                         p1 = p1.Translated(new GeVector3d(0, 0, -ASLDefaultDatas.Instance.HC));
                         p2 = p2.Translated(new GeVector3d(0, 0, -ASLDefaultDatas.Instance.HC));
-                        CreateCONE(HD * 2, HD, 1.5 * HD, 0, 5, 7, 2, p2, 1, dir1);
-                        CreateCONE(HD * 2, HD, 1.5 * HD, 0, 5, 7, 2, p1, 1, -dir1);
+                        CreateCONE(HD * 2, HD, 1.5 * HD, 0, 5, 7, 2, p2, 1, -dir1);
+                        CreateCONE(HD * 2, HD, 1.5 * HD, 0, 5, 7, 2, p1, 1, dir1);
 
                         GTDesBox box1 = CreateBOX(KPT, HD * 2, OPID - FT, 0, 5, 7, 6, cyli.GetPoint(2).Axis.Location, 2, dir1);
                         MoveNode(box1, dir2, HD / 2 - KPT / 2);
