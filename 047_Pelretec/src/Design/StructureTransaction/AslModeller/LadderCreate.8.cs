@@ -83,7 +83,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             // toward the end of torus3. This closes the path from riser2 to cyli1.
             GePoint3d location2 = torus3.GetPoint(2).Axis.Location;
             direction = new GeDirection3d(location2 - location);
-            v = location - cyli2.GetPoint(0).Axis.Location;
+            v = location - cyli1.GetPoint(0).Axis.Location;
             v2 = location2 - location;
             angle = v.AngleTo(v2) / 3.141592653589793 * 180;
             GTDesCircularTorus torus4 = this.CreateCTOR(angle, her - hd / 2, her + hd / 2,
@@ -228,7 +228,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
 
             GePoint3d location2 = torus3.GetPoint(2).Axis.Location;
             direction = new GeDirection3d(location2 - location);
-            v = location - cyli2.GetPoint(0).Axis.Location;
+            v = location - cyli1.GetPoint(0).Axis.Location;
             v2 = location2 - location;
             angle = v.AngleTo(v2) / 3.141592653589793 * 180;
             GTDesCircularTorus torus4 = this.CreateCTOR(angle, her - hd / 2, her + hd / 2, 0, 5,
