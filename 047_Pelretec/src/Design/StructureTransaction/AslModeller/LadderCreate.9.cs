@@ -89,7 +89,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             var code2 = curveTubeElbow3.GetPoint(2).Axis.Location;
          
             var dir2 = new GeDirection3d(code2 - cylinderCode);
-            var vec3 = cylinderCode - cyli2.GetPoint(0).Axis.Location;
+            var vec3 = cylinderCode - cyli1.GetPoint(0).Axis.Location;
             var vec4 = code2 - cylinderCode;
             // This uses the same radian-to-degree conversion. The angle is measured between
             // cyli1's axis, taken from its point 0 to point 1, and the line to code2.
@@ -293,7 +293,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             var code2 = curveTubeElbow3.GetPoint(2).Axis.Location;
          
             var dir2 = new GeDirection3d(code2 - cylinderCode);
-            var vec3 = cylinderCode - cyli2.GetPoint(0).Axis.Location;
+            var vec3 = cylinderCode - cyli1.GetPoint(0).Axis.Location;
             var vec4 = code2 - cylinderCode;
             angle = vec3.AngleTo(vec4) / System.Math.PI * 180;
             var vec5 = cyli1.GetPoint(0).Axis.Location - cyli1.GetPoint(1).Axis.Location;
