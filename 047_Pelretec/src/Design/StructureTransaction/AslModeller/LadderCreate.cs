@@ -58,9 +58,9 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
 
             //     2 ºáÏòºá¸Ë (½øÐÐ½ØÈ¡ºóÊÇÐèÐÞ¸Ä²ÎÊý)
             SubStruct subs2 = CreateSUBS();
-            // This box uses ZB1, which is half the rail length, as its height, and is centred at
-            // ZB1/2.
-            CreateBOX(450, 65, ZB1, 2, 2, 4, 0, new GePoint3d(0, -32.5, ZB1 / 2), 0, GeDirection3d.DOrigin);
+            // This box uses twice ZB1, the full rail length, as its height, and is centred at
+            // ZB1.
+            CreateBOX(450, 65, ZB1 * 2, 2, 2, 4, 0, new GePoint3d(0, -32.5, ZB1), 0, GeDirection3d.DOrigin);
 
             //     3 ÌÝÐÐ²è°å
             SubStruct subs3 = CreateSUBS();
