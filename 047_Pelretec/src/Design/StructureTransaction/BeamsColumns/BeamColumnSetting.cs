@@ -50,7 +50,7 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
                 // Elements are applied in file order, and each goes through the property setter,
                 // so setter rules such as the MaxLength cap also apply on load.
                 PropertyInfo pi = t.GetProperty(prop.Name);
-                if (pi.CanWrite == false)
+                if (pi == null || pi.CanWrite == false)
                     continue;
                 Type tp = pi.PropertyType;
                 // Double and Boolean values are parsed with the current culture, as Write formats
