@@ -310,6 +310,7 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
                 sellaRaControl.Show(String.Concat(m_strPath, "pbrac-knee2.dwg"));
                 groupBox_distance.Visible = true;
                 groupBox_type.Visible = false;
+                m_createAction = new CreateEvent(createKneeBraceSecond);
             }
         }
 
