@@ -714,12 +714,11 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
                 {
                     GeDirection3d dirTemp = new GeDirection3d(sect.EndPositionWCS() - sect.StartPositionWCS());
                     // Picks the member closest to perpendicular to the node's owner. The kept
-                    // angle is raw radians and the compared one is degrees from 90, so the two
-                    // scales differ after the first match.
+                    // angle and the compared one are both degrees from 90.
                     double ang = Math.Abs(dirTemp.AngleTo(dirRef) / Math.PI * 180 - 90);
                     if (ang < angData)
                     {
-                        angData = dirTemp.AngleTo(dirRef);
+                        angData = ang;
                         sctnChose = sect;
                     }                        
                 }
@@ -732,7 +731,7 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
             if (sectList.Count <= 0)
             {
                 StructSection sctn = sNode.Owner as StructSection;
-                GeDirection3d dirRef = new GeDirection3d(sctn.StartPositionWCS() - sctn.EndPositionWCS());
+                GeDirection3d dirRef = new GeDirection3d(sctn.EndPositionWCS() - sctn.StartPositionWCS());
                 GeLine3d lineClosed = new GeLine3d(sctnSecond.StartPositionWCS(), sctnSecond.EndPositionWCS());
 
                 GePoint3d ptNode = sctn.StartPositionWCS() + dirRef*sNode.ZDistance;
