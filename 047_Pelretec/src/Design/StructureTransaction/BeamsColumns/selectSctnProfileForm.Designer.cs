@@ -1037,10 +1037,11 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
 
         private string ConvertToRegularExpress(string strExpress)
         {
-            strExpress = strExpress.Replace("[*]", "\\*");
-            strExpress = strExpress.Replace("[?]", "\\?");
-            strExpress = strExpress.Replace("*", ".*");
-            strExpress = strExpress.Replace("?", ".");
+            strExpress = Regex.Escape(strExpress);
+            strExpress = strExpress.Replace("\\[\\*]", "[*]");
+            strExpress = strExpress.Replace("\\[\\?]", "[?]");
+            strExpress = strExpress.Replace("\\*", ".*");
+            strExpress = strExpress.Replace("\\?", ".");
             strExpress = "^" + strExpress + "$";
             return strExpress;
         }
