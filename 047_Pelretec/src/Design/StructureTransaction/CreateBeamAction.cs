@@ -39,7 +39,7 @@ namespace Pelretec.Design.StructureTransaction
             beam.EndPosition = transform * m_SecondPoint;
             // Ends face each other: the start points toward the end and the end points back along
             // the same line.
-            GeDirection3d direction = (GeDirection3d)(m_SecondPoint - m_FirstPoint);
+            GeDirection3d direction = (GeDirection3d)(transform * m_SecondPoint - transform * m_FirstPoint);
             beam.StartDrn = direction;
             beam.EndDrn = -direction;
             beam.Purpose = "BEAM";
