@@ -328,15 +328,19 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                 {
                     if (no is GTNDesCylinder)
                     {
-                        GTDesCylinder dc = no as GTNDesCylinder;
+                        GTNDesCylinder newCyl = (no as GTNDesCylinder).Clone() as GTNDesCylinder;
+                        GTDesCylinder dc = newCyl;
                         // Hole primitives are resized to five times the new thickness. For
                         // example, thickness 12 gives holes 60 high.
                         dc.Height = res.Value * 5;
+                        op.Add(no, newCyl, true);
                     }
                     else if (no is GTNDesBox)
                     {
-                        GTDesBox db = no as GTNDesBox;
+                        GTNDesBox newBox = (no as GTNDesBox).Clone() as GTNDesBox;
+                        GTDesBox db = newBox;
                         db.Zlength = res.Value * 5;
+                        op.Add(no, newBox, true);
                     }
                     else if (no is DesPrimitive)
                     {
