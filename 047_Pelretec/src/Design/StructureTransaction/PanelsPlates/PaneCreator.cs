@@ -201,6 +201,18 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             if (m_ploo.SubObjects.Count > 0)
             {
                 m_ploo.RemoveAt(m_ploo.SubObjects.Count - 1);
+                // Dropping below three vertices discards the local frame, so the remaining
+                // vertices and the pane go back to drawing coordinates.
+                if (m_ploo.SubObjects.Count == 2)
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        StructVertex sv = m_ploo.SubObjects[i] as StructVertex;
+                        sv.Pos = m_trans.PelretecPointToCad(sv.Pos);
+                    }
+                    m_pane.TransformBy(m_trans.Trans);
+                    m_trans = new Transform();
+                }
             }
             // Fewer than three vertices cannot form a pane, so the preview is removed rather than
             // redrawn.
