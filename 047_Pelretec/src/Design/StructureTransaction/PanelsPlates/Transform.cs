@@ -40,10 +40,11 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
 
         public Transform(DesignNodeObject node)
         {
-            m_plane = new GePlane();
-            // Uses the node's own placement, inverted. m_plane stays default-constructed here, so
+            GeTransformation3d placement = node.GetTransform(null);
+            m_plane = new GePlane(placement * new GePoint3d(0, 0, 0), placement * new GePoint3d(1, 0, 0), placement * new GePoint3d(0, 1, 0));
+            // Uses the node's own placement, inverted. m_plane is the node's XY plane in CAD space, so
             // PointOnPlane projects onto that plane.
-            m_Trans = node.GetTransform(null).Inverted();
+            m_Trans = placement.Inverted();
             m_node = node;
         }
 
