@@ -720,7 +720,7 @@ namespace Pelretec.StructureTransaction.AslModeller
       {
         RETURNVALUE iRetValue = defaultSaveControl1.Save();
         // CANCEL YES NO
-        if (iRetValue == RETURNVALUE.CANCEL || iRetValue == RETURNVALUE.NO || iRetValue == RETURNVALUE.YES)
+        if (iRetValue == RETURNVALUE.CANCEL)
         {
           e.Cancel = true;
         }
@@ -794,6 +794,7 @@ namespace Pelretec.StructureTransaction.AslModeller
             ASLDEF_HER.IsValid &
             ASLDEF_OPID.IsValid &
             ASLDEF_MPP.IsValid &
+            ASLDEF_FPC.IsValid &
             ASLDEF_SPF.IsValid)
         {
           return true;
