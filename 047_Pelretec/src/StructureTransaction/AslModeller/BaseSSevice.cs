@@ -60,6 +60,14 @@ namespace Pelretec.StructureTransaction.AslModeller
                         property.SetValue(this, lValue, null);
                     }
                 }
+                else if (pType == typeof(int))
+                {
+                    int iValue = 0;
+                    if (Int32.TryParse(node.Attributes["Value"].Value, out iValue))
+                    {
+                        property.SetValue(this, iValue, null);
+                    }
+                }
                 else if (pType == typeof(NodeObject))
                 {
                     // NodeObject properties also need a Module attribute. They are skipped when
@@ -77,7 +85,7 @@ namespace Pelretec.StructureTransaction.AslModeller
                 else if (pType == typeof(bool))
                 {
                     // Boolean.Parse throws on anything other than True or False, ignoring case.
-                    // int properties match no branch, so they are never read back.
+                    // int properties are read back in their own branch.
                     property.SetValue(this, Boolean.Parse(node.Attributes["Value"].Value), null);
                 }
                 else if (pType == typeof(string))
