@@ -76,7 +76,7 @@ namespace Pelretec.StructureTransaction.AslModeller
             ppo.Keywords.Add("D");
             ppo.Keywords.Add("H");
             // Each keyword runs its operation and then prompts again. A picked point returns to
-            // object selection, and an unknown keyword or an error leaves the loop.
+            // object selection, and an unknown keyword or any other result leaves the loop.
             while (true)
             {
                 PromptPointResult ppr = Editor.GetPoint(ppo);
@@ -119,7 +119,7 @@ namespace Pelretec.StructureTransaction.AslModeller
                 {
                     return;
                 }
-                else if (ppr.Status == PromptStatus.Error)
+                else
                 {
                     break;
                 }
@@ -173,7 +173,7 @@ namespace Pelretec.StructureTransaction.AslModeller
                             cyl = nodeObj as GTDesCylinder;
                             // 判定是否是圆柱栏杆
                             // 判定是否是此平台上原有圆栏杆
-                            if (cyl.Height == m_Cyl.Height)
+                            if (!object.ReferenceEquals(cyl, m_Cyl) && cyl.Height == m_Cyl.Height)
                             {
                                 // A sibling cylinder counts as another rail of the same run only
                                 // when height, X and Y match exactly. The first match found adds
@@ -454,7 +454,7 @@ namespace Pelretec.StructureTransaction.AslModeller
                             GTDesCircularTorus cyl = nodeObj as GTDesCircularTorus;
                             // 判定是否是圆柱栏杆
                             // 判定是否是此平台上原有圆栏杆
-                            if (cyl.Angle == m_Ctor.Angle)
+                            if (!object.ReferenceEquals(cyl, m_Ctor) && cyl.Angle == m_Ctor.Angle)
                             {
                                 hCyl.Pos = midPt;
                                 GeVector3d vec = new GeVector3d(0, 0, ASLDefaultDatas.Instance.HC);
