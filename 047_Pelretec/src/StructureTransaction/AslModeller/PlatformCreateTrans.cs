@@ -90,7 +90,13 @@ namespace Pelretec.StructureTransaction.AslModeller
                     string keyword = ppr.StringResult.ToUpper();
                     if (keyword == "R")//矩形平台
                     {
-                        CreatRecPlatform(ppr.Value);
+                        PromptPointResult pprStart = Editor.GetPoint(new PromptPointOptions("\n请输入起点:"));
+                        if (pprStart.Status != PromptStatus.OK)
+                        {
+                            m_platformCreator.DeleteStruct(m_owner);
+                            return;
+                        }
+                        CreatRecPlatform(pprStart.Value);
                         Editor.SetFocusToCad();
                         return;
                     }
@@ -115,6 +121,7 @@ namespace Pelretec.StructureTransaction.AslModeller
                 }
                 else if (ppr.Status == PromptStatus.Cancel)//按下"回车键"取消
                 {
+                    m_platformCreator.DeleteStruct(m_owner);
                     break;
                 }
             }
@@ -238,6 +245,10 @@ namespace Pelretec.StructureTransaction.AslModeller
                         // segment so the two lists stay in step.
                         m_platformCreator.RemoveLastPoint();
                         m_platformCreator.RemoveLastHandAndKick();
+                        if (PointList.Count > 0)
+                        {
+                            PointList.RemoveAt(PointList.Count - 1);
+                        }
                     }
                     else if (ppr.StringResult.ToUpper() == "Y")
                     {
@@ -291,7 +302,7 @@ namespace Pelretec.StructureTransaction.AslModeller
             else if (ppr.Status == PromptStatus.Cancel)
             {
                 //没创建平台
-                if (PointList.Count == 1)
+                if (PointList.Count <= 2)
                 {
                     m_platformCreator.DeleteStruct(m_owner);
                 }
@@ -421,12 +432,13 @@ namespace Pelretec.StructureTransaction.AslModeller
                 if (keyword == "Y")
                 {
                     // Y switches the inner ring rail flag off, unlike the option text; for a full
-                    // ring it builds at once and leaves the loop.
+                    // ring it builds at once and returns.
                     IsNeedInsideHandRail = false;
                     if (m_platformCreator.CirclePlatAngle == 360)
                     {
                         m_platformCreator.CreatCirclePlat(CirclePlateCenter, CirclePlatOrthoDir, IsNeedInsideHandRail, IsNeedLeftHandRail, IsNeedRightHandRail); ;
-                        break;
+                        m_platformCreator.Dispose();
+                        return;
                     }
                     continue;
                 }
