@@ -881,7 +881,7 @@ namespace Pelretec.StructureTransaction.AslModeller
             int nNumber = HandrilNumber(2 * dHalfSide, 1000);
             for (int i = 1; i <= nNumber; i++)
             {
-                GePoint3d handrailPos = new GePoint3d(-dHalfSide + 2 * dHalfSide * i / nNumber, CirclePlatRoutside - HandInsFromEdge, 0);
+                GePoint3d handrailPos = new GePoint3d(-dHalfSide + 2 * dHalfSide * i / nNumber, CirclePlatRoutside - HandInsFromEdge, -FloorThic);
                 GeVector3d offset = handrailPos.ToVector();
 
                 GTDesCylinder post = new GTDesCylinder();
@@ -929,8 +929,8 @@ namespace Pelretec.StructureTransaction.AslModeller
                     GTDesCone midCone = new GTDesCone();
                     InitPrimitive(midCone);
                     midCone.Height = 57;
-                    midCone.Dtop = Hand_Hei / 2;
-                    midCone.Dbottom = Hand_Hei;
+                    midCone.Dtop = Hand_Diameter;
+                    midCone.Dbottom = Hand_Diameter * 2;
                     midCone.Pos = new GePoint3d(-HandInsFromEdge, 0, Hand_Hei / 2 + FloorThic) + offset;
                     midCone.DirZ = GeDirection3d.DX;
                     m_hand_Kick.AddSub(midCone);
@@ -953,7 +953,7 @@ namespace Pelretec.StructureTransaction.AslModeller
                     GTDesSnout topSnout = new GTDesSnout();
                     m_hand_Kick.AddSub(topSnout);
                     InitPrimitive(topSnout);
-                    topSnout.Height = Hand_Hei;
+                    topSnout.Height = Hand_Diameter * 2;
                     topSnout.Dtop = 57;
                     topSnout.Dbottom = 57;
                     topSnout.Pos = new GePoint3d(-HandInsFromEdge, 0, Hand_Hei + FloorThic) + offset;
@@ -961,7 +961,7 @@ namespace Pelretec.StructureTransaction.AslModeller
 
                     GTDesSnout topStem = topSnout.Clone() as GTDesSnout;
                     m_hand_Kick.AddSub(topStem);
-                    topStem.Height = Hand_Hei / 2;
+                    topStem.Height = Hand_Diameter / 2;
                     topStem.DirZ = GeDirection3d.DZ;
                     topStem.Pos = new GePoint3d(-HandInsFromEdge, 0, Hand_Hei - Hand_Diameter + FloorThic) + offset;
 
