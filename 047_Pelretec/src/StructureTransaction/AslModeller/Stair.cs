@@ -807,10 +807,9 @@ namespace Pelretec.StructureTransaction.AslModeller
                         m_sStairAligment = stairAligment;
 						if (StairAligment.Center == stairAligment)
 						{
-							// The picked point is the centre of the flight, so the base point
-							// moves sideways by half the width plus one stringer. For width 800
-							// and stringer 10, that is 410.
-							m_stairData.BasePoint = m_slpBasePos.Point + vect * (m_stairData.SWBT / 2 + m_stairData.ST);
+							// The picked point is the centre of the flight, where the stair is
+							// built about its base point, so it is used unchanged.
+							m_stairData.BasePoint = m_slpBasePos.Point;
 						}
 						else if (StairAligment.Right == stairAligment)
 						{
@@ -818,9 +817,10 @@ namespace Pelretec.StructureTransaction.AslModeller
 						}
 						else
 						{
-							// With left alignment the picked point is used as the base point
-							// unchanged.
-							m_stairData.BasePoint = m_slpBasePos.Point;
+							// The picked point is the outer face of the left stringer, so the base
+							// point moves sideways by half the width plus one stringer. For width
+							// 800 and stringer 10, that is 410.
+							m_stairData.BasePoint = m_slpBasePos.Point + vect * (m_stairData.SWBT / 2 + m_stairData.ST);
 						}
 
 						return true;
