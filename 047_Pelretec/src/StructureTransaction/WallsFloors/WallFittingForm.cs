@@ -50,7 +50,7 @@ namespace Pelretec.StructureTransaction.WallsFloors
             this.doubleTextBox_FitRotate.Enabled = true;
             this.selectDistanceControl_WallOffset.Enabled = false;
             this.comboBox_WallDir.Enabled = false;
-            this.selectDistanceControl_WallOffset.Enabled = false;
+            this.comboBox_FloorAlign.Enabled = true;
             return true;
         }
 
@@ -76,6 +76,7 @@ namespace Pelretec.StructureTransaction.WallsFloors
         private void button_FitRefresh_Click(object sender, EventArgs e)
         {
             this.m_CurNode = Pelretec.FrameWork.Application.Instance().ActiveObject;
+            this.m_DesiParams = new StdArrayList();
             this.CheckCurNode();
         }
 
@@ -276,9 +277,9 @@ namespace Pelretec.StructureTransaction.WallsFloors
                             fitting2.PaneAlignment = (PaneAlignment)7;
                             break;
                     }
+                    fitting2.InitDesparam();
                     if ((fitting2.Desparam != null) && (fitting2.Desparam.Count > 0))
                     {
-                        fitting2.InitDesparam();
                         if (this.m_DesiParams.Count > 0)
                         {
                             fitting2.Desparam = this.m_DesiParams;
@@ -479,6 +480,7 @@ namespace Pelretec.StructureTransaction.WallsFloors
         private void selecedWallFitProfile(sctnProfileSetting setting)
         {
             this.m_defaultSettings.SetWallSetting(setting);
+            this.m_DesiParams = new StdArrayList();
             // The setting is stored even when it has no profile reference. The type box only shows
             // names that have one.
             string str = string.Format("{0}", setting.ProfileName);
