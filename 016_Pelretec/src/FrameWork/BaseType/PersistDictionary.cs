@@ -171,7 +171,7 @@ namespace Pelretec.FrameWork.BaseType
 
         /// <summary>
         /// Copies the entries of value into this instance and returns this instance, not a new
-        /// dictionary.
+        /// dictionary. A null value returns null.
         /// </summary>
         public object DeepCopy(object value)
         {
@@ -180,7 +180,7 @@ namespace Pelretec.FrameWork.BaseType
                 CopyFrom((PersistDictionary)value);
             }
 
-            return this;
+            return value == null ? null : this;
         }
 
         public object Disassemble(object value)
