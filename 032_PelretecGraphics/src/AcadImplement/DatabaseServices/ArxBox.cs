@@ -36,7 +36,12 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
 		public override object Clone()
 		{
-			return new ArxBox(CloneAcadObject() as Acad.Solid3d); 
+			ArxBox clone = new ArxBox(CloneAcadObject() as Acad.Solid3d);
+			clone.m_Position = m_Position;
+			clone.m_XLength = m_XLength;
+			clone.m_YLength = m_YLength;
+			clone.m_ZLength = m_ZLength;
+			return clone;
 		}
 
 		#region Overrides

@@ -29,7 +29,13 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
 		public override object Clone()
 		{
-			return new ArxCircularTorus(CloneAcadObject() as Acad.Solid3d); 
+			ArxCircularTorus clone = new ArxCircularTorus(CloneAcadObject() as Acad.Solid3d);
+			clone.Axis = Axis;
+			clone.Radius = Radius;
+			clone.StartAngle = StartAngle;
+			clone.EndAngle = EndAngle;
+			clone.m_TubeRadius = m_TubeRadius;
+			return clone;
 		}
 
 		#region Overrides

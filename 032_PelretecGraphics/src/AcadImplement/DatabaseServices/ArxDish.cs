@@ -38,7 +38,12 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         
 		public override object Clone()
 		{
-			return new ArxDish(CloneAcadObject() as Acad.Solid3d); 
+			ArxDish clone = new ArxDish(CloneAcadObject() as Acad.Solid3d);
+			clone.Axis = Axis;
+			clone.Radius = Radius;
+			clone.m_Height = m_Height;
+			clone.m_UseCorner = m_UseCorner;
+			return clone;
 		}
 
 		#region Overrides

@@ -39,7 +39,14 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
 		public override object Clone()
 		{
-			return new ArxRectangularTorus(CloneAcadObject() as Acad.Solid3d); 
+			ArxRectangularTorus clone = new ArxRectangularTorus(CloneAcadObject() as Acad.Solid3d);
+			clone.Axis = Axis;
+			clone.Radius = Radius;
+			clone.StartAngle = StartAngle;
+			clone.EndAngle = EndAngle;
+			clone.m_TubeWidth = m_TubeWidth;
+			clone.m_TubeHeight = m_TubeHeight;
+			return clone;
 		}
 
 		#region Overrides

@@ -60,8 +60,10 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         // 克隆指针指向的存有真实对象实体的对象
         public override object Clone()
         {
-            // The clone is built from a copy of the host solid only, so it starts with no current
-            // wrapper and rebuilds one on first shape access.
+            // The current wrapper is cloned with the host solid, so the clone keeps the shape's
+            // dimensions; without one the clone is built from a copy of the host solid only.
+            if (WrappedArxSolid3d != null)
+                return new ArxSolid3dImp((ArxSolid3d)WrappedArxSolid3d.Clone());
             return new ArxSolid3dImp((Solid3d)this.CloneAcadObject());
         }
 

@@ -21,7 +21,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
         public override object Clone()
 		{
-			return new ArxStraightExtrusion(CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+			ArxStraightExtrusion clone = new ArxStraightExtrusion(CloneAcadObject() as Autodesk.AutoCAD.DatabaseServices.Solid3d);
+			clone.SectionProfile = SectionProfile;
+			clone.m_dHeight = m_dHeight;
+			clone.m_dTapAngle = m_dTapAngle;
+			return clone;
 		}
 
 		/// <summary>
