@@ -177,6 +177,12 @@ namespace Pelretec.HvacTransaction.HvacUI
 									curPipe.GetDesparamByDkey("BARR"),
 									curPipe.GetDesparamByDkey("ALEA"),
 									curPipe.GetDesparamByDkey("BLEA"));
+				if (item == null)
+				{
+					MessageBox.Show("未找到对应的规格，无法创建加固肋！", "错误",
+									MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return false;
+				}
 				int stifNum = CalculateStifNum(item.MaxSpace);
 				// This SREQ value is what CreatStifOnRBEN and CreatStifOnCommonComponent parse, so
 				// it must be set before they run.
