@@ -104,6 +104,21 @@ namespace Pelretec.Tests
             Assert.Equal(1, cad.Color.ColorIndex);
         }
 
+        /// <summary>A cone made in memory and copied keeps its axis, radius and height on the copy,
+        /// which rebuilds from them.</summary>
+        [Fact]
+        public void ACopiedConeKeepsItsAxisRadiusAndHeight()
+        {
+            GeAxis3d axis = new GeAxis3d(new GePoint3d(1, 2, 3), GeDirection3d.DX);
+            CfCone cone = new CfCone(axis, 2, 10);
+
+            CfCone copy = Assert.IsType<CfCone>(cone.Clone());
+
+            Assert.Equal(10.0, copy.Height);
+            Assert.Equal(2.0, copy.Radius);
+            Assert.Equal(new GePoint3d(1, 2, 3), copy.Axis.Location);
+        }
+
         /// <summary>The dictionary wrapper stores the CAD object of an Arx object under a key and
         /// gives it back wrapped again; removing the key gives the entry's id.</summary>
         [Fact]
@@ -149,6 +164,40 @@ namespace Pelretec.Tests
             Assert.Equal(new GePoint3d(0, 10, 0), polyline.GetPoint3dAt(3));
             Assert.Equal(0, polyline.GetBulgeAt(0));
             Assert.Equal(Math.Tan(Math.PI / 8), Math.Abs(polyline.GetBulgeAt(3)), 6);
+        }
+
+        /// <summary>A solid extruded higher than the host's extrusion limit keeps its region's
+        /// section: a circle of radius 50 extruded three limits high stays 100 across.</summary>
+        [Fact]
+        public void ASolidExtrudedBeyondTheExtrusionLimitKeepsTheSectionOfItsRegion()
+        {
+            ArxSolid3d solid = new ArxSolid3d();
+            ArxCircle circle = new ArxCircle(GeAxis3d.OZ, 50);
+            double height = 3 * ModelingLimit.MaxExtrusionHeight;
+
+            Assert.True(solid.Extrude(circle, height, 0));
+
+            GeExtents3d extents = solid.GeomExtents;
+            Assert.Equal(-50.0, extents.MinPoint.X, 6);
+            Assert.Equal(50.0, extents.MaxPoint.X, 6);
+            Assert.Equal(0.0, extents.MinPoint.Z, 6);
+            Assert.Equal(height, extents.MaxPoint.Z, 6);
+        }
+
+        /// <summary>Closing a drawing that is not the current one, as a paper drawing left open
+        /// behind the model, leaves the current drawing current.</summary>
+        [Fact]
+        public void ClosingADrawingBehindTheCurrentOneLeavesTheCurrentDrawingCurrent()
+        {
+            AbstractGrDocumentManager documents = Pelretec.FrameWork.Application.DocumentManager;
+            IGrDocument model = documents.CurrentDocument;
+            IGrDocument paper = documents.CreatePaperDocument();
+            documents.ActiveDocument = model;
+            Assert.Same(model, documents.CurrentDocument);
+
+            paper.CloseAndDiscard();
+
+            Assert.Same(model, documents.CurrentDocument);
         }
     }
 }

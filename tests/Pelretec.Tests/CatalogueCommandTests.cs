@@ -532,6 +532,37 @@ namespace Pelretec.Tests
         }
 
         [Fact]
+        public void APropertyRecordsIdIsStoredAfterAllTheComponentsParameters()
+        {
+            Category cate = SaveCategory();
+            DataSet dtse = new DataSet();
+            dtse.Type = "DTSE";
+            Data bore = new Data();
+            bore.Number = 1;
+            bore.Purpose = "PARA";
+            bore.Dtitle = "Bore";
+            dtse.AddSub(bore);
+            Save(m_module, dtse, cate);
+            cate.Dtref = dtse.Id;
+            ITransaction tran = m_module.Accessor.BeginTransaction();
+            m_module.Accessor.Update(cate);
+            tran.Commit();
+            // A component with its bore and two parameters the data set gives no title.
+            Component scom = (Component)NodeObject.CreateInstance("SCOM");
+            scom.Name = "SCOM-1";
+            scom.Param = new Pelretec.FrameWork.BaseType.StdArrayList();
+            scom.Param.Add(100.0);
+            scom.Param.Add(5.0);
+            scom.Param.Add(7.0);
+            Save(m_module, scom, cate);
+
+            Assert.NotNull(Pelretec.SpecTransaction.ConfigService.SavePropconPreferScom(scom, false, new ObjectId(1, 9)));
+
+            Assert.Equal(new object[] { 100.0, 5.0, 7.0 }, scom.Param.Cast<object>().Take(3));
+            Assert.Equal(new object[] { 1.0, 9.0 }, scom.Param.Cast<object>().Skip(3));
+        }
+
+        [Fact]
         public void NewCateMakesACategoryWithItsSetsAndReadsTheTemplates()
         {
             Section sect = SaveCategory().Owner as Section;

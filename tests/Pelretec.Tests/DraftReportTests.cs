@@ -231,5 +231,33 @@ namespace Pelretec.Tests
                 Directory.Delete(root, true);
             }
         }
+
+        // The spec table by category numbers each material of a category; valves and flanges
+        // of 21 materials get a heading each (and a subtype row naming the material), the 21st
+        // numbered past the 20 labels.
+        [Fact]
+        public void TheSpecTableByCategoryListsTwentyOneMaterialsOfValvesAndFlanges()
+        {
+            System.Collections.Generic.List<BasalItem> items = new System.Collections.Generic.List<BasalItem>();
+            foreach (string strGType in new string[] { "VALV", "FLAN" })
+            {
+                for (int i = 1; i <= 21; i++)
+                {
+                    BasalItem item = BasalItem.CreateInstance();
+                    item.GType = strGType;
+                    item.SType = "A";
+                    item.MTexts[0] = "M" + i;
+                    item.TheSpco = new Pelretec.Catalogue.CatalogueDomain.Spco();
+                    item.Quantity = 1;
+                    items.Add(item);
+                }
+            }
+            Pelretec.ZennoDex.CSpecTByCategoryService table = new Pelretec.ZennoDex.CSpecTByCategoryService();
+            table.MSpec = new MaterialSpec();
+
+            string xml = table.CreateData(items).OuterXml;
+            Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(xml, ">M21<").Count);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(xml, "&lt;21&gt;").Count);
+        }
     }
 }

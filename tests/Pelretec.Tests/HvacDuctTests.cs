@@ -345,5 +345,56 @@ namespace Pelretec.Tests
                 Assert.Equal(250, read.GetDesparamByDkey("ALEA"));
             });
         }
+
+        [Fact]
+        public void ARoundMainBranchAppliedInItsModifyDialogStaysRound()
+        {
+            // 修改 in the main window on a round branch: the main-branch dialog shows 圆形, and
+            // 应用 keeps the branch round
+            WithComponentDialog<RECTSTRA>("CIRC", 1, (project, branch, dlg) =>
+            {
+                dlg.Close();
+                // the branch's spec in the spec list, as the spec generator saves it
+                Assert.True(HvacSpecManagger.Instance.Save(HvacSpecManagger.Instance.GetHvacSpec("DUCT"), "DUCT"));
+                HvacMainForm mainForm = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<HvacMainForm>(), f => f.Visible);
+                Field<Button>(mainForm, "m_btnModifyCE").PerformClick();
+                MBranchFrom branchForm = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<MBranchFrom>(), f => f.Visible);
+                Assert.Equal("圆形", Field<ComboBox>(branchForm, "m_cmbHConnect").Text);
+                using (DialogCloser closer = new DialogCloser())
+                {
+                    Field<Button>(branchForm, "m_btnOk").PerformClick();
+                    Assert.Equal("", closer.Shown);
+                }
+
+                Module desi = project.Reopen(Module.DesignModule);
+                Assert.Equal("CIRC", Assert.IsType<Branch>(desi.Accessor.Get(branch.Id)).Hconnect);
+            });
+        }
+
+        [Fact]
+        public void AfterModifyingAStraightTheNextTypePickedOpensItsDialogToCreate()
+        {
+            // 修改 on a straight opens its dialog to modify it; 变径风管 > 扁圆变圆 picked next
+            // opens that dialog to create a fitting, not to modify the straight
+            WithComponentDialog<RECTSTRA>("RECT", 1, (project, branch, dlg) =>
+            {
+                using (DialogCloser closer = new DialogCloser())
+                {
+                    Field<Button>(dlg, "m_btnOK").PerformClick();
+                    Assert.Equal("", closer.Shown);
+                }
+                Application.Instance().ActiveObject = Assert.Single(branch.SubObjects);
+                HvacMainForm mainForm = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<HvacMainForm>(), f => f.Visible);
+                Field<Button>(mainForm, "m_btnModifyCE").PerformClick();
+                Assert.Equal(OPNEMODEL.eMODIFY, Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<RECTSTRA>(), f => f.Visible).OpenModel);
+
+                using (DialogCloser closer = new DialogCloser())
+                {
+                    Field<ListBox>(mainForm, "m_lstCategory").SelectedIndex = 4;
+                    Field<ListBox>(mainForm, "m_lstAvailableType").SelectedIndex = 0;
+                }
+                Assert.Equal(OPNEMODEL.eCREATE, Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<TRANFORD>(), f => f.Visible).OpenModel);
+            });
+        }
     }
 }

@@ -174,5 +174,39 @@ namespace Pelretec.Tests
                 Assert.True(Drawn(pump) && Drawn(tank));
             });
         }
+
+        // An end that is not a whole number of steps away: the last step stops on the end.
+        [Fact]
+        public void AutoPlayStopsOnAnEndThatIsNotAWholeStepAway()
+        {
+            Autodesk.AutoCAD.Host.User32Host.Register();
+            using (Form form = new Form())
+            {
+                TimeUserControl timeControl = new TimeUserControl();
+                form.Controls.Add(timeControl);
+                form.Show();
+                DateTime end = new DateTime(2026, 3, 20, 12, 0, 0);
+                timeControl.StartDateTime = new DateTime(2026, 3, 18);
+                timeControl.EndDateTime = end;
+                timeControl.UpdateTime(new DateTime(2026, 3, 18));
+                Dialogs.Field<Button>(timeControl, "Button_DoubleMoveNext").PerformClick();
+                Thread worker = Dialogs.Field<Thread>(timeControl, "m_workerThread");
+                try
+                {
+                    DateTime bound = DateTime.Now.AddMinutes(1);
+                    while (worker.IsAlive && DateTime.Now < bound)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
+                    Assert.False(worker.IsAlive);
+                    Assert.Equal(end, timeControl.CurDateTime);
+                }
+                finally
+                {
+                    Dialogs.Field<Button>(timeControl, "Button_Stop").PerformClick();
+                }
+            }
+        }
     }
 }

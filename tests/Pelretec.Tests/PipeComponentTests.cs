@@ -150,5 +150,90 @@ namespace Pelretec.Tests
             PipeComponentForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentFormForTray>(), f => f.Visible);
             Assert.Equal(new[] { "BEND" }, Field<ListBox>(form, "m_typeListBox").Items.Cast<ComboBoxItem>().Select(i => (string)i.Tag));
         }
+
+        [Fact]
+        public void NewPipeComponentOpenedAgainAfterAReverseInsertInsertsForwardAsItsDialogShows()
+        {
+            // a pipe spec (its text PIPE) with a valve of bore 100
+            Spwl spwl = (Spwl)NodeObject.CreateInstance(PdmsTypeManager.SPWL);
+            spwl.Name = "/P";
+            Spec spec = (Spec)NodeObject.CreateInstance(PdmsTypeManager.SPEC);
+            spec.Name = "/P1";
+            spec.Question = "TYPE";
+            spwl.AddSub(spec);
+            Text text = (Text)NodeObject.CreateInstance(PdmsTypeManager.TEXT);
+            text.Stext = "PIPE";
+            spec.AddSub(text);
+            Sele sele = (Sele)NodeObject.CreateInstance(PdmsTypeManager.SELE);
+            sele.Tanswer = "VALV";
+            sele.Question = "PBOR";
+            spec.AddSub(sele);
+            Spco spco = (Spco)NodeObject.CreateInstance(PdmsTypeManager.SPCO);
+            spco.Answer = 100;
+            sele.AddSub(spco);
+            Save(m_cata, spwl, m_cata.Root);
+
+            Branch branch = NewPipeComponentOnABranchOf(spec);
+            PipeComponentForm first = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>(), f => f.Visible);
+            // the user picks reverse insertion (逆插), closes the dialog and opens it again
+            Field<RadioButton>(first, "m_radBack").Checked = true;
+            Assert.False(Pelretec.Design.DesignOrientation.PipeGlobalVar.Instance.Order);
+            first.Close();
+            typeof(PipeComponentForm).Assembly.GetType("Pelretec.PipeTransaction.PipeMessageHandler")
+                .GetMethod("CreatePipeComponent", BindingFlags.Public | BindingFlags.Static)
+                .Invoke(null, new object[] { new Pelretec.Msg.Message(PelretecEnum.E_DESIGN, PelretecEnum.E_PIPECOMP_NEW).AddParam(branch) });
+
+            PipeComponentForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>(), f => f.Visible);
+            Assert.True(Field<RadioButton>(form, "m_radFront").Checked);
+            Assert.True(Pelretec.Design.DesignOrientation.PipeGlobalVar.Instance.Order);
+        }
+
+        [Fact]
+        public void ReselectingAWholeBranchAtANewHeadBoreGivesItsComponentsThatBore()
+        {
+            // spec A1 of globe valves of bores 50 and 100, as in the test above
+            SaveTemplate(m_cata);
+            GTPortSet ptse = (GTPortSet)m_cata.Accessor.GetFromFullName("/EXAMPLE-GLOBE-PENE-PT");
+            GTAxialPPoint leave = new GTAxialPPoint();
+            leave.Number = 2;
+            leave.Pbore = "PARAM 1";
+            leave.Paxis = "-Y";
+            leave.Pdistance = "150";
+            leave.Pwidth = "0";
+            leave.Pheight = "0";
+            Save(m_cata, leave, ptse);
+            ImportValves(m_project.Root);
+            Spec spec = (Spec)m_cata.Accessor.GetFromFullName("/A1");
+            Spco[] spcos = AllBelow(spec).OfType<Spco>().ToArray();
+            Spco valve50 = spcos.Single(s => m_cata.Accessor.Get(s.Catref).Name == "/A1-GLOBE-50");
+            Spco valve100 = spcos.Single(s => m_cata.Accessor.Get(s.Catref).Name == "/A1-GLOBE-100");
+
+            // a branch of bore 100 with a valve of bore 100, in the design
+            Site site = new Site();
+            site.Name = "/S1";
+            Zone zone = new Zone();
+            site.AddSub(zone);
+            Pipe pipe = (Pipe)NodeObject.CreateInstance(PdmsTypeManager.PIPE);
+            pipe.Pspec = spec.Id;
+            zone.AddSub(pipe);
+            Branch branch = new Branch();
+            branch.Pspec = spec.Id;
+            branch.Hbore = 100;
+            pipe.AddSub(branch);
+            branch.SetBranchHeadPort(Port(GePoint3d.Origin, GeDirection3d.DX));
+            branch.SetBranchTailPort(Port(new GePoint3d(1000, 0, 0), GeDirection3d.DX.Reversed()));
+            PipeComponent valve = (PipeComponent)NodeObject.CreateInstance(PdmsTypeManager.VALV);
+            valve.Spref = valve100.Id;
+            branch.AddSub(valve);
+            Save(m_desi, site, m_desi.Root);
+
+            // the whole branch reselected at head and tail bore 50, as ModifyAllBranch's OK does
+            Type transType = typeof(PipeComponentForm).Assembly.GetType("Pelretec.PipeTransaction.ReslectAllElementOfBranchTrans");
+            object trans = Activator.CreateInstance(transType, branch, spec.Id, null, null, 50.0, 50.0);
+            transType.GetMethod("Reselect").Invoke(trans, new object[] { true });
+
+            Assert.Equal(50, branch.Hbore);
+            Assert.Equal(valve50.Id, valve.Spref);
+        }
     }
 }

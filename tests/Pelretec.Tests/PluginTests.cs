@@ -58,6 +58,47 @@ namespace Pelretec.Tests
         }
 
         [Fact]
+        public void StaadJointsListedOutOfOrderKeepTheirNumbers()
+        {
+            string text =
+                "STAAD SPACE\n" +
+                "UNIT METER KN\n" +
+                "JOINT COORDINATES\n" +
+                "3 0 0 3; 1 0 0 0\n" +
+                "2 4 0 0\n" +
+                "FINISH\n";
+            using (StdFileParser parser = new StdFileParser(new StringReader(text)))
+            {
+                parser.Run();
+
+                // joint n sits at index n-1 whatever the order the joints are listed in
+                Assert.Equal(3, parser.Points.Count);
+                Assert.Equal(new[] { 1, 2, 3 }, parser.Points.ConvertAll(p => p.Seq).ToArray());
+                Assert.Equal(4.0, parser.Points[1].Point.X, 9);
+                Assert.Equal(3.0, parser.Points[2].Point.Z, 9);
+            }
+        }
+
+        [Fact]
+        public void MidasSectionsOfEveryTypeAreRead()
+        {
+            string text =
+                "*SECTION    ; Section\n" +
+                "     1, DBUSER    , H400, CC, 0, 0, 0, 0, 0, 0, YES, H  , 2, 400, 200, 8, 13, 0, 0, 0, 0, 0, 0\n" +
+                "     2, VALUE     , BOX1, CC, 0, 0, 0, 0, 0, 0, YES, NO, B  , 2, 0.3, 0.2, 0.01, 0.01, 0, 0, 0, 0, 0, 0\n" +
+                "       0.01, 0.005, 0.005, 0.0001, 0.00005, 0.00002\n" +
+                "     3, DBUSER    , H300, CC, 0, 0, 0, 0, 0, 0, YES, H  , 2, 300, 150, 6.5, 9, 0, 0, 0, 0, 0, 0\n";
+            using (MgtFileParser parser = new MgtFileParser(new StringReader(text)))
+            {
+                parser.Run();
+
+                // the VALUE section's second line stays with it
+                Assert.Equal(new[] { "H400", "BOX1", "H300" }, parser.Sections.ConvertAll(s => s.Name).ToArray());
+                Assert.Equal(2, parser.Sections[1].Seq);
+            }
+        }
+
+        [Fact]
         public void MidasTextGivesNodesAndElementsByType()
         {
             string text =
@@ -200,6 +241,95 @@ namespace Pelretec.Tests
             {
                 Directory.Delete(dir, true);
             }
+        }
+
+        /// <summary>The element count the CAESAR II neutral file of the pipe's collected cells
+        /// gives, as StressTrans.WriteFile writes it for the "cii" type.</summary>
+        private static int CaesarElements(Pelretec.Design.Pipe.Pipe pipe)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                StressParam param = new StressParam();
+                param.Path = dir;
+                param.strFileName = "P1.cii";
+                new CaesarIIVer4().CreateFile(new ComponentCollection(pipe).CellCollect, param);
+                List<string> lines = new List<string>(File.ReadAllLines(Path.Combine(dir, "P1.cii")));
+                return int.Parse(lines[lines.IndexOf("#$ CONTROL") + 1].Trim().Split(' ')[0]);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>A second branch in the first one's pipe: the same components moved by the
+        /// offset, from the head to the tail given.</summary>
+        private static Branch CopyBranch(Branch first, Pelretec.Graphics.GeometricProcessor.GePoint3d head, Pelretec.Graphics.GeometricProcessor.GePoint3d tail, Pelretec.Graphics.GeometricProcessor.GeVector3d offset, int nId)
+        {
+            PelretecAccessor accessor = (PelretecAccessor)first.Accessor;
+            Branch second = new Branch();
+            second.Id = new ObjectId("=3/" + nId);
+            first.Owner.AddSub(second);
+            accessor.HashCache[second.Id] = second;
+            second.Pspec = first.Pspec;
+            second.Hstube = first.Hstube;
+            foreach (Pelretec.Graphics.GeometricProcessor.GePoint3d end in new[] { head, tail })
+            {
+                Pelretec.Graphics.GeometricModel.GmPPoint port = new Pelretec.Graphics.GeometricModel.GmPPoint();
+                port.Axis = new Pelretec.Graphics.GeometricProcessor.GeAxis3d(end, end == head ? Pelretec.Graphics.GeometricProcessor.GeDirection3d.DX.Reversed() : Pelretec.Graphics.GeometricProcessor.GeDirection3d.DY);
+                port.Bore = 100;
+                if (end == head)
+                    second.SetBranchHeadPort(port);
+                else
+                    second.SetBranchTailPort(port);
+            }
+            foreach (PipeComponent comp in first.SubObjects)
+            {
+                PipeComponent copy = new PipeComponent();
+                copy.Id = new ObjectId("=3/" + (++nId));
+                second.AddSub(copy);
+                accessor.HashCache[copy.Id] = copy;
+                copy.Type = comp.Type;
+                copy.Spref = comp.Spref;
+                copy.Lstube = comp.Lstube;
+                copy.Arrive = comp.Arrive;
+                copy.Leave = comp.Leave;
+                copy.Pos = comp.Pos + offset;
+            }
+            return second;
+        }
+
+        [Fact]
+        public void CaesarExportOfAPipeWritesEachOfItsBranchesOnce()
+        {
+            // a branch from (0,0,0): a valve at 1000, an elbow at 2000 turning to +Y, its tail at
+            // (2000,1000,0)
+            Branch first = DraftIsoTests.CreateBranch();
+            Pelretec.Design.Pipe.Pipe pipe = (Pelretec.Design.Pipe.Pipe)first.Owner;
+            int nOne = CaesarElements(pipe);
+            Assert.True(nOne > 0);
+
+            // the same run 5000 along Y, connected to nothing: both runs are written
+            Pelretec.Graphics.GeometricProcessor.GeVector3d offset = new Pelretec.Graphics.GeometricProcessor.GeVector3d(0, 5000, 0);
+            CopyBranch(first, new Pelretec.Graphics.GeometricProcessor.GePoint3d(0, 5000, 0), new Pelretec.Graphics.GeometricProcessor.GePoint3d(2000, 6000, 0), offset, 9000);
+            Assert.Equal(2 * nOne, CaesarElements(pipe));
+        }
+
+        [Fact]
+        public void CaesarExportOfTwoChainedBranchesWritesTheSecondOnce()
+        {
+            Branch first = DraftIsoTests.CreateBranch();
+            Pelretec.Design.Pipe.Pipe pipe = (Pelretec.Design.Pipe.Pipe)first.Owner;
+            int nOne = CaesarElements(pipe);
+            // a second run from the first one's tail at (2000,1000,0), its head connected there
+            Branch second = CopyBranch(first, new Pelretec.Graphics.GeometricProcessor.GePoint3d(2000, 1000, 0), new Pelretec.Graphics.GeometricProcessor.GePoint3d(4000, 2000, 0), new Pelretec.Graphics.GeometricProcessor.GeVector3d(2000, 1000, 0), 9100);
+            first.Tref = second.Id;
+            second.Href = first.Id;
+            // walked as one run: the first one's tail and the second one's head, where they join,
+            // give no node, so one element fewer than the two runs apart
+            Assert.Equal(2 * nOne - 1, CaesarElements(pipe));
         }
 
         [Fact]

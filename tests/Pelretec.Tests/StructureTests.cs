@@ -252,6 +252,25 @@ namespace Pelretec.Tests
         }
 
         [Fact]
+        public void NewPaneKeepsItsCornersWhenTheThirdIsTakenBackAndTypedAgain()
+        {
+            Frmw frmw = Create<Frmw>(Create<Struct>(m_zone, "/ST1"), "/FR1");
+            Application.Instance().ActiveObject = frmw;
+
+            // three corners away from the origin, the third taken back (Z) and typed again, then F
+            CadHost.Type("1000,1000,0 3000,1000,0 3000,2500,0 Z 3000,2500,0 F");
+            Assert.Empty(Boxes(delegate { new Message("NewPane").Invoke(); }));
+
+            Pane pane = Assert.IsType<Pane>(Assert.Single(frmw.SubObjects));
+            GeTransformation3d trans = pane.GetTransform(null);
+            List<GePoint3d> corners = pane.SubObjects.SelectMany(l => l.SubObjects).OfType<StructVertex>().Select(v => trans * v.Pos).ToList();
+            GePoint3d[] typed = { new GePoint3d(1000, 1000, 0), new GePoint3d(3000, 1000, 0), new GePoint3d(3000, 2500, 0) };
+            Assert.Equal(3, corners.Count);
+            for (int i = 0; i < 3; i++)
+                Assert.True(corners[i].IsEqualTo(typed[i], 1e-6), "corner " + i + " at " + corners[i]);
+        }
+
+        [Fact]
         public void NewWfitAskedOfANodeThatIsNoWallOnlySaysSo()
         {
             Application.Instance().ActiveObject = m_zone;
