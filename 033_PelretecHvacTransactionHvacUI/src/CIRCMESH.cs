@@ -19,7 +19,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 		}
 		protected override void SetParticularDesignParm()
 		{
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("WKSF","TURE");
+			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("WKSF","TRUE");
 			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",double.Parse(FindControlByName("AARR").Text));
 			EndJointTextBox joint=FindControlByName("ARRJ") as EndJointTextBox;
 			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ",joint.Joint);

@@ -26,7 +26,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			workedComponent.SetDesparamByDkey("AVAL", pc.GetDesparamByDkey("AVAL"));
 			workedComponent.SetDesparamByDkey("LVAL", pc.GetDesparamByDkey("LVAL"));
 			workedComponent.SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
-			workedComponent.SetDesparamByDkey("WKSF", "TURE");
+			workedComponent.SetDesparamByDkey("WKSF", "TRUE");
 		}
 
 		protected override bool CanCreate()

@@ -36,7 +36,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 		{
 			base.InitForCreate();
 
-			workedComponent.SetDesparamByDkey("WKSF", "TURE");
+			workedComponent.SetDesparamByDkey("WKSF", "TRUE");
 			InitComboBoxValue();
 		}
 

@@ -20,7 +20,7 @@ namespace Pelretec.HvacTransaction.HvacUI {
             PipeComponent PipeParams = curNode as PipeComponent;
 
             //设置拉伸体可用
-            workedComponent.SetDesparamByDkey("WKSF", "TURE");
+            workedComponent.SetDesparamByDkey("WKSF", "TRUE");
 
             //继承与切弯相同的参数
             workedComponent.SetDesparamByDkey("ARRJ", PipeParams.GetDesparamByDkey("ARRJ"));

@@ -49,7 +49,7 @@ namespace Pelretec.HvacTransaction.HvacUI {
             }
 
             //设置拉伸体可用
-            workedComponent.SetDesparamByDkey("WKSF", "TURE");
+            workedComponent.SetDesparamByDkey("WKSF", "TRUE");
 
             // These controls are disabled only when creating on a component, not on a branch,
             // because of the early return above.

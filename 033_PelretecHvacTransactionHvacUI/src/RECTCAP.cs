@@ -38,7 +38,7 @@ namespace Pelretec.HvacTransaction.HvacUI
         {
             // Sets the WKSF flag for a newly created cap.
             base.InitForCreate();
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("WKSF", "TURE");
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("WKSF", "TRUE");
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Pelretec.HvacTransaction.HvacUI {
             workedComponent.SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
 
             //继承于弯管，设置拉伸体可用
-            workedComponent.SetDesparamByDkey("WKSF", "TURE");
+            workedComponent.SetDesparamByDkey("WKSF", "TRUE");
             workedComponent.SetDesparamByDkey("ATRN", 40);
             workedComponent.SetDesparamByDkey("ANGL", 90);
         }

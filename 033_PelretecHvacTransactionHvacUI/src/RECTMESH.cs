@@ -36,7 +36,7 @@ namespace Pelretec.HvacTransaction.HvacUI
         {
             // As for the cap, WKSF is set on creation.
             base.InitForCreate();
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("WKSF", "TURE");
+            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("WKSF", "TRUE");
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Pelretec.HvacTransaction.HvacUI {
         protected override void InitForCreate() {
             base.InitForCreate();
             //设置拉伸体可用
-            workedComponent.SetDesparamByDkey("WKSF", "TURE");
+            workedComponent.SetDesparamByDkey("WKSF", "TRUE");
 
             //管件
             PipeComponent PipeParams = curNode as PipeComponent;

@@ -29,7 +29,7 @@ namespace Pelretec.HvacTransaction.HvacUI {
             #endregion
 
             //设置拉伸体可用
-            workedComponent.SetDesparamByDkey("WKSF", "TURE");
+            workedComponent.SetDesparamByDkey("WKSF", "TRUE");
         }
 
         /// <summary>

@@ -192,7 +192,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			airTurnVanes.SetDesparamByDkey("ANGL",90);
 			airTurnVanes.SetDesparamByDkey("ATSI",40);
 
-			airTurnVanes.SetDesparamByDkey("WKSF","TURE");
+			airTurnVanes.SetDesparamByDkey("WKSF","TRUE");
 			
 			// The vane length equals the bend's arrive width, AARR.
 			airTurnVanes.SetDesparamByDkey("LENG",workedComponent.GetDesparamByDkey("AARR"));
