@@ -163,16 +163,23 @@ namespace Pelretec.Tests
                 Dialogs.Field<Button>(timeControl, "Button_DoubleMoveNext").PerformClick();
                 // the play stops by itself at the end
                 Thread worker = Dialogs.Field<Thread>(timeControl, "m_workerThread");
-                DateTime bound = DateTime.Now.AddMinutes(1);
-                while (worker.IsAlive && DateTime.Now < bound)
-                {
-                    System.Windows.Forms.Application.DoEvents();
-                    Thread.Sleep(10);
-                }
-                Assert.False(worker.IsAlive);
+                Assert.True(WorkerEnds(worker));
                 Assert.Equal(end, timeControl.CurDateTime);
                 Assert.True(Drawn(pump) && Drawn(tank));
             });
+        }
+
+        /// <summary>Pumps the form's messages until the auto-play worker ends, for at most a
+        /// minute; whether it ended.</summary>
+        static bool WorkerEnds(Thread worker)
+        {
+            DateTime bound = DateTime.Now.AddMinutes(1);
+            while (worker.IsAlive && DateTime.Now < bound)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return !worker.IsAlive;
         }
 
         // An end that is not a whole number of steps away: the last step stops on the end.
@@ -193,13 +200,7 @@ namespace Pelretec.Tests
                 Thread worker = Dialogs.Field<Thread>(timeControl, "m_workerThread");
                 try
                 {
-                    DateTime bound = DateTime.Now.AddMinutes(1);
-                    while (worker.IsAlive && DateTime.Now < bound)
-                    {
-                        System.Windows.Forms.Application.DoEvents();
-                        Thread.Sleep(10);
-                    }
-                    Assert.False(worker.IsAlive);
+                    Assert.True(WorkerEnds(worker));
                     Assert.Equal(end, timeControl.CurDateTime);
                 }
                 finally

@@ -122,28 +122,36 @@ namespace Pelretec.Tests
             Assert.Equal(valve.Id, Assert.Single(m_desi.Accessor.CreateCriteria(typeof(PipeComponent)).List<PipeComponent>()).Id);
         }
 
-        [Fact]
-        public void OnABranchOfACableTraySpecNewPipeComponentOpensTheTrayComponentForm()
+        /// <summary>A spec whose text names its kind, with one component of the type given and
+        /// bore 100, saved in the catalogue.</summary>
+        Spec SaveSpecOfOneComponent(string spwlName, string specName, string stext, string type)
         {
-            // a spec whose text names it a cable-tray spec (SpecConfig's default: TRAY), with a
-            // bend of bore 100
             Spwl spwl = (Spwl)NodeObject.CreateInstance(PdmsTypeManager.SPWL);
-            spwl.Name = "/T";
+            spwl.Name = spwlName;
             Spec spec = (Spec)NodeObject.CreateInstance(PdmsTypeManager.SPEC);
-            spec.Name = "/T1";
+            spec.Name = specName;
             spec.Question = "TYPE";
             spwl.AddSub(spec);
             Text text = (Text)NodeObject.CreateInstance(PdmsTypeManager.TEXT);
-            text.Stext = "TRAY";
+            text.Stext = stext;
             spec.AddSub(text);
             Sele sele = (Sele)NodeObject.CreateInstance(PdmsTypeManager.SELE);
-            sele.Tanswer = "BEND";
+            sele.Tanswer = type;
             sele.Question = "PBOR";
             spec.AddSub(sele);
             Spco spco = (Spco)NodeObject.CreateInstance(PdmsTypeManager.SPCO);
             spco.Answer = 100;
             sele.AddSub(spco);
             Save(m_cata, spwl, m_cata.Root);
+            return spec;
+        }
+
+        [Fact]
+        public void OnABranchOfACableTraySpecNewPipeComponentOpensTheTrayComponentForm()
+        {
+            // a spec whose text names it a cable-tray spec (SpecConfig's default: TRAY), with a
+            // bend of bore 100
+            Spec spec = SaveSpecOfOneComponent("/T", "/T1", "TRAY", "BEND");
 
             NewPipeComponentOnABranchOf(spec);
             Assert.Equal("", m_messages.Shown);
@@ -155,23 +163,7 @@ namespace Pelretec.Tests
         public void NewPipeComponentOpenedAgainAfterAReverseInsertInsertsForwardAsItsDialogShows()
         {
             // a pipe spec (its text PIPE) with a valve of bore 100
-            Spwl spwl = (Spwl)NodeObject.CreateInstance(PdmsTypeManager.SPWL);
-            spwl.Name = "/P";
-            Spec spec = (Spec)NodeObject.CreateInstance(PdmsTypeManager.SPEC);
-            spec.Name = "/P1";
-            spec.Question = "TYPE";
-            spwl.AddSub(spec);
-            Text text = (Text)NodeObject.CreateInstance(PdmsTypeManager.TEXT);
-            text.Stext = "PIPE";
-            spec.AddSub(text);
-            Sele sele = (Sele)NodeObject.CreateInstance(PdmsTypeManager.SELE);
-            sele.Tanswer = "VALV";
-            sele.Question = "PBOR";
-            spec.AddSub(sele);
-            Spco spco = (Spco)NodeObject.CreateInstance(PdmsTypeManager.SPCO);
-            spco.Answer = 100;
-            sele.AddSub(spco);
-            Save(m_cata, spwl, m_cata.Root);
+            Spec spec = SaveSpecOfOneComponent("/P", "/P1", "PIPE", "VALV");
 
             Branch branch = NewPipeComponentOnABranchOf(spec);
             PipeComponentForm first = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>(), f => f.Visible);
