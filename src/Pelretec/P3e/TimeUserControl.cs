@@ -8,7 +8,7 @@ namespace Pelretec.P3e
     ///<summary>
     /// 定义时间更新事件委托
     ///</summary>
-    // UpdateTimeEventHandler(DateTime): declared once, in P3eBaseObject.2.cs
+    // UpdateTimeEventHandler(DateTime): declared once, in P3eBaseObject.TimeUnitAndDelegates.cs
 
     public partial class TimeUserControl : UserControl
     {
