@@ -14,7 +14,7 @@ using Xunit;
 namespace Pelretec.Tests
 {
     /// <summary>
-    /// Node transactions of the navigation tree and the property editor (issue 8): create and
+    /// Node transactions of the navigation tree and the property editor: create and
     /// delete through CommonTransInterface, cut and paste through the clipboard, modify through the
     /// property editor's commit, then U (Undo) and mredo (Redo) through the module's
     /// CommandManager, each checked in memory and in the database.
