@@ -4,7 +4,7 @@ namespace Pelretec.Draft.DraftCommon
 {
     /// <summary>
     /// Bit flags for the edges of a border; the values can be combined with OR. Also holds the
-    /// members of DependProperty.cs (Font, Orientation), which an enum cannot take as a partial.
+    /// members of the copy in leftout/ (Font, Orientation), which an enum cannot take as a partial.
     /// </summary>
     public enum DependProperty
     {
