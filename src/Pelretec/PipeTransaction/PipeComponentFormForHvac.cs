@@ -452,7 +452,7 @@ namespace Pelretec.PipeTransaction
         }
         private string GetCurrentSelectedName()
         {
-            string name = (string)m_pipeListBox.SelectedItem.ToString();
+            string name = m_pipeListBox.SelectedItem.ToString();
             return name;
         }
 

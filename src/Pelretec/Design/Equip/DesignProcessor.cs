@@ -792,7 +792,7 @@ namespace Pelretec.Design.Equip
             // Distance from the cylinder axis to the chord of the box width. For example, radius
             // 100 and width 120 give sqrt(10000 - 3600) = 80. A width over twice the radius gives
             // NaN.
-            double angle1 = (double)Math.Sqrt(radius * radius - (width / 2) * (width / 2));
+            double angle1 = Math.Sqrt(radius * radius - (width / 2) * (width / 2));
             pnCylinder.Pos = GePoint3d.Origin + GeDirection3d.DZ * (height / 2 + angle1);
 
             //建立层级关系
@@ -825,7 +825,7 @@ namespace Pelretec.Design.Equip
             pWidth = GeDirection3d.DZ.Crossed(pLenth);
             // Same chord distance as the vertex method. For example, radius 100 and width 120 give
             // 80.
-            double angle1 = (double)Math.Sqrt(radius * radius - (width / 2) * (width / 2));
+            double angle1 = Math.Sqrt(radius * radius - (width / 2) * (width / 2));
             // Box height is adjusted so the cylinder axis sits at the given height above the box.
             // For example, radius 100, height 50 and a chord distance of 80 give 100 + 50 - 80 =
             // 70.

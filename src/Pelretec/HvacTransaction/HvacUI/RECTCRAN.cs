@@ -32,12 +32,12 @@ namespace Pelretec.HvacTransaction.HvacUI
 			EndJointTextBox aJEGControl = FindControlByName("ARRJ") as EndJointTextBox;
 			if(aJEGControl.IsValid)
 			{
-				(FindControlByName("AEXT") as Control).Text = aJEGControl.SizeB.ToString();
+				FindControlByName("AEXT").Text = aJEGControl.SizeB.ToString();
 			}
 			EndJointTextBox lJEGControl = FindControlByName("LEAJ") as EndJointTextBox;
 			if(lJEGControl.IsValid)
 			{
-				(FindControlByName("LEXT") as Control).Text = lJEGControl.SizeB.ToString();
+				FindControlByName("LEXT").Text = lJEGControl.SizeB.ToString();
 			}
 		}
 

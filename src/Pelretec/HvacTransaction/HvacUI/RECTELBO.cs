@@ -21,12 +21,12 @@ namespace Pelretec.HvacTransaction.HvacUI
 		{
 			workedComponent.SetDesparamByDkey("BLEA",workedComponent.GetDesparamByDkey("BARR"));
 			// The angle comes from the text box, not from a design parameter.
-			workedComponent.Angle = double.Parse((FindControlByName("ANGL") as Control).Text);
+			workedComponent.Angle = double.Parse(FindControlByName("ANGL").Text);
 		}
 		protected override void InitForCreate()
 		{
 			base.InitForCreate();
-			(FindControlByName("ALEA") as Control).Text = (FindControlByName("AARR") as Control).Text;
+			FindControlByName("ALEA").Text = FindControlByName("AARR").Text;
 		}
 		#endregion
 

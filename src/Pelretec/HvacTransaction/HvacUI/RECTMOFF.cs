@@ -25,9 +25,9 @@ namespace Pelretec.HvacTransaction.HvacUI
 		protected override void InitForCreate()
 		{
 			base.InitForCreate();
-			string aSize = (FindControlByName("AARR") as Control).Text;
+			string aSize = FindControlByName("AARR").Text;
 			
-			(FindControlByName("ALEA") as Control).Text = aSize;
+			FindControlByName("ALEA").Text = aSize;
 		}
 
 		#endregion

@@ -25,19 +25,19 @@ namespace Pelretec.HvacTransaction.HvacUI
 		{
             //初始化半径
 			base.InitForCreate();
-			string aSize = (FindControlByName("AARR") as Control).Text;
+			string aSize = FindControlByName("AARR").Text;
 			
-			(FindControlByName("RADI") as Control).Text = (double.Parse(aSize)/2).ToString();
+			FindControlByName("RADI").Text = (double.Parse(aSize)/2).ToString();
 
 			EndJointTextBox aJEGControl = FindControlByName("ARRJ") as EndJointTextBox;
 			if(aJEGControl.IsValid)
 			{
-				(FindControlByName("AEXT") as Control).Text = aJEGControl.SizeB.ToString();
+				FindControlByName("AEXT").Text = aJEGControl.SizeB.ToString();
 			}
 			EndJointTextBox lJEGControl = FindControlByName("LEAJ") as EndJointTextBox;
 			if(lJEGControl.IsValid)
 			{
-				(FindControlByName("LEXT") as Control).Text = lJEGControl.SizeB.ToString();
+				FindControlByName("LEXT").Text = lJEGControl.SizeB.ToString();
 			}
 		}
 		protected override void SetParticularDesignParm()
@@ -45,7 +45,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			workedComponent.SetDesparamByDkey("ALEA",workedComponent.GetDesparamByDkey("AARR"));
 			workedComponent.SetDesparamByDkey("BLEA",workedComponent.GetDesparamByDkey("BARR"));
 			// Angle is read from the ANGL text box and must parse as a double.
-			workedComponent.Angle = double.Parse((this.FindControlByName("ANGL") as Control).Text);
+			workedComponent.Angle = double.Parse(this.FindControlByName("ANGL").Text);
 
 		}
 		protected override bool MoreCheck()
@@ -72,7 +72,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			jGControl = FindControlByName("RADI") as DoubleTextBox;
 			if(jGControl.Value<2.0)
 			{
-				jGControl.Value *= double.Parse((FindControlByName("AARR") as Control).Text);
+				jGControl.Value *= double.Parse(FindControlByName("AARR").Text);
 			}
 			return true;
 		}

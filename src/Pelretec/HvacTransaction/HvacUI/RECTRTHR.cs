@@ -21,7 +21,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 		{
 			workedComponent.SetDesparamByDkey("ALEA",workedComponent.GetDesparamByDkey("AARR"));
 			workedComponent.SetDesparamByDkey("BLEA",workedComponent.GetDesparamByDkey("BARR"));
-			workedComponent.Angle = double.Parse((FindControlByName("ANGL") as Control).Text);
+			workedComponent.Angle = double.Parse(FindControlByName("ANGL").Text);
 		}
 
 		/// <summary>
@@ -34,27 +34,27 @@ namespace Pelretec.HvacTransaction.HvacUI
 			base.InitForCreate();
 			DoubleTextBox aARR = FindControlByName("AARR") as DoubleTextBox;
 			DoubleTextBox bARR = FindControlByName("BARR") as DoubleTextBox;
-			(FindControlByName("ABRA") as Control).Text = aARR.Text;
-			(FindControlByName("BBRA") as Control).Text = bARR.Text;
-			(FindControlByName("RADI") as Control).Text = Convert.ToString(aARR.Value/2);
-			(FindControlByName("BRAD") as Control).Text = Convert.ToString(aARR.Value/2);
+			FindControlByName("ABRA").Text = aARR.Text;
+			FindControlByName("BBRA").Text = bARR.Text;
+			FindControlByName("RADI").Text = Convert.ToString(aARR.Value/2);
+			FindControlByName("BRAD").Text = Convert.ToString(aARR.Value/2);
 
 			EndJointTextBox aJEGControl = FindControlByName("ARRJ") as EndJointTextBox;
 			if(aJEGControl.IsValid)
 			{
-				(FindControlByName("AEXT") as Control).Text = aJEGControl.SizeB.ToString();
-				(FindControlByName("HEIG") as Control).Text = aJEGControl.SizeB.ToString();
+				FindControlByName("AEXT").Text = aJEGControl.SizeB.ToString();
+				FindControlByName("HEIG").Text = aJEGControl.SizeB.ToString();
 			}
 			EndJointTextBox lJEGControl = FindControlByName("LEAJ") as EndJointTextBox;
 			if(lJEGControl.IsValid)
 			{
-				(FindControlByName("LEXT") as Control).Text = lJEGControl.SizeB.ToString();
+				FindControlByName("LEXT").Text = lJEGControl.SizeB.ToString();
 			}
 
 			EndJointTextBox bJGControl = FindControlByName("BJNT") as EndJointTextBox;
 			if(bJGControl.IsValid)
 			{
-				(FindControlByName("BEXT") as Control).Text = bJGControl.SizeB.ToString();
+				FindControlByName("BEXT").Text = bJGControl.SizeB.ToString();
 			}
 		}
 		protected override bool MoreCheck()

@@ -37,7 +37,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			aTRN.SelectedIndex = 0;
 			// A square bend is fixed at 90 degrees, so there is no angle field to read.
 			workedComponent.SetDesparamByDkey("ANGL",90);
-			(FindControlByName("ALEA") as Control).Text = (FindControlByName("AARR") as Control).Text;
+			FindControlByName("ALEA").Text = FindControlByName("AARR").Text;
 		}
 
 		protected override void InitForModify()
@@ -45,7 +45,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			// The vanes are only built while creating, so changing ATRN when modifying would have
 			// no effect.
 			base.InitForModify();
-			(FindControlByName("ATRN") as Control).Enabled = false;
+			FindControlByName("ATRN").Enabled = false;
 		}
 		/// <summary>
 		/// This replaces the base creation so that an optional vanes component can be inserted
@@ -167,14 +167,14 @@ namespace Pelretec.HvacTransaction.HvacUI
 			airTurnVanes.SetDesparamByDkey("SHAP",att.SHAP);
 			airTurnVanes.SetDesparamByDkey("TYPE",att.TYPE);
 
-			EndJointType eType = HvacSpecManagger.Instance.GetEndJointType((FindControlByName("ARRJ") as Control).Text);
+			EndJointType eType = HvacSpecManagger.Instance.GetEndJointType(FindControlByName("ARRJ").Text);
 			airTurnVanes.SetDesparamByDkey("AJA",eType.SizeA);
 			airTurnVanes.SetDesparamByDkey("AJB",eType.SizeB);
 			airTurnVanes.SetDesparamByDkey("AJC",eType.SizeC);
 			airTurnVanes.SetDesparamByDkey("AVAL",eType.SizeV);
 			airTurnVanes.SetDesparamByDkey("ARRJ",eType.Joint);
 
-			eType = HvacSpecManagger.Instance.GetEndJointType((FindControlByName("LEAJ") as Control).Text);
+			eType = HvacSpecManagger.Instance.GetEndJointType(FindControlByName("LEAJ").Text);
 			airTurnVanes.SetDesparamByDkey("LJA",eType.SizeA);
 			airTurnVanes.SetDesparamByDkey("LJB",eType.SizeB);
 			airTurnVanes.SetDesparamByDkey("LJC",eType.SizeC);

@@ -65,14 +65,14 @@ namespace Pelretec.HvacTransaction.HvacUI
 			}
 
 			#region 检查长度
-			double length	      = double.Parse((FindControlByName("LENG") as Control).Text);
-			double aaaa			  = double.Parse((FindControlByName("AARR") as Control).Text);
-			double rADIControl	  = double.Parse((FindControlByName("RADI") as Control).Text);
-			double bRADControl	  = double.Parse((FindControlByName("BRAD") as Control).Text);
-			double aOFFControl	  = double.Parse((FindControlByName("AOFF") as Control).Text);
-			double aLEAControl    = double.Parse((FindControlByName("ALEA") as Control).Text);
-			double cRADControl	  = double.Parse((FindControlByName("CRAD") as Control).Text);
-			double dRADControl	  = double.Parse((FindControlByName("DRAD") as Control).Text);
+			double length	      = double.Parse(FindControlByName("LENG").Text);
+			double aaaa			  = double.Parse(FindControlByName("AARR").Text);
+			double rADIControl	  = double.Parse(FindControlByName("RADI").Text);
+			double bRADControl	  = double.Parse(FindControlByName("BRAD").Text);
+			double aOFFControl	  = double.Parse(FindControlByName("AOFF").Text);
+			double aLEAControl    = double.Parse(FindControlByName("ALEA").Text);
+			double cRADControl	  = double.Parse(FindControlByName("CRAD").Text);
+			double dRADControl	  = double.Parse(FindControlByName("DRAD").Text);
 			// leg is the straight run left for the offset after both extensions are taken out. For
 			// example, LENG 1000 with AEXT 50 and LEXT 50 gives a leg of 900.
 			double leg = length-sFEGControl.Value-lFEGControl.Value;

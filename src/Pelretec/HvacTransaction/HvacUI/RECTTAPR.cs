@@ -25,17 +25,17 @@ namespace Pelretec.HvacTransaction.HvacUI
 		protected override void InitForCreate()
 		{
 			base.InitForCreate();
-			(FindControlByName("ALEA") as Control).Text = (FindControlByName("AARR") as Control).Text;
-			(FindControlByName("BLEA") as Control).Text = (FindControlByName("BARR") as Control).Text;
+			FindControlByName("ALEA").Text = FindControlByName("AARR").Text;
+			FindControlByName("BLEA").Text = FindControlByName("BARR").Text;
 			EndJointTextBox aJEGControl = FindControlByName("ARRJ") as EndJointTextBox;
 			if(aJEGControl.IsValid)
 			{
-				(FindControlByName("AEXT") as Control).Text = aJEGControl.SizeB.ToString();
+				FindControlByName("AEXT").Text = aJEGControl.SizeB.ToString();
 			}
 			EndJointTextBox lJEGControl = FindControlByName("LEAJ") as EndJointTextBox;
 			if(lJEGControl.IsValid)
 			{
-				(FindControlByName("LEXT") as Control).Text = lJEGControl.SizeB.ToString();
+				FindControlByName("LEXT").Text = lJEGControl.SizeB.ToString();
 			}
 		}
 
