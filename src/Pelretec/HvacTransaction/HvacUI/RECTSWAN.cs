@@ -66,7 +66,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 
 			#region 检查长度
 			double length	      = double.Parse(FindControlByName("LENG").Text);
-			double aaaa			  = double.Parse(FindControlByName("AARR").Text);
+			double aarr			  = double.Parse(FindControlByName("AARR").Text);
 			double rADIControl	  = double.Parse(FindControlByName("RADI").Text);
 			double bRADControl	  = double.Parse(FindControlByName("BRAD").Text);
 			double aOFFControl	  = double.Parse(FindControlByName("AOFF").Text);
@@ -76,7 +76,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			// leg is the straight run left for the offset after both extensions are taken out. For
 			// example, LENG 1000 with AEXT 50 and LEXT 50 gives a leg of 900.
 			double leg = length-sFEGControl.Value-lFEGControl.Value;
-			double value1 = (aaaa/2)+rADIControl;
+			double value1 = (aarr/2)+rADIControl;
 			double value2 = dRADControl-(aLEAControl/2+aOFFControl);
 			// al is the lateral distance the A-side arc has to cover. radiusA is the diagonal made
 			// by al and leg. The radius sum RADI + DRAD must not be greater than that diagonal,
@@ -87,7 +87,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			double realRadiusA = rADIControl+dRADControl;
 
 			value1 = (aLEAControl/2)+cRADControl;
-			value2 = bRADControl-(aOFFControl+aaaa/2);
+			value2 = bRADControl-(aOFFControl+aarr/2);
 			double bl = Math.Abs(value1+value2);
 			double radiusB= Math.Sqrt(bl*bl+leg*leg);
 			double realRadiusB = cRADControl+bRADControl ;
@@ -103,7 +103,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			#region 检查入口和出口的半径
 
 		    
-			double mAARR  =  aaaa;
+			double mAARR  =  aarr;
 			double vALU	  =  aLEAControl;
 		    // An outer radius may be at most the port width plus its inner radius. For example,
 		    // AARR 400 with RADI 200 allows a BRAD of up to 600.

@@ -109,11 +109,11 @@ namespace Pelretec.Stress.StressInterface
                 double z = pc.GetPoint(2).Axis.Location.DistanceTo(pc.GetPoint(1).Axis.Location);
                 // Half the supplement of the angle between the two port axes. Two opposite axes
                 // give 0 degrees; perpendicular axes give 45 degrees.
-                double jiao = (Math.PI - pc.GetPoint(2).Axis.AngleTo(pc.GetPoint(1).Axis)) / 2;
-                bend.dAngle = jiao / Math.PI * 180;
+                double halfAngle = (Math.PI - pc.GetPoint(2).Axis.AngleTo(pc.GetPoint(1).Axis)) / 2;
+                bend.dAngle = halfAngle / Math.PI * 180;
                 // Radius from the chord z between the ports: z/2/sin(angle). For a 90 degree bend,
-                // with jiao at 45 degrees, a chord of 141.4 gives a radius of 100.
-                bend.dRadial = z / 2 / Math.Sin(jiao);
+                // with halfAngle at 45 degrees, a chord of 141.4 gives a radius of 100.
+                bend.dRadial = z / 2 / Math.Sin(halfAngle);
             }
             //set Rigid
             if (unit.TailOwner.GetCompType() == StressUnitType.eRigid)

@@ -89,20 +89,20 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             GTDesCylinder cylinder = CreateCYLI(LRD, 450, 0, 5, 7, 0, new GePoint3d(0, 0, 150), 0, GeDirection3d.DOrigin);
             cylinder.DirY = GeDirection3d.DY;
             cylinder.DirZ = -GeDirection3d.DX;
-            int temp10;
-            double temp11;
-            GTDesCylinder temp13;
+            int rungCount;
+            double rungPitch;
+            GTDesCylinder rung;
             // The rung count is the full rail length divided by 230, rounded. The remaining length
             // above 150 is then shared out evenly. For example, a length of 8000 gives 35 rungs at
             // a pitch of (8000-150)/35, about 224.3. The count stays at least 1 because the height
             // check keeps the length above 3060.
-            temp10 = (int)Math.Round((HEI + HC * 2) / 230);
-            temp11 = ((HEI + HC * 2) - 150) / temp10;
-            for (int i = 1; i <= temp10; i++)
+            rungCount = (int)Math.Round((HEI + HC * 2) / 230);
+            rungPitch = ((HEI + HC * 2) - 150) / rungCount;
+            for (int i = 1; i <= rungCount; i++)
             {
-                temp13 = CreateCYLI(LRD, 450, 0, 5, 7, 0, new GePoint3d(0, 0, 150 + i * temp11), 0, GeDirection3d.DOrigin);
-                temp13.DirY = GeDirection3d.DY;
-                temp13.DirZ = -GeDirection3d.DX;
+                rung = CreateCYLI(LRD, 450, 0, 5, 7, 0, new GePoint3d(0, 0, 150 + i * rungPitch), 0, GeDirection3d.DOrigin);
+                rung.DirY = GeDirection3d.DY;
+                rung.DirZ = -GeDirection3d.DX;
             }
 
             // ½á¹¹°báöÖ÷ÒªÓþèà½º¬¼Ç¸ËÐÅÏ¢
@@ -179,15 +179,15 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             // set.
             GTDesCylinder cylinder = CreateCYLI(LRD, 450, 0, 5, 7, 0, new GePoint3d(0, -32.5, 150), 0, GeDirection3d.DOrigin);
             cylinder.DirZ = -GeDirection3d.DX;
-            int temp10;
-            double temp11;
-            GTDesCylinder temp13;
-            temp10 = (int)Math.Round((HEI + HC * 2) / 230);
-            temp11 = ((HEI + HC * 2) - 150) / temp10;
-            for (int i = 1; i <= temp10; i++)
+            int rungCount;
+            double rungPitch;
+            GTDesCylinder rung;
+            rungCount = (int)Math.Round((HEI + HC * 2) / 230);
+            rungPitch = ((HEI + HC * 2) - 150) / rungCount;
+            for (int i = 1; i <= rungCount; i++)
             {
-                temp13 = CreateCYLI(LRD, 450, 0, 5, 7, 0, new GePoint3d(0, -32.5, 150 + i * temp11), 0, GeDirection3d.DOrigin);
-                temp13.DirZ = -GeDirection3d.DX;
+                rung = CreateCYLI(LRD, 450, 0, 5, 7, 0, new GePoint3d(0, -32.5, 150 + i * rungPitch), 0, GeDirection3d.DOrigin);
+                rung.DirZ = -GeDirection3d.DX;
             }
 
             //      7 ÌÝÐÐ°²È«Õý·½Ìå
@@ -235,21 +235,21 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             CreateBOX(6, LBT, 50, 0, 5, 7, 0, new GePoint3d((-450 - Node) / 2, -197, 2325), 2, dir2);
             CreateBOX(6, 69, 50, 0, 5, 7, 0, new GePoint3d(-228, -35, 2325), 2, GeDirection3d.DY);
             //Ìî³ä²¿·Ö
-            int temp20;
-            double temp21;
+            int hoopCount;
+            double hoopPitch;
             // The hoop count is the cage height above 50 divided by 760, rounded. If ZB2 is below
             // 430 the count rounds to zero, so the division gives infinity, but the loop does not
             // run.
-            temp20 = (int)Math.Round((ZB2 - 50) / 760);
-            temp21 = (ZB2 - 50) / temp20;
-            SubStruct temp24;
-            for (int i = 1; i <= temp20; i++)
+            hoopCount = (int)Math.Round((ZB2 - 50) / 760);
+            hoopPitch = (ZB2 - 50) / hoopCount;
+            SubStruct hoopSet;
+            for (int i = 1; i <= hoopCount; i++)
             {
                 // Each extra hoop is a deep copy of the subs9 hoop set, lifted by i times the
                 // pitch. Copies must be added explicitly.
-                temp24 = subs9.DeepClone() as SubStruct;
-                temp24.Pos = temp24.Pos.Translated(new GeVector3d(0, 0, i * temp21));
-                m_newStruct.AddSub(temp24);
+                hoopSet = subs9.DeepClone() as SubStruct;
+                hoopSet.Pos = hoopSet.Pos.Translated(new GeVector3d(0, 0, i * hoopPitch));
+                m_newStruct.AddSub(hoopSet);
             }
             // ZB2 is reused for the upper section. Its base height is shifted by HEF, and the
             // remaining height is HEI minus HEF minus 2300.
@@ -278,14 +278,14 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             CreateBOX(6, LBT, 50, 0, 5, 7, 0, new GePoint3d((-450 - Node) / 2, -197, 2325 + HEF), 2, dir2);
             CreateBOX(6, 69, 50, 0, 5, 7, 0, new GePoint3d(-228, -35, 2325 + HEF), 2, GeDirection3d.DY);
             //Ìî³ä²¿·Ö
-            temp20 = (int)Math.Round((ZB2 - 50) / 760);
-            temp21 = (ZB2 - 50) / temp20;
-            SubStruct temp22;
-            for (int i = 1; i <= temp20; i++)
+            hoopCount = (int)Math.Round((ZB2 - 50) / 760);
+            hoopPitch = (ZB2 - 50) / hoopCount;
+            SubStruct secondHoopSet;
+            for (int i = 1; i <= hoopCount; i++)
             {
-                temp22 = subs10.DeepClone() as SubStruct;
-                temp22.Pos = temp22.Pos.Translated(new GeVector3d(0, 0, i * temp21));
-                m_newStruct.AddSub(temp22);
+                secondHoopSet = subs10.DeepClone() as SubStruct;
+                secondHoopSet.Pos = secondHoopSet.Pos.Translated(new GeVector3d(0, 0, i * hoopPitch));
+                m_newStruct.AddSub(secondHoopSet);
             }
             // ¾ØÐÎ·À²»Ëé°å 
 
