@@ -224,21 +224,21 @@ namespace Pelretec.Design.DesignTransaction
         /// <param name="sctn"></param>
         private void DragStructsection(Design.StructDomain.StructSection sctn)
         {
-            DragHandleStrategy strage = null;
+            DragHandleStrategy strategy = null;
 
             // A section reached a second time reuses its strategy. The strategy is still called
             // again, with no guard from the processed map.
             if (m_HasBeenModified.ContainsKey(sctn))
             {
-                strage = m_HasBeenModified[sctn].DragHandleStrategy;
+                strategy = m_HasBeenModified[sctn].DragHandleStrategy;
             }
             else
             {
-                strage = new FirstStretchStructSectionStrategy(m_HasBeenModified, m_vt, sctn);
-                NodeModifyInfo nodeMofidyInfo = new NodeModifyInfo(sctn.Clone() as NodeObject, strage);
+                strategy = new FirstStretchStructSectionStrategy(m_HasBeenModified, m_vt, sctn);
+                NodeModifyInfo nodeMofidyInfo = new NodeModifyInfo(sctn.Clone() as NodeObject, strategy);
                 m_HasBeenModified.Add(sctn, nodeMofidyInfo);
             }
-            strage.Modify(ModifyState.eSourceMove);
+            strategy.Modify(ModifyState.eSourceMove);
             m_HasBeenModified[sctn].DragHandleStrategy.ModifyNext();
         }
         /// <summary>

@@ -482,14 +482,14 @@ namespace Pelretec.Design.Primitives
 #region General Cylinder
         static GmEntity CreateEntity(GTDesCylinder solid)
         {
-            GmAxisBasedBody gmSyliner = new GmLCylinder();
+            GmAxisBasedBody gmCylinder = new GmLCylinder();
             // The axis starts half the height below the origin, so with height 10 the cylinder
             // runs from z = -5 to z = 5.
-            gmSyliner.Axis = new GeAxis3d(GePoint3d.Origin - GeVector3d.ZAxis * solid.Height / 2, GeDirection3d.DZ);
-            gmSyliner.Diameter = solid.Diameter;
-            (gmSyliner as GmLCylinder).DistanceToBottom = 0;
-            (gmSyliner as GmLCylinder).DistanceToTop = solid.Height;
-            return (GmEntity)gmSyliner;
+            gmCylinder.Axis = new GeAxis3d(GePoint3d.Origin - GeVector3d.ZAxis * solid.Height / 2, GeDirection3d.DZ);
+            gmCylinder.Diameter = solid.Diameter;
+            (gmCylinder as GmLCylinder).DistanceToBottom = 0;
+            (gmCylinder as GmLCylinder).DistanceToTop = solid.Height;
+            return (GmEntity)gmCylinder;
         }
 #endregion
 

@@ -549,10 +549,10 @@ namespace Pelretec.Design.StructDomain
         {
               if(node is StructFitting )
               {
-                       StructFitting stitting = node as StructFitting;
+                       StructFitting fitting = node as StructFitting;
 
-                       GeTransformation3d trans = stitting.GetTransform(GetType());
-                       GmEntity pEntity = stitting.CreateNEntity();
+                       GeTransformation3d trans = fitting.GetTransform(GetType());
+                       GmEntity pEntity = fitting.CreateNEntity();
                        if (pEntity != null)
                        {
                                  pEntity.TransformBy(trans);

@@ -227,16 +227,16 @@ namespace Pelretec.Design.StructDomain
             // Three centre-line axes 100 units long, centred on the local origin. Show and Update
             // draw them without a transform; only GetGraphicRepresentation applies one.
             double halfLen = 50;
-            GmLine xLien = new GmLine(new GePoint3d(-halfLen, 0, 0), new GePoint3d(halfLen, 0, 0));
-            xLien.CenterLineFlag = true;
-            GmLine yLien = new GmLine(new GePoint3d(0, -halfLen, 0), new GePoint3d(0, halfLen, 0));
-            yLien.CenterLineFlag = true;
-            GmLine zLien = new GmLine(new GePoint3d(0, 0, -halfLen), new GePoint3d(0, 0, halfLen));
-            zLien.CenterLineFlag = true;
+            GmLine xLine = new GmLine(new GePoint3d(-halfLen, 0, 0), new GePoint3d(halfLen, 0, 0));
+            xLine.CenterLineFlag = true;
+            GmLine yLine = new GmLine(new GePoint3d(0, -halfLen, 0), new GePoint3d(0, halfLen, 0));
+            yLine.CenterLineFlag = true;
+            GmLine zLine = new GmLine(new GePoint3d(0, 0, -halfLen), new GePoint3d(0, 0, halfLen));
+            zLine.CenterLineFlag = true;
             GmSet aSet = new GmSet();
-            aSet.Add(xLien);
-            aSet.Add(yLien);
-            aSet.Add(zLien);
+            aSet.Add(xLine);
+            aSet.Add(yLine);
+            aSet.Add(zLine);
             return aSet;
 
         }

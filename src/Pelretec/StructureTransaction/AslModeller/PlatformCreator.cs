@@ -192,7 +192,7 @@ namespace Pelretec.StructureTransaction.AslModeller
 
         public PlatformCreator()
         {
-            m_Sturct = new Struct();
+            m_Struct = new Struct();
             // The creator's height is taken from the floor thickness in the current defaults when
             // the instance is constructed. The static instance captures the active document's
             // editor at that moment.
@@ -213,37 +213,37 @@ namespace Pelretec.StructureTransaction.AslModeller
         public void SavePlatform(NodeObject owner)
         {
             // 需要按需创建Struct或者Struct的容器
-            if (ClassRelationManager.Instance.IsParent(this.m_Sturct, owner))
+            if (ClassRelationManager.Instance.IsParent(this.m_Struct, owner))
             {                
                 // Before inserting, the structure is mapped into the owner's local coordinates, so
                 // its world position does not change once it is parented.
                 GeTransformation3d trans = (owner as DesignNodeObject).GetTransform();
                 GeTransformation3d transInv = trans.Inverted();
-                this.m_Sturct.TransformBy(transInv);
-                CommonTransInterface.CreateNodeToParent(this.m_Sturct, owner, true);
+                this.m_Struct.TransformBy(transInv);
+                CommonTransInterface.CreateNodeToParent(this.m_Struct, owner, true);
             }
-            else if (ClassRelationManager.Instance.IsBrother(this.m_Sturct, owner))
+            else if (ClassRelationManager.Instance.IsBrother(this.m_Struct, owner))
             {
                 // When the structure is a sibling, it is placed under the owner's parent, so the
                 // parent's frame is the one inverted.
                 GeTransformation3d trans = (owner.Owner as DesignNodeObject).GetTransform().Inverted();
                 // 先转变，然后插入结构。
-                this.m_Sturct.TransformBy(trans);
-                CommonTransInterface.InsertNodeByReference(this.m_Sturct, owner.Owner, owner, true);
+                this.m_Struct.TransformBy(trans);
+                CommonTransInterface.InsertNodeByReference(this.m_Struct, owner.Owner, owner, true);
             }
         }
 
         public void DeleteStruct(NodeObject owner)
         {
-            if (this.m_Sturct != null)
+            if (this.m_Struct != null)
             {
-                if (ClassRelationManager.Instance.IsParent(this.m_Sturct, owner))
+                if (ClassRelationManager.Instance.IsParent(this.m_Struct, owner))
                 {
-                    CommonTransInterface.DeleteNodeFromParent(this.m_Sturct, owner, true);
+                    CommonTransInterface.DeleteNodeFromParent(this.m_Struct, owner, true);
                 }
-                else if (ClassRelationManager.Instance.IsBrother(this.m_Sturct, owner))
+                else if (ClassRelationManager.Instance.IsBrother(this.m_Struct, owner))
                 {
-                    CommonTransInterface.DeleteNodeFromParent(this.m_Sturct, owner.Owner, true);
+                    CommonTransInterface.DeleteNodeFromParent(this.m_Struct, owner.Owner, true);
                 }
             }
         }
@@ -254,14 +254,14 @@ namespace Pelretec.StructureTransaction.AslModeller
             // The child is expressed in the platform's local frame by applying the inverse
             // platform transform, so it has to run before the child is attached. Running it twice
             // would move the child again.
-            GeTransformation3d trans = this.m_Sturct.GetTransform().Inverted();
+            GeTransformation3d trans = this.m_Struct.GetTransform().Inverted();
             this.m_hand_Kick.TransformBy(trans);
-            CommonTransInterface.CreateNodeToParent(this.m_hand_Kick, this.m_Sturct, true);
+            CommonTransInterface.CreateNodeToParent(this.m_hand_Kick, this.m_Struct, true);
         }
 
         public override void Save(NodeObject owner)
         {
-            base.Save(m_Sturct);
+            base.Save(m_Struct);
         }
 
         // 返回临界状态时的数目
@@ -280,7 +280,7 @@ namespace Pelretec.StructureTransaction.AslModeller
         }
 
         #region 对象变量
-        public Struct m_Sturct;
+        public Struct m_Struct;
 
         private static PlatformCreator m_Instance = new PlatformCreator();
 
@@ -301,15 +301,15 @@ namespace Pelretec.StructureTransaction.AslModeller
         {
             // With fewer than two substructures, the whole structure is erased from view first. If
             // none remain after the removal, the structure is shown again.
-            if (m_Sturct.SubObjects.Count < 2)
+            if (m_Struct.SubObjects.Count < 2)
             {
-                m_Sturct.Erase(graphicSpace);
+                m_Struct.Erase(graphicSpace);
             }
                        
-            if (m_Sturct.SubObjects.Count > 0)
-                m_Sturct.RemoveAt(m_Sturct.SubObjects.Count - 1);       
+            if (m_Struct.SubObjects.Count > 0)
+                m_Struct.RemoveAt(m_Struct.SubObjects.Count - 1);       
             else
-                m_Sturct.Show(graphicSpace);
+                m_Struct.Show(graphicSpace);
             
         }
 
@@ -320,11 +320,11 @@ namespace Pelretec.StructureTransaction.AslModeller
             if (this.PointCount < 3)
             {
                 Editor.WriteMessage("创建的点少于3个,无法创建平台！");
-                foreach ( SubStruct substurct in m_Sturct.SubObjects )
+                foreach ( SubStruct subStruct in m_Struct.SubObjects )
                 {
-                    CommonTransInterface.DeleteNodeFromParent(substurct,m_Sturct, true);
+                    CommonTransInterface.DeleteNodeFromParent(subStruct,m_Struct, true);
                 }
-                m_Sturct.Erase(graphicSpace);
+                m_Struct.Erase(graphicSpace);
             }
         }
 

@@ -204,10 +204,10 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             double WZ = JDX / Math.PI * 180;
             // The direction strings use the "Y<deg>-X" / "Y<deg>X" format read by DirectionParse.
             // dir1 is for the +X side and dir2 for the -X side.
-            string algle1 = ("Y" + WZ.ToString() + "-X");
-            string algle2 = ("Y" + WZ.ToString() + "X");
-            GeDirection3d dir1 = DirectionParse.ParseStringToVector(algle1);
-            GeDirection3d dir2 = DirectionParse.ParseStringToVector(algle2);
+            string dirString1 = ("Y" + WZ.ToString() + "-X");
+            string dirString2 = ("Y" + WZ.ToString() + "X");
+            GeDirection3d dir1 = DirectionParse.ParseStringToVector(dirString1);
+            GeDirection3d dir2 = DirectionParse.ParseStringToVector(dirString2);
 
             //     ÉÏ²¿Æ½Ì¨
             SubStruct subs6 = CreateSUBS();

@@ -435,9 +435,9 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
                     return false;
                 }
 
-                GePoint3d gePointResultNerver = GePoint3d.Origin;
+                GePoint3d gePointResultNearer = GePoint3d.Origin;
 
-                if (SectionMethod.IntersectWith(curTrueLine, viceOtherLine, ref gePointResultNerver) == false)
+                if (SectionMethod.IntersectWith(curTrueLine, viceOtherLine, ref gePointResultNearer) == false)
                 {
                     editor.WriteMessage("系统侦测到所选梁、柱不能创建X型支撑...");
                     return false;
@@ -451,11 +451,11 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
                 GePlane plane = new GePlane(curTrueLine.Location, directionForPlane.Crossed(directionViceCutSctn));
 
                 //计算投影
-                GePoint3d pNerverProjection = plane.GetOrthogonalProjection(GetSecondNodeLocation(curNode));
+                GePoint3d pNearerProjection = plane.GetOrthogonalProjection(GetSecondNodeLocation(curNode));
                 // All four corners are projected onto the plane built from the first member and
                 // its joined member, so both braces lie in that one plane.
                 GePoint3d pFartherProjection = plane.GetOrthogonalProjection(GetSecondNodeLocation(otherNode));
-                GePoint3d gePointResultNerverProjection = plane.GetOrthogonalProjection(gePointResultNerver);
+                GePoint3d gePointResultNearerProjection = plane.GetOrthogonalProjection(gePointResultNearer);
                 GePoint3d gePointResultFartherProjection = plane.GetOrthogonalProjection(gePointResultFarther);
 
                 // Points from the first picked node toward the near corner on the first member's
@@ -463,23 +463,23 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
                 // at x=0 and x=6000, beams at z=0 and z=3000, first node (0,0,0), second node
                 // (6000,0,3000), gap A 100, gap B 200. The braces become (0,0,100)→(6000,0,2800)
                 // and (6000,0,100)→(0,0,2800).
-                GeDirection3d newDirectionFlag = new GeDirection3d(gePointResultNerverProjection - pNerverProjection);
-                pNerverProjection = pNerverProjection + newDirectionFlag * (Double)(this.pelretecTextBox_gapA.GetPelretecText());
+                GeDirection3d newDirectionFlag = new GeDirection3d(gePointResultNearerProjection - pNearerProjection);
+                pNearerProjection = pNearerProjection + newDirectionFlag * (Double)(this.pelretecTextBox_gapA.GetPelretecText());
                 gePointResultFartherProjection = gePointResultFartherProjection + newDirectionFlag * (Double)(this.pelretecTextBox_gapA.GetPelretecText());
 
                 newDirectionFlag = new GeDirection3d(gePointResultFartherProjection - pFartherProjection);
                 pFartherProjection = pFartherProjection + newDirectionFlag * (Double)(this.pelretecTextBox_gapB.GetPelretecText());
-                gePointResultNerverProjection = gePointResultNerverProjection + newDirectionFlag * (Double)(this.pelretecTextBox_gapB.GetPelretecText());
+                gePointResultNearerProjection = gePointResultNearerProjection + newDirectionFlag * (Double)(this.pelretecTextBox_gapB.GetPelretecText());
 
                 //创建支撑用到的梁、柱组件
                 m_settings.sctnStorageArea = curSctn.Owner;
                 // The first brace joins the two picked nodes and the second joins the two derived
                 // corners, which makes the crossing pair.
-                StructSection newSctnFirstBrace = SectionMethod.NewSection(pNerverProjection,
+                StructSection newSctnFirstBrace = SectionMethod.NewSection(pNearerProjection,
                     pFartherProjection, m_settings) as StructSection;
 
                 StructSection newSctnSecondBrace = SectionMethod.NewSection(gePointResultFartherProjection,
-                    gePointResultNerverProjection, m_settings) as StructSection;
+                    gePointResultNearerProjection, m_settings) as StructSection;
 
                 // Owner and accessor come from the first picked section and are set before ids are
                 // built.
