@@ -162,9 +162,9 @@ namespace Pelretec.Design
         {
             if (comp is DesignNodeObject)
             {
-                DesignNodeObject octer = (comp as DesignNodeObject).Owner as DesignNodeObject;
-                if (octer != null)
-                    return octer.GetTransform(null).Inverted();
+                DesignNodeObject owner = (comp as DesignNodeObject).Owner as DesignNodeObject;
+                if (owner != null)
+                    return owner.GetTransform(null).Inverted();
             }
             return GeTransformation3d.Identity;
         }

@@ -328,8 +328,8 @@ namespace Pelretec.PipeTransaction
             if (PPList.Count > 1)
             {
                 CrefSelect select = new CrefSelect(PPList);
-                DialogResult qnr = select.ShowDialog();
-                if (qnr == DialogResult.OK)
+                DialogResult dialogResult = select.ShowDialog();
+                if (dialogResult == DialogResult.OK)
                 {
                     int index = select.ListBox.SelectedIndex;
                 }

@@ -492,8 +492,8 @@ namespace Pelretec.Design.Equip
             double angle1 = directionOffsetDir.AngleWithRefTo(directionLength, directionHeight);//得到夹角
             // Splits the offset into components. For example, offset 10 at 30 degrees gives 8.66
             // along the long axis and 5 across it.
-            double tmpd = offset * Math.Cos(angle1);  //沿长轴偏置值
-            double tmpd1 = offset * Math.Sin(angle1); // 沿x轴方向偏置值
+            double yOffset = offset * Math.Cos(angle1);  //沿长轴偏置值
+            double xOffset = offset * Math.Sin(angle1); // 沿x轴方向偏置值
 
             GTDesPyramid pyramid = new GTDesPyramid();
             pyramid.DirZ = directionHeight;
@@ -502,8 +502,8 @@ namespace Pelretec.Design.Equip
             // direction.
             pyramid.Pos = origalPt + (directionHeight * height / 2) + directionOffsetDir * (offset / 2);
 
-            pyramid.Xoffset = tmpd1;
-            pyramid.Yoffset = tmpd;
+            pyramid.Xoffset = xOffset;
+            pyramid.Yoffset = yOffset;
 
 
             pyramid.Ybottom = bottomWidth;

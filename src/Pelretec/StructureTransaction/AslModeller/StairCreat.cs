@@ -1466,7 +1466,7 @@ namespace Pelretec.StructureTransaction.AslModeller
             {
                 // Two opposed cones make each junction. The second cone takes the reverse of the
                 // first cone's point 2 direction.
-                GePoint3d pCoinetype1locaBp = slcy.GetPoint(1).Axis.Location;
+                GePoint3d conePos = slcy.GetPoint(1).Axis.Location;
                 GTDesCone objCone = CreateCONE(ddish2Tx * 2,
                                                ddish2Tx,
                                                ddish2Tx * 1.5,
@@ -1476,9 +1476,9 @@ namespace Pelretec.StructureTransaction.AslModeller
                                                1,
                                                dir,
                                                2,
-                                               pCoinetype1locaBp);
-                GmPPoint pCoineApdir = objCone.GetPoint(2);
-                GeDirection3d pCoinetR = -pCoineApdir.Axis.Direction;
+                                               conePos);
+                GmPPoint conePPoint = objCone.GetPoint(2);
+                GeDirection3d reversedConeDir = -conePPoint.Axis.Direction;
                 CreateCONE(ddish2Tx * 2,
                            ddish2Tx,
                            ddish2Tx * 1.5,
@@ -1486,11 +1486,11 @@ namespace Pelretec.StructureTransaction.AslModeller
                            5,
                            7,
                            2,
-                           pCoinetR,
+                           reversedConeDir,
                            2,
-                           pCoinetype1locaBp);
+                           conePos);
 
-                pCoinetype1locaBp = pCoinetype1locaBp.Translated(new GeVector3d(0,
+                conePos = conePos.Translated(new GeVector3d(0,
                                                                                 0,
                                                                                 -ASLDefaultDatas.Instance.HC));
 
@@ -1501,9 +1501,9 @@ namespace Pelretec.StructureTransaction.AslModeller
                            5,
                            7,
                            2,
-                           pCoinetR,
+                           reversedConeDir,
                            2,
-                           pCoinetype1locaBp);
+                           conePos);
 
                 CreateCONE(ddish2Tx * 2,
                            ddish2Tx,
@@ -1514,7 +1514,7 @@ namespace Pelretec.StructureTransaction.AslModeller
                            1,
                            dir,
                            2,
-                           pCoinetype1locaBp);
+                           conePos);
 
                 CreateBOX(0,
                           5,
