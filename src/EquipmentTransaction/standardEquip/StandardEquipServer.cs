@@ -74,8 +74,7 @@ namespace EquipmentTransaction.standardEquip
                 strId = strId.Trim();
                 Module module = Application.Instance().ActiveProject.OpenModule(Module.CataModule);
                 PersistAccessor accessor = module.Accessor;
-                Spco spco = accessor.Get(strId) as Spco;
-                return spco;
+                return accessor.Get(strId) as Spco;
             }
             catch (Exception e)
             {

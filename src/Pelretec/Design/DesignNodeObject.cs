@@ -356,8 +356,7 @@ namespace Pelretec.Design
         {
             // The X axis is derived here the same way as in GetTransform, so the two always
             // describe the same frame.
-            GeCoordinateSystem3d coord = new GeCoordinateSystem3d(Pos, DirZ, DirY.Crossed(DirZ));
-            return coord;
+            return new GeCoordinateSystem3d(Pos, DirZ, DirY.Crossed(DirZ));
         }
 
         /// <summary>

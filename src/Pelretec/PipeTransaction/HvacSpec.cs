@@ -70,8 +70,7 @@ namespace Pelretec.PipeTransaction
                 using (Stream stream = new FileStream(strPathName, FileMode.Open, FileAccess.Read))
                 {
                     XmlSerializer reader = new XmlSerializer(typeof(HvacSpec));
-                    HvacSpec ds = reader.Deserialize(stream) as HvacSpec;
-                    return ds;
+                    return reader.Deserialize(stream) as HvacSpec;
                 }
             }
             catch (Exception ex)

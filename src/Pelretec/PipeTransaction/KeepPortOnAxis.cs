@@ -69,8 +69,7 @@ namespace Pelretec.PipeTransaction
             GePlane plane = new GePlane(ptOrigin, ax3d.Direction);
             GePoint3d ptPpoint = plane.IntersectWith(line)[0];
             GeVector3d vt = ptOrigin - ptPpoint;
-            GePoint3d ptTemp = ptRsulet + vt;
-            return ptTemp;
+            return ptRsulet + vt;
         }
     }
 }

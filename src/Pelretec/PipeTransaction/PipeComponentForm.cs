@@ -440,8 +440,7 @@ namespace Pelretec.PipeTransaction
                 return null;
             }
 
-            Spec objSpec = SpecOperation.GetSpecById(owBranch.Pspec);
-            return objSpec;
+            return SpecOperation.GetSpecById(owBranch.Pspec);
         }
 
         private void Init() 

@@ -397,8 +397,7 @@ namespace Pelretec.PipeTransaction
             {
                 return null;
             }
-            Spec curObjectSpec = SpecOperation.GetSpecById(refBranch.Pspec);
-            return curObjectSpec;
+            return SpecOperation.GetSpecById(refBranch.Pspec);
         }
         private void Init()
         {
@@ -452,8 +451,7 @@ namespace Pelretec.PipeTransaction
         }
         private string GetCurrentSelectedName()
         {
-            string name = m_pipeListBox.SelectedItem.ToString();
-            return name;
+            return m_pipeListBox.SelectedItem.ToString();
         }
 
         /// <summary>

@@ -59,8 +59,7 @@ namespace Pelretec.PipeTransaction
         private static IWin32Window GetCadHandle()
         {
             Message msg = new Message("GetAutoCADMainWindow").Invoke();
-            IWin32Window handle = msg.Returns[0] as IWin32Window;
-            return handle;
+            return msg.Returns[0] as IWin32Window;
         }
 
         /// <summary>

@@ -18,8 +18,7 @@ namespace Pelretec.PipeTransaction
         /// <returns>目录列表。</returns>
         public static IList<Spec> GetAllSpec(PelretecEnum eType)
         {
-            IList<Spec> listSpec = SpecInterface.ListOfSpecByType(eType);
-            return listSpec;
+            return SpecInterface.ListOfSpecByType(eType);
         }
 
         /// <summary>

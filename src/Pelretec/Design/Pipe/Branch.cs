@@ -975,8 +975,7 @@ namespace Pelretec.Design.Pipe
         }
         public virtual IList<GmPPoint> GetPointSet()
         {
-			IList <GmPPoint> gmPPoints = GetConnectPointSet();
-            return gmPPoints;
+            return GetConnectPointSet();
         }
 
         public virtual IList<GmPPoint> GetSnapPointSet()

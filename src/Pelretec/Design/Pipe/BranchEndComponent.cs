@@ -956,8 +956,7 @@ namespace Pelretec.Design.Pipe
             // the clone never shares its branch with this object.
             Branch theBranch = Activator.CreateInstance(this.Owner.GetType(), null) as Branch;
             theBranch.CopyFrom(Owner);
-            object component = (m_Type == BranchEndType.eHead) ? theBranch.GetBranchHead() : theBranch.GetBranchTail();
-            return component;
+            return (m_Type == BranchEndType.eHead) ? theBranch.GetBranchHead() : theBranch.GetBranchTail();
         }
         /// <summary>
         /// 深拷贝

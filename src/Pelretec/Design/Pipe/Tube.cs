@@ -720,8 +720,7 @@ namespace Pelretec.Design.Pipe
         }
         public override IList<GmPPoint> GetConnectPointSet()
         {
-            IList<GmPPoint> points = new List<GmPPoint>();
-            return points;
+            return new List<GmPPoint>();
         }
         /// <summary>
         /// 得到ID端点GmPPoint，返回null，表示无效指针

@@ -779,8 +779,7 @@ namespace Pelretec.Design.StructDomain
 							nCurIndex++;
 							if (nCurIndex == nIndex)
 							{
-								StructVertex pVertex = pNobj as StructVertex;
-								return pVertex;
+								return pNobj as StructVertex;
 							}
 						}
 					}

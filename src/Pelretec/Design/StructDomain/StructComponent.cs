@@ -50,8 +50,7 @@ namespace Pelretec.Design.StructDomain
 
         public virtual DesignComponentWithCata GetOwnerDesignComponent()
         {
-            DesignComponentWithCata ownerCom = Owner as DesignComponentWithCata;
-            return ownerCom;
+            return Owner as DesignComponentWithCata;
         }
 
         /// <summary>

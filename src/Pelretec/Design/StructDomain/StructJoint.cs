@@ -45,8 +45,7 @@ namespace Pelretec.Design.StructDomain
                 }
                 GTPortSet scrJline = scr.PlineSet;
                 GTPPoint gtppoint = scrJline[strJustline];
-                GmPPoint engpoint = GeometryFactory.CreatePoint(gtppoint, scrJline, (ContextHandleStrategy)GetContext());
-                return engpoint;
+                return GeometryFactory.CreatePoint(gtppoint, scrJline, (ContextHandleStrategy)GetContext());
             }
             catch (Exception ex)
             {

@@ -85,9 +85,7 @@ namespace Pelretec.Design.Template
 		{
 			// Templates resolve rule expressions through their own context strategy, which differs
 			// from the one used by the design sets below them.
-			ContextHandleStrategyForTemple context = 
-            new ContextHandleStrategyForTemple();
-			return context;
+			return new ContextHandleStrategyForTemple();
 		}
 		/// <summary>
 		/// 取得数据集

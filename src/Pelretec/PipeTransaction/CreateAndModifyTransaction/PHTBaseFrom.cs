@@ -97,8 +97,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                 return null;
             }
 
-            Spec spec = SpecOperation.GetSpecById(branch.Pspec);
-            return spec;
+            return SpecOperation.GetSpecById(branch.Pspec);
         }
 
         private void Init()

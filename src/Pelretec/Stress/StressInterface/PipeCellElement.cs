@@ -64,8 +64,7 @@ namespace Pelretec.Stress.StressInterface
             GePoint3d pt1 = GetPoint();
             GePoint3d pt2 = cell.GetPoint();
             // Offset from the given cell to this cell, this point minus the other.
-            GeXYZ pt = pt1.XYZ - pt2.XYZ;
-            return pt;
+            return pt1.XYZ - pt2.XYZ;
         }
 
         //取设计节点的具体坐标

@@ -204,8 +204,7 @@ namespace Pelretec.StructureTransaction.AslModeller
         private GePoint3d GetCtorPos(GePoint3d cyl1_P1, GePoint3d cyl2_P2, GePoint3d cyl2_P1, double disP1_ctorPos)
         {
             GeDirection3d ctor_Dir3d = new GeDirection3d(cyl2_P1 - cyl2_P2);
-            GePoint3d m_ctorPos = cyl1_P1 + disP1_ctorPos * ctor_Dir3d;
-            return m_ctorPos;
+            return cyl1_P1 + disP1_ctorPos * ctor_Dir3d;
 
         }
        
