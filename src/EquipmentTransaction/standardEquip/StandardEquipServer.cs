@@ -93,12 +93,12 @@ namespace EquipmentTransaction.standardEquip
             scomAcitve.Accessor = parent.Accessor;   //创建的模型与父亲结点访问相同数据器            
             scomAcitve.Spref = spco.Id;
             scomAcitve.InitDesparam();
-            PelretecEquipContextHandleStrategy equipConetxtHandle = new PelretecEquipContextHandleStrategy();
-            equipConetxtHandle.PropEquipment = scomAcitve;
+            PelretecEquipContextHandleStrategy equipContextHandle = new PelretecEquipContextHandleStrategy();
+            equipContextHandle.PropEquipment = scomAcitve;
             DesTemplate tmpl = new DesTemplate();
             tmpl.Name = scom.Description;
             scomAcitve.AddSub(tmpl);
-            DesignProcessor dp = new Pelretec.Design.Equip.DesignProcessor(equipConetxtHandle);
+            DesignProcessor dp = new Pelretec.Design.Equip.DesignProcessor(equipContextHandle);
             NodeObject model = scom.GeometrySet;
             IList<NodeObject> newNodes;
             // Each geometry node may expand into several template nodes, all collected under one

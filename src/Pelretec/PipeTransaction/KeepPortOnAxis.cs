@@ -17,38 +17,38 @@ namespace Pelretec.PipeTransaction
     /// </summary>
     internal static class KeepPortOnAxis
     {
-        public static GePoint3d Keep(NodeObject node, GePoint3d ptRsulet)
+        public static GePoint3d Keep(NodeObject node, GePoint3d ptResult)
         {
             if (PipeGlobalVar.Instance.Order)
             {
-                return Keep(node, ptRsulet, true);
+                return Keep(node, ptResult, true);
             }
             else
             {
-                return Keep(node, ptRsulet, false);
+                return Keep(node, ptResult, false);
             }
         }
 
-        public static GePoint3d KeeepArrive(NodeObject node, GePoint3d ptRsulet)
+        public static GePoint3d KeepArrive(NodeObject node, GePoint3d ptResult)
         {
-            return Keep(node, ptRsulet, true);
+            return Keep(node, ptResult, true);
         }
 
-        public static GePoint3d KeepLeave(NodeObject node, GePoint3d ptRsulet)
+        public static GePoint3d KeepLeave(NodeObject node, GePoint3d ptResult)
         {
-            return Keep(node, ptRsulet, false);
+            return Keep(node, ptResult, false);
         }
 
         /// <summary>
-        /// Moves ptRsulet by the offset between the node position and its connection axis; nodes
+        /// Moves ptResult by the offset between the node position and its connection axis; nodes
         /// that are not PipeComponent come back unchanged.
         /// </summary>
-        private static GePoint3d Keep(NodeObject node, GePoint3d ptRsulet, bool IsBefore)
+        private static GePoint3d Keep(NodeObject node, GePoint3d ptResult, bool IsBefore)
         {
             PipeComponent pipe = node as PipeComponent;
             if (pipe == null)
             {
-                return ptRsulet;
+                return ptResult;
             }
 
             GeAxis3d ax3d = IsBefore ? pipe.GetArrivePoint().Axis : pipe.GetLeavePoint().Axis;
@@ -61,7 +61,7 @@ namespace Pelretec.PipeTransaction
             // kept as it is.
             if (line.Contains(ptOrigin))
             {
-                return ptRsulet;
+                return ptResult;
             }
 
             // The plane through the node position normal to the axis meets the axis at the nearest
@@ -69,7 +69,7 @@ namespace Pelretec.PipeTransaction
             GePlane plane = new GePlane(ptOrigin, ax3d.Direction);
             GePoint3d ptPpoint = plane.IntersectWith(line)[0];
             GeVector3d vt = ptOrigin - ptPpoint;
-            return ptRsulet + vt;
+            return ptResult + vt;
         }
     }
 }

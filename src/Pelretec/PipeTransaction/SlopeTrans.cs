@@ -247,7 +247,7 @@ namespace Pelretec.PipeTransaction
             if (pipeComponent != null)
             {
                 pipeComponent.TransformBy(trans);
-                pipeComponent.SetPos(KeepPortOnAxis.KeeepArrive(pipeComponent,
+                pipeComponent.SetPos(KeepPortOnAxis.KeepArrive(pipeComponent,
                     ptNewBase));
             }
         }

@@ -81,13 +81,13 @@ namespace Pelretec.PipeTransaction
                 return "";
             }
 
-            Module cataMoudle = SpecOperation.GetCataMoudle();
-            if (cataMoudle == null)
+            Module cataModule = SpecOperation.GetCataMoudle();
+            if (cataModule == null)
             {
                 return "";
             }
 
-            Spec spec = cataMoudle.Accessor.Get(id) as Spec;
+            Spec spec = cataModule.Accessor.Get(id) as Spec;
             if (spec == null)
             {
                 return "";

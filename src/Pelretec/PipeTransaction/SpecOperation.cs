@@ -61,8 +61,8 @@ namespace Pelretec.PipeTransaction
 
             IList<string> result = null;
 
-            SpecCriteria criterie = new SpecCriteria();
-            result = criterie.Add(SearchFor.eAllBores).List(spec).GetListBore();
+            SpecCriteria criteria = new SpecCriteria();
+            result = criteria.Add(SearchFor.eAllBores).List(spec).GetListBore();
             return result;
         }
 
@@ -86,8 +86,8 @@ namespace Pelretec.PipeTransaction
             }
             IList<string> result = null;
 
-            SpecCriteria criterie = new SpecCriteria();
-            result = criterie.Add(SearchFor.eAllTypes).List(spec).GetListType();
+            SpecCriteria criteria = new SpecCriteria();
+            result = criteria.Add(SearchFor.eAllTypes).List(spec).GetListType();
             return result;
         }
 
@@ -110,10 +110,10 @@ namespace Pelretec.PipeTransaction
                 return null;
             }
             IList<Spco> listSpco = null;
-            SpecCriteria criterie = new SpecCriteria();
+            SpecCriteria criteria = new SpecCriteria();
             // Both conditions must hold: the component type equals strType and the bore equals
             // dBore exactly, as a double.
-            listSpco = criterie.Add(SearchFor.eByType, strType, Condition.eEqual)
+            listSpco = criteria.Add(SearchFor.eByType, strType, Condition.eEqual)
                                 .Add(SearchFor.eByBore1, dBore, Condition.eEqual)
                                 .List(spec).GetListSpco();
             return listSpco;
@@ -129,9 +129,9 @@ namespace Pelretec.PipeTransaction
                 return null;
             }
             IList<Spco> listSpco = null;
-            SpecCriteria criterie = new SpecCriteria();
+            SpecCriteria criteria = new SpecCriteria();
             // Type alone is matched here, so components of every bore come back.
-            listSpco = criterie.Add(SearchFor.eByType, strType, Condition.eEqual)
+            listSpco = criteria.Add(SearchFor.eByType, strType, Condition.eEqual)
                                 .List(spec).GetListSpco();
             return listSpco;
 

@@ -318,11 +318,11 @@ namespace Pelretec.PipeTransaction
             if (node == null)
                 return;
 
-            PipeComponent selectedCompont = node as PipeComponent;
-            if (selectedCompont == null)
+            PipeComponent selectedComponent = node as PipeComponent;
+            if (selectedComponent == null)
                 return;
 
-            IList<GmPPoint> PPList = selectedCompont.GetConnectPointSet();
+            IList<GmPPoint> PPList = selectedComponent.GetConnectPointSet();
             // With one connect point there is nothing to choose. Cancelling the choice returns
             // before SaveNode changes.
             if (PPList.Count > 1)
@@ -336,9 +336,9 @@ namespace Pelretec.PipeTransaction
                 else
                     return;
             }
-            SaveNode = selectedCompont;
-            this.m_txtHTRef.Text = selectedCompont.Name == null ? selectedCompont.Id.ToString() : selectedCompont.Name;
-            this.m_txtHTRef.Tag = selectedCompont;
+            SaveNode = selectedComponent;
+            this.m_txtHTRef.Text = selectedComponent.Name == null ? selectedComponent.Id.ToString() : selectedComponent.Name;
+            this.m_txtHTRef.Tag = selectedComponent;
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace Pelretec.Design.DesignClashDetection
         private ClashDetectionList m_clashList = new ClashDetectionList();
         private ClashDetectionList m_Exclude = new ClashDetectionList();
         private ClashResultList m_ResultList = new ClashResultList();
-        private ClashResultList m_GraphicIngnores = new ClashResultList();
+        private ClashResultList m_GraphicIgnores = new ClashResultList();
         /// <summary>
         /// Single shared engine created when the type is first used.
         /// </summary>
@@ -52,7 +52,7 @@ namespace Pelretec.Design.DesignClashDetection
 
         public ClashResultList GraphicIngores
         {
-            get { return m_GraphicIngnores; }
+            get { return m_GraphicIgnores; }
         }
 
         public static ClashExecuteEngine Instance

@@ -235,8 +235,8 @@ namespace Pelretec.Design.DesignTransaction
             else
             {
                 strategy = new FirstStretchStructSectionStrategy(m_HasBeenModified, m_vt, sctn);
-                NodeModifyInfo nodeMofidyInfo = new NodeModifyInfo(sctn.Clone() as NodeObject, strategy);
-                m_HasBeenModified.Add(sctn, nodeMofidyInfo);
+                NodeModifyInfo nodeModifyInfo = new NodeModifyInfo(sctn.Clone() as NodeObject, strategy);
+                m_HasBeenModified.Add(sctn, nodeModifyInfo);
             }
             strategy.Modify(ModifyState.eSourceMove);
             m_HasBeenModified[sctn].DragHandleStrategy.ModifyNext();

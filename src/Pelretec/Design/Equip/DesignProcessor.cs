@@ -86,9 +86,9 @@ namespace Pelretec.Design.Equip
             double y = (double)ExpParser.ParseExp(pBox.PtBaseY, m_Handle);
             double z = (double)ExpParser.ParseExp(pBox.PtBaseZ, m_Handle);
             //尺寸
-            double xLenth = (double)ExpParser.ParseExp(pBox.Width, m_Handle);
-            double yLenth = (double)ExpParser.ParseExp(pBox.Length, m_Handle);
-            double zLenth = (double)ExpParser.ParseExp(pBox.Height, m_Handle);
+            double xLength = (double)ExpParser.ParseExp(pBox.Width, m_Handle);
+            double yLength = (double)ExpParser.ParseExp(pBox.Length, m_Handle);
+            double zLength = (double)ExpParser.ParseExp(pBox.Height, m_Handle);
             //方位
             string dir = pBox.DirectY;
             // Direction strings must hold at least three comma-separated expressions. Fewer throws
@@ -109,14 +109,14 @@ namespace Pelretec.Design.Equip
             pdirZ = -pdirZ;
             GeDirection3d pdirX = pdirZ.Crossed(pdirY);
             // Moves from the corner to the box centre by half of each size along the local axes.
-            // Note that zLenth is applied along pdirX and xLenth along pdirZ.
-            pNewBox.Pos = new GePoint3d(x, y, z) + pdirY * (yLenth / 2) + pdirX * (zLenth / 2) - pdirZ * (xLenth / 2);
+            // Note that zLength is applied along pdirX and xLength along pdirZ.
+            pNewBox.Pos = new GePoint3d(x, y, z) + pdirY * (yLength / 2) + pdirX * (zLength / 2) - pdirZ * (xLength / 2);
             pNewBox.DirY = pdirY;
             // The box DirZ receives the derived X axis, not the given Z direction.
             pNewBox.DirZ = pdirX;
-            pNewBox.Xlength = xLenth;
-            pNewBox.Ylength = yLenth;
-            pNewBox.Zlength = zLenth;
+            pNewBox.Xlength = xLength;
+            pNewBox.Ylength = yLength;
+            pNewBox.Zlength = zLength;
 
             List<NodeObject> lst = new List<NodeObject>();
             lst.Add(pNewBox);
@@ -478,7 +478,7 @@ namespace Pelretec.Design.Equip
 
             double topLength = (double)ExpParser.ParseExp(pPyramid1.TXLength, m_Handle);
             double topWidth = (double)ExpParser.ParseExp(pPyramid1.TYLength, m_Handle);
-            double bottomLenth = (double)ExpParser.ParseExp(pPyramid1.BXLength, m_Handle);
+            double bottomLength = (double)ExpParser.ParseExp(pPyramid1.BXLength, m_Handle);
             double bottomWidth = (double)ExpParser.ParseExp(pPyramid1.BYLength, m_Handle);
 
             //位置信息
@@ -508,7 +508,7 @@ namespace Pelretec.Design.Equip
 
             pyramid.Ybottom = bottomWidth;
             pyramid.Ytop = topWidth;
-            pyramid.Xbottom = bottomLenth;
+            pyramid.Xbottom = bottomLength;
             pyramid.Xtop = topLength;
             pyramid.Height = height;
 
@@ -635,16 +635,16 @@ namespace Pelretec.Design.Equip
 
             GeDirection3d pdirName = new GeDirection3d(vdx_x, vdx_y, vdx_z);
             double angle = (double)ExpParser.ParseExp(pCyclePrimitives.TotalAngle, m_Handle);                                    //旋转总角度
-            double rotataAngle = (double)ExpParser.ParseExp(pCyclePrimitives.IntervalAngle, m_Handle);                            //旋转角度
+            double rotateAngle = (double)ExpParser.ParseExp(pCyclePrimitives.IntervalAngle, m_Handle);                            //旋转角度
             List<NodeObject> lst1 = new List<NodeObject>();
             // Count of copies is the truncated ratio of total to interval angle. For example,
             // 360/45 gives 8 copies at 0..315 degrees, and 350/45 gives 7. Both angles are in
             // degrees; they are converted to radians per step below.
-            int rotate_Count = (int)(angle / rotataAngle);
+            int rotate_Count = (int)(angle / rotateAngle);
             GeAxis3d rotateAx = new GeAxis3d(pBase, pdirName);                                                      //旋转轴
             for (int i = 0; i < rotate_Count; i++)
             {
-                GeTransformation3d mat = GeTransformation3d.Rotation(rotateAx, ((double)i * rotataAngle / 180) * Math.PI);
+                GeTransformation3d mat = GeTransformation3d.Rotation(rotateAx, ((double)i * rotateAngle / 180) * Math.PI);
                 //子项标注
                 foreach (NodeObject node in curObj.SubObjects)
                 {
@@ -769,12 +769,12 @@ namespace Pelretec.Design.Equip
             double angle = (double)ExpParser.ParseExp(pSaddle.Angle, m_Handle);
             double radius = (double)ExpParser.ParseExp(pSaddle.Radius, m_Handle);
 
-            GeDirection3d pLenth = GeDirection3d.DX;
+            GeDirection3d pLength = GeDirection3d.DX;
             // The long axis is world X turned about world Z by the angle, which is given in
             // degrees.
-            pLenth = pLenth.Rotated(new GeAxis3d(pBase, GeDirection3d.DZ), angle / 180 * Math.PI);  //顶点法需要旋转生成的向量（通常长轴不是3方向上的） 
+            pLength = pLength.Rotated(new GeAxis3d(pBase, GeDirection3d.DZ), angle / 180 * Math.PI);  //顶点法需要旋转生成的向量（通常长轴不是3方向上的） 
             GeDirection3d pWidth;
-            pWidth = GeDirection3d.DZ.Crossed(pLenth);
+            pWidth = GeDirection3d.DZ.Crossed(pLength);
 
             GTDesBox pNewBox = new GTDesBox();
             pNewBox.Xlength = len;
@@ -782,13 +782,13 @@ namespace Pelretec.Design.Equip
             pNewBox.Zlength = height;
             pNewBox.DirZ = GeDirection3d.DZ;
             pNewBox.DirY = pWidth;
-            pNewBox.Pos = pBase + GeDirection3d.DZ * (height / 2) + pLenth * (len / 2) + pWidth * (width / 2);
+            pNewBox.Pos = pBase + GeDirection3d.DZ * (height / 2) + pLength * (len / 2) + pWidth * (width / 2);
 
 
             GTNDesCylinder pnCylinder = new GTNDesCylinder();
             pnCylinder.Diameter = 2 * radius;
             pnCylinder.Height = len;
-            pnCylinder.DirZ = pLenth;
+            pnCylinder.DirZ = pLength;
             // Distance from the cylinder axis to the chord of the box width. For example, radius
             // 100 and width 120 give sqrt(10000 - 3600) = 80. A width over twice the radius gives
             // NaN.
@@ -819,10 +819,10 @@ namespace Pelretec.Design.Equip
             double angle = (double)ExpParser.ParseExp(pSaddle.Angle, m_Handle);
             double radius = (double)ExpParser.ParseExp(pSaddle.Radius, m_Handle);
 
-            GeDirection3d pLenth = GeDirection3d.DX;
-            pLenth = pLenth.Rotated(new GeAxis3d(pBase, GeDirection3d.DZ), angle / 180 * Math.PI);  //顶点法需要旋转生成的向量（通常长轴不是3方向上的） 
+            GeDirection3d pLength = GeDirection3d.DX;
+            pLength = pLength.Rotated(new GeAxis3d(pBase, GeDirection3d.DZ), angle / 180 * Math.PI);  //顶点法需要旋转生成的向量（通常长轴不是3方向上的） 
             GeDirection3d pWidth;
-            pWidth = GeDirection3d.DZ.Crossed(pLenth);
+            pWidth = GeDirection3d.DZ.Crossed(pLength);
             // Same chord distance as the vertex method. For example, radius 100 and width 120 give
             // 80.
             double angle1 = Math.Sqrt(radius * radius - (width / 2) * (width / 2));
@@ -840,7 +840,7 @@ namespace Pelretec.Design.Equip
             GTNDesCylinder pnCylinder = new GTNDesCylinder();
             pnCylinder.Diameter = 2 * radius;
             pnCylinder.Height = len;
-            pnCylinder.DirZ = pLenth;
+            pnCylinder.DirZ = pLength;
             pnCylinder.Pos = GePoint3d.Origin + GeDirection3d.DZ * (height / 2 + angle1);
             //建立层级关系
             pNewBox.AddSub(pnCylinder);

@@ -51,7 +51,7 @@ namespace Pelretec.Design.Primitives
 
 			// The top face centre sits at (Xoffset, Yoffset, Height) from the bottom face centre.
 			// The origin is halfway between them.
-			GeVector3d vecOffest = vecX * nXoffset + vecY * nYoffset + vecZ * m_dbHeight;
+			GeVector3d vecOffset = vecX * nXoffset + vecY * nYoffset + vecZ * m_dbHeight;
 			
 			GmPPoint tempPoint = new GmPPoint();
 			switch(nIndex)
@@ -62,10 +62,10 @@ namespace Pelretec.Design.Primitives
 				case 1:
 					// The bottom handle points along -Z and the top handle points along +Z,
 					// whatever the offset direction.
-					tempPoint.Axis = new GeAxis3d(GePoint3d.Origin - vecOffest/ 2, -vecZ);
+					tempPoint.Axis = new GeAxis3d(GePoint3d.Origin - vecOffset/ 2, -vecZ);
 					break;
 				case 2:
-					tempPoint.Axis = new GeAxis3d(GePoint3d.Origin + vecOffest / 2 , vecZ);
+					tempPoint.Axis = new GeAxis3d(GePoint3d.Origin + vecOffset / 2 , vecZ);
 					break;
 				default:
 					break;

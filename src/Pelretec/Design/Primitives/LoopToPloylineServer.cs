@@ -68,13 +68,13 @@ namespace Pelretec.Design.Primitives
             {
                 return null;
             }
-            GePoint3d loacltion = pts[0];
+            GePoint3d location = pts[0];
             GeVector3d dir1 = GeVector3d.OrignAxis;
             GeVector3d dir2 = GeVector3d.OrignAxis;
             int i = 1;
             for (i = 1; i < len; i++)
             {
-                dir1 = pts[i] - loacltion;
+                dir1 = pts[i] - location;
                 if (!dir1.IsEqualTo(GeVector3d.OrignAxis))
                 {
                     break;
@@ -85,10 +85,10 @@ namespace Pelretec.Design.Primitives
             i++;
             for (; i < len; i++)
             {
-                dir2 = pts[i] - loacltion;
+                dir2 = pts[i] - location;
                 if (!dir2.IsEqualTo(GeVector3d.OrignAxis) && (!dir2.IsParallelTo(dir1)))
                 {
-                    return new GePlane(loacltion, dir1, dir2);
+                    return new GePlane(location, dir1, dir2);
                 }
             }
             return null;

@@ -136,7 +136,7 @@ namespace Pelretec.Design.StructDomain
         /// <summary>
         /// 用来正则表达式分析类对象
         /// </summary>
-        private static readonly Regex m_SpliteLabelRegex = new Regex(" +");
+        private static readonly Regex m_SplitLabelRegex = new Regex(" +");
 
         /// <summary>
         /// Labels are split on runs of spaces after trimming; e.g. " A  B C" gives A, B, C. Null
@@ -149,7 +149,7 @@ namespace Pelretec.Design.StructDomain
             if (strLabelList != null)
             {
                 strLabelList = strLabelList.Trim();
-                string[] strLabels = m_SpliteLabelRegex.Split(strLabelList);
+                string[] strLabels = m_SplitLabelRegex.Split(strLabelList);
 
                 foreach (string strLabel in strLabels)
                 {

@@ -150,7 +150,7 @@ namespace Pelretec.Design.StructDomain
             // chord the centre lies on, and so picks the rotation direction below.
             double dRadAngle = ptConVec.AngleWithRefTo(tgtCentPos.ToVector(), GeVector3d.ZAxis);
             GeVector3d vec;
-            double startAngel, endAngle;
+            double startAngle, endAngle;
             if (dRadAngle > 0.0)
             {
                 ptConVec = tgtNextPos.ToVector();
@@ -159,7 +159,7 @@ namespace Pelretec.Design.StructDomain
                 // 这个向量是为了确定以prevPoint.Pos为坐标原点, 绕z轴逆时针旋转后的坐标位置：
                 vec = originPtZAxis.Rotated(GeAxis3d.OZ, -sinVal) * radius;
 
-                startAngel = GeDirection3d.DX.AngleWithRefTo((ptConVec - vec).Direction, GeDirection3d.DZ);
+                startAngle = GeDirection3d.DX.AngleWithRefTo((ptConVec - vec).Direction, GeDirection3d.DZ);
                 endAngle = GeDirection3d.DX.AngleWithRefTo((-1 * vec).Direction, GeDirection3d.DZ);
             }
             else
@@ -168,7 +168,7 @@ namespace Pelretec.Design.StructDomain
                 GeVector3d originPtZAxis = ptConVec.Normalized();
                 vec = originPtZAxis.Rotated(GeAxis3d.OZ, sinVal) * radius;
 
-                startAngel = GeDirection3d.DX.AngleWithRefTo((-1 * vec).Direction, GeDirection3d.DZ);
+                startAngle = GeDirection3d.DX.AngleWithRefTo((-1 * vec).Direction, GeDirection3d.DZ);
                 endAngle = GeDirection3d.DX.AngleWithRefTo((ptConVec - vec).Direction, GeDirection3d.DZ);
             }
             GmArc arc = new GmArc();
@@ -177,7 +177,7 @@ namespace Pelretec.Design.StructDomain
             // 下面这个的意思是点vec, 绕Normal方向 轴平移一小段 prevPost->0000的反向方; 求圆心位置:
             arc.CenterPos = prevPoint.Pos + trans.Inverted() * vec;
 
-            arc.StartAngle = startAngel;
+            arc.StartAngle = startAngle;
             arc.EndAngle = endAngle;
             arc.Radius = radius;
 
@@ -300,7 +300,7 @@ namespace Pelretec.Design.StructDomain
             GeVector3d ptConVec = tgtNextPos.ToVector();
             double dRadAngle = ptConVec.AngleWithRefTo(tgtCentPos.ToVector(), GeVector3d.ZAxis);
             GeVector3d vec;
-            double startAngel, endAngle;
+            double startAngle, endAngle;
             // A negative bulge flips the side chosen by the centre position, so the sign of the
             // product decides the rotation direction.
             if (dRadAngle * curve.Bulge > 0)
@@ -311,7 +311,7 @@ namespace Pelretec.Design.StructDomain
                 // 这个向量是为了确定以prevPoint.Pos为坐标原点, 绕z轴逆时针旋转后的坐标位置：
                 vec = originPtZAxis.Rotated(GeAxis3d.OZ, -sinVal) * radius;
 
-                startAngel = GeDirection3d.DX.AngleWithRefTo((ptConVec - vec).Direction, GeDirection3d.DZ);
+                startAngle = GeDirection3d.DX.AngleWithRefTo((ptConVec - vec).Direction, GeDirection3d.DZ);
                 endAngle = GeDirection3d.DX.AngleWithRefTo((-1 * vec).Direction, GeDirection3d.DZ);
             }
             else
@@ -320,7 +320,7 @@ namespace Pelretec.Design.StructDomain
                 GeVector3d originPtZAxis = ptConVec.Normalized();
                 vec = originPtZAxis.Rotated(GeAxis3d.OZ, sinVal) * radius;
 
-                startAngel = GeDirection3d.DX.AngleWithRefTo((-1 * vec).Direction, GeDirection3d.DZ);
+                startAngle = GeDirection3d.DX.AngleWithRefTo((-1 * vec).Direction, GeDirection3d.DZ);
                 endAngle = GeDirection3d.DX.AngleWithRefTo((ptConVec - vec).Direction, GeDirection3d.DZ);
             }
 
@@ -330,7 +330,7 @@ namespace Pelretec.Design.StructDomain
             // 下面这个的意思是点vec, 绕Normal方向 轴平移一小段 prevPost->0000的反向方; 求圆心位置:
             arc.CenterPos = prevPoint.Pos + trans.Inverted() * vec;
 
-            arc.StartAngle = startAngel;
+            arc.StartAngle = startAngle;
             arc.EndAngle = endAngle;
             arc.Radius = radius;
 
@@ -469,19 +469,19 @@ namespace Pelretec.Design.StructDomain
             cent.Normal = nrmDrn;
             cent.CenterPos = curve.Pos;
             //起始角度计算
-            double startAngel = GeDirection3d.DX.AngleWithRefTo(new GeDirection3d(tanPos1.XYZ), GeDirection3d.DZ);
-            if (startAngel < 0) startAngel += Math.PI * 2;
+            double startAngle = GeDirection3d.DX.AngleWithRefTo(new GeDirection3d(tanPos1.XYZ), GeDirection3d.DZ);
+            if (startAngle < 0) startAngle += Math.PI * 2;
             double endAngle = GeDirection3d.DX.AngleWithRefTo(new GeDirection3d(tanPos2.XYZ), GeDirection3d.DZ);
             if (endAngle <= 0) endAngle += Math.PI * 2;
             // For the clockwise tangent pair the angles are swapped so the arc still sweeps
             // counter-clockwise about the normal.
             if (flag == true)
             {
-                double temp = startAngel;
-                startAngel = endAngle;
+                double temp = startAngle;
+                startAngle = endAngle;
                 endAngle = temp;
             }
-            cent.StartAngle = startAngel;
+            cent.StartAngle = startAngle;
             cent.EndAngle = endAngle;
             cent.Radius = radius;
 

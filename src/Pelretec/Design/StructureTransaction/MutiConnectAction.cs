@@ -166,10 +166,10 @@ namespace Pelretec.Design.StructureTransaction
 
         public void Start()
         {
-            List<StructSection> sectins = new List<StructSection>();
-            if (SelectEntities(sectins))
+            List<StructSection> sections = new List<StructSection>();
+            if (SelectEntities(sections))
             {
-                DoIt(sectins);
+                DoIt(sections);
             }
         }
     }

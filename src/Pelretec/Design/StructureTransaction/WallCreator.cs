@@ -129,8 +129,8 @@ namespace Pelretec.Design.StructureTransaction
         /// <param name="secondWall"></param>
         private void SetLinkWallDirection(StructSection firstWall, StructSection secondWall)
         {
-            GeVector3d vecFisrt = firstWall.EndPosition - firstWall.StartPosition;
-            GeDirection3d drn1 = vecFisrt.Direction;
+            GeVector3d vecFirst = firstWall.EndPosition - firstWall.StartPosition;
+            GeDirection3d drn1 = vecFirst.Direction;
             GeDirection3d drn2 = (secondWall.EndPosition - secondWall.StartPosition).Direction;
             // Parallel walls keep their straight directions; only a corner gets a mitre.
             if (drn1.IsParallelTo(drn2) == false)

@@ -336,12 +336,12 @@ namespace Pelretec.Design.Template
 					ErrorManager.Error(subObj.Id + "的规则" + str + "不正确");
 					continue;
 				}
-				string strNmae = str.Substring(0, nPos).Trim();
+				string strName = str.Substring(0, nPos).Trim();
 				string strRule = str.Substring(nPos);
-				PropertyInfo pi = subObj.GetProperty(strNmae);
+				PropertyInfo pi = subObj.GetProperty(strName);
 				if (pi == null)
 				{
-					 ErrorManager.Error("无法得到" + strNmae + "对应的属性");
+					 ErrorManager.Error("无法得到" + strName + "对应的属性");
 
 					continue;
 				}

@@ -40,9 +40,9 @@ namespace Pelretec.HvacTransaction.HvacUI
 		{
 			base.InitForCreate ();
 
-			double diameta = double.Parse (FindControlByName("AARR").Text);
-			FindControlByName ("LENG").Text = (2 * diameta) + "";
-			FindControlByName ("AOFF").Text = diameta + "";
+			double diameter = double.Parse (FindControlByName("AARR").Text);
+			FindControlByName ("LENG").Text = (2 * diameter) + "";
+			FindControlByName ("AOFF").Text = diameter + "";
 
 			EndJointTextBox arrCtrl = FindControlByName ("ARRJ") as EndJointTextBox;
 			if (arrCtrl.IsValid)
@@ -69,7 +69,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 		/// </summary>
 		protected override bool MoreCheck() 
 		{
-			double diameta = double.Parse (FindControlByName ("AARR").Text);
+			double diameter = double.Parse (FindControlByName ("AARR").Text);
 			double thra = double.Parse (FindControlByName ("ALEA").Text);
 			double thrb = double.Parse (FindControlByName ("ABRA").Text);
 			double aj = double.Parse (FindControlByName ("AOFF").Text);
@@ -139,7 +139,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 
 
 			// The magnitude of BOFF may not exceed the radius, half of AARR.
-			double b1 = diameta/2;
+			double b1 = diameter/2;
 			if (Math.Abs(bj) > b1)
 			{
 				MessageBox.Show ("根据输入数据，Boffset的值不能大于"
@@ -149,7 +149,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 
 			// The minimum length is the diameter + AEXT + the larger of LEXT and BEXT + 50. For
 			// example, 200 + 50 + 60 + 50 = 360.
-			double ls = diameta + aa.Value + Math.Max(ba.Value,bb.Value) + 50;
+			double ls = diameter + aa.Value + Math.Max(ba.Value,bb.Value) + 50;
 			if (dl < ls)
 			{
 				MessageBox.Show ("根据输入数据，Length的值不能小于"

@@ -240,20 +240,20 @@ namespace Pelretec.HvacTransaction.HvacUI
             newNode.Name = m_txtName.Text.Trim();
 
             newNode.Pspec = new ObjectId(15194, 5949);
-            PipeComponent refCompenet = null;
+            PipeComponent refComponent = null;
             // On a cancelled or empty pick, nothing is committed and the unsaved branch object is
             // dropped. GetRefNode has already made the dialog visible again.
-            if (!GetRefNode( ref refCompenet))
+            if (!GetRefNode( ref refComponent))
             {
                 return;
             }
 
             // 方管道的大小为引用三通附加管道的大小
-            newNode.HSizeX = refCompenet.GetDesparamByDkey("ABRA");
-            newNode.HSizeY = refCompenet.GetDesparamByDkey("BBRA");
+            newNode.HSizeX = refComponent.GetDesparamByDkey("ABRA");
+            newNode.HSizeY = refComponent.GetDesparamByDkey("BBRA");
 
             // 计算支管道的起始位置和相关参数
-            IList<GmPPoint> ppoints = refCompenet.GetConnectPointSet();
+            IList<GmPPoint> ppoints = refComponent.GetConnectPointSet();
             foreach (GmPPoint ppoint in ppoints)
             {
                 // Connection point 3 supplies the head. If no point has number 3, the head fields
@@ -303,10 +303,10 @@ namespace Pelretec.HvacTransaction.HvacUI
             {
                 // The connection is made on a clone of the fitting. The original stays unchanged
                 // until the transaction replaces it with the clone.
-                NodeObject tempComponent = refCompenet.Clone() as NodeObject;
+                NodeObject tempComponent = refComponent.Clone() as NodeObject;
                 ((DesignComponent)newNode.GetBranchHead()).ConnectTo( tempComponent, null );
 
-                transaction.AddModify(refCompenet, tempComponent);
+                transaction.AddModify(refComponent, tempComponent);
                 transaction.AddCreated(newNode, hvac);
 
                 // The fitting change and the new branch are committed together in one combined
@@ -332,18 +332,18 @@ namespace Pelretec.HvacTransaction.HvacUI
             if (m_cmbHeadConnectTo.Text != "不改变")
             {
                 #region 重新计算方位
-                PipeComponent refCompenet = null;
-                if (!GetRefNode(ref refCompenet))
+                PipeComponent refComponent = null;
+                if (!GetRefNode(ref refComponent))
                 {
                     return;
                 }
 
                 // 方管道的大小为引用三通附加管道的大小
-                newNode.HSizeX = refCompenet.GetDesparamByDkey("ABRA");
-                newNode.HSizeY = refCompenet.GetDesparamByDkey("BBRA");
+                newNode.HSizeX = refComponent.GetDesparamByDkey("ABRA");
+                newNode.HSizeY = refComponent.GetDesparamByDkey("BBRA");
 
                 // 计算支管道的起始位置和相关参数
-                IList<GmPPoint> ppoints = refCompenet.GetConnectPointSet();
+                IList<GmPPoint> ppoints = refComponent.GetConnectPointSet();
                 foreach (GmPPoint ppoint in ppoints)
                 {
                     if (ppoint.Number == 3)
@@ -356,15 +356,15 @@ namespace Pelretec.HvacTransaction.HvacUI
                 // The leave point overrides the position and direction taken from point 3 above.
                 // Only Hconnect from that loop survives. This location is used as returned,
                 // without the inverse transform applied above.
-                newNode.HPosition = refCompenet.GetLeavePoint().Axis.Location;
-                newNode.HDirection = refCompenet.GetLeavePoint().Axis.Direction;
+                newNode.HPosition = refComponent.GetLeavePoint().Axis.Location;
+                newNode.HDirection = refComponent.GetLeavePoint().Axis.Direction;
 
                 // 支管道连接到附加管件上
                 {
-                    NodeObject tempComponent = refCompenet.Clone() as NodeObject;
+                    NodeObject tempComponent = refComponent.Clone() as NodeObject;
                     ((DesignComponent)newNode.GetBranchHead()).ConnectTo(tempComponent, oldNode.Accessor.Get(oldNode.Href) );
 
-                    transaction.AddModify(refCompenet, tempComponent);
+                    transaction.AddModify(refComponent, tempComponent);
                 }
                 #endregion
             }

@@ -284,7 +284,7 @@ namespace Pelretec.PipeTransaction.CableTrayTransaction
                 // Example: 13500 with a standard length of 6000 gives fnum 2 and a remainder of
                 // 1500. That makes two standard pieces and one cut piece of 1500.
                 int fnum = (int)(dLength / m_dSTDLength);
-                double tempVHeigth = dLength - (fnum) * m_dSTDLength;
+                double tempVHeight = dLength - (fnum) * m_dSTDLength;
 
                 // Each piece is connected to the one before it, so preCom must advance inside the
                 // loop.
@@ -294,9 +294,9 @@ namespace Pelretec.PipeTransaction.CableTrayTransaction
                     OpManager.Add(tempFTube, m_curBranch, index);
                     preCom = tempFTube;
                 }
-                if (0 != tempVHeigth)
+                if (0 != tempVHeight)
                 {
-                    PipeComponent tempVFTube = CreateVFTube(preCom, spref2, tempVHeigth);
+                    PipeComponent tempVFTube = CreateVFTube(preCom, spref2, tempVHeight);
                     OpManager.Add(tempVFTube, m_curBranch, index);
                 }
 
@@ -307,7 +307,7 @@ namespace Pelretec.PipeTransaction.CableTrayTransaction
                 }
 
                 // After the loop, index equals the number of standard pieces.
-                CommonTransInterface.ActiveNode(m_curBranch.SubObjects[0 != tempVHeigth ? index : index - 1]);
+                CommonTransInterface.ActiveNode(m_curBranch.SubObjects[0 != tempVHeight ? index : index - 1]);
                 return;
             }
             #endregion
@@ -327,7 +327,7 @@ namespace Pelretec.PipeTransaction.CableTrayTransaction
                 if (0 != dLength)
                 {
                     int fnum = (int)(dLength / m_dSTDLength);
-                    double tempVHeigth = dLength - (fnum) * m_dSTDLength;
+                    double tempVHeight = dLength - (fnum) * m_dSTDLength;
 
                     //如果dLength正好是定长的整倍数，则有可能会创建出一个高度为0的VFTUB，但没有影响（细微影响是PDMSAPI从中间截断了长度为0的管子，导致在XML中出现lp和tube。正常填充时，value=30的Branch-Head端口没有lp和tube）
                     for (; index < fnum; ++index)
@@ -337,9 +337,9 @@ namespace Pelretec.PipeTransaction.CableTrayTransaction
                         preCom = tempFTube;
                         OpManager.Add(tempFTube, m_curBranch, index);
                     }
-                    if (0 != tempVHeigth)
+                    if (0 != tempVHeight)
                     {
-                        PipeComponent tempVFTube = CreateVFTube(preCom, spref2, tempVHeigth);
+                        PipeComponent tempVFTube = CreateVFTube(preCom, spref2, tempVHeight);
                         AdjustOpenDir(tempVFTube, deltaDir);
                         OpManager.Add(tempVFTube, m_curBranch, index);
                         // The cut piece takes a position too, so later insert positions must count
@@ -446,7 +446,7 @@ namespace Pelretec.PipeTransaction.CableTrayTransaction
             if (0 != distBetHeadAndFirCom)
             {
                 int fnum = (int)(distBetHeadAndFirCom / m_dSTDLength);
-                double tempVHeigth = distBetHeadAndFirCom - (fnum) * m_dSTDLength;
+                double tempVHeight = distBetHeadAndFirCom - (fnum) * m_dSTDLength;
                 for (; FTUBNum < fnum; ++FTUBNum)
                 {
                     PipeComponent tempFTube = CreateFTube(refOfFT, spref1);
@@ -454,9 +454,9 @@ namespace Pelretec.PipeTransaction.CableTrayTransaction
                     refOfFT = tempFTube;
                     OpManager.Add(tempFTube, m_curBranch, FTUBNum);
                 }
-                if (0 != tempVHeigth)
+                if (0 != tempVHeight)
                 {
-                    PipeComponent tempVFTube = CreateVFTube(refOfFT, spref2, tempVHeigth);
+                    PipeComponent tempVFTube = CreateVFTube(refOfFT, spref2, tempVHeight);
                     AdjustOpenDir(tempVFTube, deltaDir);
                     OpManager.Add(tempVFTube, m_curBranch, FTUBNum);
                     FTUBNum++;
@@ -827,7 +827,7 @@ namespace Pelretec.PipeTransaction.CableTrayTransaction
             }
 
             int fnum = (int)(distBetPorts / m_dSTDLength);
-            double tempVHeigth = distBetPorts - (fnum) * m_dSTDLength;
+            double tempVHeight = distBetPorts - (fnum) * m_dSTDLength;
             // Bore comes from the preceding component's leave point, so a bore change between gaps
             // picks other spec components.
             Spco spref1 = this.GetSpcoForFTube("FL", leavePoint.Bore);
@@ -845,9 +845,9 @@ namespace Pelretec.PipeTransaction.CableTrayTransaction
                 // so the first piece here goes to 0 + 3 + 1 = 4.
                 Multioperator.Add(tempFTube, m_curBranch, curComIndex + numFTube + 1);
             }
-            if (0 != tempVHeigth)
+            if (0 != tempVHeight)
             {
-                PipeComponent tempVFTube = CreateVFTube(refNode, spref2, tempVHeigth);
+                PipeComponent tempVFTube = CreateVFTube(refNode, spref2, tempVHeight);
                 AdjustOpenDir(tempVFTube, DeltaDir);  //调整阀门方向
                 Multioperator.Add(tempVFTube, m_curBranch, curComIndex + numFTube + 1);
                 numFTube++;

@@ -266,16 +266,16 @@ namespace Pelretec.StructureTransaction.AslModeller
         // 返回临界状态时的数目
         public int HandrilNumber( double dDistance, int dClearance )
         {
-            int dHandrilNumber;
+            int dHandrailNumber;
             // Rounds up: any remainder adds one more segment, so a 2500 span with 1000 clearance
             // gives 3. A zero clearance throws DivideByZeroException on the integer-cast division.
-            dHandrilNumber = (int)(dDistance / dClearance);
+            dHandrailNumber = (int)(dDistance / dClearance);
             double remainder = dDistance % dClearance;
             if (remainder != 0)
             {
-                dHandrilNumber++;
+                dHandrailNumber++;
             }
-            return dHandrilNumber;
+            return dHandrailNumber;
         }
 
         #region 对象变量

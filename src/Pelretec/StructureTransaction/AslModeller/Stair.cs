@@ -767,7 +767,7 @@ namespace Pelretec.StructureTransaction.AslModeller
 
                         int nSelIndex = m_RadioButtonList.SelectedIndex;
                         double dStairDepth = m_dtxtDeepth.Value;
-                        double dStairHeidht = m_dtxtHeight.Value;
+                        double dStairHeight = m_dtxtHeight.Value;
                         double dStairAngle = m_dTextBoxStairAngle.Value;
                         // The index follows the order the buttons were added: 0 derives depth, 1
                         // derives height, 2 keeps both typed values and uses the angle only for
@@ -775,17 +775,17 @@ namespace Pelretec.StructureTransaction.AslModeller
                         // 2000 at 30°, depth = 2000 / tan 30° ≈ 3464.1.
                         if (nSelIndex == 0)
                         {
-                            dStairDepth = dStairHeidht / Math.Tan(Math.Abs(dStairAngle) / 180.0 * Math.PI);
+                            dStairDepth = dStairHeight / Math.Tan(Math.Abs(dStairAngle) / 180.0 * Math.PI);
                         }
                         else if (nSelIndex == 1)
                         {
                             // For depth 2000 at 30°, height = 2000 × tan 30° ≈ 1154.7.
-                            dStairHeidht = dStairDepth * Math.Tan(Math.Abs(dStairAngle) / 180.0 * Math.PI);
+                            dStairHeight = dStairDepth * Math.Tan(Math.Abs(dStairAngle) / 180.0 * Math.PI);
                         }
 
 						// AOL receives the horizontal depth, not the sloped length.
 						m_stairData.AOL = dStairDepth;
-						m_stairData.Height = dStairHeidht;
+						m_stairData.Height = dStairHeight;
 
                         m_stairData.SD = m_dTextBoxStairDepth.Value;
 

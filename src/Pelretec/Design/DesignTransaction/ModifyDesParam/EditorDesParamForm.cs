@@ -419,7 +419,7 @@ namespace Pelretec.Design.DesignTransaction.ModifyDesParam
 				// form.
 				num = num > 14 ? 14 : num;
 				
-  				int newheigh = ( num + 5 ) *  ( m_despControl[0].Height);
+  				int newHeight = ( num + 5 ) *  ( m_despControl[0].Height);
 				int newwidth = m_despControl[0].Width + 15;
 				int butwidth = applybutton.Width + quitbutton.Width + defaultbutton.Width + 20;
 
@@ -429,21 +429,21 @@ namespace Pelretec.Design.DesignTransaction.ModifyDesParam
 					if( m_despControl.Count <= 4 )
 					{
 						newwidth = newwidth > m_pictureBox.Width ? newwidth : m_pictureBox.Width;
-						newheigh += m_pictureBox.Height;
+						newHeight += m_pictureBox.Height;
 					}
 					else
 					{
 						newwidth += m_pictureBox.Width + 10;
 
-						newheigh = newheigh > m_pictureBox.Height + 5 * m_despControl[0].Height
-							? newheigh : m_pictureBox.Height + 5 * m_despControl[0].Height;
+						newHeight = newHeight > m_pictureBox.Height + 5 * m_despControl[0].Height
+							? newHeight : m_pictureBox.Height + 5 * m_despControl[0].Height;
 					}
 				}
 
-				Size = new Size( newwidth, newheigh );
+				Size = new Size( newwidth, newHeight );
 				// Setting the minimum size to the computed size stops the form shrinking below its
 				// first layout.
-				this.MinimumSize = new Size( newwidth, newheigh );
+				this.MinimumSize = new Size( newwidth, newHeight );
 			}
 
 			AjustControlLayout( );

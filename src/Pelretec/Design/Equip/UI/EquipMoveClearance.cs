@@ -114,9 +114,9 @@ namespace Pelretec.Design.Equip.UI
                 // user.
                 double distance = (double)this.Distance.GetPelretecText();
                 string str1 = this.MoveDirect.GetPelretecText().ToString().ToUpper();
-                GeVector3d movment = (GeVector3d)DirectionParse.ParseStringToVector(str1);
+                GeVector3d movement = (GeVector3d)DirectionParse.ParseStringToVector(str1);
 
-                CurNormalDirection desDir = new CurNormalDirection(movment);
+                CurNormalDirection desDir = new CurNormalDirection(movement);
                 PelretecPosStyle cmbDesRel = this.flagCombox1.SelectedItem as PelretecPosStyle;
                 DesOrientPosition posOption = this.refCombox1.GetSelectValue();
 

@@ -529,9 +529,9 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
             GeDirection3d otherDirection = GetSectionDirection(otherSctn);
 
             // Members 80 to 100 degrees apart, exclusive, are refused.
-            double dAnagle = curDirection.AngleTo(otherDirection) / System.Math.PI * 180;
+            double dAngle = curDirection.AngleTo(otherDirection) / System.Math.PI * 180;
             //垂直或平行
-            if (dAnagle > 80 && dAnagle < 100)
+            if (dAngle > 80 && dAngle < 100)
                 return false;
 
             // A node's position is the start plus ZDistance along start→end.
@@ -540,17 +540,17 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
 
             GeDirection3d lineBetweenTwoLine = new GeDirection3d(otherPoint - curPoint);
 
-            double dAnagleTemp = lineBetweenTwoLine.AngleTo(curDirection) / System.Math.PI * 180;
+            double dAngleTemp = lineBetweenTwoLine.AngleTo(curDirection) / System.Math.PI * 180;
 
             // Refused when the line joining the two nodes is within 5 degrees of the first member,
             // so the nodes lie almost on that member's line.
-            if (dAnagleTemp <= 5)
+            if (dAngleTemp <= 5)
                 return false;
 
-            dAnagle = lineBetweenTwoLine.AngleTo(curDirection) / System.Math.PI * 180;
+            dAngle = lineBetweenTwoLine.AngleTo(curDirection) / System.Math.PI * 180;
 
             // Also refused when the joining line is near perpendicular to the first member.
-            if (dAnagle > 80 && dAnagle < 100)
+            if (dAngle > 80 && dAngle < 100)
                 return false;
 
             return true;
@@ -1205,9 +1205,9 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
             GeDirection3d otherDirection = GetSectionDirection(m_sctnList[1]);
 
             // Only members 80 to 100 degrees apart, exclusive, are refused. Parallel members pass.
-            double dAnagle = curDirection.AngleTo(otherDirection) / System.Math.PI * 180;
+            double dAngle = curDirection.AngleTo(otherDirection) / System.Math.PI * 180;
             //垂直或平行
-            if (dAnagle > 80 && dAnagle < 100)
+            if (dAngle > 80 && dAngle < 100)
             {
                 System.Windows.Forms.MessageBox.Show("系统侦测到当前所选择的两个SCTN垂直，请重新选择",
                     "操作错误");
@@ -1457,11 +1457,11 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
         private bool CheckForKneeBraceFirst()
         {
             // Directions under 20 or over 160 degrees apart are refused as near parallel.
-            double dAnagle = m_dirForSctns[0].AngleTo(m_dirForSctns[1]);
+            double dAngle = m_dirForSctns[0].AngleTo(m_dirForSctns[1]);
 
-            dAnagle = dAnagle / System.Math.PI * 180;
+            dAngle = dAngle / System.Math.PI * 180;
             //垂直或平行
-            if (dAnagle < 20 || dAnagle > 160)
+            if (dAngle < 20 || dAngle > 160)
             {
                 System.Windows.Forms.MessageBox.Show("系统侦测到当前所选择的两个趋向平行，请重新选择",
                     "操作错误");

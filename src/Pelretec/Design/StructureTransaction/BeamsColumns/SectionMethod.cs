@@ -55,16 +55,16 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
 			SecondaryNode rnode = rightsnode as SecondaryNode;
 
 			double dist = snode.ZDistance;
-			StructSection owernsctn = leftsnode.Owner as StructSection;
+			StructSection ownerSection = leftsnode.Owner as StructSection;
 			// Node points are rebuilt from world ends plus ZDistance along the member; each node
 			// is measured on its own owner.
-			GeDirection3d dir = new GeDirection3d(owernsctn.EndPositionWCS() - owernsctn.StartPositionWCS());
-			GePoint3d pt1 = owernsctn.StartPositionWCS() + dir * dist;
+			GeDirection3d dir = new GeDirection3d(ownerSection.EndPositionWCS() - ownerSection.StartPositionWCS());
+			GePoint3d pt1 = ownerSection.StartPositionWCS() + dir * dist;
 
 			dist = rnode.ZDistance;
-			owernsctn = rightsnode.Owner as StructSection;
-			dir = new GeDirection3d(owernsctn.EndPositionWCS() - owernsctn.StartPositionWCS());
-			GePoint3d pt2 = owernsctn.StartPositionWCS() + dir * dist;
+			ownerSection = rightsnode.Owner as StructSection;
+			dir = new GeDirection3d(ownerSection.EndPositionWCS() - ownerSection.StartPositionWCS());
+			GePoint3d pt2 = ownerSection.StartPositionWCS() + dir * dist;
 
 			return NewSection(pt1, pt2, settings);
 		}

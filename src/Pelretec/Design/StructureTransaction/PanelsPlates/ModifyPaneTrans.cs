@@ -28,7 +28,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
         /// so undo never reaches back past the edits made on this plate.
         /// </summary>
         readonly IEditor Editor;
-        readonly IGraphicSpace GraphiSpce;
+        readonly IGraphicSpace m_graphicSpace;
         Transform m_trans;
         Pane m_pane;
         int commandCount;
@@ -37,7 +37,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             // Binds to the document that is active when the command starts. Every prompt and
             // redraw below goes through this editor.
             Editor = (IEditor)Application.DocumentManager.CurrentDocument.Editor;
-            GraphiSpce = Editor.Document.GraphicSpace;
+            m_graphicSpace = Editor.Document.GraphicSpace;
         }
 
         public void Start()
@@ -210,7 +210,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             newVert.Pos = m_trans.CadPointToPelretecZisZero(point);
             if (CommonTransInterface.ModifyNodeBy(vert, newVert, true))
             {
-                m_pane.Show(GraphiSpce);
+                m_pane.Show(m_graphicSpace);
                 commandCount++;
             }
             else
@@ -225,7 +225,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
         {
             if (CommonTransInterface.DeleteNodeFromParent(vert, vert.Owner, true))
             {
-                m_pane.Show(GraphiSpce);
+                m_pane.Show(m_graphicSpace);
                 commandCount++;
             }
             else
@@ -256,7 +256,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
 
             if (CommonTransInterface.InsertNodeByIndex(newVert, vert.Owner, index, true))
             {
-                m_pane.Show(GraphiSpce);
+                m_pane.Show(m_graphicSpace);
                 commandCount++;
             }
             else
@@ -284,7 +284,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             cloneVert.Fradius = result.Value;
             if (CommonTransInterface.ModifyNodeBy(vert, cloneVert, true))
             {
-                m_pane.Show(GraphiSpce);
+                m_pane.Show(m_graphicSpace);
                 commandCount++;
             }
             else
@@ -300,7 +300,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                 // Relies on the module's command stack holding this plate's edits on top. Each
                 // committed step added one entry and one to commandCount.
                 m_pane.GetModule().CommandManager.Undo();
-                m_pane.Show(GraphiSpce);
+                m_pane.Show(m_graphicSpace);
                 commandCount--;
             }
         }
@@ -377,7 +377,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             // together.
             if (CommonTransInterface.ModifyMultiNode(op))
             {
-                m_pane.Show(GraphiSpce);
+                m_pane.Show(m_graphicSpace);
                 commandCount++;
             }
             else
@@ -460,7 +460,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                         if (CommonTransInterface.CreateNodeToParent(box, m_pane, true))
                         {
                             commandCount++;
-                            m_pane.Show(GraphiSpce);
+                            m_pane.Show(m_graphicSpace);
                         }
                         else
                         {
@@ -499,7 +499,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                     if (CommonTransInterface.CreateNodeToParent(cyl, m_pane, true))
                     {
                         commandCount++;
-                        m_pane.Show(GraphiSpce);
+                        m_pane.Show(m_graphicSpace);
                     }
                     else
                     {
@@ -558,7 +558,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             if (CommonTransInterface.DeleteNodeFromParent(deleteObj, m_pane, true))
             {
                 commandCount++;
-                m_pane.Show(GraphiSpce);
+                m_pane.Show(m_graphicSpace);
             }
             else
             {

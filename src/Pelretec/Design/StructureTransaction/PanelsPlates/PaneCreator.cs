@@ -16,7 +16,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
     {
         private Pane m_pane;
         private Ploo m_ploo;
-        private IGraphicSpace GraphiSpce;
+        private IGraphicSpace m_graphicSpace;
         readonly IEditor Editor;
         private Transform m_trans = new Transform();
 
@@ -27,7 +27,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             m_pane.AddSub(m_ploo);
 
             Editor = Pelretec.FrameWork.Application.DocumentManager.CurrentDocument.Editor;
-            GraphiSpce = Editor.Document.GraphicSpace;
+            m_graphicSpace = Editor.Document.GraphicSpace;
 
             // Sets the point display mode so the red preview points are visible.
             Pelretec.Graphics.Interface.ApplicationServices.Application.Instance.SetSystemVariable("pdmode", 34);
@@ -38,7 +38,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             // erasing.
             if (m_pane.Accessor == null)
             {
-                m_pane.Erase(GraphiSpce);
+                m_pane.Erase(m_graphicSpace);
             }
         }
         public double Height
@@ -108,7 +108,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                 gp.Id = (i * 333).ToString();
                 gp.Color = new Color(255, 0, 0);
             };
-            GraphiSpce.Show(ge, gp);
+            m_graphicSpace.Show(ge, gp);
         }
         public void DrawLine(GePoint3d ptFirst, GePoint3d ptSecond, int i)
         {
@@ -120,7 +120,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                 gp.Id = (i * 444).ToString();
                 gp.Color = new Color(255, 0, 0);
             }
-            GraphiSpce.Show(ge, gp);
+            m_graphicSpace.Show(ge, gp);
         }
         //清除点和线
         public void ErasePointAndLine()
@@ -129,8 +129,8 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             // already removed is left on screen.
             for (int i = 0; i <= this.PointCount - 1; i++)
             {
-                this.GraphiSpce.Erase((i * 333).ToString());
-                this.GraphiSpce.Erase((i * 444).ToString());
+                this.m_graphicSpace.Erase((i * 333).ToString());
+                this.m_graphicSpace.Erase((i * 444).ToString());
             }
 
         }
@@ -184,8 +184,8 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                 }
                 if (m_ploo.SubObjects.Count >= 3)
                 {
-                    m_pane.Show(GraphiSpce);
-                    m_pane.Highlight(GraphiSpce, Color.FromRGB("255,0,0"));
+                    m_pane.Show(m_graphicSpace);
+                    m_pane.Highlight(m_graphicSpace, Color.FromRGB("255,0,0"));
                 }
             }
             catch
@@ -218,12 +218,12 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             // redrawn.
             if (m_ploo.SubObjects.Count < 3)
             {
-                m_pane.Erase(GraphiSpce);
+                m_pane.Erase(m_graphicSpace);
             }
             else
             {
-                m_pane.Show(GraphiSpce);
-                m_pane.Highlight(GraphiSpce, Color.FromRGB("255,0,0"));
+                m_pane.Show(m_graphicSpace);
+                m_pane.Highlight(m_graphicSpace, Color.FromRGB("255,0,0"));
             }
         }
         //保存土建
@@ -232,7 +232,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
             // Vertices are re-expressed relative to the owner before the node is created under it.
             m_trans.TransformNodeFromOwner(owner as DesignNodeObject);
 
-            m_pane.Erase(GraphiSpce);
+            m_pane.Erase(m_graphicSpace);
 
             //赋值属性
             m_pane.PaneAlignment = PanelCreateTrans.Just;
