@@ -136,14 +136,14 @@ namespace Pelretec.PipeTransaction
                     return;
                 }
 
-                ModifyNodeCommand m_cmd = new ModifyNodeCommand(oldRef, com, true);
-                if (!m_cmd.Execute())
+                ModifyNodeCommand cmd = new ModifyNodeCommand(oldRef, com, true);
+                if (!cmd.Execute())
                 {
                     MessageBox.Show("修改管件失败！");
                     return;
                 }
                 // The command is registered for undo only after it has run successfully.
-                com.GetModule().CommandManager.Add(m_cmd);
+                com.GetModule().CommandManager.Add(cmd);
 
 
             }

@@ -62,11 +62,11 @@ namespace Pelretec.Design.StructureTransaction
         /// </summary>
         public void DoIt(List<StructSection> sctns)
         {
-            selectSctnProfileForm m_pForm = new selectSctnProfileForm();
-            m_pForm.SpecType = PelretecEnum.DESIGNPARAM;
-            m_pForm.Profileselected = new profileSelectEventHandler(this.selecedColumnProfile);
-            m_pForm.Visible = false;
-            m_pForm.ShowDialog(Pelretec.FrameWork.Application.CadMainWnd);
+            selectSctnProfileForm pForm = new selectSctnProfileForm();
+            pForm.SpecType = PelretecEnum.DESIGNPARAM;
+            pForm.Profileselected = new profileSelectEventHandler(this.selecedColumnProfile);
+            pForm.Visible = false;
+            pForm.ShowDialog(Pelretec.FrameWork.Application.CadMainWnd);
             if (m_ProfileSetting == null)
             {
                 return;

@@ -201,10 +201,10 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
         {
             // The elbow is always chosen at the head port bore, even when it is placed near the
             // tail.
-            SpcoSelectTrans m_spcoSelectTrans = new SpcoSelectTrans(m_branch.Pspec, "ELBO", m_branch.GetBranchHeadPort().Bore);
+            SpcoSelectTrans spcoSelectTrans = new SpcoSelectTrans(m_branch.Pspec, "ELBO", m_branch.GetBranchHeadPort().Bore);
             //插入一个弯头ELBO，库中可以选定弯头或弯管
             Spco spco;
-            spco = m_spcoSelectTrans.Select(true, false);
+            spco = spcoSelectTrans.Select(true, false);
 
             //其中可以修改选择类型的时候，带着默认类型选择，同时需要增加一个校验次数，来选择是否校验还是无校验，因为官件中有好多已知填写，如果校验，实际计算的时候存在问题
             if (spco == null)
@@ -245,9 +245,9 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
             if (leavePoint != null)
             {
                 //设置规格改变查询条件
-                m_spcoSelectTrans.ResetCondition(m_branch.Pspec, "TUBE", leavePoint.Bore);
+                spcoSelectTrans.ResetCondition(m_branch.Pspec, "TUBE", leavePoint.Bore);
                 //现在得过滤一下最大值
-                spco = m_spcoSelectTrans.Select(true);
+                spco = spcoSelectTrans.Select(true);
                 if (spco != null)
                 {
                     elbo.Lstube = new ObjectId(spco.Id);
@@ -321,9 +321,9 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
             for (int i = 0; i < strTypes.Count; ++i)
             {
                 //法兰和垫片
-                SpcoSelectTrans m_spcoSelectTrans = new SpcoSelectTrans(m_branch.Pspec, strTypes[i], bore);
+                SpcoSelectTrans spcoSelectTrans = new SpcoSelectTrans(m_branch.Pspec, strTypes[i], bore);
                 Spco spco;
-                spco = m_spcoSelectTrans.Select(true, false);
+                spco = spcoSelectTrans.Select(true, false);
 
                 //其中可以修改选择类型的时候，带着默认类型选择，同时需要增加一个校验次数，来选择是否校验还是无校验，因为官件中有好多已知填写，如果校验，实际计算的时候存在问题
                 if (spco == null)
@@ -350,9 +350,9 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
                 if (leavePoint != null)
                 {
                     //设置规格改变查询条件
-                    m_spcoSelectTrans.ResetCondition(m_branch.Pspec, "TUBE", leavePoint.Bore);
+                    spcoSelectTrans.ResetCondition(m_branch.Pspec, "TUBE", leavePoint.Bore);
                     //现在得过滤一下最大值
-                    spco = m_spcoSelectTrans.Select(true);
+                    spco = spcoSelectTrans.Select(true);
                     if (spco != null)
                     {
                         inCom.Lstube = new ObjectId(spco.Id);
@@ -528,9 +528,9 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
             List<NodeObject> inComs = new List<NodeObject>();
             foreach (string strType in strTypes)
             {
-                SpcoSelectTrans m_spcoSelectTrans = new SpcoSelectTrans(m_branch.Pspec, strType, bore);
+                SpcoSelectTrans spcoSelectTrans = new SpcoSelectTrans(m_branch.Pspec, strType, bore);
                 Spco spco;
-                spco = m_spcoSelectTrans.Select(true, false);
+                spco = spcoSelectTrans.Select(true, false);
 
                 //从官中选出ELBO
                 if (spco != null)
@@ -549,9 +549,9 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
                     if (leavePoint != null)
                     {
                         //需要校验下尺寸，可能需要改一些属性，比如管子类型
-                        m_spcoSelectTrans.ResetCondition(m_branch.Pspec, "TUBE", leavePoint.Bore);
+                        spcoSelectTrans.ResetCondition(m_branch.Pspec, "TUBE", leavePoint.Bore);
                         //现在得过滤一下最大值
-                        spco = m_spcoSelectTrans.Select(true);
+                        spco = spcoSelectTrans.Select(true);
                         if (spco != null)
                         {
                             inCom.Lstube = new ObjectId(spco.Id);

@@ -97,12 +97,12 @@ namespace Pelretec.Design.Equip.MessageHandle
             {
                 // The type name starts empty so the message can still be built when no node was
                 // passed.
-                string m_type = "";
+                string typeName = "";
                 if (node != null)
                 {
-                    m_type = node.Type;
+                    typeName = node.Type;
                 }
-                System.Windows.Forms.MessageBox.Show(String.Format("不能在{0}类型下创建设备，请选择ZONE类", m_type));
+                System.Windows.Forms.MessageBox.Show(String.Format("不能在{0}类型下创建设备，请选择ZONE类", typeName));
                 return;
             }
 
@@ -658,12 +658,12 @@ namespace Pelretec.Design.Equip.MessageHandle
                 NodeObject node = msg.Params[0] as NodeObject;
                 // The name is read before CheckNode because CheckNode takes the node by ref and
                 // may replace it. The message should name what the user actually selected.
-                string m_name = node.GetPdmsName();
+                string pdmsName = node.GetPdmsName();
                 // When CheckNode succeeds, "node" may now refer to a different node from the
                 // selection, and that node is what the form gets.
                 if (!EquipExplicitPosition.CheckNode(ref node))
                 {
-                    System.Windows.Forms.MessageBox.Show(String.Format("系统不能执行此操作，你选择{0}不是设备", m_name));
+                    System.Windows.Forms.MessageBox.Show(String.Format("系统不能执行此操作，你选择{0}不是设备", pdmsName));
                     return;
                 }
 
@@ -681,12 +681,12 @@ namespace Pelretec.Design.Equip.MessageHandle
             if (msg.Params.Count >= 1)
             {
                 NodeObject node = msg.Params[0] as NodeObject;
-                string m_name = node.GetPdmsName();
+                string pdmsName = node.GetPdmsName();
                 // This handler follows the same ref pattern: the form receives the node as
                 // CheckNode leaves it.
                 if (!Pelretec.Design.Equip.UI.EquipGeneralMove.CheckNode(ref node))
                 {
-                    System.Windows.Forms.MessageBox.Show(String.Format("系统不能执行此操作，你选择{0}不是设备", m_name));
+                    System.Windows.Forms.MessageBox.Show(String.Format("系统不能执行此操作，你选择{0}不是设备", pdmsName));
                     return;
                 }
 
@@ -706,11 +706,11 @@ namespace Pelretec.Design.Equip.MessageHandle
                 NodeObject node = msg.Params[0] as NodeObject;
                 // The name defaults to empty when no node was passed, so the message can still be
                 // formatted.
-                string m_name = node == null ? "" : node.GetPdmsName();
+                string pdmsName = node == null ? "" : node.GetPdmsName();
                 // Short-circuit evaluation keeps CheckNode from being called with a null node.
                 if (node == null || !EquipMoveThrough.CheckNode(ref node))
                 {
-                    System.Windows.Forms.MessageBox.Show(String.Format("系统不能执行此操作，你选择{0}不是设备", m_name));
+                    System.Windows.Forms.MessageBox.Show(String.Format("系统不能执行此操作，你选择{0}不是设备", pdmsName));
                     return;
                 }
 
@@ -728,10 +728,10 @@ namespace Pelretec.Design.Equip.MessageHandle
             if (msg.Params.Count >= 1)
             {
                 NodeObject node = msg.Params[0] as NodeObject;
-                string m_name = node == null ? "" : node.GetPdmsName();
+                string pdmsName = node == null ? "" : node.GetPdmsName();
                 if (node == null || !EquipMoveClearance.CheckNode(ref node))
                 {
-                    System.Windows.Forms.MessageBox.Show(String.Format("系统不能执行此操作，你选择{0}不是设备", m_name));
+                    System.Windows.Forms.MessageBox.Show(String.Format("系统不能执行此操作，你选择{0}不是设备", pdmsName));
                     return;
                 }
 
@@ -749,10 +749,10 @@ namespace Pelretec.Design.Equip.MessageHandle
             if (msg.Params.Count >= 1)
             {
                 NodeObject node = msg.Params[0] as NodeObject;
-                string m_name = node == null ? "" : node.GetPdmsName();
+                string pdmsName = node == null ? "" : node.GetPdmsName();
                 if (node == null || !EquipMoveTowards.CheckNode(ref node))
                 {
-                    System.Windows.Forms.MessageBox.Show(String.Format("系统不能执行此操作，你选择{0}不是设备", m_name));
+                    System.Windows.Forms.MessageBox.Show(String.Format("系统不能执行此操作，你选择{0}不是设备", pdmsName));
                     return;
                 }
 
