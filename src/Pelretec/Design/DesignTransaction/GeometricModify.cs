@@ -142,7 +142,7 @@ namespace Pelretec.Design.DesignTransaction
                 double num3 = scdNode.ZDistance + num;
                 // A grip pushed past the end of the section, or sitting at the end within 0.001,
                 // moves the end point.
-                if ((num3 > magnitude) || (Math.Abs((double) (scdNode.ZDistance - magnitude)) < 0.001))
+                if ((num3 > magnitude) || (Math.Abs(scdNode.ZDistance - magnitude) < 0.001))
                 {
                     cloneNode.SetEndPositionWCS(cloneNode.EndPositionWCS() + vParalOffset);
                 }

@@ -437,7 +437,7 @@ namespace Pelretec.Design.Primitives
             // The box is positioned with Location at the origin; where it sits relative to its own
             // extent depends on how GmBox reads Location.
             gmBox.Location = GePoint3d.Origin;
-            return (GmEntity)gmBox;
+            return gmBox;
         }
 
 #region General Snout
@@ -489,7 +489,7 @@ namespace Pelretec.Design.Primitives
             gmCylinder.Diameter = solid.Diameter;
             (gmCylinder as GmLCylinder).DistanceToBottom = 0;
             (gmCylinder as GmLCylinder).DistanceToTop = solid.Height;
-            return (GmEntity)gmCylinder;
+            return gmCylinder;
         }
 #endregion
 
@@ -506,7 +506,7 @@ namespace Pelretec.Design.Primitives
             (gmCone as GmSnout).BottomDiameter = solid.Dbottom;
             (gmCone as GmSnout).TopToCenter = solid.Height;
             (gmCone as GmSnout).BottomToCenter = 0;
-            return (GmEntity)gmCone;
+            return gmCone;
         }
 #endregion
 
@@ -665,7 +665,7 @@ namespace Pelretec.Design.Primitives
                     gmRevolution.Region = gmLoop;
                 }
             }
-            return (GmEntity)gmRevolution;
+            return gmRevolution;
         }
         #endregion
 
@@ -702,7 +702,7 @@ namespace Pelretec.Design.Primitives
                     gmExtrusion.Region = gmLoop;
                 }
             }
-            return (GmEntity)gmExtrusion;
+            return gmExtrusion;
         }
         #endregion
 
