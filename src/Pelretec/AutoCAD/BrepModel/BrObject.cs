@@ -19,7 +19,7 @@ namespace Pelretec.AutoCAD.BrepModel
 
         }
 
-        private void jw()
+        private void CleanUp()
         {
             DeleteUnmanagedObject();
         }
@@ -36,7 +36,7 @@ namespace Pelretec.AutoCAD.BrepModel
                 {
                     // Runs before base.Dispose so the unmanaged pointer is still set when the
                     // native object is deleted.
-                    jw();
+                    CleanUp();
                 }
                 finally
                 {

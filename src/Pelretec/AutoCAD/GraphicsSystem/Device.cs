@@ -43,7 +43,7 @@ namespace Pelretec.AutoCAD.GraphicsSystem
             
         }
 
-        private void kc()
+        private void CleanUp()
         {
         }
 
@@ -67,7 +67,7 @@ namespace Pelretec.AutoCAD.GraphicsSystem
             {
                 try
                 {
-                    kc();
+                    CleanUp();
                 }
                 finally
                 {

@@ -38,7 +38,7 @@ namespace Pelretec.AutoCAD.GraphicsSystem
         /// <summary>
         /// This cleanup step is empty, so disposal relies entirely on the base class.
         /// </summary>
-        private void jx()
+        private void CleanUp()
         {
 
         }
@@ -52,7 +52,7 @@ namespace Pelretec.AutoCAD.GraphicsSystem
             {
                 try
                 {
-                    jx();
+                    CleanUp();
                 }
                 finally
                 {

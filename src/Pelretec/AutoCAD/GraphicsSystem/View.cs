@@ -33,7 +33,7 @@ namespace Pelretec.AutoCAD.GraphicsSystem
         {
         }
 
-        private void kb()
+        private void CleanUp()
         {
         }
 
@@ -62,7 +62,7 @@ namespace Pelretec.AutoCAD.GraphicsSystem
             {
                 try
                 {
-                    kb();
+                    CleanUp();
                 }
                 finally
                 {
