@@ -10,10 +10,7 @@ namespace Pelretec.Graphics.EditorInput
     public sealed class PromptAngleOptions : PromptOptions
     {
         private GePoint3d m_ptBasePoint;
-        /// <summary>
-        /// Holds a double despite its m_b prefix; DefaultValue reads and writes it.
-        /// </summary>
-        private double m_bDefaultValue;
+        private double m_dDefaultValue;
         private bool m_bAllowArbitraryInput;
         private bool m_bAllowNone;
         private bool m_bAllowZero;
@@ -50,8 +47,8 @@ namespace Pelretec.Graphics.EditorInput
         }
         public double DefaultValue
         {
-            get { return this.m_bDefaultValue; }
-            set { this.m_bDefaultValue = value; }
+            get { return this.m_dDefaultValue; }
+            set { this.m_dDefaultValue = value; }
         }
         public bool AllowArbitraryInput
         {
