@@ -343,32 +343,32 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
             GeVector3d vector1;
             GePoint3d point0, point1, point2;
             double radius;
-            double bugle;
+            double bulge;
             double includedAngle;
 
             // The output loop is cleared before validation, so its old vertices are gone even if
             // this method throws.
             loop.Vertexs.Clear();
-            int numberVerteics = polyline.NumberOfVertices;
-            if (numberVerteics < 2)
+            int numberOfVertices = polyline.NumberOfVertices;
+            if (numberOfVertices < 2)
                 throw new ArgumentException("The count of vertice less than 2.");
 
-            bool hadMergedVertics = false;
+            bool hadMergedVertices = false;
             int i = 0;
             point0 = GePoint3d.Origin;
             vector0 = GeVector3d.ZAxis;
             point1 = point0;
             vector1 = GeVector3d.OrignAxis;
-            for (i = 0; i < numberVerteics; ++i)
+            for (i = 0; i < numberOfVertices; ++i)
             {
                 point0 = polyline.GetPoint3dAt(i);
-                bugle = polyline.GetBulgeAt(i);
+                bulge = polyline.GetBulgeAt(i);
                 // A straight vertex that ended an arc is not added again, because the arc was
                 // already turned into corner vertices.
-                if (bugle == 0)
+                if (bulge == 0)
                 {
-                    if (hadMergedVertics)
-                        hadMergedVertics = false;
+                    if (hadMergedVertices)
+                        hadMergedVertices = false;
                     else
                         loop.Vertexs.Add(new GmVertex(point0, 0));
                 }
@@ -376,40 +376,40 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                 {
                     // The arc's start point is kept as a sharp vertex.
                     loop.Vertexs.Add(new GmVertex(point0, 0));
-                    if (i == numberVerteics - 1)
+                    if (i == numberOfVertices - 1)
                     {
                         throw new ArgumentException("The last vertex can not has bulge.");
                     }
                     // Makes the next vertex, which is the arc's end, skip being added as a plain
                     // vertex.
-                    hadMergedVertics = true;
+                    hadMergedVertices = true;
                     // The included angle is 4·atan(|bulge|). For example, bulge 1 gives π and
                     // bulge 0.4142 gives about π/2.
-                    includedAngle = Math.Atan(Math.Abs(bugle)) * 4;
+                    includedAngle = Math.Atan(Math.Abs(bulge)) * 4;
                     point1 = polyline.GetPoint3dAt(i + 1);
                     // The radius is the chord divided by 2·sin(θ/2). For example, a chord of 2
                     // with θ = π gives radius 1.
                     radius = point1.DistanceTo(point0) / (2 * Math.Sin(includedAngle / 2));
                     vector0 = GeVector3d.ZAxis;
-                    if (bugle == 1) //the rotated arc is positive quarter circle,
+                    if (bulge == 1) //the rotated arc is positive quarter circle,
                     // User must think the global positive direction is opposite to ZAXIS when define the user coordicate system.
                     {
                         vector0 = GeVector3d.ZAxis;
                         GeVector3d vec = point1 - point0;
-                        GeVector3d temp2 = vec.Crossed(vector0);
-                        vector1 = (GeVector3d)temp2.Direction;
+                        GeVector3d perpendicular = vec.Crossed(vector0);
+                        vector1 = (GeVector3d)perpendicular.Direction;
                         // For bulge 1 the arc becomes two rounded corners, each lying one radius
                         // off the chord on its perpendicular and carrying a negative radius.
                         loop.Vertexs.Add(new GmVertex(point0 + vector1 * radius, -radius));
                         loop.Vertexs.Add(new GmVertex(point1 + vector1 * radius, -radius));
                     }
-                    else if (bugle == -1) //the rotated arc is negative quarter circle,
+                    else if (bulge == -1) //the rotated arc is negative quarter circle,
                     // User must think the global positive direction is opposite to ZAXIS when define the user coordicate system.
                     {
                         vector0 = -GeVector3d.ZAxis;
                         GeVector3d vec = point1 - point0;
-                        GeVector3d temp2 = vec.Crossed(vector0);
-                        vector1 = (GeVector3d)temp2.Direction;
+                        GeVector3d perpendicular = vec.Crossed(vector0);
+                        vector1 = (GeVector3d)perpendicular.Direction;
                         // This mirrors the bulge 1 case with the perpendicular reversed and a
                         // positive radius.
                         loop.Vertexs.Add(new GmVertex(point0 + vector1 * radius, radius));
@@ -420,14 +420,14 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                     {
                         // The rotation axis flips with the bulge sign, so the corner point falls
                         // on the arc's side of the chord.
-                        if (bugle > 1 || (-1 < bugle && bugle < 0))
+                        if (bulge > 1 || (-1 < bulge && bulge < 0))
                             vector0.Reverse();
                         // Arcs over a half circle use the complementary angle, for example 270°
                         // becomes 90°.
                         if (includedAngle > Math.PI)
                             includedAngle = Math.PI * 2.0 - includedAngle;
-                        GeVector3d temp2 = (point1 - point0);
-                        GeVector3d tempVector = temp2.Rotated(new GeAxis3d(point0, vector0.Reversed()), includedAngle / 2);
+                        GeVector3d chord = (point1 - point0);
+                        GeVector3d tempVector = chord.Rotated(new GeAxis3d(point0, vector0.Reversed()), includedAngle / 2);
                         vector1 = (GeVector3d)tempVector.Direction;
                         // The corner lies along the chord turned by half the angle, at tangent
                         // length R·tan(θ/2). For example, R = 1 and θ = 90° puts it 1 unit from
@@ -435,7 +435,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                         GePoint3d center = point0 + radius * Math.Tan(includedAngle / 2) * vector1;
                         // The radius sign follows the bulge sign and matches the signs
                         // ConvertLoopToPolyline reads.
-                        if (bugle > 0)
+                        if (bulge > 0)
                             loop.Vertexs.Add(new GmVertex(center, -radius));
                         else
                             loop.Vertexs.Add(new GmVertex(center, radius));
