@@ -289,9 +289,9 @@ namespace Pelretec.Graphic.DwgToPelretec
 
             // The sphere profile is built in the XY plane as five vertices spanning the U range
             // shifted by a quarter turn, with the span split into four equal steps.
-            double[] anggleu = surface.GetAnglesInU();
-            double d1 = anggleu[0] - 0.5 * Math.PI;
-            double d2 = anggleu[1] - 0.5 * Math.PI;
+            double[] anglesInU = surface.GetAnglesInU();
+            double d1 = anglesInU[0] - 0.5 * Math.PI;
+            double d2 = anglesInU[1] - 0.5 * Math.PI;
             double deltaangle = (d2 - d1) / 4;
             double angle = d1;
             double r = surface.Radius;
@@ -476,12 +476,12 @@ namespace Pelretec.Graphic.DwgToPelretec
                 Pelretec.Graphics.GeometricProcessor.GeTransformation3d transform = Pelretec.Graphics.GeometricProcessor.GeTransformation3d.Displacement(Pelretec.Graphics.GeometricProcessor.GeGeneralCoordinateSystem3d.WCS,
                     new Pelretec.Graphics.GeometricProcessor.GeGeneralCoordinateSystem3d(a, diro, dirc));
 
-                Pelretec.Graphics.GeometricProcessor.GeTransformation3d transfrominv = transform.Inverted();
+                Pelretec.Graphics.GeometricProcessor.GeTransformation3d inverseTransform = transform.Inverted();
                 Pelretec.Design.Equip.DesLoop loop = new Pelretec.Design.Equip.DesLoop();
                 foreach (Pelretec.Graphics.GeometricProcessor.GePoint3d p in pointlist)
                 {
                     Pelretec.Design.Equip.DesVertex vertex = new Pelretec.Design.Equip.DesVertex();
-                    vertex.Pos = transfrominv * p;
+                    vertex.Pos = inverseTransform * p;
                     loop.AddSub(vertex);
                 }
                 Pelretec.Design.Primitives.DesExtrusion ext = new Pelretec.Design.Primitives.DesExtrusion();
