@@ -169,12 +169,12 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
             {
                 return null;
             }
-            IList<CfAttributeReference> cfArtts = new List<CfAttributeReference>();
+            IList<CfAttributeReference> cfAttributes = new List<CfAttributeReference>();
             foreach (IAttributeReference iatt in atts)
             {
-                cfArtts.Add(new CfAttributeReference(iatt));
+                cfAttributes.Add(new CfAttributeReference(iatt));
             }
-            return cfArtts;
+            return cfAttributes;
         }
 
 
@@ -187,13 +187,13 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         {
             get
             {
-                IList<CfAttributeReference> cfArtts = this.AttributeCollection;
-                if (cfArtts == null)
+                IList<CfAttributeReference> cfAttributes = this.AttributeCollection;
+                if (cfAttributes == null)
                 {
                     return null;
                 }
                 List<IAttributeReference> ret = new List<IAttributeReference>();
-                foreach (CfAttributeReference att in cfArtts)
+                foreach (CfAttributeReference att in cfAttributes)
                 {
                     ret.Add((IAttributeReference)att);
                 }
