@@ -410,12 +410,12 @@ namespace Pelretec.Graphics
 
 			try
 			{
-				IGrEntity entityToBeHighlighed = GetEntityForLeafElement(aElementId);
-				if(entityToBeHighlighed != null)
+				IGrEntity entityToBeHighlighted = GetEntityForLeafElement(aElementId);
+				if(entityToBeHighlighted != null)
 				{
 					// Highlighting replaces the entity's color; the previous color is not kept
 					// here.
-					entityToBeHighlighed.Color = color;
+					entityToBeHighlighted.Color = color;
 				}
 			}
 			catch(Exception e)
@@ -812,33 +812,33 @@ namespace Pelretec.Graphics
         /// <summary>
         /// 从容器中获取指定名称的样式
         /// </summary>
-        /// <param name="contianer">所属容器</param>
+        /// <param name="container">所属容器</param>
         /// <param name="strName">名称</param>
         /// <returns>获取的Style</returns>
-        protected Style TryGetStyle(Dictionary<string, Style> contianer, string strName)
+        protected Style TryGetStyle(Dictionary<string, Style> container, string strName)
         {
             Style style = null;
-            contianer.TryGetValue(strName, out style);
+            container.TryGetValue(strName, out style);
             return style;
         }
 
         /// <summary>
         /// 从容器中移除样式
         /// </summary>
-        /// <param name="contianer">所属容器</param>
+        /// <param name="container">所属容器</param>
         /// <param name="strName">名称</param>
-        protected void RemoveStyle(Dictionary<string, Style> contianer, string strName)
+        protected void RemoveStyle(Dictionary<string, Style> container, string strName)
         {
-            contianer.Remove(strName);
+            container.Remove(strName);
         }
 
         /// <summary>
         /// 从容器中移除全部样式
         /// </summary>
-        /// <param name="contianer">所属容器</param>
-        protected void RemoveStyleAll(Dictionary<string, Style> contianer)
+        /// <param name="container">所属容器</param>
+        protected void RemoveStyleAll(Dictionary<string, Style> container)
         {
-            contianer.Clear();
+            container.Clear();
         }
 
 
