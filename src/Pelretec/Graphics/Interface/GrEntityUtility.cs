@@ -24,22 +24,22 @@ namespace Pelretec.Graphics.Interface
             IEntity gn = gr.Clone() as IEntity;
 
             gn.Transform(trsf);
-            GeExtents3d extentes = gn.GeomExtents;
+            GeExtents3d extents = gn.GeomExtents;
             gn.Dispose();
             // Inverted after measuring so the extent corners can be mapped back into world
             // coordinates.
             trsf.Invert();
             // Sentinel extents from an empty clone are used untransformed rather than pushed
             // through the transformation.
-            if (extentes.MaxPoint == GePoint3d.MinValue)
-                front = new GePlane(extentes.MaxPoint, normal);
+            if (extents.MaxPoint == GePoint3d.MinValue)
+                front = new GePlane(extents.MaxPoint, normal);
             else
-                front = new GePlane(extentes.MaxPoint.Transformed(trsf), normal);
+                front = new GePlane(extents.MaxPoint.Transformed(trsf), normal);
 
-            if (extentes.MinPoint == GePoint3d.MaxValue)
-                back = new GePlane(extentes.MinPoint, -normal);
+            if (extents.MinPoint == GePoint3d.MaxValue)
+                back = new GePlane(extents.MinPoint, -normal);
             else
-                back = new GePlane(extentes.MinPoint.Transformed(trsf), -normal);
+                back = new GePlane(extents.MinPoint.Transformed(trsf), -normal);
         }
     }
 }
