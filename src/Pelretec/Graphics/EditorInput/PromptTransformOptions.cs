@@ -8,7 +8,7 @@ namespace Pelretec.Graphics.EditorInput
 	/// </summary>
 	public class PromptTransformOptions : PromptOptions
 	{
-		public PromptTransformOptions(string strMeaage) : base(strMeaage)
+		public PromptTransformOptions(string strMessage) : base(strMessage)
 		{
 		}
 		/// <summary>
