@@ -65,11 +65,11 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         {
             if (this.HardObstructions != null)
             {
-                foreach (GrSolid3d obstrcution in this.HardObstructions)
+                foreach (GrSolid3d obstruction in this.HardObstructions)
                 {
-                    if (obstrcution != null)
+                    if (obstruction != null)
                     {
-                        obstrcution.AddToBlock(blk);
+                        obstruction.AddToBlock(blk);
                     }
                 }
 
@@ -82,11 +82,11 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         {
             if (this.HardObstructions != null)
             {
-                foreach (IGrEntity obstrcution in this.HardObstructions)
+                foreach (IGrEntity obstruction in this.HardObstructions)
                 {
-                    if (obstrcution != null)
+                    if (obstruction != null)
                     {
-                        ((IEntity)obstrcution).AddToModelSpace();
+                        ((IEntity)obstruction).AddToModelSpace();
                     }
                 }
             }
@@ -197,9 +197,9 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         {
             if (this.HardObstructions != null)
             {
-                foreach (GrSolid3d hardObstrcution in this.HardObstructions)
+                foreach (GrSolid3d hardObstruction in this.HardObstructions)
                 {
-                    hardObstrcution.Transform(trsf);
+                    hardObstruction.Transform(trsf);
                 }
 
             }
@@ -225,9 +225,9 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
             {
                 if (this.HardObstructions != null)
                 {
-                    foreach (GrSolid3d hardObstrcution in this.HardObstructions)
+                    foreach (GrSolid3d hardObstruction in this.HardObstructions)
                     {
-                        hardObstrcution.DesignData = value;
+                        hardObstruction.DesignData = value;
                     }
 
                 }
@@ -241,9 +241,9 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 
                 if (this.HardObstructions != null)
                 {
-                    foreach (GrSolid3d hardObstrcution in this.HardObstructions)
+                    foreach (GrSolid3d hardObstruction in this.HardObstructions)
                     {
-                        hardObstrcution.Color = value;
+                        hardObstruction.Color = value;
                     }
                 }
 
