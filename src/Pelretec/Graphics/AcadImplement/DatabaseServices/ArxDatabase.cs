@@ -443,13 +443,13 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             {
                 // The UCS is read from the database header values Ucsorg, Ucsxdir and Ucsydir, not
                 // from the active viewport.
-                GePoint3d origion = Pelretec.Graphics.GeometricTranslator.TranslatorForAcad.ToPoint3d(this.WrappedDatabase.Ucsorg);
+                GePoint3d origin = Pelretec.Graphics.GeometricTranslator.TranslatorForAcad.ToPoint3d(this.WrappedDatabase.Ucsorg);
                 GeDirection3d xDir = Pelretec.Graphics.GeometricTranslator.TranslatorForAcad.ToVector3d(this.WrappedDatabase.Ucsxdir).Direction;
                 GeDirection3d yDir = Pelretec.Graphics.GeometricTranslator.TranslatorForAcad.ToVector3d(this.WrappedDatabase.Ucsydir).Direction;
 
                 // The Z axis is X cross Y, giving a right-handed system. For example, X = (1,0,0)
                 // and Y = (0,1,0) give Z = (0,0,1).
-                return new GeGeneralCoordinateSystem3d(origion, xDir, yDir, xDir.Crossed(yDir));
+                return new GeGeneralCoordinateSystem3d(origin, xDir, yDir, xDir.Crossed(yDir));
             }
         }
 
