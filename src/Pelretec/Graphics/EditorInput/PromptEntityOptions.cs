@@ -94,9 +94,9 @@ namespace Pelretec.Graphics.EditorInput
 
 			private bool m_bExactMatch;
 
-			public AllowedClass(Type matchType, bool bExactMathch)
+			public AllowedClass(Type matchType, bool bExactMatch)
 			{
-				m_bExactMatch = bExactMathch;
+				m_bExactMatch = bExactMatch;
 				m_MatchType = matchType;
 			}
 			
