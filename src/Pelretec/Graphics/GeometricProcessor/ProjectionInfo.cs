@@ -11,7 +11,7 @@ namespace Pelretec.Graphics.GeometricProcessor
         private double m_dScale;                // 投影比例
         private GeDirection3d m_vPrimaryDir;    // 主方向 从该方向投影点初始坐标系得到的图像
         private GeDirection3d m_vTargetDir;     // 目标方向 目标需要显示方向
-        private GePlane m_plTargerPlane;        // 目标平面
+        private GePlane m_plTargetPlane;        // 目标平面
         private GeTransformation3d m_mtProjMatrix;   // 结构投影矩阵
         private GeTransformation3d m_mtToTargetPlane;// 投影平面到目标平面矩阵
         private GeTransformation3d m_mtTransform;    // 投影矩阵
@@ -152,7 +152,7 @@ namespace Pelretec.Graphics.GeometricProcessor
             this.m_dScale = dScale;
             this.m_vPrimaryDir = vPrimaryDir;
             this.m_vTargetDir = vTargetDir;
-            this.m_plTargerPlane = plTargetPlane;
+            this.m_plTargetPlane = plTargetPlane;
         }
 
         /**////<summary>
@@ -165,29 +165,29 @@ namespace Pelretec.Graphics.GeometricProcessor
 
             // 投影平面到目标平面矩阵
             // 把投影平面中心移动到目标平面按中心
-            m_mtToTargetPlane = GeTransformation3d.Translation(m_plProjPlane.Location, m_plTargerPlane.Location);
+            m_mtToTargetPlane = GeTransformation3d.Translation(m_plProjPlane.Location, m_plTargetPlane.Location);
             // Reused by the plane alignment and then by the primary-to-target alignment, each of
             // which sets it before use.
             GeDirection3d vTransAxisDir;
             double dTransAngle;
             // 旋转轴方向，投影平面法向量与代码平面法向量叉积
-            if (!m_plTargerPlane.Normal.IsParallelTo(m_plProjPlane.Normal))
+            if (!m_plTargetPlane.Normal.IsParallelTo(m_plProjPlane.Normal))
             {
                 // The cross product of the two normals is perpendicular to both, so rotating about
                 // it by the angle between them turns the projection normal onto the target normal.
-                vTransAxisDir = m_plProjPlane.Normal.Crossed(m_plTargerPlane.Normal);
+                vTransAxisDir = m_plProjPlane.Normal.Crossed(m_plTargetPlane.Normal);
                 // 旋转轴夹角
-                dTransAngle = m_plProjPlane.Normal.AngleTo(m_plTargerPlane.Normal);
+                dTransAngle = m_plProjPlane.Normal.AngleTo(m_plTargetPlane.Normal);
 
                 // 代码平面与投影平面矩阵 前乘旋转矩阵
                 m_mtToTargetPlane *= GeTransformation3d.Rotation(new GeAxis3d(m_plProjPlane.Location, vTransAxisDir), dTransAngle);
             }
             else
             // 如果 代码平面 与投影平面平行
-            if (m_plTargerPlane.Normal.IsOppositeTo(m_plProjPlane.Normal))
+            if (m_plTargetPlane.Normal.IsOppositeTo(m_plProjPlane.Normal))
             {
                 // 如果不垂直 代码平面的X轴 则用Y轴 否则用X轴
-                vTransAxisDir = (m_plTargerPlane.Normal.IsParallelTo(GeDirection3d.DY))
+                vTransAxisDir = (m_plTargetPlane.Normal.IsParallelTo(GeDirection3d.DY))
                               ? GeDirection3d.DX : GeDirection3d.DY;
 
                 // 代码平面与投影平面移动矩阵后 前乘 -180旋转
@@ -198,7 +198,7 @@ namespace Pelretec.Graphics.GeometricProcessor
             // 旋转主方向使其与代码平面/目标方向平行
             // 但目标方向不能与投影方向平行，也不能不和代码平面平行
             if (!m_vPrimaryDir.IsParallelTo(m_vProjectionDir)
-                && m_vTargetDir.IsPerpendicularTo(m_plTargerPlane.Normal))
+                && m_vTargetDir.IsPerpendicularTo(m_plTargetPlane.Normal))
             {
                 // 仅当主方向与目标方向不平行时才旋转
                 GeDirection3d vDir = m_mtToTargetPlane * m_mtProjMatrix * m_vPrimaryDir;
@@ -212,13 +212,13 @@ namespace Pelretec.Graphics.GeometricProcessor
                     dTransAngle = vDir.AngleTo(m_vTargetDir);
 
                     // 代码平面与投影平面移动矩阵后 乘 主方向转目标方向矩阵
-                    m_mtToTargetPlane.PreMultiply(GeTransformation3d.Rotation(new GeAxis3d(m_plTargerPlane.Location, vTransAxisDir), dTransAngle));
+                    m_mtToTargetPlane.PreMultiply(GeTransformation3d.Rotation(new GeAxis3d(m_plTargetPlane.Location, vTransAxisDir), dTransAngle));
                 }
                 else if (vDir.IsOppositeTo(m_vTargetDir))
                 {
                     // This branch only runs when vDir is not parallel but is opposite the target
                     // direction, so a half turn about the target plane's axis corrects it.
-                    m_mtToTargetPlane.PreMultiply(GeTransformation3d.Rotation(m_plTargerPlane.Axis, Math.PI));
+                    m_mtToTargetPlane.PreMultiply(GeTransformation3d.Rotation(m_plTargetPlane.Axis, Math.PI));
                 }
             }
 
@@ -280,8 +280,8 @@ namespace Pelretec.Graphics.GeometricProcessor
         ///</summary>
         public GePlane TargerPlane
         {
-            get { return m_plTargerPlane; }
-            set { m_plTargerPlane = value; }
+            get { return m_plTargetPlane; }
+            set { m_plTargetPlane = value; }
         }
 
         /**////<summary>
