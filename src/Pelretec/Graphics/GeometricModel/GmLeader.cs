@@ -16,7 +16,7 @@ namespace Pelretec.Graphics.GeometricModel
 	public class GmLeader : GmPrimitive
 	{
 		#region Fields
-		private IList<GePoint3d> m_ptVertexts = new List<GePoint3d>();	// 引线的点位
+		private IList<GePoint3d> m_ptVertices = new List<GePoint3d>();	// 引线的点位
 		private GmTextSet m_TextSet = new GmTextSet();
 		private Pelretec.Graphics.Interface.DatabaseServices.AttachmentPoint m_AttachmentType;
 		#endregion
@@ -34,7 +34,7 @@ namespace Pelretec.Graphics.GeometricModel
         [Browsable(false)]
 		public IList<GePoint3d> Vertexts
 		{
-			get { return m_ptVertexts; }
+			get { return m_ptVertices; }
 		}
 
 		/// <summary>
@@ -78,10 +78,10 @@ namespace Pelretec.Graphics.GeometricModel
 		public override void TransformBy(GeTransformation3d form)
 		{
 			// Points are transformed in place, each written back by index.
-			int i = 0, j = m_ptVertexts.Count;
+			int i = 0, j = m_ptVertices.Count;
 			for (i = 0; i < j; i++)
 			{
-				this.m_ptVertexts[i] = form * this.m_ptVertexts[i];	// 将顶点坐标转换
+				this.m_ptVertices[i] = form * this.m_ptVertices[i];	// 将顶点坐标转换
 			}
 			// The text set is moved with the same transform so it stays positioned against the
 			// leader.
@@ -98,12 +98,12 @@ namespace Pelretec.Graphics.GeometricModel
 			get
 			{
 				// With no vertices the text set's own position is used.
-				if (m_ptVertexts.Count < 1)
+				if (m_ptVertices.Count < 1)
 					return TextSet.ActualPos;
 
 				// The text is placed by the last vertex, offset according to the leader's
 				// direction from its first vertex.
-				GePoint3d pt1 = m_ptVertexts[m_ptVertexts.Count - 1], pt0 = m_ptVertexts[0];
+				GePoint3d pt1 = m_ptVertices[m_ptVertices.Count - 1], pt0 = m_ptVertices[0];
 				// n1 and n2 are 0, 1 or 2. Example: last point to the right of the first gives n1
 				// = 0, no X shift; to the left gives n1 = 2, a shift of one full width left.
 				int n1 = GetCompareResult(pt0.X, pt1.X) + 1, n2 = -GetCompareResult(pt0.Y, pt1.Y) + 1;
