@@ -152,7 +152,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
       AddToBlockTable(db as CfDatabase);
     }
 
-    private IBlockTableRecord WrappedBlockTableRecrod
+    private IBlockTableRecord WrappedBlockTableRecord
     {
       get { return WrappedDBObject as IBlockTableRecord; }
       set { WrappedDBObject = value; }
