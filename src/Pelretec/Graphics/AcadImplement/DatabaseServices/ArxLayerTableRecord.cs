@@ -37,8 +37,8 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             // The wrapper property name is spelled this way throughout the class. The conversion
             // goes through the ToColor extension in both directions.
-            get { return WrappedLayerTableRecrod.Color.ToColor(); }
-            set { WrappedLayerTableRecrod.Color = value.ToColor(); }
+            get { return WrappedLayerTableRecord.Color.ToColor(); }
+            set { WrappedLayerTableRecord.Color = value.ToColor(); }
         }
 
         /// <summary>
@@ -46,22 +46,22 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public string Description
         {
-            get { return WrappedLayerTableRecrod.Description; }
-            set { WrappedLayerTableRecrod.Description = value; }
+            get { return WrappedLayerTableRecord.Description; }
+            set { WrappedLayerTableRecord.Description = value; }
         }
 
         /// <summary>
         /// Color utilizado por las entidades que tienen el valor ByLayer
         /// </summary>
-        public IEntityColor EntityColor { get { return (ArxEntityColor)WrappedLayerTableRecrod.EntityColor; } }
+        public IEntityColor EntityColor { get { return (ArxEntityColor)WrappedLayerTableRecord.EntityColor; } }
 
         /// <summary>
         /// Indica si la capa está congelada
         /// </summary>
         public bool IsFrozen
         {
-            get { return WrappedLayerTableRecrod.IsFrozen; }
-            set { WrappedLayerTableRecrod.IsFrozen = value; }
+            get { return WrappedLayerTableRecord.IsFrozen; }
+            set { WrappedLayerTableRecord.IsFrozen = value; }
         }
 
         /// <summary>
@@ -69,8 +69,8 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public bool IsLocked
         {
-            get { return WrappedLayerTableRecrod.IsLocked; }
-            set { WrappedLayerTableRecrod.IsLocked = value; }
+            get { return WrappedLayerTableRecord.IsLocked; }
+            set { WrappedLayerTableRecord.IsLocked = value; }
         }
 
         /// <summary>
@@ -78,8 +78,8 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public bool IsOff
         {
-            get { return WrappedLayerTableRecrod.IsOff; }
-            set { WrappedLayerTableRecrod.IsOff = value; }
+            get { return WrappedLayerTableRecord.IsOff; }
+            set { WrappedLayerTableRecord.IsOff = value; }
         }
 
         /// <summary>
@@ -87,24 +87,24 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public bool IsPlottable
         {
-            get { return WrappedLayerTableRecrod.IsPlottable; }
-            set { WrappedLayerTableRecrod.IsPlottable = value; }
+            get { return WrappedLayerTableRecord.IsPlottable; }
+            set { WrappedLayerTableRecord.IsPlottable = value; }
         }
 
         /// <summary>
         /// Indica si la capa está siendo usada
         /// </summary>
-        public bool IsUsed { get { return WrappedLayerTableRecrod.IsUsed; } }
+        public bool IsUsed { get { return WrappedLayerTableRecord.IsUsed; } }
 
         /// <summary>
         /// Identificador del tipo de linea de la capa
         /// </summary>
         public IObjectId LinetypeObjectId
         {
-            get { return (ArxObjectId)WrappedLayerTableRecrod.LinetypeObjectId; }
+            get { return (ArxObjectId)WrappedLayerTableRecord.LinetypeObjectId; }
             // The value must be an ArxObjectId. A foreign IObjectId implementation fails this cast
             // with InvalidCastException.
-            set { WrappedLayerTableRecrod.LinetypeObjectId = (ArxObjectId)value; }
+            set { WrappedLayerTableRecord.LinetypeObjectId = (ArxObjectId)value; }
         }
 
         /// <summary>
@@ -112,8 +112,8 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public LineWeight LineWeight
         {
-            get { return WrappedLayerTableRecrod.LineWeight.ToLineWeight(); }
-            set { WrappedLayerTableRecrod.LineWeight = value.ToLineWeight(); }
+            get { return WrappedLayerTableRecord.LineWeight.ToLineWeight(); }
+            set { WrappedLayerTableRecord.LineWeight = value.ToLineWeight(); }
         }
 
         /// <summary>
@@ -121,8 +121,8 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public string PlotStyleName
         {
-            get { return WrappedLayerTableRecrod.PlotStyleName; }
-            set { WrappedLayerTableRecrod.PlotStyleName = value; }
+            get { return WrappedLayerTableRecord.PlotStyleName; }
+            set { WrappedLayerTableRecord.PlotStyleName = value; }
         }
 
         /// <summary>
@@ -130,9 +130,9 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public IObjectId PlotStyleNameId
         {
-            get { return (ArxObjectId)WrappedLayerTableRecrod.PlotStyleNameId; }
+            get { return (ArxObjectId)WrappedLayerTableRecord.PlotStyleNameId; }
             // This has the same ArxObjectId requirement as LinetypeObjectId.
-            set { WrappedLayerTableRecrod.PlotStyleNameId = (ArxObjectId)value; }
+            set { WrappedLayerTableRecord.PlotStyleNameId = (ArxObjectId)value; }
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             {
                 // AutoCAD stores opacity as an alpha byte from 0 to 255. This property exposes
                 // transparency as a fraction from 0.0 to 1.0.
-                AcadCol.Transparency trans = WrappedLayerTableRecrod.Transparency;
+                AcadCol.Transparency trans = WrappedLayerTableRecord.Transparency;
                 // The result is one minus alpha over 255. For example, alpha 255 gives 0.0, which
                 // is opaque, and alpha 51 gives 0.8.
                 return 1.0 - trans.Alpha / (double)byte.MaxValue; ;
@@ -152,7 +152,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // The reverse conversion truncates rather than rounds. For example, 0.5 gives
             // (byte)127.5, which is 127, and reads back as about 0.502. Values outside 0 to 1 are
             // not clamped before the byte cast.
-            set { WrappedLayerTableRecrod.Transparency = new AcadCol.Transparency((byte)((double)byte.MaxValue * (1.0 - value))); }
+            set { WrappedLayerTableRecord.Transparency = new AcadCol.Transparency((byte)((double)byte.MaxValue * (1.0 - value))); }
         }
 
         /// <summary>
@@ -160,14 +160,14 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public bool ViewportVisibilityDefault
         {
-            get { return WrappedLayerTableRecrod.ViewportVisibilityDefault; }
-            set { WrappedLayerTableRecrod.ViewportVisibilityDefault = value; }
+            get { return WrappedLayerTableRecord.ViewportVisibilityDefault; }
+            set { WrappedLayerTableRecord.ViewportVisibilityDefault = value; }
         }
 
         /// <summary>
         /// This is a direct cast, unlike the "as" casts elsewhere, so a non-layer wrapped object
         /// throws InvalidCastException instead of producing null.
         /// </summary>
-        private AcadDb.LayerTableRecord WrappedLayerTableRecrod { get { return (AcadDb.LayerTableRecord)WrappedDBObject; } }
+        private AcadDb.LayerTableRecord WrappedLayerTableRecord { get { return (AcadDb.LayerTableRecord)WrappedDBObject; } }
     }
 }

@@ -60,7 +60,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         /// object is not a layer record, so every member below would then throw
         /// NullReferenceException inside its guard.
         /// </summary>
-        private ILayerTableRecord WrappedLayerTableRecrod
+        private ILayerTableRecord WrappedLayerTableRecord
         {
             get { return WrappedDBObject as ILayerTableRecord; }
         }
@@ -75,7 +75,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.Color;
+                    return WrappedLayerTableRecord.Color;
                 }
             }
             set
@@ -86,7 +86,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.Color = value;
+                    WrappedLayerTableRecord.Color = value;
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.Description;
+                    return WrappedLayerTableRecord.Description;
                 }
             }
             set
@@ -108,7 +108,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.Description = value;
+                    WrappedLayerTableRecord.Description = value;
                 }
             }
         }
@@ -124,7 +124,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.EntityColor;
+                    return WrappedLayerTableRecord.EntityColor;
                 }
             }
         }
@@ -137,7 +137,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.IsFrozen;
+                    return WrappedLayerTableRecord.IsFrozen;
                 }
             }
             set
@@ -146,7 +146,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.IsFrozen = value;
+                    WrappedLayerTableRecord.IsFrozen = value;
                 }
             }
         }
@@ -159,7 +159,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.IsLocked;
+                    return WrappedLayerTableRecord.IsLocked;
                 }
             }
             set
@@ -168,7 +168,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.IsLocked = value;
+                    WrappedLayerTableRecord.IsLocked = value;
                 }
             }
         }
@@ -181,7 +181,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.IsOff;
+                    return WrappedLayerTableRecord.IsOff;
                 }
             }
             set
@@ -190,7 +190,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.IsOff = value;
+                    WrappedLayerTableRecord.IsOff = value;
                 }
             }
         }
@@ -203,7 +203,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.IsPlottable;
+                    return WrappedLayerTableRecord.IsPlottable;
                 }
             }
             set
@@ -212,7 +212,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.IsPlottable = value;
+                    WrappedLayerTableRecord.IsPlottable = value;
                 }
             }
         }
@@ -228,7 +228,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.IsUsed;
+                    return WrappedLayerTableRecord.IsUsed;
                 }
             }
         }
@@ -244,7 +244,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.LinetypeObjectId;
+                    return WrappedLayerTableRecord.LinetypeObjectId;
                 }
             }
             set
@@ -253,7 +253,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.LinetypeObjectId = value;
+                    WrappedLayerTableRecord.LinetypeObjectId = value;
                 }
             }
         }
@@ -266,7 +266,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.LineWeight;
+                    return WrappedLayerTableRecord.LineWeight;
                 }
             }
             set
@@ -275,7 +275,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.LineWeight = value;
+                    WrappedLayerTableRecord.LineWeight = value;
                 }
             }
         }
@@ -288,7 +288,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.PlotStyleName;
+                    return WrappedLayerTableRecord.PlotStyleName;
                 }
             }
             set
@@ -297,7 +297,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.PlotStyleName = value;
+                    WrappedLayerTableRecord.PlotStyleName = value;
                 }
             }
         }
@@ -314,7 +314,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.PlotStyleNameId;
+                    return WrappedLayerTableRecord.PlotStyleNameId;
                 }
             }
             set
@@ -323,7 +323,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.PlotStyleNameId = value;
+                    WrappedLayerTableRecord.PlotStyleNameId = value;
                 }
             }
         }
@@ -339,7 +339,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.Transparency;
+                    return WrappedLayerTableRecord.Transparency;
                 }
             }
             set
@@ -348,7 +348,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.Transparency = value;
+                    WrappedLayerTableRecord.Transparency = value;
                 }
             }
         }
@@ -361,7 +361,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Read))
                 {
-                    return WrappedLayerTableRecrod.ViewportVisibilityDefault;
+                    return WrappedLayerTableRecord.ViewportVisibilityDefault;
                 }
             }
             set
@@ -370,7 +370,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                                                                        Pelretec.Graphics.Interface.DatabaseServices.
                                                                            AccessMode.Write))
                 {
-                    WrappedLayerTableRecrod.ViewportVisibilityDefault = value;
+                    WrappedLayerTableRecord.ViewportVisibilityDefault = value;
                 }
             }
         }
