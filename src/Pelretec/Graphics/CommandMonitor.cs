@@ -82,7 +82,7 @@ namespace Pelretec.Graphics
     /// </summary>
     public sealed class ThreeDimensionContinuousOrbitMonitor : CommandMonitor
     {
-        private bool IsToolTiped = false;
+        private bool IsToolTipped = false;
         public NodeObject CurrentElement;
         public bool CanOperateGraphics = true;
 
@@ -101,7 +101,7 @@ namespace Pelretec.Graphics
                 CanOperateGraphics = false;
                 // Resetting the flag lets the first blocked operation in each orbit session warn
                 // the user once.
-                IsToolTiped = false;
+                IsToolTipped = false;
             }
         }
 
@@ -135,9 +135,9 @@ namespace Pelretec.Graphics
             {
                 // Warns only on the first denied check per session, so repeated checks do not
                 // flood the command line.
-                if(!CanOperateGraphics && !IsToolTiped)
+                if(!CanOperateGraphics && !IsToolTipped)
                 {
-                    IsToolTiped = true;
+                    IsToolTipped = true;
                     HostDocument.Editor.WriteMessage("要进行Pdmax图形相关操作，请退出AutoCAD‘3D连续观察’状态！\n");
                 }
                 return CanOperateGraphics;
