@@ -29,7 +29,7 @@ namespace Pelretec.Graphics.EditorInput
         /// Static on purpose: custom snap modes are registered once per process, so later editors
         /// for other documents skip registration in Init.
         /// </summary>
-        private static bool m_bRegist = false;
+        private static bool m_bRegistered = false;
         private static string PELRETEC_PPOINT = "Pelretec_PPoint";
         private static string PELRETEC_PROFILEPOINT = "Pelretec_ProfilePoint";
         private CommandStratery m_CommandStrategy = NullCommandStratery.Instance;
@@ -58,7 +58,7 @@ namespace Pelretec.Graphics.EditorInput
         {
             try
             {
-                if (m_bRegist == false)
+                if (m_bRegistered == false)
                 {
                     this.RegisterPelretecOSnap();
                     this.RegisterPelretecProfileOSnap();
@@ -66,7 +66,7 @@ namespace Pelretec.Graphics.EditorInput
                     // Set the flag only after both snap modes and the system variables are in
                     // place, so a partial failure is retried.
                     this.InitSystemVariable();
-                    m_bRegist = true;
+                    m_bRegistered = true;
                 }
             }
             catch (System.Exception e)
