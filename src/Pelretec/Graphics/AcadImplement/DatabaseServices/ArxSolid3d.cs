@@ -1,6 +1,6 @@
 using System;
-using lib = Autodesk.AutoCAD.Geometry;
-using lib2 = Autodesk.AutoCAD.DatabaseServices;
+using AcGe = Autodesk.AutoCAD.Geometry;
+using AcDb = Autodesk.AutoCAD.DatabaseServices;
 using Pelretec.Graphics;
 using Pelretec.Graphics.Interface;
 using Pelretec.Graphics.Interface.DatabaseServices;
@@ -21,7 +21,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 		/// 实体对象，该对象为当前 AutoCAD 环境下可
 		/// 识别的三维实体。
 		/// </summary>
-		public ArxSolid3d() : base(new lib2.Solid3d()) { }
+		public ArxSolid3d() : base(new AcDb.Solid3d()) { }
 		
 		/// <summary>
 		/// 构造函数 ArxSolid3d 用于创建一个三维实体
@@ -32,14 +32,14 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 		/// acadSolid3d 参数用于指定当前将创建的三维
 		/// 实体在当前 AutoCAD 环境下所关连的体。
 		/// </param>
-		public ArxSolid3d(lib2.Solid3d acadSolid3d) : base(acadSolid3d) { }
+		public ArxSolid3d(AcDb.Solid3d acadSolid3d) : base(acadSolid3d) { }
 
         #endregion
 
         #region 静态方法
 
         public static ArxSolid3d ConvertFrom(
-            lib2.Solid3d wrappee)
+            AcDb.Solid3d wrappee)
         {
             // Returns an ArxSolid3dImp rather than a plain ArxSolid3d, so callers get that type
             // behind the base-class signature.
@@ -61,7 +61,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 		public override object Clone()
 		{
 			return new ArxSolid3d(
-				this.CloneAcadObject() as lib2.Solid3d);
+				this.CloneAcadObject() as AcDb.Solid3d);
 		}
 
         #endregion
@@ -89,7 +89,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             try
             {
                 this.AcadSolid3d.BooleanOperation(
-                    (lib2.BooleanOperationType)operation,
+                    (AcDb.BooleanOperationType)operation,
                     solid.AcadSolid3d);
             }
             catch (Exception)
@@ -403,10 +403,10 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // The sign of the requested height is dropped here. Direction comes only from the
             // region normal in the next lines.
             height = Math.Abs(height);
-            double temp = 1.0;
+            double heightSign = 1.0;
             // A region facing exactly -Z is extruded with a negative height. Any other normal uses
             // a positive height.
-            if (region.Normal == -GeVector3d.ZAxis) temp = -1.0;
+            if (region.Normal == -GeVector3d.ZAxis) heightSign = -1.0;
             // Heights up to MaxExtrusionHeight go straight to the host. Larger heights take the
             // scaled branch below.
             if (height <= ModelingLimit.MaxExtrusionHeight)
@@ -414,7 +414,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                 try
                 {
                     this.AcadSolid3d.Extrude(region.WrappedRegion,
-                        height * temp,
+                        height * heightSign,
                         taperAngle);
                 }
                 catch(Exception ex)
@@ -438,7 +438,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                         extrusionHeight / height);
                     newRegion.Transform(scaleMatrix);
                     this.AcadSolid3d.Extrude(newRegion.WrappedRegion,
-                        extrusionHeight * temp,
+                        extrusionHeight * heightSign,
                         taperAngle);
                     // The finished solid is scaled back by the inverse factor, about the world
                     // origin, after the extrusion.
@@ -575,7 +575,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // exception it raises is logged and turns into false.
             try
             {
-                lib.Matrix3d transform = TranslatorForAcad.ToMatrix3d(
+                AcGe.Matrix3d transform = TranslatorForAcad.ToMatrix3d(
                     GeTransformation3d.Transformation(pos,
                     GeGeneralCoordinateSystem3d.WCS));
                 // The host builds the primitive about the world origin, replacing any earlier
@@ -627,7 +627,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // fails before the current body is replaced.
             try
             {
-                lib.Matrix3d transform = TranslatorForAcad.ToMatrix3d(
+                AcGe.Matrix3d transform = TranslatorForAcad.ToMatrix3d(
                     GeTransformation3d.Transformation(pos,
                     GeGeneralCoordinateSystem3d.WCS));
                 this.AcadSolid3d.CreateFrustum(height,
@@ -663,7 +663,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             {
                 // Only a translation is needed, because a sphere looks the same under any
                 // rotation.
-                lib.Matrix3d transform = TranslatorForAcad.ToMatrix3d(
+                AcGe.Matrix3d transform = TranslatorForAcad.ToMatrix3d(
                     GeTransformation3d.Translation(pos - GePoint3d.Origin));
                 this.AcadSolid3d.CreateSphere(radius);
                 this.AcadSolid3d.TransformBy(transform);
@@ -704,7 +704,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                 // The torus axis is expanded into a full coordinate system so the body built about
                 // the world Z axis can be carried onto it.
                 GeGeneralCoordinateSystem3d posSys = new GeGeneralCoordinateSystem3d(pos);
-                lib.Matrix3d transform = TranslatorForAcad.ToMatrix3d(
+                AcGe.Matrix3d transform = TranslatorForAcad.ToMatrix3d(
                     GeTransformation3d.Transformation(posSys,
                     GeGeneralCoordinateSystem3d.WCS));
                 this.AcadSolid3d.CreateTorus(majorRadius, minorRadius);
@@ -751,7 +751,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             {
                 // The wedge is built in world coordinates and then carried into pos. Because a
                 // wedge is not symmetric, the axes of pos decide which way its slope faces.
-                lib.Matrix3d transform = TranslatorForAcad.ToMatrix3d(
+                AcGe.Matrix3d transform = TranslatorForAcad.ToMatrix3d(
                     GeTransformation3d.Transformation(pos,
                     GeGeneralCoordinateSystem3d.WCS));
                 this.AcadSolid3d.CreateWedge(lengthAlongX,
@@ -871,7 +871,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             // The host may return no region when the plane misses the body. In that case null is
             // passed through unwrapped.
-            lib2.Region region = AcadSolid3d.GetSection(
+            AcDb.Region region = AcadSolid3d.GetSection(
                 TranslatorForAcad.ToPlane(plane));
             if (region != null) return new ArxRegion(region);
             return null;
@@ -917,14 +917,14 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </returns>
         public ArxSolid3d[] SeparateBody()
         {
-            lib2.Solid3d[] solids = null;
+            AcDb.Solid3d[] solids = null;
             solids = AcadSolid3d.SeparateBody();
             // Both a null result and an empty result from the host become null. Callers never
             // receive an empty array.
             if (solids == null || solids.Length < 1) return null;
             ArxSolid3d[] arxSolids = new ArxSolid3d[solids.Length];
             int i = 0;
-            foreach (lib2.Solid3d solid in solids)
+            foreach (AcDb.Solid3d solid in solids)
                 arxSolids.SetValue(new ArxSolid3d(solid), i++);
             return arxSolids;
         }
@@ -1017,13 +1017,13 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             }
         }
 
-        internal lib2.Solid3d AcadSolid3d
+        internal AcDb.Solid3d AcadSolid3d
         {
             get
             {
                 // The result is null when the wrapped object is not a host Solid3d, for example
                 // after CreateBrep stores a different object type.
-                return this.WrappedDBObject as lib2.Solid3d;
+                return this.WrappedDBObject as AcDb.Solid3d;
             }
         } 
 
@@ -1087,12 +1087,12 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                 string asicStr = brepData as string;
                 if (asicStr == null) return false;
                 // The string is read by the host, which may give back several objects.
-                lib2.DBObjectCollection objs = lib2.Body.AcisIn(asicStr);
+                AcDb.DBObjectCollection objs = AcDb.Body.AcisIn(asicStr);
                 // An empty result leaves the current body untouched.
                 if (objs.Count < 1) return false;
                 // The first object replaces the wrapped object only if it is a Solid3d. Otherwise
                 // the current body is kept and false is returned.
-                Autodesk.AutoCAD.DatabaseServices.Solid3d solid3d = objs[0] as lib2.Solid3d;
+                Autodesk.AutoCAD.DatabaseServices.Solid3d solid3d = objs[0] as AcDb.Solid3d;
                 if (solid3d == null)
                 {
                     return false;
@@ -1102,12 +1102,12 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                 // solids are skipped.
                 for (int i = 1; i < objs.Count; i++)
                 {
-                    lib2.DBObject objSolid = objs[i];
-                    if (objSolid is lib2.Solid3d)
+                    AcDb.DBObject objSolid = objs[i];
+                    if (objSolid is AcDb.Solid3d)
                     {
                         AcadSolid3d.BooleanOperation(
-                        lib2.BooleanOperationType.BoolUnite,
-                        objSolid as lib2.Solid3d);
+                        AcDb.BooleanOperationType.BoolUnite,
+                        objSolid as AcDb.Solid3d);
                     }
                 }
             }
