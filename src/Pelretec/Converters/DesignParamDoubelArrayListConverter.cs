@@ -14,8 +14,7 @@ namespace Pelretec.Converters
         {
             // A value parsed from text carries no descriptions and no node.
             StdArrayList doubleList = base.ConvertFrom(context, culture, value) as StdArrayList;
-            DesiParamEditor newDPE = new DesiParamEditor(null,doubleList);
-            return newDPE;
+            return new DesiParamEditor(null,doubleList);
         }
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)

@@ -55,8 +55,7 @@ namespace Pelretec.AutoCAD.GraphicsSystem
         /// </summary>
         public View CreateAutoCADViewport(ViewportTableRecord tableRecord)
         {
-            View result = default;
-            return result;
+            return null;
         }
 
         /// <summary>

@@ -42,8 +42,7 @@ namespace Pelretec.Graphics.AcadImplement
             {
                 grEntitySet.Items.Add(current);
             }
-            GeExtents3d geomExtents = grEntitySet.GeomExtents;
-            return geomExtents;
+            return grEntitySet.GeomExtents;
         }
 
         private void SearchIGrEntities(IList<IGrEntity> list, NodeObject node)

@@ -253,8 +253,7 @@ namespace Pelretec.Graphics.GeometricProcessor
         public GePoint3d GetOrthogonalProjection(GePoint3d P)
         {
             GeVector3d nV = GetNormalVectorToPoint(P);
-            GePoint3d rslt = P - nV;
-            return rslt;
+            return P - nV;
         }
 
         private GeVector3d GetNormalVectorToPoint(GePoint3d pt)
@@ -281,15 +280,12 @@ namespace Pelretec.Graphics.GeometricProcessor
             }
             // Keeps only the part of V perpendicular to the line.
             V = pos.Direction.CrossCrossed(V, pos.Direction);
-            GeLine3d rslt = new GeLine3d(P, V);
-
-            return rslt;
+            return new GeLine3d(P, V);
         }
 
         public GePlane GetPerpendicularPlane(GePoint3d intersectionPoint)
         {
-            GePlane rslt = new GePlane(intersectionPoint, Direction);
-            return rslt;
+            return new GePlane(intersectionPoint, Direction);
         }
 
         public GePoint3d[] IntersectWith(GeLine3d line)
@@ -497,8 +493,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 
         protected internal override GeEntity3d Copy()
         {
-            GeLine3d L = new GeLine3d(pos);
-            return L;
+            return new GeLine3d(pos);
         }
 
         public override void Transform(GeTransformation3d T)

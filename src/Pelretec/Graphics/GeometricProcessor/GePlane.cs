@@ -483,8 +483,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 
         protected internal override GeEntity3d Copy()
         {
-            GePlane Other = new GePlane(pos);
-            return Other;
+            return new GePlane(pos);
         }
 
         public override void Transform(GeTransformation3d T)

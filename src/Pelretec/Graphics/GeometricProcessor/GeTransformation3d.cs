@@ -360,8 +360,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 			GeXYZ d = Dir.XYZ;
 			double dn = d.Dot(n);
 			GeMatrix3d dnt = new GeMatrix3d(d.Multiplied(n.X / dn), d.Multiplied(n.Y / dn), d.Multiplied(n.Z / dn));
-			GeTransformation3d T = new GeTransformation3d(GeTransformationForm.gp_Other, 1.0, GeMatrix3d.Identity.Subtracted(dnt), d.Multiplied(Pln.Location.XYZ.Dot(n) / dn));
-			return T;
+			return new GeTransformation3d(GeTransformationForm.gp_Other, 1.0, GeMatrix3d.Identity.Subtracted(dnt), d.Multiplied(Pln.Location.XYZ.Dot(n) / dn));
 		}
 
 		public static GeTransformation3d operator *(GeTransformation3d left, GeTransformation3d right)

@@ -75,8 +75,7 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
             // from 10 to 15 along X gives an increment of 5.
             GeTransformation3d inverted = Transformation.Inverted();
             Transformation = GeTransformation3d.Translation(CurrentLocation - OriginLocation);
-            GeTransformation3d retVal = Transformation * inverted;
-            return retVal;
+            return Transformation * inverted;
         }
 
         protected override void UpdateDimensions()

@@ -135,15 +135,13 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             DBObjectCollection acadObjectSet = null;
             acadObjectSet = WrappedCurve.GetOffsetCurves(offsetDist);
-            ArxDBObjectCollection rxSet = new ArxDBObjectCollection(acadObjectSet);
-            return rxSet;
+            return new ArxDBObjectCollection(acadObjectSet);
         }
         public ArxDBObjectCollection GetOffsetCurvesGivenPlaneNormal(GeVector3d normal, double offsetDist)
         {
             DBObjectCollection acadObjectSet = null;
             acadObjectSet = WrappedCurve.GetOffsetCurvesGivenPlaneNormal(TranslatorForAcad.ToVector3d(normal), offsetDist);
-            ArxDBObjectCollection rxSet = new ArxDBObjectCollection(acadObjectSet);
-            return rxSet;
+            return new ArxDBObjectCollection(acadObjectSet);
 
         }
         public ArxDBObjectCollection GetSplitCurves(double[] value)
@@ -153,15 +151,13 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // that type.
             DoubleCollection acadValue = new DoubleCollection(value);
             acadObjectSet = WrappedCurve.GetSplitCurves(acadValue);
-            ArxDBObjectCollection rxSet = new ArxDBObjectCollection(acadObjectSet);
-            return rxSet;
+            return new ArxDBObjectCollection(acadObjectSet);
         }
         public ArxDBObjectCollection GetSplitCurves(IList<GePoint3d> points)
         {
             DBObjectCollection acadObjectSet = null;
             acadObjectSet = WrappedCurve.GetSplitCurves(TranslatorForAcad.ToPoint3dCollection(points));
-            ArxDBObjectCollection rxSet = new ArxDBObjectCollection(acadObjectSet);
-            return rxSet;
+            return new ArxDBObjectCollection(acadObjectSet);
         }
 
         #endregion

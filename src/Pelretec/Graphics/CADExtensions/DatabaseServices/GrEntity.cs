@@ -78,9 +78,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                                                , new RepresentationModeFilter(false, true))
                         );
 
-                IGrEntity result = new GrDesignComponentPortion((GmSet) gm, myFilter);
-
-                return result;
+                return new GrDesignComponentPortion((GmSet) gm, myFilter);
             }
             if (gm is GmPrimitive)
             {

@@ -156,10 +156,9 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
             double angle = GeDirection3d.DY.AngleWithRefTo(newYaDir, GeDirection3d.DZ);
             // Rotation is about the vertical axis through Location, after the offset by (Plinex,
             // Pliney).
-            GeTransformation3d tr2 = GeTransformation3d.Rotation(new GeAxis3d(
+            return GeTransformation3d.Rotation(new GeAxis3d(
                 location, GeDirection3d.DZ), angle + GeomDefinedSolid.RotateAngle / 180 * Math.PI) *
                 GeTransformation3d.Translation(-vadj);
-            return tr2;
         }
 
         #endregion

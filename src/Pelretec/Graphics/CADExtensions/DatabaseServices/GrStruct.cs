@@ -30,9 +30,8 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 				// Angle from the world Y axis to the defined Y direction, measured about Z. The
 				// solid turns only about the vertical axis through Location.
 				double DAngle = yDir.AngleWithRefTo(GeomDefinedSolid.GetYDirection(), GeDirection3d.DZ);
-				GeTransformation3d trans = GeTransformation3d.Rotation(new GeAxis3d(GeomDefinedSolid.Location, GeDirection3d.DZ), DAngle)
+				return GeTransformation3d.Rotation(new GeAxis3d(GeomDefinedSolid.Location, GeDirection3d.DZ), DAngle)
 					* GeTransformation3d.Translation(GeomDefinedSolid.Location.ToVector());
-				return trans;
 			}
 		}
 		#endregion

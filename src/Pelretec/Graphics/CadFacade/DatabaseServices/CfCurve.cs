@@ -105,8 +105,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 				// Only the returned collection is wrapped after the accessor has been disposed.
 				resWrappee = accessor.WrappedDBObject.GetOffsetCurves(offsetDist);
 			}
-			CfDBObjectCollection result = new CfDBObjectCollection(resWrappee);
-			return result;
+			return new CfDBObjectCollection(resWrappee);
 		}
 		IDBObjectCollection IDBCurve.GetOffsetCurves(double offsetDist)
 		{
@@ -120,8 +119,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 			{
 				resWrappee = accessor.WrappedDBObject.GetOffsetCurvesGivenPlaneNormal(normal, offsetDist);
 			}
-			CfDBObjectCollection result = new CfDBObjectCollection(resWrappee);
-			return result;
+			return new CfDBObjectCollection(resWrappee);
 		}
 		IDBObjectCollection IDBCurve.GetOffsetCurvesGivenPlaneNormal(GeVector3d normal, double offsetDist)
 		{
@@ -139,8 +137,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 			{
 				resWrappee = accessor.WrappedDBObject.GetSplitCurves(value);
 			}
-			CfDBObjectCollection result = new CfDBObjectCollection(resWrappee);
-			return result;
+			return new CfDBObjectCollection(resWrappee);
 		}
 		IDBObjectCollection IDBCurve.GetSplitCurves(double[] value)
 		{
@@ -158,8 +155,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 			{
 				resWrappee = accessor.WrappedDBObject.GetSplitCurves(points);
 			}
-			CfDBObjectCollection result = new CfDBObjectCollection(resWrappee);
-			return result;
+			return new CfDBObjectCollection(resWrappee);
 		}
 		IDBObjectCollection IDBCurve.GetSplitCurves(IList<GePoint3d> points)
 		{
