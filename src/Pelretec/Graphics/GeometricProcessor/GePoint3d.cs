@@ -142,8 +142,8 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// </summary>
 		public double DistanceTo(GePoint3d other)
 		{
-			double SD = (double)0;
-			double D1 = (double)0;
+			double SD = 0;
+			double D1 = 0;
 
 			D1 = coord.X;
 			D1 -= other.X;
@@ -168,8 +168,8 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// </summary>
 		public double SquareDistanceTo(GePoint3d other)
 		{
-			double SD = (double)0;
-			double D1 = (double)0;
+			double SD = 0;
+			double D1 = 0;
 
 			D1 = coord.X;
 			D1 -= other.X;

@@ -783,7 +783,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		public bool IsEqualTo(GeVector3d Other)
 		{
 		    // Default tolerances are 1e-10 on length and 1e-12 radians on angle.
-		    return IsEqualTo((GeVector3d)Other, 1e-10, 1e-12);
+		    return IsEqualTo(Other, 1e-10, 1e-12);
 		}
 
 		/// <summary>Determines whether the specified Other is equal to.</summary>
@@ -810,7 +810,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 				// linear tolerance is absolute and does not grow with the length of the vectors.
 				double td = this.Magnitude - Other.Magnitude;
 				if (td < 0) td = -td;
-				return td <= LinearTolerance && this.AngleTo((GeVector3d)Other) <= AngularTolerance;
+				return td <= LinearTolerance && this.AngleTo(Other) <= AngularTolerance;
 			}
 		}
 
@@ -821,7 +821,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// </returns>
 		public bool IsParallelTo(GeVector3d Other)
 		{
-			return this.IsParallelTo((GeVector3d)Other,1e-12);
+			return this.IsParallelTo(Other,1e-12);
 		}
 
 		/// <summary>Determines whether the specified Other is parallel to.</summary>
@@ -832,7 +832,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// </returns>
 		public bool IsParallelTo(GeVector3d Other, double angularTolerance)
 		{
-			double Ang = this.AngleTo((GeVector3d)Other);
+			double Ang = this.AngleTo(Other);
 			// Opposite vectors also count as parallel. Zero vectors throw OverflowException
 			// through AngleTo, and the same holds for the codirectional, opposite and
 			// perpendicular tests.
@@ -846,7 +846,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// </returns>
 		public bool IsCodirectionalTo(GeVector3d Other)
 		{
-			return IsCodirectionalTo((GeVector3d)Other,1e-12);
+			return IsCodirectionalTo(Other,1e-12);
 		}
 
 		/// <summary>Determines whether the specified Other is codirectional to.</summary>
@@ -857,7 +857,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// </returns>
 		public bool IsCodirectionalTo(GeVector3d Other, double angularTolerance)
 		{
-			return this.AngleTo((GeVector3d)Other) <= angularTolerance;
+			return this.AngleTo(Other) <= angularTolerance;
 		}
 
 		/// <summary>Determines whether the specified Other is opposite to.</summary>
@@ -867,7 +867,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// </returns>
 		public bool IsOppositeTo(GeVector3d Other)
 		{
-			return IsOppositeTo((GeVector3d)Other,1e-12);
+			return IsOppositeTo(Other,1e-12);
 		}
 
 		/// <summary>Determines whether the specified Other is opposite to.</summary>
@@ -878,7 +878,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// </returns>
 		public bool IsOppositeTo(GeVector3d Other, double angularTolerance)
 		{
-			double Ang = Math.PI - this.AngleTo((GeVector3d)Other);
+			double Ang = Math.PI - this.AngleTo(Other);
 			return Ang <= angularTolerance;
 		}
 
@@ -889,7 +889,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		/// </returns>
 		public bool IsPerpendicularTo(GeVector3d Other)
 		{
-			return IsPerpendicularTo((GeVector3d)Other,1e-12);
+			return IsPerpendicularTo(Other,1e-12);
 		}
 
 		/// <summary>Determines whether the specified Other is perpendicular to.</summary>
@@ -902,7 +902,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 		{
 			// Takes the absolute distance from π/2, so angles on either side of a right angle
 			// count alike.
-			double Ang = Math.PI/2 - this.AngleTo((GeVector3d)Other);
+			double Ang = Math.PI/2 - this.AngleTo(Other);
 			if (Ang<0) Ang=-Ang;
 			return Ang <= angularTolerance;
 		}
