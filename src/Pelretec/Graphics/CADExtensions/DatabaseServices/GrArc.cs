@@ -26,8 +26,8 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         public override object Clone()
         {
             return (GeomDefinition != null) ?
-                new GrArc((GeomDefinition.Clone() as GmArc), ((ICloneable)WrappedEntity).Clone() as IDBArc) :
-                new GrArc((((ICloneable)WrappedEntity).Clone() as IDBArc));
+                new GrArc((GeomDefinition.Clone() as GmArc), WrappedEntity.Clone() as IDBArc) :
+                new GrArc((WrappedEntity.Clone() as IDBArc));
         }
 
         #endregion

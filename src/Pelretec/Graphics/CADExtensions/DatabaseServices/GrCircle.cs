@@ -19,7 +19,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 
         public override object Clone()
         {
-            return new GrCircle(((ICloneable)WrappedEntity).Clone() as IDBCircle);
+            return new GrCircle(WrappedEntity.Clone() as IDBCircle);
         }
 
         #endregion

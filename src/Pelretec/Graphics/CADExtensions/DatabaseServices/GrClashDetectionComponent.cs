@@ -86,7 +86,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                 {
                     if (obstruction != null)
                     {
-                        ((IEntity)obstruction).AddToModelSpace();
+                        obstruction.AddToModelSpace();
                     }
                 }
             }
@@ -102,7 +102,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                 {
                     foreach (IGrEntity aEntity in this.HardObstructions)
                     {
-                        ((IEntity)aEntity).Visible = value;
+                        aEntity.Visible = value;
                     }
                 }
 
@@ -115,7 +115,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                 {
                     foreach (IGrEntity aEntity in this.HardObstructions)
                     {
-                        ret = ((IEntity)aEntity).Visible;
+                        ret = aEntity.Visible;
 
                         break;
                     }

@@ -81,9 +81,9 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 
             //---复制子绘图图元
             foreach (IGrEntity eachEnt in SubSolids)
-            { newCompPortion.SubSolids.Add(((ICloneable)eachEnt).Clone() as GrSolid3d); }
+            { newCompPortion.SubSolids.Add(eachEnt.Clone() as GrSolid3d); }
             foreach (IGrEntity eachEnt in SubEntities)
-            { newCompPortion.SubEntities.Add(((ICloneable)eachEnt).Clone() as GrEntity); }
+            { newCompPortion.SubEntities.Add(eachEnt.Clone() as GrEntity); }
 
             return newCompPortion;
         }

@@ -19,7 +19,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 
         public override object Clone()
         {
-            return new GrEllipse(((ICloneable)WrappedEntity).Clone() as IDBEllipse);
+            return new GrEllipse(WrappedEntity.Clone() as IDBEllipse);
         }
 
         #endregion

@@ -561,9 +561,9 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
             if (GeomDefinition != null)
             {
                 return new GrEntity(GeomDefinition.Clone() as GmEntity,
-                                    (WrappedEntity as ICloneable).Clone() as IEntity);
+                                    WrappedEntity.Clone() as IEntity);
             }
-            return new GrEntity((WrappedEntity as ICloneable).Clone() as IEntity);
+            return new GrEntity(WrappedEntity.Clone() as IEntity);
         }
 
         #endregion

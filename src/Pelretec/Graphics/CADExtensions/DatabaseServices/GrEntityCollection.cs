@@ -204,7 +204,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         {
             // Works on the group through IEntity, so the planes come from the group as a whole,
             // not from each item.
-            GrEntityUtility.GetBoundClipPlanes((IEntity)this, normal, out front, out back);
+            GrEntityUtility.GetBoundClipPlanes(this, normal, out front, out back);
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
             {
                 if (Items != null)
                     foreach (IGrEntity anItem in Items)
-                        ((IDBObject)anItem).ExtendedData = value;
+                        anItem.ExtendedData = value;
             }
         }
 

@@ -35,7 +35,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         public override object Clone()
         {
             return new GrGensecStructBody((GmGensecStructBody)GeomDefinedSolid.Clone(), 
-                (CfGeneralSolid3d)((ICloneable)Solid3d).Clone());
+                (CfGeneralSolid3d)Solid3d.Clone());
         }
 
 
@@ -117,7 +117,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                     continue;
                 // Each portion sweeps its own copy of the placed section, so sweepRegion stays in
                 // the XY plane for the next portion.
-                polyline = ((ICloneable)sweepRegion).Clone() as IDBLightweightPolyline2d;
+                polyline = sweepRegion.Clone() as IDBLightweightPolyline2d;
                 polyline.Transform(GetSectionTransform(axis));
                 curve.AddToModelSpace();
                 generalSolid = new CfGeneralSolid3d();

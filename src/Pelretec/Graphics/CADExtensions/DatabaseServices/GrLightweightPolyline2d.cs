@@ -40,9 +40,9 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         {
             if (GeomDefinition != null)
             {
-                return new GrLightweightPolyline2d(GeomDefinition.Clone() as GmPolyline, ((ICloneable)WrappedEntity).Clone() as IDBLightweightPolyline2d);
+                return new GrLightweightPolyline2d(GeomDefinition.Clone() as GmPolyline, WrappedEntity.Clone() as IDBLightweightPolyline2d);
             }
-            return new GrLightweightPolyline2d(((ICloneable)WrappedEntity).Clone() as IDBLightweightPolyline2d);
+            return new GrLightweightPolyline2d(WrappedEntity.Clone() as IDBLightweightPolyline2d);
         }
 
         /// <summary>

@@ -45,8 +45,8 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         public override object Clone()
         {
             return (GeomDefinition != null) ?
-                new GrLine((GeomDefinition.Clone() as GmLine), ((ICloneable)WrappedEntity).Clone() as IDBLine) :
-                new GrLine((((ICloneable)WrappedEntity).Clone() as IDBLine));
+                new GrLine((GeomDefinition.Clone() as GmLine), WrappedEntity.Clone() as IDBLine) :
+                new GrLine((WrappedEntity.Clone() as IDBLine));
         }
 
         #endregion

@@ -21,7 +21,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 		{
 		}
 		public GrMText (GmText geom)
-			:this (geom, new CfMText () as IMText)
+			:this (geom, new CfMText ())
 		{
 		}
 		/// <summary>
@@ -48,7 +48,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 		/// </summary>
 		///<remarks>Added v1.0.3757.20607</remarks>		
 		public GrMText (GmText geom, IObjectId hostBlock)
-			: this (geom, new CfMText () as IMText, hostBlock)
+			: this (geom, new CfMText (), hostBlock)
 		{
 		}
 		

@@ -27,7 +27,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         {
             // The copy wraps whatever the shape's own Clone returns, and has no geometric
             // definition.
-            return new GrSolid3d(null, ((ICloneable)SolidShape).Clone() as ISolid3d);
+            return new GrSolid3d(null, SolidShape.Clone() as ISolid3d);
         }
 
         protected internal ISolid3d SolidShape {

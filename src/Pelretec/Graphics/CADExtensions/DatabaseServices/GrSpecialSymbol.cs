@@ -27,7 +27,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 				textDir = -textDir;
 
 			CfBlockTableRecord blk = new CfBlockTableRecord();
-			((CfSymbolTable)CfDatabase.CurrentDatabase.BlockTable).Add(blk);
+			CfDatabase.CurrentDatabase.BlockTable.Add(blk);
 	
 			GrMText mText = new GrMText(blk.Id);
 			mText.Contents = flag.DimText;
@@ -50,7 +50,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			pline.AddVertexAt(1, p1, 0, flag.LeaderLength / 3, 0);
 			pline.AddVertexAt(2, extEnd, 0, 0, 0);
 
-			blk.AddEntity(pline as CfEntity);
+			blk.AddEntity(pline);
 
 			// The label sits at the pipe midpoint, pushed sideways by OffsetDist along the text's
 			// Y direction.
@@ -98,7 +98,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			GePoint3d triGlobalOrigin = GePoint3d.Origin;
 
 			IBlockTableRecord blk = new CfBlockTableRecord();
-			((CfSymbolTable)CfDatabase.CurrentDatabase.BlockTable).Add(blk);
+			CfDatabase.CurrentDatabase.BlockTable.Add(blk);
 
 			GeDirection3d slopDir = flag.TextDirection;
 			GeDirection3d textDir = slopDir;

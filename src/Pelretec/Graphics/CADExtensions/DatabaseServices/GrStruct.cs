@@ -79,18 +79,18 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			{
 				//整体拉伸后切割
 				//修改拉伸长度
-				double AddExtru = (double)4;
+				double AddExtru = 4;
 				// Extrude well past the real length and cut the ends afterwards. For example, a
 				// height of 500 gives 2000, which is raised to the 4000 minimum.
 				double ExtruLength = (double)GeomDefinedSolid.Height * AddExtru;
-				if (ExtruLength < (double)4000)
-					ExtruLength = (double)4000;
+				if (ExtruLength < 4000)
+					ExtruLength = 4000;
 				ExtrusionShape.Height = ExtruLength;
 				base.UpdateRepresentationOnDataChanged();
 				// Shift down by half the surplus so the extrusion overhangs both ends equally.
 				// With 4000 and a height of 500, it moves 1750 and spans -1750 to 2250, covering 0
 				// to 500.
-				ExtrusionShape.Transform(GeTransformation3d.Translation(-GeVector3d.ZAxis * (ExtruLength - (double)GeomDefinedSolid.Height) / (double)2));
+				ExtrusionShape.Transform(GeTransformation3d.Translation(-GeVector3d.ZAxis * (ExtruLength - (double)GeomDefinedSolid.Height) / 2));
 				GePlane plnCut = new GePlane(GeomDefinedSolid.Location + GeomDefinedSolid.CutCenter.ToVector(), (GeVector3d)GeomDefinedSolid.StartDirection);
 				ExtrusionShape.Slice(plnCut);
 				// The end cut plane lies one height above the base, offset by the same CutCenter
@@ -136,7 +136,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			GmStructalAnnulus gDef = GeomDefinedSolid as GmStructalAnnulus;
 			IDBRevolution sectionsAccess = RevoShape;
 			// Pangle is in degrees and the revolution takes radians; 90 becomes π/2.
-			sectionsAccess.Angle = gDef.Pangle / (double)180 * Math.PI;
+			sectionsAccess.Angle = gDef.Pangle / 180 * Math.PI;
 			sectionsAccess.Axis = new GeAxis3d(GePoint3d.Origin, GeDirection3d.DY);
 			base.UpdateRepresentationOnDataChanged();
 			Section.Delete();
@@ -182,7 +182,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 			GmStructalRectangle gDef = GeomDefinedSolid as GmStructalRectangle;
 			if (SolidRep != null && gDef != null)
 			{
-				SolidRep.Height = (gDef as GmStructalBody).Height;
+				SolidRep.Height = gDef.Height;
 				SolidRep.BottomX = gDef.Pxlength;
 				SolidRep.BottomY = gDef.Pylength;
 				// The top shrinks by Dxl and Dyl; a Pxlength of 300 with a Dxl of 50 gives a top
