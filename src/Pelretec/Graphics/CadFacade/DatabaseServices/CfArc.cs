@@ -8,7 +8,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 
 	public class CfArc : CfCurve, IDBArc
 	{	public CfArc(IDBArc wrappee)
-			: base((IDBCurve)wrappee)
+			: base(wrappee)
 		{}
 
 		public CfArc(IObjectId wrappee)

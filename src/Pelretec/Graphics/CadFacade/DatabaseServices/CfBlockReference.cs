@@ -195,7 +195,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                 List<IAttributeReference> ret = new List<IAttributeReference>();
                 foreach (CfAttributeReference att in cfAttributes)
                 {
-                    ret.Add((IAttributeReference)att);
+                    ret.Add(att);
                 }
                 return ret;
             }

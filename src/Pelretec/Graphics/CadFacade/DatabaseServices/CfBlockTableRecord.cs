@@ -21,7 +21,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
     }
 
     public CfBlockTableRecord(IBlockTableRecord acadBlk)
-      : base((ISymbolTableRecord)acadBlk)
+      : base(acadBlk)
     {
     }
 

@@ -8,7 +8,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 
 	public class CfCircle : CfCurve, IDBCircle
 	{	public CfCircle(IDBCircle wrappee)
-			: base((IDBCurve)wrappee)
+			: base(wrappee)
 		{}
 
 		public CfCircle(IObjectId wrappee)

@@ -36,7 +36,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 				accessor.AddNewlyCreatedDatabaseResidentObject(newValue, true);
 				// Drops the direct reference so the facade no longer holds the now
 				// database-resident object and reopens it by id.
-				newValue.WrappedDBObject = (IDBObject) null;
+				newValue.WrappedDBObject = null;
 				return newValue.Id;
 			}
 

@@ -8,7 +8,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 
 	public class CfLine : CfCurve, IDBLine
 	{	public CfLine(IDBLine wrappee)
-			: base((IDBCurve)wrappee)
+			: base(wrappee)
 		{}
 
 		public CfLine(IObjectId wrappee)

@@ -30,7 +30,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         /// </summary>
         /// <param name="wrappee">The wrappee.</param>
         public CfMText(IMText wrappee)
-            : base((IEntity)wrappee)
+            : base(wrappee)
         {
         }
 

@@ -721,7 +721,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                 new CfDBObjectAccessor<CfEntity, grx.IGrEntity>(
                     this, grx.DatabaseServices.AccessMode.Read))
             {
-                ((grx.DatabaseServices.IEntity)accessor.WrappedDBObject).Draw(drawer);
+                accessor.WrappedDBObject.Draw(drawer);
             }
         }
 
@@ -737,7 +737,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
                 new CfDBObjectAccessor<CfEntity, grx.IGrEntity>(
                     this, grx.DatabaseServices.AccessMode.Read, true, true))
             {
-                ((grx.DatabaseServices.IEntity)accessor.WrappedDBObject).Draw();
+                accessor.WrappedDBObject.Draw();
             }
         }
         public void UpdateRepresentationOnDataChanged()
