@@ -219,7 +219,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                 
                 foreach (ArxAttributeReference att in attCollection)
                 { 
-                    retAttAryLst.Add(att as Pelretec.Graphics.Interface.DatabaseServices.IAttributeReference);
+                    retAttAryLst.Add(att);
                 }
                 return retAttAryLst;
             }
@@ -229,7 +229,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return BlockTableRecord as Pelretec.Graphics.Interface.DatabaseServices.IObjectId;
+                return BlockTableRecord;
             }
 
             // The cast throws InvalidCastException for ids that are not ArxObjectId.

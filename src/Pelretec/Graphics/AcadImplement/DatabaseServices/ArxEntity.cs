@@ -212,7 +212,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         #region append/remove
         public IObjectId AddToBlock(IObjectId containerBlockId)
         {
-            return (IObjectId)(this.AddToBlock((ArxObjectId)containerBlockId));
+            return this.AddToBlock((ArxObjectId)containerBlockId);
         }
 
         public ArxObjectId AddToBlock(ArxObjectId blkId)
@@ -251,7 +251,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
         IObjectId IEntity.AddToModelSpace()
         {
-            return (IObjectId)(this.AddToModelSpace());
+            return this.AddToModelSpace();
         }
 
         public ArxObjectId AddToModelSpace()

@@ -152,7 +152,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // The reverse conversion truncates rather than rounds. For example, 0.5 gives
             // (byte)127.5, which is 127, and reads back as about 0.502. Values outside 0 to 1 are
             // not clamped before the byte cast.
-            set { WrappedLayerTableRecord.Transparency = new AcadCol.Transparency((byte)((double)byte.MaxValue * (1.0 - value))); }
+            set { WrappedLayerTableRecord.Transparency = new AcadCol.Transparency((byte)(byte.MaxValue * (1.0 - value))); }
         }
 
         /// <summary>

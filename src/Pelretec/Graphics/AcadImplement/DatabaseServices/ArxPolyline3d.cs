@@ -32,7 +32,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
                 {
                     // The untyped Current returns the raw host object, not a wrapper, so
                     // non-generic iteration yields host vertices.
-                    return m_WrapperEnumerator.Current as object;
+                    return m_WrapperEnumerator.Current;
                 }
             }
 
@@ -120,7 +120,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             // A vertex that is not an ArxPolylineVertex3d becomes null here and fails in the typed
             // overload.
-            return (IObjectId)AppendVertex(vertexToAppend as ArxPolylineVertex3d);
+            return AppendVertex(vertexToAppend as ArxPolylineVertex3d);
         }
 
         public void ConvertToPolyType(Poly3dType newVal)
@@ -137,7 +137,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             // This is an explicit cast, so an IObjectId of another type throws
             // InvalidCastException instead of giving null.
-            return (IObjectId)InsertVertexAt((ArxObjectId)indexVertexId, newVertex as ArxPolylineVertex3d);
+            return InsertVertexAt((ArxObjectId)indexVertexId, newVertex as ArxPolylineVertex3d);
         }
 
         public void InsertVertexAt(IPolylineVertex3d indexVertex, IPolylineVertex3d newVertex)

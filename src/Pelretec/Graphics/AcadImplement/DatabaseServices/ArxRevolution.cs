@@ -41,7 +41,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // With no section profile there is nothing to revolve, and the existing solid is left
             // untouched.
             if (this.SectionProfile != null)
-                this.Revolve((ArxCurve)this.SectionProfile, this.Axis, this.Angle);
+                this.Revolve(this.SectionProfile, this.Axis, this.Angle);
         }
         #endregion
 

@@ -1055,7 +1055,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             ISolid3d[] iSolids = new ISolid3d[solids.Length];
             for (int i = 0; i < iSolids.Length; i++)
             {
-                iSolids[i] = solids[i] as ISolid3d;
+                iSolids[i] = solids[i];
             }
             return iSolids;
         }

@@ -69,7 +69,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             {
-                return (IDBLightweightPolyline2d)SectionProfile;
+                return SectionProfile;
             }
             set
             {

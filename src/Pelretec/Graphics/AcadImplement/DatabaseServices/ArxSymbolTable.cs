@@ -134,7 +134,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// The interface version hands back the same wrapper as the typed GetEnumerator, so both
         /// yield ArxObjectId values.
         /// </summary>
-        System.Collections.IEnumerator IEnumerable.GetEnumerator() { return this.GetEnumerator() as Enumerator; }
+        System.Collections.IEnumerator IEnumerable.GetEnumerator() { return this.GetEnumerator(); }
 
         /// <summary>
         /// Enumerador sobre los registros de la tabla de símbolos
