@@ -633,7 +633,7 @@ namespace Pelretec.Graphics
 			try
 			{
                 HashSet<string> loadedIds = new HashSet<string>();
-                foreach (CfBlockTableRecord blockTableRecord in (CfBlockTable)db.BlockTable)
+                foreach (CfBlockTableRecord blockTableRecord in db.BlockTable)
 				{
                     CfBlockTableRecord.Enumerator entitiesIter = blockTableRecord.GetEnumerator();
                     while (entitiesIter.MoveNext())

@@ -210,7 +210,7 @@ namespace Pelretec.Graphic.DwgToPelretec
 
             // The height is the component of the vertex difference along the axis. For a
             // difference of (1,0,4) on axis Z the height is 4, and delta is 2 along the axis.
-            Pelretec.Graphics.GeometricProcessor.GeVector3d higeV = (Pelretec.Graphics.GeometricProcessor.GeVector3d)(list[1] - list[0]);
+            Pelretec.Graphics.GeometricProcessor.GeVector3d higeV = list[1] - list[0];
             double higeVHeight = higeV.Dot(new Pelretec.Graphics.GeometricProcessor.GeVector3d(dirZ));
 
             Pelretec.Graphics.GeometricProcessor.GeVector3d delta = (Pelretec.Graphics.GeometricProcessor.GeVector3d)dirZ * (higeVHeight / 2);

@@ -253,7 +253,7 @@ namespace Pelretec.Graphics.EditorInput
             NodeObject node = GetObjectBy(snapped.IsNull ? picked : snapped);
             result.PickedObject = node;
             Pelretec.Design.IPPointComponent component = node as Pelretec.Design.IPPointComponent;
-            IList<GmPPoint> keyPoints = component == null ? null : component.GetSnapPointSet() as IList<GmPPoint>;
+            IList<GmPPoint> keyPoints = component == null ? null : component.GetSnapPointSet();
             if (keyPoints != null && !snapped.IsNull)
             {
                 double nearest = double.MaxValue;

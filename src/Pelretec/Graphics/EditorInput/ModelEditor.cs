@@ -182,7 +182,7 @@ namespace Pelretec.Graphics.EditorInput
                     // The direction is shared static state on CadEditor, so every document
                     // projects along the same current profile direction.
                     GeometricProcessor.GeDirection3d dir = CadEditor.m_ProfileDirection;
-                    IGrDocument grDoc = (FrameWork.Application.DocumentManager as GrDocumentManager).FindDocument(CadFacade.ApplicationServices.CfDocumentManager.Instance.GetDocument((Interface.ApplicationServices.IDocument)AcadImplement.ApplicationServices.ArxDocumentManager.Instance.GetDocument(doc)));
+                    IGrDocument grDoc = (FrameWork.Application.DocumentManager as GrDocumentManager).FindDocument(CadFacade.ApplicationServices.CfDocumentManager.Instance.GetDocument(AcadImplement.ApplicationServices.ArxDocumentManager.Instance.GetDocument(doc)));
                     if (grDoc == null)
                         return;
 
@@ -234,7 +234,7 @@ namespace Pelretec.Graphics.EditorInput
                     IPPointComponent component = node as IPPointComponent;
                     if (component != null)
                     {
-                        IList<GmPPoint> snapPoints = component.GetSnapPointSet() as IList<GmPPoint>;
+                        IList<GmPPoint> snapPoints = component.GetSnapPointSet();
                         if (snapPoints == null)
                             return;
 

@@ -50,7 +50,7 @@ namespace Pelretec.Graphics.Interface
 
         public virtual System.Collections.Generic.IList<IGrEntity> Items
         {
-            get { return m_Items as System.Collections.Generic.IList<IGrEntity>; }
+            get { return m_Items; }
         }
 
         /// <summary>

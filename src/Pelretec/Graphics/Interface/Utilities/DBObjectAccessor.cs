@@ -54,7 +54,7 @@ namespace Pelretec.Graphics.Interface.Utilities
 
                 // Opens with this accessor's mode, erased and locked-layer settings, and caches
                 // the result.
-                m_DBObject = ((ITransactionOperations)Transaction).GetObject(Id, AccessMode, OpenErased, ForceOpenOnLockedLayer);
+                m_DBObject = Transaction.GetObject(Id, AccessMode, OpenErased, ForceOpenOnLockedLayer);
 
                 return m_DBObject;
             }
@@ -174,7 +174,7 @@ namespace Pelretec.Graphics.Interface.Utilities
 
                 // The as-cast yields null when the object is not a T. Null is not cached, so every
                 // later read calls GetObject again.
-                m_DBObject = ((ITransactionOperations)Transaction).GetObject(Id, AccessMode, OpenErased, ForceOpenOnLockedLayer) as T;
+                m_DBObject = Transaction.GetObject(Id, AccessMode, OpenErased, ForceOpenOnLockedLayer) as T;
 
                 return m_DBObject;
             }
