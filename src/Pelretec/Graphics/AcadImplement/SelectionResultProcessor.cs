@@ -189,7 +189,7 @@ namespace Pelretec.Graphics.AcadImplement
             GmVertex gmVertex = new GmVertex();
             gmVertex.X = point2d2.X;
             gmVertex.Y = point2d2.Y;
-            gmVertex.Radius = 3.1415926535897931;
+            gmVertex.Radius = System.Math.PI;
             list.Add(gmVertex);
             GmVertex item = new GmVertex
             {

@@ -110,7 +110,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 				profileRegion = ArxRegion.CreateFromCurves(new ArxDBObject[]{profileCurve,line1,line2});
 
 				// A full turn in radians.
-				this.Revolve(profileRegion, GeAxis3d.OZ, 6.283185307179585860009791857311);
+				this.Revolve(profileRegion, GeAxis3d.OZ, 2 * Math.PI);
 
 				TransformWrtEcs();
 			}
