@@ -210,10 +210,10 @@ namespace Pelretec.Graphic.DwgToPelretec
 
             // The height is the component of the vertex difference along the axis. For a
             // difference of (1,0,4) on axis Z the height is 4, and delta is 2 along the axis.
-            Pelretec.Graphics.GeometricProcessor.GeVector3d higeV = list[1] - list[0];
-            double higeVHeight = higeV.Dot(new Pelretec.Graphics.GeometricProcessor.GeVector3d(dirZ));
+            Pelretec.Graphics.GeometricProcessor.GeVector3d vertexOffset = list[1] - list[0];
+            double height = vertexOffset.Dot(new Pelretec.Graphics.GeometricProcessor.GeVector3d(dirZ));
 
-            Pelretec.Graphics.GeometricProcessor.GeVector3d delta = (Pelretec.Graphics.GeometricProcessor.GeVector3d)dirZ * (higeVHeight / 2);
+            Pelretec.Graphics.GeometricProcessor.GeVector3d delta = (Pelretec.Graphics.GeometricProcessor.GeVector3d)dirZ * (height / 2);
 
             Pelretec.Graphics.GeometricProcessor.GePoint3d bottomPos = pos + delta;
             Pelretec.Graphics.GeometricProcessor.GePoint3d topPos = pos - delta;
@@ -229,7 +229,7 @@ namespace Pelretec.Graphic.DwgToPelretec
             s.DirZ = dirZ;
             s.Dbottom = dBottomOR * 2;
             s.Dtop = dTopOR * 2;
-            s.Height = higeVHeight;
+            s.Height = height;
             m_Equipment.AddSub(s);
         }
         void Create(Autodesk.AutoCAD.Geometry.Torus surface)
