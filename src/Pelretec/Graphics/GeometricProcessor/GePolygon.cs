@@ -67,7 +67,7 @@ namespace Pelretec.Graphics.GeometricProcessor
             // inside.
             double x = point.X;
             double y = point.Y;
-            int sinum = 0;
+            int crossingCount = 0;
             for (int i = 0; i < m_Points.Count; i++)
             {
                 GePoint3d p1 = m_Points[i];
@@ -97,7 +97,7 @@ namespace Pelretec.Graphics.GeometricProcessor
                     if (x1 == 0)
                         return true;
                     if (y2 > 0 && x1 > 0)
-                        sinum++;
+                        crossingCount++;
                     continue;
                 }
 
@@ -106,22 +106,22 @@ namespace Pelretec.Graphics.GeometricProcessor
                     if (x2 == 0)
                         return true;
                     if (y1 > 0 && x2 > 0)
-                        sinum++;
+                        crossingCount++;
                     continue;
                 }
 
                 // Sign test for where the edge crosses y=0. A positive value means the crossing is
                 // right of the point; zero means the point lies on the edge.
-                double dblTemp = (x1 * (y2 - y1) - (x2 - x1) * y1) * (y2 - y1);
-                if (dblTemp > 0)
-                    sinum++;
-                else if (dblTemp == 0)
+                double crossingSign = (x1 * (y2 - y1) - (x2 - x1) * y1) * (y2 - y1);
+                if (crossingSign > 0)
+                    crossingCount++;
+                else if (crossingSign == 0)
                     return true;
             }
 
             // An odd number of crossings means inside; an empty polygon gives 0, so it is never
             // inside.
-            return (sinum % 2) == 1;
+            return (crossingCount % 2) == 1;
         }
 
     }
