@@ -227,7 +227,7 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
 			y = offsetInUcs.Y;
 		}
 
-		void GetCurrentPolarOffsetInUcs(out double r, out double ceta)
+		void GetCurrentPolarOffsetInUcs(out double r, out double theta)
 		{
 			GeVector3d offsetInUcs = this.CurrentLocation - this.OriginLocation;
 			offsetInUcs.Transform(this.Wcs2UcsTransformation);
@@ -237,19 +237,19 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
 			if (r <= 1E-10)
 			{
 				r = 0;
-				ceta = 0;
+				theta = 0;
 				return;
 			}
 			// Asin gives an angle in [-pi/2, pi/2]. The two branches below move it into [0, 2pi):
 			// (-1,0) gives pi, and (0,-1) gives -pi/2 + 2pi = 3pi/2.
-			ceta = Math.Asin(offsetInUcs.Y / r);
+			theta = Math.Asin(offsetInUcs.Y / r);
 			if (offsetInUcs.X < 0)
 			{
-				ceta = Math.PI - ceta;
+				theta = Math.PI - theta;
 			}
 			else if (offsetInUcs.Y < 0)
 			{
-				ceta = ceta + 2 * Math.PI;
+				theta = theta + 2 * Math.PI;
 			}
 		}
 	}
