@@ -30,8 +30,7 @@ namespace Pelretec.Draft.Transaction
         /// </summary>
         public virtual bool Perform(DesignComponent comp, DimensionPointContainer container, IList<GmPPoint> realPoints, IList<GePoint3d> dimPoints)
         {
-            // Despite the name, this is the tolerance passed to the parallel checks, 0.01.
-            double length0001 = 0.01;
+            double parallelTolerance = 0.01;
             string compType = comp.Type.ToUpper();
             switch (compType)
             {
@@ -69,20 +68,20 @@ namespace Pelretec.Draft.Transaction
                     container.AddContinue(dimPoints[0], realPoints[0].Axis.Location);
                     break;
                 case PMG.PDMSTYPE.REDU:
-                    GePoint3d p11 = realPoints[1].Axis.Location;
-                    GePoint3d p12 = realPoints[2].Axis.Location;
+                    GePoint3d entryPoint = realPoints[1].Axis.Location;
+                    GePoint3d exitPoint = realPoints[2].Axis.Location;
                     // Here the drawn point is stored with the real point, as in the
                     // IsoPipeComponent overload.
-                    container.AddContinue(dimPoints[1], p11);
+                    container.AddContinue(dimPoints[1], entryPoint);
                     GeVector3d dir1 = new GeVector3d(realPoints[1].Axis.Direction);
                     // A concentric reducer (exit along the entry axis) adds only its entry point;
                     // otherwise the axial part of the offset is added, e.g. dir1 (1,0,0) and
                     // offset (100,20,0) give a point 100 along the axis.
-                    if (dir1.IsParallelTo(p12 - p11, length0001))
+                    if (dir1.IsParallelTo(exitPoint - entryPoint, parallelTolerance))
                         return true;
-                    GeVector3d dir2 = (dir1 * dir1.Dot(p12 - p11));
+                    GeVector3d dir2 = (dir1 * dir1.Dot(exitPoint - entryPoint));
                     GeVector3d dir3 = dir1 * dir1.Dot(dimPoints[2] - dimPoints[1]);
-                    container.AddContinue(dimPoints[1] + dir3, p11 + dir2);
+                    container.AddContinue(dimPoints[1] + dir3, entryPoint + dir2);
                     // Starts a new chain so the eccentric offset does not join the following
                     // dimensions.
                     container.StartNewContainer();
@@ -92,7 +91,7 @@ namespace Pelretec.Draft.Transaction
                     container.AddContinue(dimPoints[1], realPoints[1].Axis.Location);
                     // Centre point 0 is added only when entry and exit directions differ, so
                     // straight components contribute only their entry point.
-                    if (!realPoints[1].Axis.Direction.IsParallelTo(realPoints[2].Axis.Direction, length0001))
+                    if (!realPoints[1].Axis.Direction.IsParallelTo(realPoints[2].Axis.Direction, parallelTolerance))
                         container.AddContinue(dimPoints[0], realPoints[0].Axis.Location);
                     break;
             }
@@ -101,7 +100,7 @@ namespace Pelretec.Draft.Transaction
 
         public virtual bool Perform(IsoPipeComponent comp, DimensionPointContainer container, IList<GmPPoint> realPoints, IList<GePoint3d> dimPoints)
         {
-            double length0001 = 0.01;
+            double parallelTolerance = 0.01;
             string compType = comp.Type.ToUpper();
             switch (compType)
             {
@@ -134,23 +133,23 @@ namespace Pelretec.Draft.Transaction
                     container.AddContinue(dimPoints[0], realPoints[0].Axis.Location);
                     break;
                 case PMG.PDMSTYPE.REDU:
-                    GePoint3d p11 = realPoints[1].Axis.Location;
-                    GePoint3d p12 = realPoints[2].Axis.Location;
+                    GePoint3d entryPoint = realPoints[1].Axis.Location;
+                    GePoint3d exitPoint = realPoints[2].Axis.Location;
                     container.AddContinue(dimPoints[1], realPoints[1].Axis.Location);
                     GeVector3d dir1 = new GeVector3d(realPoints[1].Axis.Direction);
-                    if (dir1.IsParallelTo(p12 - p11, length0001))
+                    if (dir1.IsParallelTo(exitPoint - entryPoint, parallelTolerance))
                         return true;
                     // Drawn and real offsets are projected separately, since drawn and real
                     // spacing can differ.
                     GeVector3d dir2 = dir1 * dir1.Dot(dimPoints[2] - dimPoints[1]);
-                    GeVector3d dir3 = (dir1 * dir1.Dot(p12 - p11));
-                    container.AddContinue(dimPoints[1] + dir2, p11 + dir3);
+                    GeVector3d dir3 = (dir1 * dir1.Dot(exitPoint - entryPoint));
+                    container.AddContinue(dimPoints[1] + dir2, entryPoint + dir3);
                     container.StartNewContainer();
                     break;
 
                 default:
                     container.AddContinue(dimPoints[1], realPoints[1].Axis.Location);
-                    if (!realPoints[1].Axis.Direction.IsParallelTo(realPoints[2].Axis.Direction, length0001))
+                    if (!realPoints[1].Axis.Direction.IsParallelTo(realPoints[2].Axis.Direction, parallelTolerance))
                         container.AddContinue(dimPoints[0], realPoints[0].Axis.Location);
                     break;
             }
