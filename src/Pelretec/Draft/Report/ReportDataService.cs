@@ -318,13 +318,13 @@ namespace Pelretec.Draft.Report
         /// </summary>
         private List<List<Variant>> CreateData(IEnumerable<NodeObject> nodes)
         {
-            List<int> uqnies = GetCompareColumns();
+            List<int> uniqueColumns = GetCompareColumns();
             List<int> addUps = GetAddUpColumns();
             List<List<Variant>> datas = new List<List<Variant>>();
             foreach (NodeObject node in nodes)
             {
                 // Rows are merged as they are built, so sorting only sees distinct rows.
-                Add(CreateData(node), datas, uqnies, addUps);
+                Add(CreateData(node), datas, uniqueColumns, addUps);
             }
             datas.Sort(CompareData);
             return datas;
@@ -332,14 +332,14 @@ namespace Pelretec.Draft.Report
         /// <summary>
         /// 添加数据，关键值相同的数据进行合并
         /// </summary>
-        private void Add(List<Variant> data, List<List<Variant>> datas, List<int> unquies, List<int> addUps)
+        private void Add(List<Variant> data, List<List<Variant>> datas, List<int> uniqueColumns, List<int> addUps)
         {
             if (data == null)
             {
                 return;
             }
             // With no key columns, every row is kept as it is.
-            if (unquies.Count == 0)
+            if (uniqueColumns.Count == 0)
             {
                 datas.Add(data);
                 return;
@@ -353,7 +353,7 @@ namespace Pelretec.Draft.Report
             {
                 //获取是否存在关键值
                 equals = true;
-                foreach (int idx in unquies)
+                foreach (int idx in uniqueColumns)
                 {
                     // How null keys compare is controlled by the format's UniqueNotEqualForNull
                     // setting.
