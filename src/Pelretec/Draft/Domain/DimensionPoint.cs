@@ -126,22 +126,22 @@ namespace Pelretec.Draft.Domain
 
             // Missing entries stay at the default of GeXYZ; for example { 2, 3 } gives X=2, Y=3
             // with Z left unset.
-            Pelretec.Graphics.GeometricProcessor.GeXYZ labl = new GeXYZ();
+            Pelretec.Graphics.GeometricProcessor.GeXYZ xyz = new GeXYZ();
             if (list.Count > 0)
             {
                 // Entries must be boxed doubles; a boxed int or string throws on the unboxing
                 // cast.
-                labl.X = (double)(list[0]);
+                xyz.X = (double)(list[0]);
             }
             if (list.Count > 1)
             {
-                labl.Y = (double)(list[1]);
+                xyz.Y = (double)(list[1]);
             }
             if (list.Count > 2)
             {
-                labl.Z = (double)(list[2]);
+                xyz.Z = (double)(list[2]);
             }
-            return labl;
+            return xyz;
         }
         /// <summary>
         /// 投影线文本偏移
