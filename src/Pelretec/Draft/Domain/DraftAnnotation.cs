@@ -594,13 +594,13 @@ namespace Pelretec.Draft.Domain
                             dim.DimensionTextHeight = this.Dtcheight;
 							
 							///----弧度标注的位置是曲面那个弧中点----
-							double angel = (dptinfo.Angle + preAngle) / 2;
+							double angle = (dptinfo.Angle + preAngle) / 2;
 							if (this.RotateMethod == RotateMethod.Reversed)
 							{
-								angel += Math.PI;
+								angle += Math.PI;
 							}
 
-							GeVector3d arcTranslate = GeTransformation3d.Rotation(GeAxis3d.OZ, angel) * new GeVector3d(queryOffset * (1+multProjLineOffset) ,0, 0);
+							GeVector3d arcTranslate = GeTransformation3d.Rotation(GeAxis3d.OZ, angle) * new GeVector3d(queryOffset * (1+multProjLineOffset) ,0, 0);
                             dim.ArcPoint = centerPoint2d + arcTranslate;
 
                             l.Add(dim);
