@@ -210,12 +210,12 @@ namespace Pelretec.Forms
 				{
 					if (row.Tag is SimpleDataGridView.RowTag)
 					{
-						SimpleDataGridView.RowTag tagtag = row.Tag as SimpleDataGridView.RowTag;
+						SimpleDataGridView.RowTag rowTag = row.Tag as SimpleDataGridView.RowTag;
 						SimpleDataGridView.RowTag newRowTag = new SimpleDataGridView.RowTag();
 						newRow.Tag = newRowTag;
 
-						if (tagtag.Tag != null)
-							newRowTag.Tag = CloneObject(tagtag.Tag);
+						if (rowTag.Tag != null)
+							newRowTag.Tag = CloneObject(rowTag.Tag);
 					}
 					else
 					{
