@@ -280,10 +280,10 @@ namespace Pelretec.Draft.Report
             {
                 if (sub is Spco)
                 {
-                    Spco cpcoTemp = sub as Spco;
-                    if (cpcoTemp.Tanswer == strType)
+                    Spco siblingSpco = sub as Spco;
+                    if (siblingSpco.Tanswer == strType)
                     {
-                        return cpcoTemp;
+                        return siblingSpco;
                     }
                 }
             }
