@@ -310,18 +310,18 @@ namespace Pelretec.Draft.Report
         /// </summary>
         private double TryGetExternalDiameter(Spco spco)
         {
-            double wsT = 0.0;
+            double diameter = 0.0;
             if (spco.CatalogueComponent != null)
             {
                 if (spco.CatalogueComponent.Param.Count > 0)
                 {
                     if (spco.CatalogueComponent.Param.Count > 1)
-                        wsT = (double)spco.CatalogueComponent.Param[1];
+                        diameter = (double)spco.CatalogueComponent.Param[1];
                     else
-                        wsT = (double)spco.CatalogueComponent.Param[0];
+                        diameter = (double)spco.CatalogueComponent.Param[0];
                 }
             }
-            return wsT;
+            return diameter;
         }
 
         /// <summary>
@@ -697,16 +697,16 @@ namespace Pelretec.Draft.Report
                     break;
                 case "FTUB":
                 case "TUBE":
-                    double wsT = -1;
+                    double thickness = -1;
                     if (spco.PropconComponentData != null && spco.PropconComponentData.SdthicknessArray != null && spco.PropconComponentData.SdthicknessArray.Count > 0)
-                        wsT = Convert.ToDouble(spco.PropconComponentData.SdthicknessArray[0]);
-                    double wcD = -1;
+                        thickness = Convert.ToDouble(spco.PropconComponentData.SdthicknessArray[0]);
+                    double diameter = -1;
                     if (cc != null && cc.Param != null && cc.Param.Count>1)
-                        wcD = Convert.ToDouble(cc.Param[1]);
-                    if (wcD > 0 && wsT > 0)
-                        strResult = string.Format("{0}x{1}", wcD, wsT);
-                    else if (wcD > 0)
-                        strResult = string.Format("{0}", wcD);
+                        diameter = Convert.ToDouble(cc.Param[1]);
+                    if (diameter > 0 && thickness > 0)
+                        strResult = string.Format("{0}x{1}", diameter, thickness);
+                    else if (diameter > 0)
+                        strResult = string.Format("{0}", diameter);
                     break;
                 default:
                     List<double> dns = cc.GetBoreList();
