@@ -328,10 +328,10 @@ namespace Pelretec.Draft.Transaction
                 strFinalTag = "";
             }
 
-            IsoPipeComponentWithTube temp2 = branch.Next(pipeComp);
-            if (temp2.Type == "GASK" && CanShowTag("GASK"))
+            IsoPipeComponentWithTube nextComp = branch.Next(pipeComp);
+            if (nextComp.Type == "GASK" && CanShowTag("GASK"))
             {
-                IsoPipeComponentWithTube gaskComp = temp2;
+                IsoPipeComponentWithTube gaskComp = nextComp;
                 MaterialItem m;
                 if (list.TryGetMaterial(gaskComp.Shop, gaskComp.Type, gaskComp.Spco.GetSignId((ContextHandleStrategy)gaskComp.Spco.GetContext())
                     , out m))
