@@ -1209,11 +1209,11 @@ namespace Pelretec.Draft.Transaction
 			GeVector3d v = tailPoint.Axis.Location - headPoint.Axis.Location;
 			// The symbol is stretched so its Start–End length matches the component's port
 			// distance. For example, a 2-unit symbol on a 300-unit valve is scaled by 150.
-			double sss = v.Magnitude / (symbol.End - symbol.Start).Magnitude;
+			double scale = v.Magnitude / (symbol.End - symbol.Start).Magnitude;
 			// Set new size
 			GeTransformation3d fromSystem = GeTransformation3d.Displacement(new GeGeneralCoordinateSystem3d(new GeAxis3d(symbolOrigion, symbolVectorOrigion), (GeDirection3d)symbolVector),
 				new GeGeneralCoordinateSystem3d(new GeAxis3d(componentOrigion, componentVectorOrigion), componentVector));
-			fromSystem.PreMultiply(GeTransformation3d.Scaling(componentOrigion, sss));
+			fromSystem.PreMultiply(GeTransformation3d.Scaling(componentOrigion, scale));
 			return fromSystem;
 		}
 
