@@ -89,7 +89,7 @@ namespace Pelretec.CommandUI
         }
         public static void ClearProjectClipboard(Message msg)
         {
-            Project targetPrj = ((List<object>)msg.Params)[0] as Project;
+            Project targetPrj = msg.Params[0] as Project;
             // Cleared only when the first node's module belongs to the closing project; msg.Params
             // must be a List whose first item is that project.
             if (Value.Count > 0 && Value[0].GetModule().Owner == targetPrj)

@@ -73,9 +73,9 @@ namespace Pelretec.Draft.Transaction
                 {
                     // Parameters are, in order: spec type, change type, file name; the event is
                     // raised only if someone subscribed.
-                    eSpecFileChanged((SpecType)(msg.Params as List<object>)[0],
-                                        (ModifyType)(msg.Params as List<object>)[1],
-                                        (msg.Params as List<object>)[2] as string);
+                    eSpecFileChanged((SpecType)msg.Params[0],
+                                        (ModifyType)msg.Params[1],
+                                        msg.Params[2] as string);
                 }
             }
             catch (System.Exception ex)
@@ -173,10 +173,10 @@ namespace Pelretec.Draft.Transaction
             
             // The first parameter may be a selection set or a single node; anything else ends the
             // command.
-            SelectSet objects = (msg.Params as List<object>)[0] as SelectSet;
+            SelectSet objects = msg.Params[0] as SelectSet;
             if (objects == null)
             {
-                NodeObject obj = (msg.Params as List<object>)[0] as NodeObject;
+                NodeObject obj = msg.Params[0] as NodeObject;
                 if (obj == null)
                 {
                     return;
@@ -246,8 +246,8 @@ namespace Pelretec.Draft.Transaction
         protected void DrawIsoDo(Message msg)
         {
             //获取参数
-            ms_draftSpec = (msg.Params as List<object>)[0] as DraftSpec;
-            ms_isoModels = (msg.Params as List<object>)[1] as List<DraftModel>;
+            ms_draftSpec = msg.Params[0] as DraftSpec;
+            ms_isoModels = msg.Params[1] as List<DraftModel>;
             if (null == ms_dicIsoInfoUnit)
             {
                 ms_dicIsoInfoUnit = new Dictionary<IGraphicSpace, IsoInfoUnit>();
@@ -351,17 +351,17 @@ namespace Pelretec.Draft.Transaction
         {
             // Expects exactly two parameters: the graphic space, then a selection set or one
             // drawable node.
-            if ((msg.Params as List<object>).Count != 2)
+            if (msg.Params.Count != 2)
             {
                 return;
             }
-            ms_iGS = (msg.Params as List<object>)[0] as IGraphicSpace;
+            ms_iGS = msg.Params[0] as IGraphicSpace;
             if (null == ms_iGS)
             {
                 return;
             }
             List<NodeObject> lstNodes = new List<NodeObject>();
-            object obj = (msg.Params as List<object>)[1];
+            object obj = msg.Params[1];
             if (obj is SelectSet)
             {
                 SelectSet objects = (SelectSet)obj;
@@ -431,8 +431,8 @@ namespace Pelretec.Draft.Transaction
         [Pelretec.Licence.RegisterFeature(Pelretec.Licence.RegisterFeature.FeatureEnum.DrawPlan)]
         static protected void DraftPlanDo(Message msg)
         {
-            ms_draftSpec = (msg.Params as List<object>)[0] as DraftSpec;
-            ms_listOfProxy = (msg.Params as List<object>)[1] as List<ViewProxy>;
+            ms_draftSpec = msg.Params[0] as DraftSpec;
+            ms_listOfProxy = msg.Params[1] as List<ViewProxy>;
             if (null == ms_draftSpec || null == ms_listOfProxy)
             {
                 ErrorManager.Error("DraftTransHandler.DraftPlanDo 消息响应函数参数有误");
@@ -652,14 +652,14 @@ namespace Pelretec.Draft.Transaction
             {
                 //Params[0]可能是List或者NodeObject，需要分别处理
                 List<NodeObject> nodeList = null;
-                if ((msg.Params as List<object>)[0] is List<NodeObject>)
+                if (msg.Params[0] is List<NodeObject>)
                 {
-                    nodeList = (List<NodeObject>)(msg.Params as List<object>)[0];
+                    nodeList = (List<NodeObject>)msg.Params[0];
                 }
-                else if ((msg.Params as List<object>)[0] is NodeObject)
+                else if (msg.Params[0] is NodeObject)
                 {
                     nodeList = new List<NodeObject>();
-                    nodeList.Add((NodeObject)(msg.Params as List<object>)[0]);
+                    nodeList.Add((NodeObject)msg.Params[0]);
                 }
                 // An empty list, or a first node with full id 0, gives no report.
                 if (nodeList == null || nodeList.Count == 0 || nodeList[0].Id.FullId == 0)
@@ -669,9 +669,9 @@ namespace Pelretec.Draft.Transaction
 
                 //Params[1] ReportsConfig参数可选
                 ReportsConfig config = null;
-                if ((msg.Params as List<object>).Count > 1)
+                if (msg.Params.Count > 1)
                 {
-                    config = (msg.Params as List<object>)[1] as ReportsConfig;
+                    config = msg.Params[1] as ReportsConfig;
                 }
                 if (config == null)
                 {

@@ -20,10 +20,10 @@ namespace Pelretec.Plugin.PdmsMacro
         {
             // The first parameter may be one node or a SelectSet, and the export runs for
             // whichever form matches.
-            NodeObject pickNode = (param.Params as List<object>)[0] as NodeObject;
+            NodeObject pickNode = param.Params[0] as NodeObject;
             if (pickNode != null)
                 PdmsMacro.SaveMacro(pickNode);
-            SelectSet nodes = (param.Params as List<object>)[0] as SelectSet;
+            SelectSet nodes = param.Params[0] as SelectSet;
             if (nodes != null)
                 PdmsMacro.SaveMacro(nodes);
         }
@@ -50,7 +50,7 @@ namespace Pelretec.Plugin.PdmsMacro
         [RegisterMessage("ImportPdms")]
         public void ImportMacro(Message param)
         {
-            NodeObject pickNode = (param.Params as List<object>)[0] as NodeObject;
+            NodeObject pickNode = param.Params[0] as NodeObject;
             // Imports do nothing when the first parameter is not a NodeObject.
             if (pickNode == null) return;
             PdmsMacro.ImportMacro(pickNode);
@@ -59,7 +59,7 @@ namespace Pelretec.Plugin.PdmsMacro
         [RegisterMessage("ImportRules")]
         public void ImportRules(Message param)
         {
-            NodeObject pickNode = (param.Params as List<object>)[0] as NodeObject;
+            NodeObject pickNode = param.Params[0] as NodeObject;
             if (pickNode == null) return;
             PdmsMacro.ImportPdmsRules(pickNode);
         }
