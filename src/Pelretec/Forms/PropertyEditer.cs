@@ -470,7 +470,7 @@ namespace Pelretec.Forms
             }
 
             //修改
-            SetEditObject((IList<NodeObject>)srcNodes);
+            SetEditObject(srcNodes);
             // Reloaded values match the model, so the editor is marked clean.
             SetEditorState(1);
         }

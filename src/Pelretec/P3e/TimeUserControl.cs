@@ -193,7 +193,7 @@ namespace Pelretec.P3e
                     shift = new TimeSpan(0, val, 0, 0);
                     break;
                 default:
-                    shift = new TimeSpan((int)val, 0, 0, 0, 0);
+                    shift = new TimeSpan(val, 0, 0, 0, 0);
                     break;
             }
             return shift;

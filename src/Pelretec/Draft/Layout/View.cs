@@ -31,7 +31,7 @@ namespace Pelretec.Draft.Layout
             // Each dictionary key is a layer name, so a view holds at most one entity per layer.
             while (eunm.MoveNext())
             {
-                GmEntity entity = eunm.Current.Value as GmEntity;
+                GmEntity entity = eunm.Current.Value;
                 if (entity != null)
                 {
                     // The layer is switched only if it already exists in the space; otherwise the

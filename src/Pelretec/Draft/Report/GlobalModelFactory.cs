@@ -101,7 +101,7 @@ namespace Pelretec.Draft.Report
                 // The cast is safe because GetParentNode returns either the root or a node it
                 // created or found. Selecting both a node and one of its descendants adds the
                 // descendant a second time under its own parent.
-                MaterialNode pNode = GetParentNode(node) as MaterialNode;
+                MaterialNode pNode = GetParentNode(node);
                 Create(node, pNode);
             }
             return m_Word;
@@ -112,7 +112,7 @@ namespace Pelretec.Draft.Report
             m_Word = new MaterialWorld();
             if (node.Accessor != null)
                 node.Accessor.GetTree(node.Id);
-            MaterialNode pNode = GetParentNode(node) as MaterialNode;
+            MaterialNode pNode = GetParentNode(node);
             Create(node, pNode);
             return m_Word;
         }

@@ -292,7 +292,7 @@ namespace Pelretec.Draft.Transaction
             {
                 // The name comes from the first branch's owner when there are branches; otherwise
                 // from the first pipe. An empty model gives an empty string.
-                NodeObject node = Branchs[0].Owner as NodeObject;
+                NodeObject node = Branchs[0].Owner;
                 return node.GetNavigationName() + "(ID" + node.Id + ")";
             }
             else if (Pipes != null && Pipes.Count > 0)

@@ -60,7 +60,7 @@ namespace Pelretec.Draft.Transaction
                         canvas.Height = pfpo.PaperMMSize.Height;
                         stack.Children.Add(canvas);
 
-                        Pipe pipe = model.Pipes[0] as Pipe;
+                        Pipe pipe = model.Pipes[0];
                         foreach (Branch branch in pipe.SubObjects)
                         {
                             DraftModel subModel = new DraftModel();

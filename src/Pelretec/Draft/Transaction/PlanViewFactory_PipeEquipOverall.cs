@@ -749,7 +749,7 @@ namespace Pelretec.Draft.Transaction
             double dScale = model.Scale;
 
             DimStyle curDimStyle = m_iGraphicSpec.OpenDimStyle(name, true);
-            IsoDimensionSpec dimsionSpec = m_Spec.DimsionSpec as IsoDimensionSpec;
+            IsoDimensionSpec dimsionSpec = m_Spec.DimsionSpec;
 
             if (dimsionSpec != null)
             {

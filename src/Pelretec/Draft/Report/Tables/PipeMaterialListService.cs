@@ -282,7 +282,7 @@ namespace Pelretec.Draft.Report.Tables
 
         private void SetMaterialItemForComp(PipeComponent comp)
         {
-            Spco spco = ((DesignComponentWithCata)comp).GetSpco() as Spco;
+            Spco spco = ((DesignComponentWithCata)comp).GetSpco();
             if (spco == null)
             {
                 ErrorManager.Error(comp.Type + comp.Id + "不存在等级引用！");
@@ -378,7 +378,7 @@ namespace Pelretec.Draft.Report.Tables
                     ErrorManager.Error (ex);
                     continue;
                 }
-                criter.Add (SearchFor.eByBoltDiameter,(double) diater);
+                criter.Add (SearchFor.eByBoltDiameter,diater);
                 string  type = bltPort.Btype;
                 // A port type of BOLT is searched as stud type STUD.
                 if(type == "BOLT")

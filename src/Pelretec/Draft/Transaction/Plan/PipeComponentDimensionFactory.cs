@@ -376,8 +376,8 @@ namespace Pelretec.Draft.Transaction.Plan
             if (!tube.IsValide())
                 return;
 
-            GmPPoint arrivePoint = (GmPPoint)tube.GetArrivePoint();
-            GmPPoint leavePoint = (GmPPoint)tube.GetLeavePoint();
+            GmPPoint arrivePoint = tube.GetArrivePoint();
+            GmPPoint leavePoint = tube.GetLeavePoint();
             GePoint3d arriveDimPoint = arrivePoint.Axis.Location;
             GePoint3d leaveDimPoint = leavePoint.Axis.Location;
 

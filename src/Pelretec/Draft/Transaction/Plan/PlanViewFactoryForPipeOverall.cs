@@ -90,7 +90,7 @@ namespace Pelretec.Draft.Transaction.Plan
                         DesignComponent dc = branch.GetBranchHead().RefObject;
                         if (dc is DesNozzle)
                         {
-                            NodeObject owner = ((DesignComponent)dc).Owner;
+                            NodeObject owner = dc.Owner;
                             // Walks up the owner chain to the first node of type "EQUI"; if none
                             // is found owner ends up null.
                             while (owner != null && owner.Type != "EQUI")
@@ -106,7 +106,7 @@ namespace Pelretec.Draft.Transaction.Plan
                         dc = branch.GetBranchTail().RefObject;
                         if (dc is DesNozzle)
                         {
-                            NodeObject owner = ((DesignComponent)dc).Owner;
+                            NodeObject owner = dc.Owner;
                             while (owner != null && owner.Type != "EQUI")
                                 owner = owner.Owner;
                             IDraw odraw = owner as IDraw;
@@ -187,7 +187,7 @@ namespace Pelretec.Draft.Transaction.Plan
                 try
                 {
                     //找到分支中最长的管子
-                    Tube longestTube = GetLongestTube((Branch)branch, info.ProjectionDir);
+                    Tube longestTube = GetLongestTube(branch, info.ProjectionDir);
                     if (longestTube == null)
                         return null;
                     //找到管子的到达点和离去点

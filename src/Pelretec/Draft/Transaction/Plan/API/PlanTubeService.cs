@@ -285,7 +285,7 @@ namespace Pelretec.Draft.Transaction.Plan.API
             SortPointList(listCenterLinePoints, ds.IsByX, ds.IsASC);
             for (int i = 0; i < listCenterLinePoints.Count - 1; i++)
             {
-                GePoint3d p1 = (GePoint3d)listCenterLinePoints[i];
+                GePoint3d p1 = listCenterLinePoints[i];
                 if (p1.DistanceTo(listCenterLinePoints[i + 1]) <= 0.1)
                     listCenterLinePoints.RemoveAt(i--);
             }
@@ -295,10 +295,10 @@ namespace Pelretec.Draft.Transaction.Plan.API
             {
                 GePoint3d pEnd = ds.PointDraftEnd;
                 GePoint3d pStart = ds.PointDraftStart;
-                GePoint3d pFirstPoint = (GePoint3d)listCenterLinePoints[0];
+                GePoint3d pFirstPoint = listCenterLinePoints[0];
                 if (pFirstPoint.DistanceTo(pStart) <= mc_dbSPACE)
                     listCenterLinePoints[0] = pStart;
-                if (((GePoint3d)listCenterLinePoints[listCenterLinePoints.Count - 1]).DistanceTo(pEnd) <= mc_dbSPACE)
+                if (listCenterLinePoints[listCenterLinePoints.Count - 1].DistanceTo(pEnd) <= mc_dbSPACE)
                     listCenterLinePoints[listCenterLinePoints.Count - 1] = pEnd;
             }
         }
@@ -365,8 +365,8 @@ namespace Pelretec.Draft.Transaction.Plan.API
             // line, so gaps between outlines get no centre line.
             for (int i = 0; i < listCenterLinePoints.Count - 1; i++)
             {
-                GePoint3d startPoint = (GePoint3d)listCenterLinePoints[i];
-                GePoint3d endPoint = (GePoint3d)listCenterLinePoints[i + 1];
+                GePoint3d startPoint = listCenterLinePoints[i];
+                GePoint3d endPoint = listCenterLinePoints[i + 1];
                 // This is the midpoint, (start + end) / 2. For example, (0,0) and (10,0) give
                 // (5,0).
                 GePoint3d ptMid = (startPoint + endPoint.ToVector()) / 2;
@@ -460,8 +460,8 @@ namespace Pelretec.Draft.Transaction.Plan.API
             {
                 for (int j = i + 1; j < list3dPoints.Count; j++)
                 {
-                    GePoint3d p1 = (GePoint3d)list3dPoints[i];
-                    GePoint3d p2 = (GePoint3d)list3dPoints[j];
+                    GePoint3d p1 = list3dPoints[i];
+                    GePoint3d p2 = list3dPoints[j];
                     if ((bIsByX && bASC && p2.X < p1.X)
                         || (bIsByX && !bASC && p2.X > p1.X)
                         || (!bIsByX && bASC && p2.Y < p1.Y)
@@ -604,12 +604,12 @@ namespace Pelretec.Draft.Transaction.Plan.API
 
             else if (listPoints.Count == 3)//For的S线
             {
-                GePoint3d p1 = (GePoint3d)listPoints[0];
-                GePoint3d p2 = (GePoint3d)listPoints[1];
+                GePoint3d p1 = listPoints[0];
+                GePoint3d p2 = listPoints[1];
                 // p3 is two thirds of the way from p1 to p2, and p5 is one third of the way from
                 // p2 to p4. The arc therefore runs between p3 and p5 and skips the corner at p2.
                 GePoint3d p3 = p1 + (p2 - p1) * 2 / 3;
-                GePoint3d p4 = (GePoint3d)listPoints[2];
+                GePoint3d p4 = listPoints[2];
                 GePoint3d p5 = p2 + (p4 - p2) / 3;
                 // The bulge is set from a quarter of the signed angle between the outgoing leg (p4
                 // - p2) and the incoming leg (p1 - p2) about the Z axis, and its sign follows
