@@ -58,8 +58,7 @@ namespace Pelretec.CommandUI
             (               
                 "GetAutoCADMainWindow"
             ).Invoke();
-            IWin32Window win = msg.Returns[0] as IWin32Window;
-            return win;
+            return msg.Returns[0] as IWin32Window;
         }
 
         public static void EnableForms(bool isTrue)

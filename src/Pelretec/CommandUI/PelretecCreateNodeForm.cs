@@ -48,8 +48,7 @@ namespace Pelretec.CommandUI
         }
         protected virtual NodeObject CreateNode()
         {
-            NodeObject curObj = NodeObject.CreateInstance(m_strType);
-            return curObj;
+            return NodeObject.CreateInstance(m_strType);
         }
 
         protected virtual bool IsShow

@@ -220,8 +220,7 @@ namespace Pelretec.CommandUI
            // The main window comes from the reply of the "GetAutoCADMainWindow" message; it is
            // null when that reply is not an IWin32Window.
            Message m = new Message("GetAutoCADMainWindow").Invoke();
-           IWin32Window win = m.Returns[0] as IWin32Window;
-           return win;
+           return m.Returns[0] as IWin32Window;
        }
        static FormPelretecTool theFrom = null;
        [RegisterMessage("Msg.Report")]

@@ -95,8 +95,7 @@ namespace Pelretec.Draft.Domain
                     Dimension dimension = Owner as Dimension;
                     return new GeVector3d( this.GetFromList(dimension.Dtoffset));
                 }
-                GeVector3d vect = new GeVector3d(this.GetFromList(this.Dtoffset));
-                return vect;
+                return new GeVector3d(this.GetFromList(this.Dtoffset));
             }
         }
         /// <summary>
@@ -167,8 +166,7 @@ namespace Pelretec.Draft.Domain
                 Dimension dimension = Owner as Dimension;
                 return new GeVector3d(this.GetFromList(dimension.Ptoffset));
             }
-            GeVector3d vect = new GeVector3d(this.GetFromList(this.m_Ptoffset));
-            return vect;
+            return new GeVector3d(this.GetFromList(this.m_Ptoffset));
         }
         private double m_dOvershoot;
         /// <summary>

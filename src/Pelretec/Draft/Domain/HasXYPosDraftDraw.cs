@@ -37,8 +37,7 @@ namespace Pelretec.Draft.Domain
 
 		protected override GeTransformation3d GetSelfTransform()
 		{
-			GeTransformation3d form = GeTransformation3d.Translation(this.Xyposition.ToVector());
-			return form;
+			return GeTransformation3d.Translation(this.Xyposition.ToVector());
 		}
 
 	}

@@ -598,8 +598,7 @@ namespace Pelretec.Draft.Domain
             // The file is written from ViewFileData on every call, overwriting whatever sits at
             // the path, so saved user edits to the view take precedence over the model.
             WriteViewFile(strFile);
-            IList<CfEntity> entities = CreateEntitiesFromFile(strFile, null);
-            return entities;
+            return CreateEntitiesFromFile(strFile, null);
         }
 
         /// <summary>

@@ -189,8 +189,7 @@ namespace Pelretec.Draft.Report
         private MaterialWorld CreateGlobalModel(MaterialSpec spec, List<Pelretec.FrameWork.NodeObject> nodes)
         {
             GlobalModelFactory factory = new GlobalModelFactory(spec);
-            MaterialWorld world = factory.CreateWorld(nodes);
-            return world;
+            return factory.CreateWorld(nodes);
         }
 
         /// <summary>

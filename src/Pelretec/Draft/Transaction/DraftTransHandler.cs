@@ -498,8 +498,7 @@ namespace Pelretec.Draft.Transaction
                 string strPath = (type == DraftType.eIso) ? dConfig.DefaultIsoPath : dConfig.DefaultPlanPath;
                 System.Xml.XmlDocument readDoc = new System.Xml.XmlDocument();
                 readDoc.Load(strPath);
-                DraftSpec reSpec = SpecFactory.CreateNode(readDoc.DocumentElement) as DraftSpec;
-                return reSpec;
+                return SpecFactory.CreateNode(readDoc.DocumentElement) as DraftSpec;
             }
             catch (System.Exception ex)
             {

@@ -839,8 +839,7 @@ namespace Pelretec.Plugin.AlviRen
                 if (offsetType == MapType.OnlyUserExpress
                     || offsetType == MapType.UserExpressBeforeMap)
                 {
-                    string tmp = (string)ExpParser.ParseExp(strOffsetExpress, context);
-                    return tmp;
+                    return (string)ExpParser.ParseExp(strOffsetExpress, context);
                 }
                 else if (offsetType == MapType.OnlyUserMap
                     || offsetType == MapType.UserMapBeforeExpress)
@@ -937,8 +936,7 @@ namespace Pelretec.Plugin.AlviRen
             }
             else if (m_Variables != null && m_Variables.ContainsKey(strId))
             {
-                Variant tmpVariant = ExpParser.ParseExp(m_Variables[strId], this);
-                return tmpVariant;
+                return ExpParser.ParseExp(m_Variables[strId], this);
             }
 
             throw new Exception(string.Format("Id {0} can't find ", strId));

@@ -449,8 +449,7 @@ namespace Pelretec.Plugin.PdmsMacro
             {
                 step = step.Owner as DesignNodeObject;
             }
-            GeTransformation3d temp = designNode.GetTransform(step.GetType());
-            return temp;
+            return designNode.GetTransform(step.GetType());
         }
         /// <summary>
         /// 将strDir转化为PDMS的方向

@@ -305,8 +305,7 @@ namespace Pelretec.Plugin.STAADReader
 			GetJoint(sp);
 			GetJoint(sp2);
 			InsertJoints();
-			int counter = int.Parse(sp2[0]) - int.Parse(sp[0]) + 1;
-			return counter;
+			return int.Parse(sp2[0]) - int.Parse(sp[0]) + 1;
 		}
 
 		private int Repeat(string[] sp)

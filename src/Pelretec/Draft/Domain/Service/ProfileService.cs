@@ -184,8 +184,7 @@ namespace Pelretec.Draft.Domain.Service
             // Entities without XData are never grouped.
             if (strxData == null)
                 return null;
-            EntityInfo info = GetEntityInfo(strxData);
-            return info;
+            return GetEntityInfo(strxData);
         }
 
         private void CreateEntityInfoFromModel()
@@ -679,8 +678,7 @@ namespace Pelretec.Draft.Domain.Service
             {
                 if (plane is GeLimitedPlane)
                 {
-                    int iRel = IsRelatedWithPlane( plane as GeLimitedPlane, points);
-                    return iRel;
+                    return IsRelatedWithPlane( plane as GeLimitedPlane, points);
                 }
                 return -1;
             }

@@ -62,8 +62,7 @@ namespace Pelretec.Draft.Transaction.Plan
                 Point p = EntityPoint;
                 // Offsets the stored corner by half the size, e.g. corner (10, 20) with Width 40
                 // and Hight 30 gives (30, 35).
-                Point score = new Point(p.X + this.Width / 2, p.Y + this.Hight / 2);
-                return score;
+                return new Point(p.X + this.Width / 2, p.Y + this.Hight / 2);
             }
         }
 

@@ -643,8 +643,7 @@ namespace Pelretec.Draft.Transaction.Plan
                 if (symbol == null)
                     PlanManager.PLANAPI.apiWriteMessage(string.Format("{0,4} ID='{1}' 找不到焊点, 符号键='{2}';\n", com.Type, com.Id, strKey));
             }
-            GmEntity weld = CreateDraftSymbol(symbol, point, point.Axis.Location, true);
-            return weld;
+            return CreateDraftSymbol(symbol, point, point.Axis.Location, true);
         }
 
         /// <summary>

@@ -627,8 +627,7 @@ namespace Pelretec.Draft.Transaction.Plan
             /// <returns>管子所属的分支</returns>
             public Branch GetOwner()
             {
-                Branch theBranch = m_iTube.Owner as Branch;
-                return theBranch;
+                return m_iTube.Owner as Branch;
             }
             #endregion
 
