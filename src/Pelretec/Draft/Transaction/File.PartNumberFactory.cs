@@ -298,28 +298,28 @@ namespace Pelretec.Draft.Transaction
             IsoBranch branch = pipeComp.Owner as IsoBranch;
             // Assumes the owner is an IsoBranch and that a neighbour exists on both sides of the
             // flange.
-            IsoPipeComponentWithTube temp = branch.Prev(pipeComp);
+            IsoPipeComponentWithTube prevComp = branch.Prev(pipeComp);
             string strFinalTag = "";
 
             // A gasket directly before the flange is folded into the flange tag as "G<n>", and the
             // search then steps past it to the next component.
-            if (temp.Type == "GASK" && CanShowTag("GASK"))
+            if (prevComp.Type == "GASK" && CanShowTag("GASK"))
             {
-                IsoPipeComponentWithTube gaskComp = temp;
-                MaterialItem bolt0;
+                IsoPipeComponentWithTube gaskComp = prevComp;
+                MaterialItem gasketItem;
                 if (list.TryGetMaterial(gaskComp.Shop, gaskComp.Type, gaskComp.Spco.GetSignId((ContextHandleStrategy)gaskComp.Spco.GetContext())
-                    , out bolt0))
+                    , out gasketItem))
                 {
-                    strFinalTag = strFinalTag + " " + GetFlanOrGasketTag("G") + bolt0.PartNumber.ToString();   //G PartNumber
+                    strFinalTag = strFinalTag + " " + GetFlanOrGasketTag("G") + gasketItem.PartNumber.ToString();   //G PartNumber
                 } 
-                temp = branch.Prev(temp);
+                prevComp = branch.Prev(prevComp);
             }
 
-            if (temp.Type == "FLAN")
+            if (prevComp.Type == "FLAN")
             {
                 // For two facing flanges of the same spec, a flange whose own tube is not valid
                 // gets no label. This leaves one label for the pair.
-                if ((temp.Spco == pipeComp.Spco) && (!temp.Tube.IsValide()))
+                if ((prevComp.Spco == pipeComp.Spco) && (!prevComp.Tube.IsValide()))
                 { //只要2个Flan中有一个为有效Flan
                     return null;
                 }
