@@ -38,9 +38,9 @@ namespace Pelretec.Draft.Layout
                 doc.XmlResolver = null;
 
                 // The reader is not disposed, so the file handle stays open until it is finalized.
-                StreamReader rr = new StreamReader(strFile);
+                StreamReader reader = new StreamReader(strFile);
 
-                doc.Load(rr);
+                doc.Load(reader);
 
                 return doc;
             }
