@@ -390,8 +390,8 @@ namespace Pelretec.Draft.Domain.Service
                 GePoint3d[] ip = plane.GetProjection(ptStart, v);
                 if( ip != null && ip.Length > 0)
                 {
-                    GeVector3d vv = ip[0]-ptStart;
-                    dStartLength = vv.Dot(v);
+                    GeVector3d toProjection = ip[0]-ptStart;
+                    dStartLength = toProjection.Dot(v);
                 }
 
                 if( dStartLength <= dx )
@@ -501,12 +501,12 @@ namespace Pelretec.Draft.Domain.Service
                         // For a limited plane, the box height is the strip width along YAxis, and
                         // the box is centred on the strip along that axis.
                         pos = pos + vDirection * (plane.Location + vWidth / 2 - pos).Dot(vDirection);
-                        double zz = plane.DistanceTo(tempPoint);
-                        if (zz > z)   //当平面离中心点太远时
+                        double distanceToPlane = plane.DistanceTo(tempPoint);
+                        if (distanceToPlane > z)   //当平面离中心点太远时
                         {
                             // This pulls the box toward the solid when the centre of the solid is
                             // further from the plane than the size of the box.
-                            pos = pos - plane.Normal * (zz - z);
+                            pos = pos - plane.Normal * (distanceToPlane - z);
                         }
                     }
 
@@ -589,7 +589,7 @@ namespace Pelretec.Draft.Domain.Service
         }
         /// <summary>
         /// This tests against a bounding sphere first. The radius is half the diagonal, the sign of
-        /// a distance decides the side, and the corner test in IsPlaneIntersectWithExtents2 settles
+        /// a distance decides the side, and the corner test in IsPlaneIntersectWithExtentCorners settles
         /// the rest.
         /// </summary>
         private int IsPlaneIntersectWithExtents(GePlane plane, GeExtents3d extents)
@@ -611,10 +611,10 @@ namespace Pelretec.Draft.Domain.Service
                     return 0;
             }
 
-            return IsPlaneIntersectWithExtents2(plane, extents);
+            return IsPlaneIntersectWithExtentCorners(plane, extents);
         }
 
-        private int IsPlaneIntersectWithExtents2(GePlane plane, GeExtents3d extents)
+        private int IsPlaneIntersectWithExtentCorners(GePlane plane, GeExtents3d extents)
         {
             //返回0是相交
             //返回1是平面接近，该附带平面则看该附带平面是否与这个区域相交
