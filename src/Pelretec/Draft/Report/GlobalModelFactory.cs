@@ -20,7 +20,7 @@ namespace Pelretec.Draft.Report
     /// </summary>
     public sealed class GlobalModelFactory
     {
-        private MaterialWorld m_Word = new MaterialWorld();
+        private MaterialWorld m_World = new MaterialWorld();
         private MaterialSpec m_mSpec;
         public GlobalModelFactory(MaterialSpec spec)
         {
@@ -43,7 +43,7 @@ namespace Pelretec.Draft.Report
                 sNode.Push(pNode);
                 pNode = pNode.Owner;
             }
-            MaterialNode mNode = m_Word as MaterialNode;
+            MaterialNode mNode = m_World as MaterialNode;
             while (sNode.Count != 0)
             {
                 NodeObject theNode = sNode.Pop();
@@ -72,8 +72,8 @@ namespace Pelretec.Draft.Report
             {
                 using (XmlTextWriter xmlWritter = new XmlTextWriter(strFile, Encoding.UTF8))
                 {
-                    XmlSerializer ser = new XmlSerializer(m_Word.GetType());
-                    ser.Serialize(xmlWritter, m_Word);
+                    XmlSerializer ser = new XmlSerializer(m_World.GetType());
+                    ser.Serialize(xmlWritter, m_World);
                     xmlWritter.Close();
                 }
             }
@@ -89,7 +89,7 @@ namespace Pelretec.Draft.Report
         /// </summary>
         public MaterialWorld CreateWorld(IEnumerable<NodeObject> listNodes)
         {
-            m_Word = new MaterialWorld();
+            m_World = new MaterialWorld();
             foreach (NodeObject node in listNodes)
             {
                 if (node == null)
@@ -104,17 +104,17 @@ namespace Pelretec.Draft.Report
                 MaterialNode pNode = GetParentNode(node);
                 Create(node, pNode);
             }
-            return m_Word;
+            return m_World;
         }
 
         public MaterialWorld CreateWorld(NodeObject node)
         {
-            m_Word = new MaterialWorld();
+            m_World = new MaterialWorld();
             if (node.Accessor != null)
                 node.Accessor.GetTree(node.Id);
             MaterialNode pNode = GetParentNode(node);
             Create(node, pNode);
-            return m_Word;
+            return m_World;
         }
 
         /// <summary>
