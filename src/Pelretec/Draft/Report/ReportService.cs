@@ -26,7 +26,7 @@ namespace Pelretec.Draft.Report
     public sealed class ReportService
     {
         //报表设置
-        private ReportsConfig m_reprotSpec;
+        private ReportsConfig m_reportSpec;
         //被选择进行报表统计的节点列表
         private List<Pelretec.FrameWork.NodeObject> m_listReportNodes;
         //报表对话框
@@ -866,8 +866,8 @@ namespace Pelretec.Draft.Report
         #region 公共属性
         private ReportsConfig ReportSpec
         {
-            get { return m_reprotSpec; }
-            set { m_reprotSpec = value; }
+            get { return m_reportSpec; }
+            set { m_reportSpec = value; }
         }
 
         private List<NodeObject> ReportNodes
