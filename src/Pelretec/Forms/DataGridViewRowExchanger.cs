@@ -78,16 +78,14 @@ namespace Pelretec.Forms
 				{
 					CopyRowData(that[i], this[i]);
 
-					DataGridViewRow srcRow = that[i];
-					DataGridViewRow dstRow = this[i];
-					// Despite the names, dstRow is the row read from and srcRow is the row written
-					// to, so srcTag holds the tag being copied.
-					if (dstRow.Tag != null)
+					DataGridViewRow dstRow = that[i];
+					DataGridViewRow srcRow = this[i];
+					if (srcRow.Tag != null)
 					{
-						if (dstRow.Tag is SimpleDataGridView.RowTag)
+						if (srcRow.Tag is SimpleDataGridView.RowTag)
 						{
-							SimpleDataGridView.RowTag srcTag = dstRow.Tag as SimpleDataGridView.RowTag;
-							SimpleDataGridView.RowTag dstTag = srcRow.Tag as SimpleDataGridView.RowTag;
+							SimpleDataGridView.RowTag srcTag = srcRow.Tag as SimpleDataGridView.RowTag;
+							SimpleDataGridView.RowTag dstTag = dstRow.Tag as SimpleDataGridView.RowTag;
 							if (dstTag == null)
 								dstTag = new SimpleDataGridView.RowTag();
 
@@ -129,17 +127,17 @@ namespace Pelretec.Forms
 
 							// The target row always ends up with a RowTag, even when it had none
 							// before.
-							srcRow.Tag = dstTag;
+							dstRow.Tag = dstTag;
 						}
 						else
 						{
-							srcRow.Tag = CloneObject(dstRow.Tag);
+							dstRow.Tag = CloneObject(srcRow.Tag);
 						}
 
 					}
 					else
 					{
-						srcRow.Tag = dstRow.Tag;
+						dstRow.Tag = srcRow.Tag;
 					}
 				}
 			}
