@@ -190,7 +190,6 @@ namespace Pelretec.Draft.Transaction.Plan
         /// <summary>
         /// Adds four corners in turn, start side then end side, each offset by dbRadii across the
         /// direction and then by dbSpace outward. The list is appended to and never cleared.
-        /// Despite its name, halfSpace is the full dbSpace.
         /// </summary>
         private void CreatePolygon(List<GePoint3d> listPoints, GePoint3d ptStart, GePoint3d ptEnd, double dbRadii, double dbAngle, double dbSpace)
         {
@@ -201,7 +200,7 @@ namespace Pelretec.Draft.Transaction.Plan
 
             double halfPi = Math.PI / 2.0;
 
-            double halfSpace = dbSpace;
+            double outset = dbSpace;
 
             if (IsByX && IsASC)
             {
@@ -219,33 +218,33 @@ namespace Pelretec.Draft.Transaction.Plan
                     cosAngle = Math.Cos(-dbAngle) * dbRadii;
                     sinAngle = Math.Sin(-dbAngle) * dbRadii;
 
-                    pt.X = ptTemp.X - sinAngle - halfSpace;
-                    pt.Y = ptTemp.Y + cosAngle + halfSpace;
+                    pt.X = ptTemp.X - sinAngle - outset;
+                    pt.Y = ptTemp.Y + cosAngle + outset;
                     listPoints.Add(pt);
-                    pt.X = ptTemp.X + sinAngle - halfSpace;
-                    pt.Y = ptTemp.Y - cosAngle - halfSpace;
+                    pt.X = ptTemp.X + sinAngle - outset;
+                    pt.Y = ptTemp.Y - cosAngle - outset;
                     listPoints.Add(pt);
-                    pt.X = ptTempN.X + sinAngle + halfSpace;
-                    pt.Y = ptTempN.Y - cosAngle - halfSpace;
+                    pt.X = ptTempN.X + sinAngle + outset;
+                    pt.Y = ptTempN.Y - cosAngle - outset;
                     listPoints.Add(pt);
-                    pt.X = ptTempN.X - sinAngle + halfSpace;
-                    pt.Y = ptTempN.Y + cosAngle + halfSpace;
+                    pt.X = ptTempN.X - sinAngle + outset;
+                    pt.Y = ptTempN.Y + cosAngle + outset;
                     listPoints.Add(pt);
                     return;
                 }
                 cosAngle = Math.Cos(dbAngle) * dbRadii;
                 sinAngle = Math.Sin(dbAngle) * dbRadii;
-                pt.X = ptTemp.X + sinAngle - halfSpace;
-                pt.Y = ptTemp.Y + cosAngle + halfSpace;
+                pt.X = ptTemp.X + sinAngle - outset;
+                pt.Y = ptTemp.Y + cosAngle + outset;
                 listPoints.Add(pt);
-                pt.X = ptTemp.X - sinAngle - halfSpace;
-                pt.Y = ptTemp.Y - cosAngle - halfSpace;
+                pt.X = ptTemp.X - sinAngle - outset;
+                pt.Y = ptTemp.Y - cosAngle - outset;
                 listPoints.Add(pt);
-                pt.X = ptTempN.X - sinAngle + halfSpace;
-                pt.Y = ptTempN.Y - cosAngle - halfSpace;
+                pt.X = ptTempN.X - sinAngle + outset;
+                pt.Y = ptTempN.Y - cosAngle - outset;
                 listPoints.Add(pt);
-                pt.X = ptTempN.X + sinAngle + halfSpace;
-                pt.Y = ptTempN.Y + cosAngle + halfSpace;
+                pt.X = ptTempN.X + sinAngle + outset;
+                pt.Y = ptTempN.Y + cosAngle + outset;
                 listPoints.Add(pt);
                 return;
                 #endregion
@@ -261,33 +260,33 @@ namespace Pelretec.Draft.Transaction.Plan
                 {
                     cosAngle = Math.Cos(Math.PI + dbAngle) * dbRadii;
                     sinAngle = Math.Sin(Math.PI + dbAngle) * dbRadii;
-                    pt.X = ptTemp.X + sinAngle - halfSpace;
-                    pt.Y = ptTemp.Y + cosAngle + halfSpace;
+                    pt.X = ptTemp.X + sinAngle - outset;
+                    pt.Y = ptTemp.Y + cosAngle + outset;
                     listPoints.Add(pt);
-                    pt.X = ptTemp.X - sinAngle - halfSpace;
-                    pt.Y = ptTemp.Y - cosAngle - halfSpace;
+                    pt.X = ptTemp.X - sinAngle - outset;
+                    pt.Y = ptTemp.Y - cosAngle - outset;
                     listPoints.Add(pt);
-                    pt.X = ptTempN.X - sinAngle + halfSpace;
-                    pt.Y = ptTempN.Y - cosAngle - halfSpace;
+                    pt.X = ptTempN.X - sinAngle + outset;
+                    pt.Y = ptTempN.Y - cosAngle - outset;
                     listPoints.Add(pt);
-                    pt.X = ptTempN.X + sinAngle + halfSpace;
-                    pt.Y = ptTempN.Y + cosAngle + halfSpace;
+                    pt.X = ptTempN.X + sinAngle + outset;
+                    pt.Y = ptTempN.Y + cosAngle + outset;
                     listPoints.Add(pt);
                     return;
                 }
                 cosAngle = Math.Cos(Math.PI - dbAngle) * dbRadii;
                 sinAngle = Math.Sin(Math.PI - dbAngle) * dbRadii;
-                pt.X = ptTemp.X - sinAngle - halfSpace;
-                pt.Y = ptTemp.Y + cosAngle + halfSpace;
+                pt.X = ptTemp.X - sinAngle - outset;
+                pt.Y = ptTemp.Y + cosAngle + outset;
                 listPoints.Add(pt);
-                pt.X = ptTemp.X + sinAngle - halfSpace;
-                pt.Y = ptTemp.Y - cosAngle - halfSpace;
+                pt.X = ptTemp.X + sinAngle - outset;
+                pt.Y = ptTemp.Y - cosAngle - outset;
                 listPoints.Add(pt);
-                pt.X = ptTempN.X + sinAngle + halfSpace;
-                pt.Y = ptTempN.Y - cosAngle - halfSpace;
+                pt.X = ptTempN.X + sinAngle + outset;
+                pt.Y = ptTempN.Y - cosAngle - outset;
                 listPoints.Add(pt);
-                pt.X = ptTempN.X - sinAngle + halfSpace;
-                pt.Y = ptTempN.Y + cosAngle + halfSpace;
+                pt.X = ptTempN.X - sinAngle + outset;
+                pt.Y = ptTempN.Y + cosAngle + outset;
                 listPoints.Add(pt);
                 #endregion
             }
@@ -306,17 +305,17 @@ namespace Pelretec.Draft.Transaction.Plan
                     }
                     cosAngle = Math.Cos(Math.PI + dbAngle) * dbRadii;
                     sinAngle = Math.Sin(Math.PI + dbAngle) * dbRadii;
-                    pt.X = ptTemp.X - sinAngle - halfSpace;
-                    pt.Y = ptTemp.Y - cosAngle - halfSpace;
+                    pt.X = ptTemp.X - sinAngle - outset;
+                    pt.Y = ptTemp.Y - cosAngle - outset;
                     listPoints.Add(pt);
-                    pt.X = ptTemp.X + sinAngle + halfSpace;
-                    pt.Y = ptTemp.Y + cosAngle - halfSpace;
+                    pt.X = ptTemp.X + sinAngle + outset;
+                    pt.Y = ptTemp.Y + cosAngle - outset;
                     listPoints.Add(pt);
-                    pt.X = ptTempN.X + sinAngle + halfSpace;
-                    pt.Y = ptTempN.Y + cosAngle + halfSpace;
+                    pt.X = ptTempN.X + sinAngle + outset;
+                    pt.Y = ptTempN.Y + cosAngle + outset;
                     listPoints.Add(pt);
-                    pt.X = ptTempN.X - sinAngle - halfSpace;
-                    pt.Y = ptTempN.Y - cosAngle + halfSpace;
+                    pt.X = ptTempN.X - sinAngle - outset;
+                    pt.Y = ptTempN.Y - cosAngle + outset;
                     listPoints.Add(pt);
 
                     return;
@@ -324,17 +323,17 @@ namespace Pelretec.Draft.Transaction.Plan
 
                 sinAngle = Math.Sin(-dbAngle) * dbRadii;
                 cosAngle = Math.Cos(-dbAngle) * dbRadii;
-                pt.X = ptTemp.X - sinAngle - halfSpace;
-                pt.Y = ptTemp.Y + cosAngle - halfSpace;
+                pt.X = ptTemp.X - sinAngle - outset;
+                pt.Y = ptTemp.Y + cosAngle - outset;
                 listPoints.Add(pt);
-                pt.X = ptTemp.X + sinAngle + halfSpace;
-                pt.Y = ptTemp.Y - cosAngle - halfSpace;
+                pt.X = ptTemp.X + sinAngle + outset;
+                pt.Y = ptTemp.Y - cosAngle - outset;
                 listPoints.Add(pt);
-                pt.X = ptTempN.X + sinAngle + halfSpace;
-                pt.Y = ptTempN.Y - cosAngle + halfSpace;
+                pt.X = ptTempN.X + sinAngle + outset;
+                pt.Y = ptTempN.Y - cosAngle + outset;
                 listPoints.Add(pt);
-                pt.X = ptTempN.X - sinAngle - halfSpace;
-                pt.Y = ptTempN.Y + cosAngle + halfSpace;
+                pt.X = ptTempN.X - sinAngle - outset;
+                pt.Y = ptTempN.Y + cosAngle + outset;
                 listPoints.Add(pt);
                 #endregion
             }
@@ -347,33 +346,33 @@ namespace Pelretec.Draft.Transaction.Plan
                 {
                     cosAngle = Math.Cos(dbAngle) * dbRadii;
                     sinAngle = Math.Sin(dbAngle) * dbRadii;
-                    pt.X = ptTemp.X + sinAngle + halfSpace;
-                    pt.Y = ptTemp.Y + cosAngle + halfSpace;
+                    pt.X = ptTemp.X + sinAngle + outset;
+                    pt.Y = ptTemp.Y + cosAngle + outset;
                     listPoints.Add(pt);
-                    pt.X = ptTemp.X - sinAngle - halfSpace;
-                    pt.Y = ptTemp.Y - cosAngle + halfSpace;
+                    pt.X = ptTemp.X - sinAngle - outset;
+                    pt.Y = ptTemp.Y - cosAngle + outset;
                     listPoints.Add(pt);
-                    pt.X = ptTempN.X - sinAngle - halfSpace;
-                    pt.Y = ptTempN.Y - cosAngle - halfSpace;
+                    pt.X = ptTempN.X - sinAngle - outset;
+                    pt.Y = ptTempN.Y - cosAngle - outset;
                     listPoints.Add(pt);
-                    pt.X = ptTempN.X + sinAngle + halfSpace;
-                    pt.Y = ptTempN.Y + cosAngle - halfSpace;
+                    pt.X = ptTempN.X + sinAngle + outset;
+                    pt.Y = ptTempN.Y + cosAngle - outset;
                     listPoints.Add(pt);
                     return;
                 }
                 cosAngle = Math.Cos(Math.PI - dbAngle) * dbRadii;
                 sinAngle = Math.Sin(Math.PI - dbAngle) * dbRadii;
-                pt.X = ptTemp.X + sinAngle + halfSpace;
-                pt.Y = ptTemp.Y - cosAngle - halfSpace;
+                pt.X = ptTemp.X + sinAngle + outset;
+                pt.Y = ptTemp.Y - cosAngle - outset;
                 listPoints.Add(pt);
-                pt.X = ptTemp.X - sinAngle - halfSpace;
-                pt.Y = ptTemp.Y + cosAngle + halfSpace;
+                pt.X = ptTemp.X - sinAngle - outset;
+                pt.Y = ptTemp.Y + cosAngle + outset;
                 listPoints.Add(pt);
-                pt.X = ptTempN.X - sinAngle - halfSpace;
-                pt.Y = ptTempN.Y + cosAngle - halfSpace;
+                pt.X = ptTempN.X - sinAngle - outset;
+                pt.Y = ptTempN.Y + cosAngle - outset;
                 listPoints.Add(pt);
-                pt.X = ptTempN.X + sinAngle + halfSpace;
-                pt.Y = ptTempN.Y - cosAngle - halfSpace;
+                pt.X = ptTempN.X + sinAngle + outset;
+                pt.Y = ptTempN.Y - cosAngle - outset;
                 listPoints.Add(pt);
             }
         }
