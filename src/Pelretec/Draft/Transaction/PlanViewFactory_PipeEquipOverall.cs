@@ -349,7 +349,7 @@ namespace Pelretec.Draft.Transaction
                 // The profile is built with a view distance of 5000000 (see CreateProfile), so
                 // geometry off the Z=0 plane is shifted back by that distance. The sign follows
                 // minZ: for example, when minZ > 0, points near Z=5000000 land near Z=0.
-                GeGeneralCoordinateSystem3d src = new GeGeneralCoordinateSystem3d(new GePoint3d(0, 0, minZ > 0 ? 5000000 : -5000000), GeDirection3d.DZ);
+                GeGeneralCoordinateSystem3d src = new GeGeneralCoordinateSystem3d(new GePoint3d(0, 0, minZ > 0 ? PlanManager.VIEW_DISTANCE : -PlanManager.VIEW_DISTANCE), GeDirection3d.DZ);
                 GeGeneralCoordinateSystem3d dest = new GeGeneralCoordinateSystem3d(GePoint3d.Origin, GeDirection3d.DZ);
                 GeTransformation3d trans = GeTransformation3d.Displacement(src, dest);
 
@@ -414,7 +414,7 @@ namespace Pelretec.Draft.Transaction
         /// <param name="viewProxy">平面视图属性。</param>
         protected virtual void CreateProfile(ViewProxy viewProxy)
         {
-            PlanManager.PLANAPI.apiSetViewDirection(viewProxy.GetViewDirection(), 5000000);
+            PlanManager.PLANAPI.apiSetViewDirection(viewProxy.GetViewDirection(), PlanManager.VIEW_DISTANCE);
 
             if (viewProxy.SliceEnabled)
             {
@@ -503,7 +503,7 @@ namespace Pelretec.Draft.Transaction
             {
                 // Same Z shift as in the dictionary overload. The 5000000 must stay equal to the
                 // distance passed to apiSetViewDirection, or the drawing will not sit on Z=0.
-                GeGeneralCoordinateSystem3d src = new GeGeneralCoordinateSystem3d(new GePoint3d(0, 0, minZ > 0 ? 5000000 : -5000000), GeDirection3d.DZ);
+                GeGeneralCoordinateSystem3d src = new GeGeneralCoordinateSystem3d(new GePoint3d(0, 0, minZ > 0 ? PlanManager.VIEW_DISTANCE : -PlanManager.VIEW_DISTANCE), GeDirection3d.DZ);
                 GeGeneralCoordinateSystem3d dest = new GeGeneralCoordinateSystem3d(GePoint3d.Origin, GeDirection3d.DZ);
                 GeTransformation3d trans = GeTransformation3d.Displacement(src, dest);
 

@@ -212,7 +212,7 @@ namespace Pelretec.Draft.Transaction.Plan
             // plane.
             if (Math.Abs(minPtZ) > 0.01 || Math.Abs(maxPtZ) > 0.01)
             {
-                GeGeneralCoordinateSystem3d gcs1 = new GeGeneralCoordinateSystem3d(new GePoint3d(0, 0, minPtZ > 0 ? 5000000 : -5000000), GeDirection3d.DZ);
+                GeGeneralCoordinateSystem3d gcs1 = new GeGeneralCoordinateSystem3d(new GePoint3d(0, 0, minPtZ > 0 ? PlanManager.VIEW_DISTANCE : -PlanManager.VIEW_DISTANCE), GeDirection3d.DZ);
                 GeGeneralCoordinateSystem3d gcs2 = new GeGeneralCoordinateSystem3d(GePoint3d.Origin, GeDirection3d.DZ);
                 GeTransformation3d td = GeTransformation3d.Displacement(gcs1, gcs2);    //1.3.抬高z坐标到同一平面
                 t *= td;
@@ -278,7 +278,7 @@ namespace Pelretec.Draft.Transaction.Plan
         /// </summary>
         protected virtual void CreateProfile(ViewProxy viewProxy )
         {
-            PlanManager.PLANAPI.apiSetViewDirection(viewProxy.GetViewDirection(), 5e+6);
+            PlanManager.PLANAPI.apiSetViewDirection(viewProxy.GetViewDirection(), PlanManager.VIEW_DISTANCE);
 
             if (viewProxy.SliceEnabled)
             {
@@ -353,7 +353,7 @@ namespace Pelretec.Draft.Transaction.Plan
             if (Math.Abs(minPtZ) > 0.01 || Math.Abs(maxPtZ) > 0.01)
             {
                 //1.1 先进行z坐标的统一
-                GeGeneralCoordinateSystem3d gcs1 = new GeGeneralCoordinateSystem3d(new GePoint3d(0, 0, minPtZ>0?5000000:-5000000), GeDirection3d.DZ);
+                GeGeneralCoordinateSystem3d gcs1 = new GeGeneralCoordinateSystem3d(new GePoint3d(0, 0, minPtZ>0?PlanManager.VIEW_DISTANCE:-PlanManager.VIEW_DISTANCE), GeDirection3d.DZ);
                 GeGeneralCoordinateSystem3d gcs2 = new GeGeneralCoordinateSystem3d(GePoint3d.Origin, GeDirection3d.DZ);
                 GeTransformation3d td = GeTransformation3d.Displacement(gcs1, gcs2);    //1.3.抬高z坐标到同一平面
                 // Scaling is combined before the displacement so that one transform does both
