@@ -35,7 +35,7 @@ namespace Pelretec.Layout.Propertys
         /// The stored size is the table size in millimetres. It starts at the defaults of 100 by
         /// 80, which match DefaultTableWidth and DefaultTableHeight.
         /// </summary>
-        private Size    m_tableSize = new Size(100, 80);
+        private Size    m_tableSize = new Size(DefaultTableWidth, DefaultTableHeight);
         private string  m_strTableTemplete = string.Empty;
         private Point   m_leftBottomOfTable = Point.Empty;
         private ContentAlignment    m_eTableAglignment = ContentAlignment.BottomRight;
