@@ -46,8 +46,8 @@ namespace DaldaZo
         [RegisterMessage(PelretecEnum.AdminLanguage, PelretecEnum.LoadProject)]
         public void LoadProject(Message msg)
         {
-            ProjectStartuper strator = new ProjectStartuper();
-            strator.Start();
+            ProjectStartuper starter = new ProjectStartuper();
+            starter.Start();
         }
 
         [RegisterMessage(PelretecEnum.AdminLanguage, PelretecEnum.CloseProject)]
