@@ -464,7 +464,7 @@ namespace Pelretec.CommandUI
                     // and final methods (90 to 87), other members (6), constructors (5), events
                     // (4), instance properties (3), plain methods (2), and instance fields last
                     // (1).
-                    dimList.Sort(m_comparisonMember);
+                    dimList.Sort(CompareMembers);
                     int nMemberSortOrder;
                     int nLastMemberSortOrder = -1;
                     foreach (MemberInfo member in dimList)
@@ -877,7 +877,7 @@ namespace Pelretec.CommandUI
                 strInfo.AppendLine(";");
                 return strInfo;
             }
-            private static int m_comparisonMember(MemberInfo info1, MemberInfo info2)
+            private static int CompareMembers(MemberInfo info1, MemberInfo info2)
             {
                 int nOrder1 = GetSortOrder(info1);
                 int nOrder2 = GetSortOrder(info2);
@@ -897,23 +897,23 @@ namespace Pelretec.CommandUI
                     // is the same kind as info1. The casts below therefore never yield null.
                     if (info1 is FieldInfo)
                     {
-                        return m_comparisonMember(info1 as FieldInfo, info2 as FieldInfo);
+                        return CompareMembers(info1 as FieldInfo, info2 as FieldInfo);
                     }
                     else if (info1 is PropertyInfo)
                     {
-                        return m_comparisonMember(info1 as PropertyInfo, info2 as PropertyInfo);
+                        return CompareMembers(info1 as PropertyInfo, info2 as PropertyInfo);
                     }
                     else if (info1 is MethodInfo)
                     {
-                        return m_comparisonMember(info1 as MethodInfo, info2 as MethodInfo);
+                        return CompareMembers(info1 as MethodInfo, info2 as MethodInfo);
                     }
                     else if (info1 is EventInfo)
                     {
-                        return m_comparisonMember(info1 as EventInfo, info2 as EventInfo);
+                        return CompareMembers(info1 as EventInfo, info2 as EventInfo);
                     }
                     else if (info1 is ConstructorInfo)
                     {
-                        return m_comparisonMember(info1 as ConstructorInfo, info2 as ConstructorInfo);
+                        return CompareMembers(info1 as ConstructorInfo, info2 as ConstructorInfo);
                     }
                     else
                     {
@@ -922,7 +922,7 @@ namespace Pelretec.CommandUI
                 }
                 return 0;
             }
-            private static int m_comparisonMember(FieldInfo info1, FieldInfo info2)
+            private static int CompareMembers(FieldInfo info1, FieldInfo info2)
             {
                 if (info1.FieldType != info2.FieldType)
                 {
@@ -930,19 +930,19 @@ namespace Pelretec.CommandUI
                 }
                 return info1.Name.CompareTo(info2.Name);
             }
-            private static int m_comparisonMember(PropertyInfo info1, PropertyInfo info2)
+            private static int CompareMembers(PropertyInfo info1, PropertyInfo info2)
             {
                 return info1.Name.CompareTo(info2.Name);
             }
-            private static int m_comparisonMember(MethodInfo info1, MethodInfo info2)
+            private static int CompareMembers(MethodInfo info1, MethodInfo info2)
             {
                 return info1.Name.CompareTo(info2.Name);
             }
-            private static int m_comparisonMember(EventInfo info1, EventInfo info2)
+            private static int CompareMembers(EventInfo info1, EventInfo info2)
             {
                 return info1.Name.CompareTo(info2.Name);
             }
-            private static int m_comparisonMember(ConstructorInfo info1, ConstructorInfo info2)
+            private static int CompareMembers(ConstructorInfo info1, ConstructorInfo info2)
             {
                 return info1.Name.CompareTo(info2.Name);
             }
