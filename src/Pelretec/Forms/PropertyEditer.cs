@@ -554,12 +554,12 @@ namespace Pelretec.Forms
         {
             Project project = Application.Instance().ActiveProject;
             string strModuleName = PelretecEnumConverter.ToString(module);
-            Module module1 = project.OpenModule(strModuleName);
-            if (module1 == null)
+            Module openedModule = project.OpenModule(strModuleName);
+            if (openedModule == null)
             {
                 throw new Exception("打开模块" + strModuleName + "失败！");
             }
-            return module1.Accessor.Get(id);
+            return openedModule.Accessor.Get(id);
         }
         #endregion
 
