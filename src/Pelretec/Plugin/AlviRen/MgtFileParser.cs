@@ -268,18 +268,18 @@ namespace Pelretec.Plugin.AlviRen
                 }
 
                 int nStart = int.Parse(strSp.Substring(0, nToIndex));
-                string strSub1 = strSp.Substring(nToIndex + TO.Length);
-                int nBy = strSub1.IndexOf(BY);
+                string strAfterTo = strSp.Substring(nToIndex + TO.Length);
+                int nBy = strAfterTo.IndexOf(BY);
                 int nEnd = -1;
                 int nStep = 1;     
                 if(nBy == -1)
                 {
-                    nEnd = int.Parse(strSub1);
+                    nEnd = int.Parse(strAfterTo);
                 }
                 else
                 {
-                    nEnd = int.Parse(strSub1.Substring(0, nBy));                    
-                    nStep = int.Parse(strSub1.Substring(nBy + BY.Length));
+                    nEnd = int.Parse(strAfterTo.Substring(0, nBy));                    
+                    nStep = int.Parse(strAfterTo.Substring(nBy + BY.Length));
                 }
 
                 if (nStep < 1)
