@@ -726,8 +726,8 @@ namespace Pelretec.Forms
 
         void PelretecTreeView_KeyDown(object sender, KeyEventArgs e)
         {
-            // Key value 113 is F2, which starts a rename just like the menu entry.
-            if (e.KeyValue == 113)
+            // F2 starts a rename just like the menu entry.
+            if (e.KeyValue == (int)Keys.F2)
             {
                 RenameCE(null, null);
             }

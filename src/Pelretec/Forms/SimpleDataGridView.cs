@@ -2552,8 +2552,8 @@ namespace Pelretec.Forms
         {
             try
             {
-                // Key value 13 is Enter. Only Enter applies the typed value.
-                if (e.KeyValue == 13)
+                // Only Enter applies the typed value.
+                if (e.KeyValue == (int)Keys.Enter)
                 {
                     ToolStripComboBox cmbBox = sender as ToolStripComboBox;
                     bool bExist = false;
@@ -2589,7 +2589,7 @@ namespace Pelretec.Forms
         {
             try
             {
-                if (e.KeyValue == 13)
+                if (e.KeyValue == (int)Keys.Enter)
                 {
                     ToolStripComboBox cmbBox = sender as ToolStripComboBox;
                     bool bExist = false;

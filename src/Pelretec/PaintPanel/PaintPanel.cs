@@ -589,10 +589,9 @@ namespace Pelretec.PaintPanel
         {
             if (m_bIsDrawing)
             {
-                // 13 is Enter and 27 is Escape.
-                if (e.KeyValue == 13)
+                if (e.KeyValue == (int)Keys.Enter)
                     OnOperation(DrawingOperation.eEnter);
-                else if (e.KeyValue == 27)
+                else if (e.KeyValue == (int)Keys.Escape)
                     OnOperation(DrawingOperation.eEsc);
             }
             base.OnKeyDown(e);
