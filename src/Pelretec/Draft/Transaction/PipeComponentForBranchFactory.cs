@@ -1195,25 +1195,25 @@ namespace Pelretec.Draft.Transaction
 		private GeTransformation3d DefaultTransformationBetweenSymbolAndComponent(Symbol.Symbol symbol,
 			IsoPipeComponentWithTube tubeComponent)
 		{
-			GePoint3d symbolOrigion = symbol.End;
-			GeDirection3d symbolVectorOrigion = GeDirection3d.DY;
+			GePoint3d symbolOrigin = symbol.End;
+			GeDirection3d symbolVectorOrigin = GeDirection3d.DY;
 			GeVector3d symbolVector = symbol.End - symbol.Start;
 
 			GmPPoint headPoint = tubeComponent.GetVirtualPoint(1);
 			GmPPoint tailPoint = tubeComponent.GetVirtualPoint(2);
-			GePoint3d componentOrigion = tailPoint.Axis.Location;
+			GePoint3d componentOrigin = tailPoint.Axis.Location;
 			// The symbol's End is mapped onto the leave point, with its Start–End direction along
 			// the reversed arrive direction.
 			GeDirection3d componentVector = -headPoint.Axis.Direction;
-			GeDirection3d componentVectorOrigion = (GeDirection3d)GetAxis(tubeComponent, (GeVector3d)componentVector);
+			GeDirection3d componentVectorOrigin = (GeDirection3d)GetAxis(tubeComponent, (GeVector3d)componentVector);
 			GeVector3d v = tailPoint.Axis.Location - headPoint.Axis.Location;
 			// The symbol is stretched so its Start–End length matches the component's port
 			// distance. For example, a 2-unit symbol on a 300-unit valve is scaled by 150.
 			double scale = v.Magnitude / (symbol.End - symbol.Start).Magnitude;
 			// Set new size
-			GeTransformation3d fromSystem = GeTransformation3d.Displacement(new GeGeneralCoordinateSystem3d(new GeAxis3d(symbolOrigion, symbolVectorOrigion), (GeDirection3d)symbolVector),
-				new GeGeneralCoordinateSystem3d(new GeAxis3d(componentOrigion, componentVectorOrigion), componentVector));
-			fromSystem.PreMultiply(GeTransformation3d.Scaling(componentOrigion, scale));
+			GeTransformation3d fromSystem = GeTransformation3d.Displacement(new GeGeneralCoordinateSystem3d(new GeAxis3d(symbolOrigin, symbolVectorOrigin), (GeDirection3d)symbolVector),
+				new GeGeneralCoordinateSystem3d(new GeAxis3d(componentOrigin, componentVectorOrigin), componentVector));
+			fromSystem.PreMultiply(GeTransformation3d.Scaling(componentOrigin, scale));
 			return fromSystem;
 		}
 
@@ -1241,34 +1241,34 @@ namespace Pelretec.Draft.Transaction
 			}
 
 			// Set Firtst value matrix
-			GePoint3d symbolOrigion = symbol.End;
-			GeVector3d symbolPossibleVectorOrigion = GeVector3d.YAxis;
+			GePoint3d symbolOrigin = symbol.End;
+			GeVector3d symbolPossibleVectorOrigin = GeVector3d.YAxis;
 			GeVector3d symbolVector = symbol.End - symbol.Start;
 
-			GePoint3d componentOrigion = ptIntersect;
+			GePoint3d componentOrigin = ptIntersect;
 			GeVector3d componentPossibleVector = (GeVector3d)(-pointMainSideTail.Axis.Direction);
-			GeVector3d componentVectorOrigion = GetAxis(tubeComponent, componentPossibleVector);
+			GeVector3d componentVectorOrigin = GetAxis(tubeComponent, componentPossibleVector);
 
 
 			// Each half is scaled to the distance from the corner to its port, so the two legs can
 			// differ in length.
 			double scale = (pointMainSideTail.Axis.Location - ptIntersect).Magnitude / symbolVector.Magnitude;
 
-			GeGeneralCoordinateSystem3d fromSystem1 = new GeGeneralCoordinateSystem3d(symbolOrigion, symbolPossibleVectorOrigion.Direction, symbolVector.Direction);
-			GeGeneralCoordinateSystem3d toSystem1 = new GeGeneralCoordinateSystem3d(componentOrigion, componentVectorOrigion.Direction, componentPossibleVector.Direction);
+			GeGeneralCoordinateSystem3d fromSystem1 = new GeGeneralCoordinateSystem3d(symbolOrigin, symbolPossibleVectorOrigin.Direction, symbolVector.Direction);
+			GeGeneralCoordinateSystem3d toSystem1 = new GeGeneralCoordinateSystem3d(componentOrigin, componentVectorOrigin.Direction, componentPossibleVector.Direction);
 			firstTrans = GeTransformation3d.Displacement(fromSystem1,
 														 toSystem1);
-			firstTrans.PreMultiply(GeTransformation3d.Scaling(componentOrigion, scale));
+			firstTrans.PreMultiply(GeTransformation3d.Scaling(componentOrigin, scale));
 
 			componentPossibleVector = (GeVector3d)(-pointMainSideHead.Axis.Direction);
-			componentVectorOrigion = GetAxis(tubeComponent, componentPossibleVector);
+			componentVectorOrigin = GetAxis(tubeComponent, componentPossibleVector);
 			scale = (pointMainSideHead.Axis.Location - ptIntersect).Magnitude / symbolVector.Magnitude;
-			GeGeneralCoordinateSystem3d toSystem2 = new GeGeneralCoordinateSystem3d(componentOrigion, componentVectorOrigion.Direction, componentPossibleVector.Direction);
+			GeGeneralCoordinateSystem3d toSystem2 = new GeGeneralCoordinateSystem3d(componentOrigin, componentVectorOrigin.Direction, componentPossibleVector.Direction);
 			// Both halves start from the same symbol frame. Only the target axis and scale change
 			// for the second leg.
 			secondTrans = GeTransformation3d.Displacement(fromSystem1,
 														  toSystem2);
-			secondTrans.PreMultiply(GeTransformation3d.Scaling(componentOrigion, scale));
+			secondTrans.PreMultiply(GeTransformation3d.Scaling(componentOrigin, scale));
 		}
 		#endregion
 	}
