@@ -1270,7 +1270,7 @@ namespace Pelretec.Forms
         {
             // All affected nodes are cleared first and reloaded afterwards, so a node in the list
             // that is also a child of another listed node is not rebuilt twice.
-            List<PelretecTreeNode> retrived = new List<PelretecTreeNode>();
+            List<PelretecTreeNode> retrieved = new List<PelretecTreeNode>();
             foreach (NodeObject node in list)
             {
                 if (m_treeNodeDict.ContainsKey(node))
@@ -1281,12 +1281,12 @@ namespace Pelretec.Forms
                     {
                         treeNode.HasBeenExpanded = false;
                         treeNode.Nodes.Clear();
-                        retrived.Add(treeNode);
+                        retrieved.Add(treeNode);
                     }
                 }
             }
 
-            foreach (PelretecTreeNode item in retrived)
+            foreach (PelretecTreeNode item in retrieved)
             {
                 TreeNodeRetrieveSub(item);
             }

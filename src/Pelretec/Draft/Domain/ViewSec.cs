@@ -470,12 +470,12 @@ namespace Pelretec.Draft.Domain
             CfLightweightPolyline2d border = new CfLightweightPolyline2d();
 
             Size s = this.GetRealSize();
-            double intervel = s.X;
+            double interval = s.X;
             double dheight = s.Y;
 
             border.AddVertexAt(0, new GePoint3d(0, 0, 0));
-            border.AddVertexAt(1, new GePoint3d(intervel, 0, 0));
-            border.AddVertexAt(2, new GePoint3d(intervel, dheight, 0));
+            border.AddVertexAt(1, new GePoint3d(interval, 0, 0));
+            border.AddVertexAt(2, new GePoint3d(interval, dheight, 0));
             border.AddVertexAt(3, new GePoint3d(0, dheight, 0));
             border.Closed = true;
 
@@ -494,7 +494,7 @@ namespace Pelretec.Draft.Domain
         protected override GeTransformation3d GetSelfTransform()
         {
             NodeObject parent = this.Owner;
-            double intervel = 0;
+            double interval = 0;
 
             // Owner must not be null. Non-arrangeable siblings add no width.
             foreach (NodeObject node in parent.SubObjects)
@@ -508,12 +508,12 @@ namespace Pelretec.Draft.Domain
                 if (node is IArrangDraftDraw)
                 {
                     Size s = (node as IArrangDraftDraw).GetSize();
-                    intervel += s.X;
+                    interval += s.X;
                 }
             }
 
             //里头可能有其他类型的符号
-            return GeTransformation3d.Translation(new GeVector3d(intervel, 0, 0));
+            return GeTransformation3d.Translation(new GeVector3d(interval, 0, 0));
         }
 
         public Size GetSize()
@@ -533,14 +533,14 @@ namespace Pelretec.Draft.Domain
         private Size GetRealSize()
         {
             //获得本图区的大小
-            double intervel = 0;
+            double interval = 0;
             double dheight = 0;
 
             if (this.Size != null)
             {
                 if (this.Size.Count > 0)
                 {
-                    intervel = (double)this.Size[0];
+                    interval = (double)this.Size[0];
                 }
             }
             if (this.Size != null)
@@ -551,7 +551,7 @@ namespace Pelretec.Draft.Domain
                 }
             }
 
-            return new Size(intervel, dheight);
+            return new Size(interval, dheight);
         }
         #endregion
     }

@@ -195,12 +195,12 @@ namespace Pelretec.Draft.Report
                 item.IWeight = rz.IWeight;
                 if (rz.SdthicknessArray != null && rz.SdthicknessArray.Count > 0)
                 {
-                    double[] thikness = new double[rz.SdthicknessArray.Count];
-                    for (int i = 0; i < thikness.Length; i++)
+                    double[] thickness = new double[rz.SdthicknessArray.Count];
+                    for (int i = 0; i < thickness.Length; i++)
                     {
-                        thikness[i] = rz.SdthicknessArray[i] is double ? (double)rz.SdthicknessArray[i] : 0.0;
+                        thickness[i] = rz.SdthicknessArray[i] is double ? (double)rz.SdthicknessArray[i] : 0.0;
                     }
-                    item.TubeThikness = thikness;
+                    item.TubeThikness = thickness;
                 }
             }
             return item;

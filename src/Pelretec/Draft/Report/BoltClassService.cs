@@ -344,11 +344,11 @@ namespace Pelretec.Draft.Report
                     break;
                 }
             }
-            SpecCriteria specCiteria = new SpecCriteria();
-            specCiteria.Add(SearchFor.eByType, "BOLT");
-            specCiteria.Add(SearchFor.eByBoltDiameter, diameter);
-            specCiteria.Add(SearchFor.eByBoltType, boltType != "BOLT" ? boltType : (object)SearchValueType.eStringForDefault);
-            List<Spco> spcos = specCiteria.List(boltSpec).GetListSpco();
+            SpecCriteria specCriteria = new SpecCriteria();
+            specCriteria.Add(SearchFor.eByType, "BOLT");
+            specCriteria.Add(SearchFor.eByBoltDiameter, diameter);
+            specCriteria.Add(SearchFor.eByBoltType, boltType != "BOLT" ? boltType : (object)SearchValueType.eStringForDefault);
+            List<Spco> spcos = specCriteria.List(boltSpec).GetListSpco();
             if (spcos.Count > 0)
             {
                 return spcos[0];
@@ -570,11 +570,11 @@ namespace Pelretec.Draft.Report
 
         private Spco QueryBoltSpco(Spec boltSpec,string strBoltType,double dDiameter)
         {
-            SpecCriteria specCiteria = new SpecCriteria();
-            specCiteria.Add(SearchFor.eByType, "BOLT");
-            specCiteria.Add(SearchFor.eByBoltDiameter, dDiameter);
-            specCiteria.Add(SearchFor.eByBoltType, strBoltType != "BOLT" ? strBoltType : (object)SearchValueType.eStringForDefault);
-            List<Spco> spcos = specCiteria.List(boltSpec).GetListSpco();
+            SpecCriteria specCriteria = new SpecCriteria();
+            specCriteria.Add(SearchFor.eByType, "BOLT");
+            specCriteria.Add(SearchFor.eByBoltDiameter, dDiameter);
+            specCriteria.Add(SearchFor.eByBoltType, strBoltType != "BOLT" ? strBoltType : (object)SearchValueType.eStringForDefault);
+            List<Spco> spcos = specCriteria.List(boltSpec).GetListSpco();
             if (spcos.Count > 0)
             {
                 return spcos[0];

@@ -70,11 +70,11 @@ namespace Pelretec.Draft.Report
         {
             try
             {
-                using (XmlTextWriter xmlWritter = new XmlTextWriter(strFile, Encoding.UTF8))
+                using (XmlTextWriter xmlWriter = new XmlTextWriter(strFile, Encoding.UTF8))
                 {
                     XmlSerializer ser = new XmlSerializer(m_World.GetType());
-                    ser.Serialize(xmlWritter, m_World);
-                    xmlWritter.Close();
+                    ser.Serialize(xmlWriter, m_World);
+                    xmlWriter.Close();
                 }
             }
             catch (Exception thrEx)

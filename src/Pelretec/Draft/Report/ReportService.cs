@@ -650,17 +650,17 @@ namespace Pelretec.Draft.Report
         {
             PropertyForPaper propData = ReportSpec.PaperSpec;
             //创建图框
-            Breadth brandth = this.CreateBreadth(pair.Key.Transverse);
+            Breadth breadth = this.CreateBreadth(pair.Key.Transverse);
             // Moves down by a full frame height plus top margin before drawing, so the first
             // table's frames sit below the origin.
-            dBottom -= (brandth.Height + propData.SpaceTop);
+            dBottom -= (breadth.Height + propData.SpaceTop);
 
             //得到图签表的宽高
             double dbScale = DraftConfig.Instance.Scale;
             Pelretec.Draft.DraftCommon.Table iconTable = this.CreateIconTable();
             if (iconTable != null)
             {
-                iconTable.SetWidth(brandth.Width);
+                iconTable.SetWidth(breadth.Width);
             }
             double dbIconTableHeight = GetIconTableHeight(iconTable);
             double dbIconTableHeightWithScale = dbIconTableHeight * dbScale;
@@ -670,7 +670,7 @@ namespace Pelretec.Draft.Report
             // Allowed height is in unscaled table units: the frame height divided by the drawing
             // scale, minus the title block. For example, a 277 frame at scale 2 with a 20 title
             // block gives 118.5.
-            List<Pelretec.Draft.DraftCommon.Table> tableList = spliter.Splite(pair.Value, brandth.Height / dbScale - dbIconTableHeight);
+            List<Pelretec.Draft.DraftCommon.Table> tableList = spliter.Splite(pair.Value, breadth.Height / dbScale - dbIconTableHeight);
             //画图框
             for (int nIndex = 0; nIndex < tableList.Count; nIndex++)
             {
@@ -684,11 +684,11 @@ namespace Pelretec.Draft.Report
 
                 // Pages run left to right. The step is frame width plus two left margins plus the
                 // right margin; the first frame starts at the left margin.
-                double dbLeft = nIndex * (brandth.Width + propData.SpaceLeft * 2 + propData.SpaceRight) + propData.SpaceLeft;
-                brandth.Point = new Pelretec.Draft.DraftCommon.Point(dbLeft, dBottom);
+                double dbLeft = nIndex * (breadth.Width + propData.SpaceLeft * 2 + propData.SpaceRight) + propData.SpaceLeft;
+                breadth.Point = new Pelretec.Draft.DraftCommon.Point(dbLeft, dBottom);
                 // Only the last page of a table draws the inner gray border; every page gets the
                 // outer yellow border.
-                this.ShowBreadth(iGS, brandth, nIndex == tableList.Count - 1);
+                this.ShowBreadth(iGS, breadth, nIndex == tableList.Count - 1);
 
                 //如果需要，绘制图签
                 if (CreateIcon && iconTable != null)
@@ -700,18 +700,18 @@ namespace Pelretec.Draft.Report
                         iconTable = this.CreateIconTable();
                     }
                     //宽度要这样设置！！！
-                    iconTable.SetWidth(brandth.Width);
+                    iconTable.SetWidth(breadth.Width);
                     //如果是横向
                     if (isRevers)
                     {
                         // Reversed tables put the title block at the frame's bottom-left point.
                         // Otherwise it sits at the top, one scaled title-block height below the
                         // frame top.
-                        iconTable.Point = brandth.Point;
+                        iconTable.Point = breadth.Point;
                     }
                     else
                     {
-                        iconTable.Point = new Pelretec.Draft.DraftCommon.Point(dbLeft, dBottom + brandth.Height - dbIconTableHeightWithScale);
+                        iconTable.Point = new Pelretec.Draft.DraftCommon.Point(dbLeft, dBottom + breadth.Height - dbIconTableHeightWithScale);
                     }
                     iconTable.Show(iGS);
                 }
@@ -720,7 +720,7 @@ namespace Pelretec.Draft.Report
                 Pelretec.Draft.DraftCommon.Table draftTable = tableList[nIndex];
                 draftTable.Scale = dbScale;
                 draftTable.Revers = isRevers;
-                draftTable.SetWidth(brandth.Width);
+                draftTable.SetWidth(breadth.Width);
                 //设置绘制表格的左上角坐标!!!左上角坐标左上角坐标
                 if (isRevers)
                 {
@@ -732,7 +732,7 @@ namespace Pelretec.Draft.Report
                 else
                 {
                     double dbTableHeight = draftTable.ExcelTable.Height * dbScale;
-                    draftTable.Point = new Pelretec.Draft.DraftCommon.Point(dbLeft, dBottom + brandth.Height - dbIconTableHeightWithScale - dbTableHeight);
+                    draftTable.Point = new Pelretec.Draft.DraftCommon.Point(dbLeft, dBottom + breadth.Height - dbIconTableHeightWithScale - dbTableHeight);
                 }
                 draftTable.Show(iGS);
             }
@@ -774,8 +774,8 @@ namespace Pelretec.Draft.Report
         private Breadth CreateBreadth(bool bTransverse)
         {
             PropertyForPaper propData = ReportSpec.PaperSpec;
-            Breadth brandth = new Breadth();
-            brandth.Border = new Thickness(propData.SpaceLeft, propData.SpaceTop, propData.SpaceRight, propData.SpaceBottom);
+            Breadth breadth = new Breadth();
+            breadth.Border = new Thickness(propData.SpaceLeft, propData.SpaceTop, propData.SpaceRight, propData.SpaceBottom);
             double dbWidth, dbHeight;
             dbWidth = propData.PaperMMSize.Width - propData.SpaceLeft - propData.SpaceRight;
             dbHeight = propData.PaperMMSize.Height - propData.SpaceTop - propData.SpaceBottom;
@@ -784,36 +784,36 @@ namespace Pelretec.Draft.Report
             // transverse.
             if (bTransverse)
             {
-                brandth.Width = dbHeight;
-                brandth.Height = dbWidth;
+                breadth.Width = dbHeight;
+                breadth.Height = dbWidth;
             }
             else
             {
-                brandth.Width = dbWidth;
-                brandth.Height = dbHeight;
+                breadth.Width = dbWidth;
+                breadth.Height = dbHeight;
             }
-            return brandth;
+            return breadth;
         }
 
         /// <summary>
         /// 绘制图框
         /// </summary>
         /// <param name="iGs"></param>
-        /// <param name="brandth"></param>
+        /// <param name="breadth"></param>
         /// <param name="bShowInnerBorder"></param>
-        private void ShowBreadth(IGraphicSpace iGs, Breadth brandth, bool bShowInnerBorder)
+        private void ShowBreadth(IGraphicSpace iGs, Breadth breadth, bool bShowInnerBorder)
         {
             double dbLeft, dbTop, dbWidth, dbHeight, dbBLeft, dbBTop, dbBRight, dbBBottom;
-            dbLeft = brandth.Point.X;
+            dbLeft = breadth.Point.X;
             // Point is the lower-left corner of the drawable area; the outer border extends beyond
             // it by each margin.
-            dbTop = brandth.Point.Y;
-            dbWidth = brandth.Width;
-            dbHeight = brandth.Height;
-            dbBLeft = brandth.Border.Left;
-            dbBTop = brandth.Border.Top;
-            dbBRight = brandth.Border.Right;
-            dbBBottom = brandth.Border.Bottom;
+            dbTop = breadth.Point.Y;
+            dbWidth = breadth.Width;
+            dbHeight = breadth.Height;
+            dbBLeft = breadth.Border.Left;
+            dbBTop = breadth.Border.Top;
+            dbBRight = breadth.Border.Right;
+            dbBBottom = breadth.Border.Bottom;
 
             GmSet set = new GmSet();
 

@@ -95,17 +95,17 @@ namespace Pelretec.Draft.Transaction
                 WriteLine("正在生成'" + prop.Name + "'...");
                 WriteLine("--生成图纸及标注...");
 
-                View veiw = factory.CreateView(spec, prop);
-                if (veiw != null)
+                View view = factory.CreateView(spec, prop);
+                if (view != null)
                 {
                     WriteLine("--处理标注碰撞...");
                     // Collisions are resolved before placement, because GetLeftBottom depends on
                     // the final view width and height.
-                    service.Arrange(veiw);
-                    Point leftBottom = prop.GetLeftBottom(veiw.Width, veiw.Height);
-                    Canvas.SetLeft(veiw, leftBottom.X);
-                    Canvas.SetBottom(veiw, leftBottom.Y);
-                    panel.Children.Add(veiw);
+                    service.Arrange(view);
+                    Point leftBottom = prop.GetLeftBottom(view.Width, view.Height);
+                    Canvas.SetLeft(view, leftBottom.X);
+                    Canvas.SetBottom(view, leftBottom.Y);
+                    panel.Children.Add(view);
                 }
                 WriteLine("--" + prop.Name + "处理完毕;");
             }
@@ -211,8 +211,8 @@ namespace Pelretec.Draft.Transaction
                 {
                     //1
                     Size tableSizeInLayout;
-                    Point tableLeftButtom;
-                    GetLocationAndSize(prop.Key, doc.DocumentElement, "TableSize", out tableSizeInLayout, "Location", out tableLeftButtom);
+                    Point tableLeftBottom;
+                    GetLocationAndSize(prop.Key, doc.DocumentElement, "TableSize", out tableSizeInLayout, "Location", out tableLeftBottom);
                     Table table = new Table(wb.Worksheets[0].Table);
                     table.SetWidth(tableSizeInLayout.Width);
                     table.SetHeight(tableSizeInLayout.Height);

@@ -925,8 +925,8 @@ namespace Pelretec.Draft.Transaction
                 dimensionService.Create();
 
                 //--处理视图尺寸和设备信息尺寸标注等
-                PlanViewService planViewServive = new PlanViewService(m_Spec);
-                planViewServive.CreateView(planEntity);
+                PlanViewService planViewService = new PlanViewService(m_Spec);
+                planViewService.CreateView(planEntity);
             }
         }
     }

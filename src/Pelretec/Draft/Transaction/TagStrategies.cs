@@ -839,31 +839,31 @@ namespace Pelretec.Draft.Transaction
             var iter = LeaderGroups.Items.GetEnumerator();
             AbstractLeader curLeader = StartLeader;
             AbstractLeader nextLeader = null;
-            GeVector3d incrment = GeVector3d.OrignAxis;
+            GeVector3d increment = GeVector3d.OrignAxis;
             double curPrctg = 0.0;
             while (iter.MoveNext())
             {
                 nextLeader = iter.Current;
-                incrment = nextLeader.IncrementFromPrevAbstractLeader;
+                increment = nextLeader.IncrementFromPrevAbstractLeader;
                 var curHeight = curLeader.MaxRequiredHeightOfAnnotation;
                 var nextHeight = nextLeader.MaxRequiredHeightOfAnnotation;
                 curPrctg = curHeight / (curHeight + nextHeight);
 
-                curLeader.NextAbundantSpace = incrment * curPrctg;
-                nextLeader.PrevAbundantSpace = incrment * (1.0 - curPrctg);
+                curLeader.NextAbundantSpace = increment * curPrctg;
+                nextLeader.PrevAbundantSpace = increment * (1.0 - curPrctg);
 
                 curLeader = nextLeader;
             }
 
             {
                 nextLeader = EndLeader;
-                incrment = EndLeader.IncrementFromPrevAbstractLeader;
+                increment = EndLeader.IncrementFromPrevAbstractLeader;
                 var curHeight = curLeader.MaxRequiredHeightOfAnnotation;
                 var nextHeight = nextLeader.MaxRequiredHeightOfAnnotation;
                 curPrctg = curHeight / (curHeight + nextHeight);
 
-                curLeader.NextAbundantSpace = incrment * curPrctg;
-                nextLeader.PrevAbundantSpace = incrment * (1.0 - curPrctg);
+                curLeader.NextAbundantSpace = increment * curPrctg;
+                nextLeader.PrevAbundantSpace = increment * (1.0 - curPrctg);
             }
         }
 
@@ -873,18 +873,18 @@ namespace Pelretec.Draft.Transaction
             iter.MoveNext();
             ProtoLeader curLeader = iter.Current;
             ProtoLeader nextLeader = null;
-            GeVector3d incrment = GeVector3d.OrignAxis;
+            GeVector3d increment = GeVector3d.OrignAxis;
             double curPrctg = 0.0;
             while (iter.MoveNext())
             {
                 nextLeader = iter.Current;
-                incrment = nextLeader.IncrementFromPrevProtoLeader;
+                increment = nextLeader.IncrementFromPrevProtoLeader;
                 var curHeight = curLeader.MaxRequiredHeightOfAnnotation;
                 var nextHeight = nextLeader.MaxRequiredHeightOfAnnotation;
                 curPrctg = curHeight / (curHeight + nextHeight);
 
-                curLeader.NextAbundantSpace = incrment * curPrctg;
-                nextLeader.PrevAbundantSpace = incrment * (1.0 - curPrctg);
+                curLeader.NextAbundantSpace = increment * curPrctg;
+                nextLeader.PrevAbundantSpace = increment * (1.0 - curPrctg);
 
                 curLeader = nextLeader;
             }

@@ -54,14 +54,14 @@ namespace Pelretec.Layout.Component
                 Size size = PropertyPaper.PaperMMSize;
                 // The drawing area is the paper size minus the four margins. For example, a 420 by
                 // 297 paper with margins of 25, 5, 5 and 5 gives an area of 390 by 282.
-                Size sizeAera = new Size(size.Width - PropertyPaper.SpaceLeft - PropertyPaper.SpaceRight,
+                Size sizeArea = new Size(size.Width - PropertyPaper.SpaceLeft - PropertyPaper.SpaceRight,
                     size.Height - PropertyPaper.SpaceTop - PropertyPaper.SpaceBottom);
 
-                PaintAera.Size = sizeAera;
+                PaintAera.Size = sizeArea;
                 // Pinning the minimum and maximum to the same size stops the area from being
                 // resized by hand.
-                PaintAera.MinimumSize = sizeAera;
-                PaintAera.MaximumSize = sizeAera;
+                PaintAera.MinimumSize = sizeArea;
+                PaintAera.MaximumSize = sizeArea;
                 PaintAera.SetLocation(new Point(PropertyPaper.SpaceLeft, PropertyPaper.SpaceTop));
                 // Margin repeats the spacing so that layout engines keep the area at the same
                 // offset.

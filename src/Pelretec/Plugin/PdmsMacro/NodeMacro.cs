@@ -304,15 +304,15 @@ namespace Pelretec.Plugin.PdmsMacro
                             }
                             // Points are written relative to the nearest ancestor that has
                             // coordinates; see GetTrans.
-                            GePoint3d teranPos = ((GePoint3d)propValue).Transformed(trans);
-                            AddPropMacro(m_arrProps, strPdmsCmdName, GetPos(teranPos));
+                            GePoint3d transformed = ((GePoint3d)propValue).Transformed(trans);
+                            AddPropMacro(m_arrProps, strPdmsCmdName, GetPos(transformed));
                             continue;
                         }
                         else if (propValue is GeDirection3d)
                         {
                             GeTransformation3d trans = GetTrans(m_nodeObject as DesignNodeObject);
-                            GeDirection3d teranPos = ((GeDirection3d)propValue).Transformed(trans);
-                            string strOrien = DirectionParse.ParseVectorToOrientationString(teranPos);
+                            GeDirection3d transformed = ((GeDirection3d)propValue).Transformed(trans);
+                            string strOrien = DirectionParse.ParseVectorToOrientationString(transformed);
                             // Any "非数字" (not-a-number) text in the orientation string is written
                             // as 0.
                             strOrien = strOrien.Replace("非数字", "0");

@@ -105,8 +105,8 @@ namespace Pelretec.Draft.Report.Tables
                     foreach (BoltItem item in boltUnit.BoltItems)
                     {
                         MaterialShopType shopType = m_MaterialList.GetMaterialShopType();
-                        MaterialCategory cateoty = m_MaterialList.GetMeterailCategory(bShopFlag, shopType);
-                        Dictionary<string, MaterialItem> dic = this.m_MaterialList.GetMaterialItems(GType, cateoty);
+                        MaterialCategory category = m_MaterialList.GetMeterailCategory(bShopFlag, shopType);
+                        Dictionary<string, MaterialItem> dic = this.m_MaterialList.GetMaterialItems(GType, category);
                         MaterialItem materialitem = null;
                         // Checked before GetMaterialItem, because that call adds the key; only a
                         // newly made item gets its descriptive fields copied below.
@@ -220,8 +220,8 @@ namespace Pelretec.Draft.Report.Tables
             }
 
             MaterialShopType shopType = m_MaterialList.GetMaterialShopType();
-            MaterialCategory cateoty = m_MaterialList.GetMeterailCategory(bShopFlag, shopType);
-            Dictionary<string, MaterialItem> dic = this.m_MaterialList.GetMaterialItems(strGtype, cateoty);
+            MaterialCategory category = m_MaterialList.GetMeterailCategory(bShopFlag, shopType);
+            Dictionary<string, MaterialItem> dic = this.m_MaterialList.GetMaterialItems(strGtype, category);
             MaterialItem materialitem = null;
             string key = spco.GetSignId(context);
             // Common properties are set only on first creation, so later hits keep the first
@@ -368,17 +368,17 @@ namespace Pelretec.Draft.Report.Tables
                 }
                 SpecCriteria criter = new SpecCriteria();
                 criter.Add (SearchFor.eByType,"BOLT" );
-                double diater= 0;
+                double diameter= 0;
                 try
                 {
-                    diater =(double)ExpParser.ParseExp(bltPort.Bdiameter ,scom.GetContext());
+                    diameter =(double)ExpParser.ParseExp(bltPort.Bdiameter ,scom.GetContext());
                 }
                 catch(Exception ex)
                 {
                     ErrorManager.Error (ex);
                     continue;
                 }
-                criter.Add (SearchFor.eByBoltDiameter,diater);
+                criter.Add (SearchFor.eByBoltDiameter,diameter);
                 string  type = bltPort.Btype;
                 // A port type of BOLT is searched as stud type STUD.
                 if(type == "BOLT")
@@ -404,7 +404,7 @@ namespace Pelretec.Draft.Report.Tables
                         {
                             return; 
                         }
-                        item.Bore = GetBoreDescription(diater.ToString());
+                        item.Bore = GetBoreDescription(diameter.ToString());
                         item.IncreaseQuantity(rCount);
                     }
                 }

@@ -343,7 +343,7 @@ namespace Pelretec.Draft.Transaction.Plan
             // gives i=0.01.
             double angle = directionInPLN.AngleTo(direction);
 
-            double tangLIle = Math.Tan(angle);
+            double tangent = Math.Tan(angle);
 
             double offSpaceLength = TextPipeLineSpace;
             if (!m_Spec.PlanContent.PipeSingle || gmArrivePoint.Bore > SingleDoubleLineDivision)
@@ -355,7 +355,7 @@ namespace Pelretec.Draft.Transaction.Plan
 
             // Width 4 pads short values. At most four decimals are kept, so slopes below 0.00005
             // print as 0.
-            string sloppingLandingtext = string.Format("i={0,4:0.####}", tangLIle);
+            string sloppingLandingtext = string.Format("i={0,4:0.####}", tangent);
             GmPipeSlopFlag theTag = new GmPipeSlopFlag(segment.StartPoint, segment.EndPoint, sloppingLandingtext);
             theTag.OffsetDist = offSpaceLength;
             planEntity.GmDimensionSet.Add(theTag);

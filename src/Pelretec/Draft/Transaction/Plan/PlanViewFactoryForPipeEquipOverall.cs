@@ -37,11 +37,11 @@ namespace Pelretec.Draft.Transaction.Plan
                 //对每个机械类、油库，
                 SPretreate_PcomAsSymbol(planEntity);
 
-                PlanTubeDimensionService sercice = new PlanTubeDimensionService(planEntity, this.m_Spec);
-                sercice.Create();
+                PlanTubeDimensionService service = new PlanTubeDimensionService(planEntity, this.m_Spec);
+                service.Create();
 
-                PlanViewService viewSercice = new PlanViewService(this.m_Spec);
-                viewSercice.CreateView(planEntity);
+                PlanViewService viewService = new PlanViewService(this.m_Spec);
+                viewService.CreateView(planEntity);
             }
         }
 

@@ -131,16 +131,16 @@ namespace Pelretec.Draft.Transaction.Plan
         }
 
         #region 绘制视图边框
-        private void CreateBoxWithView(PlanEntity planEntiry)
+        private void CreateBoxWithView(PlanEntity planEntity)
         {
             if (!m_Spec.PlanContent.ViewWithBox
-				|| planEntiry == null)
+				|| planEntity == null)
 				return;
 
-			double dbWidth = planEntiry.Width + mc_viewBoxSpace;
-			double dbHight = planEntiry.Hight + mc_viewBoxSpace;
-			double x = planEntiry.EntityPoint.X - mc_viewBoxSpace;
-			double y = planEntiry.EntityPoint.Y - mc_viewBoxSpace;
+			double dbWidth = planEntity.Width + mc_viewBoxSpace;
+			double dbHight = planEntity.Hight + mc_viewBoxSpace;
+			double x = planEntity.EntityPoint.X - mc_viewBoxSpace;
+			double y = planEntity.EntityPoint.Y - mc_viewBoxSpace;
 
 			Gm3dPolyline rect = new Gm3dPolyline();
 			rect.Color = m_ColorViewBox;
@@ -152,7 +152,7 @@ namespace Pelretec.Draft.Transaction.Plan
 			rect.PointList.Add(new GePoint3d(x, y + dbHight, 0));
 			rect.PointList.Add(new GePoint3d(x, y, 0));
 
-			planEntiry.GmDimensionSet.Add(rect);
+			planEntity.GmDimensionSet.Add(rect);
         }
         #endregion
 
@@ -1067,8 +1067,8 @@ namespace Pelretec.Draft.Transaction.Plan
             gmText.Height = m_Spec.DimsionSpec.TextHeight;
 
             GeDirection3d viewDir;
-            GePoint3d vertextPt = planEntity.ModelToDraft(axis.Location);
-			leader.Vertexts.Add(vertextPt);
+            GePoint3d vertexPt = planEntity.ModelToDraft(axis.Location);
+			leader.Vertexts.Add(vertexPt);
 			// An axis along the view direction has no draft direction, so the leader takes a fixed
 			// diagonal instead.
 			if (axis.Direction.IsParallelTo(planEntity.ViewProxy.GetViewDirection(), 0.01))
@@ -1081,7 +1081,7 @@ namespace Pelretec.Draft.Transaction.Plan
 			}
 			
 			// The leader is as long as the text width, so the text clears the anchor.
-			leader.Vertexts.Add( vertextPt + viewDir * gmText.ActualWidth);
+			leader.Vertexts.Add( vertexPt + viewDir * gmText.ActualWidth);
         }
 
         #endregion
