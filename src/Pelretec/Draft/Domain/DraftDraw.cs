@@ -43,18 +43,18 @@ namespace Pelretec.Draft.Domain
         public virtual void TransformBy(GeTransformation3d trans)
         {
             DraftDraw dd = this.Owner as DraftDraw;
-            Pelretec.Graphics.GeometricProcessor.GeTransformation3d owerTrans =Pelretec.Graphics.GeometricProcessor.GeTransformation3d.Identity;
+            Pelretec.Graphics.GeometricProcessor.GeTransformation3d ownerTrans =Pelretec.Graphics.GeometricProcessor.GeTransformation3d.Identity;
             if (dd != null)
             {
                 // Null collects the full owner chain so the world-space transform can be expressed
                 // in this element's local frame.
-                owerTrans = dd.GetTransform(null);
+                ownerTrans = dd.GetTransform(null);
             }
-            Pelretec.Graphics.GeometricProcessor.GeTransformation3d _owerTrans = owerTrans.Inverted();
-            owerTrans *= this.GetSelfTransform();
+            Pelretec.Graphics.GeometricProcessor.GeTransformation3d inverseOwnerTrans = ownerTrans.Inverted();
+            ownerTrans *= this.GetSelfTransform();
             // Conjugates the world transform by the owner frame: with owner O and self S, the
             // stored value is O⁻¹ * T * (O * S), moving the element by T in world space.
-            Pelretec.Graphics.GeometricProcessor.GeTransformation3d newTrans = _owerTrans * trans * owerTrans;
+            Pelretec.Graphics.GeometricProcessor.GeTransformation3d newTrans = inverseOwnerTrans * trans * ownerTrans;
             // In this class SetSelfTransform does nothing, so only subclasses that override it
             // actually move.
             this.SetSelfTransform(newTrans);
