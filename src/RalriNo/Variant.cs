@@ -150,7 +150,7 @@ public class Variant
 				break;
 			case DataType.eCoordinateType:
 				GeCoordinateSystem3d pCoord = (GeCoordinateSystem3d)var.m_Value;
-				m_Value = (GeCoordinateSystem3d)pCoord;
+				m_Value = pCoord;
 				break;
             case DataType.ePointerType:
                 m_Value = var.m_Value;

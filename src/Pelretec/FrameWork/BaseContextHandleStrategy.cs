@@ -164,7 +164,7 @@ namespace Pelretec.FrameWork
        /// </summary>
        public override Object QueryObjectByName(string strName)
        {
-                NodeObject node = ContextObject.Accessor.Get(strName) as NodeObject;
+                NodeObject node = ContextObject.Accessor.Get(strName);
                 if (node == null)
                 {
                     //在当前工程的各个模块中查找
@@ -178,7 +178,7 @@ namespace Pelretec.FrameWork
                             };
                     foreach (string stModName in moduleNames)
                     {
-                        node = prj.OpenModule(stModName).Accessor.Get(strName) as NodeObject;
+                        node = prj.OpenModule(stModName).Accessor.Get(strName);
                         if (node != null)
                         {
                             break;
@@ -221,7 +221,7 @@ namespace Pelretec.FrameWork
 
        public override Object QueryObjectByMLocalName(string strLocalName)
         {
-            NodeObject refNode = ContextObject.QueryObjectByLocalName(strLocalName) as NodeObject;
+            NodeObject refNode = ContextObject.QueryObjectByLocalName(strLocalName);
             if (refNode != null)
             {
                 return refNode;

@@ -92,7 +92,7 @@ namespace Pelretec.FrameWork
             set
             {
                 DbCombo db = null;
-                if (this.m_dbIdToSession.TryGetValue((uint)value, out db))
+                if (this.m_dbIdToSession.TryGetValue(value, out db))
                 {
                     if (db.Session.FlushMode != FlushMode.Never)
                     {

@@ -46,7 +46,7 @@ namespace Pelretec.Catalogue.Transaction
         [RegisterMessage("CATA.NewCATE")]
         private void NewCategory(Message msg)
         {
-            NodeObject parent = (msg.Params as List<object>)[0] as NodeObject;
+            NodeObject parent = msg.Params[0] as NodeObject;
             Form_CategoryDefinition dlg = new Form_CategoryDefinition(NodeObject.CreateInstance("CATE"), parent);
             dlg.Show(SpecTransactionHander.WndAutoCAD);
         }
@@ -54,28 +54,28 @@ namespace Pelretec.Catalogue.Transaction
         [RegisterMessage("CATA.NewDTSE")]
         private void NewDataSet(Message msg)
         {
-            NodeObject parent = (msg.Params as List<object>)[0] as NodeObject;
+            NodeObject parent = msg.Params[0] as NodeObject;
             Form_ElementEditor.ShowElementBuilder(typeof(Form_DataSetDefinition), new DataSet(), parent);
         }
 
         [RegisterMessage("CATA.EditDTSE")]
         private void EditDataSet(Message msg)
         {
-            NodeObject node = (msg.Params as List<object>)[0] as NodeObject;
+            NodeObject node = msg.Params[0] as NodeObject;
             Form_ElementEditor.ShowElementEditor(typeof(Form_DataSetDefinition), node);
         }
 
         [RegisterMessage("CATA.NewGMSE")]
         private void NewGeometrySet(Message msg)
         {
-            NodeObject parent = (msg.Params as List<object>)[0] as NodeObject;
+            NodeObject parent = msg.Params[0] as NodeObject;
             Form_ElementEditor.ShowElementBuilder(typeof(Form_GeometrySetDefinition), GeometrySet.Create(), parent);
         }
 
         [RegisterMessage("CATA.EditGMSE")]
         private void EditGeometrySet(Message msg)
         {
-            NodeObject node = (msg.Params as List<object>)[0] as NodeObject;
+            NodeObject node = msg.Params[0] as NodeObject;
             Form_ElementEditor.ShowElementEditor(typeof(Form_GeometrySetDefinition), node);
         }
 
@@ -90,7 +90,7 @@ namespace Pelretec.Catalogue.Transaction
         private void NewNode(Message msg)
         {
             string strType = msg.ID.Substring(msg.ID.Length - 4).ToUpper();
-            NodeObject parent = (msg.Params as List<object>)[0] as NodeObject;
+            NodeObject parent = msg.Params[0] as NodeObject;
             if (parent != null && strType == "CATA")
             {
                 parent = parent.Accessor.Owner.Root;
@@ -118,7 +118,7 @@ namespace Pelretec.Catalogue.Transaction
         [RegisterMessage("CATA.EditPTSE")]
         private void EditPortSet(Message msg)
         {
-            NodeObject node = (msg.Params as List<object>)[0] as NodeObject;
+            NodeObject node = msg.Params[0] as NodeObject;
             Form_GeneralElementEditor.ShowGeneralChildElementsEditor(node, false);
         }
 
@@ -129,7 +129,7 @@ namespace Pelretec.Catalogue.Transaction
         [RegisterMessage("CATA.ModifySpec")]
         private void ModifySpec(Message msg)
         {
-            Spec spec = (msg.Params as List<object>)[0] as Spec;
+            Spec spec = msg.Params[0] as Spec;
             if (spec == null)
             {
                 MessageBox.Show("选定的节点不是等级～！", "修改等级", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -45,7 +45,7 @@ namespace Pelretec.Catalogue.Transaction
         [RegisterMessage("CATA.newSPWL")]
         private void NewSpwl(Message msg)
         {
-            NodeObject theCataGroup = (msg.Params as List<object>)[0] as NodeObject;
+            NodeObject theCataGroup = msg.Params[0] as NodeObject;
             if (theCataGroup.Accessor.Owner.Name != PelretecEnumConverter.ToString(PelretecEnum.MODULE_CATALOGUE))
             {
                 new Message("WriteMessage").AddParam("\n当前活动模块不是元件库，无法创建元件库节点～！ ").Invoke();
@@ -68,7 +68,7 @@ namespace Pelretec.Catalogue.Transaction
         [RegisterMessage("CATA.newSPEC")]
         private void NewSpec(Message msg)
         {
-            NodeObject n = (msg.Params as List<object>)[0] as NodeObject;
+            NodeObject n = msg.Params[0] as NodeObject;
 
             if (n.Accessor.Owner.Name != PelretecEnumConverter.ToString(PelretecEnum.MODULE_CATALOGUE))
             {
@@ -103,7 +103,7 @@ namespace Pelretec.Catalogue.Transaction
         [RegisterMessage("CATA.newSeleEx")]
         private void AddCata(Message msg)
         {
-            Spec n = (msg.Params as List<object>)[0] as Spec;
+            Spec n = msg.Params[0] as Spec;
 
             // Null covers both a missing parameter and a selected node that is not a Spec, so
             // either case gets the warning.

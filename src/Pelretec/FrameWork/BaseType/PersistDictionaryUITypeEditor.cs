@@ -59,7 +59,7 @@ namespace Pelretec.FrameWork.BaseType
                 {
                     return value;
                 }
-                PersistDictionary pdic = node.UserDefined as PersistDictionary;
+                PersistDictionary pdic = node.UserDefined;
                 if (pdic != null)
                 {
                     foreach (KeyValuePair<string, object> kv in pdic)

@@ -33,11 +33,11 @@ namespace Pelretec.FrameWork.BaseType
                 {
                     // The walk up the owner chain stops at the first node whose ObjId is not
                     // positive, which is taken as the top of the tree.
-                    for (NodeObject obj2 = this.m_list[i] as NodeObject; obj2.Id.ObjId > 0; obj2 = obj2.Owner)
+                    for (NodeObject obj2 = this.m_list[i]; obj2.Id.ObjId > 0; obj2 = obj2.Owner)
                     {
                         if (obj2 == node)
                         {
-                            this.m_dict.Remove(this.m_list[i] as NodeObject);
+                            this.m_dict.Remove(this.m_list[i]);
                             // Decrementing i keeps the next element from being skipped after
                             // RemoveAt shifts the list down.
                             this.m_list.RemoveAt(i--);
@@ -73,11 +73,11 @@ namespace Pelretec.FrameWork.BaseType
             // nodes. This keeps the no-ancestor rule true across the whole batch.
             for (int i = 0; i < this.m_list.Count; i++)
             {
-                for (NodeObject obj2 = m_list[i] as NodeObject; obj2.Id.ObjId > 0; obj2 = obj2.Owner)
+                for (NodeObject obj2 = m_list[i]; obj2.Id.ObjId > 0; obj2 = obj2.Owner)
                 {
                     if (set.ContainsKey(obj2))
                     {
-                        this.m_dict.Remove(this.m_list[i] as NodeObject);
+                        this.m_dict.Remove(this.m_list[i]);
                         this.m_list.RemoveAt(i--);
                         break;
                     }

@@ -206,7 +206,7 @@ namespace Pelretec.ZennoDex.TORLALIA
                 Spco spco = item.TheSpco as Spco;
                 if (spco != null)
                 {
-                    PropconComponentData pData = spco.PropconComponentData as PropconComponentData;
+                    PropconComponentData pData = spco.PropconComponentData;
                     if (pData != null)
                     {
                         if (pData.SdthicknessArray != null)
@@ -217,7 +217,7 @@ namespace Pelretec.ZennoDex.TORLALIA
                             }
                         }
                     }
-                    CatalogueComponent category = spco.CatalogueComponent as CatalogueComponent;
+                    CatalogueComponent category = spco.CatalogueComponent;
                     if (category != null)
                     {
                         if (category.Param != null)

@@ -68,15 +68,15 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
                 }
             }
 
-            gmEntity.CenterLineFlag = (bool)gtEntity.Clflag;
-            gmEntity.TubeFlag = (bool)gtEntity.Tuflag;
+            gmEntity.CenterLineFlag = gtEntity.Clflag;
+            gmEntity.TubeFlag = gtEntity.Tuflag;
 
             GmBody gmBody = gmEntity as GmBody;
 
             if (gmBody != null)
             {
                 gmBody.NAppFlag = gtEntity.Nappflag;
-                gmBody.NoDimsFlag = (bool)gtEntity.NoDims;
+                gmBody.NoDimsFlag = gtEntity.NoDims;
 
                 gmBody.IsPlus = !gtEntity.IsNegative();
 
@@ -375,8 +375,8 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
 
             GTBoxing pipeBox = (GTBoxing)primitive;
 
-            entity.BottomVisibility = (bool)pipeBox.Bvisibility;
-            entity.TopVisibility = (bool)pipeBox.Tvisibility;
+            entity.BottomVisibility = pipeBox.Bvisibility;
+            entity.TopVisibility = pipeBox.Tvisibility;
             entity.XLength = (double)ParseExpress(pipeBox.Pxlength, context);
             entity.ZLength = (double)ParseExpress(pipeBox.Pzlength, context);
 
@@ -410,8 +410,8 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
 
             GTLCylinder pipeCylinder = (GTLCylinder)primitive;
 
-            entity.BottomVisibility = (bool)pipeCylinder.Bvisibility;
-            entity.TopVisibility = (bool)pipeCylinder.Tvisibility;
+            entity.BottomVisibility = pipeCylinder.Bvisibility;
+            entity.TopVisibility = pipeCylinder.Tvisibility;
             entity.Diameter = (double)ParseExpress(pipeCylinder.Pdiameter, context);
             entity.DistanceToTop = (double)ParseExpress(pipeCylinder.Ptdistance, context);
             entity.DistanceToBottom = (double)ParseExpress(pipeCylinder.Pbdistance, context);
@@ -466,8 +466,8 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
 
             GTSlopeEndCylinder slopeEndCylinder = (GTSlopeEndCylinder)primitive;
 
-            entity.BottomVisibility = (bool)slopeEndCylinder.Bvisibility;
-            entity.TopVisibility = (bool)slopeEndCylinder.Tvisibility;
+            entity.BottomVisibility = slopeEndCylinder.Bvisibility;
+            entity.TopVisibility = slopeEndCylinder.Tvisibility;
             entity.Diameter = (double)ParseExpress(slopeEndCylinder.Pdiameter, context);
             entity.Height = (double)ParseExpress(slopeEndCylinder.Pheight, context);
             entity.DistanceToBottom = (double)ParseExpress(slopeEndCylinder.Pdistance, context);
@@ -562,8 +562,8 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
 
             GTPyramid pipeCone = (GTPyramid)primitive;
 
-            entity.BottomVisibility = (bool)pipeCone.Bvisibility;
-            entity.TopVisibility = (bool)pipeCone.Tvisibility;
+            entity.BottomVisibility = pipeCone.Bvisibility;
+            entity.TopVisibility = pipeCone.Tvisibility;
 
             entity.ZAxis = CreateRefAxis(pipeCone.Paaxis, portSet, context);
             entity.XAxis = CreateRefAxis(pipeCone.Pbaxis, portSet, context).Direction;
@@ -612,8 +612,8 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
 
             GTCircularTorus pipeTorus = (GTCircularTorus)primitive;
 
-            entity.BottomVisibility = (bool)pipeTorus.Bvisibility;
-            entity.TopVisibility = (bool)pipeTorus.Tvisibility;
+            entity.BottomVisibility = pipeTorus.Bvisibility;
+            entity.TopVisibility = pipeTorus.Tvisibility;
 
             GeAxis3d aAxis = CreateRefAxis(pipeTorus.Paaxis, portSet, context);
             GeAxis3d bAxis = CreateRefAxis(pipeTorus.Pbaxis, portSet, context);
@@ -633,8 +633,8 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
 
             GTRectangularTorus pipeTorus = (GTRectangularTorus)primitive;
 
-            entity.BottomVisibility = (bool)pipeTorus.Bvisibility;
-            entity.TopVisibility = (bool)pipeTorus.Tvisibility;
+            entity.BottomVisibility = pipeTorus.Bvisibility;
+            entity.TopVisibility = pipeTorus.Tvisibility;
 
             entity.AAxis = CreateRefAxis(pipeTorus.Paaxis, portSet, context);
             entity.BAxis = CreateRefAxis(pipeTorus.Pbaxis, portSet, context);
@@ -686,8 +686,8 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
 
             GTTube pipeTube = (GTTube)primitive;
 
-            entity.BottomVisibility = (bool)pipeTube.Bvisibility;
-            entity.TopVisibility = (bool)pipeTube.Tvisibility;
+            entity.BottomVisibility = pipeTube.Bvisibility;
+            entity.TopVisibility = pipeTube.Tvisibility;
             entity.Diameter = (double)ParseExpress(pipeTube.Pdiameter, context);
 
             return null;

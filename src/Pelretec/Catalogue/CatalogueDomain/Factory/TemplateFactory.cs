@@ -168,7 +168,7 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
         {
             // Matches text such as "P1", "-p12" with optional surrounding spaces. A null argument
             // makes Regex.IsMatch throw.
-            return (bool)m_Judge.IsMatch(strInput);
+            return m_Judge.IsMatch(strInput);
         }
 
 		//初始化一个规则的表达式

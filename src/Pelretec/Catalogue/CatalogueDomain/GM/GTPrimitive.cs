@@ -80,7 +80,7 @@ namespace Pelretec.Catalogue.CatalogueDomain.GM {
             set {
                 // ObstructString is marked NoCopy because it only mirrors Obstruction, which holds
                 // the stored value.
-                Obstruction = (int)ObstructConvert.ConvertTo(value);
+                Obstruction = ObstructConvert.ConvertTo(value);
             }
         }
         /// <summary>
