@@ -292,8 +292,7 @@ namespace RalriNo
                             }
                             if (idType == ContextMap.IdType.eArray)
                             {
-                                ArrayNode arrayNode = new ArrayNode(str, null, null);
-                                return arrayNode;
+                                return new ArrayNode(str, null, null);
                             }
                         }
                         return new IdNode(strOriId);

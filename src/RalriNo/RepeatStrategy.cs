@@ -418,8 +418,7 @@ namespace RalriNo
         {
             ArrayNode array = (ArrayNode) PopUp(stackNodes);
             PopUpAttributeNode(stackNodes);
-            ObjectAttributeNodeWithArray attr = new ObjectAttributeNodeWithArray(null, array, m_pFuncStrategy);
-            return attr;
+            return new ObjectAttributeNodeWithArray(null, array, m_pFuncStrategy);
 
         }
 
@@ -448,8 +447,7 @@ namespace RalriNo
             RefNode refNode = (RefNode)PopUp(stackNodes);            
             ObjectAttributeNode objAttr = (ObjectAttributeNode)PopUp(stackNodes);
 
-            ObjAttRefNode objRef = new ObjAttRefNode(objAttr, refNode);
-            return objRef;
+            return new ObjAttRefNode(objAttr, refNode);
         }
         
         /// <summary>
@@ -462,8 +460,7 @@ namespace RalriNo
             IdNode objId = (IdNode)PopUp(stackNodes);
                         
             PopUpAttributeNode(stackNodes);
-            ObjectAttributeNodeWithId attributeNode = new ObjectAttributeNodeWithId(objId.Id, attrId, m_pFuncStrategy);
-            return attributeNode;
+            return new ObjectAttributeNodeWithId(objId.Id, attrId, m_pFuncStrategy);
         }
 
         Node RepeatAttributeRproId(Stack<StackNode> stackNodes)
@@ -471,8 +468,7 @@ namespace RalriNo
             IdNode attrId = (IdNode)PopUp(stackNodes);
             IdNode objId = (IdNode)PopUp(stackNodes);
             PopUpAttributeNode(stackNodes);
-            ObjectAttributeNodeWithId attrNode = new ObjectAttributeNodeWithId(objId.Id, attrId, m_pFuncStrategy);
-            return attrNode;
+            return new ObjectAttributeNodeWithId(objId.Id, attrId, m_pFuncStrategy);
         }
 
         Node RepeatAttributeRproArr(Stack<StackNode> stackNodes)
@@ -480,8 +476,7 @@ namespace RalriNo
             ArrayNode array = (ArrayNode)PopUp(stackNodes);
             IdNode objId = (IdNode)PopUp(stackNodes);
             PopUpAttributeNode(stackNodes);
-            ObjectAttributeNodeWithArray attributeNode = new ObjectAttributeNodeWithArray(objId.Id, array, m_pFuncStrategy);
-            return attributeNode;
+            return new ObjectAttributeNodeWithArray(objId.Id, array, m_pFuncStrategy);
         }
        
 
@@ -489,8 +484,7 @@ namespace RalriNo
         Node RepeatAxis(Stack<StackNode> stackNodes)
         {
             AxisNode axisNode = (AxisNode)PopUp(stackNodes);
-            DirNode dirNode = new DirNode(axisNode.Id, null, null);
-            return dirNode;
+            return new DirNode(axisNode.Id, null, null);
         }
 
         Node RepeatAxisExp(Stack<StackNode> stackNodes)
@@ -498,8 +492,7 @@ namespace RalriNo
             ExpressNode exp = (ExpressNode)PopUp(stackNodes);
             
             AxisNode axisNode = (AxisNode)PopUp(stackNodes);
-            CoorPosNode node = new CoorPosNode(axisNode.Id, exp, null);                                                
-            return node;
+            return new CoorPosNode(axisNode.Id, exp, null);
         }
 
         /// <summary>
@@ -543,8 +536,7 @@ namespace RalriNo
             ExpressNode exp = (ExpressNode)PopUp(stackNodes);                                                           
             AxisNode axisNode = (AxisNode)PopUp(stackNodes);                                                                                                  
             
-            CoorPosNode node = new CoorPosNode(axisNode.Id, exp, listPos);
-            return node;
+            return new CoorPosNode(axisNode.Id, exp, listPos);
         }
 
         Node RepeatCoorPos(Stack<StackNode> stackNodes)
@@ -672,8 +664,7 @@ namespace RalriNo
             IdNode ln = (IdNode)PopUp(stackNodes);
             IdNode path = (IdNode)PopUp(stackNodes);            
             PopUp(stackNodes);     // PopUp "."
-            FullRefNode node = new FullRefNode(path.Id, ln.Id, m_pFuncStrategy);
-            return node;
+            return new FullRefNode(path.Id, ln.Id, m_pFuncStrategy);
         }
 
         /// <summary>
@@ -694,8 +685,7 @@ namespace RalriNo
             ExpressNode exp = (ExpressNode)PopUp(stackNodes);            
             PopUp(stackNodes);     // PopUp "("
             PopUp(stackNodes);     // PopUp "at"
-            AtPosNode node = new AtPosNode(exp, ref_, m_pFuncStrategy);
-            return node;
+            return new AtPosNode(exp, ref_, m_pFuncStrategy);
         }
 
         Node RepeatAxesNode(Stack<StackNode> stackNodes)
@@ -714,8 +704,7 @@ namespace RalriNo
         {
             IdNode id = (IdNode)PopUp(stackNodes);
             PopUp(stackNodes);   // PopUp "."
-            ObjIdNode node = new ObjIdNode(id.Id, m_pFuncStrategy);
-            return node;
+            return new ObjIdNode(id.Id, m_pFuncStrategy);
         }
 
         /// <summary>
@@ -792,8 +781,7 @@ namespace RalriNo
             ExpressNode exp = (ExpressNode)PopUp(stackNodes);
             HelperNode dotNode = (HelperNode)PopUp(stackNodes);
             ExpressNode leftExp = (ExpressNode)PopUp(stackNodes);
-			DotNode node = new DotNode(leftExp, exp, m_pFuncStrategy);
-            return node;
+			return new DotNode(leftExp, exp, m_pFuncStrategy);
         }
 
         /// <summary>
@@ -805,8 +793,7 @@ namespace RalriNo
             HelperNode helperNode = (HelperNode)PopUp(stackNodes);
             HelperNode dotNode = (HelperNode)PopUp(stackNodes);
             ExpressNode leftExp = (ExpressNode)PopUp(stackNodes);
-			DotNode node = new DotNode(leftExp, new IdNode(helperNode.Id), m_pFuncStrategy);
-			return node;
+			return new DotNode(leftExp, new IdNode(helperNode.Id), m_pFuncStrategy);
         }
 
         Node RepeatDotAxsNode(Stack<StackNode> stackNodes)

@@ -177,8 +177,7 @@ public class Variant
 	/// <param name="nVal">整形值</param>
 	public static implicit operator Variant(int nVal)  
 	{
-		Variant var = new Variant(nVal);
-		return var;
+		return new Variant(nVal);
 	}
 
 	/// <summary>double引用拷贝函数</summary>
@@ -284,8 +283,7 @@ public class Variant
 			return (string)((string)value.m_Value).Clone();
 		else if(value.m_byType == DataType.eEmptyType)
 		{
-			string sTmp = "";
-			return sTmp;
+			return "";
 		}
 		ParseException excep = new ParseException("the Type isn't String! ");
 		throw excep;

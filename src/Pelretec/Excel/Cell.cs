@@ -119,8 +119,7 @@ namespace Pelretec.Excel
                 // Looks up the style by ID in the owning workbook. This needs the full chain of
                 // row, table, worksheet and workbook.
                 Workbook owner = OwnerRow.OwnerTable.OwnerWorksheet.OwnerWorkBook;
-                Style style = owner.Styles[StyleID];
-                return style;
+                return owner.Styles[StyleID];
             }
         }
 

@@ -651,8 +651,7 @@ namespace Pelretec.FrameWork
 				{
 					// Properties holding an ObjectId are resolved to nodes through the accessor's
 					// owner's owner. This requires an accessor.
-					NodeObject node = this.Accessor.Owner.Owner.Get(value as ObjectId);
-					return node;
+					return this.Accessor.Owner.Owner.Get(value as ObjectId);
 				}
 				return value;
 			}

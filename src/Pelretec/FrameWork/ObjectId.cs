@@ -144,8 +144,7 @@ namespace Pelretec.FrameWork
 
         public object Clone()
         {
-            ObjectId rtObj = new ObjectId(m_ulEnvId, m_ulObjId);
-            return rtObj;
+            return new ObjectId(m_ulEnvId, m_ulObjId);
         }
 
         #endregion

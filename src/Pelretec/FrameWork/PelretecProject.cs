@@ -162,8 +162,7 @@ namespace Pelretec.FrameWork
 
         public IList<DB> GetDbList(string strModule)
         {
-            IList<DB> list = m_adminAccessor.GetModuleDbs(strModule);
-            return list;
+            return m_adminAccessor.GetModuleDbs(strModule);
         }
         #endregion
     }

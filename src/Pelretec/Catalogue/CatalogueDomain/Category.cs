@@ -260,8 +260,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
 				// Children without a name are skipped so EndsWith is never called on null.
 				if(node.Name!=null && node is Text && node.Name.EndsWith(strExtraPropertyPostfix))
 				{
-					Text txtTmp=(Text)node;
-					return txtTmp;
+					return (Text)node;
 				}//if
 			}//foreach
 			return null;

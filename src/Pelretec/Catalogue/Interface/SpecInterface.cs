@@ -267,9 +267,7 @@ namespace Pelretec.Catalogue.Interface
         }
         private static NodeObject CurrentCataRoot()
         {
-            NodeObject nodCata = CurrentCataModule().Root;
-
-            return nodCata;
+            return CurrentCataModule().Root;
         }
 
         /// <summary>

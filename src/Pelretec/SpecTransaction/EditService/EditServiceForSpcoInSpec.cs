@@ -950,9 +950,7 @@ namespace Pelretec.SpecTransaction.EditService
 
         private TagOfColumnSpcoInSpec GetColumnInfo(DataGridViewCell cell)
         {
-            TagOfColumnSpcoInSpec columnInfo = cell.OwningColumn.Tag as TagOfColumnSpcoInSpec;
-
-            return columnInfo;
+            return cell.OwningColumn.Tag as TagOfColumnSpcoInSpec;
         }
 
         private Sele FindSeleNode(DataGridViewCell cell, Spco spco, List<string> questions)
@@ -968,8 +966,7 @@ namespace Pelretec.SpecTransaction.EditService
             {
             }
 
-            Sele obj = pParent as Sele;
-            return obj;
+            return pParent as Sele;
         }
 
         private bool IsSinglePath(NodeObject obj)

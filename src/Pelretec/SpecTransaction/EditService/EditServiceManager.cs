@@ -492,8 +492,7 @@ namespace Pelretec.SpecTransaction.EditService
             Type objType = GetPelretecType(strNodeType);
             if (objType != null)
             {
-                EditServiceBase serv = GetEditService(objType, strGType);
-                return serv;
+                return GetEditService(objType, strGType);
             }
             return null;
         }

@@ -211,21 +211,18 @@ namespace Pelretec.SpecTransaction.ImportGEDI
 
         private NodeObject FindOrCreate(string strType, string strName, RowData data, NodeObject parent)
         {
-            NodeObject result = this.FindOrCreate(strType, strName, data, parent, null, null);
-            return result;
+            return this.FindOrCreate(strType, strName, data, parent, null, null);
         }
 
         private NodeObject FindOrCreate(string strType, string strName, RowData data, NodeObject parent, PDMSTransformService.SetNodePropertyHandler handler)
         {
-            NodeObject result = this.FindOrCreate(strType, strName, data, parent, handler, null);
-            return result;
+            return this.FindOrCreate(strType, strName, data, parent, handler, null);
         }
 
         private NodeObject FindOrCreate(string strType, string strName, RowData data, NodeObject parent, PDMSTransformService.SetNodePropertyHandler handler, object args)
         {
             bool flag = true;
-            NodeObject result = this.FindOrCreate(strType, strName, data, parent, handler, args, ref flag);
-            return result;
+            return this.FindOrCreate(strType, strName, data, parent, handler, args, ref flag);
         }
 
         /// <summary>
@@ -835,8 +832,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             string nameBy = this.GetNameBy(this.m_Type.CmpwName, data);
             ComponentWorld parent = FindOrCreate(PdmsTypeManager.CMPW, nameBy, data, this.m_Accessor.Owner.Root) as ComponentWorld;
             ComponentType type = FindOrCreate(PdmsTypeManager.CMPT, this.GetNameBy(this.m_Type.CmptName, data), data, parent) as ComponentType;
-            PropconComponentData result = this.FindOrCreateComponentData(this.GetNameBy(this.m_Type.CMPD.CmpdName, data), data, type);
-            return result;
+            return this.FindOrCreateComponentData(this.GetNameBy(this.m_Type.CMPD.CmpdName, data), data, type);
         }
 
         private PropconComponentData FindOrCreateComponentData(string strName, RowData data, NodeObject parent)
@@ -844,8 +840,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             // TUBE rows create TUBD data, and all other types create CMPD data.
             string strType = (this.m_Type.Name == "TUBE") ? PdmsTypeManager.TUBD : PdmsTypeManager.CMPD;
             PDMSTransformService.SetNodePropertyHandler handler = new PDMSTransformService.SetNodePropertyHandler(this.SetComponentData);
-            PropconComponentData propconComponentData = FindOrCreate(strType, strName, data, parent, handler) as PropconComponentData;
-            return propconComponentData;
+            return FindOrCreate(strType, strName, data, parent, handler) as PropconComponentData;
         }
 
         private void SetComponentData(NodeObject node, RowData data, object args)
@@ -997,8 +992,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             args.Add(mText);
             args.Add(cmpd);
             args.Add(sele);
-            Spco spco = FindOrCreate(PdmsTypeManager.SPCO, this.GetNameBy(this.m_Type.Spco.SpcoName, data), data, sele, handler, args) as Spco;
-            return spco;
+            return FindOrCreate(PdmsTypeManager.SPCO, this.GetNameBy(this.m_Type.Spco.SpcoName, data), data, sele, handler, args) as Spco;
         }
 
         /// <summary>

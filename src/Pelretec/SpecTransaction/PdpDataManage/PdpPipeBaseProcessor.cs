@@ -773,8 +773,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
         // 创建sql
         protected override string BuildQuerySQL()
         {
-            string strSql = "from PdpPipeComponent";
-            return strSql;
+            return "from PdpPipeComponent";
         }
     }
     internal class PdpValveProcessor:PdpPipeBaseProcessor
@@ -782,8 +781,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
         // 创建sql
         protected override string BuildQuerySQL()
         {
-            string strSql = "from PdpValveComponent";
-            return strSql;
+            return "from PdpValveComponent";
         }
         //创建类别名称
         protected override string BuildCateName(SysDataBaseManager sysManager, PdpBaseComponent pipeCom)
@@ -822,8 +820,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
         // 创建sql
         protected override string BuildQuerySQL()
         {
-            string strSql = "from PdpGaskComponent";
-            return strSql;
+            return "from PdpGaskComponent";
         }
         //创建类别名称
         protected override string BuildCateName(SysDataBaseManager sysManager, PdpBaseComponent pipeCom)
@@ -864,8 +861,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
         // 创建sql
         protected override string BuildQuerySQL()
         {
-            string strSql = "from PdpNozzleComponent";
-            return strSql;
+            return "from PdpNozzleComponent";
         }
         //创建类别名称
         protected override string BuildCateName(SysDataBaseManager sysManager, PdpBaseComponent pipeCom)

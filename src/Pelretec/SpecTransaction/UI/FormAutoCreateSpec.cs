@@ -199,8 +199,7 @@ namespace Pelretec.SpecTransaction.UI
 				string strFile = textBox_ConfigFile.Text;
 				SerializerFactory<CataToSpecConfig> ser = new SerializerFactory<CataToSpecConfig>();
 				// Any load failure is passed on to the caller, which reports the error.
-				CataToSpecConfig config = ser.Load(strFile);
-				return config;
+				return ser.Load(strFile);
 			}
 			catch (Exception)
 			{

@@ -34,8 +34,7 @@ namespace Pelretec.SpecTransaction.UI
 
         protected override NodeObject NewSubNode()
         {
-            NodeObject node = NodeObject.CreateInstance("SDTE");
-            return node;
+            return NodeObject.CreateInstance("SDTE");
         }
 
         public FormDTextSectionEditor()

@@ -72,9 +72,7 @@ namespace Pelretec.SpecTransaction.UI
             // Any load error is swallowed here; the caller can only see it as an empty type list.
             try
             {
-                GEDIConfig gediconfig = GEDIConfig.Load(Pelretec.FrameWork.Application.Instance().PelretecPath + "\\Config\\ImportConfig.xml");
-
-                return gediconfig;
+                return GEDIConfig.Load(Pelretec.FrameWork.Application.Instance().PelretecPath + "\\Config\\ImportConfig.xml");
             }
             catch (Exception)
             {

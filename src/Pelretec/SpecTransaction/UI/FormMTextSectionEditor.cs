@@ -34,8 +34,7 @@ namespace Pelretec.SpecTransaction.UI
 
         protected override NodeObject NewSubNode()
         {
-            NodeObject node = NodeObject.CreateInstance("SMTE");
-            return node;
+            return NodeObject.CreateInstance("SMTE");
         }
 
         public FormMTextSectionEditor()

@@ -336,8 +336,7 @@ namespace Pelretec.SpecTransaction.ValueTypes
 
         object ITypePraser.ParsingFrom(object obj, DataGridViewCell cell)
         {
-            SpecAnswer ansS = this.ConvertFrom(null, null, obj) as SpecAnswer;
-            return ansS;
+            return this.ConvertFrom(null, null, obj) as SpecAnswer;
         }
 
         object ITypePraser.FormattingTo(object obj, DataGridViewCell cell)
