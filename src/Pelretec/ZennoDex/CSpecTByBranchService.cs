@@ -56,8 +56,8 @@ namespace Pelretec.ZennoDex
         public static readonly string CB17                = "保温数量";
 
         /// <summary>
-        /// The paging loop below hardcodes 5 rather than using this constant, so changing it alone
-        /// does not change how many pipes go on one page.
+        /// Each page holds at most this many pipes; the batching pads every page up to exactly this
+        /// count with blank records.
         /// </summary>
         private const int mc_BranchMaxCount = 5;
         /// <summary>
@@ -182,8 +182,8 @@ namespace Pelretec.ZennoDex
         /// </summary>
         protected Workbook CreateWorkbook()
         {
-            // Pipe and material rows are aligned first, then cut into pages of at most 5 pipes and
-            // mc_BranchComMaxCount material rows.
+            // Pipe and material rows are aligned first, then cut into pages of at most
+            // mc_BranchMaxCount pipes and mc_BranchComMaxCount material rows.
             int nIndex = 0;
             //用于存储 所有，按分支分类后的管件记录表
             List<List<Record>> recordsListOfBranch = new List<List<Record>>();
@@ -223,11 +223,11 @@ namespace Pelretec.ZennoDex
             List<Workbook> wbs = new List<Workbook>();
             while (nIndex < this.SchemaBranch.Records.Count)
             {
-                // A pipe joins the current page while fewer than 5 are on it and its material rows
-                // still fit. The first pipe on a page is always taken, even if its rows alone
-                // exceed mc_BranchComMaxCount, so such a page can run longer than the template
+                // A pipe joins the current page while fewer than mc_BranchMaxCount are on it and its
+                // material rows still fit. The first pipe on a page is always taken, even if its rows
+                // alone exceed mc_BranchComMaxCount, so such a page can run longer than the template
                 // expects.
-                if (records.Count < 5 &&
+                if (records.Count < mc_BranchMaxCount &&
                     (records.Count == 0 ||
                     recordsOfBranchCom.Count + recordsListOfBranch[nIndex].Count <= mc_BranchComMaxCount))
                 {
@@ -241,7 +241,7 @@ namespace Pelretec.ZennoDex
                     // The page is full: pad both lists with blank records to the fixed template
                     // size, then import it. nIndex is not advanced, so the pipe that did not fit
                     // starts the next page.
-                    while (records.Count < 5)
+                    while (records.Count < mc_BranchMaxCount)
                     {
                         records.Add(this.SchemaBranch.CreateBlankRecord());
                     }
@@ -260,7 +260,7 @@ namespace Pelretec.ZennoDex
             // Flush the last partly filled page with the same padding.
             if (records.Count > 0)
             {
-                while (records.Count < 5)
+                while (records.Count < mc_BranchMaxCount)
                 {
                     records.Add(this.SchemaBranch.CreateBlankRecord());
                 }
