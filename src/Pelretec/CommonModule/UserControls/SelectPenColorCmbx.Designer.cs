@@ -53,10 +53,7 @@ namespace Pelretec.CommonModule.UserControls
             Point leftPoint;
             Font f;
 
-            {
-                var withBlock = e.Bounds;
-                leftPoint = new Point(withBlock.Left + 35, e.Bounds.Top + 2);
-            }
+            leftPoint = new Point(e.Bounds.Left + 35, e.Bounds.Top + 2);
             f = new Font("宋体", 9f);
 
             //绘制背景
@@ -64,10 +61,8 @@ namespace Pelretec.CommonModule.UserControls
             Pen mBlackPen = new Pen(m_PenColors[e.Index].Color, 1f);
             for (int i = 1; i <= e.Bounds.Height - 1; i += 1)
             {
-                Rectangle tempVar = e.Bounds;
-                Point pS = new Point(tempVar.Left, e.Bounds.Top + i);
-                Rectangle tempVar2 = e.Bounds;
-                Point pE = new Point(tempVar2.Left + 30, e.Bounds.Top + i);
+                Point pS = new Point(e.Bounds.Left, e.Bounds.Top + i);
+                Point pE = new Point(e.Bounds.Left + 30, e.Bounds.Top + i);
                 e.Graphics.DrawLine(mBlackPen, pS, pE);
             }
 

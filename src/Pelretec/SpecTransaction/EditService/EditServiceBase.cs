@@ -1405,23 +1405,22 @@ namespace Pelretec.SpecTransaction.EditService
 
         protected virtual void SetRefByText(string strText)
         {
-            string strInput = strText;
             DataGridViewCell outputCell = DataGridView.SelectedCells[0];
             Type columnType = outputCell.OwningColumn.ValueType;
             // The reference parser is used whatever the column's own value type is.
             ITypePraser praser = ITypePraserManager.Instance.GetPraser(TYPE_REFERRENCE);
             string strError = null;
-            bool bValid = praser.IsInputValid(strInput, outputCell, out strError);
+            bool bValid = praser.IsInputValid(strText, outputCell, out strError);
             if (!bValid)
             {
-                MessageBox.Show(DataGridView,string.Format("未能设置'{0}'为引用节点，信息：\n\n{1}",strInput,strError),
+                MessageBox.Show(DataGridView,string.Format("未能设置'{0}'为引用节点，信息：\n\n{1}",strText,strError),
                             "设置引用失败",
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Information);
                 return;
             }
             // One parsed instance is assigned to every selected cell.
-            ReferrenceType value = praser.ParsingFrom(strInput, outputCell) as ReferrenceType;
+            ReferrenceType value = praser.ParsingFrom(strText, outputCell) as ReferrenceType;
             foreach (DataGridViewCell cell in DataGridView.SelectedCells)
             {
                 cell.Value = value;

@@ -56,12 +56,9 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             get
             {
                 string str = string.Format("数据总共有{0}条,成功导入或者修改的Scom、cmpd、spco的个数分别为\n", this.m_nTotalCount);
-                string str1 = str;
-                str = string.Concat(str1, string.Format("SCOM:{0}\n", this.m_nScomCount));
-                str1 = str;
-                str = string.Concat(str1, string.Format("CMPD:{0}\n", this.m_nCompCount));
-                str1 = str;
-                return string.Concat(str1, string.Format("SPCO:{0}\n", this.m_nSpcoCount));
+                str = string.Concat(str, string.Format("SCOM:{0}\n", this.m_nScomCount));
+                str = string.Concat(str, string.Format("CMPD:{0}\n", this.m_nCompCount));
+                return string.Concat(str, string.Format("SPCO:{0}\n", this.m_nSpcoCount));
             }
         }
 

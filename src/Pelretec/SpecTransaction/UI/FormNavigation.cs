@@ -1095,16 +1095,15 @@ namespace Pelretec.SpecTransaction.UI
                 dlg.Text = "新建 伴热等级";
                 if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
-                    Spec NewSpec = newSpec;
-                    NewSpec.Name = dlg.SpecName;
-                    NewSpec.Description = string.Format("{0}x{1}", dlg.PipeBore, dlg.PipeCount);
-                    if (NewSpec.Name == null || NewSpec.Name.Trim() == string.Empty)
+                    newSpec.Name = dlg.SpecName;
+                    newSpec.Description = string.Format("{0}x{1}", dlg.PipeBore, dlg.PipeCount);
+                    if (newSpec.Name == null || newSpec.Name.Trim() == string.Empty)
                     {
-                        NewSpec.Name = string.Format("/T{0}x{1}", dlg.PipeBore, dlg.PipeCount);
+                        newSpec.Name = string.Format("/T{0}x{1}", dlg.PipeBore, dlg.PipeCount);
                     }
 
                     ComboMultiTransaction comboMultiTransaction = new ComboMultiTransaction();
-                    comboMultiTransaction.AddCreated(NewSpec, owner);
+                    comboMultiTransaction.AddCreated(newSpec, owner);
                     return comboMultiTransaction;
                 }
 
