@@ -132,25 +132,25 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
                         else
                         {
                             result.Add(GetPoint3dBy(int.Parse(numMatch[0].Value), portSet, context));
-                            GePoint3d temp = GetPoint3dBy(int.Parse(numMatch[1].Value), portSet, context);
-                            result.Add(temp);
+                            GePoint3d ptSecond = GetPoint3dBy(int.Parse(numMatch[1].Value), portSet, context);
+                            result.Add(ptSecond);
                             // Adds the midpoint between the second point and the value of
                             // GeVector3d.OrignAxis. For example, a point at (10,0,0) and a vector
                             // of (0,0,0) give (5,0,0).
-                            result.Add((temp + GeVector3d.OrignAxis) / 2);
+                            result.Add((ptSecond + GeVector3d.OrignAxis) / 2);
                         }
                     }
                     else
                         if (ptMatch[1].Value != "P")
                         {
 
-                            GePoint3d temp = GetPoint3dBy(int.Parse(numMatch[0].Value), portSet, context);
-                            GePoint3d temp2 = GetPoint3dBy(int.Parse(numMatch[1].Value), portSet, context);
+                            GePoint3d ptFirst = GetPoint3dBy(int.Parse(numMatch[0].Value), portSet, context);
+                            GePoint3d ptSecond = GetPoint3dBy(int.Parse(numMatch[1].Value), portSet, context);
                             // The midpoint of the two points, e.g. (0,0,0) and (10,0,0) give
                             // (5,0,0).
-                            result.Add((temp + temp2.ToVector()) / 2);
-                            result.Add(temp2);
-                            result.Add((temp2 + GeVector3d.OrignAxis) / 2);
+                            result.Add((ptFirst + ptSecond.ToVector()) / 2);
+                            result.Add(ptSecond);
+                            result.Add((ptSecond + GeVector3d.OrignAxis) / 2);
                         }
                 }
                 else if (ptMatch.Count == 3)
@@ -175,13 +175,13 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
                             {
                                 result.Add(GetPoint3dBy(int.Parse(numMatch[0].Value), portSet, context));
 
-                                GePoint3d temp = GetPoint3dBy(int.Parse(numMatch[1].Value), portSet, context);
-                                GePoint3d temp2 = GetPoint3dBy(int.Parse(numMatch[2].Value), portSet, context);
+                                GePoint3d ptSecond = GetPoint3dBy(int.Parse(numMatch[1].Value), portSet, context);
+                                GePoint3d ptThird = GetPoint3dBy(int.Parse(numMatch[2].Value), portSet, context);
 
-                                result.Add(temp);
+                                result.Add(ptSecond);
                                 // The third point is used only through this midpoint and is not
                                 // added itself.
-                                result.Add((temp + temp2.ToVector()) / 2);
+                                result.Add((ptSecond + ptThird.ToVector()) / 2);
 
                             }
                     }
@@ -198,25 +198,25 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
                         else
                         {
                             result.Add(GetPoint3dBy(int.Parse(numMatch[1].Value), portSet, context));
-                            GePoint3d temp = GetPoint3dBy(int.Parse(numMatch[2].Value), portSet, context);
-                            result.Add(temp);
+                            GePoint3d ptThird = GetPoint3dBy(int.Parse(numMatch[2].Value), portSet, context);
+                            result.Add(ptThird);
 
-                            result.Add((temp + GeVector3d.OrignAxis) / 2);
+                            result.Add((ptThird + GeVector3d.OrignAxis) / 2);
                         }
                     }
                     else if (ptMatch[2].Value != "P")
                     {
 
-                        GePoint3d temp = GetPoint3dBy(int.Parse(numMatch[0].Value), portSet, context);
-                        GePoint3d temp2 = GetPoint3dBy(int.Parse(numMatch[1].Value), portSet, context);
-                        GePoint3d temp3 = GetPoint3dBy(int.Parse(numMatch[2].Value), portSet, context);
+                        GePoint3d ptFirst = GetPoint3dBy(int.Parse(numMatch[0].Value), portSet, context);
+                        GePoint3d ptSecond = GetPoint3dBy(int.Parse(numMatch[1].Value), portSet, context);
+                        GePoint3d ptThird = GetPoint3dBy(int.Parse(numMatch[2].Value), portSet, context);
 
-                        result.Add((temp + temp2.ToVector()) / 2);
-                        result.Add(temp2);
+                        result.Add((ptFirst + ptSecond.ToVector()) / 2);
+                        result.Add(ptSecond);
 
                   
 
-                        result.Add((temp2 + temp3.ToVector()) / 2);
+                        result.Add((ptSecond + ptThird.ToVector()) / 2);
                     }
                 }
 
