@@ -92,23 +92,23 @@ namespace Pelretec.SpecTransaction.ContextQureyInterface
                 {
                     return null;
                 }
-                IList<NodeObject> shs = new List<NodeObject>();
+                IList<NodeObject> result = new List<NodeObject>();
                 // A name not found is turned into an exception, so the caller gets null and an
                 // error report, not an empty list.
-                NodeObject noj = m_Accessor.Get(strName);
-                if (noj == null)
+                NodeObject node = m_Accessor.Get(strName);
+                if (node == null)
                 {
                     throw (new Exception("没有找到--" + strName));
                 }
                 // Always true here, because the null case has already thrown.
-                if (noj != null)
+                if (node != null)
                 {
                     // Loads the subtree up to depth 20 into the accessor before the root is
                     // returned.
-                    m_Accessor.GetTree(noj.Id, 20);
-                    shs.Add(noj);
+                    m_Accessor.GetTree(node.Id, 20);
+                    result.Add(node);
                 }
-                return shs;
+                return result;
             }
             catch (Exception ex)
             {
@@ -433,46 +433,46 @@ namespace Pelretec.SpecTransaction.ContextQureyInterface
         /// </summary>
         public ScomQueryResult QueryScom(ScomQueryEntity squery)
         {
-            ScomQueryResult sqes = new ScomQueryResult();
-            IList<ScomQueryEntity> shs = DatabaseGeomIndexQueryer.Instance.QueryScom(squery);
-            if (shs != null && shs.Count > 0)
+            ScomQueryResult result = new ScomQueryResult();
+            IList<ScomQueryEntity> entries = DatabaseGeomIndexQueryer.Instance.QueryScom(squery);
+            if (entries != null && entries.Count > 0)
             {
                 // Only the first index match is used. Its ContextKey names the _GM, _PT and _DT
                 // sets to look up, each given as "/" + key + suffix.
-                IList<NodeObject> shs_GM = DataBaseGeometryQueryer.Instance.Query("/" + shs[0].ContextKey + "_GM");
-                if (shs_GM != null && shs_GM.Count > 0)
+                IList<NodeObject> sets = DataBaseGeometryQueryer.Instance.Query("/" + entries[0].ContextKey + "_GM");
+                if (sets != null && sets.Count > 0)
                 {
-                    sqes.geometrySet = shs_GM[0];
+                    result.geometrySet = sets[0];
                     // The description comes from the first set that is found, in the order
                     // geometry, then port, then data.
-                    if (sqes.StrDesc == "")
+                    if (result.StrDesc == "")
                     {
                         // The description starts from the set's owner's owner, which is resolved
                         // in GetSType.
-                        sqes.StrDesc = GetSType(shs_GM[0].Accessor, shs_GM[0].OwnerId);
+                        result.StrDesc = GetSType(sets[0].Accessor, sets[0].OwnerId);
                     }
                 }
-                shs_GM = DataBaseGeometryQueryer.Instance.Query("/" + shs[0].ContextKey + "_PT");
-                if (shs_GM != null && shs_GM.Count > 0)
+                sets = DataBaseGeometryQueryer.Instance.Query("/" + entries[0].ContextKey + "_PT");
+                if (sets != null && sets.Count > 0)
                 {
-                    sqes.pointSet = shs_GM[0];
-                    if (sqes.StrDesc == "")
+                    result.pointSet = sets[0];
+                    if (result.StrDesc == "")
                     {
-                        sqes.StrDesc = GetSType(shs_GM[0].Accessor, shs_GM[0].OwnerId);
+                        result.StrDesc = GetSType(sets[0].Accessor, sets[0].OwnerId);
                     }
                 }
-                shs_GM = DataBaseGeometryQueryer.Instance.Query("/" + shs[0].ContextKey + "_DT");
-                if (shs_GM != null && shs_GM.Count > 0)
+                sets = DataBaseGeometryQueryer.Instance.Query("/" + entries[0].ContextKey + "_DT");
+                if (sets != null && sets.Count > 0)
                 {
-                    sqes.dataSet = shs_GM[0];
-                    if (sqes.StrDesc == "")
+                    result.dataSet = sets[0];
+                    if (result.StrDesc == "")
                     {
-                        sqes.StrDesc = GetSType(shs_GM[0].Accessor, shs_GM[0].OwnerId);
+                        result.StrDesc = GetSType(sets[0].Accessor, sets[0].OwnerId);
                     }
                 }
-                sqes.Name = shs[0].ContextKey;
+                result.Name = entries[0].ContextKey;
             }
-            return sqes;
+            return result;
         }
         /// <summary>
         /// 获得类型的描述说明
@@ -480,12 +480,12 @@ namespace Pelretec.SpecTransaction.ContextQureyInterface
         private string GetSType(Pelretec.FrameWork.PersistAccessor acc, Pelretec.FrameWork.ObjectId cateId)
         {
             string strType = "";
-            NodeObject noj = acc.Get(cateId);
-            if (noj != null)
+            NodeObject cate = acc.Get(cateId);
+            if (cate != null)
             {
-                NodeObject nej = acc.Get(noj.OwnerId);
+                NodeObject owner = acc.Get(cate.OwnerId);
                 // If the owner is missing, the name is treated as null.
-                strType = nej == null ? null : nej.Name;
+                strType = owner == null ? null : owner.Name;
                 if (strType == null)
                 {
                     strType = "";
@@ -505,10 +505,10 @@ namespace Pelretec.SpecTransaction.ContextQureyInterface
         public IList<EndTypeQueryResult> QueryEndType(ScomQueryEntity squery)
         {
             IList<EndTypeQueryResult> ets = new List<EndTypeQueryResult>();
-            IList<ScomQueryEntity> shs = DatabaseGeomIndexQueryer.Instance.QueryEndType(squery);
-            if (shs != null && shs.Count > 0)
+            IList<ScomQueryEntity> entries = DatabaseGeomIndexQueryer.Instance.QueryEndType(squery);
+            if (entries != null && entries.Count > 0)
             {
-                foreach (ScomQueryEntity sc in shs)
+                foreach (ScomQueryEntity sc in entries)
                 {
                     ets.Add(new EndTypeQueryResult(sc.EtFirst, sc.EtSecond, sc.EtThird, sc.EtFourth));
                 }
