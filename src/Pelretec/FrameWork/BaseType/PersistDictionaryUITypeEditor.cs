@@ -89,8 +89,8 @@ namespace Pelretec.FrameWork.BaseType
             msgModify.AddParam(dic);
             msgModify.Invoke();
 
-            bool bsu = (bool)msgModify.Returns[0];
-            if (bsu) return dic;
+            bool bAccepted = (bool)msgModify.Returns[0];
+            if (bAccepted) return dic;
 
             return value;
         }
