@@ -1074,14 +1074,14 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             }
             else
             {
-                NodeObject nodeObject = spec;
-                Sele owner = null;
+                NodeObject ownerNode = spec;
+                Sele firstSele = null;
                 Sele lastSele = null;
                 Sele sele = new Sele();
                 sele.Tanswer = this.m_Type.Name;
                 sele.Question = "PBOR";
                 sele.Qualifier = 0;
-                this.CreateSele(ref nodeObject, ref owner, ref lastSele, sele);
+                this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele);
                 int num = 0;
                 // A second bore level is added only when the second bore is positive, differs from
                 // the first by at least 0.1, and the type is not VALV. When it is added, the bore
@@ -1093,7 +1093,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                     sele.Question = "PBOR";
                     sele.Qualifier = 2;
                     num = 1;
-                    this.CreateSele(ref nodeObject, ref owner, ref lastSele, sele);
+                    this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele);
                 }
                 // A third bore level is added when the third bore differs from the first, and
                 // always for TEE. Its answer uses the bore picked so far (index 0 or 1), and the
@@ -1105,28 +1105,28 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                     sele.Question = "PBOR";
                     sele.Qualifier = 3;
                     num = 2;
-                    this.CreateSele(ref nodeObject, ref owner, ref lastSele, sele);
+                    this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele);
                 }
                 sele = new Sele();
                 sele.Answer = (sele.Maxanswer = boreList[num]);
                 sele.Question = "SHOP";
-                Sele existedSele = this.GetExistedSele(nodeObject, sele);
+                Sele existedSele = this.GetExistedSele(ownerNode, sele);
                 // When the top of the chain already exists and holds a SHOP Sele with this bore,
                 // the chain continues through SHOP and then a STYP answering TRUE. Otherwise a
                 // STYP level is created, followed by a SHOP whose answer is a free type letter.
-                if (owner == null && existedSele != null && existedSele.Question == "SHOP")
+                if (firstSele == null && existedSele != null && existedSele.Question == "SHOP")
                 {
                     sele.Question = "SHOP";
-                    this.CreateSele(ref nodeObject, ref owner, ref lastSele, sele);
+                    this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele);
                     Sele sele2 = new Sele();
                     sele2.Tanswer = "TRUE";
                     sele2.Question = "STYP";
-                    this.CreateSele(ref nodeObject, ref owner, ref lastSele, sele2);
+                    this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele2);
                 }
                 else
                 {
                     sele.Question = "STYP";
-                    this.CreateSele(ref nodeObject, ref owner, ref lastSele, sele);
+                    this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele);
                     string strFullName = this.ReplaceString(this.GetNameBy(this.m_Type.Spco.SpcoName, data));
                     NodeObject fromFullName = this.m_Accessor.GetFromFullName(strFullName);
                     // If the existing SPCO of this name already sits two levels under the last
@@ -1142,23 +1142,23 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                             this.m_NodeToNodeMap.Add(sele3, sele4);
                             this.m_ComboMultiTransaction.AddModify(sele3, sele4, false);
                         }
-                        this.CreateSele(ref nodeObject, ref owner, ref lastSele, sele3);
+                        this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele3);
                     }
                     else
                     {
                         Sele sele5 = new Sele();
                         sele5.Tanswer = this.GetSType(lastSele, fromFullName, data);
                         sele5.Question = "SHOP";
-                        this.CreateSele(ref nodeObject, ref owner, ref lastSele, sele5);
+                        this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele5);
                     }
                 }
                 // Only the topmost newly created Sele is registered for creation. Its nested
                 // descendants were attached with AddSub and are committed along with it.
-                if (owner != null)
+                if (firstSele != null)
                 {
-                    owner.Owner = nodeObject;
-                    this.m_Accessor.BuildObjectsId(owner);
-                    this.m_ComboMultiTransaction.AddCreatedNotAssignId(owner, nodeObject);
+                    firstSele.Owner = ownerNode;
+                    this.m_Accessor.BuildObjectsId(firstSele);
+                    this.m_ComboMultiTransaction.AddCreatedNotAssignId(firstSele, ownerNode);
                 }
                 result = lastSele;
             }
