@@ -136,8 +136,8 @@ public class Variant
 				m_Value = (double)var.m_Value;
 				break;
 			case DataType.eStringType:
-				string pSrt= (string)var.m_Value;
-				m_Value = pSrt.Clone();
+				string pStr= (string)var.m_Value;
+				m_Value = pStr.Clone();
 				break;
 			case DataType.ePositionType:
 				m_Value = new GePoint3d((GePoint3d)var.m_Value);

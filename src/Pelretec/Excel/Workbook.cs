@@ -557,14 +557,14 @@ namespace Pelretec.Excel
         /// <summary>
         /// 预处理映射关系
         /// </summary>
-        /// <param name="entrty"></param>
+        /// <param name="entry"></param>
         /// <returns></returns>
-        private Pelretec.Excel.Mapping.Entry PretreatmentEntity(Pelretec.Excel.Mapping.Entry entrty)
+        private Pelretec.Excel.Mapping.Entry PretreatmentEntity(Pelretec.Excel.Mapping.Entry entry)
         {
-            Worksheet worksheet = GetWorksheet(entrty.Range.SheetName);
+            Worksheet worksheet = GetWorksheet(entry.Range.SheetName);
             Row row = null;
-            ulong nRowIndex = (ulong)entrty.HeaderRange.IndexRow;
-            ulong nColIndex = (ulong)entrty.HeaderRange.IndexColumn;
+            ulong nRowIndex = (ulong)entry.HeaderRange.IndexRow;
+            ulong nColIndex = (ulong)entry.HeaderRange.IndexColumn;
             foreach (Row rowTmp in worksheet.Table.Rows)
             {
                 if (rowTmp.Index == nRowIndex)
@@ -574,7 +574,7 @@ namespace Pelretec.Excel
                 }
             }
 
-            Pelretec.Excel.Mapping.Field lastField = entrty.Fields[entrty.Fields.Count - 1];
+            Pelretec.Excel.Mapping.Field lastField = entry.Fields[entry.Fields.Count - 1];
             // This moves to the header cell of the last field, since field columns are 1-based
             // offsets from the header start.
             nColIndex += (ulong)lastField.Range.IndexColumn - 1;
@@ -606,7 +606,7 @@ namespace Pelretec.Excel
                     break;
                 }
             }
-            return entrty;
+            return entry;
         }
 
         /// <summary>

@@ -764,7 +764,7 @@ namespace Pelretec.SpecTransaction
 
             //根节点和第一个sele
             NodeObject theOwner=spec;
-            Sele theFristSele = null;
+            Sele theFirstSele = null;
             Sele theLastSele = null;
 
             Sele newSele = new Sele();
@@ -773,7 +773,7 @@ namespace Pelretec.SpecTransaction
             newSele.Qualifier = 0.0;
           
 
-            CreateSele(ref theOwner, ref theFristSele, ref theLastSele,newSele);
+            CreateSele(ref theOwner, ref theFirstSele, ref theLastSele,newSele);
 
             int index = 0;            
             
@@ -791,7 +791,7 @@ namespace Pelretec.SpecTransaction
                 newSele.Question = "PBOR";
                 newSele.Qualifier = 2.0;
                 index = 1;
-                CreateSele(ref theOwner, ref theFristSele, ref theLastSele, newSele);                
+                CreateSele(ref theOwner, ref theFirstSele, ref theLastSele, newSele);                
             }
 
             if (lstBore.Count >= 3)
@@ -806,7 +806,7 @@ namespace Pelretec.SpecTransaction
                     newSele.Question = "PBOR";
                     newSele.Qualifier = 3.0;
                     index = 2;
-                    CreateSele(ref theOwner, ref theFristSele, ref theLastSele, newSele);                    
+                    CreateSele(ref theOwner, ref theFirstSele, ref theLastSele, newSele);                    
                 }
             }
 
@@ -821,21 +821,21 @@ namespace Pelretec.SpecTransaction
             // This branch runs when the whole chain so far already exists and the current owner
             // has a matching SHOP Sele. It appends a SHOP level followed by an STYP level answered
             // "TRUE".
-            if (theFristSele == null && old != null && old.Question == "SHOP")
+            if (theFirstSele == null && old != null && old.Question == "SHOP")
             {
                 newSele.Question = "SHOP";
-                CreateSele(ref theOwner, ref theFristSele, ref theLastSele, newSele);
+                CreateSele(ref theOwner, ref theFirstSele, ref theLastSele, newSele);
 
                 Sele subSele = new Sele();
                 subSele.Tanswer = "TRUE";
                 subSele.Question = "STYP";
-                CreateSele(ref theOwner, ref theFristSele, ref theLastSele, subSele);
+                CreateSele(ref theOwner, ref theFirstSele, ref theLastSele, subSele);
                 //结束
             }
             else
             {
                 newSele.Question = "STYP";
-                CreateSele(ref theOwner, ref theFristSele, ref theLastSele, newSele);
+                CreateSele(ref theOwner, ref theFirstSele, ref theLastSele, newSele);
 
                 string strReplace = ReplaceString(strSpcoName);
                 NodeObject findNode = m_Accessor.GetFromFullName(strReplace);
@@ -854,26 +854,26 @@ namespace Pelretec.SpecTransaction
 
                     m_NodeToNodeMap.Add(old_sele, modifySele);
                     m_ComboMultiTransaction.AddModify(old_sele, modifySele, false);
-                    CreateSele(ref theOwner, ref theFristSele, ref theLastSele, old_sele);
+                    CreateSele(ref theOwner, ref theFirstSele, ref theLastSele, old_sele);
                 }
                 else
                 {
                     Sele subSele = new Sele();
                     subSele.Tanswer = GetSType(theLastSele, findNode);
                     subSele.Question = "SHOP";
-                    CreateSele(ref theOwner, ref theFristSele, ref theLastSele, subSele);
+                    CreateSele(ref theOwner, ref theFirstSele, ref theLastSele, subSele);
                 }
             }
 
             // Only the first newly created Sele is registered with the transaction. The Seles
             // after it are attached below it with AddSub and travel with it. When the whole chain
             // already existed, nothing is created here.
-            if (theFristSele != null)
+            if (theFirstSele != null)
             {
-                theFristSele.Owner = theOwner;
-                m_Accessor.BuildObjectsId(theFristSele);
+                theFirstSele.Owner = theOwner;
+                m_Accessor.BuildObjectsId(theFirstSele);
                 //添加到事物中
-                m_ComboMultiTransaction.AddCreatedNotAssignId(theFristSele, theOwner);
+                m_ComboMultiTransaction.AddCreatedNotAssignId(theFirstSele, theOwner);
             }
 
             return theLastSele;
@@ -908,9 +908,9 @@ namespace Pelretec.SpecTransaction
         /// After the first new Sele, every later candidate is appended under the last one. The
         /// child cache is kept in step in both phases.
         /// </summary>
-        private void CreateSele(ref NodeObject theOwner, ref Sele theFristSele, ref Sele theLastSele, Sele newSele)
+        private void CreateSele(ref NodeObject theOwner, ref Sele theFirstSele, ref Sele theLastSele, Sele newSele)
         {
-            if (theFristSele != null)
+            if (theFirstSele != null)
             {
                 theLastSele.AddSub(newSele);
 
@@ -923,10 +923,10 @@ namespace Pelretec.SpecTransaction
                 Sele existedSele = GetExistedSele(theOwner, newSele);
                 if (existedSele == null)
                 {
-                    theFristSele = newSele;
+                    theFirstSele = newSele;
                     theLastSele = newSele;
                     List<NodeObject> list = FindChildsFrom(theOwner);
-                    list.Add(theFristSele);
+                    list.Add(theFirstSele);
                 }
                 else
                 {

@@ -416,7 +416,7 @@ namespace Pelretec.SpecTransaction
             if (strGType == null && strCStandard == null)
                 return listAllCate;
 
-            List<Category> listCateFlter = new List<Category>();
+            List<Category> listCateFilter = new List<Category>();
             foreach (Category cate in listAllCate)
             {
                 if (strGType != null && cate.GType != strGType)
@@ -424,10 +424,10 @@ namespace Pelretec.SpecTransaction
                 if (strCStandard != null && cate.Cstandard != strCStandard)
                     continue;
 
-                listCateFlter.Add(cate);
+                listCateFilter.Add(cate);
             }
 
-            return listCateFlter;
+            return listCateFilter;
         }
 
         protected List<Category> GetAllCategory()

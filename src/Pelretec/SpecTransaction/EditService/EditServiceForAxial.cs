@@ -21,13 +21,13 @@ namespace Pelretec.SpecTransaction.EditService
 		public override List<DataGridViewColumn> CreateColumns(NodeObject owner, Type dimSubType)
 		{
 			// The base point columns come first, and Pdistance and Paxis are appended after them.
-			List<DataGridViewColumn> reuslt = base.CreateColumns(owner, dimSubType);
+			List<DataGridViewColumn> result = base.CreateColumns(owner, dimSubType);
 
 			// Both added columns pass true; Pdistance is wider, 120 against 80.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Pdistance", true, 120));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Paxis", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Pdistance", true, 120));
+			result.Add(CreateColumnFromProperty(dimSubType, "Paxis", true, 80));
 
-			return reuslt;
+			return result;
 		}
 		#endregion
 	}

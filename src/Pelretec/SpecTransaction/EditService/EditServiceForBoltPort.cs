@@ -22,20 +22,20 @@ namespace Pelretec.SpecTransaction.EditService
 		/// <returns></returns>
 		public override List<DataGridViewColumn> CreateColumns(NodeObject owner, Type dimSubType)
 		{
-			List<DataGridViewColumn> reuslt = new List<DataGridViewColumn>();
+			List<DataGridViewColumn> result = new List<DataGridViewColumn>();
 
 			// Name and Number are created with true; the remaining columns pass false.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Name", true, 120));
+			result.Add(CreateColumnFromProperty(dimSubType, "Name", true, 120));
 
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Number", true, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Btype", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Bdiameter", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Number", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Btype", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Bdiameter", false, 80));
 			// Bthkness at 160 and Description at 240 are widened beyond the usual 80.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Bthkness", false, 160));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Description", false, 240));
+			result.Add(CreateColumnFromProperty(dimSubType, "Bthkness", false, 160));
+			result.Add(CreateColumnFromProperty(dimSubType, "Description", false, 240));
 
 
-			return reuslt;
+			return result;
 		}
 
 		#endregion

@@ -21,25 +21,25 @@ namespace Pelretec.SpecTransaction.EditService
 		/// <returns></returns>
 		public override List<DataGridViewColumn> CreateColumns(NodeObject owner, Type dimSubType)
 		{
-			List<DataGridViewColumn> reuslt = new List<DataGridViewColumn>();
+			List<DataGridViewColumn> result = new List<DataGridViewColumn>();
 
 			// Name is created with true and comes first; the other eight columns pass false and
 			// are all 80 wide.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Name", true, 120));
+			result.Add(CreateColumnFromProperty(dimSubType, "Name", true, 120));
 
 			// Btype, Bdiameter and Bthkness use the same property names as the bolt port service,
 			// so the two grids share those columns.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Btype", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Noff", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Bdiameter", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Bthkness", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Function", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Purpose", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Gtype", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Description", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Btype", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Noff", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Bdiameter", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Bthkness", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Function", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Purpose", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Gtype", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Description", false, 80));
 
 
-			return reuslt;
+			return result;
 		}
 
 		#endregion

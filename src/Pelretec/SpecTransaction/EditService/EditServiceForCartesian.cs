@@ -23,15 +23,15 @@ namespace Pelretec.SpecTransaction.EditService
 		{
 			// Direction and the X, Y and Z coordinates are appended after the shared point
 			// columns.
-			List<DataGridViewColumn> reuslt = base.CreateColumns(owner, dimSubType);
+			List<DataGridViewColumn> result = base.CreateColumns(owner, dimSubType);
 
 			// All four added columns pass true and are 80 wide.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Ptcdirection", true, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Px", true, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Py", true, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Pz", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Ptcdirection", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Px", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Py", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Pz", true, 80));
 
-			return reuslt;
+			return result;
 		}
 		#endregion
 	}

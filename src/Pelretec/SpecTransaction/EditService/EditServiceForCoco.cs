@@ -21,17 +21,17 @@ namespace Pelretec.SpecTransaction.EditService
 		/// <returns></returns>
 		public override List<DataGridViewColumn> CreateColumns(NodeObject owner, Type dimSubType)
 		{
-			List<DataGridViewColumn> reuslt = new List<DataGridViewColumn>();
+			List<DataGridViewColumn> result = new List<DataGridViewColumn>();
 
 			// All three columns here pass true, unlike most other services, where only Name does.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Name", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Name", true, 80));
 			// The property name is spelled "Frist" in the code; it is used as it stands because it
 			// has to match the property on the sub type.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Frist", true, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Second", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Frist", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Second", true, 80));
 
 
-			return reuslt;
+			return result;
 		}
 
 		#endregion

@@ -20,26 +20,26 @@ namespace Pelretec.SpecTransaction.EditService
 		/// <returns></returns>
 		public override List<DataGridViewColumn> CreateColumns(NodeObject owner, Type dimSubType)
 		{
-			List<DataGridViewColumn> reuslt = new List<DataGridViewColumn>();
+			List<DataGridViewColumn> result = new List<DataGridViewColumn>();
 
 			// Only Name passes true here; every text and code column passes false.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Name", true, 100));
+			result.Add(CreateColumnFromProperty(dimSubType, "Name", true, 100));
 
             // Rtext gets the widest column, 280; the order of the Add calls fixes the
             // left-to-right column order.
-            reuslt.Add(CreateColumnFromProperty(dimSubType, "Rtext", false, 280));
+            result.Add(CreateColumnFromProperty(dimSubType, "Rtext", false, 280));
 
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Stext", false, 100));
-            reuslt.Add(CreateColumnFromProperty(dimSubType, "Ttext", false, 100));
-            reuslt.Add(CreateColumnFromProperty(dimSubType, "Skey", false, 70));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Cspc", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Stext", false, 100));
+            result.Add(CreateColumnFromProperty(dimSubType, "Ttext", false, 100));
+            result.Add(CreateColumnFromProperty(dimSubType, "Skey", false, 70));
+			result.Add(CreateColumnFromProperty(dimSubType, "Cspc", false, 80));
 			
 			// Scode and Dpfname follow the text and key columns and keep 80 each.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Scode", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Dpfname", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Scode", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Dpfname", false, 80));
 			
 
-			return reuslt;
+			return result;
 		}
 
 		#endregion

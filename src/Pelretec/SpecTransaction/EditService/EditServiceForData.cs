@@ -22,30 +22,30 @@ namespace Pelretec.SpecTransaction.EditService
 		/// <returns></returns>
 		public override List<DataGridViewColumn> CreateColumns(NodeObject owner, Type dimSubType)
 		{
-			List<DataGridViewColumn> reuslt = new List<DataGridViewColumn>();
+			List<DataGridViewColumn> result = new List<DataGridViewColumn>();
 
 			// Here Name passes false, while Dtitle, Purpose and Number pass true; the reverse of
 			// most other services.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Name", false, 120));
+			result.Add(CreateColumnFromProperty(dimSubType, "Name", false, 120));
 
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Dtitle", true, 120));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Purpose", true, 60));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Number", true, 60));
+			result.Add(CreateColumnFromProperty(dimSubType, "Dtitle", true, 120));
+			result.Add(CreateColumnFromProperty(dimSubType, "Purpose", true, 60));
+			result.Add(CreateColumnFromProperty(dimSubType, "Number", true, 60));
 			// DKey keeps its mixed case as written, since the string has to match the property
 			// name exactly.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "DKey", false, 60));
+			result.Add(CreateColumnFromProperty(dimSubType, "DKey", false, 60));
 
 
 			// Pproperty is the widest column, 200; the remaining columns follow at 60 to 90.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Pproperty", false, 200));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Punits", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Dproperty", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Ptype", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Description", false, 90));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Ruse", false, 60));
+			result.Add(CreateColumnFromProperty(dimSubType, "Pproperty", false, 200));
+			result.Add(CreateColumnFromProperty(dimSubType, "Punits", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Dproperty", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Ptype", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Description", false, 90));
+			result.Add(CreateColumnFromProperty(dimSubType, "Ruse", false, 60));
 
 
-			return reuslt;
+			return result;
 		}
 		#endregion
 

@@ -62,19 +62,19 @@ namespace Pelretec.SpecTransaction.EditService
 		/// <returns></returns>
 		public override List<DataGridViewColumn> CreateColumns(NodeObject owner, Type dimSubType)
 		{
-			List<DataGridViewColumn> reuslt = new List<DataGridViewColumn>();
+			List<DataGridViewColumn> result = new List<DataGridViewColumn>();
 
 			// These seven columns are shared by every point service; derived services append
 			// theirs after them, so these always lead.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Number", true, 60));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Pbore", true, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Pconnect", true, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Pskey", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Pvifilter", false, 60));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Pwidth", false, 80));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Pheight", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Number", true, 60));
+			result.Add(CreateColumnFromProperty(dimSubType, "Pbore", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Pconnect", true, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Pskey", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Pvifilter", false, 60));
+			result.Add(CreateColumnFromProperty(dimSubType, "Pwidth", false, 80));
+			result.Add(CreateColumnFromProperty(dimSubType, "Pheight", false, 80));
 
-			return reuslt;
+			return result;
 		}
 
 		#endregion

@@ -20,18 +20,18 @@ namespace Pelretec.SpecTransaction.EditService
 		/// <returns></returns>
 		public override List<DataGridViewColumn> CreateColumns(NodeObject owner, Type dimSubType)
 		{
-			List<DataGridViewColumn> reuslt = new List<DataGridViewColumn>();
+			List<DataGridViewColumn> result = new List<DataGridViewColumn>();
 
 			// Name leads and is the only column created with true; the three text columns follow
 			// it.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Name", true, 100));
+			result.Add(CreateColumnFromProperty(dimSubType, "Name", true, 100));
 
 			// Xtext is twice as wide as Ytext and Ztext, 200 against 100 each.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Xtext", false, 200));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Ytext", false, 100));
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Ztext", false, 100));
+			result.Add(CreateColumnFromProperty(dimSubType, "Xtext", false, 200));
+			result.Add(CreateColumnFromProperty(dimSubType, "Ytext", false, 100));
+			result.Add(CreateColumnFromProperty(dimSubType, "Ztext", false, 100));
 
-			return reuslt;
+			return result;
 		}
 
 		#endregion

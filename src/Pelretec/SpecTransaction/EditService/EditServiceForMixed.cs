@@ -23,15 +23,15 @@ namespace Pelretec.SpecTransaction.EditService
 		{
 			// This appends the axis and the three coordinates, combining the axial and cartesian
 			// columns.
-			List<DataGridViewColumn> reuslt = base.CreateColumns(owner, dimSubType);
+			List<DataGridViewColumn> result = base.CreateColumns(owner, dimSubType);
 
             // Paxis comes before Px, Py and Pz, and all four pass true.
-            reuslt.Add(CreateColumnFromProperty(dimSubType, "Paxis", true, 80));
-            reuslt.Add(CreateColumnFromProperty(dimSubType, "Px", true, 80));
-            reuslt.Add(CreateColumnFromProperty(dimSubType, "Py", true, 80));
-            reuslt.Add(CreateColumnFromProperty(dimSubType, "Pz", true, 80));
+            result.Add(CreateColumnFromProperty(dimSubType, "Paxis", true, 80));
+            result.Add(CreateColumnFromProperty(dimSubType, "Px", true, 80));
+            result.Add(CreateColumnFromProperty(dimSubType, "Py", true, 80));
+            result.Add(CreateColumnFromProperty(dimSubType, "Pz", true, 80));
 			
-			return reuslt;
+			return result;
 		}
 		#endregion
 	}

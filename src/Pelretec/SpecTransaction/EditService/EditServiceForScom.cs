@@ -833,13 +833,13 @@ namespace Pelretec.SpecTransaction.EditService
                 return null;
             }
             NodeObject ownerNode = ownerSpec;
-            Sele fristSele = null;
+            Sele firstSele = null;
             Sele lastSele = null;
             Sele newSele = new Sele();
             newSele.Tanswer = cate.GType;
             newSele.Question = "PBOR";
             newSele.Qualifier = 0;
-            CreateSele(ref ownerNode, ref fristSele, ref lastSele, newSele);
+            CreateSele(ref ownerNode, ref firstSele, ref lastSele, newSele);
             // A second PBOR level is added only for a reducing component: the second bore must be
             // positive and differ from the first by at least 0.1 (see BoreEquals). A 100 x 100 tee
             // therefore gets one PBOR level, a 100 x 50 reducer gets two.
@@ -849,7 +849,7 @@ namespace Pelretec.SpecTransaction.EditService
                 newSele.Answer = newSele.Maxanswer = listBore[0];
                 newSele.Question = "PBOR";
                 newSele.Qualifier = 1.0;
-                CreateSele(ref ownerNode, ref fristSele, ref lastSele, newSele);
+                CreateSele(ref ownerNode, ref firstSele, ref lastSele, newSele);
             }
             if (listBore.Count >= 3 && !BoreEquals(listBore[2], listBore[0]))
             {
@@ -860,18 +860,18 @@ namespace Pelretec.SpecTransaction.EditService
                 newSele.Answer = newSele.Maxanswer = listBore[(int)lastSele.Qualifier];
                 newSele.Question = "PBOR";
                 newSele.Qualifier = 2;
-                CreateSele(ref ownerNode, ref fristSele, ref lastSele, newSele);
+                CreateSele(ref ownerNode, ref firstSele, ref lastSele, newSele);
             }
             newSele = new Sele();
             // The SHOP level's answer is again the bore indexed by the last level's Qualifier, so
             // this must run before any level without a numeric Qualifier is appended.
             newSele.Answer = newSele.Maxanswer = listBore[(int)lastSele.Qualifier];
             newSele.Question = "SHOP";
-            CreateSele(ref ownerNode, ref fristSele, ref lastSele, newSele);
+            CreateSele(ref ownerNode, ref firstSele, ref lastSele, newSele);
             newSele = new Sele();
             newSele.Tanswer = bShop ? "TRUE" : "FALSE";
             newSele.Question = "STYP";
-            CreateSele(ref ownerNode, ref fristSele, ref lastSele, newSele);
+            CreateSele(ref ownerNode, ref firstSele, ref lastSele, newSele);
 
             string strName = ownerSpec.Name + cate.Name;
             if (listBore.Count >= 3 && !BoreEquals(listBore[2], listBore[0]))
@@ -927,13 +927,13 @@ namespace Pelretec.SpecTransaction.EditService
             if (!IsSpcoExist(spco, lastSele))
             {
                 NodeObject needAdd = null;
-                // fristSele is null only when every level matched an existing Sele; then lastSele
+                // firstSele is null only when every level matched an existing Sele; then lastSele
                 // is that existing node and the Spco goes under it directly, else the whole new
                 // Sele chain with the Spco at its tail is hung below the deepest existing match.
-                if (fristSele != null)
+                if (firstSele != null)
                 {
                     lastSele.AddSub(spco);
-                    needAdd = fristSele;
+                    needAdd = firstSele;
                 }
                 else
                 {
@@ -992,15 +992,15 @@ namespace Pelretec.SpecTransaction.EditService
         /// 创建Sele节点
         /// </summary>
         /// <param name="theOwner"></param>
-        /// <param name="theFristSele"></param>
+        /// <param name="theFirstSele"></param>
         /// <param name="theLastSele"></param>
         /// <param name="newSele"></param>
-        private void CreateSele(ref NodeObject theOwner, ref Sele theFristSele, ref Sele theLastSele, Sele newSele)
+        private void CreateSele(ref NodeObject theOwner, ref Sele theFirstSele, ref Sele theLastSele, Sele newSele)
         {
             // Once one new Sele has been started, every later level is new too and is chained
             // below it; only while no new node exists are existing Sele nodes reused by walking
             // down through matches.
-            if (theFristSele != null)
+            if (theFirstSele != null)
             {
                 theLastSele.AddSub(newSele);
                 theLastSele = newSele;
@@ -1009,12 +1009,12 @@ namespace Pelretec.SpecTransaction.EditService
             Sele sele = GetExistedSele(theOwner, newSele);
             if (sele == null)
             {
-                theFristSele = newSele;
+                theFirstSele = newSele;
                 theLastSele = newSele;
                 return;
             }
             // A matching Sele already exists, so it becomes the owner for the next level and no
-            // new node is created; theFristSele stays null until the first level that has no
+            // new node is created; theFirstSele stays null until the first level that has no
             // match.
             theOwner = sele;
             theLastSele = sele;

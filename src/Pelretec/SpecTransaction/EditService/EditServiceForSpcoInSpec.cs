@@ -521,21 +521,21 @@ namespace Pelretec.SpecTransaction.EditService
                 TagOfRow tag = row.Tag as TagOfRow;
                 Spco spco = tag.Node as Spco;
 
-                List<DataGridViewCell> modifyedCellsForSeleProperty = new List<DataGridViewCell>();
-                List<DataGridViewCell> modifyedCellsForSpcoProperty = new List<DataGridViewCell>();
+                List<DataGridViewCell> modifiedCellsForSeleProperty = new List<DataGridViewCell>();
+                List<DataGridViewCell> modifiedCellsForSpcoProperty = new List<DataGridViewCell>();
 
                 // 得到修改过的单元格，并且将单元格分成两类：写入Spco属性的、写入Spco 的属性
-                GourpModifiedCell(row, spco, modifyedCellsForSeleProperty, modifyedCellsForSpcoProperty);
-                if (modifyedCellsForSpcoProperty.Count > 0)
+                GourpModifiedCell(row, spco, modifiedCellsForSeleProperty, modifiedCellsForSpcoProperty);
+                if (modifiedCellsForSpcoProperty.Count > 0)
                 {
                     nNodeModified++;
                 }
 
                 // 先处理Spco， 这个Spco 自然不会被删除和剪切的
-                CreateModifyForSpco(modifyedCellsForSpcoProperty, spco, multiTransaction);
+                CreateModifyForSpco(modifiedCellsForSpcoProperty, spco, multiTransaction);
 
                 // 在处理路径
-                CreateModifyForSelePath(modifyedCellsForSeleProperty, spco, multiTransaction, topNodesToDel,
+                CreateModifyForSelePath(modifiedCellsForSeleProperty, spco, multiTransaction, topNodesToDel,
                     listCutedNode, listModifiedNode,
                     topNodesToCreated);
             }
@@ -547,8 +547,8 @@ namespace Pelretec.SpecTransaction.EditService
         /// <summary>
         /// 把修改单元格分组，分为写入Spco自身的和写入写入Spco 下路径中的。
         /// </summary>
-        private void GourpModifiedCell(DataGridViewRow row, Spco spco, List<DataGridViewCell> modifyedCellsForSeleProperty,
-            List<DataGridViewCell> modifyedCellsForSpcoProperty)
+        private void GourpModifiedCell(DataGridViewRow row, Spco spco, List<DataGridViewCell> modifiedCellsForSeleProperty,
+            List<DataGridViewCell> modifiedCellsForSpcoProperty)
         {
             List<string> qs = GetQuestionList(spco);        // SPCO的问题列表
 
@@ -568,11 +568,11 @@ namespace Pelretec.SpecTransaction.EditService
 
                 if (cell.ValueType == TYPE_SPECANSWER)      // 路径SELE的属性被修改
                 {
-                    modifyedCellsForSeleProperty.Add(cell);
+                    modifiedCellsForSeleProperty.Add(cell);
                 }
                 else
                 {
-                    modifyedCellsForSpcoProperty.Add(cell);
+                    modifiedCellsForSpcoProperty.Add(cell);
                 }
             }
 
@@ -580,16 +580,16 @@ namespace Pelretec.SpecTransaction.EditService
             // 所以先把可能影响Spco属性的列单独提出来放到后面写入。
 
             // 最后一个和Spco属性对应的Sele属性可能会影响到Spco的属性，先放入写Spco属性的列表
-            int nCount = modifyedCellsForSeleProperty.Count;
+            int nCount = modifiedCellsForSeleProperty.Count;
             if (nCount > 0)
             {
-                DataGridViewCell lastSpcoQuestionCell = modifyedCellsForSeleProperty[nCount - 1];
+                DataGridViewCell lastSpcoQuestionCell = modifiedCellsForSeleProperty[nCount - 1];
                 int index = GetColumnInfo(lastSpcoQuestionCell).QuestionIndex;
                 if (index == qs.Count - 1)
                 {
-                    modifyedCellsForSpcoProperty.Add(lastSpcoQuestionCell);
+                    modifiedCellsForSpcoProperty.Add(lastSpcoQuestionCell);
                     // 从写入Sele属性的列表中去掉该单元格
-                    modifyedCellsForSeleProperty.Remove(lastSpcoQuestionCell);
+                    modifiedCellsForSeleProperty.Remove(lastSpcoQuestionCell);
                 }
             }
         }
@@ -601,17 +601,17 @@ namespace Pelretec.SpecTransaction.EditService
         ///       暂停创建SPEC的Bombt
         ///       补充：SeleList与SPCO的BLTREF、CATREF、CMPREF、MATXT（SPCO的MATXT无法写入）、DETREF对应的SPEC属性不能被写入
         /// </summary>
-        private void CreateModifyForSpco(List<DataGridViewCell> modifyedCellsForSpcoProperty, Spco spco, ComboMultiTransaction transModify)
+        private void CreateModifyForSpco(List<DataGridViewCell> modifiedCellsForSpcoProperty, Spco spco, ComboMultiTransaction transModify)
         {
             // 写入spco的属性
-            if (modifyedCellsForSpcoProperty.Count == 0)
+            if (modifiedCellsForSpcoProperty.Count == 0)
             {
                 return;
             }
 
             Spco newSpco = spco.Clone() as Spco;
             Type type = typeof(Spco);
-            foreach (DataGridViewCell cell in modifyedCellsForSpcoProperty)
+            foreach (DataGridViewCell cell in modifiedCellsForSpcoProperty)
             {
                 if (cell.ValueType == TYPE_SPECANSWER)
                 {
@@ -651,10 +651,10 @@ namespace Pelretec.SpecTransaction.EditService
             transModify.AddModify(spco, newSpco);
         }
 
-        private void CreateModifyForSelePath(List<DataGridViewCell> modifyedCellsForSeleProperty, Spco spco, ComboMultiTransaction transModify,
+        private void CreateModifyForSelePath(List<DataGridViewCell> modifiedCellsForSeleProperty, Spco spco, ComboMultiTransaction transModify,
             List<NodeObject> topNodesToDel, List<NodeObject> listCutedNode, List<NodeObject> listModifiedNode, List<NodeObject> listCreatedNode)
         {
-            if (modifyedCellsForSeleProperty.Count == 0)
+            if (modifiedCellsForSeleProperty.Count == 0)
             {
                 return;
             }
@@ -665,7 +665,7 @@ namespace Pelretec.SpecTransaction.EditService
             List<string> qs = spco.GetQuestions();
             Dictionary<Sele, SpecAnswer> modify = new Dictionary<Sele, SpecAnswer>();   // 将要被写入的属性
 
-            foreach (DataGridViewCell cell in modifyedCellsForSeleProperty)
+            foreach (DataGridViewCell cell in modifiedCellsForSeleProperty)
             {
                 Sele sele = FindSeleNode(cell, spco, qs);
                 SpecAnswer ans = cell.Value as SpecAnswer;

@@ -20,15 +20,15 @@ namespace Pelretec.SpecTransaction.EditService
 		/// <returns></returns>
 		public override List<DataGridViewColumn> CreateColumns(NodeObject owner, Type dimSubType)
 		{
-			List<DataGridViewColumn> reuslt = new List<DataGridViewColumn>();
+			List<DataGridViewColumn> result = new List<DataGridViewColumn>();
 			
 			// The list order is the grid's column order; Name comes first and is created with the
 			// flag set to true, Stext with it set to false.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Name", true, 120));
+			result.Add(CreateColumnFromProperty(dimSubType, "Name", true, 120));
 			// Stext is given the widest column, 320, since it holds the free text.
-			reuslt.Add(CreateColumnFromProperty(dimSubType, "Stext", false, 320));
+			result.Add(CreateColumnFromProperty(dimSubType, "Stext", false, 320));
 
-			return reuslt;
+			return result;
 		}
 
 		#endregion

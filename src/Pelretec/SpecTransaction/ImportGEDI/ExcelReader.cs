@@ -119,9 +119,9 @@ namespace Pelretec.SpecTransaction.ImportGEDI
         {
             // The header row may have up to 255 columns. If the first empty cell is at column 1,
             // nCol becomes 0 and no columns are read.
-            int nMaxCloumn = 256;
+            int nMaxColumn = 256;
             nCol = 1;
-            while (nCol < nMaxCloumn)
+            while (nCol < nMaxColumn)
             {
                 string str = GetText(nRow, nCol, range);
                 if (str == "")
@@ -133,9 +133,9 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 nCol++;
             }
 
-            if (nCol == nMaxCloumn)
+            if (nCol == nMaxColumn)
             {
-                m_strErrorMessage = string.Format("Excel列超过{0}列,请检查是否正确", nMaxCloumn);
+                m_strErrorMessage = string.Format("Excel列超过{0}列,请检查是否正确", nMaxColumn);
                 return false;
             }
 

@@ -1194,13 +1194,13 @@ namespace Pelretec.SpecTransaction.ImportGEDI
 
         /// <summary>
         /// Builds the selection chain one level at a time. Until a new Sele has been started
-        /// (theFristSele is null), an equal Sele under theOwner is reused and becomes the new
+        /// (theFirstSele is null), an equal Sele under theOwner is reused and becomes the new
         /// owner. After that, every further level is nested under the last one, so the chain as a
         /// whole is committed once, through its first node.
         /// </summary>
-        private void CreateSele(ref NodeObject theOwner, ref Sele theFristSele, ref Sele theLastSele, Sele newSele)
+        private void CreateSele(ref NodeObject theOwner, ref Sele theFirstSele, ref Sele theLastSele, Sele newSele)
         {
-            if (theFristSele != null)
+            if (theFirstSele != null)
             {
                 theLastSele.AddSub(newSele);
                 List<NodeObject> list = this.FindChildsFrom(theLastSele);
@@ -1212,10 +1212,10 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 Sele existedSele = this.GetExistedSele(theOwner, newSele);
                 if (existedSele == null)
                 {
-                    theFristSele = newSele;
+                    theFirstSele = newSele;
                     theLastSele = newSele;
                     List<NodeObject> list2 = this.FindChildsFrom(theOwner);
-                    list2.Add(theFristSele);
+                    list2.Add(theFirstSele);
                 }
                 else
                 {

@@ -608,15 +608,15 @@ namespace Pelretec.SpecTransaction.UI
             if (ContentModified == false)
                 return DialogResult.None;
             string strOwner = m_nodeOwner != null ? m_nodeOwner.GetNavigationName() : "";
-            StringBuilder bulider = new StringBuilder();
-            bulider.AppendFormat("'{0}'内容已被修改，即将进行的操作将会使修改信息丢失。\n", strOwner);
-            bulider.AppendLine("在操作进行前保存这些修改吗？");
-            bulider.AppendLine("\n");
-            bulider.AppendLine("点击 '是'，保存修改后继续；");
-            bulider.AppendLine("点击 '否'，放弃保存，继续当前进行操作；");
-            bulider.AppendLine("点击 '取消'，取消当前操作，返回继续修改。");
+            StringBuilder builder = new StringBuilder();
+            builder.AppendFormat("'{0}'内容已被修改，即将进行的操作将会使修改信息丢失。\n", strOwner);
+            builder.AppendLine("在操作进行前保存这些修改吗？");
+            builder.AppendLine("\n");
+            builder.AppendLine("点击 '是'，保存修改后继续；");
+            builder.AppendLine("点击 '否'，放弃保存，继续当前进行操作；");
+            builder.AppendLine("点击 '取消'，取消当前操作，返回继续修改。");
 
-            return MessageBox.Show(this, bulider.ToString(), string.Format("保存'{0}'", strOwner), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
+            return MessageBox.Show(this, builder.ToString(), string.Format("保存'{0}'", strOwner), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
 
         }
 

@@ -201,7 +201,7 @@ namespace Pelretec.ZennoDex.TORLALIA
         {
             protected override string CreateSTypeAndSpec(BasalItem item)
             {
-                double fThikness = -1.0;
+                double fThickness = -1.0;
                 double fDiameter = -1.0;
                 Spco spco = item.TheSpco as Spco;
                 if (spco != null)
@@ -213,7 +213,7 @@ namespace Pelretec.ZennoDex.TORLALIA
                         {
                             if (pData.SdthicknessArray.Count > 0)
                             {
-                                fThikness = (double)pData.SdthicknessArray[0];
+                                fThickness = (double)pData.SdthicknessArray[0];
                             }
                         }
                     }
@@ -232,7 +232,7 @@ namespace Pelretec.ZennoDex.TORLALIA
                 // The diameter comes from the second catalogue parameter and the thickness from
                 // the first thickness value. A value that is missing or not positive becomes
                 // empty, so a tube with neither gives "<SType> X".
-                return string.Format("{0} {1}X{2}", item.SType, fDiameter > 0 ? fDiameter.ToString() : string.Empty, fThikness > 0 ? fThikness.ToString() : string.Empty);
+                return string.Format("{0} {1}X{2}", item.SType, fDiameter > 0 ? fDiameter.ToString() : string.Empty, fThickness > 0 ? fThickness.ToString() : string.Empty);
             }
         }
         #endregion

@@ -134,12 +134,12 @@ namespace Pelretec.ZennoDex.TORLALIA
             // Assumes TheSpco is a Spco; any other type makes sc null and the next access throws.
             Spco sc = item.TheSpco as Spco;
 
-            double dThikness = 0;
+            double dThickness = 0;
             if(sc.PropconComponentData != null
                 && sc.PropconComponentData.SdthicknessArray != null
                 && sc.PropconComponentData.SdthicknessArray.Count > 0 )
             {
-                dThikness = (double)sc.PropconComponentData.SdthicknessArray[0];
+                dThickness = (double)sc.PropconComponentData.SdthicknessArray[0];
             }
 
             double dDiameter = 0;
@@ -152,7 +152,7 @@ namespace Pelretec.ZennoDex.TORLALIA
 
             // Format is diameter x thickness, e.g. 89 and 4 give "Φ89x4"; a zero thickness gives
             // "Φ89x" with a trailing x.
-            return string.Format("Φ{0}x{1}", dDiameter, dThikness != 0 ? dThikness.ToString() : string.Empty);
+            return string.Format("Φ{0}x{1}", dDiameter, dThickness != 0 ? dThickness.ToString() : string.Empty);
         }
     }
 }

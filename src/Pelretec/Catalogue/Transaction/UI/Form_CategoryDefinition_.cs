@@ -162,12 +162,12 @@ namespace Pelretec.Catalogue.Transaction.UI
                 TextBox_GeometryModelSet.DataBindings.Add(new Binding("Text", OperatingCategory, "Gmref"));
                 TextBox_DetailText.DataBindings.Add(new Binding("Text", OperatingCategory, "Cdetail"));
 
-                ElementType orginalElementType = ElementTypeManager.Instance.GetElementType(OperatingElement);
+                ElementType originalElementType = ElementTypeManager.Instance.GetElementType(OperatingElement);
                 ElementPurposeManager mgr = ParagonConfiguration.Instance.ElementPurposeMgr;
                 ElementPurpose parentElementPurpose = mgr.GetPurpose(ParentElement);
 
                 //查询得到RuleList
-                List<ElementPurpose> purposeList = mgr.GetPermissiblePurposes(parentElementPurpose, orginalElementType);
+                List<ElementPurpose> purposeList = mgr.GetPermissiblePurposes(parentElementPurpose, originalElementType);
                 if (purposeList.Count > 0)
                 {
                     this.ComboBox_Purpose.DataSource = purposeList;
