@@ -8,7 +8,7 @@ namespace Pelretec.Excel.Mapping
     /// </summary>
     public class Entry : Tag
     {
-        EntryType m_strType;
+        EntryType m_eType;
         string m_strID;
         bool m_bShowTotals = true;
         Range m_tagRange;
@@ -19,8 +19,8 @@ namespace Pelretec.Excel.Mapping
 
         public EntryType Type
         {
-            get { return m_strType; }
-            set { m_strType = value; }
+            get { return m_eType; }
+            set { m_eType = value; }
         }
         public string ID
         {

@@ -397,10 +397,10 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                     for (int nParam = 0; nParam < 22; nParam++) 
                     {
                         string strParam = "P" + (nParam + 1).ToString();
-                        PropertyInfo strInfoParam = pipe.GetType().GetProperty(strParam);
-                        if (strInfoParam != null)
+                        PropertyInfo infoParam = pipe.GetType().GetProperty(strParam);
+                        if (infoParam != null)
                         {
-                            double dParamValue = (double)strInfoParam.GetValue(pipe, null);
+                            double dParamValue = (double)infoParam.GetValue(pipe, null);
                             //根据单位转换值
                             if (QueryParamUsedUnit(nParam + 1, pipe.Item))
                                 dParamValue = QueryParamByUnit(pipe.FitType,dParamValue);
@@ -747,10 +747,10 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                         if (nIndex > 0 && nIndex <= 23)
                         {
                             Type type = typeof(PdpParaRef);
-                            PropertyInfo strInfoParam = type.GetProperty("P" + nIndex.ToString());
-                            if (strInfoParam != null)
+                            PropertyInfo infoParam = type.GetProperty("P" + nIndex.ToString());
+                            if (infoParam != null)
                             {
-                                string strPDescription = strInfoParam.GetValue(tempRef, null).ToString();
+                                string strPDescription = infoParam.GetValue(tempRef, null).ToString();
                                 strPDescription = strPDescription.Trim();
                                 if (strPDescription.Length > 0)
                                 {
