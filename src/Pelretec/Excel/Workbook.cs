@@ -897,12 +897,12 @@ namespace Pelretec.Excel
         {
             private string m_strXPath;
             private int m_nXPathLayerCount;
-            private bool m_bMacthed;
+            private bool m_bMatched;
             private List<string> m_listValues;
             public Record(string strXPath)
             {
                 m_strXPath = strXPath;
-                m_bMacthed = false;
+                m_bMatched = false;
                 m_nXPathLayerCount = strXPath.Split('/').Length;
                 m_listValues = new List<string>();
             }
@@ -921,8 +921,8 @@ namespace Pelretec.Excel
 
             public bool Matched
             {
-                get { return m_bMacthed; }
-                set { m_bMacthed = value; }
+                get { return m_bMatched; }
+                set { m_bMatched = value; }
             }
 
 

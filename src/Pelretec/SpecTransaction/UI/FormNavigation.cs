@@ -216,7 +216,7 @@ namespace Pelretec.SpecTransaction.UI
         private TreeNode m_rootCata, m_rootSpec, m_rootProp, m_rootBlta;
 
         //记录树上展开部分的节点，以备刷新后恢复
-        private List<TreeNode> m_explanedNodes = new List<TreeNode>();
+        private List<TreeNode> m_expandedNodes = new List<TreeNode>();
         private TreeNode m_lastSelection;
 
         #region
@@ -325,16 +325,16 @@ namespace Pelretec.SpecTransaction.UI
         {
             this.m_lastSelection = this.CurrentSelectionT;
 
-            this.m_explanedNodes.Clear();
+            this.m_expandedNodes.Clear();
             foreach (TreeNode tn in this.Tree.Nodes)
             {
-                this.GetExplanedNodeList(tn, this.m_explanedNodes);
+                this.GetExpandedNodeList(tn, this.m_expandedNodes);
             }
         }
 
         private void RecoverTreeViewStatus()
         {
-            foreach (TreeNode tn in this.m_explanedNodes)
+            foreach (TreeNode tn in this.m_expandedNodes)
             {
                 TreeNodeTag tag = tn.Tag as TreeNodeTag;
                 if (tag != null)
@@ -379,7 +379,7 @@ namespace Pelretec.SpecTransaction.UI
             }
         }
 
-        private void GetExplanedNodeList(TreeNode root, List<TreeNode> nodes)
+        private void GetExpandedNodeList(TreeNode root, List<TreeNode> nodes)
         {
             if (root.Nodes.Count == 0 || root.IsExpanded)
             {
@@ -394,7 +394,7 @@ namespace Pelretec.SpecTransaction.UI
                 nodes.Add(root);
                 foreach (TreeNode sub in root.Nodes)
                 {
-                    this.GetExplanedNodeList(sub, nodes);
+                    this.GetExpandedNodeList(sub, nodes);
                 }
             }
         }
