@@ -531,7 +531,7 @@ namespace Pelretec.SpecTransaction
                         if (item == null)
                             continue;
 
-                        TryPraseData(item, dicTitleToIndex);
+                        TryParseData(item, dicTitleToIndex);
                     }
                     // 一般情况，大数据量的情况下应该会走上面循环
                 }
@@ -607,7 +607,7 @@ namespace Pelretec.SpecTransaction
             return dicTitleToIndex ;
         }
 
-        private static void TryPraseData(Data data, Dictionary<int, string> indexToTitle)
+        private static void TryParseData(Data data, Dictionary<int, string> indexToTitle)
         {
             // A purpose starting with "PARA" sets the title directly by Number, overwriting any
             // earlier entry with no duplicate check. Otherwise, the index has to be parsed from

@@ -272,14 +272,14 @@ namespace Pelretec.ZennoDex
                     this.MSpec, ref nTableCount));
             }
 
-            return CombinWorkbook(wbs);
+            return CombineWorkbook(wbs);
         }
 
         /// <summary>
         /// The first book absorbs all the others and is returned; a null first entry yields null
         /// for the whole result.
         /// </summary>
-        private Workbook CombinWorkbook(List<Workbook> listBooks)
+        private Workbook CombineWorkbook(List<Workbook> listBooks)
         {
             Workbook book = null;
             if (listBooks.Count == 0 || listBooks[0] == null)

@@ -192,7 +192,7 @@ namespace Pelretec.Catalogue.Interface
                     }
                     else
                     {
-                        if (ArraryContains(strTypes, spec.Purpose))
+                        if (ArrayContains(strTypes, spec.Purpose))
                         {
                             sps.Add(spec);
                         }
@@ -205,7 +205,7 @@ namespace Pelretec.Catalogue.Interface
                                 if (nodObjSub.Type == "TEXT")
                                 {
                                     Text sText = (Text)nodObjSub;
-                                    if (!ArraryContains(strTypes, sText.Stext))
+                                    if (!ArrayContains(strTypes, sText.Stext))
                                     {
                                         break;
                                     }
@@ -224,7 +224,7 @@ namespace Pelretec.Catalogue.Interface
         /// Ordinal, case-sensitive equality. A null list gives false, and a null value matches only
         /// a null entry.
         /// </summary>
-        private static bool ArraryContains(List<string> strArray, string strValue)
+        private static bool ArrayContains(List<string> strArray, string strValue)
         {
             if (strArray == null)
                 return false;

@@ -140,7 +140,7 @@ namespace Pelretec.SpecTransaction.ContextQureyInterface
                 // m_reader is not opened here. It relies on BuildId having already called ReadData
                 // through ExtractMaxId.
                 tran = m_reader.BeginTransaction();
-                MutiSave(gmContext, m_reader);
+                MultiSave(gmContext, m_reader);
                 tran.Commit();
                 return true;
             }
@@ -164,14 +164,14 @@ namespace Pelretec.SpecTransaction.ContextQureyInterface
         /// <summary>
         /// 保存构件的设计几何表达
         /// </summary>
-        private bool MutiSave(NodeObject gmContext, ISession curISs)
+        private bool MultiSave(NodeObject gmContext, ISession curISs)
         {
             // The parent is saved before its children, so a child's OwnerId points to a row
             // already saved in the same transaction.
             curISs.Save(gmContext);
             foreach (NodeObject subObject in gmContext.SubObjects)
             {
-                MutiSave(subObject, curISs);
+                MultiSave(subObject, curISs);
             }
             return true;
         }

@@ -299,7 +299,7 @@ namespace Pelretec.SpecTransaction.EditService
                     multiTransaction.AddDelete(objToDelete);
                 }
                 //  Modify
-                GetModifyTranstion(multiTransaction, rowsToModify);
+                GetModifyTransaction(multiTransaction, rowsToModify);
 
                 return multiTransaction.ComboMultiTransaction;
             }
@@ -308,7 +308,7 @@ namespace Pelretec.SpecTransaction.EditService
         /// <summary>
         /// 生成修改的事务
         /// </summary>
-        private void GetModifyTranstion(MultiTransactionWithRelation multiTransaction, List<DataGridViewRow> rowsToModify)
+        private void GetModifyTransaction(MultiTransactionWithRelation multiTransaction, List<DataGridViewRow> rowsToModify)
         {
             // 注意选项的逻辑关系不应简单，必须从上往下的创建事务，而不能按照列的顺序来建
             foreach (DataGridViewRow row in rowsToModify)
@@ -525,7 +525,7 @@ namespace Pelretec.SpecTransaction.EditService
                 List<DataGridViewCell> modifiedCellsForSpcoProperty = new List<DataGridViewCell>();
 
                 // 得到修改过的单元格，并且将单元格分成两类：写入Spco属性的、写入Spco 的属性
-                GourpModifiedCell(row, spco, modifiedCellsForSeleProperty, modifiedCellsForSpcoProperty);
+                GroupModifiedCell(row, spco, modifiedCellsForSeleProperty, modifiedCellsForSpcoProperty);
                 if (modifiedCellsForSpcoProperty.Count > 0)
                 {
                     nNodeModified++;
@@ -547,7 +547,7 @@ namespace Pelretec.SpecTransaction.EditService
         /// <summary>
         /// 把修改单元格分组，分为写入Spco自身的和写入写入Spco 下路径中的。
         /// </summary>
-        private void GourpModifiedCell(DataGridViewRow row, Spco spco, List<DataGridViewCell> modifiedCellsForSeleProperty,
+        private void GroupModifiedCell(DataGridViewRow row, Spco spco, List<DataGridViewCell> modifiedCellsForSeleProperty,
             List<DataGridViewCell> modifiedCellsForSpcoProperty)
         {
             List<string> qs = GetQuestionList(spco);        // SPCO的问题列表

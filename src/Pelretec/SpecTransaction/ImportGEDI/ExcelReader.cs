@@ -51,12 +51,12 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 // nCol ends up as the last non-empty header column. For example, headers in A to D
                 // with E empty give 4.
                 int ncol = 1;
-                if (!FindCloumn(xlRange, nRow, out ncol))
+                if (!FindColumn(xlRange, nRow, out ncol))
                 {
                     return false;
                 }
 
-                List<string> clomunNameList =  GetCloumnList(xlRange, nRow, ncol);
+                List<string> clomunNameList =  GetColumnList(xlRange, nRow, ncol);
 
 
                 // Data starts on the row right after the header row.
@@ -115,7 +115,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
 
             return true;
         }
-        private bool FindCloumn(Range range, int nRow, out int nCol)
+        private bool FindColumn(Range range, int nRow, out int nCol)
         {
             // The header row may have up to 255 columns. If the first empty cell is at column 1,
             // nCol becomes 0 and no columns are read.
@@ -178,7 +178,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
 
         }
 
-        private List<string> GetCloumnList(Range range, int nRow, int nCol)
+        private List<string> GetColumnList(Range range, int nRow, int nCol)
         {
             //读到一行
             List<string> clomunNameList = new List<string>();

@@ -824,7 +824,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             }
         }
 
-        private PropconComponentData CrateComponentData(RowData data)
+        private PropconComponentData CreateComponentData(RowData data)
         {
             string nameBy = this.GetNameBy(this.m_Type.CmpwName, data);
             ComponentWorld parent = FindOrCreate(PdmsTypeManager.CMPW, nameBy, data, this.m_Accessor.Owner.Root) as ComponentWorld;
@@ -1290,7 +1290,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 handler = new PDMSTransformService.SetNodePropertyHandler(this.SetMaterialTextProperty);
                 string sMTEName = this.GetNameBy(this.m_Type.SMTE.SMTEName, data);
                 MaterialText materialText = FindOrCreate(PdmsTypeManager.SMTE, sMTEName, data, category, handler) as MaterialText;
-                PropconComponentData propconComponentData = this.CrateComponentData(data);
+                PropconComponentData propconComponentData = this.CreateComponentData(data);
                 if (propconComponentData != null)
                 {
                     this.m_nCompCount++;

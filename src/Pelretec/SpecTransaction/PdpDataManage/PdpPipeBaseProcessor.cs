@@ -177,7 +177,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                     // be built before it is assigned.
                     nodeCtalogue.Dtref=tempDS.Id;
                     // 根据部件的截面情况调整参数值
-                    AjustDtset(tempDS,pipeCom);
+                    AdjustDtset(tempDS,pipeCom);
                     nodeCtalogue.AddSub(tempDS);
                 }
                 if(queryPipeResult.geometrySet!=null)
@@ -196,7 +196,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                     tempPtset.Owner=nodeCtalogue;
                     nodeCtalogue.Accessor.BuildObjectsId(tempPtset);
                     nodeCtalogue.Ptref=tempPtset.Id;
-                    AjustPtset(tempPtset);
+                    AdjustPtset(tempPtset);
                     nodeCtalogue.AddSub(tempPtset);
                 }
             }
@@ -247,7 +247,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
 
             return nodeCtalogue;
         }
-        private void AjustPtset(FrameWork.NodeObject ptset)
+        private void AdjustPtset(FrameWork.NodeObject ptset)
         {
             if(ptset==null)
                 return;
@@ -286,7 +286,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                 }
             }
         }
-        private void AjustDtset(FrameWork.NodeObject dtset,PdpBaseComponent pipeCom)
+        private void AdjustDtset(FrameWork.NodeObject dtset,PdpBaseComponent pipeCom)
         {
             // Only data sets whose name contains "EL90_BW" are changed.
             if(dtset.Name.IndexOf("EL90_BW")<0)
@@ -549,7 +549,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
             if(resultDataSet.dataSet !=null)
             {
                 pipe.Item=strItem;
-                AjustPropertySetByItem(pipe, (FrameWork.NodeObject)resultDataSet.dataSet, sys);
+                AdjustPropertySetByItem(pipe, (FrameWork.NodeObject)resultDataSet.dataSet, sys);
             }            
 
             return resultDataSet;
@@ -715,7 +715,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
         }
 
         // 根据不同的组件调整parameterSet的名称
-        private FrameWork.NodeObject AjustPropertySetByItem(PdpBaseComponent squery, FrameWork.NodeObject inputNodes, SysDataBaseManager sysManager)
+        private FrameWork.NodeObject AdjustPropertySetByItem(PdpBaseComponent squery, FrameWork.NodeObject inputNodes, SysDataBaseManager sysManager)
         {// 根据来源表和条件建构需要更新的值。
             try
             {
@@ -763,7 +763,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
             }
             catch(Exception ex)
             {
-                ErrorManager.Error(new Exception("PdpPipeBaseProcessor.AjustPropertySetByItem()"+ex.Message));
+                ErrorManager.Error(new Exception("PdpPipeBaseProcessor.AdjustPropertySetByItem()"+ex.Message));
             }
             return inputNodes;
         }

@@ -340,7 +340,7 @@ namespace Pelretec.SpecTransaction.UI
 		/// 通过设计规范名称初始化一些属性
 		/// </summary>
 		/// <param name="map"></param>
-		private void FromToPropery(SpecToCateMap map)
+		private void FromToProperty(SpecToCateMap map)
 		{
 			string strSpecName = map.SpecName;
 			string strSpecNameTrim  = strSpecName.TrimStart('/');
@@ -635,7 +635,7 @@ namespace Pelretec.SpecTransaction.UI
 					GetCatesFrom(node, cates);//获取其中的类型列表
 					SpecToCateMap map = new SpecToCateMap();
 					map.SpecName = node.Name;
-					FromToPropery(map);
+					FromToProperty(map);
 
 					foreach (Category cate in cates)
 					{

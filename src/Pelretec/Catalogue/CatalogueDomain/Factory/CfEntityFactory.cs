@@ -233,7 +233,7 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
 
                 // Each negative child is built through Create. It passes the same filter, and its
                 // own negatives are subtracted from it before it is subtracted here.
-                IList<CfSolid3d> negativeBodys = GetNegativeBobys(input, portSet, context, respr);
+                IList<CfSolid3d> negativeBodys = GetNegativeBodies(input, portSet, context, respr);
 
                 foreach (CfSolid3d solid in negativeBodys)
                 {
@@ -255,7 +255,7 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
         /// filtered out or are not CfSolid3d are dropped silently. An empty sub-object list gives
         /// an empty list.
         /// </summary>
-        private IList<CfSolid3d> GetNegativeBobys(GTPrimitive gtEntity, GTPortSet portSet, ContextHandleStrategy context, RepresentationFilter respr)
+        private IList<CfSolid3d> GetNegativeBodies(GTPrimitive gtEntity, GTPortSet portSet, ContextHandleStrategy context, RepresentationFilter respr)
         {
             List<CfSolid3d> list = new List<CfSolid3d>();
             foreach (NodeObject node in gtEntity.SubObjects)
