@@ -57,9 +57,8 @@ namespace Pelretec.FrameWork.BaseType
             // another or lies under another incoming item is reduced to the outermost one before
             // anything is merged.
             SelectSet set = new SelectSet();
-            foreach (NodeObject obj2 in list)
+            foreach (NodeObject item in list)
             {
-                NodeObject item = obj2;
                 if (this.Check(item))
                 {
                     if (!set.ContainsKey(item))
