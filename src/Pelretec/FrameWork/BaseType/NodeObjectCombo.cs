@@ -27,10 +27,10 @@ namespace Pelretec.FrameWork.BaseType
             m_dbId = (parent is World) ? parent.Accessor.DefaultDbNum : parent.Id.DbId;
             m_list.Clear();
             m_dict.Clear();
-            foreach (NodeObject obj2 in list)
+            foreach (NodeObject node in list)
             {
-                m_dict.Add(obj2.Id, obj2);
-                m_list.Add(obj2);
+                m_dict.Add(node.Id, node);
+                m_list.Add(node);
             }
             if (m_list.Count > 0)
             {
@@ -65,25 +65,25 @@ namespace Pelretec.FrameWork.BaseType
             while (m_list.Count > 0)
             {
                 IList<NodeObject> list = new List<NodeObject>();
-                foreach (NodeObject obj2 in m_list)
+                foreach (NodeObject member in m_list)
                 {
-                    NodeObject obj3;
-                    if (!m_dict.TryGetValue(obj2.Owner.Id, out obj3))
+                    NodeObject ownerCopy;
+                    if (!m_dict.TryGetValue(member.Owner.Id, out ownerCopy))
                     {
                         // The owner is cloned and emptied so its real children are not dragged
                         // along, and it is then given a fresh id.
-                        obj3 = obj2.Owner.Clone() as NodeObject;
-                        obj3.Clear();
-                        obj2.Accessor.BuildObjectsId(obj3);
-                        obj3.Id.DbId = this.m_dbId;
-                        m_dict.Add(obj2.Owner.Id, obj3);
-                        list.Add(obj3);
+                        ownerCopy = member.Owner.Clone() as NodeObject;
+                        ownerCopy.Clear();
+                        member.Accessor.BuildObjectsId(ownerCopy);
+                        ownerCopy.Id.DbId = this.m_dbId;
+                        m_dict.Add(member.Owner.Id, ownerCopy);
+                        list.Add(ownerCopy);
                     }
-                    if (obj3.SubObjects.IndexOf(obj2) < 0)
+                    if (ownerCopy.SubObjects.IndexOf(member) < 0)
                     {
-                        obj3.AddSub(obj2);
+                        ownerCopy.AddSub(member);
                     }
-                    handled.Add(obj2.Id);
+                    handled.Add(member.Id);
                 }
                 m_list = list;
             }

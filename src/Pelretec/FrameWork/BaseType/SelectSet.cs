@@ -33,9 +33,9 @@ namespace Pelretec.FrameWork.BaseType
                 {
                     // The walk up the owner chain stops at the first node whose ObjId is not
                     // positive, which is taken as the top of the tree.
-                    for (NodeObject obj2 = this.m_list[i]; obj2.Id.ObjId > 0; obj2 = obj2.Owner)
+                    for (NodeObject ancestor = this.m_list[i]; ancestor.Id.ObjId > 0; ancestor = ancestor.Owner)
                     {
-                        if (obj2 == node)
+                        if (ancestor == node)
                         {
                             this.m_dict.Remove(this.m_list[i]);
                             // Decrementing i keeps the next element from being skipped after
@@ -72,9 +72,9 @@ namespace Pelretec.FrameWork.BaseType
             // nodes. This keeps the no-ancestor rule true across the whole batch.
             for (int i = 0; i < this.m_list.Count; i++)
             {
-                for (NodeObject obj2 = m_list[i]; obj2.Id.ObjId > 0; obj2 = obj2.Owner)
+                for (NodeObject ancestor = m_list[i]; ancestor.Id.ObjId > 0; ancestor = ancestor.Owner)
                 {
-                    if (set.ContainsKey(obj2))
+                    if (set.ContainsKey(ancestor))
                     {
                         this.m_dict.Remove(this.m_list[i]);
                         this.m_list.RemoveAt(i--);
@@ -82,10 +82,10 @@ namespace Pelretec.FrameWork.BaseType
                     }
                 }
             }
-            foreach (NodeObject obj3 in set)
+            foreach (NodeObject node in set)
             {
-                this.m_list.Add(obj3);
-                this.m_dict.Add(obj3, obj3);
+                this.m_list.Add(node);
+                this.m_dict.Add(node, node);
             }
         }
 
@@ -97,9 +97,9 @@ namespace Pelretec.FrameWork.BaseType
             {
                 return false;
             }
-            for (NodeObject obj2 = node; obj2.Id.ObjId > 0; obj2 = obj2.Owner)
+            for (NodeObject ancestor = node; ancestor.Id.ObjId > 0; ancestor = ancestor.Owner)
             {
-                if (this.m_dict.ContainsKey(obj2))
+                if (this.m_dict.ContainsKey(ancestor))
                 {
                     return false;
                 }
@@ -242,9 +242,9 @@ namespace Pelretec.FrameWork.BaseType
         public SelectSet DeepClone(NodeObject parent)
         {
             SelectSet set = new SelectSet();
-            foreach (NodeObject obj2 in this.m_list)
+            foreach (NodeObject member in this.m_list)
             {
-                NodeObject item = obj2.DeepClone();
+                NodeObject item = member.DeepClone();
                 set.m_list.Add(item); 
                 set.m_dict.Add(item, item); 
             }
