@@ -1023,9 +1023,8 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                         }
                         if (str != null)
                         {
-                            string text2 = str.Trim();
-                            str = text2;
-                            if (text2 != "" && !dictionary.ContainsKey(str))
+                            str = str.Trim();
+                            if (str != "" && !dictionary.ContainsKey(str))
                             {
                                 dictionary.Add(str, node2);
                             }
