@@ -1081,7 +1081,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 sele.Question = "PBOR";
                 sele.Qualifier = 0;
                 this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele);
-                int num = 0;
+                int nBoreIndex = 0;
                 // A second bore level is added only when the second bore is positive, differs from
                 // the first by at least 0.1, and the type is not VALV. When it is added, the bore
                 // index moves to 1 for the next level.
@@ -1091,7 +1091,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                     sele.Answer = (sele.Maxanswer = boreList[0]);
                     sele.Question = "PBOR";
                     sele.Qualifier = 2;
-                    num = 1;
+                    nBoreIndex = 1;
                     this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele);
                 }
                 // A third bore level is added when the third bore differs from the first, and
@@ -1100,14 +1100,14 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 if (boreList.Count >= 3 && (!this.BoreEquals(boreList[2], boreList[0]) || this.m_Type.Name == PdmsTypeManager.TEE))
                 {
                     sele = new Sele();
-                    sele.Answer = (sele.Maxanswer = boreList[num]);
+                    sele.Answer = (sele.Maxanswer = boreList[nBoreIndex]);
                     sele.Question = "PBOR";
                     sele.Qualifier = 3;
-                    num = 2;
+                    nBoreIndex = 2;
                     this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele);
                 }
                 sele = new Sele();
-                sele.Answer = (sele.Maxanswer = boreList[num]);
+                sele.Answer = (sele.Maxanswer = boreList[nBoreIndex]);
                 sele.Question = "SHOP";
                 Sele existedSele = this.GetExistedSele(ownerNode, sele);
                 // When the top of the chain already exists and holds a SHOP Sele with this bore,
