@@ -346,36 +346,36 @@ namespace Pelretec.Catalogue.Transaction.UI
             {
                 DataGridViewRowCollection rows = this.DataGridView_CataloguePropertyDefinitions.Rows;
                 int count = rows.Count;
-                int num2 = 0;
+                int nRow = 0;
                 DataGridViewRow row = null;
                 Data data = null;
-                bool flag = false;
+                bool bHasRow = false;
                 IList<NodeObject> lst = new List<NodeObject>();
-                foreach (NodeObject obj2 in base.ElementModel.Children)
+                foreach (NodeObject child in base.ElementModel.Children)
                 {
-                    flag = false;
+                    bHasRow = false;
                     // The last row is skipped as the grid's new-row placeholder; this assumes user
                     // row adding is enabled.
-                    for (num2 = 0; num2 < (count - 1); num2++)
+                    for (nRow = 0; nRow < (count - 1); nRow++)
                     {
-                        row = rows[num2];
-                        if (obj2 == row.Tag)
+                        row = rows[nRow];
+                        if (child == row.Tag)
                         {
-                            flag = true;
+                            bHasRow = true;
                             break;
                         }
                     }
                     // Collected first and removed afterwards, so the children list is not changed
                     // while it is enumerated.
-                    if (!flag)
+                    if (!bHasRow)
                     {
-                        lst.Add(obj2);
+                        lst.Add(child);
                     }
                 }
                 base.ElementModel.Children.SubstractById(lst);
-                for (num2 = 0; num2 < (count - 1); num2++)
+                for (nRow = 0; nRow < (count - 1); nRow++)
                 {
-                    row = rows[num2];
+                    row = rows[nRow];
                     // An untagged row was entered by the user and has no element yet.
                     if (row.Tag == null)
                     {
