@@ -52,14 +52,14 @@ namespace Pelretec.FrameWork.BaseType
 
         private void BuildObjectsId()
         {
-            foreach (NodeObject obj2 in newList)
+            foreach (NodeObject node in newList)
             {
-                NodeObject owner = obj2.Owner;
+                NodeObject owner = node.Owner;
                 // The owner is set to parent only while ids are built, so the ids are generated as
                 // if the copy lived under parent. The real owner is then restored.
-                obj2.Owner = m_parent;
-                this.m_currentAcc.BuildObjectsId(obj2);
-                obj2.Owner = owner;
+                node.Owner = m_parent;
+                this.m_currentAcc.BuildObjectsId(node);
+                node.Owner = owner;
             }
         }
         /// <summary>
@@ -82,25 +82,25 @@ namespace Pelretec.FrameWork.BaseType
                 {
                     m_idMapper.Add(oldList[i].Id, newList[i].Id);
                 }
-                foreach (NodeObject obj2 in oldList[i].SubObjects)
+                foreach (NodeObject sub in oldList[i].SubObjects)
                 {
-                    oldList.Add(obj2);
+                    oldList.Add(sub);
                 }
-                foreach (NodeObject obj2 in newList[i].SubObjects)
+                foreach (NodeObject sub in newList[i].SubObjects)
                 {
-                    newList.Add(obj2);
+                    newList.Add(sub);
                 }
             }
-            foreach (NodeObject obj2 in newList)
+            foreach (NodeObject node in newList)
             {
-                foreach (PropertyInfo info in obj2.GetType().GetProperties())
+                foreach (PropertyInfo info in node.GetType().GetProperties())
                 {
-                    object obj3;
-                    ObjectId id2;
+                    object value;
+                    ObjectId refId;
                     StdArrayList list;
-                    ObjectId id3;
+                    ObjectId newId;
                     int j;
-                    ObjectId id4;
+                    ObjectId newItemId;
                     // Id and OwnerId are skipped so that a node's own identity and its owner link
                     // are never remapped.
                     if (info.CanRead && info.CanWrite && ((info.Name != "Id") && (info.Name != "OwnerId")))
@@ -109,16 +109,16 @@ namespace Pelretec.FrameWork.BaseType
                         {
                             continue;
                         }
-                        obj3 = info.GetValue(obj2, null);
-                        id2 = obj3 as ObjectId;
-                        list = obj3 as StdArrayList;
+                        value = info.GetValue(node, null);
+                        refId = value as ObjectId;
+                        list = value as StdArrayList;
                         // A reference that points outside the copied tree is not found in the map
                         // and is left unchanged.
-                        if (id2 != (ObjectId)null)
+                        if (refId != (ObjectId)null)
                         {
-                            if (m_idMapper.TryGetValue(id2, out id3))
+                            if (m_idMapper.TryGetValue(refId, out newId))
                             {
-                                info.SetValue(obj2, id3, null);
+                                info.SetValue(node, newId, null);
                             }
                             continue;
                         }
@@ -128,14 +128,14 @@ namespace Pelretec.FrameWork.BaseType
                         {
                             for (j = 0; j < list.Count; j++)
                             {
-                                if (m_idMapper.TryGetValue(list[j] as ObjectId, out id4))
+                                if (m_idMapper.TryGetValue(list[j] as ObjectId, out newItemId))
                                 {
-                                    list[j] = id4;
+                                    list[j] = newItemId;
                                 }
                             }
                             // The list is changed in place, and then written back through the
                             // property setter.
-                            info.SetValue(obj2, obj3, null);
+                            info.SetValue(node, value, null);
                         }
                     }
                 }
