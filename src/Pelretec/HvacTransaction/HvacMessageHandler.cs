@@ -36,7 +36,7 @@ namespace Pelretec.HvacTransaction
 
             // Showing with the CAD window as owner keeps the form above the CAD application.
             HvacUI.HvacMainForm newform = new HvacUI.HvacMainForm();
-            ((Form)newform).Show(GetCadHandle());
+            newform.Show(GetCadHandle());
         }
 
         [RegisterMessage("SpecGenerator")]
@@ -51,7 +51,7 @@ namespace Pelretec.HvacTransaction
             }
 
             HvacUI.SpecGeneratorForm newform = new HvacUI.SpecGeneratorForm();
-            ((Form)newform).Show(GetCadHandle());
+            newform.Show(GetCadHandle());
         }
     }
 }

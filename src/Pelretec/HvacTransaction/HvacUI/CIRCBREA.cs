@@ -23,16 +23,16 @@ namespace Pelretec.HvacTransaction.HvacUI
 		{
 			// ANOT, LNOT and BNOT are forced to 1 when they read 0, so a zero stored value never
 			// reaches the part.
-			workedComponent.Angle = ((DesignComponentWithCata)workedComponent).GetDesparamByDkey("ANGL");
-			double aNOT=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("ANOT");
+			workedComponent.Angle = workedComponent.GetDesparamByDkey("ANGL");
+			double aNOT= workedComponent.GetDesparamByDkey("ANOT");
 			if(aNOT==0.0)
-				((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ANOT",1);
-			double lNOT=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("LNOT");
+                workedComponent.SetDesparamByDkey("ANOT",1);
+			double lNOT= workedComponent.GetDesparamByDkey("LNOT");
 			if(lNOT==0.0)
-				((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LNOT",1);
-			double bNOT=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("BNOT");
+                workedComponent.SetDesparamByDkey("LNOT",1);
+			double bNOT= workedComponent.GetDesparamByDkey("BNOT");
 			if(bNOT==0.0)
-				((DesignComponentWithCata)workedComponent).SetDesparamByDkey("BNOT",1);
+                workedComponent.SetDesparamByDkey("BNOT",1);
 			
 		}
 		protected override void InitForCreate()
@@ -122,8 +122,8 @@ namespace Pelretec.HvacTransaction.HvacUI
 				MessageBox.Show("根据输入数据，Boffset的值不能大于"+D.ToString(),"错误",MessageBoxButtons.OK,MessageBoxIcon.Hand);
 				return false;
 			}
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("DESP77",B);
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("DESP78",C);
+            workedComponent.SetDesparamByDkey("DESP77",B);
+            workedComponent.SetDesparamByDkey("DESP78",C);
 			// DESP77 and DESP78 are written only after the offset check passes.
 			return true;
 		}

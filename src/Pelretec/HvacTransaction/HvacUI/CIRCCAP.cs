@@ -19,10 +19,10 @@ namespace Pelretec.HvacTransaction.HvacUI
 		}
 		protected override void SetParticularDesignParm()
 		{
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("WKSF","TRUE");
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",((DesignComponentWithCata)workedComponent).GetDesparamByDkey("AARR"));
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ",((DesignComponentWithCata)workedComponent).GetDesparamByDkey("ARRJ"));
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LVAL",((DesignComponentWithCata)workedComponent).GetDesparamByDkey("AVAL"));
+            workedComponent.SetDesparamByDkey("WKSF","TRUE");
+            workedComponent.SetDesparamByDkey("ALEA", workedComponent.GetDesparamByDkey("AARR"));
+            workedComponent.SetDesparamByDkey("LEAJ", workedComponent.GetDesparamByDkey("ARRJ"));
+            workedComponent.SetDesparamByDkey("LVAL", workedComponent.GetDesparamByDkey("AVAL"));
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			
 			// The size lists are built from the components owned by the same category as the
 			// current component, so this must be set before InitMSizeComboBox.
-			m_CurCate=((DesignComponentWithCata)workedComponent).GetScom().Owner as Category;
+			m_CurCate= workedComponent.GetScom().Owner as Category;
 			InitMSizeComboBox();
 
 		}
@@ -39,7 +39,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 		{
 			base.InitForModify();
 
-			m_CurCate=((DesignComponentWithCata)workedComponent).GetScom().Owner as Category;
+			m_CurCate= workedComponent.GetScom().Owner as Category;
 
 			InitMSizeComboBox();
 		}

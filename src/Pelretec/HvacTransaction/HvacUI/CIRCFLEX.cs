@@ -37,14 +37,14 @@ namespace Pelretec.HvacTransaction.HvacUI
 			if(AOFF!=0&&BOFF!=0)
 				ROTATION_ANGLE=Math.Atan2(AOFF,BOFF);
 
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",AARR);
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("STAT","BOP");
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ARRJ","FEMA");
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ","FEMA");
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("DESP75",JUNC_ANGLE_1);
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("DESP76",JUNC_ANGLE_2);
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("DESP77",JUNC_DIST);
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("DESP78",ROTATION_ANGLE);
+            workedComponent.SetDesparamByDkey("ALEA",AARR);
+            workedComponent.SetDesparamByDkey("STAT","BOP");
+            workedComponent.SetDesparamByDkey("ARRJ","FEMA");
+            workedComponent.SetDesparamByDkey("LEAJ","FEMA");
+            workedComponent.SetDesparamByDkey("DESP75",JUNC_ANGLE_1);
+            workedComponent.SetDesparamByDkey("DESP76",JUNC_ANGLE_2);
+            workedComponent.SetDesparamByDkey("DESP77",JUNC_DIST);
+            workedComponent.SetDesparamByDkey("DESP78",ROTATION_ANGLE);
 			
 		}
 		/// <summary>
@@ -53,17 +53,17 @@ namespace Pelretec.HvacTransaction.HvacUI
 		/// </summary>
 		protected override void SetMaterialAndGauge()
 		{
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("MATL","ALUM");
+            workedComponent.SetDesparamByDkey("MATL","ALUM");
 			HvacSpec spec=HvacSpecManagger.Instance.ActiveHvacSpec;
-			double aarr=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("AARR");
-			double barr=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("BARR");
-			double alea=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("ALEA");
-			double blea=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("BLEA");
+			double aarr= workedComponent.GetDesparamByDkey("AARR");
+			double barr= workedComponent.GetDesparamByDkey("BARR");
+			double alea= workedComponent.GetDesparamByDkey("ALEA");
+			double blea= workedComponent.GetDesparamByDkey("BLEA");
 
 			HvacSpecItem item=spec.GetHvacSpecItem(workedComponent.GetArrivePoint().ConnectionType,aarr,barr,alea,blea);
 			if(item!=null)
 			{
-				((DesignComponentWithCata)workedComponent).SetDesparamByDkey("GAUG",item.Gauge);
+                workedComponent.SetDesparamByDkey("GAUG",item.Gauge);
 			}
 		}
 	}

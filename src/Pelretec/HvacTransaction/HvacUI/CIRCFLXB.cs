@@ -19,11 +19,11 @@ namespace Pelretec.HvacTransaction.HvacUI
 			
 		}
 		protected override void SetParticularDesignParm()
-		{						
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",double.Parse(FindControlByName("AARR").Text));
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("STAT","BOP");
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ARRJ","FEMA");
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ","FEMA");
+		{
+            workedComponent.SetDesparamByDkey("ALEA",double.Parse(FindControlByName("AARR").Text));
+            workedComponent.SetDesparamByDkey("STAT","BOP");
+            workedComponent.SetDesparamByDkey("ARRJ","FEMA");
+            workedComponent.SetDesparamByDkey("LEAJ","FEMA");
 			workedComponent.Angle=double.Parse(FindControlByName("ANGL").Text);
 		}
 		/// <summary>
@@ -32,17 +32,17 @@ namespace Pelretec.HvacTransaction.HvacUI
 		/// </summary>
 		protected override void SetMaterialAndGauge()
 		{
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("MATL","ALUM");
+            workedComponent.SetDesparamByDkey("MATL","ALUM");
 			HvacSpec spec=HvacSpecManagger.Instance.ActiveHvacSpec;
-			double aarr=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("AARR");
-			double barr=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("BARR");
-			double alea=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("ALEA");
-			double blea=((DesignComponentWithCata)workedComponent).GetDesparamByDkey("BLEA");
+			double aarr= workedComponent.GetDesparamByDkey("AARR");
+			double barr= workedComponent.GetDesparamByDkey("BARR");
+			double alea= workedComponent.GetDesparamByDkey("ALEA");
+			double blea= workedComponent.GetDesparamByDkey("BLEA");
 
 			HvacSpecItem item=spec.GetHvacSpecItem(workedComponent.GetArrivePoint().ConnectionType,aarr,barr,alea,blea);
 			if(item!=null)
 			{
-				((DesignComponentWithCata)workedComponent).SetDesparamByDkey("GAUG",item.Gauge);
+                workedComponent.SetDesparamByDkey("GAUG",item.Gauge);
 			}
 		}
 		protected override bool MoreCheck()

@@ -19,12 +19,12 @@ namespace Pelretec.HvacTransaction.HvacUI
 		}
 		protected override void SetParticularDesignParm()
 		{
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("STAT","BOP");			
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",double.Parse(FindControlByName("AARR").Text));
+            workedComponent.SetDesparamByDkey("STAT","BOP");
+            workedComponent.SetDesparamByDkey("ALEA",double.Parse(FindControlByName("AARR").Text));
 		}
 		protected override void SetMaterialAndGauge()
 		{
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("MATL","MATL");		
+            workedComponent.SetDesparamByDkey("MATL","MATL");		
 		}
 	}
 }

@@ -19,17 +19,17 @@ namespace Pelretec.HvacTransaction.HvacUI
 		}
 		protected override void SetParticularDesignParm()
 		{
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("WKSF","TRUE");
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA",double.Parse(FindControlByName("AARR").Text));
+            workedComponent.SetDesparamByDkey("WKSF","TRUE");
+            workedComponent.SetDesparamByDkey("ALEA",double.Parse(FindControlByName("AARR").Text));
 			EndJointTextBox joint=FindControlByName("ARRJ") as EndJointTextBox;
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ",joint.Joint);
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LVAL",joint.SizeV);
+            workedComponent.SetDesparamByDkey("LEAJ",joint.Joint);
+            workedComponent.SetDesparamByDkey("LVAL",joint.SizeV);
 		}
 		protected override void SetMaterialAndGauge()
 		{
 			// Only the material is set from the active spec; no gauge is written.
 			HvacSpec spec=HvacSpecManagger.Instance.ActiveHvacSpec;
-			((DesignComponentWithCata)workedComponent).SetDesparamByDkey("MATL",spec.SheetMaterial);
+            workedComponent.SetDesparamByDkey("MATL",spec.SheetMaterial);
 		}
 	}
 }

@@ -49,7 +49,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 			base.InitForCreate ();
 
 			DoubleTextBox al = FindControlByName ("AARR") as DoubleTextBox;
-			FindControlByName ("ABRA").Text = (al as Control).Text;
+			FindControlByName ("ABRA").Text = al.Text;
 			FindControlByName ("RADI").Text = (al.Value/2).ToString();
 			FindControlByName ("BRAD").Text = (al.Value/2).ToString();
 

@@ -26,12 +26,12 @@ namespace Pelretec.HvacTransaction.HvacUI
         /// </summary>
         protected override void SetParticularDesignParm()
         {
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
+            workedComponent.SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
+            workedComponent.SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
 
             // Angle and sizes are set as in OVALFTSE; only the SEGS value differs.
             workedComponent.Angle = double.Parse(FindControlByName("ANGL").Text);
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("SEGS", 4);
+            workedComponent.SetDesparamByDkey("SEGS", 4);
         }
         #endregion
     }

@@ -27,13 +27,13 @@ namespace Pelretec.HvacTransaction.HvacUI
         /// </summary>
         protected override void SetParticularDesignParm()
         {
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
+            workedComponent.SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
+            workedComponent.SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
 
             // ANGL is read straight from the text box; double.Parse throws on empty or non-numeric
             // text, so the dialog relies on the field holding a number.
             workedComponent.Angle = double.Parse(FindControlByName("ANGL").Text);
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("SEGS", 3);
+            workedComponent.SetDesparamByDkey("SEGS", 3);
         }
         #endregion
 

@@ -29,12 +29,12 @@ namespace Pelretec.HvacTransaction.HvacUI
         /// </summary>
         protected override void SetParticularDesignParm()
         {
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
+            workedComponent.SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
+            workedComponent.SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
 
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ", ((DesignComponentWithCata)workedComponent).GetDesparamByDkey("ARRJ"));
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LVAL", ((DesignComponentWithCata)workedComponent).GetDesparamByDkey("AVAL"));
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("", "TRUE");
+            workedComponent.SetDesparamByDkey("LEAJ", workedComponent.GetDesparamByDkey("ARRJ"));
+            workedComponent.SetDesparamByDkey("LVAL", workedComponent.GetDesparamByDkey("AVAL"));
+            workedComponent.SetDesparamByDkey("", "TRUE");
         }
         #endregion
     }

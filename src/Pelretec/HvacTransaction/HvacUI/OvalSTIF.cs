@@ -34,13 +34,13 @@ namespace Pelretec.HvacTransaction.HvacUI
             // curNode is the host duct chosen in CheckForOKbtn or CheckForOKSRbtn; its joint and
             // end values are copied so the stiffener matches the duct ends.
             PipeComponent objPipe = curNode as PipeComponent;
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ARRJ", ((DesignComponentWithCata)objPipe).GetDesparamByDkey("ARRJ"));
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LEAJ", ((DesignComponentWithCata)objPipe).GetDesparamByDkey("LEAJ"));
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("AVAL", ((DesignComponentWithCata)objPipe).GetDesparamByDkey("AVAL"));
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("LVAL", ((DesignComponentWithCata)objPipe).GetDesparamByDkey("LVAL"));
+            workedComponent.SetDesparamByDkey("ARRJ", objPipe.GetDesparamByDkey("ARRJ"));
+            workedComponent.SetDesparamByDkey("LEAJ", objPipe.GetDesparamByDkey("LEAJ"));
+            workedComponent.SetDesparamByDkey("AVAL", objPipe.GetDesparamByDkey("AVAL"));
+            workedComponent.SetDesparamByDkey("LVAL", objPipe.GetDesparamByDkey("LVAL"));
 
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("BARR", double.Parse(FindControlByName("BLEA").Text));
+            workedComponent.SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
+            workedComponent.SetDesparamByDkey("BARR", double.Parse(FindControlByName("BLEA").Text));
         }
         #endregion
 
@@ -57,13 +57,13 @@ namespace Pelretec.HvacTransaction.HvacUI
             // The shape must be set before the spec lookup below, since GetHvacSpecItem is keyed
             // by it.
             m_STIFShape = "OVAL";
-            ((DesignComponentWithCata)workedComponent).SetDesparamByDkey("WKSF", "TRUE");
+            workedComponent.SetDesparamByDkey("WKSF", "TRUE");
             //OK SR按钮的位置
             this.AdjustOKSRbtnPos();
 
             PipeComponent objPipe = curNode as PipeComponent;
 
-            HvacSpecItem objSpec = HvacSpecManagger.Instance.GetHvacSpecItem(m_STIFShape, ((DesignComponentWithCata)objPipe).GetDesparamByDkey("AARR"), ((DesignComponentWithCata)objPipe).GetDesparamByDkey("BARR"), ((DesignComponentWithCata)objPipe).GetDesparamByDkey("ALEA"), ((DesignComponentWithCata)objPipe).GetDesparamByDkey("BLEA"));
+            HvacSpecItem objSpec = HvacSpecManagger.Instance.GetHvacSpecItem(m_STIFShape, objPipe.GetDesparamByDkey("AARR"), objPipe.GetDesparamByDkey("BARR"), objPipe.GetDesparamByDkey("ALEA"), objPipe.GetDesparamByDkey("BLEA"));
             //对应的加固肋的大小
             if (objSpec == null)
             {
@@ -92,7 +92,7 @@ namespace Pelretec.HvacTransaction.HvacUI
             FindControlByName("SREQ").Text = iNum.ToString();
             FindControlByName("SREQ").Enabled = false;
             //加固肋的长度按所需的数量平均分配
-            FindControlByName("LENG").Text = (((DesignComponentWithCata)objPipe).GetDesparamByDkey("LENG") / (iNum + 1)).ToString();
+            FindControlByName("LENG").Text = (objPipe.GetDesparamByDkey("LENG") / (iNum + 1)).ToString();
         }
         /// <summary>
         /// 修改时，初始化各控件,连接界面上的控件与流程控制对象及界面上各控件的联结关系
@@ -134,7 +134,7 @@ namespace Pelretec.HvacTransaction.HvacUI
             NodeObject obj = Pelretec.FrameWork.Application.Instance().ActiveObject;
             if (obj is PipeComponent && obj.Owner.Owner.Type == PdmsTypeManager.HVAC)
             {
-                string strShape = StringOperations.DecodeFloat(((DesignComponentWithCata)(obj as PipeComponent)).GetDesparamByDkey("SHAP")).ToString();
+                string strShape = StringOperations.DecodeFloat((obj as PipeComponent).GetDesparamByDkey("SHAP")).ToString();
                 if (strShape != "OVAL")
                 {
                     MessageBox.Show(this.Text + "只能在扁圆形管件上才能创建！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -164,7 +164,7 @@ namespace Pelretec.HvacTransaction.HvacUI
                     MessageBox.Show("请点击“确定”按钮进行创建！","提示",MessageBoxButtons.OK,MessageBoxIcon.Error);
                     return false;
                 }
-                string strShape = StringOperations.DecodeFloat(((DesignComponentWithCata)(obj as PipeComponent)).GetDesparamByDkey("SHAP")).ToString();
+                string strShape = StringOperations.DecodeFloat((obj as PipeComponent).GetDesparamByDkey("SHAP")).ToString();
                 if (strShape != "OVAL")
                 {
                     MessageBox.Show(this.Text + "只能扁圆形管件上才能创建！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -173,7 +173,7 @@ namespace Pelretec.HvacTransaction.HvacUI
                 curNode = obj;
                 PipeComponent pipe = obj as PipeComponent;
                 // As in InitForCreate, objSpec is checked for null before MaxSpace is read.
-                HvacSpecItem objSpec = HvacSpecManagger.Instance.GetHvacSpecItem(m_STIFShape,((DesignComponentWithCata)pipe).GetDesparamByDkey("AARR"), ((DesignComponentWithCata)pipe).GetDesparamByDkey("BARR"), ((DesignComponentWithCata)pipe).GetDesparamByDkey("ALEA"), ((DesignComponentWithCata)pipe).GetDesparamByDkey("BLEA"));
+                HvacSpecItem objSpec = HvacSpecManagger.Instance.GetHvacSpecItem(m_STIFShape, pipe.GetDesparamByDkey("AARR"), pipe.GetDesparamByDkey("BARR"), pipe.GetDesparamByDkey("ALEA"), pipe.GetDesparamByDkey("BLEA"));
                 if (objSpec == null)
                 {
                     MessageBox.Show("未找到对应的规格，无法创建加固肋！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -14,20 +14,20 @@ namespace Pelretec.HvacTransaction.HvacUI
 
         protected override void SetParticularDesignParm()
         {
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
+            workedComponent.SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
+            workedComponent.SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
         }
 
         protected override void InitForCreate()
         {
             // A new item starts with STAT set to "BOP".
             base.InitForCreate();
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("STAT", "BOP");
+            workedComponent.SetDesparamByDkey("STAT", "BOP");
         }
 
         protected override void SetMaterialAndGauge()
         {
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("MATL", "MATL");
+            workedComponent.SetDesparamByDkey("MATL", "MATL");
         }
     }
 }

@@ -16,11 +16,11 @@ namespace Pelretec.HvacTransaction.HvacUI
 
         protected override void SetParticularDesignParm()
         {
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
+            workedComponent.SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
+            workedComponent.SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
             EndJointTextBox joint = (FindControlByName("ARRJ") as EndJointTextBox);
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("LEAJ", joint.Joint);
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("LVAL", joint.SizeV);
+            workedComponent.SetDesparamByDkey("LEAJ", joint.Joint);
+            workedComponent.SetDesparamByDkey("LVAL", joint.SizeV);
         }
 
         /// <summary>
@@ -29,14 +29,14 @@ namespace Pelretec.HvacTransaction.HvacUI
         protected override void SetMaterialAndGauge()
         {
             HvacSpec hvacSpec = HvacSpecManagger.Instance.ActiveHvacSpec;
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("MATL", hvacSpec.SheetMaterial);
+            workedComponent.SetDesparamByDkey("MATL", hvacSpec.SheetMaterial);
         }
 
         protected override void InitForCreate()
         {
             // As for the cap, WKSF is set on creation.
             base.InitForCreate();
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("WKSF", "TRUE");
+            workedComponent.SetDesparamByDkey("WKSF", "TRUE");
         }
     }
 }

@@ -16,19 +16,19 @@ namespace Pelretec.HvacTransaction.HvacUI
 
         protected override void SetParticularDesignParm()
         {
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
+            workedComponent.SetDesparamByDkey("ALEA", double.Parse(FindControlByName("AARR").Text));
+            workedComponent.SetDesparamByDkey("BLEA", double.Parse(FindControlByName("BARR").Text));
 
             // For any other node, only the sizes are set, and joints and values are left as they
             // were.
             if (curNode is PipeComponent)
             {
                 PipeComponent adjustComp = (PipeComponent)curNode;
-                ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("ARRJ", ((DesignComponentWithCata)adjustComp).GetDesparamByDkey("ARRJ"));
-                ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("LEAJ", ((DesignComponentWithCata)adjustComp).GetDesparamByDkey("LEAJ"));
+                workedComponent.SetDesparamByDkey("ARRJ", adjustComp.GetDesparamByDkey("ARRJ"));
+                workedComponent.SetDesparamByDkey("LEAJ", adjustComp.GetDesparamByDkey("LEAJ"));
 
-                ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("AVAL", ((DesignComponentWithCata)adjustComp).GetDesparamByDkey("AVAL"));
-                ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("LVAL", ((DesignComponentWithCata)adjustComp).GetDesparamByDkey("LVAL"));
+                workedComponent.SetDesparamByDkey("AVAL", adjustComp.GetDesparamByDkey("AVAL"));
+                workedComponent.SetDesparamByDkey("LVAL", adjustComp.GetDesparamByDkey("LVAL"));
             }
         }
     }

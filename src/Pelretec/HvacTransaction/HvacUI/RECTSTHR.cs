@@ -17,9 +17,9 @@ namespace Pelretec.HvacTransaction.HvacUI
         {
             // Both outlet and branch take the inlet B size, so the part always stays uniform in
             // that direction.
-            double size = ((DesignComponentWithCata)this.workedComponent).GetDesparamByDkey("BARR");
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("BLEA", size);
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("BBRA", size);
+            double size = workedComponent.GetDesparamByDkey("BARR");
+            workedComponent.SetDesparamByDkey("BLEA", size);
+            workedComponent.SetDesparamByDkey("BBRA", size);
         }
 
         protected override void InitForCreate()

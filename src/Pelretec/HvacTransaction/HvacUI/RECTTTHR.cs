@@ -16,7 +16,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 
         protected override void SetParticularDesignParm()
         {
-            ((DesignComponentWithCata)this.workedComponent).SetDesparamByDkey("BLEA", ((DesignComponentWithCata)this.workedComponent).GetDesparamByDkey("BARR"));
+            workedComponent.SetDesparamByDkey("BLEA", workedComponent.GetDesparamByDkey("BARR"));
             // ANGL must hold a parseable number here, or double.Parse throws.
             this.workedComponent.Angle = double.Parse(FindControlByName("ANGL").Text);
         }

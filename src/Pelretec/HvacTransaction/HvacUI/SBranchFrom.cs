@@ -304,7 +304,7 @@ namespace Pelretec.HvacTransaction.HvacUI
                 // The connection is made on a clone of the fitting. The original stays unchanged
                 // until the transaction replaces it with the clone.
                 NodeObject tempComponent = refComponent.Clone() as NodeObject;
-                ((DesignComponent)newNode.GetBranchHead()).ConnectTo( tempComponent, null );
+                newNode.GetBranchHead().ConnectTo( tempComponent, null );
 
                 transaction.AddModify(refComponent, tempComponent);
                 transaction.AddCreated(newNode, hvac);
@@ -362,7 +362,7 @@ namespace Pelretec.HvacTransaction.HvacUI
                 // 支管道连接到附加管件上
                 {
                     NodeObject tempComponent = refComponent.Clone() as NodeObject;
-                    ((DesignComponent)newNode.GetBranchHead()).ConnectTo(tempComponent, oldNode.Accessor.Get(oldNode.Href) );
+                    newNode.GetBranchHead().ConnectTo(tempComponent, oldNode.Accessor.Get(oldNode.Href) );
 
                     transaction.AddModify(refComponent, tempComponent);
                 }
