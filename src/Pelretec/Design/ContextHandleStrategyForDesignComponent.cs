@@ -68,7 +68,7 @@ namespace Pelretec.Design
                 return (double)cata.Param[n - 1];
             }
 
-            throw new Exception("元件库中的元件" + ((NodeObject)cata).Id + "没有设置设置第" + n + "个P参数");
+            throw new Exception("元件库中的元件" + cata.Id + "没有设置设置第" + n + "个P参数");
         }
 
         public override Variant DesParam(List<Variant> pVars)

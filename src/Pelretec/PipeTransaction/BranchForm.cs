@@ -874,14 +874,14 @@ namespace Pelretec.PipeTransaction
 				// the transaction as an old/new pair, so the model changes only when
 				// ComboMultiTrans commits.
 				obj										= m_parmHead.Obj.Clone() as NodeObject;
-				((DesignComponent)m_branch.GetBranchHead()).ConnectTo(obj, null);
+                m_branch.GetBranchHead().ConnectTo(obj, null);
 				trans.AddModify(m_parmHead.Obj, obj);
 			}
 			
 			if (m_parmTail.Obj != null)
 			{
 				obj										= m_parmTail.Obj.Clone() as NodeObject;
-				((DesignComponent)m_branch.GetBranchTail()).ConnectTo(obj, null);
+                m_branch.GetBranchTail().ConnectTo(obj, null);
 				trans.AddModify(m_parmTail.Obj, obj);
 			}
 
@@ -934,7 +934,7 @@ namespace Pelretec.PipeTransaction
 			{
 				newConnObj									= m_parmHead.Obj.Clone() as NodeObject;
 			}
-			((DesignComponent)m_branch.GetBranchHead()).ConnectTo(newConnObj, oldConnObj);
+            m_branch.GetBranchHead().ConnectTo(newConnObj, oldConnObj);
 			// When the head moves to a different object, both the newly joined object and the
 			// previously joined one are recorded. If the Ids match, only the new object is
 			// recorded; with no new target, only the old one is recorded.
@@ -970,7 +970,7 @@ namespace Pelretec.PipeTransaction
 			{
 				newConnObj									= m_parmTail.Obj.Clone() as NodeObject;	
 			}
-			((DesignComponent)m_branch.GetBranchTail()).ConnectTo(newConnObj, oldConnObj);
+            m_branch.GetBranchTail().ConnectTo(newConnObj, oldConnObj);
 			if (oldConnObj != null && newConnObj != null && oldConnObj.Id != newConnObj.Id)
 			{
 				trans.AddModify(m_parmTail.Obj, newConnObj, false);

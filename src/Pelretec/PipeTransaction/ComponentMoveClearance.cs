@@ -58,7 +58,7 @@ namespace Pelretec.PipeTransaction
                     : (branch.Next(m_curNode as ITubeComponent).GetArrivePoint().Axis.Location);
                 CurNormalPosition normalPos = new CurNormalPosition(lastPt);
                 CurElementPosition eleInPos = new CurElementPosition();
-                PreComponentDirection curDir = new PreComponentDirection(comp as NodeObject);
+                PreComponentDirection curDir = new PreComponentDirection(comp);
 
                 PelretecPosStyle style = m_cmbFlag.SelectedItem as PelretecPosStyle;
                 DesOrientPosition pos = m_cmbRef.GetSelectValue();

@@ -263,8 +263,8 @@ namespace Pelretec.PipeTransaction
 
                 // This is a pure translation. For example, moving from (100,0,0) to (100,0,250)
                 // gives (0,0,250).
-                GeVector3d moveVector = newPos - (tempPipeComp as Design.DesignNodeObject).GetPos();
-                (tempPipeComp as Design.DesignNodeObject).TransformBy(moveVector);
+                GeVector3d moveVector = newPos - tempPipeComp.GetPos();
+                tempPipeComp.TransformBy(moveVector);
                 if (!CommonTransInterface.ModifyNodeBy(m_curNode, tempPipeComp, true))
                 {
                     MessageBox.Show("轮廓投影操作失败！");

@@ -168,7 +168,7 @@ namespace Pelretec.PipeTransaction
                 return;
             }
             //push the undocommand
-            branch.GetModule().CommandManager.Add(cnodecmd as IUndoCommand); 
+            branch.GetModule().CommandManager.Add(cnodecmd); 
         }
 
         /// <summary>

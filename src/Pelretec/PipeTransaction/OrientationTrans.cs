@@ -579,7 +579,7 @@ namespace Pelretec.PipeTransaction
             {
                 if (pre is PipeComponent)
                 {
-                    pointPreArrive = ((pre as PipeComponent) as DesignNodeObject).GetPos();
+                    pointPreArrive = (pre as PipeComponent).GetPos();
                 }
                 else
                 {
@@ -588,7 +588,7 @@ namespace Pelretec.PipeTransaction
 
                 if (next is PipeComponent)
                 {
-                    pointNextLeave = ((next as PipeComponent) as DesignNodeObject).GetPos();
+                    pointNextLeave = (next as PipeComponent).GetPos();
                 }
                 else
                 {
@@ -602,8 +602,8 @@ namespace Pelretec.PipeTransaction
             newCompPoint.X = (pointPreArrive.X + pointNextLeave.X) / 2.0;
             newCompPoint.Y = (pointPreArrive.Y + pointNextLeave.Y) / 2.0;
             newCompPoint.Z = (pointPreArrive.Z + pointNextLeave.Z) / 2.0;
-            GeVector3d offsetfNewToOld = newCompPoint - ((DesignNodeObject)localComp).GetPos();
-            ((DesignNodeObject)localComp).TransformBy(offsetfNewToOld);
+            GeVector3d offsetfNewToOld = newCompPoint - localComp.GetPos();
+            localComp.TransformBy(offsetfNewToOld);
 
             // 数据库数据修改
             if (!CommonTransInterface.ModifyNodeBy(com, localComp, true))
@@ -922,7 +922,7 @@ namespace Pelretec.PipeTransaction
             {
                 // Directions are moved into the part's local frame so their angles to the local X
                 // axis can be compared.
-                var trans = ((DesignNodeObject)cloneComp).GetTransform(null).Inverted();
+                var trans = cloneComp.GetTransform(null).Inverted();
                 GeDirection3d dir = trans * targetDir;
                 GeDirection3d dir2 = trans * srcDir;
 
@@ -940,7 +940,7 @@ namespace Pelretec.PipeTransaction
                     GeDirection3d vectorLocal = curDir.Crossed(oldDir);
                     double nAngle = curDir.AngleWithRefTo(oldDir, vectorLocal);
                     GeTransformation3d gtrans1 = GeTransformation3d.Rotation(new GeAxis3d(GePoint3d.Origin, vectorLocal), nAngle);
-                    gtrans1 = cloneComp.GetTransform(((DesignNodeObject)cloneComp).Owner.GetType()) * gtrans1;
+                    gtrans1 = cloneComp.GetTransform(cloneComp.Owner.GetType()) * gtrans1;
                     cloneComp.SetCoordinateSystem(gtrans1.ToCoordinateSystem());
                 }
             }

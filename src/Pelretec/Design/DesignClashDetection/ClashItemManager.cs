@@ -192,8 +192,8 @@ namespace Pelretec.Design.DesignClashDetection
                 {
                     // The Href target is resolved, and the end of that target which points back to
                     // this branch's Id is the one paired with the first geometry here.
-                    NodeObject cnode = ((NodeObject)(branch)).Accessor.Get(branch.Href);
-                    string strCnodeId = GetConnectPrimitive(cnode, (((NodeObject)(branch)).Id).ToString());
+                    NodeObject cnode = branch.Accessor.Get(branch.Href);
+                    string strCnodeId = GetConnectPrimitive(cnode, (branch.Id).ToString());
                     if (strCnodeId != "")
                     {
                         InsertResultList(strIdOne, strCnodeId);
@@ -220,8 +220,8 @@ namespace Pelretec.Design.DesignClashDetection
                 if (branch.Tref != null)
                 {
                     string strIdTwo = GetPreId(prev);
-                  NodeObject   cnode = ((NodeObject)(branch)).Accessor.Get(branch.Tref);
-                    string strCnodeId = GetConnectPrimitive(cnode, (((NodeObject)(branch)).Id).ToString());
+                  NodeObject   cnode = branch.Accessor.Get(branch.Tref);
+                    string strCnodeId = GetConnectPrimitive(cnode, (branch.Id).ToString());
                     if (strCnodeId != "" && strIdTwo != "")
                     {
                         InsertResultList(strCnodeId, strIdTwo);
@@ -387,7 +387,7 @@ namespace Pelretec.Design.DesignClashDetection
                 // On reaching the tail, the Tref target's full name is returned when that target
                 // resolves to a node. Otherwise the result is empty.
                 if (parent.Tref != null)
-                { NodeObject cnode = ((NodeObject)(parent)).Accessor.Get(parent.Tref);
+                { NodeObject cnode = parent.Accessor.Get(parent.Tref);
                     if (cnode != null)
                     {
                         return cnode.GetFullName();

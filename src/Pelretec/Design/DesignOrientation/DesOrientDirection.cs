@@ -75,7 +75,7 @@ namespace Pelretec.Design.DesignOrientation
         public override bool GetDirection(ref GeVector3d vtResult)
         {
             //得到当前节点的所有者
-            NodeObject ownObj = m_curNode.Owner as NodeObject;
+            NodeObject ownObj = m_curNode.Owner;
             // Only an owner whose exact type is Branch qualifies; subclasses of Branch are
             // rejected too.
             if (ownObj == null || ownObj.GetType() != typeof(Branch))
@@ -118,7 +118,7 @@ namespace Pelretec.Design.DesignOrientation
         public override bool GetDirection(ref GeVector3d vtResult)
         {
             //得到当前节点的所有者
-            NodeObject ownObj = m_curNode.Owner as NodeObject;
+            NodeObject ownObj = m_curNode.Owner;
             if (ownObj == null || ownObj.GetType() != typeof(Branch))
             {
                 //不是当前的Branch节点类型
@@ -158,7 +158,7 @@ namespace Pelretec.Design.DesignOrientation
         public override bool GetDirection(ref GeVector3d vtResult)
         {
             //得到当前节点的所有者
-            NodeObject ownObj = m_curNode.Owner as NodeObject;
+            NodeObject ownObj = m_curNode.Owner;
             if (ownObj == null || ownObj.GetType() != typeof(Branch))
             {
                 //不是当前的Branch节点类型
@@ -208,7 +208,7 @@ namespace Pelretec.Design.DesignOrientation
         public override bool GetDirection(ref GeVector3d vtResult)
         {
             //得到当前节点的所有者
-            NodeObject ownObj = m_curNode.Owner as NodeObject;
+            NodeObject ownObj = m_curNode.Owner;
             if (ownObj == null || ownObj.GetType() != typeof(Branch))
             {
                 //不是当前的Branch节点类型

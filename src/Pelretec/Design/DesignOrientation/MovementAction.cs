@@ -216,7 +216,7 @@ namespace Pelretec.Design.DesignOrientation
             }
 
             //求出经过角的交点
-            ptFirstRef += (double)m_Flag.Value() * (vtRef.Normalized()) * m_dDistance;
+            ptFirstRef += m_Flag.Value() * (vtRef.Normalized()) * m_dDistance;
          
 
             GePoint3d ptOrigin = GePoint3d.Origin;
@@ -418,7 +418,7 @@ namespace Pelretec.Design.DesignOrientation
             }
 
             //求出经过角的交点
-            ptFirstRef += (double)m_Flag.Value() * (vtRef.Normalized()) * m_dDistance;
+            ptFirstRef += m_Flag.Value() * (vtRef.Normalized()) * m_dDistance;
 
 
             GePoint3d ptFive = GePoint3d.Origin;

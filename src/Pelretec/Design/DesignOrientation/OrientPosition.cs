@@ -383,7 +383,7 @@ namespace Pelretec.Design.DesignOrientation
                 {
                     return false;
                 }
-                GePoint3d ptPickEnd = ((PromptPointResult)pprResult).Value;
+                GePoint3d ptPickEnd = pprResult.Value;
 
                 // The pick must hit an IPPointComponent, but the processor is built from the
                 // result's KeyPoint.

@@ -104,7 +104,7 @@ namespace Pelretec.Design.DesignTransaction
                 // so the live node stays untouched until the modification is committed as one
                 // undoable step.
                 DesignNodeObject newDesNode = m_currentNode.Clone() as DesignNodeObject;
-                if (((MovementAction)moveClearance).GetNewPosition(ref newPosition))
+                if (moveClearance.GetNewPosition(ref newPosition))
                 {
                     // The offset is the new position minus the chosen point's current position, so
                     // the whole element moves rigidly by it; a clearance of 0 puts that point

@@ -179,7 +179,7 @@ namespace Pelretec.Design.DesignTransaction
         }
         protected void HideStart()
         {
-            Control control = this as Control;
+            Control control = this;
             // The loop walks up the parent chain until it reaches a Form, so the hidden window is
             // the one that hosts this control.
             while (control!=null &&(!(control is Form)))
@@ -197,7 +197,7 @@ namespace Pelretec.Design.DesignTransaction
 
         protected void HideEnd()
         {
-            Control control = this as Control;
+            Control control = this;
             while (control != null && (!(control is Form)))
             {
                 control = control.Parent;

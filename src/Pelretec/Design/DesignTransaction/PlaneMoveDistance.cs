@@ -335,7 +335,7 @@ namespace Pelretec.Design.DesignTransaction
                 {
                     // The translation is new minus current. For example, current (100,0,0) and new
                     // (100,250,0) give (0,250,0).
-                    GeVector3d vector = (GeVector3d)(newPnt - tempPnt);
+                    GeVector3d vector = newPnt - tempPnt;
                     newNode.TransformBy(vector);
                     CommonTransInterface.ModifyNodeBy(m_currentNode, newNode, true);
                 }

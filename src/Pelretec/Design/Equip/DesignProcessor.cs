@@ -644,7 +644,7 @@ namespace Pelretec.Design.Equip
             GeAxis3d rotateAx = new GeAxis3d(pBase, pdirName);                                                      //旋转轴
             for (int i = 0; i < rotate_Count; i++)
             {
-                GeTransformation3d mat = GeTransformation3d.Rotation(rotateAx, ((double)i * rotateAngle / 180) * Math.PI);
+                GeTransformation3d mat = GeTransformation3d.Rotation(rotateAx, (i * rotateAngle / 180) * Math.PI);
                 //子项标注
                 foreach (NodeObject node in curObj.SubObjects)
                 {

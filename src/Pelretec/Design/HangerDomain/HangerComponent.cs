@@ -203,7 +203,7 @@ namespace Pelretec.Design.HangerDomain {
 				if (originalPoint.Number == Leave || originalPoint.Number == Arrive)
 					continue;
 
-				GmPPoint point = GeometryFactory.CreatePoint(originalPoint, portSet, (ContextHandleStrategy)GetContext());
+				GmPPoint point = GeometryFactory.CreatePoint(originalPoint, portSet, GetContext());
 				// Port axes are given in catalogue space and are moved into place by this
 				// component's transform.
 				point.Axis = point.Axis.Transformed(GetTransform(null));

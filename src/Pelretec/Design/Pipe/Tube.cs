@@ -82,7 +82,7 @@ namespace Pelretec.Design.Pipe
         {
             // A null Lstube reference means the run has no specification, and the method returns
             // null without logging anything.
-            if(m_ComponetOwner.Lstube != (ObjectId)null)
+            if(m_ComponetOwner.Lstube != null)
             {
                 PersistAccessor accessor = GetSpcoAccessor();
                 if (accessor != null)
@@ -507,7 +507,7 @@ namespace Pelretec.Design.Pipe
                 GTPrimitive ik = (GTPrimitive)obj;
                 try
                 {
-                    GmEntity entity = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreateEntity(ik, scom.PortSet, (RalriNo.ContextHandleStrategy)GetContext());
+                    GmEntity entity = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreateEntity(ik, scom.PortSet, GetContext());
                     if (entity == null)
                     {
                         continue;
@@ -615,7 +615,7 @@ namespace Pelretec.Design.Pipe
             CatalogueComponent scom = GetScom();
             // Catalogue port 1 is reversed so that it points along the run, matching the
             // design-side leave axis it is mapped onto.
-            GeAxis3d axisOfBase = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreatePoint(scom.PortSet[1], scom.PortSet, (RalriNo.ContextHandleStrategy)GetContext()).Axis;
+            GeAxis3d axisOfBase = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreatePoint(scom.PortSet[1], scom.PortSet, GetContext()).Axis;
             axisOfBase = new GeAxis3d(axisOfBase.Location, -axisOfBase.Direction);
 
             GeDirection3d vDesignFitupTop = GeDirection3d.DZ;
@@ -623,7 +623,7 @@ namespace Pelretec.Design.Pipe
             // point 31 above.
             if (scom.PortSet.HasPoint(30))
             {
-                GmPPoint pointTop = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreatePoint(scom.PortSet[30], scom.PortSet, (RalriNo.ContextHandleStrategy)GetContext());
+                GmPPoint pointTop = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreatePoint(scom.PortSet[30], scom.PortSet, GetContext());
                 vDesignFitupTop = pointTop.Axis.Direction;
             }
             GeGeneralCoordinateSystem3d gcsOfBase = GeGeneralCoordinateSystem3d.WCS;
@@ -769,7 +769,7 @@ namespace Pelretec.Design.Pipe
             }
             // The base point is built in the catalogue component's own context and then moved by
             // the base class transform.
-            GmPPoint pointOfBase = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreatePoint(templateBasePoint, portSetOfScom, (RalriNo.ContextHandleStrategy)((NodeObject)scom).GetContext());
+            GmPPoint pointOfBase = Pelretec.Catalogue.CatalogueDomain.Factory.GeometryFactory.CreatePoint(templateBasePoint, portSetOfScom, scom.GetContext());
             if (pointOfBase == null)
             {
                 return null;

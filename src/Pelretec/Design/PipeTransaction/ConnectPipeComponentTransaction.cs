@@ -113,7 +113,7 @@ namespace Pelretec.Design.PipeTransaction
                         // after removing it to keep the enumeration valid.
                         if (ptPos.IsEqualTo(pt.Axis.Location, Application.Config.ModelPrecision.PipecompDistance * 0.1))
                         {
-                            Connect(comRef, (IPPointComponent)com, operates);
+                            Connect(comRef, com, operates);
                             m_BranchEnds.Remove(com);
                             break;
                         }
@@ -134,7 +134,7 @@ namespace Pelretec.Design.PipeTransaction
                     GePoint3d ptLoc = com.GetArrivePoint().Axis.Location;
                     if (ptLoc.IsEqualTo(ptPos))
                     {
-                        Connect((IPPointComponent)comRef, (IPPointComponent)com, operates);
+                        Connect(comRef, com, operates);
                         m_BranchEnds.Remove(com);
                         break;
                     }
@@ -165,7 +165,7 @@ namespace Pelretec.Design.PipeTransaction
             IPPointComponent clone;
             if (!m_Clones.TryGetValue(original, out clone))
             {
-                clone = ((ICloneable)original).Clone() as IPPointComponent;
+                clone = original.Clone() as IPPointComponent;
                 m_Clones.Add(original, clone);
                 operates.Add(original as NodeObject, clone as NodeObject, false);
             }

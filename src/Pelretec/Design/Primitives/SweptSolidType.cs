@@ -524,7 +524,7 @@ namespace Pelretec.Design.Primitives
             GeDirection3d dirTemp = GeDirection3d.DY;
             // DY crossed with DZ gives DX, so this is the same centring vector as for the snout: X
             // offset, Y offset and height, halved below.
-            distanceOffset = (GeVector3d)(dirTemp.Crossed(GeDirection3d.DZ) * solid.Xoffset + GeDirection3d.DY * solid.Yoffset + GeDirection3d.DZ * solid.Height);
+            distanceOffset = dirTemp.Crossed(GeDirection3d.DZ) * solid.Xoffset + GeDirection3d.DY * solid.Yoffset + GeDirection3d.DZ * solid.Height;
             gmPyr.ZAxis = new GeAxis3d(GePoint3d.Origin - distanceOffset / 2, GeDirection3d.DZ);
             gmPyr.YAxis = GeDirection3d.DY;
             gmPyr.XAxis = GeDirection3d.DX;
@@ -852,7 +852,7 @@ namespace Pelretec.Design.Primitives
             }
             GmBrepSolid gmBrepSolid = new GmBrepSolid();
             gmBrepSolid.BrepData = strFileFullName;
-            return gmBrepSolid as GmEntity;
+            return gmBrepSolid;
         }
 
         /// <summary>
@@ -871,7 +871,7 @@ namespace Pelretec.Design.Primitives
             GmBlockRef gmBlock = new GmBlockRef();
             gmBlock.DwgFilePath = strFileFullName;
 
-            return gmBlock as GmEntity;
+            return gmBlock;
         }
         #endregion
 

@@ -28,8 +28,8 @@ namespace Pelretec.Design.StructDomain
 
             // The default display range is 0 to 10. CreateEntity reads exactly these two entries.
             Level = new StdArrayList();
-            (Level as StdArrayList).Add(0);
-            (Level as StdArrayList).Add(10);
+            Level.Add(0);
+            Level.Add(10);
         }
 
        protected override Color GetColorBySetting()
@@ -607,8 +607,8 @@ namespace Pelretec.Design.StructDomain
                     GmExtrusion pExtrusion = new GmExtrusion();
                     // Level must hold at least two integers, as set up in the constructor: index 0
                     // is the lower display bound and index 1 is the upper.
-                    pExtrusion.LowerBoundOfLevels = (int)(Level as StdArrayList)[0];
-                    pExtrusion.UpperBoundOfLevels = (int)(Level as StdArrayList)[1];
+                    pExtrusion.LowerBoundOfLevels = (int)Level[0];
+                    pExtrusion.UpperBoundOfLevels = (int)Level[1];
                     pExtrusion.ADirection = GeDirection3d.DX;
                     pExtrusion.BDirection = GeDirection3d.DY;
 

@@ -49,7 +49,7 @@ namespace Pelretec.Design.StructDomain
                    {
                        // If Jline names no point, the rotation is applied about the origin with no
                        // offset.
-                       GmPPoint AlignPoint = GetPLine(Jline) as GmPPoint;
+                       GmPPoint AlignPoint = GetPLine(Jline);
                        GeVector3d JlineVector = GeVector3d.OrignAxis;
                        if (AlignPoint != null)
                        {

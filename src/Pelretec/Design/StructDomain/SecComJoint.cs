@@ -30,7 +30,7 @@ namespace Pelretec.Design.StructDomain
 
                        //加偏移
                        StructSection ownerSection = GetOwnerDesignComponent() as StructSection;
-                       GmPPoint BasePoint = ownerSection != null ? ownerSection.GetOrignPLine(PosLine) as GmPPoint : null;
+                       GmPPoint BasePoint = ownerSection != null ? ownerSection.GetOrignPLine(PosLine) : null;
                        if (BasePoint != null)
                        {
                            // Uses the whole axis of the point, so the joint is also turned to that

@@ -59,7 +59,7 @@ namespace Pelretec.Design.StructDomain
                        // No PosLine shift is applied if the owning component is not a
                        // StructSection.
                        StructSection section = GetOwnerDesignComponent() as StructSection;
-                       GmPPoint BasePoint = section != null ? section.GetOrignPLine(PosLine) as GmPPoint : null;
+                       GmPPoint BasePoint = section != null ? section.GetOrignPLine(PosLine) : null;
                        if (BasePoint != null)
                        {
                            // Only a translation by the point location; the point's axis direction

@@ -127,7 +127,7 @@ namespace Pelretec.Design.StructDomain {
 				try
 				{
 					GmEntity ent = GeometryFactory.CreateEntity(
-						primitive, s.PortSet, (ContextHandleStrategy)GetContext());
+						primitive, s.PortSet, GetContext());
 					if(ent != null)
 						set.Add(ent);
 				}

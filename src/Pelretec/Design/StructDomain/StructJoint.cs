@@ -45,7 +45,7 @@ namespace Pelretec.Design.StructDomain
                 }
                 GTPortSet scrJline = scr.PlineSet;
                 GTPPoint gtppoint = scrJline[strJustline];
-                return GeometryFactory.CreatePoint(gtppoint, scrJline, (ContextHandleStrategy)GetContext());
+                return GeometryFactory.CreatePoint(gtppoint, scrJline, GetContext());
             }
             catch (Exception ex)
             {
@@ -89,7 +89,7 @@ namespace Pelretec.Design.StructDomain
                 // skipped and the rest are kept.
                 try
                 {
-                    GmEntity entity = GeometryFactory.CreateEntity(prm, stru.PortSet, (ContextHandleStrategy)GetContext());
+                    GmEntity entity = GeometryFactory.CreateEntity(prm, stru.PortSet, GetContext());
                     if (entity != null)
                         newEntity.Add(entity);
                 }

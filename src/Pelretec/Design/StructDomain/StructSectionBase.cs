@@ -531,7 +531,7 @@ namespace Pelretec.Design.StructDomain
         
         // The point is built with the component's context so the port set can resolve values that
         // depend on the design.
-        return GeometryFactory.CreatePoint(pp, ps, (ContextHandleStrategy)GetContext());
+        return GeometryFactory.CreatePoint(pp, ps, GetContext());
       }
       catch (Exception e)
       {

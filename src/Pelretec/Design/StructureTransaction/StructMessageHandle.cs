@@ -47,7 +47,7 @@ namespace Pelretec.Design.StructureTransaction
 				// The title is "创建" followed by the type's display name, so each of the four
 				// messages gets its own caption.
 				newStructTransaction.Text = "创建" + ClassRelationManager.Instance.GetNameByType(typeName);
-				((PelretecBaseForm)newStructTransaction).Show();
+                newStructTransaction.Show();
 			}
 		}
 
@@ -82,7 +82,7 @@ namespace Pelretec.Design.StructureTransaction
 			if (flag)
 			{
 				BracingConfigurationsForm bracingConfigurationsForm = form as BracingConfigurationsForm;
-				((Control)bracingConfigurationsForm).Visible = false;
+                bracingConfigurationsForm.Visible = false;
 				bracingConfigurationsForm.Show();
 			}
 		}

@@ -321,7 +321,7 @@ namespace Pelretec.Design.Template
 				return ;
 			}
 			// An empty rule list is treated the same as having no rules.
-			if (((System.Collections.ArrayList)rules).Count <= 0)
+			if (rules.Count <= 0)
 			{
 				return;
 			}
@@ -355,7 +355,7 @@ namespace Pelretec.Design.Template
 				{
 					// The expression is evaluated in this template's context rather than in the
 					// sub-object's, so names resolve against the template.
-					o = ExpParser.ParseExp(strRule, (ContextHandleStrategy)GetContext());
+					o = ExpParser.ParseExp(strRule, GetContext());
 				}
 				catch (Exception exe)
 				{

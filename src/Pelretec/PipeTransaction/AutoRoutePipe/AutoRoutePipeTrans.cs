@@ -413,7 +413,7 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
 
             if (refCom is DesNozzle)
             {
-                cIpSet = (refCom as DesNozzle).GetConnectPointSet() as IList<GmPPoint>;
+                cIpSet = (refCom as DesNozzle).GetConnectPointSet();
                 if (cIpSet.Count < 1)
                 {
                     return false;
@@ -423,7 +423,7 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
             }
             else if (refCom is PipeComponent)
             {
-                cIpSet = (refCom as PipeComponent).GetConnectPointSet() as IList<GmPPoint>;
+                cIpSet = (refCom as PipeComponent).GetConnectPointSet();
                 if (cIpSet.Count < 1)
                 {
                     return false;
@@ -468,7 +468,7 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
 
             if (refCom is DesNozzle)
             {
-                cIpSet = (refCom as DesNozzle).GetConnectPointSet() as IList<GmPPoint>;
+                cIpSet = (refCom as DesNozzle).GetConnectPointSet();
                 if (cIpSet.Count < 1)
                 {
                     return false;
@@ -478,7 +478,7 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
             }
             else if (refCom is PipeComponent)
             {
-                cIpSet = (refCom as PipeComponent).GetConnectPointSet() as IList<GmPPoint>;
+                cIpSet = (refCom as PipeComponent).GetConnectPointSet();
                 if (cIpSet.Count < 1)
                 {
                     return false;

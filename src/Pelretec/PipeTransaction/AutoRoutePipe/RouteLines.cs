@@ -98,7 +98,7 @@ namespace Pelretec.PipeTransaction.AutoRoutePipe
         {
             if (m_cmdCount > 0)
             {
-                ((ComplexCommand)m_branch.GetModule().CommandManager).Undo();
+                m_branch.GetModule().CommandManager.Undo();
                 m_cmdCount--;
             }
         }

@@ -285,7 +285,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                         string sSpec = spec.Name != null ? SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
                         if (sSpec == this.m_specListBox.Text)
                         {
-                            return spec as Spec;
+                            return spec;
                         }
                     }
                     return null;
@@ -297,7 +297,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                         string sSpec = spec.Name != null ? SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
                         if (sSpec == this.m_cmbIspec.Text)
                         {
-                            return spec as Spec;
+                            return spec;
                         }
                     }
                     return null;
@@ -309,7 +309,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                         string sSpec = spec.Name != null ? SpecNameTrans.RemovePrefix(spec.Name) : spec.Id.ToString();
                         if (sSpec == this.m_cmbTspec.Text)
                         {
-                            return spec as Spec;
+                            return spec;
                         }
                     }
                     return null;

@@ -160,7 +160,7 @@ namespace Pelretec.Stress.StressInterface
                 return 0;
             IList<double> list = new List<double>();
 
-            for(int i=0; i<(Et as ArrayList).Count; i+=2)
+            for(int i=0; i<Et.Count; i+=2)
             {
                 list.Add((double)((ArrayList)Et)[i]);
                 list.Add((double)((ArrayList)Et)[i+1]);
@@ -178,7 +178,7 @@ namespace Pelretec.Stress.StressInterface
                 return 0;            
             IList<double> list = new List<double>();
 
-            for(int i=0; i<(SIGMAt as ArrayList).Count; i+=4)
+            for(int i=0; i<SIGMAt.Count; i+=4)
             {
                 list.Add((double)((ArrayList)SIGMAt)[i]);
                 list.Add((double)((ArrayList)SIGMAt)[i+1]);

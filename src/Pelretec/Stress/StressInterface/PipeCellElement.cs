@@ -152,7 +152,7 @@ namespace Pelretec.Stress.StressInterface
         /// </summary>
         internal StressUnitType GetCompType()
         {
-            string type = ((m_designNode as Pelretec.Design.DesignNodeObject) as Pelretec.FrameWork.NodeObject).Type;
+            string type = (m_designNode as Pelretec.Design.DesignNodeObject).Type;
             if (type == "TEE" || type == "CROS")
             {
                 return StressUnitType.eTee;

@@ -79,7 +79,7 @@ namespace Pelretec.StructureTransaction.AslModeller
                     Module module = project.OpenModule(modName);
                     if (module == null)
                         continue;
-                    NodeObject val = (NodeObject)module.Accessor.Get(new ObjectId(node.Attributes["Value"].Value));
+                    NodeObject val = module.Accessor.Get(new ObjectId(node.Attributes["Value"].Value));
                     property.SetValue(this, val, null);
                 }
                 else if (pType == typeof(bool))

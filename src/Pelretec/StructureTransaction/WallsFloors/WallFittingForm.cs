@@ -246,7 +246,7 @@ namespace Pelretec.StructureTransaction.WallsFloors
                             break;
 
                         case 1:
-                            fitting2.PaneAlignment = (PaneAlignment)0;
+                            fitting2.PaneAlignment = 0;
                             break;
 
                         case 2:

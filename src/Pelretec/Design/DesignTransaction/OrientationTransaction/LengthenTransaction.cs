@@ -46,7 +46,7 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
             }
 
             //设置拉伸对象
-            m_PickedObject = resultKeyPointRes.PickedObject as object;
+            m_PickedObject = resultKeyPointRes.PickedObject;
 
             m_KeyPoint = resultKeyPointRes.KeyPoint;
 

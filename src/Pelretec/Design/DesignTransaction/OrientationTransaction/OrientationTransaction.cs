@@ -482,9 +482,9 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
 
                 // Both components are cloned so the modification can pair original and changed
                 // states.
-                IPPointComponent firstNewPoint = (firstPPoint as ICloneable).Clone() as IPPointComponent;
+                IPPointComponent firstNewPoint = firstPPoint.Clone() as IPPointComponent;
                 firstNewPoint.TransformBy(form);
-                NodeObject second = (secondSelectResult as ICloneable).Clone() as NodeObject;
+                NodeObject second = secondSelectResult.Clone() as NodeObject;
                 //获得参考的ref对象 (如果指定了Ref对象的话)
                 NodeObject firstRefObj = null;
                 NodeObject firstCopyObject = null;

@@ -40,7 +40,7 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                 }
 
                 //设置拉伸对象
-                m_PickedObject = resultKeyPointRes.PickedObject as object;
+                m_PickedObject = resultKeyPointRes.PickedObject;
                 m_KeyPoint = resultKeyPointRes.KeyPoint;
 
                 // 进行高亮
@@ -168,7 +168,7 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                     // attached.
                     if (pipe.JointStart == subObject)
                     {
-                        StructSection pipeClone = (pipe as NodeObject).Clone() as StructSection;
+                        StructSection pipeClone = pipe.Clone() as StructSection;
                         GmPPoint gmPoint = pipeClone.GetPoint(1);
                         gmPoint.Axis = new GeAxis3d(gmPoint.Axis.Location + vOffset, gmPoint.Axis.Direction);
                         pipeClone.Stretch(gmPoint);
@@ -177,7 +177,7 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                     }
                     else if (pipe.JointEnd == subObject)
                     {
-                        StructSection pipeClone = (pipe as NodeObject).Clone() as StructSection;
+                        StructSection pipeClone = pipe.Clone() as StructSection;
                         GmPPoint gmPoint = pipeClone.GetPoint(2);
                         gmPoint.Axis = new GeAxis3d(gmPoint.Axis.Location + vOffset, gmPoint.Axis.Direction);
                         pipeClone.Stretch(gmPoint);

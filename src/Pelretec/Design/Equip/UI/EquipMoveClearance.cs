@@ -171,7 +171,7 @@ namespace Pelretec.Design.Equip.UI
                 {
                     // Climbs the owner chain. An owner that is not a NodeObject ends the search
                     // with false and node set to null.
-                    node = node.Owner as NodeObject;
+                    node = node.Owner;
                     return CheckNode(ref node);
                 }
             }

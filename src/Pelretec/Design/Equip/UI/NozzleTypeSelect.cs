@@ -192,7 +192,7 @@ namespace Pelretec.Design.Equip.UI
                         // Each nozzle is cloned and only the copy gets the new Spref. Original and
                         // copy go to MultiModifyOperate together, and all of them are committed in
                         // one ModifyMultiNode call.
-                        Pelretec.Design.Primitives.DesNozzle cpNozz = (nozz as FrameWork.NodeObject).Clone() as Design.Primitives.DesNozzle;
+                        Pelretec.Design.Primitives.DesNozzle cpNozz = nozz.Clone() as Design.Primitives.DesNozzle;
                         cpNozz.Spref = spco.Id;
                         mul.Add(nozz, cpNozz, true);
                     }

@@ -78,7 +78,7 @@ namespace Pelretec.Design.Equip.UI
 			{
 				// Only the direction is taken from the text; the point keeps its location. A node
 				// without key points is left unchanged.
-				DesignNodeObject designNodeObject = (this.m_currentNode as NodeObject).Clone() as DesignNodeObject;
+				DesignNodeObject designNodeObject = m_currentNode.Clone() as DesignNodeObject;
 				if (designNodeObject is IPPointComponent)
 				{
 					IPPointComponent iPPointComponent = designNodeObject as IPPointComponent;

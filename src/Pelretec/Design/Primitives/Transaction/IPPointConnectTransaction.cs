@@ -44,7 +44,7 @@ namespace Pelretec.Design.Primitives.Transaction
         /// </summary>
         public static bool Connect(DesignNodeObject node, int nPoint, GmPPoint target)
         {
-            IPPointComponent cloned = (node as NodeObject).Clone() as IPPointComponent;
+            IPPointComponent cloned = node.Clone() as IPPointComponent;
             if (cloned == null)
             {
                 return false;

@@ -80,18 +80,18 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
                                                                      2 * BOX_D_Pos_neg_x, 0, 0)));
             
             //先创建俩杆
-            CYLIRef5 = CreateCYLI(hd, 100, 0, 5, 7, 1, 
-                                        ((DesignComponent)CTORef0).GetPoint(1).Axis.Location, 1
+            CYLIRef5 = CreateCYLI(hd, 100, 0, 5, 7, 1,
+                                        CTORef0.GetPoint(1).Axis.Location, 1
                                         , GeDirection3d.DX);
-            CYLIRef7 = CreateCYLI(hd, 100, 0, 5, 7, 2, 
-                                        ((DesignComponent)CTORef1).GetPoint(1).Axis.Location, 1
+            CYLIRef7 = CreateCYLI(hd, 100, 0, 5, 7, 2,
+                                        CTORef1.GetPoint(1).Axis.Location, 1
                                         , GeDirection3d.DX);
 
-            CYLIRef1 = CreateCYLI(hd, (hc / 2 - her), 0, 5, 7, 1,                                       
-                                       ((DesignComponent)CTORef0).GetPoint(2).Axis.Location,
+            CYLIRef1 = CreateCYLI(hd, (hc / 2 - her), 0, 5, 7, 1,
+                                       CTORef0.GetPoint(2).Axis.Location,
                                        1, GeDirection3d.DOrigin);
             CYLIRef2 = CreateCYLI(hd, (hc / 2 - her), 0, 5, 7, 1,
-                                        ((DesignComponent)CTORef1).GetPoint(2).Axis.Location,
+                                        CTORef1.GetPoint(2).Axis.Location,
                                         1, GeDirection3d.DOrigin);
 
             // The bend CTORef2 starts where CYLIRef2 ends and turns toward cyli1's upper point;

@@ -36,7 +36,7 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
         {
             // Binds to the document that is active when the command starts. Every prompt and
             // redraw below goes through this editor.
-            Editor = (IEditor)Application.DocumentManager.CurrentDocument.Editor;
+            Editor = Application.DocumentManager.CurrentDocument.Editor;
             m_graphicSpace = Editor.Document.GraphicSpace;
         }
 
