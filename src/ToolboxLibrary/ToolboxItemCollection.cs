@@ -167,7 +167,7 @@ namespace ToolboxLibrary
             {
                 // Casting to IEnumerable calls the base enumerator, not the typed GetEnumerator
                 // above, which avoids recursion.
-                this.temp = ((System.Collections.IEnumerable)(mappings));
+                this.temp = mappings;
                 this.baseEnumerator = temp.GetEnumerator();
             }
 

@@ -17,7 +17,7 @@ namespace Pelretec.AutoCAD.GraphicsSystem
             unsafe
             {
                 IntPtr intPtr;
-                AcGsManager *ptr = (AcGsManager *)Module1.acgsGetGsManager(0);
+                AcGsManager *ptr = Module1.acgsGetGsManager(0);
 				intPtr = (IntPtr)ptr;
                 // autoDelete false: the host owns the manager, so disposing the result leaves it
                 // alive.

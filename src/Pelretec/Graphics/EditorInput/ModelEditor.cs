@@ -289,7 +289,7 @@ namespace Pelretec.Graphics.EditorInput
         /// </summary>
         private void OnCommandStart(object sender, CommandEventArgs e)
         {
-            switch ((string)e.GlobalCommandName)
+            switch (e.GlobalCommandName)
             {
                 case "GRIP_STRETCH":
                     m_CommandStrategy = new GripStretchCommandStratery(this);

@@ -196,7 +196,7 @@ namespace Pelretec.Graphics.GeometricModel
 		public static implicit operator System.Drawing.Color(Color color)
 		{
 			// A null colour converts to White. The method is always dropped.
-			if (color == (Color)null)
+			if (color == null)
 			{
 				return System.Drawing.Color.White;
 			}

@@ -749,7 +749,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 				// independent value. A null value returns null.
 				this = (GeDirection3d)value;
 			}
-			return value == null ? null : (object)this;
+			return value == null ? null : this;
 		}
 
 		/// <summary>Not implemented.</summary>

@@ -525,7 +525,7 @@ namespace Pelretec.Graphics.GeometricProcessor
 			if ( value != null )
 				this = (GePoint3d)value;
 
-			return value == null ? null : (object)this;
+			return value == null ? null : this;
 		}
 
 		public object Disassemble(object value)

@@ -123,7 +123,7 @@ namespace Pelretec.Graphics.AcadImplement.ApplicationServices
 
         IDocumentLock IDocument.LockDocument(DocumentLockMode lockMode, string globalCommandName, string localCommandName, bool promptIfFails)
         {
-            return LockDocument((DocumentLockMode)lockMode, globalCommandName, localCommandName, promptIfFails);
+            return LockDocument(lockMode, globalCommandName, localCommandName, promptIfFails);
         }
 
         /// <summary>

@@ -675,7 +675,7 @@ namespace Pelretec.Graphics.AcadImplement.ApplicationServices
         {
             // Count, IsSynchronized and SyncRoot come from the host collection, so they always
             // reflect the host's open drawings rather than the wrapper cache.
-            get { return ((ICollection)WrappedDocumentManager).Count; }
+            get { return WrappedDocumentManager.Count; }
         }
 
         public bool IsSynchronized

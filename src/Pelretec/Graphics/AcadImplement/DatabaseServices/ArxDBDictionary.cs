@@ -56,7 +56,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get
             { 
-                return ConvertFrom((DBObject)WrappedDBDictionary[key]);
+                return ConvertFrom(WrappedDBDictionary[key]);
             }
             set { WrappedDBDictionary[key] = ((ArxDBObject)value).WrappedDBObject; }
         }

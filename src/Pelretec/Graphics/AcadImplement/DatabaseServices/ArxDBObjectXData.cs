@@ -52,7 +52,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
         public AutodeskAcad.DatabaseServices.TypedValue[] AsArray()
         {
-            return (AutodeskAcad.DatabaseServices.TypedValue[])m_AcadWrappee.AsArray();
+            return m_AcadWrappee.AsArray();
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// </summary>
         public void Add(AutodeskAcad.DatabaseServices.DxfCode dxfCode, object value)
         {
-            AutodeskAcad.DatabaseServices.TypedValue newValue = new AutodeskAcad.DatabaseServices.TypedValue((int)System.Convert.ToInt16(dxfCode), value);
+            AutodeskAcad.DatabaseServices.TypedValue newValue = new AutodeskAcad.DatabaseServices.TypedValue(System.Convert.ToInt16(dxfCode), value);
             m_AcadWrappee.Add(newValue);
         }
         #endregion

@@ -26,7 +26,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         }
 
         public ArxEllipse(Autodesk.AutoCAD.DatabaseServices.Ellipse wrappee)
-            : base(wrappee as Autodesk.AutoCAD.DatabaseServices.Curve)
+            : base(wrappee)
         {
 
         }

@@ -77,7 +77,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         }
 
         protected internal ArxPolyline3d(Autodesk.AutoCAD.DatabaseServices.Polyline3d wrappee)
-            : base(wrappee as Autodesk.AutoCAD.DatabaseServices.Curve)
+            : base(wrappee)
         {
         }
 

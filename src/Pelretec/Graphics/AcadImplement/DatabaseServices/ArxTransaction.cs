@@ -36,7 +36,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 		public static ArxTransaction StartTransaction( ArxDatabase db )
 		{
 			// The as-cast yields null when the manager returns a transaction of another type.
-			return db.TransactionManager.StartTransaction() as ArxTransaction;
+			return db.TransactionManager.StartTransaction();
 		}
 		/// <summary>
 		/// 取得当前激活文档数据库事物
@@ -45,13 +45,13 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 		{
 			// Uses the active document's database. With no active document, ActiveDocument is null
 			// and this call throws.
-			return ArxApplication.DocumentManager.ActiveDocument.Database.TransactionManager.StartTransaction() as ArxTransaction;
+			return ArxApplication.DocumentManager.ActiveDocument.Database.TransactionManager.StartTransaction();
 		}
 		public static ArxTransaction StartWriteTransaction()
 		{
 			// Presumably opens the transaction with write intent through the manager. The shown
 			// code does not lock here; the per-call locks still apply.
-			return ArxApplication.DocumentManager.ActiveDocument.Database.TransactionManager.StartWriteTransaction() as ArxTransaction;
+			return ArxApplication.DocumentManager.ActiveDocument.Database.TransactionManager.StartWriteTransaction();
 		}
 		#region Methods
 		#region ITransaction Members
@@ -528,17 +528,17 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 		{
 			// Looked up by the standard model space block name in the block table, so the indexer
 			// throws if that name is missing.
-			return GetBlock( BlockTableRecord.ModelSpace, mode ) as BlockTableRecord;
+			return GetBlock( BlockTableRecord.ModelSpace, mode );
 		}
 		public BlockTableRecord GetPaperSpace( OpenMode mode )
 		{
-			return GetBlock( BlockTableRecord.PaperSpace, mode ) as BlockTableRecord;
+			return GetBlock( BlockTableRecord.PaperSpace, mode );
 		}
 		public BlockTableRecord GetCurrentSpace( OpenMode mode )
 		{
 			// CurrentSpaceId follows the active layout, so it can name model space or a paper
 			// space block depending on the drawing's state.
-			return GetBlock( AcadDatabase.CurrentSpaceId, mode ) as BlockTableRecord;
+			return GetBlock( AcadDatabase.CurrentSpaceId, mode );
 		}
 		#endregion
 
@@ -803,7 +803,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 			{
 				// Resolved on every access through the transaction manager, so all locks and table
 				// ids come from the manager's database, not from one captured here.
-				return TransactionManager.Database as ArxDatabase;
+				return TransactionManager.Database;
 			}
 		}
 		private Autodesk.AutoCAD.DatabaseServices.Transaction WrappedTransaction
@@ -876,17 +876,17 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 		{
 			// Only the numeric OldId value crosses over from the interface id. The ArxObjectId is
 			// rebuilt from it, so the incoming id's own type is never used.
-			ArxObjectId arxId = new ArxObjectId( (long)id.OldId );
+			ArxObjectId arxId = new ArxObjectId(id.OldId);
 			return GetObject( arxId, mode );
 		}
 		public IDBObject GetObject( IObjectId id, AccessMode mode, bool openErased )
 		{
-			ArxObjectId arxId = new ArxObjectId( (long)id.OldId );
+			ArxObjectId arxId = new ArxObjectId(id.OldId);
 			return GetObject( arxId, mode, openErased );
 		}
 		public IDBObject GetObject( IObjectId id, AccessMode mode, bool openErased, bool forceOpenOnLockedLayer )
 		{
-			ArxObjectId arxId = new ArxObjectId( (long)id.OldId );
+			ArxObjectId arxId = new ArxObjectId(id.OldId);
 			return GetObject( arxId, mode, openErased, forceOpenOnLockedLayer );
 		}
 		IDBObjectCollection ITransactionOperations.GetAllObjects()

@@ -11,7 +11,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
     public class ArxVertex : ArxEntity, IVertex
     {
         protected internal ArxVertex(Autodesk.AutoCAD.DatabaseServices.Vertex wrappee)
-            : base(wrappee as Autodesk.AutoCAD.DatabaseServices.Entity)
+            : base(wrappee)
         {
         }
     }

@@ -15,7 +15,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
     {
         static public DBService.TypedValue Convert(AutodeskAcad.DatabaseServices.TypedValue source) 
         {
-            return new DBService.TypedValue((int)source.TypeCode, source.Value);
+            return new DBService.TypedValue(source.TypeCode, source.Value);
         }
 
         static public AutodeskAcad.DatabaseServices.TypedValue Convert(DBService.TypedValue source)

@@ -30,7 +30,7 @@ namespace Pelretec.Graphics.AcadImplement.GraphicsInterface
     {
       // The cast to the same type keeps the value unchanged; a null argument leaves the wrapper
       // unusable for every drawing call.
-      WrappedGeometry = wrappee as Autodesk.AutoCAD.GraphicsInterface.Geometry;
+      WrappedGeometry = wrappee;
     }
 
 

@@ -307,7 +307,7 @@ namespace Pelretec.Graphics.CadFacade.ApplicationServices
 
         public void CopyTo(System.Array array, int index)
         {
-            ((System.Collections.ICollection)WrappedDocumentManager).CopyTo(array, index);
+            WrappedDocumentManager.CopyTo(array, index);
             // Same in-place replacement as the typed CopyTo; each element is cast to IDocument, so
             // the host must have copied documents into those slots.
             for (int i = index; i < index + Count; ++i)

@@ -166,7 +166,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 		bool System.Collections.IDictionary.Contains(object key)
 		{
 			using(new CfDBObjectAccessor<CfDBDictionary, IDBDictionary>(this, AccessMode.Read))
-				return ((System.Collections.IDictionary) WrappedDBDictionary).Contains(key);
+				return WrappedDBDictionary.Contains(key);
 		}
 
 		/// <summary>
@@ -212,7 +212,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 		void System.Collections.IDictionary.Remove(object key)
 		{
 			using(new CfDBObjectAccessor<CfDBDictionary, IDBDictionary>(this, AccessMode.Write))
-				((System.Collections.IDictionary) WrappedDBDictionary).Remove(key);
+                WrappedDBDictionary.Remove(key);
 		}
 
 		System.Collections.ICollection System.Collections.IDictionary.Values {
@@ -241,7 +241,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
 		void System.Collections.ICollection.CopyTo(System.Array array, int index)
 		{
 			using(new CfDBObjectAccessor<CfDBDictionary, IDBDictionary>(this, AccessMode.Write))
-				((System.Collections.ICollection) WrappedDBDictionary).CopyTo(array, index);
+                WrappedDBDictionary.CopyTo(array, index);
 		}
 
 		bool System.Collections.ICollection.IsSynchronized {

@@ -22,7 +22,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         /// checked at runtime, so an IDimension that isn't also an IEntity throws
         /// InvalidCastException here. Null passes through the cast unchanged.
         /// </summary>
-        protected CfDimension(IDimension acadDimension) : base((IEntity)acadDimension)
+        protected CfDimension(IDimension acadDimension) : base(acadDimension)
         {
         }
 

@@ -371,7 +371,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         /// The entity must also implement IDBObject, or this cast throws.
         /// </summary>
         public CfEntity(grx.IGrEntity acadEntity)
-            : base((grx.DatabaseServices.IDBObject)acadEntity)
+            : base(acadEntity)
         {
         }
 
