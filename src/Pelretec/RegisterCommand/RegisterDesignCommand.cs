@@ -27,7 +27,7 @@ namespace Pelretec.RegisterCommand
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_SITE);
             // The active object is added as the first and only parameter. Handlers for this
             // message form read their input by position.
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -36,7 +36,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_ZONE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -45,7 +45,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_EQUI_MOVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -54,7 +54,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_ALIGN_MOVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -63,7 +63,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_EQUI_CLEARANCE_MOVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -72,7 +72,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_AXIS_MOVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -81,7 +81,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_EQUI_PLANE_MOVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -90,7 +90,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_TANDA_PLANE_MOVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -99,7 +99,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.MODIFY_TEE_BRANCH);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -108,7 +108,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_EQUI_PLANE_CLEARANCE_MOVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -117,7 +117,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_DRAG_DISTANCE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -126,7 +126,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_DRAG_THROUGH);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -135,7 +135,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_DRAG_CLEARANCE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -169,7 +169,7 @@ namespace Pelretec.RegisterCommand
             // because nothing is sent until Invoke.
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_GRIDLINE_TAG);
             NodeObject activeObject = Application.Instance().ActiveObject;
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -178,7 +178,7 @@ namespace Pelretec.RegisterCommand
         {
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_GRIDLINE);
             NodeObject activeObject = Application.Instance().ActiveObject;
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -187,7 +187,7 @@ namespace Pelretec.RegisterCommand
         {
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.MODIFY_GRIDLINE);
             NodeObject activeObject = Application.Instance().ActiveObject;
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -196,7 +196,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.MODEL_EDITOR_INTERFACE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -299,7 +299,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_EQUI);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -308,7 +308,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_SUBEQUI);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -328,7 +328,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.MODIFY_SPCODE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();      
         }
 
@@ -337,7 +337,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_STANDARD_EQUI);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -346,7 +346,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_EQUIP_RULER);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -355,7 +355,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_POINT_ORENT);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -364,7 +364,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_EXPLICIT_CONNECT);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -373,7 +373,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_PPOINT_CONNECT);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -382,7 +382,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_VECTOR_EQUI_MOVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -391,7 +391,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_EQUIP_GENERAL_MOVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -400,7 +400,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_TANDA_EQUIP);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -409,7 +409,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_CLEANCE_EQUIP);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -418,7 +418,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_AXIS_EQUIP);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -427,7 +427,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ORIGIN_EQUIP);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -436,7 +436,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.EXPLICIT_ORIGIN_EQUIP);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -445,7 +445,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.DIM_CLEARANCE_PT);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -454,7 +454,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.REPRESENT_PRIMITIVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -463,7 +463,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.SLID_PRIMITIVE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -472,7 +472,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_PIPE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -481,7 +481,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_BRANCH);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -492,7 +492,7 @@ namespace Pelretec.RegisterCommand
             // AddParam returns the message itself, so the call can be chained. The message name
             // "ModifyBRAN" differs from the command name ModifyBranch, and it is the message name
             // that the dispatcher matches.
-            new Message("ModifyBRAN").AddParam((object)activeObject).Invoke();
+            new Message("ModifyBRAN").AddParam(activeObject).Invoke();
         }
 
         [CommandMethod("AutofillWithBends")]
@@ -501,7 +501,7 @@ namespace Pelretec.RegisterCommand
             NodeObject activeObject = Application.Instance().ActiveObject;
             // This uses the same chained form as ModifyBranch. Here the command name and the
             // message name are the same string.
-            new Message("AutofillWithBends").AddParam((object)activeObject).Invoke();
+            new Message("AutofillWithBends").AddParam(activeObject).Invoke();
         }
 
         [CommandMethod("NewPipeComponent")]
@@ -509,7 +509,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_COMPONENT);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -518,7 +518,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.MODIFY_PIPE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -527,7 +527,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.MODIFY_BRANCH);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -536,7 +536,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.MODIFY_BRANCH_EXPLICIT);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -545,7 +545,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.MODIFY_BRANCH_CONNECT);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -572,7 +572,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.MODIFY_LEAVE_TUBE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -581,7 +581,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.MODIFY_COMPONENT_CONNECT);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -590,7 +590,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.BRANCH_REVERSE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -599,7 +599,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.COMPONENT_AL_SETTING);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -608,7 +608,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ROUTE_GROUP_BRANCH);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -617,7 +617,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_EQUI_MOVE_COMP);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -626,7 +626,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_ALIGN_MOVE_COMP);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -636,7 +636,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_EQUI_CLEARANCE_MOVE_COMP);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -645,7 +645,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_TANDA_MOVE_COMP);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -655,7 +655,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_PLANECLEARANCE_MOVE_COMP);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -664,7 +664,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.CALC_BOT_TO_ORIENT);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -673,7 +673,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.BRANCH_COMPONENT_DRAG_AXIS);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -682,7 +682,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.COMPONENT_LEAVE_AXIS);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -693,7 +693,7 @@ namespace Pelretec.RegisterCommand
             // This is a string-keyed message, but it still carries the active object as its first
             // parameter. The handler for this name reads that parameter.
             Message message = new Message("ComponentConnectBefore");
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -702,7 +702,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message("ComponentConnectAfter");
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -711,7 +711,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.BRANCH_MOVE_DISTANCE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -720,7 +720,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.BRANCH_MOVE_THROUGH);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -729,7 +729,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.BRANCH_MOVE_CLEARANCE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -738,7 +738,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.BRANCH_DRAG_DISTANCE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -747,7 +747,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.BRANCH_DRAG_THROUGH);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -756,7 +756,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.BRANCH_DRAG_CLEARANCE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -765,7 +765,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             Message message = new Message(PelretecEnum.MODEL_EDITOR, PelretecEnum.ADD_SUBSECTION_SLOPE);
-            message.AddParam((object)activeObject);
+            message.AddParam(activeObject);
             message.Invoke();
         }
 
@@ -774,7 +774,7 @@ namespace Pelretec.RegisterCommand
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
             // The tray commands below pass the active object through the chained string form.
-            new Message("NewMain").AddParam((object)activeObject).Invoke();
+            new Message("NewMain").AddParam(activeObject).Invoke();
         }
 
         [CommandMethod("NewBranchForTRAY")]
@@ -783,21 +783,21 @@ namespace Pelretec.RegisterCommand
             NodeObject activeObject = Application.Instance().ActiveObject;
             // The command is NewBranchForTRAY, but the message is "NewBranch". Any handler
             // registered under "NewBranch" receives this message.
-            new Message("NewBranch").AddParam((object)activeObject).Invoke();
+            new Message("NewBranch").AddParam(activeObject).Invoke();
         }
 
         [CommandMethod("NewComponents")]
         public void CreateComponentsForTRAY()
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
-            new Message("NewComponents").AddParam((object)activeObject).Invoke();
+            new Message("NewComponents").AddParam(activeObject).Invoke();
         }
 
         [CommandMethod("FillFTube")]
         public void AutoFillFTube()
         {
             NodeObject activeObject = Application.Instance().ActiveObject;
-            new Message("FillFTube").AddParam((object)activeObject).Invoke();
+            new Message("FillFTube").AddParam(activeObject).Invoke();
         }
 
         [CommandMethod("UnfillFTube")]
@@ -807,7 +807,7 @@ namespace Pelretec.RegisterCommand
             // The command is typed as UnfillFTube, but the message is spelled "UnFillFTube". If
             // the dispatcher compares names case-sensitively, the message name must keep this
             // spelling.
-            new Message("UnFillFTube").AddParam((object)activeObject).Invoke();
+            new Message("UnFillFTube").AddParam(activeObject).Invoke();
         }
 
         [CommandMethod("NewStru")]
@@ -1027,7 +1027,7 @@ namespace Pelretec.RegisterCommand
         [CommandMethod("NewHvac")]
         public void CreateHvac()
         {
-            new Message("NewHvac").AddParam((object)Application.Instance().ActiveObject).Invoke();
+            new Message("NewHvac").AddParam(Application.Instance().ActiveObject).Invoke();
         }
         [CommandMethod("NewHvac2")]
         public void CreateHvac2()
