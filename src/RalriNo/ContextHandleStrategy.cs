@@ -635,7 +635,7 @@ namespace RalriNo
 
             List<List<double>> lsListVal = Discrete(strFun, lsResult, newContext, lsDiscreteParam, 0);
 
-            return new Variant((object)lsListVal);
+            return new Variant(lsListVal);
         }
 
         /// <summary>

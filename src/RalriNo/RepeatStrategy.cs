@@ -625,7 +625,7 @@ namespace RalriNo
             IntegralNode expNode = (IntegralNode)PopUp(stackNodes);
             IdNode idNode = (IdNode)PopUp(stackNodes);
             PopUp(stackNodes);
-            return new RefNumNode(idNode.Id, (ExpressNode)expNode,m_pFuncStrategy);
+            return new RefNumNode(idNode.Id, expNode, m_pFuncStrategy);
         }
 
         /// <summary>

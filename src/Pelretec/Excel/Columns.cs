@@ -49,9 +49,9 @@ namespace Pelretec.Excel
             if (nEnd > this.Count)
             {
                 if(nBegin >= Count)
-                    dbCols = ((double)(nEnd - nBegin)) * m_tagOwnerTable.DefaultColumnWidth;
+                    dbCols = (nEnd - nBegin) * m_tagOwnerTable.DefaultColumnWidth;
                 else
-                    dbCols = m_tagOwnerTable.DefaultColumnWidth * ((double)(nEnd - this.Count));
+                    dbCols = m_tagOwnerTable.DefaultColumnWidth * (nEnd - this.Count);
                 // The loop is clamped to stored columns so it never indexes past the list.
                 nEnd = this.Count;
             }

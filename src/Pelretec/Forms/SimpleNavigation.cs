@@ -253,14 +253,14 @@ namespace Pelretec.Forms
             LinkedList<NodeObject> linkedList = new LinkedList<NodeObject>();
             linkedList.AddLast(node);
             NodeObject nodeTemp = node.Owner;
-            while (nodeTemp != null && (object)nodeTemp != (object)RootNode)
+            while (nodeTemp != null && nodeTemp != RootNode)
             {
                 linkedList.AddLast(nodeTemp);
                 nodeTemp = nodeTemp.Owner;
             }
             // A null here means the Owner chain ended without meeting RootNode. The node is then
             // outside this tree, so the user is told and nothing is selected.
-            if ((object)nodeTemp == null)
+            if (nodeTemp == null)
             {
                 MessageBox.Show(this, "给定的节点" + node.GetNavigationName() + "不存在于节点树中！", "Pelretec·导航到", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;

@@ -409,7 +409,7 @@ namespace Pelretec.PaintPanel
             Point ptOrigin = GetOrigin();
             // Y is flipped: client Y grows downward but millimetre Y grows upward. Example with 12
             // px/mm and origin (36,118): client (60,94) gives (2,2).
-            return new PointF((float)(fX-ptOrigin.X)/(float)nDX, (float)(ptOrigin.Y-fY)/(float)nDX);
+            return new PointF((float)(fX-ptOrigin.X)/ nDX, (float)(ptOrigin.Y-fY)/ nDX);
         }
         public PointF ClientToMM(PointF ptF)
         { // 由Client坐标得到对应的mm值

@@ -304,7 +304,7 @@ namespace Pelretec.SellaRa
                 // The text's bottom centre sits 20 units along the leader, at the shaft midpoint,
                 // and 1 unit sideways along direct2 so it clears the line.
                 mtKey.Location = TranslatorForAcad.ToPoint3d(loc + direct * 20 + direct2 * 1);
-                mtKey.Color = Autodesk.AutoCAD.Colors.Color.FromRgb((byte)0, (byte)255, (byte)0);
+                mtKey.Color = Autodesk.AutoCAD.Colors.Color.FromRgb(0, 255, 0);
                 mtKey.TextHeight = 3;
                 // The text goes into the current space of mCurrentDwg and is also drawn in the
                 // view. The polyline is only drawn. Both go into spheres, so EraseAll and Dispose
@@ -323,7 +323,7 @@ namespace Pelretec.SellaRa
                 // to gpt. That draws the arrowhead at the far end, pointing away from loc.
                 pl.AddVertexAt(1, new Point2d(locend.X, locend.Y), 0, 6, 0);
                 pl.AddVertexAt(2, new Point2d(gpt.X, gpt.Y), 0, 0, 0);
-                pl.Color = Autodesk.AutoCAD.Colors.Color.FromRgb((byte)0, (byte)255, (byte)0);
+                pl.Color = Autodesk.AutoCAD.Colors.Color.FromRgb(0, 255, 0);
                 spheres.Add(pl);
                 mPreviewCtrl.mpView.Add(pl, mPreviewCtrl.mpModel);
 

@@ -47,7 +47,7 @@ namespace Pelretec.SymbolsEditor
                   }
                   // The cut-off distance is ArcCutOffNear scaled by OneOfMMMuliShowFactor; with
                   // the fixed 5 and a factor of 4, it is 20.
-                  this.CutoffNearDistance = (float)setting.ArcCutOffNear * (float)this.OneOfMMMuliShowFactor;
+                  this.CutoffNearDistance = (float)setting.ArcCutOffNear * OneOfMMMuliShowFactor;
                   this.PercentPolylinePointSpace = setting.ArcPercentPointSpace;
                   this.PercentDegreeCalAccuracy = setting.ArcDegreeCalcPercent;
                   this.PercentRadiiLineSpace = setting.ArcRadiiPointSpace;
@@ -66,7 +66,7 @@ namespace Pelretec.SymbolsEditor
                                     this.PenWidth = m_Setting.InsulationPenWidth;
                                     this.PenColor = m_Setting.InsulationPenColor;
                                     this.PenDashStyle = m_Setting.InsulationPenDashStyle;
-                                    this.CutoffNearDistance = (float)m_Setting.ArcCutOffNear * (float)this.OneOfMMMuliShowFactor;
+                                    this.CutoffNearDistance = (float)m_Setting.ArcCutOffNear * OneOfMMMuliShowFactor;
                                     this.PercentPolylinePointSpace = m_Setting.ArcPercentPointSpace;
                                     this.PercentDegreeCalAccuracy = m_Setting.ArcDegreeCalcPercent;
                                     this.PercentRadiiLineSpace = m_Setting.ArcRadiiPointSpace;
@@ -78,7 +78,7 @@ namespace Pelretec.SymbolsEditor
                                     this.PenWidth = m_Setting.TracingPenWidth;
                                     this.PenColor = m_Setting.TracingPenColor;
                                     this.PenDashStyle = m_Setting.TracingPenDashStyle;
-                                    this.CutoffNearDistance = (float)m_Setting.ArcCutOffNear * (float)this.OneOfMMMuliShowFactor;
+                                    this.CutoffNearDistance = (float)m_Setting.ArcCutOffNear * OneOfMMMuliShowFactor;
                                     this.PercentPolylinePointSpace = m_Setting.ArcPercentPointSpace;
                                     this.PercentDegreeCalAccuracy = m_Setting.ArcDegreeCalcPercent;
                                     this.PercentRadiiLineSpace = m_Setting.ArcRadiiPointSpace;
@@ -90,7 +90,7 @@ namespace Pelretec.SymbolsEditor
                                     this.PenWidth = m_Setting.BorderPenWidth;
                                     this.PenColor = m_Setting.BorderPenColor;
                                     this.PenDashStyle = m_Setting.BorderPenDashStyle;
-                                    this.CutoffNearDistance = (float)m_Setting.ArcCutOffNear * (float)this.OneOfMMMuliShowFactor;
+                                    this.CutoffNearDistance = (float)m_Setting.ArcCutOffNear * OneOfMMMuliShowFactor;
                                     this.PercentPolylinePointSpace = m_Setting.ArcPercentPointSpace;
                                     this.PercentDegreeCalAccuracy = m_Setting.ArcDegreeCalcPercent;
                                     this.PercentRadiiLineSpace = m_Setting.ArcRadiiPointSpace;

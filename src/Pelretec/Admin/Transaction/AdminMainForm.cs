@@ -44,7 +44,7 @@ namespace Pelretec.Admin.Transaction
         // The handlers cast column 0 values to bool.
         dataGridView_mdb_db.Columns[0].ValueType = typeof(bool);
         Icon = Pelretec.FrameWork.Application.Icon;
-        Text = string.Format("管理模块 当前工程{0}", ((Pelretec.FrameWork.Project)(Pelretec.Admin.Transaction.AdminManager.Instance.CurrentPrj)).Name);
+        Text = string.Format("管理模块 当前工程{0}", AdminManager.Instance.CurrentPrj.Name);
       }
       catch (Exception ee)
       {
@@ -79,7 +79,7 @@ namespace Pelretec.Admin.Transaction
           List<DB> dbs = new List<DB> ();
           foreach (int indexdb in listView_db.SelectedIndices)
           {
-            AdminObject aobj = m_listDB[indexdb] as AdminObject;
+            AdminObject aobj = m_listDB[indexdb];
             dbs.Add(aobj as DB);
           }
 

@@ -432,22 +432,22 @@ namespace Pelretec.Catalogue.CatalogueDomain
 
         public string GetSdteSpec()
         {
-            return GetSdteSpec((ContextHandleStrategy)GetContext());
+            return GetSdteSpec(GetContext());
         }
 
         public String GetSdteRtext()
         {
-            return GetSdteRtext((ContextHandleStrategy)GetContext());
+            return GetSdteRtext(GetContext());
         }
 
         public String GetSdteStext()
         {
-            return GetSdteStext((ContextHandleStrategy)GetContext());
+            return GetSdteStext(GetContext());
         }
 
         public String GetSdteTtext()
         {
-            return GetSdteTtext((ContextHandleStrategy)GetContext());
+            return GetSdteTtext(GetContext());
         }
 
         /// <summary>
@@ -497,7 +497,7 @@ namespace Pelretec.Catalogue.CatalogueDomain
 
         private String ParseSDTEText(String text)
         {
-           return ExpParser.ParseString(text, (ContextHandleStrategy)GetContext());
+           return ExpParser.ParseString(text, GetContext());
         }
 
         /// <summary>

@@ -556,13 +556,13 @@ namespace Pelretec.Draft.Domain
             EntityList list = new EntityList();
             foreach (CfEntity en in entities)
             {
-                list.Add((IGrEntity)en);
+                list.Add(en);
             }
             param.Id += "\u0007VIEW";
             // XData is cleared so the id tags written onto the profile entities by AddDic are not
             // overwritten by the view's own data.
             param.XData = null;
-            gr.Show(list as IGrEntity, param);
+            gr.Show(list, param);
 		}
 
         /// <summary>

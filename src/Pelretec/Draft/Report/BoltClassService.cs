@@ -347,7 +347,7 @@ namespace Pelretec.Draft.Report
             SpecCriteria specCriteria = new SpecCriteria();
             specCriteria.Add(SearchFor.eByType, "BOLT");
             specCriteria.Add(SearchFor.eByBoltDiameter, diameter);
-            specCriteria.Add(SearchFor.eByBoltType, boltType != "BOLT" ? boltType : (object)SearchValueType.eStringForDefault);
+            specCriteria.Add(SearchFor.eByBoltType, boltType != "BOLT" ? boltType : SearchValueType.eStringForDefault);
             List<Spco> spcos = specCriteria.List(boltSpec).GetListSpco();
             if (spcos.Count > 0)
             {
@@ -573,7 +573,7 @@ namespace Pelretec.Draft.Report
             SpecCriteria specCriteria = new SpecCriteria();
             specCriteria.Add(SearchFor.eByType, "BOLT");
             specCriteria.Add(SearchFor.eByBoltDiameter, dDiameter);
-            specCriteria.Add(SearchFor.eByBoltType, strBoltType != "BOLT" ? strBoltType : (object)SearchValueType.eStringForDefault);
+            specCriteria.Add(SearchFor.eByBoltType, strBoltType != "BOLT" ? strBoltType : SearchValueType.eStringForDefault);
             List<Spco> spcos = specCriteria.List(boltSpec).GetListSpco();
             if (spcos.Count > 0)
             {

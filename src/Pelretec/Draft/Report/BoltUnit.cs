@@ -350,7 +350,7 @@ namespace Pelretec.Draft.Report
             SpecCriteria criteria = new SpecCriteria();
             criteria.Add(SearchFor.eByType, "BOLT");//类型
             criteria.Add(SearchFor.eByBoltDiameter, dDiameter);//直径
-            criteria.Add(SearchFor.eByBoltType, strType != "BOLT" ? strType:(object)SearchValueType.eStringForDefault);//螺栓代码
+            criteria.Add(SearchFor.eByBoltType, strType != "BOLT" ? strType: SearchValueType.eStringForDefault);//螺栓代码
             List<Spco> boltSpcos = criteria.List(Spec).GetListSpco();
             // When several catalogue items match, the first one is used.
             if (boltSpcos.Count > 0)

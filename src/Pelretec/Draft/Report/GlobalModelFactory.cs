@@ -43,7 +43,7 @@ namespace Pelretec.Draft.Report
                 sNode.Push(pNode);
                 pNode = pNode.Owner;
             }
-            MaterialNode mNode = m_World as MaterialNode;
+            MaterialNode mNode = m_World;
             while (sNode.Count != 0)
             {
                 NodeObject theNode = sNode.Pop();
@@ -444,7 +444,7 @@ namespace Pelretec.Draft.Report
             if (ownCat == null)
                 return null;
             mspco = new MaterialSpco();
-            mspco.Id = spco.GetSignId((ContextHandleStrategy)context);
+            mspco.Id = spco.GetSignId(context);
             mspco.ItemCode = GetItemCode(spco.Name);
             mspco.SubType = GetSType(spco);
             mspco.GlobalType = GetGType(theComponent);
@@ -481,7 +481,7 @@ namespace Pelretec.Draft.Report
                 return null;
             }
             string strID = null;
-            strID = spco.GetSignId((ContextHandleStrategy)desiComp.GetContext());
+            strID = spco.GetSignId(desiComp.GetContext());
 
             foreach (MaterialNode mitems in branch.Container)
             {
@@ -624,10 +624,10 @@ namespace Pelretec.Draft.Report
                 basalItem.Name = dt.Dpfname;
                 basalItem.ShortCode = dt.Scode;
                 basalItem.SymbolKey = dt.Skey;                
-                basalItem.Spec = TrimMaxString(spco.GetSdteSpec((ContextHandleStrategy)context));            
-                basalItem.RText = TrimMaxString(spco.GetSdteRtext((ContextHandleStrategy)context));
-                basalItem.SText = TrimMaxString(spco.GetSdteStext((ContextHandleStrategy)context));
-                basalItem.TText = TrimMaxString(spco.GetSdteTtext((ContextHandleStrategy)context));
+                basalItem.Spec = TrimMaxString(spco.GetSdteSpec(context));            
+                basalItem.RText = TrimMaxString(spco.GetSdteRtext(context));
+                basalItem.SText = TrimMaxString(spco.GetSdteStext(context));
+                basalItem.TText = TrimMaxString(spco.GetSdteTtext(context));
             }
             catch (Exception err)
             {

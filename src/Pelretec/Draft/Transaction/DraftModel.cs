@@ -297,7 +297,7 @@ namespace Pelretec.Draft.Transaction
             }
             else if (Pipes != null && Pipes.Count > 0)
             {
-                NodeObject node = Pipes[0] as NodeObject;
+                NodeObject node = Pipes[0];
                 return node.GetNavigationName() + "(ID" + node.Id + ")";
             }
             return string.Empty;

@@ -143,7 +143,7 @@ namespace Pelretec.Draft.Transaction
                 // factory. The order of calls therefore fixes the numbering, and one instance must
                 // serve a whole drawing to keep the numbers unique.
                 int nTemp = ++m_nTubePartNumber;
-                setGm.Add((GmEntity)CreateText(nTemp.ToString(),
+                setGm.Add(CreateText(nTemp.ToString(),
                     EnclosureShape.Rectangle, AttachmentType.MiddleCenter, position, vFlow));
             }
 
@@ -154,7 +154,7 @@ namespace Pelretec.Draft.Transaction
 
             if (bInsertBore && imiSpec.BoreShowAtReduceAndBranchHead == BoreShowAtReduceAndBranchHead.EnableShow)
             {
-                setGm.Add((GmEntity)CreateText("DN" + item.Bore,
+                setGm.Add(CreateText("DN" + item.Bore,
                     EnclosureShape.None, AttachmentType.MiddleCenter, position + vFlow * 4, vFlow));
             }
 
@@ -307,7 +307,7 @@ namespace Pelretec.Draft.Transaction
             {
                 IsoPipeComponentWithTube gaskComp = prevComp;
                 MaterialItem gasketItem;
-                if (list.TryGetMaterial(gaskComp.Shop, gaskComp.Type, gaskComp.Spco.GetSignId((ContextHandleStrategy)gaskComp.Spco.GetContext())
+                if (list.TryGetMaterial(gaskComp.Shop, gaskComp.Type, gaskComp.Spco.GetSignId(gaskComp.Spco.GetContext())
                     , out gasketItem))
                 {
                     strFinalTag = strFinalTag + " " + GetFlanOrGasketTag("G") + gasketItem.PartNumber.ToString();   //G PartNumber
@@ -333,7 +333,7 @@ namespace Pelretec.Draft.Transaction
             {
                 IsoPipeComponentWithTube gaskComp = nextComp;
                 MaterialItem m;
-                if (list.TryGetMaterial(gaskComp.Shop, gaskComp.Type, gaskComp.Spco.GetSignId((ContextHandleStrategy)gaskComp.Spco.GetContext())
+                if (list.TryGetMaterial(gaskComp.Shop, gaskComp.Type, gaskComp.Spco.GetSignId(gaskComp.Spco.GetContext())
                     , out m))
                 {
                     strFinalTag = strFinalTag + " " + GetFlanOrGasketTag("G") + m.PartNumber.ToString();   //G PartNumber

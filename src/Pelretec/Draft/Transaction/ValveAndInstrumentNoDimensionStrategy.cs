@@ -42,7 +42,7 @@ namespace Pelretec.Draft.Transaction
         public virtual bool Perform(Pelretec.Design.DesignComponent comp,
             DimensionPointContainer container, IList<GmPPoint> realPoints, IList<GePoint3d> dimPoints)
         {
-            string type = ((NodeObject)comp).Type.ToUpper();
+            string type = comp.Type.ToUpper();
             switch (type)
             {
                 case "VFWA":

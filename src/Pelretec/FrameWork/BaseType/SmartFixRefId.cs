@@ -114,7 +114,7 @@ namespace Pelretec.FrameWork.BaseType
                         list = value as StdArrayList;
                         // A reference that points outside the copied tree is not found in the map
                         // and is left unchanged.
-                        if (refId != (ObjectId)null)
+                        if (refId != null)
                         {
                             if (m_idMapper.TryGetValue(refId, out newId))
                             {
@@ -124,7 +124,7 @@ namespace Pelretec.FrameWork.BaseType
                         }
                         // The list is treated as an id list only when its first item is an
                         // ObjectId. An empty list is skipped.
-                        if (((list != (StdArrayList)null) && (list.Count > 0)) && (list[0] is ObjectId))
+                        if (((list != null) && (list.Count > 0)) && (list[0] is ObjectId))
                         {
                             for (j = 0; j < list.Count; j++)
                             {

@@ -169,7 +169,7 @@ namespace Pelretec.Layout.Component
             Point ptSrt = new Point((int)gmLine.StartPoint.X + nLeft, nTableHeight - (int)gmLine.StartPoint.Y + nTop);
             Point ptEnd = new Point((int)gmLine.EndPoint.X + nLeft, nTableHeight - (int)gmLine.EndPoint.Y + nTop);
             // Line weights above 15 are drawn 2 pixels wide, and all others 1 pixel wide.
-            pen.Width = (int)((GmEntity)gmLine).MyLineWeight / 10f > 1.5f ? 2 : 1;
+            pen.Width = (int)gmLine.MyLineWeight / 10f > 1.5f ? 2 : 1;
             g.DrawLine(pen, ptSrt, ptEnd);
         }
 

@@ -272,8 +272,8 @@ namespace Pelretec.Layout.Propertys
                 // after it is built.
                 if (bUpdateTableWidth)
                 {
-                    m_tableGm.SetWidth((double)this.TableWidth);
-                    m_tableGm.SetHeight((double)this.TableHeight);
+                    m_tableGm.SetWidth(TableWidth);
+                    m_tableGm.SetHeight(TableHeight);
                 }
                 // Revers has to be set before CreateGM so that the generated geometry has the
                 // header flipped.
@@ -283,7 +283,7 @@ namespace Pelretec.Layout.Propertys
                 {
                     // The model's size is truncated to whole millimetres. For example, a width of
                     // 99.7 becomes 99.
-                    TableSize = new Size((int)((Pelretec.Draft.DraftCommon.Element)m_tableGm).Width, (int)((Pelretec.Draft.DraftCommon.Element)m_tableGm).Height);
+                    TableSize = new Size((int)m_tableGm.Width, (int)m_tableGm.Height);
                 }
             }
             else

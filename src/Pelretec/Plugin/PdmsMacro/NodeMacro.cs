@@ -343,7 +343,7 @@ namespace Pelretec.Plugin.PdmsMacro
                             string arrValue = ListToString(listValue);
                             // A list goes to the reference section only when its first item is an
                             // ObjectId, so an empty list is treated as a property.
-                            bool toRef = (listValue as ArrayList).Count > 0 && (listValue as ArrayList)[0] is ObjectId;
+                            bool toRef = listValue.Count > 0 && (listValue as ArrayList)[0] is ObjectId;
                             AddPropMacro(toRef ? m_arrRefs : m_arrProps, strPdmsCmdName, arrValue);
                         }
                         else if (propValue is double)

@@ -292,7 +292,7 @@ namespace Pelretec.Plugin.STAADReader
 				{
 					Joint newJoints = new Joint();
 					newJoints.Index = startIndex + i + 1;
-					newJoints.Pos = m_joints[startIndex - 1].Pos + v1 * (double)(i + 1) / (double)(counter - 1);
+					newJoints.Pos = m_joints[startIndex - 1].Pos + v1 * (i + 1) / (counter - 1);
 					m_joints.Insert(m_joints.Count - 1, newJoints);
 				}
 			}

@@ -108,7 +108,7 @@ namespace Pelretec.SpecTransaction.EditService
                     }
                 }
 
-                TempCatalogueComponent = value == null ? null : ((NodeObject)value).Clone() as CatalogueComponent;
+                TempCatalogueComponent = value == null ? null : value.Clone() as CatalogueComponent;
             }
             catch (Exception ex)
             {

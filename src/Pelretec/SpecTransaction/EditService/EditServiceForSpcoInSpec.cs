@@ -158,11 +158,11 @@ namespace Pelretec.SpecTransaction.EditService
             // created nodes.
             AllowUserCreateItem = false;
 
-            ((DataGridView)this.DataGridView).Rows.Clear();
+            DataGridView.Rows.Clear();
 
             // Columns are rebuilt only on request or when the grid has none. Otherwise the
             // existing layout is reused across owners.
-            if (bRefreshColumns || ((DataGridView)this.DataGridView).Columns.Count == 0)
+            if (bRefreshColumns || DataGridView.Columns.Count == 0)
             {
                 InitializeDataGridViewColumns(owner, ObjType);
             }
@@ -258,7 +258,7 @@ namespace Pelretec.SpecTransaction.EditService
 
             // Rows are sorted into three groups: marked for deletion, invalid (ignored and
             // counted), and changed. Unchanged valid rows produce nothing.
-            foreach (DataGridViewRow row in ((DataGridView)this.DataGridView).Rows)
+            foreach (DataGridViewRow row in DataGridView.Rows)
             {
                 if (row.IsNewRow)
                 {

@@ -645,7 +645,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 }
                 if (nodeObject != null)
                 {
-                    ((ArrayList)result).Add(nodeObject.Id);
+                    result.Add(nodeObject.Id);
                 }
             }
             return result;
@@ -694,7 +694,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             // Param is sized to the highest PA index, and each entry starts at 0.
             for (int i = 0; i < val; i++)
             {
-                ((ArrayList)catalogueComponent.Param).Add(0d);
+                catalogueComponent.Param.Add(0d);
             }
             foreach (GEDIMapParam param in this.m_Type.Params)
             {
@@ -848,11 +848,11 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 cmpd.SdthicknessArray = new StdArrayList();
                 double val = 0;
                 this.TryGetDoubleFromMap(this.m_Type.CMPD.STDH1, data, out val);
-                ((ArrayList)cmpd.SdthicknessArray).Add(val);
+                cmpd.SdthicknessArray.Add(val);
                 this.TryGetDoubleFromMap(this.m_Type.CMPD.STDH2, data, out val);
-                ((ArrayList)cmpd.SdthicknessArray).Add(val);
+                cmpd.SdthicknessArray.Add(val);
                 this.TryGetDoubleFromMap(this.m_Type.CMPD.STDH3, data, out val);
-                ((ArrayList)cmpd.SdthicknessArray).Add(val);
+                cmpd.SdthicknessArray.Add(val);
                 this.TryGetDoubleFromMap(this.m_Type.CMPD.WEIG, data, out val);
                 cmpd.Weight = val;
                 this.TryGetDoubleFromMap(this.m_Type.CMPD.IWEIG, data, out val);

@@ -90,18 +90,18 @@ namespace Pelretec.SpecTransaction.PdpDataManage
             m_lengthOfRecord = m_binaryDBF[10] + (m_binaryDBF[11] << 8);
             // Field descriptors are 32 bytes each, starting at offset 32. The loop stops at the
             // first byte below 'A', such as the 0x0D terminator.
-            for (int index = 32; index + 32 <= m_binaryDBF.Length && m_binaryDBF[index] >= (int)('A'); index += 32)
+            for (int index = 32; index + 32 <= m_binaryDBF.Length && m_binaryDBF[index] >= 'A'; index += 32)
             {
                 Columns.Add(ByteToString(m_binaryDBF, index, 10));
-                if (m_binaryDBF[index + 11] == (int)('C'))
+                if (m_binaryDBF[index + 11] == 'C')
                 {
                     typeOfTitles.Add(typeof(string));
                 }
-                else if (m_binaryDBF[index + 11] == (int)('N'))
+                else if (m_binaryDBF[index + 11] == 'N')
                 {
                     typeOfTitles.Add(typeof(double));
                 }
-                else if (m_binaryDBF[index + 11] == (int)('L'))
+                else if (m_binaryDBF[index + 11] == 'L')
                 {
                     typeOfTitles.Add(typeof(bool));
                 }

@@ -380,17 +380,17 @@ namespace Pelretec.SpecTransaction.PdpDataManage
             try
             {
                 CatalogueDomain.Component infoScom=new CatalogueDomain.Component();
-                ((CatalogueDomain.CatalogueComponent)infoScom).Param=new Pelretec.FrameWork.BaseType.StdArrayList(30);
+                infoScom.Param=new Pelretec.FrameWork.BaseType.StdArrayList(30);
                 if (pipe.Item == "PIPE") 
                 {
-                    ((CatalogueDomain.CatalogueComponent)infoScom).Param.Add(double.Parse( pipe.Size1 ));
+                    infoScom.Param.Add(double.Parse( pipe.Size1 ));
                     double tmpP1 = 0;
                     PropertyInfo tmpProp = pipe.GetType().GetProperty("P1");
                     if (tmpProp != null)
                         tmpP1 = (double)tmpProp.GetValue(pipe, null);
-                    ((CatalogueDomain.CatalogueComponent)infoScom).Param.Add(tmpP1);
+                    infoScom.Param.Add(tmpP1);
                     // 默认厚度设定
-                    ((CatalogueDomain.CatalogueComponent)infoScom).Param.Add(533486d);
+                    infoScom.Param.Add(533486d);
                 } 
                 else
                 {
@@ -404,7 +404,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                             //根据单位转换值
                             if (QueryParamUsedUnit(nParam + 1, pipe.Item))
                                 dParamValue = QueryParamByUnit(pipe.FitType,dParamValue);
-                            ((CatalogueDomain.CatalogueComponent)infoScom).Param.Add(dParamValue);
+                            infoScom.Param.Add(dParamValue);
                         }
                     }
                 }
@@ -419,11 +419,11 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                         if(tempString !=null && tempString.Length >=1)
                         {
                             tempdouble=ConfigService.ConvertStringToDouble(tempString);
-                            ((CatalogueDomain.CatalogueComponent)infoScom).Param.Add(tempdouble);
+                            infoScom.Param.Add(tempdouble);
                         }
                         else
                         {
-                            ((CatalogueDomain.CatalogueComponent)infoScom).Param.Add(tempdouble);
+                            infoScom.Param.Add(tempdouble);
                         }
                     }
                 }
@@ -443,7 +443,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                             // value (or 0 for the first), and that value is written.
                             double.TryParse(tempString, out tempdouble);
                             // 把数值写入部件数据集
-                            ((CatalogueDomain.CatalogueComponent)infoScom).Param.Add(tempdouble);
+                            infoScom.Param.Add(tempdouble);
 
                             // 把名称量写入名称 
                             if(tempString .Length >0)
@@ -458,7 +458,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                         }
                         else
                         {
-                            ((CatalogueDomain.CatalogueComponent)infoScom).Param.Add(tempdouble);
+                            infoScom.Param.Add(tempdouble);
                         }
                     }
                 }
@@ -549,7 +549,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
             if(resultDataSet.dataSet !=null)
             {
                 pipe.Item=strItem;
-                AdjustPropertySetByItem(pipe, (FrameWork.NodeObject)resultDataSet.dataSet, sys);
+                AdjustPropertySetByItem(pipe, resultDataSet.dataSet, sys);
             }            
 
             return resultDataSet;

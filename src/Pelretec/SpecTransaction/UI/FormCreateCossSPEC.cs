@@ -52,7 +52,7 @@ namespace Pelretec.SpecTransaction.UI
             get { return (int)m_numInnerLayer.Value; }
             // NumericUpDown throws ArgumentOutOfRangeException for a value outside its Minimum and
             // Maximum, so callers must pass 1 to 10.
-            set { m_numInnerLayer.Value = (decimal)value; }
+            set { m_numInnerLayer.Value = value; }
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace Pelretec.SpecTransaction.UI
         public int LayerOutter
         {
             get { return (int)m_numOutterLayer.Value; }
-            set { m_numOutterLayer.Value = (decimal)value; }
+            set { m_numOutterLayer.Value = value; }
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace Pelretec.SpecTransaction.UI
         public int PipeBore
         {
             get { return (int)m_numBore.Value; }
-            set { m_numBore.Value = (decimal)value; }
+            set { m_numBore.Value = value; }
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Pelretec.SpecTransaction.UI
         public int PipeCount
         {
             get { return (int)m_numCount.Value; }
-            set { m_numCount.Value = (decimal)value; }
+            set { m_numCount.Value = value; }
         }
 
         private void InitializeComponent()

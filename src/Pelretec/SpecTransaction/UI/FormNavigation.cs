@@ -304,7 +304,7 @@ namespace Pelretec.SpecTransaction.UI
             this.ClientSize = new System.Drawing.Size(199, 373);
             this.Controls.Add(this.m_treeView);
             this.Controls.Add(this.toolStrip1);
-            this.DockableAreas = ((Pelretec.Windows.Forms.DockAreas)((Pelretec.Windows.Forms.DockAreas.DockLeft | Pelretec.Windows.Forms.DockAreas.DockRight | Pelretec.Windows.Forms.DockAreas.Float)));
+            this.DockableAreas = (Pelretec.Windows.Forms.DockAreas.DockLeft | Pelretec.Windows.Forms.DockAreas.DockRight | Pelretec.Windows.Forms.DockAreas.Float);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "FormCataNavigation";
             this.ShowHint = Pelretec.Windows.Forms.DockState.DockLeft;
@@ -1522,7 +1522,7 @@ namespace Pelretec.SpecTransaction.UI
         {
             try
             {
-                ((ComplexCommand)this.m_module.CommandManager).Undo();
+                m_module.CommandManager.Undo();
 
                 ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo, "撤销上次数据库操作-成功！");
             }
@@ -1540,7 +1540,7 @@ namespace Pelretec.SpecTransaction.UI
         {
             try
             {
-                ((ComplexCommand)this.m_module.CommandManager).Redo();
+                m_module.CommandManager.Redo();
 
                 ApplicationService.WriteMessage(WriteType.eBoth, InfoType.eTransactionInfo, "重执行上次数据库操作-成功！");
             }

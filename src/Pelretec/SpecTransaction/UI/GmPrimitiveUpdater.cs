@@ -239,7 +239,7 @@ namespace Pelretec.SpecTransaction.UI
 					// The text is first tried as an expression. If that fails it is tried as a
 					// single point, and then as a list of points.
 					Variant variant = ExpParser.ParseExp(TextBox.Text,
-					                                     (ContextHandleStrategy)((NodeObject)HostCategoryInfo.TempCatalogueComponent).GetContext());
+                                                         HostCategoryInfo.TempCatalogueComponent.GetContext());
 					TB_Value.Text = variant.ToString();
 				}
 				catch(Exception)
@@ -247,7 +247,7 @@ namespace Pelretec.SpecTransaction.UI
 					// 不是一个表达式，可能是一个点或points
 					GmPPoint gmPPoint = Factory.CreatePPoint(TextBox.Text,
 					                                         HostCategoryInfo.TempPortSet,
-					                                         (ContextHandleStrategy)((NodeObject)HostCategoryInfo.TempCatalogueComponent).GetContext());
+                                                             HostCategoryInfo.TempCatalogueComponent.GetContext());
 					if(gmPPoint != null)
 					{
 						TB_Value.Text = gmPPoint.Axis.ToString();
@@ -256,7 +256,7 @@ namespace Pelretec.SpecTransaction.UI
 					{
 						IList<GePoint3d> pointList = Factory.CreatePointList(TextBox.Text,
 						                                                     HostCategoryInfo.TempPortSet,
-						                                                     (ContextHandleStrategy)((NodeObject)HostCategoryInfo.TempCatalogueComponent).GetContext());
+                                                                             HostCategoryInfo.TempCatalogueComponent.GetContext());
 						
 						string text = string.Empty;
 						if(pointList != null && pointList.Count > 0)

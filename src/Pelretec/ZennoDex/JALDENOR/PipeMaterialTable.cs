@@ -238,7 +238,7 @@ namespace Pelretec.ZennoDex.JALDENOR
             recordResult[C5_RattingWorking] = string.Format("{0, 3:0.0}", pipe.Pressure > 0 ? pipe.Pressure : 1.0);
             // Only values above -273 are written. Anything else leaves the cell empty rather than
             // showing a placeholder temperature.
-            recordResult[C9_TempretureWorking] = pipe.Temperature > -273 ? pipe.Temperature : (object)null;
+            recordResult[C9_TempretureWorking] = pipe.Temperature > -273 ? pipe.Temperature : null;
             PipeInfo pInfo = new PipeInfo(pipe);
             recordResult[C41_AttemperatorMText] = pInfo.InsulMText;
             recordResult[C42_AttemperatorThikness] = pInfo.InsulThickness;

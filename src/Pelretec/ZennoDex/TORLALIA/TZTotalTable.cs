@@ -619,7 +619,7 @@ namespace Pelretec.ZennoDex.TORLALIA
             rd[C4_PipeRatting] = string.Format("{0, 3:0.0}MPa", pipe.Pressure>0?pipe.Pressure:1.0);
             // The temperature is shown only when it is above -273; otherwise the cell is set to
             // null.
-            rd[C5_PipeTempreture] = pipe.Temperature > -273 ? (object)pipe.Temperature : null;
+            rd[C5_PipeTempreture] = pipe.Temperature > -273 ? pipe.Temperature : null;
 
             #endregion
  

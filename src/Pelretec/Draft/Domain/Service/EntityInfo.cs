@@ -56,11 +56,11 @@ namespace Pelretec.Draft.Domain.Service
 
             foreach (CfEntity entity in m_NormalEntity)
             {
-                list.Add((IGrEntity)entity);
+                list.Add(entity);
             }
             foreach (CfEntity entity in m_HideEntity)
             {
-                list.Add((IGrEntity)entity);
+                list.Add(entity);
             }
             return list;
         }

@@ -282,7 +282,7 @@ namespace Pelretec.Draft.Report.Tables
 
         private void SetMaterialItemForComp(PipeComponent comp)
         {
-            Spco spco = ((DesignComponentWithCata)comp).GetSpco();
+            Spco spco = comp.GetSpco();
             if (spco == null)
             {
                 ErrorManager.Error(comp.Type + comp.Id + "不存在等级引用！");

@@ -274,7 +274,7 @@ namespace Pelretec.Draft.Transaction.Plan
 
             // This cast throws if comp is not a NodeObject; the error is caught by the loop in
             // Create().
-            switch (((NodeObject)comp).Type.ToUpper())
+            switch (comp.Type.ToUpper())
             {
                 case "BRANCHHEAD":
                     DimDirection.StartNewContainer();
@@ -394,7 +394,7 @@ namespace Pelretec.Draft.Transaction.Plan
             dimPoints.Add(arrivePoint.Axis.Location);
             dimPoints.Add(leavePoint.Axis.Location);
 
-            Perform((DesignComponent)tube, realPoints, dimPoints);
+            Perform(tube, realPoints, dimPoints);
         }
         private void CreateTee(ITubeComponent tubeComponent)
         {

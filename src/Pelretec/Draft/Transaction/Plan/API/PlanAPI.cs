@@ -314,9 +314,9 @@ namespace Pelretec.Draft.Transaction.Plan.API
                         }
 
                         planObj.PelretecNode = node;
-                        planObj.DraftEntitys.Add( (long)entity.Id.OldId );
+                        planObj.DraftEntitys.Add(entity.Id.OldId);
 
-                        m_listCurrentEntitySet.Add( (long)entity.Id.OldId );
+                        m_listCurrentEntitySet.Add(entity.Id.OldId);
                     }
                 }
             }
