@@ -173,18 +173,18 @@ namespace Pelretec.SpecTransaction.ImportGEDI
         /// </summary>
         private bool TryGetDoubleFromMap(string strMap, RowData data, out double dResult)
         {
-            bool flag;
+            bool found;
             dResult = 0;
             string str = "";
             if (this.TryGetStringFromMap(strMap, data, out str) && double.TryParse(str, out dResult))
             {
-                flag = true;
+                found = true;
             }
             else
             {
-                flag = false;
+                found = false;
             }
-            return flag;
+            return found;
         }
 
         /// <summary>
@@ -193,9 +193,9 @@ namespace Pelretec.SpecTransaction.ImportGEDI
         private double StringToDouble(string strValue)
         {
             double dResult;
-            bool flag = double.TryParse(strValue, out dResult);
+            bool parsed = double.TryParse(strValue, out dResult);
             double result;
-            if (flag)
+            if (parsed)
             {
                 result = dResult;
             }
@@ -218,8 +218,8 @@ namespace Pelretec.SpecTransaction.ImportGEDI
 
         private NodeObject FindOrCreate(string strType, string strName, RowData data, NodeObject parent, PDMSTransformService.SetNodePropertyHandler handler, object args)
         {
-            bool flag = true;
-            return this.FindOrCreate(strType, strName, data, parent, handler, args, ref flag);
+            bool isCreated = true;
+            return this.FindOrCreate(strType, strName, data, parent, handler, args, ref isCreated);
         }
 
         /// <summary>
@@ -268,8 +268,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                     // Keeps the in-memory child list in step with pending creations, so later
                     // sibling lookups (for Sele and type answers) can see nodes that are not yet
                     // committed.
-                    List<NodeObject> list = this.FindChildsFrom(parent);
-                    list.Add(node);
+                    this.FindChildsFrom(parent).Add(node);
                     if (handler != null)
                     {
                         handler(node, data, args);
@@ -283,11 +282,11 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 }
                 else
                 {
-                    NodeObject nodeObject2 = fromFullName.Clone() as NodeObject;
+                    NodeObject clone = fromFullName.Clone() as NodeObject;
                     // The clone is recorded so later reads (parameter map, bore list, type
                     // answers) see the pending values. Adding the same source twice would throw.
-                    this.m_NodeToNodeMap.Add(fromFullName, nodeObject2);
-                    this.m_ComboMultiTransaction.AddModify(fromFullName, nodeObject2, false);
+                    this.m_NodeToNodeMap.Add(fromFullName, clone);
+                    this.m_ComboMultiTransaction.AddModify(fromFullName, clone, false);
                     if (fromFullName.Owner != parent)
                     {
                         this.CutNode(fromFullName, parent);
@@ -295,7 +294,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                     this.m_ExistNode.Add(strName, fromFullName);
                     if (handler != null)
                     {
-                        handler(nodeObject2, data, args);
+                        handler(clone, data, args);
                     }
                     result = fromFullName;
                 }
@@ -370,12 +369,12 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             if (srcNode.Owner != descParentNode && srcNode.Id.DbId == descParentNode.Id.DbId)
             {
                 this.m_ComboMultiTransactionForCut.AddCut(srcNode, descParentNode);
-                List<NodeObject> list = this.FindChildsFrom(srcNode.Owner);
-                list.Remove(srcNode);
-                List<NodeObject> list2 = this.FindChildsFrom(descParentNode);
-                if (!list2.Contains(srcNode))
+                List<NodeObject> oldOwnerChildren = this.FindChildsFrom(srcNode.Owner);
+                oldOwnerChildren.Remove(srcNode);
+                List<NodeObject> newOwnerChildren = this.FindChildsFrom(descParentNode);
+                if (!newOwnerChildren.Contains(srcNode))
                 {
-                    list2.Add(srcNode);
+                    newOwnerChildren.Add(srcNode);
                 }
             }
         }
@@ -471,7 +470,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
         /// </summary>
         private Category CreateCate(Section sect, string strName, RowData data)
         {
-            string strName2 = this.ReplaceString(strName);
+            string replacedName = this.ReplaceString(strName);
             string nameBy = this.GetNameBy(this.m_Type.CateTemplateName, data);
             string str = this.m_Type.GetCateTempNameBy(nameBy);
             str = this.ReplaceString(str);
@@ -493,10 +492,10 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 category.Dtref = null;
                 category.Owner = sect;
                 this.m_Accessor.BuildObjectsId(category);
-                ArrayList arrayList = new ArrayList();
+                ArrayList toRemove = new ArrayList();
                 // Renaming is done both before and after the template components and detail texts
                 // are removed, so every sub-name ends up carrying the new category name.
-                category.DeepReplacename(category.Name, strName2);
+                category.DeepReplacename(category.Name, replacedName);
                 foreach (NodeObject node in category.SubObjects)
                 {
                     if (node is GTPortSet)
@@ -516,22 +515,22 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                     }
                     else if (node is DetailText)
                     {
-                        arrayList.Add(node);
+                        toRemove.Add(node);
                     }
                     else if (node is CatalogueComponent)
                     {
-                        arrayList.Add(node);
+                        toRemove.Add(node);
                     }
                     else if (node is BoltSet && !string.IsNullOrEmpty(node.Name))
                     {
                         this.m_ExistNode.Add(node.Name, node);
                     }
                 }
-                foreach (NodeObject node2 in arrayList)
+                foreach (NodeObject removed in toRemove)
                 {
-                    category.Remove(node2);
+                    category.Remove(removed);
                 }
-                category.DeepReplacename(category.Name, strName2);
+                category.DeepReplacename(category.Name, replacedName);
                 if (category.Ptref == null)
                 {
                     this.m_strErrorList.Add(string.Format("找不到{0}对应CATE模板的点集", str));
@@ -543,13 +542,13 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                     {
                         this.m_strErrorList.Add(string.Format("找不到{0}对应CATE模板的型集", str));
                     }
-                    DetailText node3 = NodeObject.CreateInstance(PdmsTypeManager.SDTE) as DetailText;
-                    node3.Name = strName2 + "-CD";
-                    node3.Rtext = category.Description;
-                    category.AddSub(node3);
-                    this.m_Accessor.BuildObjectsId(node3);
-                    category.Cdetail = node3.Id;
-                    category.SetDetailText(node3);
+                    DetailText detailText = NodeObject.CreateInstance(PdmsTypeManager.SDTE) as DetailText;
+                    detailText.Name = replacedName + "-CD";
+                    detailText.Rtext = category.Description;
+                    category.AddSub(detailText);
+                    this.m_Accessor.BuildObjectsId(detailText);
+                    category.Cdetail = detailText.Id;
+                    category.SetDetailText(detailText);
                     result = category;
                 }
             }
@@ -564,8 +563,8 @@ namespace Pelretec.SpecTransaction.ImportGEDI
         /// </summary>
         private List<NodeObject> ModifyCate(NodeObject srcNode, NodeObject cloneNode)
         {
-            List<NodeObject> list = new List<NodeObject>();
-            List<NodeObject> list2 = new List<NodeObject>();
+            List<NodeObject> matched = new List<NodeObject>();
+            List<NodeObject> unmatched = new List<NodeObject>();
             Dictionary<string, int> dictionary = new Dictionary<string, int>();
             foreach (NodeObject node in cloneNode.SubObjects)
             {
@@ -584,27 +583,27 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 }
                 else
                 {
-                    NodeObject nodeObject2 = nodeObject.Clone() as NodeObject;
-                    nodeObject2.CopyPropertiesFrom(node);
-                    nodeObject2.Id = nodeObject.Id;
-                    nodeObject2.Owner = srcNode;
-                    this.m_ComboMultiTransaction.AddModify(nodeObject, nodeObject2, false);
-                    List<NodeObject> list3 = this.ModifyCate(nodeObject, node);
-                    foreach (NodeObject node2 in list3)
+                    NodeObject modified = nodeObject.Clone() as NodeObject;
+                    modified.CopyPropertiesFrom(node);
+                    modified.Id = nodeObject.Id;
+                    modified.Owner = srcNode;
+                    this.m_ComboMultiTransaction.AddModify(nodeObject, modified, false);
+                    List<NodeObject> leftovers = this.ModifyCate(nodeObject, node);
+                    foreach (NodeObject leftover in leftovers)
                     {
-                        this.m_ComboMultiTransaction.AddDelete(node2);
+                        this.m_ComboMultiTransaction.AddDelete(leftover);
                     }
-                    list.Add(nodeObject);
+                    matched.Add(nodeObject);
                 }
             }
-            foreach (NodeObject node3 in srcNode.SubObjects)
+            foreach (NodeObject child in srcNode.SubObjects)
             {
-                if (!list.Contains(node3))
+                if (!matched.Contains(child))
                 {
-                    list2.Add(node3);
+                    unmatched.Add(child);
                 }
             }
-            return list2;
+            return unmatched;
         }
 
         private NodeObject FindChildFromParentBy(NodeObject srcNode, string strType, int nNum)
@@ -689,10 +688,10 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             catalogueComponent.GeometrySet = geometrySet;
             catalogueComponent.Blrfarray = this.GetBoltArray(data);
             catalogueComponent.Param = new StdArrayList();
-            int val;
-            Dictionary<string, int> paramNameToIndexMap = this.GetParamNameToIndexMap(cate, out val);
+            int maxIndex;
+            Dictionary<string, int> paramNameToIndexMap = this.GetParamNameToIndexMap(cate, out maxIndex);
             // Param is sized to the highest PA index, and each entry starts at 0.
-            for (int i = 0; i < val; i++)
+            for (int i = 0; i < maxIndex; i++)
             {
                 catalogueComponent.Param.Add(0d);
             }
@@ -708,10 +707,10 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                     else
                     {
                         string str = data[param.ColumnName];
-                        double val1 = 0;
+                        double paramValue = 0;
                         if (param.ParamType == ParamType.Double)
                         {
-                            if (!double.TryParse(str, out val1))
+                            if (!double.TryParse(str, out paramValue))
                             {
                                 // A value that fails to parse is still stored as 0.
                                 this.m_strErrorList.Add(string.Format("第{0}行数据对应的参数集中参数{1}是double类型数据，但是Excel对应的列{2}不是double类型", data.Row, param.Name, param.ColumnName));
@@ -724,13 +723,13 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                             {
                                 this.m_strErrorList.Add(string.Format("第{0}行数据对应的参数集中参数{1}是Int类型数据，但是Excel对应的列{2}不是Int类型", data.Row, param.Name, param.ColumnName));
                             }
-                            val1 = result;
+                            paramValue = result;
                         }
                         else
                         {
-                            val1 = StringOperations.EncodeStringToInt(str);
+                            paramValue = StringOperations.EncodeStringToInt(str);
                         }
-                        ((ArrayList)catalogueComponent.Param)[paramNameToIndexMap[param.Name] - 1] = val1;
+                        ((ArrayList)catalogueComponent.Param)[paramNameToIndexMap[param.Name] - 1] = paramValue;
                         // Removing each matched entry leaves only the parameters that the mapping
                         // never filled, and those are reported below.
                         paramNameToIndexMap.Remove(param.Name);
@@ -771,15 +770,14 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                             string stext = (node as Text).Stext;
                             if (dictionary.ContainsKey(stext))
                             {
-                                List<string> list = this.m_strErrorList;
-                                string str2 = "cate={0}文本-PA{1}的定义{3}和文本-PA{2}有重复";
+                                string format = "cate={0}文本-PA{1}的定义{3}和文本-PA{2}有重复";
                                 object[] args = new object[] {
                                     cate.Name, 
                                     result, 
                                     dictionary[stext], 
                                     stext
                                 };
-                                list.Add(string.Format(str2, args));
+                                this.m_strErrorList.Add(string.Format(format, args));
                             }
                             else
                             {
@@ -885,11 +883,11 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                         }
                     }
                 }
-                Text text2 = NodeObject.CreateInstance(PdmsTypeManager.TEXT) as Text;
-                text2.Stext = "PIPING";
-                text2.Owner = spec;
-                this.m_Accessor.BuildObjectsId(text2);
-                this.m_ComboMultiTransaction.AddCreatedNotAssignId(text2, spec);
+                Text pipingText = NodeObject.CreateInstance(PdmsTypeManager.TEXT) as Text;
+                pipingText.Stext = "PIPING";
+                pipingText.Owner = spec;
+                this.m_Accessor.BuildObjectsId(pipingText);
+                this.m_ComboMultiTransaction.AddCreatedNotAssignId(pipingText, spec);
             }
         }
 
@@ -929,8 +927,8 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                         {
                             text = "A";
                         }
-                        List<NodeObject> list2 = this.FindChildsFrom(seleParent);
-                        spco.Tanswer = this.GetNewSTypeFrom(list2, spco, text);
+                        List<NodeObject> siblings = this.FindChildsFrom(seleParent);
+                        spco.Tanswer = this.GetNewSTypeFrom(siblings, spco, text);
                     }
                     else
                     {
@@ -998,19 +996,19 @@ namespace Pelretec.SpecTransaction.ImportGEDI
         /// if "A" and "AA" are taken, "AB" is returned. If "A" through "AZ" are all taken, the
         /// result falls back to "A".
         /// </summary>
-        private string GetNewSTypeFrom(List<NodeObject> list, NodeObject node, string strMayStype)
+        private string GetNewSTypeFrom(List<NodeObject> siblings, NodeObject node, string strMayStype)
         {
             Dictionary<string, NodeObject> dictionary = new Dictionary<string, NodeObject>();
-            foreach (NodeObject node2 in list)
+            foreach (NodeObject sibling in siblings)
             {
-                if (node2 is Spco || node2 is Sele)
+                if (sibling is Spco || sibling is Sele)
                 {
-                    if (node == null || node2.Id != node.Id)
+                    if (node == null || sibling.Id != node.Id)
                     {
-                        NodeObject current = node2;
-                        if (this.m_NodeToNodeMap.ContainsKey(node2))
+                        NodeObject current = sibling;
+                        if (this.m_NodeToNodeMap.ContainsKey(sibling))
                         {
-                            current = this.m_NodeToNodeMap[node2];
+                            current = this.m_NodeToNodeMap[sibling];
                         }
                         string str = "";
                         if (current is Sele)
@@ -1026,7 +1024,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                             str = str.Trim();
                             if (str != "" && !dictionary.ContainsKey(str))
                             {
-                                dictionary.Add(str, node2);
+                                dictionary.Add(str, sibling);
                             }
                         }
                     }
@@ -1117,10 +1115,10 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 {
                     sele.Question = "SHOP";
                     this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele);
-                    Sele sele2 = new Sele();
-                    sele2.Tanswer = "TRUE";
-                    sele2.Question = "STYP";
-                    this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele2);
+                    Sele stypSele = new Sele();
+                    stypSele.Tanswer = "TRUE";
+                    stypSele.Question = "STYP";
+                    this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, stypSele);
                 }
                 else
                 {
@@ -1133,22 +1131,22 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                     // avoids creating a duplicate branch.
                     if (fromFullName != null && fromFullName.Owner.Owner == lastSele)
                     {
-                        Sele sele3 = fromFullName.Owner as Sele;
-                        if (!this.m_NodeToNodeMap.ContainsKey(sele3))
+                        Sele existingSele = fromFullName.Owner as Sele;
+                        if (!this.m_NodeToNodeMap.ContainsKey(existingSele))
                         {
-                            Sele sele4 = sele3.Clone() as Sele;
-                            sele4.Tanswer = this.GetSType(lastSele, sele3, data);
-                            this.m_NodeToNodeMap.Add(sele3, sele4);
-                            this.m_ComboMultiTransaction.AddModify(sele3, sele4, false);
+                            Sele modifiedSele = existingSele.Clone() as Sele;
+                            modifiedSele.Tanswer = this.GetSType(lastSele, existingSele, data);
+                            this.m_NodeToNodeMap.Add(existingSele, modifiedSele);
+                            this.m_ComboMultiTransaction.AddModify(existingSele, modifiedSele, false);
                         }
-                        this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele3);
+                        this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, existingSele);
                     }
                     else
                     {
-                        Sele sele5 = new Sele();
-                        sele5.Tanswer = this.GetSType(lastSele, fromFullName, data);
-                        sele5.Question = "SHOP";
-                        this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, sele5);
+                        Sele shopSele = new Sele();
+                        shopSele.Tanswer = this.GetSType(lastSele, fromFullName, data);
+                        shopSele.Question = "SHOP";
+                        this.CreateSele(ref ownerNode, ref firstSele, ref lastSele, shopSele);
                     }
                 }
                 // Only the topmost newly created Sele is registered for creation. Its nested
@@ -1202,8 +1200,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
             if (theFirstSele != null)
             {
                 theLastSele.AddSub(newSele);
-                List<NodeObject> list = this.FindChildsFrom(theLastSele);
-                list.Add(newSele);
+                this.FindChildsFrom(theLastSele).Add(newSele);
                 theLastSele = newSele;
             }
             else
@@ -1213,8 +1210,7 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 {
                     theFirstSele = newSele;
                     theLastSele = newSele;
-                    List<NodeObject> list2 = this.FindChildsFrom(theOwner);
-                    list2.Add(theFirstSele);
+                    this.FindChildsFrom(theOwner).Add(theFirstSele);
                 }
                 else
                 {
@@ -1297,12 +1293,12 @@ namespace Pelretec.SpecTransaction.ImportGEDI
                 string spwlName = this.GetNameBy(this.m_Type.SpwlName, data);
                 Spwl spwl = FindOrCreate(PdmsTypeManager.SPWL, spwlName, data, this.m_Accessor.Owner.Root) as Spwl;
                 handler = new PDMSTransformService.SetNodePropertyHandler(this.SetSpecProperty);
-                bool flag = true;
+                bool specCreated = true;
                 string specName = this.GetNameBy(this.m_Type.SpecName, data);
                 // The PIPING text is added only to a newly created spec. A spec that already
                 // exists is left as it is.
-                Spec spec = this.FindOrCreate(PdmsTypeManager.SPEC, specName, data, spwl, handler, null, ref flag) as Spec;
-                if (flag)
+                Spec spec = this.FindOrCreate(PdmsTypeManager.SPEC, specName, data, spwl, handler, null, ref specCreated) as Spec;
+                if (specCreated)
                 {
                     this.CreateTextForSpec(spec);
                 }
