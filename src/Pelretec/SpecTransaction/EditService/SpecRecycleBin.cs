@@ -132,12 +132,11 @@ namespace Pelretec.SpecTransaction.EditService
             {
                 if (node is Spec && node.Name != null && node.Name == RECYCLE_SPEC_NAME)
                 {
-                    NodeObject spec1 = node;
-                    foreach (NodeObject node1 in spec1.SubObjects)
+                    foreach (NodeObject child in node.SubObjects)
                     {
-                        if (node1 is Sele && node1.Name == spec.Name)
+                        if (child is Sele && child.Name == spec.Name)
                         {
-                            return (Sele)node1;
+                            return (Sele)child;
                         }
                     }
 
@@ -149,14 +148,14 @@ namespace Pelretec.SpecTransaction.EditService
                     sele.Tanswer = spec.Name;
                     sele.Question = string.Empty;
 
-                    spec1.AddSub(sele);
+                    node.AddSub(sele);
 
-                    spec1.Accessor.BuildObjectsId(sele);
+                    node.Accessor.BuildObjectsId(sele);
 
                     MultiCreateOperate ope = new MultiCreateOperate();
                     ope.IsImport = true;
                     ope.SaveOnly = true;
-                    ope.Add(sele, spec1);
+                    ope.Add(sele, node);
                     m_trans.Add(ope);
                     return sele;
                 }
@@ -164,32 +163,32 @@ namespace Pelretec.SpecTransaction.EditService
 
             // No recycle-bin Spec exists under this owner yet, so one is made together with its
             // first Sele.
-            Spec spec2 = new Spec();
-            spec2.Name = "*RecycleBin";
-            spec2.Description = "Recycle bin of deleted spco in this SPWL";
-            spec2.Purpose = "Recycle bin";
+            Spec recycleSpec = new Spec();
+            recycleSpec.Name = "*RecycleBin";
+            recycleSpec.Description = "Recycle bin of deleted spco in this SPWL";
+            recycleSpec.Purpose = "Recycle bin";
 
-            spec2.Question = "Spec";
+            recycleSpec.Question = "Spec";
 
-            Sele sele1 = new Sele();
-            sele1.Name = spec.Name;
-            sele1.Description = string.Format("Recycle bin of {0}", spec.GetNavigationName());
-            sele1.Tanswer = spec.Name;
-            sele1.Question = string.Empty;
+            Sele binSele = new Sele();
+            binSele.Name = spec.Name;
+            binSele.Description = string.Format("Recycle bin of {0}", spec.GetNavigationName());
+            binSele.Tanswer = spec.Name;
+            binSele.Question = string.Empty;
 
-            // The new Sele is created through its parent spec2, so only spec2 is added to the
-            // operation.
-            spec.Owner.AddSub(spec2);
-            spec2.AddSub(sele1);
-            spec.Accessor.BuildObjectsId(spec2);
+            // The new Sele is created through its parent recycleSpec, so only recycleSpec is added to
+            // the operation.
+            spec.Owner.AddSub(recycleSpec);
+            recycleSpec.AddSub(binSele);
+            spec.Accessor.BuildObjectsId(recycleSpec);
 
-            MultiCreateOperate ope1 = new MultiCreateOperate();
-            ope1.IsImport = true;
-            ope1.SaveOnly = true;
-            ope1.Add(spec2, spec.Owner);
+            MultiCreateOperate specOpe = new MultiCreateOperate();
+            specOpe.IsImport = true;
+            specOpe.SaveOnly = true;
+            specOpe.Add(recycleSpec, spec.Owner);
 
-            m_trans.Add(ope1);
-            return sele1;
+            m_trans.Add(specOpe);
+            return binSele;
         }
     }
 }
