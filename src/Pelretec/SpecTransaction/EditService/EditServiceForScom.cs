@@ -553,24 +553,24 @@ namespace Pelretec.SpecTransaction.EditService
                 return null;
             }
             ComponentWorld propWorld = ApplicationService.ConfigService.CurrentProp;
-            string str3 = "/";
+            string groupName = "/";
             if (propWorld.Name != null)
             {
                 // The group name is derived from the property node name with "WT" removed, plus
                 // the GType, then optionally prefixed; the first existing CMPT whose name starts
                 // with it is reused.
-                str3 = propWorld.Name.Replace("WT", "");
+                groupName = propWorld.Name.Replace("WT", "");
             }
-            str3 = str3 + this.GType;
+            groupName = groupName + this.GType;
             if (strPrix != null)
             {
                 // With a prefix, the first character of the base name is replaced, giving a name
                 // of the form prefix_rest.
-                str3 = strPrix + "_" + str3.Substring(1);
+                groupName = strPrix + "_" + groupName.Substring(1);
             }
             foreach (NodeObject subObj in propWorld.SubObjects)
             {
-                if (((subObj is ComponentType) && (subObj.Name != null)) && subObj.Name.StartsWith(str3))
+                if (((subObj is ComponentType) && (subObj.Name != null)) && subObj.Name.StartsWith(groupName))
                 {
                     return subObj;
                 }
@@ -579,7 +579,7 @@ namespace Pelretec.SpecTransaction.EditService
             // callers it must still be added to the property node.
             NodeObject nodeGroup = new ComponentType();
             nodeGroup.Type = "CMPT";
-            nodeGroup.Name = str3 + "WT";
+            nodeGroup.Name = groupName + "WT";
             return nodeGroup;
         }
         private MultiCreateOperate CreatePropconData(NodeObject data)
