@@ -777,37 +777,31 @@ namespace Pelretec.ZennoDex.JALDENOR
             //此方法生成字典，键为spec，值为对应所有spec的相关数据
             private void CreateSpecDictionary(ref Dictionary<Spec, List<Branch>> dicCorrSpecToBranchList, ref Dictionary<Spec, List<PipeComponent>> dicInsulSpecToPcomList)
             {
-                NodeObject node1 = this.TryGetCataNode(m_pipe.Accessor, m_pipe.Ispec);
-                NodeObject node2 = this.TryGetCataNode(m_pipe.Accessor, m_pipe.Ptspec);
-
-                Spec specDefaultInsu = node1 as Spec;
-                Spec specDefaultCorr = node2 as Spec;
+                Spec specDefaultInsu = this.TryGetCataNode(m_pipe.Accessor, m_pipe.Ispec) as Spec;
+                Spec specDefaultCorr = this.TryGetCataNode(m_pipe.Accessor, m_pipe.Ptspec) as Spec;
                 foreach (NodeObject obj in m_pipe.SubObjects)
                 {
                     Branch branch = obj as Branch;
                     if (branch != null)
                     {
-                        NodeObject node3 = this.TryGetCataNode(branch.Accessor, branch.Ispec);
-                        NodeObject node4 = this.TryGetCataNode(branch.Accessor, branch.Ptspec);
-
-                        Spec specTarget1 = node3 as Spec;
-                        Spec specTarget2 = node4 as Spec;
-                        if (specTarget1 == null)
+                        Spec branchInsuSpec = this.TryGetCataNode(branch.Accessor, branch.Ispec) as Spec;
+                        Spec branchCorrSpec = this.TryGetCataNode(branch.Accessor, branch.Ptspec) as Spec;
+                        if (branchInsuSpec == null)
                         {
-                            specTarget1 = specDefaultInsu;
+                            branchInsuSpec = specDefaultInsu;
                         }
-                        if (specTarget2 == null)
+                        if (branchCorrSpec == null)
                         {
-                            specTarget2 = specDefaultCorr;
+                            branchCorrSpec = specDefaultCorr;
                         }
-                        if (specTarget2 != null)
+                        if (branchCorrSpec != null)
                         {
                             List<Branch> brListTemp = null;
-                            dicCorrSpecToBranchList.TryGetValue(specTarget2, out brListTemp);
+                            dicCorrSpecToBranchList.TryGetValue(branchCorrSpec, out brListTemp);
                             if (brListTemp == null)
                             {
                                 brListTemp = new List<Branch>();
-                                dicCorrSpecToBranchList.Add(specTarget2, brListTemp);
+                                dicCorrSpecToBranchList.Add(branchCorrSpec, brListTemp);
                             }
                             brListTemp.Add(branch);
                         }
@@ -816,20 +810,19 @@ namespace Pelretec.ZennoDex.JALDENOR
                             PipeComponent pcom = nobj as PipeComponent;
                             if (pcom != null)
                             {
-                                NodeObject node5 = this.TryGetCataNode(pcom.Accessor, pcom.ISpec);
-                                Spec specTarget3 = node5 as Spec;
-                                if (specTarget3 == null)
+                                Spec pcomInsuSpec = this.TryGetCataNode(pcom.Accessor, pcom.ISpec) as Spec;
+                                if (pcomInsuSpec == null)
                                 {
-                                    specTarget3 = specTarget1;
+                                    pcomInsuSpec = branchInsuSpec;
                                 }
-                                if (specTarget3 != null)
+                                if (pcomInsuSpec != null)
                                 {
                                     List<PipeComponent> pcomListTemp = null;
-                                    dicInsulSpecToPcomList.TryGetValue(specTarget3, out pcomListTemp);
+                                    dicInsulSpecToPcomList.TryGetValue(pcomInsuSpec, out pcomListTemp);
                                     if (pcomListTemp == null)
                                     {
                                         pcomListTemp = new List<PipeComponent>();
-                                        dicInsulSpecToPcomList.Add(specTarget3, pcomListTemp);
+                                        dicInsulSpecToPcomList.Add(pcomInsuSpec, pcomListTemp);
                                     }
                                     pcomListTemp.Add(pcom);
                                 }
