@@ -16,15 +16,15 @@ namespace Pelretec.Catalogue.Transaction
 
 		public override string ToString()
 		{
-			int value = (int)Value;
+			int integerPart = (int)Value;
 			// Fractions of 0.005 or less are dropped; others are cut, not rounded: 3.456 shows as
 			// "    3.45", 3.004 as "    3".
-			if (Value - value > 0.005)
+			if (Value - integerPart > 0.005)
 			{
-				int value100 = (int)((Value - value) * 100);
-				return string.Format("{0, 5}.{1:00}", value, value100);
+				int hundredths = (int)((Value - integerPart) * 100);
+				return string.Format("{0, 5}.{1:00}", integerPart, hundredths);
 			}
-			return string.Format("{0,5}", value);
+			return string.Format("{0,5}", integerPart);
 		}
 
 		public override bool Equals(object obj)

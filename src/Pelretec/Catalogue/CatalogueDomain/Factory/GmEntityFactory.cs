@@ -535,8 +535,8 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
                     GTLoop gmTLoop = item as GTLoop;
                     // Every child of a loop is cast to GTVertex, so a loop holding any other node
                     // type throws InvalidCastException.
-                    foreach (GTVertex item2 in gmTLoop.SubObjects)
-                        gmLoop.Append(CreateVertex(item2, context));
+                    foreach (GTVertex vertex in gmTLoop.SubObjects)
+                        gmLoop.Append(CreateVertex(vertex, context));
                 }
             }
             // The profile loop is built relative to the origin and is then moved to the A
@@ -578,8 +578,8 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
                 if (item is GTLoop)
                 {
                     GTLoop gmTLoop = item as GTLoop;
-                    foreach (GTVertex item2 in gmTLoop.SubObjects)
-                        gmLoop.Append(CreateVertex(item2, context));
+                    foreach (GTVertex vertex in gmTLoop.SubObjects)
+                        gmLoop.Append(CreateVertex(vertex, context));
                 }
             }
             result.StructalBody = gmEntity;
@@ -608,8 +608,8 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
                 if (item is GTLoop)
                 {
                     GTLoop gmTLoop = item as GTLoop;
-                    foreach (GTVertex item2 in gmTLoop.SubObjects)
-                        gmLoop.Append(CreateVertex(item2, context));
+                    foreach (GTVertex vertex in gmTLoop.SubObjects)
+                        gmLoop.Append(CreateVertex(vertex, context));
                 }
             }
             return gmEntity;
