@@ -282,11 +282,11 @@ namespace Pelretec.BaseCommand
                         // children are available to iterate.
                         nodeTree.Accessor.GetTree(nodeTree.Id);
                         IList<object> subList = new List<object>();
-                        foreach (NodeObject node2 in nodeTree.SubObjects)
+                        foreach (NodeObject child in nodeTree.SubObjects)
                         {
-                            foreach (NodeObject node3 in node2.SubObjects)
+                            foreach (NodeObject grandchild in child.SubObjects)
                             {
-                                subList.Add(node3);
+                                subList.Add(grandchild);
                             }
                         }
                         ProgressBarManager.SetAutoChangeList(subList);
@@ -332,11 +332,11 @@ namespace Pelretec.BaseCommand
                         NodeObject nodeTree = node as NodeObject;
                         nodeTree.Accessor.GetTree(nodeTree.Id);
                         IList<object> subList = new List<object>();
-                        foreach (NodeObject node2 in nodeTree.SubObjects)
+                        foreach (NodeObject child in nodeTree.SubObjects)
                         {
-                            foreach (NodeObject node3 in node2.SubObjects)
+                            foreach (NodeObject grandchild in child.SubObjects)
                             {
-                                subList.Add(node3);
+                                subList.Add(grandchild);
                             }
                         }
                         ProgressBarManager.SetAutoChangeList(subList);
