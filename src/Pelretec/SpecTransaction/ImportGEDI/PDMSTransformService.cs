@@ -399,8 +399,8 @@ namespace Pelretec.SpecTransaction.ImportGEDI
 
         public NodeObject Modify(NodeObject srcNode, string strType, string strName, RowData data, NodeObject parent)
         {
-            NodeObject nodeObject2 = srcNode.Clone() as NodeObject;
-            this.m_ComboMultiTransaction.AddModify(srcNode, nodeObject2, false);
+            NodeObject clone = srcNode.Clone() as NodeObject;
+            this.m_ComboMultiTransaction.AddModify(srcNode, clone, false);
             this.m_ExistNode.Add(strName, srcNode);
             return srcNode;
         }
