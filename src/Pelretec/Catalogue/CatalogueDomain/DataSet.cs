@@ -110,11 +110,11 @@ namespace Pelretec.Catalogue.CatalogueDomain
             System.Collections.Generic.IList<NodeObject> items = SubObjects;
             // The foreach casts every child to Data, so any child of another type raises an
             // exception.
-            foreach (Data data1 in items)
+            foreach (Data candidate in items)
             {
-                if (strPurpose == data1.Purpose && nIndex == data1.Number)
+                if (strPurpose == candidate.Purpose && nIndex == candidate.Number)
                 {
-                    data = data1;
+                    data = candidate;
                     break;
                 }
             }

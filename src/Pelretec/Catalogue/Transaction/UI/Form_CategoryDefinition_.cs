@@ -875,14 +875,14 @@ namespace Pelretec.Catalogue.Transaction.UI
                             // the tree has only these two levels.
                             TreeNode nodeSection = new TreeNode(GetTreeNodeName(sectionNode));
                             this.treeView1.Nodes.Add(nodeSection);
-                            foreach (Category cateNode1 in sectionNode.SubObjects)
+                            foreach (Category categoryNode in sectionNode.SubObjects)
                             {
-                                TreeNode nodeCate = new TreeNode(GetTreeNodeName(cateNode1));
+                                TreeNode nodeCate = new TreeNode(GetTreeNodeName(categoryNode));
                                 nodeCate.Tag = PdmsTypeManager.CATE;
                                 nodeSection.Nodes.Add(nodeCate);
                                 // Maps each category node to its template object for the copy made
                                 // by Apply.
-                                cateDict.Add(nodeCate, cateNode1);
+                                cateDict.Add(nodeCate, categoryNode);
                             }
                         }
                     }
