@@ -72,12 +72,12 @@ namespace Pelretec.SpecTransaction.EditService
                 // A null question is turned into an empty key so the hierarchy lookup and the
                 // column tag always get a string. GetQuestionList does the same, so the keys
                 // match.
-                string strQ2 = strQ;
-                if (strQ2 == null)
+                string questionKey = strQ;
+                if (questionKey == null)
                 {
-                    strQ2 = string.Empty;
+                    questionKey = string.Empty;
                 }
-                SpecHiberarchyManager.HiberarchyInfo info = SpecHiberarchyManager.Instance.GetQuestionInfo(strQ2);
+                SpecHiberarchyManager.HiberarchyInfo info = SpecHiberarchyManager.Instance.GetQuestionInfo(questionKey);
 
                 DataGridViewColumn col;
                 col = new DataGridViewTextBoxColumn();
@@ -85,7 +85,7 @@ namespace Pelretec.SpecTransaction.EditService
                 col.HeaderText = info.DisplayName;
                 col.ValueType = typeof(SpecAnswer);
                 col.SortMode = DataGridViewColumnSortMode.Programmatic;
-                col.Tag = TagOfColumnSpcoInSpec.CreateSpecAnswerTag(strQ2, info.Description, nColumnIndex);
+                col.Tag = TagOfColumnSpcoInSpec.CreateSpecAnswerTag(questionKey, info.Description, nColumnIndex);
                 col.ToolTipText = CreateToolTip(col);
                 if (this.Config != null)
                 {
@@ -327,7 +327,7 @@ namespace Pelretec.SpecTransaction.EditService
                     seles.Insert(0, s);
                 }
 
-                Spco spco2 = spco.Clone() as Spco;              // 只有SPCO的属性改变时才创建，如果是SELE属性改变则只创建
+                Spco modifiedSpco = spco.Clone() as Spco;              // 只有SPCO的属性改变时才创建，如果是SELE属性改变则只创建
                 bool bCreateSpco = false;
 
                 // 补充：SeleList与SPCO的BLTREF、CATREF、CMPREF、MATXT（SPCO的MATXT无法写入）、DETREF对应的SPEC属性不能被写入
@@ -353,7 +353,7 @@ namespace Pelretec.SpecTransaction.EditService
                         // to the cloned component, not to a selection.
                         if (index == qs.Count - 1)
                         {
-                            ModifySpco(spco2, cell);
+                            ModifySpco(modifiedSpco, cell);
                             bCreateSpco = true;
                         }
                         else
@@ -366,7 +366,7 @@ namespace Pelretec.SpecTransaction.EditService
                     else
                     {
                         // Spco的属性
-                        ModifySpco(spco2, cell);
+                        ModifySpco(modifiedSpco, cell);
                         bCreateSpco = true;
                     }
                 }
@@ -376,7 +376,7 @@ namespace Pelretec.SpecTransaction.EditService
                 if(bCreateSpco)
                 {
                    // 没有写入的创建
-                    multiTransaction.AddModify(spco, spco2);
+                    multiTransaction.AddModify(spco, modifiedSpco);
                 }
 
                 CreateOrModifySele(seles, spco, multiTransaction);

@@ -215,15 +215,15 @@ namespace Pelretec.SpecTransaction.UI
                                                             dicAnswerToSpcos);
                     }
 
-                    List<Spco> listSpco2 = null;
-                    dicAnswerToSpcos.TryGetValue(answer, out listSpco2);
-                    if (listSpco2 == null)
+                    List<Spco> spcosOfAnswer = null;
+                    dicAnswerToSpcos.TryGetValue(answer, out spcosOfAnswer);
+                    if (spcosOfAnswer == null)
                     {
-                        listSpco2 = new List<Spco>();
-                        dicAnswerToSpcos.Add(answer, listSpco2);
+                        spcosOfAnswer = new List<Spco>();
+                        dicAnswerToSpcos.Add(answer, spcosOfAnswer);
                     }
 
-                    listSpco2.Add(spco);
+                    spcosOfAnswer.Add(spco);
                 }
             }
         }
@@ -314,9 +314,9 @@ namespace Pelretec.SpecTransaction.UI
                     {
                         dicAnswerToSpco = kv.Value;
 
-                        foreach (var kv2 in dicAnswerToSpco)
+                        foreach (var answerEntry in dicAnswerToSpco)
                         {
-                            AddNoteExist(dicSpcoToCreated, kv2.Value);
+                            AddNoteExist(dicSpcoToCreated, answerEntry.Value);
                         }
                     }
                 }
@@ -330,9 +330,9 @@ namespace Pelretec.SpecTransaction.UI
                     // components having that question are shown.
                     if (listElement == null)
                     {
-                        foreach (var kv2 in dicAnswerToSpco)
+                        foreach (var answerEntry in dicAnswerToSpco)
                         {
-                            AddNoteExist(dicSpcoToCreated, kv2.Value);
+                            AddNoteExist(dicSpcoToCreated, answerEntry.Value);
                         }
                     }
                     else
