@@ -117,41 +117,41 @@ namespace Pelretec.SpecTransaction.UI
 		/// <returns>若表示的内容已被印记则返回真，反之则返回假；</returns>
 		public bool IsModified(GTPrimitive gm)
 		{
-			object objValue = Property.GetValue(gm, null);
+			object storedValue = Property.GetValue(gm, null);
 			// The text is converted back with the same converter, so for example "1.0" and "1"
 			// count as equal for a Double property.
-			object objValue2 = Converter.ConvertFrom(TextBox.Text);
-			if(objValue is string)
+			object enteredValue = Converter.ConvertFrom(TextBox.Text);
+			if(storedValue is string)
 			{
-				string v1 = (string)objValue;
-				string v2 = (string)objValue2;
+				string v1 = (string)storedValue;
+				string v2 = (string)enteredValue;
 				return v1 != v2;
 			}
 			
-			if(objValue is Double)
+			if(storedValue is Double)
 			{
-				Double v1 = (Double)objValue;
-				Double v2 = (Double)objValue2;
+				Double v1 = (Double)storedValue;
+				Double v2 = (Double)enteredValue;
 				return v1 != v2;
 			}
 			
-			if(objValue is int)
+			if(storedValue is int)
 			{
-				int v1 = (int)objValue;
-				int v2 = (int)objValue2;
+				int v1 = (int)storedValue;
+				int v2 = (int)enteredValue;
 				return v1 != v2;
 			}
 			
-			if(objValue is bool)
+			if(storedValue is bool)
 			{
-				bool v1 = (bool)objValue;
-				bool v2 = (bool)objValue2;
+				bool v1 = (bool)storedValue;
+				bool v2 = (bool)enteredValue;
 				return v1 != v2;
 			}
 			
 			// Other types are compared by reference after boxing, so two separately made values
 			// always count as modified.
-			return objValue != objValue2;
+			return storedValue != enteredValue;
 		}
 		#endregion
 	
