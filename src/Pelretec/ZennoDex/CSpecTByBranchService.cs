@@ -317,9 +317,9 @@ namespace Pelretec.ZennoDex
             XmlElement root = this.SchemaBranch.ToXmlElement(doc, mSpec, recordsOfBranch);
             doc.AppendChild(root);
 
-            XmlDocument doc1 = new XmlDocument();
-            XmlElement root1 = this.SchemaBranchCom.ToXmlElement(doc1, mSpec, recordsOfBranchCom);
-            doc1.AppendChild(root1);
+            XmlDocument docCom = new XmlDocument();
+            XmlElement rootCom = this.SchemaBranchCom.ToXmlElement(docCom, mSpec, recordsOfBranchCom);
+            docCom.AppendChild(rootCom);
             
             Workbook book = ExcelXmlDocument.PraseExcel(TableTempletePath);
 
@@ -327,7 +327,7 @@ namespace Pelretec.ZennoDex
             {
                 book.PretreatmentMapping();
                 book.ImportData(new XmlElement[] { doc.DocumentElement });
-                book.ImportData(new XmlElement[] { doc1.DocumentElement });
+                book.ImportData(new XmlElement[] { docCom.DocumentElement });
 
                 nTableCount++;
                 // The first import is the summary sheet; later ones are named with a two-digit

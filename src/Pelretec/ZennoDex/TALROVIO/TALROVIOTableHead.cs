@@ -359,11 +359,11 @@ namespace Pelretec.ZennoDex.TALROVIO
             FrameWork.Module theModuleC = Catalogue.Interface.SpecInterface.CurrentCataModule();
             if (theModuleC == null)
                 return "";
-            NodeObject theSpec1 = theModuleC.Accessor.Get(theBranch.Pspec);
-            if (theSpec1 == null || theSpec1.Name==null)
+            NodeObject theSpec = theModuleC.Accessor.Get(theBranch.Pspec);
+            if (theSpec == null || theSpec.Name==null)
                 return "";
             // Only a null name is guarded here, so an empty name reaches Substring(1) and throws.
-            return theSpec1.Name.Substring(1);
+            return theSpec.Name.Substring(1);
         }
         #endregion
     }

@@ -623,9 +623,9 @@ namespace Pelretec.ZennoDex.TORLALIA
 
             #endregion
  
-            foreach (Record rd1 in records)
+            foreach (Record record in records)
             {
-                rd1.AddToSchema();
+                record.AddToSchema();
             }
         }
 
