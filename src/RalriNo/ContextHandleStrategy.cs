@@ -46,14 +46,12 @@ namespace RalriNo
         {
             if (vars == null)
             {
-                ParseException e = new ParseException("函数后传入的参数不能为空!");
-                throw e;
+                throw new ParseException("函数后传入的参数不能为空!");
             }
             if (vars.Count < nIndex || nIndex < 1)
             {
                 string strMsg = "函数的缺少第" + nIndex + "参数";
-                ParseException e = new ParseException(strMsg);
-                throw e;
+                throw new ParseException(strMsg);
             }
 
             return vars[nIndex - 1];

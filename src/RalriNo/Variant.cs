@@ -255,8 +255,7 @@ public class Variant
 			return (int)(double)value.m_Value; //这儿也需要用强制转换类型
 		else if(value.m_byType == DataType.eEmptyType)
 			return 0;
-		ParseException excep = new ParseException("the Type isn't int! ");
-		throw excep;
+		throw new ParseException("the Type isn't int! ");
 	}
 	
 	/// <summary>double类型转换函数</summary>
@@ -270,8 +269,7 @@ public class Variant
 			return (int)value.m_Value;
 		else if(value.m_byType == DataType.eEmptyType)
 			return 0.0;
-		ParseException excep = new ParseException("the Type isn't double! ");
-		throw excep;
+		throw new ParseException("the Type isn't double! ");
 	}
 	
 	/// <summary>string类型转换函数</summary>
@@ -285,8 +283,7 @@ public class Variant
 		{
 			return "";
 		}
-		ParseException excep = new ParseException("the Type isn't String! ");
-		throw excep;
+		throw new ParseException("the Type isn't String! ");
 	}
 
     /// <summary>输入输出函数</summary>
@@ -298,8 +295,7 @@ public class Variant
             return GeKeyPoint.kDefault;
         else if (value.m_byType == DataType.eKeyPoint)
             return new GeKeyPoint((GeKeyPoint)value.m_Value);
-        ParseException excep = new ParseException("the Type isn't GeKeyPoint! ");
-        throw excep;
+        throw new ParseException("the Type isn't GeKeyPoint! ");
     }
 	/// <summary>输入输出函数</summary>
 	/// <param name="value">原来类型</param>
@@ -309,8 +305,7 @@ public class Variant
 			return new GePoint3d();
 		else if(value.m_byType == DataType.ePositionType)
 			return new GePoint3d((GePoint3d)value.m_Value);
-		ParseException excep = new ParseException("the Type isn't GePoint3d! ");
-		throw excep;
+		throw new ParseException("the Type isn't GePoint3d! ");
 	}
 	
 	/// <summary>输入输出函数</summary>
@@ -321,8 +316,7 @@ public class Variant
 			return new GeVector3d();
 		else  if(value.m_byType == DataType.eVectorType)
 			return new GeVector3d((GeVector3d)value.m_Value);
-		ParseException excep = new ParseException("the Type isn't GeVector3d! ");
-		throw excep;
+		throw new ParseException("the Type isn't GeVector3d! ");
 	}
 
 	/// <summary>输入输出函数</summary>
@@ -333,8 +327,7 @@ public class Variant
 			return new GeDirection3d();
 		else if(value.m_byType == DataType.eDirectType)
 			return new GeDirection3d((GeDirection3d)value.m_Value);
-		ParseException excep = new ParseException("the Type isn't GeVector3d! ");
-		throw excep;
+		throw new ParseException("the Type isn't GeVector3d! ");
 	}
 
 	/// <summary>输入输出函数</summary>
@@ -346,8 +339,7 @@ public class Variant
 			return GeCoordinateSystem3d.YOZ;
 		else if(value.m_byType == DataType.eCoordinateType)
 			return (GeCoordinateSystem3d)value.m_Value;
-		ParseException excep = new ParseException("the Type isn't Coordinate! ");
-		throw excep;
+		throw new ParseException("the Type isn't Coordinate! ");
 	}
 
     /// <summary>输入输出函数</summary>
@@ -360,8 +352,7 @@ public class Variant
             return DateTime.Now;
         else if (value.m_byType == DataType.eDateTime)
             return (DateTime)value.m_Value;
-        ParseException excep = new ParseException("the Type isn't datetime! ");
-        throw excep;
+        throw new ParseException("the Type isn't datetime! ");
     }
 
 	/// <summary>输入输出函数</summary>
@@ -373,8 +364,7 @@ public class Variant
 			return false;
 		else if(value.m_byType == DataType.eBoolType)
 			return (bool)value.m_Value;
-		ParseException excep = new ParseException("the Type isn't bool! ");
-		throw excep;
+		throw new ParseException("the Type isn't bool! ");
 	}
 
 	#endregion
@@ -404,8 +394,7 @@ public class Variant
 			if(var1.m_byType == DataType.eStringType
 				&& var2.m_byType == DataType.eStringType)
 				return DataType.eStringType;
-			ParseException excep = new ParseException("the string type can't operator with the other type ! ");
-			throw excep;
+			throw new ParseException("the string type can't operator with the other type ! ");
 		}
 		if(var1.m_byType == DataType.ePositionType
 			|| var2.m_byType == DataType.ePositionType)
@@ -413,8 +402,7 @@ public class Variant
 			if(var1.m_byType == DataType.ePositionType
 				&& var2.m_byType == DataType.ePositionType)
 				return DataType.ePositionType;
-			ParseException excep = new ParseException("the string type can't operator with the other type ! ");
-			throw excep;
+			throw new ParseException("the string type can't operator with the other type ! ");
 		}
 		if(var1.m_byType == DataType.eVectorType
 			|| var2.m_byType == DataType.eVectorType)
@@ -422,14 +410,12 @@ public class Variant
 			if(var1.m_byType == DataType.eVectorType
 				&& var2.m_byType == DataType.eVectorType)
 				return DataType.eVectorType;
-			ParseException excep = new ParseException("the eDir type can't operator with the other type ! ");
-			throw excep;
+			throw new ParseException("the eDir type can't operator with the other type ! ");
 		}
 		if(var1.m_byType == DataType.eCoordinateType
 			|| var2.m_byType == DataType.eCoordinateType)
 		{
-			ParseException excep = new ParseException("the GeCoordinateSystem3d type can't operator with the other type !");
-			throw excep;
+			throw new ParseException("the GeCoordinateSystem3d type can't operator with the other type !");
 		}
 		if(var1.m_byType == DataType.eBoolType
 			|| var2.m_byType == DataType.eBoolType)
@@ -471,8 +457,7 @@ public class Variant
 				ret = (GeVector3d)var1 + (GeVector3d)var2;
 				break;
 			default:
-				ParseException excep = new ParseException("the operator (UnknowType + UnknowType ) is illegal! ");
-				throw excep;
+				throw new ParseException("the operator (UnknowType + UnknowType ) is illegal! ");
 		}
 		return ret;
 	}
@@ -499,8 +484,7 @@ public class Variant
 				ret = (double)var1 - (double)var2;
 				break;
 			case DataType.eStringType:
-				ParseException excep = new ParseException("the operator (string - string ) is illegal! ");
-				throw excep;
+				throw new ParseException("the operator (string - string ) is illegal! ");
 			case DataType.ePositionType:
 				ret = (GePoint3d)var1 - ((GePoint3d)var2).ToVector();
 				break;
@@ -508,8 +492,7 @@ public class Variant
 				ret = (GeVector3d)var1 - (GeVector3d)var2;
 				break;
 			default:
-				ParseException excep2 = new ParseException("the operator (UnknowType + UnknowType ) is illegal! ");
-				throw excep2;
+				throw new ParseException("the operator (UnknowType + UnknowType ) is illegal! ");
 		}
 		return ret;
 	}
@@ -529,17 +512,13 @@ public class Variant
 				ret = (double)var1 * (double)var2;
 				break;
 			case DataType.eStringType:
-				ParseException excep1 = new ParseException("the operator (string * string ) is illegal! ");
-				throw excep1;
+				throw new ParseException("the operator (string * string ) is illegal! ");
 			case DataType.ePositionType:
-				ParseException excep2 = new ParseException("the operator (GePoint3d * GePoint3d ) is illegal! ");
-				throw excep2;
+				throw new ParseException("the operator (GePoint3d * GePoint3d ) is illegal! ");
 			case DataType.eVectorType:
-				ParseException excep3 = new ParseException("the operator (GeVector3d * GeVector3d ) is illegal! ");
-				throw excep3;
+				throw new ParseException("the operator (GeVector3d * GeVector3d ) is illegal! ");
 			default:
-				ParseException excep = new ParseException("the operator (UnknowType + UnknowType ) is illegal! ");
-				throw excep;
+				throw new ParseException("the operator (UnknowType + UnknowType ) is illegal! ");
 		}
 		return ret;
 	}
@@ -561,17 +540,13 @@ public class Variant
 				ret = (double)var1 / (double)var2;
 				break;
 			case DataType.eStringType:
-				ParseException excep1 = new ParseException("the operator (string / string ) is illegal! ");
-				throw excep1;
+				throw new ParseException("the operator (string / string ) is illegal! ");
 			case DataType.ePositionType:
-				ParseException excep2 = new ParseException("the operator (GePoint3d / GePoint3d ) is illegal! ");
-				throw excep2;
+				throw new ParseException("the operator (GePoint3d / GePoint3d ) is illegal! ");
 			case DataType.eVectorType:
-				ParseException excep3 = new ParseException("the operator (GeVector3d / GeVector3d ) is illegal! ");
-				throw excep3;
+				throw new ParseException("the operator (GeVector3d / GeVector3d ) is illegal! ");
 			default:
-				ParseException excep = new ParseException("the operator (UnknowType + UnknowType ) is illegal! ");
-				throw excep;
+				throw new ParseException("the operator (UnknowType + UnknowType ) is illegal! ");
 		}
 		return ret;
 	}
