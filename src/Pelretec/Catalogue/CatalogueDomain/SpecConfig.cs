@@ -75,26 +75,26 @@ namespace Pelretec.Catalogue.CatalogueDomain
 				}
 				else
 				{//读取默认配置
-					SpecConfig config1 = new SpecConfig();
+					SpecConfig defaultConfig = new SpecConfig();
 					// Each call registers one spec type with one or more purpose keywords, e.g.
 					// SpecPipe matches both PIPE and PIPING.
-					config1.Add(FrameWork.PelretecEnum.SpecPipe, "PIPE", "PIPING");
-					config1.Add(FrameWork.PelretecEnum.SpecInsul, "INSUL");
-					config1.Add(FrameWork.PelretecEnum.SpecTrace, "TRACE");
-					config1.Add(FrameWork.PelretecEnum.SpecEqui, "EQUI");
-					config1.Add(FrameWork.PelretecEnum.SpecSteel, "STL");
-					config1.Add(FrameWork.PelretecEnum.SpecNozzle, "NOZZ");
-					config1.Add(FrameWork.PelretecEnum.SpecHvac, "HVAC", "RECT");
-					config1.Add(FrameWork.PelretecEnum.SpecInsulHvac, "INSUH");
-					config1.Add(FrameWork.PelretecEnum.SpecConcreteSteel, "ASL");
-					config1.Add(FrameWork.PelretecEnum.SpecCable, "TRAY", "ROAD", "DRAIN");
-					config1.Add(FrameWork.PelretecEnum.SpecWall, "WALL");
-					config1.Add(FrameWork.PelretecEnum.SpecWallFitting, "WFIT");
-					config1.Add(FrameWork.PelretecEnum.SpecFloorFitting, "FFIT");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecPipe, "PIPE", "PIPING");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecInsul, "INSUL");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecTrace, "TRACE");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecEqui, "EQUI");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecSteel, "STL");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecNozzle, "NOZZ");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecHvac, "HVAC", "RECT");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecInsulHvac, "INSUH");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecConcreteSteel, "ASL");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecCable, "TRAY", "ROAD", "DRAIN");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecWall, "WALL");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecWallFitting, "WFIT");
+					defaultConfig.Add(FrameWork.PelretecEnum.SpecFloorFitting, "FFIT");
 
 					FrameWork.SerializerFactory<SpecConfig> ser = new FrameWork.SerializerFactory<SpecConfig>();
-					ser.Save(config1, strFullFileName);
-					return config1;
+					ser.Save(defaultConfig, strFullFileName);
+					return defaultConfig;
 				}
 
 			}

@@ -160,10 +160,10 @@ namespace Pelretec.Catalogue.Transaction
                 }
             }
             // A missing name is created on the fly, so this never returns null.
-            ElementPurpose aPurpose1 = new ElementPurpose(aElementType);
-            aPurpose1.PurposeName = aPurposeName;
-            aPurposeGroup.Add(aPurpose1);
-            return aPurpose1;
+            ElementPurpose newPurpose = new ElementPurpose(aElementType);
+            newPurpose.PurposeName = aPurposeName;
+            aPurposeGroup.Add(newPurpose);
+            return newPurpose;
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace Pelretec.Catalogue.Transaction.UI
                 // The current cell is used rather than e.ColumnIndex and e.RowIndex, so this
                 // relies on the change coming from the cell being edited.
                 DataGridViewComboBoxCell currentCell = this.DataGridView_CataloguePropertyDefinitions.CurrentCell as DataGridViewComboBoxCell;
-                DataGridViewComboBoxCell cell2 = this.DataGridView_CataloguePropertyDefinitions.CurrentRow.Cells["Column_DataType"] as DataGridViewComboBoxCell;
+                DataGridViewComboBoxCell dataTypeCell = this.DataGridView_CataloguePropertyDefinitions.CurrentRow.Cells["Column_DataType"] as DataGridViewComboBoxCell;
                 if (currentCell != null)
                 {
                     string str = currentCell.EditedFormattedValue.ToString();
@@ -79,28 +79,28 @@ namespace Pelretec.Catalogue.Transaction.UI
                     // unlisted kind leaves the list as it was.
                     if ((str == "Expression") || (str == "Null"))
                     {
-                        cell2.Items.Clear();
-                        cell2.Items.AddRange(new object[] { "Distance", "Bore", "Numeric", "Integer", "Logical", "String", "Word" });
-                        cell2.ReadOnly = false;
+                        dataTypeCell.Items.Clear();
+                        dataTypeCell.Items.AddRange(new object[] { "Distance", "Bore", "Numeric", "Integer", "Logical", "String", "Word" });
+                        dataTypeCell.ReadOnly = false;
                     }
                     else if ((str == "Design Parameter") || (str == "Parameter"))
                     {
-                        cell2.Items.Clear();
-                        cell2.Items.AddRange(new object[] { "Distance", "Bore", "Numeric", "Integer", "Word" });
-                        cell2.ReadOnly = false;
+                        dataTypeCell.Items.Clear();
+                        dataTypeCell.Items.AddRange(new object[] { "Distance", "Bore", "Numeric", "Integer", "Word" });
+                        dataTypeCell.ReadOnly = false;
                     }
                     else if (str == "Attribute")
                     {
                         // An Attribute takes no data type, so the list is emptied and the cell
                         // locked.
-                        cell2.Items.Clear();
-                        cell2.ReadOnly = true;
+                        dataTypeCell.Items.Clear();
+                        dataTypeCell.ReadOnly = true;
                     }
                     else if (str == "Plotfile")
                     {
-                        cell2.Items.Clear();
-                        cell2.Items.AddRange(new object[] { "Portrait", "Landscape" });
-                        cell2.ReadOnly = false;
+                        dataTypeCell.Items.Clear();
+                        dataTypeCell.Items.AddRange(new object[] { "Portrait", "Landscape" });
+                        dataTypeCell.ReadOnly = false;
                     }
                 }
             }
