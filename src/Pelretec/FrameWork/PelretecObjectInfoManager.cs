@@ -118,14 +118,13 @@ namespace Pelretec.FrameWork
                 {
                     return false;
                 }
-                Dictionary<string, PropertyDescInfo> infos1 = m_DictionInfo[strTypeName];
+                Dictionary<string, PropertyDescInfo> typeInfos = m_DictionInfo[strTypeName];
 
-                if (!infos1.ContainsKey(info.Name))
+                if (!typeInfos.ContainsKey(info.Name))
                 {
                     return false;
                 }
-                PropertyDescInfo  infos = infos1[info.Name];
-                return infos.Outputable;
+                return typeInfos[info.Name].Outputable;
         }
 
         private string GetFileName()
