@@ -705,11 +705,11 @@ namespace Pelretec.SpecTransaction
             // The answer returned is strMayStype if it is free, then strMayStype followed by A to
             // Z. With "A", "AA" and "AB" taken the result is "AC". If all 27 are taken, "A" is
             // returned.
-            for (char char2 = 'A'; char2 <= 'Z'; char2++)
+            for (char letter = 'A'; letter <= 'Z'; letter++)
             {
-                if (!dictionaryAnswer.ContainsKey(strMayStype + char2))
+                if (!dictionaryAnswer.ContainsKey(strMayStype + letter))
                 {
-                    return strMayStype + char2;
+                    return strMayStype + letter;
                 }
             }
 

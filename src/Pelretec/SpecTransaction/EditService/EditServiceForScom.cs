@@ -524,10 +524,10 @@ namespace Pelretec.SpecTransaction.EditService
                     // is linked yet.
                     if (tagRow.Scom != null && ConfigService.GetPropconPreferScom(tagRow.Scom) == null)
                     {
-                        ComboMultiTransaction combo2 = ConfigService.SavePropconPreferScom(modifiedScom, true, propconData.Id);
-                        if (combo2 != null)
+                        ComboMultiTransaction preferCombo = ConfigService.SavePropconPreferScom(modifiedScom, true, propconData.Id);
+                        if (preferCombo != null)
                         {
-                            combo.Add(combo2);
+                            combo.Add(preferCombo);
                         }
                     }
                     return combo;

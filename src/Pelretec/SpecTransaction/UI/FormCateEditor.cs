@@ -798,9 +798,9 @@ namespace Pelretec.SpecTransaction.UI
             // The cast throws if the service registered for CATE within SPEC is not this type.
             // Both category grids send eOnEditSub to the same handler, so a category opened from
             // either tab loads the same editor.
-            EditServiceForCate es2 = (EditServiceForCateWitchInSpec)EditServiceManager.Instance.GetEditService("CATE", "SPEC");
-            es2.eOnEditSub += new EditServiceForSubEditable.dOnEditSub(editServiceForCate_eOnEditSub);
-            this.m_dgForSpecCate.Initialize(config, es2);
+            EditServiceForCate esInSpec = (EditServiceForCateWitchInSpec)EditServiceManager.Instance.GetEditService("CATE", "SPEC");
+            esInSpec.eOnEditSub += new EditServiceForSubEditable.dOnEditSub(editServiceForCate_eOnEditSub);
+            this.m_dgForSpecCate.Initialize(config, esInSpec);
 
             this.m_dgForSectionCate.ShowApplyButton = true;
             this.m_dgForSpecCate.ShowApplyButton = true;

@@ -1306,8 +1306,8 @@ namespace Pelretec.SpecTransaction.UI
 
                         foreach (TreeNode subSubNode in subNode.Nodes)
                         {
-                            TreeNodeTag tag2 = (TreeNodeTag)subSubNode.Tag;
-                            if (tag2.TheObject == obj)
+                            TreeNodeTag subSubTag = (TreeNodeTag)subSubNode.Tag;
+                            if (subSubTag.TheObject == obj)
                             {
                                 this.Tree.SelectedNode = subSubNode;
                                 this.Tree.SelectedNode.EnsureVisible();

@@ -233,14 +233,14 @@ namespace Pelretec.SpecTransaction.ValueTypes
         {
             if (obj is SpecAnswer)
             {
-                SpecAnswer s2 = obj as SpecAnswer;
+                SpecAnswer other = obj as SpecAnswer;
                 // Numbers sort after non-numeric values; numbers compare by value and text
                 // compares ordinally by culture string rules.
                 if (this.IsDouble)
                 {
-                    if (s2.IsDouble)
+                    if (other.IsDouble)
                     {
-                        return ValueD.CompareTo(s2.ValueD);
+                        return ValueD.CompareTo(other.ValueD);
                     }
                     else  // 浮点数 大于规格值
                     {
@@ -249,13 +249,13 @@ namespace Pelretec.SpecTransaction.ValueTypes
                 }
                 else
                 {
-                    if (s2.IsDouble)
+                    if (other.IsDouble)
                     {
                         return -1; //规格 小于浮点数 
                     }
                     else
                     {
-                        return string.Compare(m_strValue, s2.m_strValue);
+                        return string.Compare(m_strValue, other.m_strValue);
                     }
                 }
             }
