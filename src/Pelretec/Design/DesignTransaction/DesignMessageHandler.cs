@@ -94,13 +94,13 @@ namespace Pelretec.Design.DesignTransaction
         {
             // Only a DesignNodeObject carries a position; a null parameter or any other node type
             // gets a message instead of a dialog.
-            NodeObject obj2 = msg.Params[0] as NodeObject;
-            if ((obj2 == null) || !(obj2 is DesignNodeObject))
+            NodeObject node = msg.Params[0] as NodeObject;
+            if ((node == null) || !(node is DesignNodeObject))
             {
                 string text = "";
-                if (obj2 != null)
+                if (node != null)
                 {
-                    text = obj2.GetPdmsName();
+                    text = node.GetPdmsName();
                 }
                 // The message text is the node's PDMS name, or nothing when the node is null,
                 // followed by the fixed notice.
@@ -111,127 +111,127 @@ namespace Pelretec.Design.DesignTransaction
             {
                 // Unlike the drag dialogs, the move dialogs are shown without an owner window and
                 // without a single-instance check.
-                new DistanceForMove(obj2 as DesignNodeObject).Show();
+                new DistanceForMove(node as DesignNodeObject).Show();
             }
         }
 
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.MoveThrough)]
         public static void MoveThrough(Message msg)
         {
-            NodeObject obj2 = msg.Params[0] as NodeObject;
-            if ((obj2 == null) || !(obj2 is DesignNodeObject))
+            NodeObject node = msg.Params[0] as NodeObject;
+            if ((node == null) || !(node is DesignNodeObject))
             {
                 string text = "";
-                if (obj2 != null)
+                if (node != null)
                 {
-                    text = obj2.GetPdmsName();
+                    text = node.GetPdmsName();
                 }
                 text = text + "不包含位置信息，系统不能执行移动操作！";
                 MessageBox.Show(text);
             }
             else
             {
-                new ThroughForMove(obj2 as DesignNodeObject).Show();
+                new ThroughForMove(node as DesignNodeObject).Show();
             }
         }
 
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.MoveClearance)]
         public static void MoveClearance(Message msg)
         {
-            NodeObject obj2 = msg.Params[0] as NodeObject;
-            if ((obj2 == null) || !(obj2 is DesignNodeObject))
+            NodeObject node = msg.Params[0] as NodeObject;
+            if ((node == null) || !(node is DesignNodeObject))
             {
                 string text = "";
-                if (obj2 != null)
+                if (node != null)
                 {
-                    text = obj2.GetPdmsName();
+                    text = node.GetPdmsName();
                 }
                 text = text + "不包含位置信息，系统不能执行移动操作！";
                 MessageBox.Show(text);
             }
             else
             {
-                new MoveClearance(obj2 as DesignNodeObject).Show();
+                new MoveClearance(node as DesignNodeObject).Show();
             }
         }
 
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.MoveTowards)]
         public static void MoveTowards(Message msg)
         {
-            NodeObject obj2 = msg.Params[0] as NodeObject;
-            if ((obj2 == null) || !(obj2 is DesignNodeObject))
+            NodeObject node = msg.Params[0] as NodeObject;
+            if ((node == null) || !(node is DesignNodeObject))
             {
                 string text = "";
-                if (obj2 != null)
+                if (node != null)
                 {
-                    text = obj2.GetPdmsName();
+                    text = node.GetPdmsName();
                 }
                 text = text + "不包含位置信息，系统不能执行移动操作！";
                 MessageBox.Show(text);
             }
             else
             {
-                new TowardsForMove(obj2 as DesignNodeObject).Show();
+                new TowardsForMove(node as DesignNodeObject).Show();
             }
         }
 
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.PlaneMoveDistance)]
         public static void PlaneMoveDistance(Message msg)
         {
-            NodeObject obj2 = msg.Params[0] as NodeObject;
-            if ((obj2 == null) || !(obj2 is DesignNodeObject))
+            NodeObject node = msg.Params[0] as NodeObject;
+            if ((node == null) || !(node is DesignNodeObject))
             {
                 string text = "";
-                if (obj2 != null)
+                if (node != null)
                 {
-                    text = obj2.GetPdmsName();
+                    text = node.GetPdmsName();
                 }
                 text = text + "不包含位置信息，系统不能执行移动操作！";
                 MessageBox.Show(text);
             }
             else
             {
-                new DistanceForPlaneMove(obj2 as DesignNodeObject).Show();
+                new DistanceForPlaneMove(node as DesignNodeObject).Show();
             }
         }
 
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.PlaneMoveThrough)]
         public static void PlaneMoveThrough(Message msg)
         {
-            NodeObject obj2 = msg.Params[0] as NodeObject;
-            if ((obj2 == null) || !(obj2 is DesignNodeObject))
+            NodeObject node = msg.Params[0] as NodeObject;
+            if ((node == null) || !(node is DesignNodeObject))
             {
                 string text = "";
-                if (obj2 != null)
+                if (node != null)
                 {
-                    text = obj2.GetPdmsName();
+                    text = node.GetPdmsName();
                 }
                 text = text + "不包含位置信息，系统不能执行移动操作！";
                 MessageBox.Show(text);
             }
             else
             {
-                new ThroughForPlaneMove(obj2 as DesignNodeObject).Show();
+                new ThroughForPlaneMove(node as DesignNodeObject).Show();
             }
         }
 
         [RegisterMessage(PelretecEnum.DesignCommand, PelretecEnum.PlaneMoveClearance)]
         public static void PlaneMoveClearance(Message msg)
         {
-            NodeObject obj2 = msg.Params[0] as NodeObject;
-            if ((obj2 == null) || !(obj2 is DesignNodeObject))
+            NodeObject node = msg.Params[0] as NodeObject;
+            if ((node == null) || !(node is DesignNodeObject))
             {
                 string text = "";
-                if (obj2 != null)
+                if (node != null)
                 {
-                    text = obj2.GetPdmsName();
+                    text = node.GetPdmsName();
                 }
                 text = text + "不包含位置信息，系统不能执行移动操作！";
                 MessageBox.Show(text);
             }
             else
             {
-                new ClearanceForPlaneMove(obj2 as DesignNodeObject).Show();
+                new ClearanceForPlaneMove(node as DesignNodeObject).Show();
             }
         }
 
@@ -374,16 +374,16 @@ namespace Pelretec.Design.DesignTransaction
         {
             if (msg.Params.Count >= 1)
             {
-                NodeObject obj2 = msg.Params[0] as NodeObject;
+                NodeObject node = msg.Params[0] as NodeObject;
                 // Only Equipment and StructFitting nodes can be refreshed by ruler.
-                if ((obj2 == null) || (!(obj2 is Pelretec.Design.Equip.Equipment) && !(obj2 is Pelretec.Design.StructDomain.StructFitting)))
+                if ((node == null) || (!(node is Pelretec.Design.Equip.Equipment) && !(node is Pelretec.Design.StructDomain.StructFitting)))
                 {
                     string text = "该节点不能执行此操作，请选择设备节点！";
                     MessageBox.Show(text);
                 }
                 else
                 {
-                    DesignNodeObject objToModify = obj2 as DesignNodeObject;
+                    DesignNodeObject objToModify = node as DesignNodeObject;
                     // A deep clone is used because RefreshByRuler can change child nodes, and
                     // DeepModifyNodeBy writes the whole subtree back.
                     DesignNodeObject objB = objToModify.DeepClone() as DesignNodeObject;
