@@ -65,11 +65,11 @@ namespace Pelretec.Design.DesignTransaction
         protected List<SecondaryNode> GetSortListNode(StructSection sctn)
         {
             List<SecondaryNode> list = new List<SecondaryNode>();
-            foreach (NodeObject obj2 in sctn.SubObjects)
+            foreach (NodeObject child in sctn.SubObjects)
             {
-                if (obj2 is SecondaryNode)
+                if (child is SecondaryNode)
                 {
-                    SecondaryNode item = obj2 as SecondaryNode;
+                    SecondaryNode item = child as SecondaryNode;
                     int num = 0;
                     while (num < list.Count)
                     {
@@ -139,21 +139,21 @@ namespace Pelretec.Design.DesignTransaction
                 double num = vParalOffset.Dot(zAxis);
                 double magnitude = eEndPos.Magnitude;
                 List<SecondaryNode> list = this.GetSortListNode(this.m_ModifyNode as StructSection);
-                double num3 = scdNode.ZDistance + num;
+                double newZDistance = scdNode.ZDistance + num;
                 // A grip pushed past the end of the section, or sitting at the end within 0.001,
                 // moves the end point.
-                if ((num3 > magnitude) || (Math.Abs(scdNode.ZDistance - magnitude) < 0.001))
+                if ((newZDistance > magnitude) || (Math.Abs(scdNode.ZDistance - magnitude) < 0.001))
                 {
                     cloneNode.SetEndPositionWCS(cloneNode.EndPositionWCS() + vParalOffset);
                 }
-                else if ((num3 < 0.0) || (Math.Abs(scdNode.ZDistance) < 0.001))
+                else if ((newZDistance < 0.0) || (Math.Abs(scdNode.ZDistance) < 0.001))
                 {
                     cloneNode.SetStartPositionWCS(cloneNode.StartPositionWCS() + vParalOffset);
-                    foreach (SecondaryNode node2 in list)
+                    foreach (SecondaryNode secNode in list)
                     {
-                        NodeModifyInfo info2 = this.GetNodeModifyInfo(node2);
-                        SecondaryNode node3 = info2.CloneNode as SecondaryNode;
-                        node3.ZDistance -= num;
+                        NodeModifyInfo secInfo = this.GetNodeModifyInfo(secNode);
+                        SecondaryNode secClone = secInfo.CloneNode as SecondaryNode;
+                        secClone.ZDistance -= num;
                     }
                 }
                 // The perpendicular part always moves the whole section, even when the grip lies

@@ -273,9 +273,9 @@ namespace Pelretec.Design.DesignTransaction.ModifyDesParam
 				if( spco.CatalogueComponent != null )
 				{
 					DataSet dataSet = spco.CatalogueComponent.DataSet;
-					foreach( NodeObject node1 in dataSet.SubObjects )
+					foreach( NodeObject child in dataSet.SubObjects )
 					{
-						Data data = (Data)node1;
+						Data data = (Data)child;
 						if( data.Purpose == "PLOT" )
 						{
 							// The viewer is only created once a PLOT entry is found. A null viewer
@@ -290,11 +290,11 @@ namespace Pelretec.Design.DesignTransaction.ModifyDesParam
 				else
 				{
 					DesDdse ddseTmp = null;
-					foreach( NodeObject node1 in spco.DesTemplete.SubObjects )
+					foreach( NodeObject child in spco.DesTemplete.SubObjects )
 					{
-						if( node1 is DesDdse )
+						if( child is DesDdse )
 						{
-							ddseTmp = node1 as DesDdse;
+							ddseTmp = child as DesDdse;
 							break;
 						}
 					}
@@ -303,9 +303,9 @@ namespace Pelretec.Design.DesignTransaction.ModifyDesParam
 						return;
 					}
 					
-					foreach( NodeObject node1 in ddseTmp.SubObjects )
+					foreach( NodeObject child in ddseTmp.SubObjects )
 					{
-						DesData data = (DesData)node1;
+						DesData data = (DesData)child;
 						if( data.Purpose == "PLOT" )
 						{
 							m_pictureBox = new SellaRaControl();

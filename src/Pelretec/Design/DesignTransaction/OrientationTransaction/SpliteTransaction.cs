@@ -84,9 +84,9 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                     IList<ISplitable> list = spliteClone.Splite(ptFirst, ptSecond);
                     if (list != null)
                     {
-                        foreach (ISplitable obj2 in list)
+                        foreach (ISplitable part in list)
                         {
-                            createOp.Add(obj2 as NodeObject, (splite as NodeObject).Owner);
+                            createOp.Add(part as NodeObject, (splite as NodeObject).Owner);
                         }
                         modifyOp.Add(splite as NodeObject, spliteClone as NodeObject, true, true);
                     }

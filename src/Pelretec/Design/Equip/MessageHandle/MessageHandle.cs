@@ -854,13 +854,13 @@ namespace Pelretec.Design.Equip.MessageHandle
                     // DeepModifyNodeBy applies the clone's state to it.
                     Equipment cloned = eq.DeepClone() as Equipment;
 
-                    foreach (NodeObject node1 in cloned.SubObjects)
+                    foreach (NodeObject child in cloned.SubObjects)
                     {
                         // Only DesignNodeObject children can be transformed; other sub-objects are
                         // left as they are.
-                        if (node1 is DesignNodeObject)
+                        if (child is DesignNodeObject)
                         {
-                            (node1 as DesignNodeObject).TransformBy(gat);
+                            (child as DesignNodeObject).TransformBy(gat);
                         }
                     }
 
