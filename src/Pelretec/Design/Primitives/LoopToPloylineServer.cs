@@ -118,7 +118,7 @@ namespace Pelretec.Design.Primitives
             double bulge = 0.0;
             double tan = 0.0;
             double firstTan = 0.0;
-            double num4 = 0.0;
+            double turnAngle = 0.0;
             GePoint3d prePointLocation = GePoint3d.Origin;
             GePoint3d pointLocation = GePoint3d.Origin;
             GePoint3d nextPointLocation = GePoint3d.Origin;
@@ -182,30 +182,30 @@ namespace Pelretec.Design.Primitives
                     crossZ = preDirection.Crossed(direction);
                     // Turning angle between the incoming and outgoing edges, measured about their
                     // own normal.
-                    num4 = preDirection.AngleWithRefTo(direction, crossZ);
+                    turnAngle = preDirection.AngleWithRefTo(direction, crossZ);
                     if (vertex2.Radius > 0.0)
                     {
                         // The polyline bulge is tan(theta/4) for an arc of sweep theta. Its sign
                         // follows the turn direction relative to +Z. Example: a 90 degree turn
                         // gives tan(pi/8), about 0.414.
-                        tan = Math.Tan((num4 / 4.0));
+                        tan = Math.Tan((turnAngle / 4.0));
                         if (!crossZ.IsCodirectionalTo(GeVector3d.ZAxis))
                         {
                             tan = -tan;
                         }
                         // For a positive radius, bulge holds the tangent length r*tan(theta/2) and
                         // not a polyline bulge. Example: r=10 at 90 degrees gives 10.
-                        bulge = vertex2.Radius * Math.Tan((num4 / 2.0));
+                        bulge = vertex2.Radius * Math.Tan((turnAngle / 2.0));
                     }
                     else
                     {
                         // A negative radius sweeps pi minus theta in the opposite sense.
-                        tan = Math.Tan(((Math.PI - num4) / 4.0));
+                        tan = Math.Tan(((Math.PI - turnAngle) / 4.0));
                         if (crossZ.IsCodirectionalTo(GeVector3d.ZAxis))
                         {
                             tan = -tan;
                         }
-                        bulge = -vertex2.Radius * Math.Tan((num4 / 2.0));
+                        bulge = -vertex2.Radius * Math.Tan((turnAngle / 2.0));
                     }
                     // The arc start point is added only when it leaves a usable length on the
                     // incoming edge. Otherwise the previous emitted point serves as the arc start.

@@ -742,11 +742,11 @@ namespace Pelretec.Design.Primitives
                                         // flat face has volume.
                                         gmSolid.Height = 0.1;
 
-                                        foreach (object obj2 in arrayPoints)
+                                        foreach (object pointId in arrayPoints)
                                         {
-                                            if (obj2 is Pelretec.FrameWork.ObjectId)
+                                            if (pointId is Pelretec.FrameWork.ObjectId)
                                             {
-                                                EquipPoint gtPoint = child.Accessor.Get(obj2 as ObjectId) as EquipPoint;
+                                                EquipPoint gtPoint = child.Accessor.Get(pointId as ObjectId) as EquipPoint;
                                                 if (gtPoint != null)
                                                 {
                                                     GmVertex vert = new GmVertex(gtPoint.Pos,0.0);

@@ -113,8 +113,8 @@ namespace Pelretec.Design.Equip.UI
                 // Non-numeric input makes these casts throw. The catch below reports that to the
                 // user.
                 double distance = (double)this.Distance.GetPelretecText();
-                string str1 = this.MoveDirect.GetPelretecText().ToString().ToUpper();
-                GeVector3d movement = (GeVector3d)DirectionParse.ParseStringToVector(str1);
+                string directionText = this.MoveDirect.GetPelretecText().ToString().ToUpper();
+                GeVector3d movement = (GeVector3d)DirectionParse.ParseStringToVector(directionText);
 
                 CurNormalDirection desDir = new CurNormalDirection(movement);
                 PelretecPosStyle cmbDesRel = this.flagCombox1.SelectedItem as PelretecPosStyle;
