@@ -382,16 +382,16 @@ namespace Pelretec.HvacTransaction.HvacUI
 			double bararlength = aarr + thrl;
 			// Each leg gets floor(leg length / (MaxSpace + 10)) ribs. The swap below pairs each
 			// count with the leg it is spaced along.
-			int num1 = (int)(Math.Max(arralength, bararlength)/ (item.MaxSpace + 10));
-			int num2 = (int)(Math.Min(arralength, bararlength) / (item.MaxSpace + 10));
-			int aarrstifNum = num1;
-			int bararstifNum = num2;
+			int longLegCount = (int)(Math.Max(arralength, bararlength)/ (item.MaxSpace + 10));
+			int shortLegCount = (int)(Math.Min(arralength, bararlength) / (item.MaxSpace + 10));
+			int aarrstifNum = longLegCount;
+			int bararstifNum = shortLegCount;
 			// aarrstifNum ribs are spaced along bararlength, so they must take the count computed
 			// from bararlength.
 			if (Math.Max(arralength, bararlength) == arralength)
 			{
-				aarrstifNum = num2;
-				bararstifNum = num1;
+				aarrstifNum = shortLegCount;
+				bararstifNum = longLegCount;
 			}
 			// Every square-elbow rib uses this fixed spec reference, the one listed for SEGS "3"
 			// in the combo box, instead of DefaultAtt.Spref.
