@@ -523,12 +523,12 @@ namespace Pelretec.PipeTransaction
         public static void RouteGroupBranch(Message msg)
         {
             NodeObject node = msg.Params[0] as NodeObject;
-            NodeObject node2 = null;
+            NodeObject pipe = null;
             //用于节点判断的临时节点，如果选中的节点是BRAN,取上层PIPE
             if (node is Pipe)
-                node2 = node;
+                pipe = node;
             else if (node is Branch)
-                node2 = node.Owner;
+                pipe = node.Owner;
             else
             {
                 MessageBox.Show("不能在该层次创建！");
@@ -539,7 +539,7 @@ namespace Pelretec.PipeTransaction
             // closing the form.
             if (!PelretecBaseForm.IsWindowExist((typeof(RouteGroupBranch))))
             {
-                RouteGroupBranch rgB = new RouteGroupBranch(node2);
+                RouteGroupBranch rgB = new RouteGroupBranch(pipe);
                 rgB.Show(GetCadHandle());
             }
 

@@ -328,13 +328,13 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
 
             GePlane plane = new GePlane(preEndPos, preEndDir);
 
-            GeVector3d temp1 = plane.GetOrthogonalProjection(new GeVector3d(curLeaveDir));
-            GeVector3d temp2 = plane.GetOrthogonalProjection(nextBasePos - preEndPos);
+            GeVector3d projLeaveDir = plane.GetOrthogonalProjection(new GeVector3d(curLeaveDir));
+            GeVector3d projTargetDir = plane.GetOrthogonalProjection(nextBasePos - preEndPos);
 
             // The signed angle about the arrive axis turns the leave direction, projected onto the
             // plane normal to that axis, onto the projected direction toward the target. After the
             // bend angle is set, this rotation points the outlet at the next point.
-            double rot = temp1.AngleWithRefTo(temp2, preEndDir);
+            double rot = projLeaveDir.AngleWithRefTo(projTargetDir, preEndDir);
 
             GeTransformation3d rotMatrix = GeTransformation3d.Rotation(new GeAxis3d(preEndPos, preEndDir), rot);
             preComponent.TransformBy(rotMatrix);

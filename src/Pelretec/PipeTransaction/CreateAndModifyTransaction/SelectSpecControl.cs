@@ -411,10 +411,10 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
                     }
                     Spec pSpec = SpecOperation.GetSpecById(branch.Pspec);
                     if (pSpec == null) return;
-                    string str1 = pSpec.Name == null ? pSpec.Id.ToString() : SpecNameTrans.RemovePrefix(pSpec.Name);
+                    string specName = pSpec.Name == null ? pSpec.Id.ToString() : SpecNameTrans.RemovePrefix(pSpec.Name);
                     // Reselects the run's own pipe spec only if it belongs to the trade just
                     // chosen. Otherwise the index is -1 and nothing is selected.
-                    m_specListBox.SelectedIndex = m_specListBox.FindStringExact(str1);
+                    m_specListBox.SelectedIndex = m_specListBox.FindStringExact(specName);
                 }
                 #endregion
             }
