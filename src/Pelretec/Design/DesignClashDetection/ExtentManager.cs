@@ -257,16 +257,16 @@ namespace Pelretec.Design.DesignClashDetection
                     //Processing the collision entity
                     if (!ent.GeomExtents.IntersectWith(clash.GeomExtents).IsEmpty && ent.CheckInterference(clash))
                     {
-                        NodeObject node1 = GraphicSpace.GetElementForEntity(clash);
-                        NodeObject node2 = GraphicSpace.GetElementForEntity(ent);
+                        NodeObject clashNode = GraphicSpace.GetElementForEntity(clash);
+                        NodeObject entNode = GraphicSpace.GetElementForEntity(ent);
 
-                        if (node1 != null && node2 != null)
+                        if (clashNode != null && entNode != null)
                         {
                             // These two skips apply only when both entities resolve to elements;
                             // if either node is null, the pair is still recorded.
-                            if (node1 is StructSection && node2 is StructSection)
+                            if (clashNode is StructSection && entNode is StructSection)
                                 continue;
-                            if (node1 == node2)
+                            if (clashNode == entNode)
                                 continue;
                         }
 
