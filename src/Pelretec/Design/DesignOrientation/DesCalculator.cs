@@ -53,8 +53,7 @@ namespace Pelretec.Design.DesignOrientation
                 GeVector3d vtUnitX = vtAxesDirection.Normalized();
                 // Keeps only the component along the unit axis. Example: base (0,0,0), axis
                 // (0,0,5), point (3,4,2) gives (0,0,2).
-                GePoint3d ptOut = ptAxesBase + (vtOne.Dot(vtUnitX) * vtUnitX);
-                return ptOut;
+                return ptAxesBase + (vtOne.Dot(vtUnitX) * vtUnitX);
             }
             catch (Exception err)
             {
@@ -87,8 +86,7 @@ namespace Pelretec.Design.DesignOrientation
                 // Removes the normal component; the result is not normalized. Example: (1,1,1) on
                 // normal (0,0,2) gives (1,1,0). A direction parallel to the normal yields a zero
                 // vector.
-                GeVector3d vtOut = vtPrimeDirection - (vtPrimeDirection.Dot(vtUnitY) * vtUnitY);
-                return vtOut;
+                return vtPrimeDirection - (vtPrimeDirection.Dot(vtUnitY) * vtUnitY);
             }
             catch (Exception err)
             {

@@ -285,8 +285,7 @@ namespace Pelretec.Design.Pipe
                 // callers always get a vector.
                 if (pPointArr == null || pPointLeav == null) return GeVector3d.OrignAxis;
                 GeAxis3d axis = pPointLeav.Axis;
-                GeVector3d heightV = axis.Location - pPointArr.Axis.Location;
-                return heightV;
+                return axis.Location - pPointArr.Axis.Location;
             }
         }
         /// <summary>
@@ -319,8 +318,7 @@ namespace Pelretec.Design.Pipe
             // count. For arrive direction +Z and an offset of (3,0,4) it gives 4, where GetLength
             // gives 5. The result can be negative when the leave point lies behind the arrive
             // point.
-            double dHeight = (axis.Location - pPointArr.Axis.Location) * directionAxis;
-            return dHeight;
+            return (axis.Location - pPointArr.Axis.Location) * directionAxis;
         }
         //得到管件特殊信息
         public override string GetFullName()
@@ -638,8 +636,7 @@ namespace Pelretec.Design.Pipe
 
             // The transform maps the catalogue base frame onto the frame at the owner's leave
             // point.
-            GeTransformation3d tran = GeTransformation3d.Displacement(gcsOfBase, wcs);
-            return tran;
+            return GeTransformation3d.Displacement(gcsOfBase, wcs);
         }
         #endregion
         /// <summary>
