@@ -629,7 +629,6 @@ namespace Pelretec.PipeTransaction
 
             
 
-            NodeObject refObj = refNode;
             Branch branch;
             CreateNodeCommand createCmd;
 
@@ -637,9 +636,9 @@ namespace Pelretec.PipeTransaction
             // overload without an index. For a component, forward inserts right after it, so a
             // reference at index 3 puts the new fitting at 4. Reverse hands the reference object
             // to the command.
-            if (refObj is Branch)
+            if (refNode is Branch)
             {
-                branch = refObj as Branch;
+                branch = refNode as Branch;
                 comp.Owner = branch;
 
                 if (PipeGlobalVar.Instance.Order)
@@ -653,16 +652,16 @@ namespace Pelretec.PipeTransaction
             }
             else
             {
-                branch = refObj.Owner as Branch;
+                branch = refNode.Owner as Branch;
                 comp.Owner = branch;
 
                 if (PipeGlobalVar.Instance.Order)
                 {
-                    createCmd = new CreateNodeCommand(comp, branch, branch.GetSubObjectIndex(refObj) + 1, true);
+                    createCmd = new CreateNodeCommand(comp, branch, branch.GetSubObjectIndex(refNode) + 1, true);
                 }
                 else
                 {
-                    createCmd = new CreateNodeCommand(comp, branch, refObj, true);
+                    createCmd = new CreateNodeCommand(comp, branch, refNode, true);
                 }
             }
 

@@ -530,13 +530,12 @@ namespace Pelretec.PipeTransaction
         }
         private IUndoCommand GetConnectHvac(NodeObject refNode, PipeComponent com)
         {
-            NodeObject node = refNode;
 
             Branch refBranch = null;
             CreateNodeCommand createPipeCmd = null;
-            if (node is Branch)
+            if (refNode is Branch)
             {
-                refBranch = node as Branch;
+                refBranch = refNode as Branch;
                 com.Owner = refBranch;
                 if (PipeGlobalVar.Instance.Order)
                 {
@@ -551,18 +550,18 @@ namespace Pelretec.PipeTransaction
             }
             else
             {
-                refBranch = node.Owner as Branch;
+                refBranch = refNode.Owner as Branch;
                 com.Owner = refBranch;
                 if (PipeGlobalVar.Instance.Order)
                 {
                     // Order true inserts right after the current node: a node at index 3 puts the
                     // new component at index 4. Order false uses the overload that takes the node
                     // itself.
-                    createPipeCmd = new CreateNodeCommand(com, refBranch, refBranch.GetSubObjectIndex(node) + 1, true);
+                    createPipeCmd = new CreateNodeCommand(com, refBranch, refBranch.GetSubObjectIndex(refNode) + 1, true);
                 }
                 else
                 {
-                    createPipeCmd = new CreateNodeCommand(com, refBranch, node, true);
+                    createPipeCmd = new CreateNodeCommand(com, refBranch, refNode, true);
                 }
             }
 
@@ -586,7 +585,7 @@ namespace Pelretec.PipeTransaction
 
             // Only insertion next to a component gets its direction adjusted; a branch reference
             // returns the command as is.
-            if (node is Branch)
+            if (refNode is Branch)
             {
                 return createPipeCmd;
             }
