@@ -20,16 +20,15 @@ namespace Pelretec.Design.Primitives
         public override void CopyPart(NodeObject obj)
         {
             base.CopyPart(obj);
-            NodeObject tmpObj = obj;
             NodeObject destObj = this;
             int nDest = destObj.SubObjects.Count;
-            int nSource = tmpObj.SubObjects.Count;
+            int nSource = obj.SubObjects.Count;
             // Only the shorter of the two lists is walked, so lists of different lengths never
             // index past an end.
             int temp = nSource < nDest ? nSource : nDest;
             for (int i = 0; i < temp; i++)
             {
-                object objSource = tmpObj.SubObjects[i];
+                object objSource = obj.SubObjects[i];
                 object objDest = destObj.SubObjects[i];
                 if ((objSource is DesLoop) && (objDest is DesLoop))
                 {

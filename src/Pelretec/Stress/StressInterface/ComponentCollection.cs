@@ -156,11 +156,10 @@ namespace Pelretec.Stress.StressInterface
 
         private void BrowseTry(Branch branch)
         {    
-            Branch aBranch = branch;
-            int start = m_browseList.IndexOf(aBranch);
+            int start = m_browseList.IndexOf(branch);
             if(start >= 0)
             {
-                BrowseTry(aBranch.GetBranchHead(), true);
+                BrowseTry(branch.GetBranchHead(), true);
             }
         }
 

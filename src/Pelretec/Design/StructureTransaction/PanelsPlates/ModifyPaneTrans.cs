@@ -329,17 +329,15 @@ namespace Pelretec.Design.StructureTransaction.PanelsPlates
                     if (no is GTNDesCylinder)
                     {
                         GTNDesCylinder newCyl = (no as GTNDesCylinder).Clone() as GTNDesCylinder;
-                        GTDesCylinder dc = newCyl;
                         // Hole primitives are resized to five times the new thickness. For
                         // example, thickness 12 gives holes 60 high.
-                        dc.Height = res.Value * 5;
+                        newCyl.Height = res.Value * 5;
                         op.Add(no, newCyl, true);
                     }
                     else if (no is GTNDesBox)
                     {
                         GTNDesBox newBox = (no as GTNDesBox).Clone() as GTNDesBox;
-                        GTDesBox db = newBox;
-                        db.Zlength = res.Value * 5;
+                        newBox.Zlength = res.Value * 5;
                         op.Add(no, newBox, true);
                     }
                     else if (no is DesPrimitive)
