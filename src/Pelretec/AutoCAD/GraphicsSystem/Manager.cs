@@ -96,13 +96,13 @@ namespace Pelretec.AutoCAD.GraphicsSystem
         /// nulling the delegate between the test and the call.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected void raise_ConfigWasModified(object value0, ViewEventArgs value1)
+        protected void raise_ConfigWasModified(object sender, ViewEventArgs e)
         {
             ConfigWasModifiedEventHandler handler;
             handler = _ConfigWasModified;
             if ((handler != null))
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         /// <summary>
@@ -125,13 +125,13 @@ namespace Pelretec.AutoCAD.GraphicsSystem
         }
 
         [System.Runtime.CompilerServices.SpecialName()]
-        protected void raise_GsToBeUnloaded(object value0, ViewEventArgs value1)
+        protected void raise_GsToBeUnloaded(object sender, ViewEventArgs e)
         {
             GsToBeUnloadedEventHandler handler;
             handler = _GsToBeUnloaded;
             if ((handler != null))
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         /// <summary>
@@ -154,13 +154,13 @@ namespace Pelretec.AutoCAD.GraphicsSystem
         }
 
         [System.Runtime.CompilerServices.SpecialName()]
-        protected void raise_ViewToBeDestroyed(object value0, ViewEventArgs value1)
+        protected void raise_ViewToBeDestroyed(object sender, ViewEventArgs e)
         {
             ViewToBeDestroyedEventHandler handler;
             handler = _ViewToBeDestroyed;
             if ((handler != null))
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         /// <summary>
@@ -183,13 +183,13 @@ namespace Pelretec.AutoCAD.GraphicsSystem
         }
 
         [System.Runtime.CompilerServices.SpecialName()]
-        protected void raise_ViewWasCreated(object value0, ViewEventArgs value1)
+        protected void raise_ViewWasCreated(object sender, ViewEventArgs e)
         {
             ViewWasCreatedEventHandler handler;
             handler = _ViewWasCreated;
             if ((handler != null))
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
