@@ -24,8 +24,7 @@ namespace Pelretec.AutoCAD.GraphicsSystem
             unsafe
             {
                 IntPtr intPtr = base.UnmanagedObject;
-                AcGsManager *result = (AcGsManager *)((void *)intPtr);
-                return result;
+                return (AcGsManager *)((void *)intPtr);
             }
         }
 
@@ -65,9 +64,7 @@ namespace Pelretec.AutoCAD.GraphicsSystem
         /// </summary>
         public unsafe View GetGsView(int viewportNumber, [MarshalAs(UnmanagedType.U1)] bool createIfNone)
         {
-            View result = default;
-            result = new View((IntPtr)(void*)Module1.acgsGetGsView(viewportNumber, createIfNone), false, true);
-            return result;
+            return new View((IntPtr)(void*)Module1.acgsGetGsView(viewportNumber, createIfNone), false, true);
         }
 
         // events
