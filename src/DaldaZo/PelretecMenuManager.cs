@@ -106,13 +106,13 @@ namespace DaldaZo
                 PelretecMenuControl control = new PelretecMenuControl();
                 // Each child of MenuRoot other than an XML comment becomes a top-level menu; a
                 // missing MenuRoot throws and yields null.
-                foreach (XmlNode node2 in node.ChildNodes)
+                foreach (XmlNode menuNode in node.ChildNodes)
                 {
-                    if ((node2 is XmlComment))
+                    if ((menuNode is XmlComment))
                     {
                         continue;
                     }
-                    control.AddMenu(node2);
+                    control.AddMenu(menuNode);
                 }
                 return control;
             }
