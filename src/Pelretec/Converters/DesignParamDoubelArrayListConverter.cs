@@ -21,9 +21,9 @@ namespace Pelretec.Converters
         {
             // The text is built from the property's current value read through the context, not
             // from the value argument; it is a comma-separated list, for example "1,2.5".
-            DesiParamEditor value2 = context.PropertyDescriptor.GetValue(context.Instance) as DesiParamEditor;
+            DesiParamEditor editor = context.PropertyDescriptor.GetValue(context.Instance) as DesiParamEditor;
             
-            StdArrayList tmpValue = value2 != null ? value2.DesiParams : null;
+            StdArrayList tmpValue = editor != null ? editor.DesiParams : null;
             if (tmpValue == null)
             {
                 tmpValue = new StdArrayList();
