@@ -34,17 +34,17 @@ namespace Pelretec.Converters
                 // Spaces, signs and missing parts are not handled. Text without a comma throws
                 // IndexOutOfRangeException, and text that is not a number throws FormatException.
                 // Any item after the second is ignored.
-                uint num = uint.Parse(strArray[0]);
-                uint num2 = uint.Parse(strArray[1]);
+                uint lower = uint.Parse(strArray[0]);
+                uint upper = uint.Parse(strArray[1]);
                 // Equal values pass, so "5,5" is accepted and "7,3" is rejected.
-                if (num > num2)
+                if (lower > upper)
                 {
                     throw new Exception(string.Format("值非法，前一个整数值须小于后一个整数", new object[0]));
                 }
                 StdArrayList list = new StdArrayList();
                 // A value above int.MaxValue turns negative in this unchecked cast.
-                list.Add((int)num);
-                list.Add((int)num2);
+                list.Add((int)lower);
+                list.Add((int)upper);
                 return list;
             }
             return base.ConvertFrom(context, culture, value);
