@@ -127,8 +127,8 @@ namespace Pelretec.Draft.Transaction.Plan
                     List<uint> list = new List<uint>();
                     m_listUserIds.Add(list);
                 }
-                List<uint> list2 = m_listUserIds[index];
-                list2.Add(id.ObjId);
+                List<uint> userIds = m_listUserIds[index];
+                userIds.Add(id.ObjId);
             }
             /// <summary>
             /// 是否存在
@@ -146,8 +146,8 @@ namespace Pelretec.Draft.Transaction.Plan
                 {
                     return false;
                 }
-                List<uint> list2 = m_listUserIds[index];
-                return list2.Contains(id.ObjId);
+                List<uint> userIds = m_listUserIds[index];
+                return userIds.Contains(id.ObjId);
             }
             /// <summary>
             /// 将集合转换成 `ObjectId` 列表
