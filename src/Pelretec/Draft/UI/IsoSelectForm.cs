@@ -204,18 +204,18 @@ namespace Pelretec.Draft.UI
             // it is being enumerated.
             List<Object> subObjs = new List<Object>();
             string subObjectsText = "";
-            foreach ( Object obj1 in ListBox_Model.Items )
+            foreach ( Object item in ListBox_Model.Items )
             {
-                NodeObject parent2 = ( obj1 as NodeObject ).Owner;
-                while ( parent2 != null )
+                NodeObject ancestor = ( item as NodeObject ).Owner;
+                while ( ancestor != null )
                 {
-                    if ( parent2 == obj )
+                    if ( ancestor == obj )
                     {
-                        subObjs.Add( obj1 );
-                        subObjectsText += obj1.ToString();
+                        subObjs.Add( item );
+                        subObjectsText += item.ToString();
                         subObjectsText += "\n";
                     }
-                    parent2 = parent2.Owner;
+                    ancestor = ancestor.Owner;
                 }
             }
 
@@ -230,9 +230,9 @@ namespace Pelretec.Draft.UI
                 if ( r == DialogResult.No )
                     return;
 
-                foreach ( Object obj2 in subObjs )
+                foreach ( Object subObj in subObjs )
                 {
-                    ListBox_Model.Items.Remove( obj2 );
+                    ListBox_Model.Items.Remove( subObj );
                 }
 
             }
