@@ -62,17 +62,17 @@ namespace Pelretec.Graphics.DraftProfile
 				char* m_strXDataAppModel = ProfileService.m_strXDataAppModel;
 				// Registers the app name in the drawing before xdata can use it.
 				Module1.acdbRegApp(m_strXDataAppModel);
-				resbuf* resbuf2 = Module1.acutBuildList(1001, (ushort*)m_strXDataAppModel, 1000, appData->resval.rstring, 5000);
+				resbuf* draftXData = Module1.acutBuildList(1001, (ushort*)m_strXDataAppModel, 1000, appData->resval.rstring, 5000);
 				// The source list is freed here; the caller owns the returned list.
 				Module1.acutRelRb(xDataPelretec);
-				result = resbuf2;
+				result = draftXData;
 			}
 			return result;
 		}
 		
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag1)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (flag1)
+			if (disposing)
 			{
 				this.DisposeManaged();
 			}
