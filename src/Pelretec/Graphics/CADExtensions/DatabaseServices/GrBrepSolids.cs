@@ -393,7 +393,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                 {
                     unionSet = subBody.GetUnionCopy();
 
-                    foreach (IGrEntity item1 in unionSet.Items)
+                    foreach (IGrEntity unionItem in unionSet.Items)
                     {
                         // A fresh clone is unioned each time, so subBody itself stays unchanged in
                         // Children.
