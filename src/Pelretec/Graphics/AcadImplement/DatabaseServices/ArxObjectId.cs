@@ -100,7 +100,7 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         #endregion 类型转换服务
 
         #region IObjectId 成员
-		public bool Compare(ArxObjectId value1) { return WrappedObjectId.Compare(value1.WrappedObjectId); }
+		public bool Compare(ArxObjectId other) { return WrappedObjectId.Compare(other.WrappedObjectId); }
         /// <summary>
         /// A raw host ObjectId passed in is compared against the wrapped id, so a wrapper and its
         /// host id compare equal in both directions.
