@@ -957,16 +957,16 @@ namespace Pelretec.CommandUI
                 }
                 if (info is FieldInfo)
                 {
-                    FieldInfo info2 = info as FieldInfo;
+                    FieldInfo field = info as FieldInfo;
                     // Constants are also static, so they are checked first to keep them out of the
                     // static-field values below.
-                    if (info2.IsLiteral)
+                    if (field.IsLiteral)
                     {
-                        if (info2.IsPublic)
+                        if (field.IsPublic)
                         {
                             return 100;
                         }
-                        else if (info2.IsFamilyOrAssembly)
+                        else if (field.IsFamilyOrAssembly)
                         {
                             return 99;
                         }
@@ -975,19 +975,19 @@ namespace Pelretec.CommandUI
                             return 98;
                         }
                     }
-                    if (info2.IsStatic)
+                    if (field.IsStatic)
                     {
                         // Static readonly fields get 97 whatever their access. Other static fields
                         // get 96 to 94, depending on access.
-                        if (info2.IsInitOnly)
+                        if (field.IsInitOnly)
                         {
                             return 97;
                         }
-                        if (info2.IsPublic)
+                        if (field.IsPublic)
                         {
                             return 96;
                         }
-                        else if (info2.IsFamilyOrAssembly)
+                        else if (field.IsFamilyOrAssembly)
                         {
                             return 95;
                         }
