@@ -1086,9 +1086,9 @@ namespace Pelretec.Forms
                 if (Exchanger != null)
                     Exchanger.OnCellParsing(this, e);
             }
-            catch (Exception e0)
+            catch (Exception ex)
             {
-                ErrorManager.Error(e0);
+                ErrorManager.Error(ex);
             }
             base.OnCellParsing(e);
         }
@@ -1100,9 +1100,9 @@ namespace Pelretec.Forms
                 if (Exchanger != null)
                     Exchanger.OnCellFormatting(this, e);
             }
-            catch (Exception e0)
+            catch (Exception ex)
             {
-                ErrorManager.Error(e0);
+                ErrorManager.Error(ex);
             }
             base.OnCellFormatting(e);
         }
@@ -1114,9 +1114,9 @@ namespace Pelretec.Forms
                 if(Exchanger != null)
                     Exchanger.OnCellValidating(this, e);
             }
-            catch (Exception e0)
+            catch (Exception ex)
             {
-                ErrorManager.Error(e0);
+                ErrorManager.Error(ex);
             }
             base.OnCellValidating(e);
         }
@@ -1155,9 +1155,9 @@ namespace Pelretec.Forms
                 // place.
                 this.SetCurrentCellAddressCore(e.ColumnIndex, e.RowIndex, true, false, false);
             }
-            catch (Exception e0)
+            catch (Exception ex)
             {
-                ErrorManager.Error(e0);
+                ErrorManager.Error(ex);
             }
             base.OnDataError(false, e);
         }
@@ -2843,9 +2843,9 @@ namespace Pelretec.Forms
                 if (Exchanger != null && rowTag != null)
                     Exchanger.RowToItem(cell.OwningRow, rowTag.Tag);
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                MessageBox.Show(this, e2.Message, "字符串格式错误", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(this, ex.Message, "字符串格式错误", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
