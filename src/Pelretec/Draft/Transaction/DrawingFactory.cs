@@ -75,12 +75,12 @@ namespace Pelretec.Draft.Transaction
             // 更新布局
             foreach (PropertyForComponent prop in spec.PlotAndLayoutSpec.ListAllComponentViews)
             {
-                Size size2;
+                Size componentSize;
                 Point pt;
                 // A key missing from the layout leaves Size.None and Point.Origion in the
                 // component.
-                GetLocationAndSize(prop.Key, newLayout, out size2, out pt);
-                prop.Size = size2;
+                GetLocationAndSize(prop.Key, newLayout, out componentSize, out pt);
+                prop.Size = componentSize;
                 prop.Location = pt;
             }
 
