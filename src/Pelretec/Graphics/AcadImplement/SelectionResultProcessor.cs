@@ -131,8 +131,8 @@ namespace Pelretec.Graphics.AcadImplement
         private static IList<GmVertex> polylineKeyPoints(Entity entity)
         {
             Polyline polyline = entity as Polyline;
-            Autodesk.AutoCAD.DatabaseServices.Polyline2d entity2 = polyline.ConvertTo(false);
-            return polyline2dKeyPoints(entity2);
+            Autodesk.AutoCAD.DatabaseServices.Polyline2d polyline2d = polyline.ConvertTo(false);
+            return polyline2dKeyPoints(polyline2d);
         }
 
         /// <summary>
