@@ -842,11 +842,11 @@ namespace Pelretec.Draft.Domain
                     // Clones are taken and the temporary block record deleted afterwards, so the
                     // returned entities no longer depend on the inserted block; layer, line type
                     // and line type scale are copied explicitly onto each clone.
-                    CfEntity e1 = e.Clone() as CfEntity;
-                    e1.LayerId = e.LayerId;
-                    e1.LineTypeId = e.LineTypeId;
-                    e1.LineTypeScale = e.LineTypeScale;
-                    entities.Add(e1);
+                    CfEntity clone = e.Clone() as CfEntity;
+                    clone.LayerId = e.LayerId;
+                    clone.LineTypeId = e.LineTypeId;
+                    clone.LineTypeScale = e.LineTypeScale;
+                    entities.Add(clone);
                 }
 
                 br.Delete();
