@@ -113,9 +113,9 @@ namespace Pelretec.Graphics.AcadImplement
 		{
 			return new Pelretec.Graphics.AcadImplement.DatabaseServices.ArxPolylineVertex3d();
 		}
-		public IPolylineVertex3d CreatePolylineVertex3d(GePoint3d param0)
+		public IPolylineVertex3d CreatePolylineVertex3d(GePoint3d position)
 		{
-			return new Pelretec.Graphics.AcadImplement.DatabaseServices.ArxPolylineVertex3d(param0);
+			return new Pelretec.Graphics.AcadImplement.DatabaseServices.ArxPolylineVertex3d(position);
 		}
 		public IPolyline3d CreatePolyline3d()
 		{

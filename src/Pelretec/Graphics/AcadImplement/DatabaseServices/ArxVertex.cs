@@ -37,8 +37,8 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         /// Builds a vertex that does not yet belong to any polyline. Add it with AppendVertex or
         /// InsertVertexAt.
         /// </summary>
-        public ArxPolylineVertex3d(GePoint3d param0)
-            : this(new Autodesk.AutoCAD.DatabaseServices.PolylineVertex3d(TranslatorForAcad.ToPoint3d(param0)))
+        public ArxPolylineVertex3d(GePoint3d position)
+            : this(new Autodesk.AutoCAD.DatabaseServices.PolylineVertex3d(TranslatorForAcad.ToPoint3d(position)))
         {
         }
 

@@ -68,7 +68,7 @@ namespace Pelretec.Graphics.Interface.ApplicationServices
         IDBLightweightPolyline2d CreateLightweightPolyline(int vertexCount);
 
         IPolylineVertex3d CreatePolylineVertex3d();
-        IPolylineVertex3d CreatePolylineVertex3d(GePoint3d param0);
+        IPolylineVertex3d CreatePolylineVertex3d(GePoint3d position);
 
         IPolyline3d CreatePolyline3d();
         /// <summary>
