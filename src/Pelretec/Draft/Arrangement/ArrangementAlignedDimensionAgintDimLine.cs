@@ -165,17 +165,15 @@ namespace Pelretec.Draft.Arrangement
                 case DirType.eOX:
                 case DirType.eO_X:
                     dOffset = ptTextCenter.X + dHeight + DIMGAP;
-                    double o1 = ptTextCenter.Y, o2 = ptTextCenter.Y;
                     // If the text centre is at or above CenterFar, the label shifts down by half
                     // its width; otherwise it shifts up.
-                    double dThis = o1 >= CenterFar.Y ? -dWidth : dWidth;
-                    dRadii = o2 + dThis;
+                    double dThis = ptTextCenter.Y >= CenterFar.Y ? -dWidth : dWidth;
+                    dRadii = ptTextCenter.Y + dThis;
                     return new GePoint3d(dOffset, dRadii, 0);
                 case DirType.eOY:
                 case DirType.eO_Y:
-                    double o3 = ptTextCenter.X, o4 = ptTextCenter.X;
-                    double dThis1 = o3 >= CenterFar.X ? -dWidth : dWidth;
-                    dOffset = o4 + dThis1;
+                    double dThis1 = ptTextCenter.X >= CenterFar.X ? -dWidth : dWidth;
+                    dOffset = ptTextCenter.X + dThis1;
 
                     dRadii = ptTextCenter.Y - dHeight - DIMGAP;
                     return new GePoint3d(dOffset, dRadii, 0);
