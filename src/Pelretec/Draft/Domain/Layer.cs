@@ -19,16 +19,16 @@ namespace Pelretec.Draft.Domain
         /// </summary>
         private bool m_bLvisibility = true;                     //可见性
         private string m_strPurpose;                            //图层用途
-        private int m_dNlpen;                                   //注释风格
+        private int m_nNlpen;                                   //注释风格
         private double m_dUcode;                                //单位
-        private int m_dPcode;                                   //精度
-        private int m_dFont;                                    //字体
-        private int m_dTpen;                                    //文本颜色
-        private int m_dLlpen;                                   //引线风格
-        private int m_dLfpen;                                   //标签框风格
-        private int m_dPlpen;                                   //标注垂线风格
-        private int m_dDlpen;                                   //标注风格
-        private int m_dFpen;                                    //填充模式
+        private int m_nPcode;                                   //精度
+        private int m_nFont;                                    //字体
+        private int m_nTpen;                                    //文本颜色
+        private int m_nLlpen;                                   //引线风格
+        private int m_nLfpen;                                   //标签框风格
+        private int m_nPlpen;                                   //标注垂线风格
+        private int m_nDlpen;                                   //标注风格
+        private int m_nFpen;                                    //填充模式
         /// <summary>
         /// This field is public, so it can be changed without going through the Lterminator
         /// property.
@@ -37,7 +37,7 @@ namespace Pelretec.Draft.Domain
         /// <summary>
         /// Starts as an empty string rather than null, unlike the other terminator and text fields.
         /// </summary>
-        private string m_dDterminator = "";                     //标注端类型
+        private string m_strDterminator = "";                   //标注端类型
         private string m_strJustification = "";                 //对齐方式
         private string m_strAlignment;                          //对齐类型
         private double m_dTSize;                                //文本大小
@@ -107,8 +107,8 @@ namespace Pelretec.Draft.Domain
         [DisplayName("注释风格")]
         public int Nlpen
         {
-            get { return m_dNlpen; }
-            set { m_dNlpen = value; }
+            get { return m_nNlpen; }
+            set { m_nNlpen = value; }
         }
 
         [Description("单位")]
@@ -125,8 +125,8 @@ namespace Pelretec.Draft.Domain
         [DisplayName("精度")]
         public int Pcode
         {
-            get { return m_dPcode; }
-            set { m_dPcode = value; }
+            get { return m_nPcode; }
+            set { m_nPcode = value; }
         }
 
         [Description("字体")]
@@ -134,8 +134,8 @@ namespace Pelretec.Draft.Domain
         [Category("属性")]
         public int Font
         {
-            get { return m_dFont; }
-            set { m_dFont = value; }
+            get { return m_nFont; }
+            set { m_nFont = value; }
         }
 
         [Description("文本颜色")]
@@ -143,8 +143,8 @@ namespace Pelretec.Draft.Domain
         [DisplayName("文本颜色")]
         public int Tpen
         {
-            get { return m_dTpen; }
-            set { m_dTpen = value; }
+            get { return m_nTpen; }
+            set { m_nTpen = value; }
         }
 
         [Description("引线风格(Leader Line pen)")]
@@ -152,8 +152,8 @@ namespace Pelretec.Draft.Domain
         [Category("属性")]
         public int Llpen
         {
-            get { return m_dLlpen; }
-            set { m_dLlpen = value; }
+            get { return m_nLlpen; }
+            set { m_nLlpen = value; }
         }
 
         [Category("属性")]
@@ -161,8 +161,8 @@ namespace Pelretec.Draft.Domain
         [DisplayName("标签框风格")]
         public int Lfpen
         {
-            get { return m_dLfpen; }
-            set { m_dLfpen = value; }
+            get { return m_nLfpen; }
+            set { m_nLfpen = value; }
         }
 
         [Category("属性")]
@@ -170,8 +170,8 @@ namespace Pelretec.Draft.Domain
         [Description("标注垂线风格(Projection line pen)")]
         public int Plpen
         {
-            get { return m_dPlpen; }
-            set { m_dPlpen = value; }
+            get { return m_nPlpen; }
+            set { m_nPlpen = value; }
         }
 
         [DisplayName("标注风格")]
@@ -179,8 +179,8 @@ namespace Pelretec.Draft.Domain
         [Category("属性")]
         public int Dlpen
         {
-            get { return m_dDlpen; }
-            set { m_dDlpen = value; }
+            get { return m_nDlpen; }
+            set { m_nDlpen = value; }
         }
 
         /// <summary>
@@ -192,8 +192,8 @@ namespace Pelretec.Draft.Domain
         [Description("阴影风格(Hatch Pattern)")]
         public int Fpen
         {
-            get { return m_dFpen; }
-            set { m_dFpen = value; }
+            get { return m_nFpen; }
+            set { m_nFpen = value; }
         }
 
         [Category("属性")]
@@ -216,8 +216,8 @@ namespace Pelretec.Draft.Domain
         {
             // Returns an empty string by default, so callers can test for no terminator without a
             // null check.
-            get { return m_dDterminator; }
-            set { m_dDterminator = value; }
+            get { return m_strDterminator; }
+            set { m_strDterminator = value; }
         }
 
         public string Justification
