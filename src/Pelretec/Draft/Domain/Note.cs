@@ -26,43 +26,43 @@ namespace Pelretec.Draft.Domain
 
             }
         }
-        private int m_dNlpen;
+        private int m_nNlpen;
         [DisplayName("注释风格")]
         [Description("注释风格(Note line pen)")]
         [Category("属性")]
         public int Nlpen
         {
-            get { return m_dNlpen; }
-            set { m_dNlpen = value; }
+            get { return m_nNlpen; }
+            set { m_nNlpen = value; }
         }
-        private int m_dFont;
+        private int m_nFont;
         [Description("字体")]
         [DisplayName("字体")]
         [Category("属性")]
         public int Font
         {
-            get { return m_dFont; }
-            set { m_dFont = value; }
+            get { return m_nFont; }
+            set { m_nFont = value; }
         }
 
-        private int m_dFpen;
+        private int m_nFpen;
         [DisplayName("填充模式")]
         [Category("属性")]
         [Description("阴影风格(Hatch Pattern)")]
         public int Fpen
         {
-            get { return m_dFpen; }
-            set { m_dFpen = value; }
+            get { return m_nFpen; }
+            set { m_nFpen = value; }
         }
 
-        private int m_dTpen;
+        private int m_nTpen;
         [Category("属性")]
         [Description("文本颜色")]
         [DisplayName("文本颜色")]
         public int Tpen
         {
-            get { return m_dTpen; }
-            set { m_dTpen = value; }
+            get { return m_nTpen; }
+            set { m_nTpen = value; }
         }
 
         private string m_strJustification = "";
