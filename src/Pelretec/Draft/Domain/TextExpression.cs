@@ -31,23 +31,23 @@ namespace Pelretec.Draft.Domain
           set {m_dAdegrees = value;}
         }
         
-        private int m_dFont;
+        private int m_nFont;
         [Category("属性")]
         [DisplayName("字体")]
         [DescriptionAttribute("字体")]
         public int Font
 	    {
-		    get { return m_dFont;}
-		    set { m_dFont = value;}
+		    get { return m_nFont;}
+		    set { m_nFont = value;}
 	    }
-        private int m_dTpen;
+        private int m_nTpen;
         [DescriptionAttribute("文本颜色")]
         [Category("属性")]
         [DisplayName("文本颜色")]
         public int Tpen
 	    {
-		    get { return m_dTpen;}
-		    set { m_dTpen = value;}
+		    get { return m_nTpen;}
+		    set { m_nTpen = value;}
 	    }
         /// <summary>
         /// Starting character height of 3. Show applies it only when it is positive.
