@@ -246,27 +246,27 @@ namespace Pelretec.Draft.Domain
         /// <summary>
         /// 标注风格
         /// </summary>
-        private int m_dDlpen;       //标注风格(Dimension line pen)
+        private int m_nDlpen;       //标注风格(Dimension line pen)
         [System.ComponentModel.Description("标注风格(Dimension line pen)")]
         [System.ComponentModel.Category("标注属性")]
         [System.ComponentModel.DisplayName("标注风格")]
         public int Dlpen
         {
-            get { return m_dDlpen; }
-            set { m_dDlpen = value; }
+            get { return m_nDlpen; }
+            set { m_nDlpen = value; }
         }
         
         /// <summary>
         /// 标注垂线风格
         /// </summary>
-        private int m_dPlpen;       //标注垂线风格(Projection line pen)
+        private int m_nPlpen;       //标注垂线风格(Projection line pen)
         [System.ComponentModel.Category("标注属性")]
         [System.ComponentModel.Description("标注垂线风格(Projection line pen)")]
         [System.ComponentModel.DisplayName("标注垂线风格")]
         public int Plpen
         {
-            get { return m_dPlpen; }
-            set { m_dPlpen = value; }
+            get { return m_nPlpen; }
+            set { m_nPlpen = value; }
         }
         
         private int m_nDtPen;       //标注文本风格(Dimension text pen)

@@ -15,8 +15,8 @@ namespace Pelretec.Draft.Domain
         StdArrayList m_Ptoffset = new StdArrayList();
         StdArrayList m_Gaps = new StdArrayList();
 
-        private int m_dDlpen;//标注风格
-        private int m_dPlpen;//标注垂线风格
+        private int m_nDlpen;//标注风格
+        private int m_nPlpen;//标注垂线风格
         private int m_nDtPen;
         private int m_nPtPen;
         private double m_dPlspacing;
@@ -27,8 +27,8 @@ namespace Pelretec.Draft.Domain
         [ComponentModel.Category("属性"), ComponentModel.DisplayName("标注风格"), ComponentModel.Description("标注风格(Dimension line pen)")]
         public int Dlpen
         {
-            get { return this.m_dDlpen; }
-            set { this.m_dDlpen = value; }
+            get { return this.m_nDlpen; }
+            set { this.m_nDlpen = value; }
         }
         /// <summary>
         /// 投影线风格
@@ -36,8 +36,8 @@ namespace Pelretec.Draft.Domain
         [ComponentModel.Category("属性"), ComponentModel.DisplayName("标注垂线风格"), ComponentModel.Description("标注垂线风格(Projection line pen)")]
         public int Plpen
         {
-            get { return this.m_dPlpen; }
-            set { this.m_dPlpen = value; }
+            get { return this.m_nPlpen; }
+            set { this.m_nPlpen = value; }
         }
         /// <summary>
         /// 标注文本风格
