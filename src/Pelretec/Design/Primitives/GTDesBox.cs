@@ -172,10 +172,10 @@ namespace Pelretec.Design.Primitives
 		{
 			// Only the uniform scale factor is applied; each extent is multiplied by the same
 			// value.
-			double nScale = trans.ScaleFactor;
-			m_dbXlength *= nScale;
-			m_dbYlength *= nScale;
-			m_dbZlength *= nScale;
+			double dbScale = trans.ScaleFactor;
+			m_dbXlength *= dbScale;
+			m_dbYlength *= dbScale;
+			m_dbZlength *= dbScale;
 		}
         /// <summary>
         /// Same as the handle-driven Stretch: resizes the extent of the dragged face and shifts the

@@ -18,10 +18,10 @@ namespace Pelretec.Design.Primitives
 
 		protected override void ScaleData(GeTransformation3d trans)
 		{
-			double nScale = trans.ScaleFactor;
-			m_dbDtop *= nScale;
-			m_dbDbottom *= nScale;
-			m_dbHeight *= nScale;
+			double dbScale = trans.ScaleFactor;
+			m_dbDtop *= dbScale;
+			m_dbDbottom *= dbScale;
+			m_dbHeight *= dbScale;
 		}
 		public GTDesCone()
 		{

@@ -25,9 +25,9 @@ namespace Pelretec.Design.Primitives
 		
 		protected override void ScaleData(GeTransformation3d trans)
 		{
-			double nScale = trans.ScaleFactor;
-			m_dbDiameter *= nScale;
-			m_dbHeight *= nScale;
+			double dbScale = trans.ScaleFactor;
+			m_dbDiameter *= dbScale;
+			m_dbHeight *= dbScale;
 		}
         
 		public GTDesDish()

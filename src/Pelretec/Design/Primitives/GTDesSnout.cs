@@ -42,8 +42,8 @@ namespace Pelretec.Design.Primitives
 
 		public override GmPPoint GetPoint(int nIndex)
 		{
-			double nXoffset = m_dbXoffset;
-			double nYoffset = m_dbYoffset;
+			double dbXoffset = m_dbXoffset;
+			double dbYoffset = m_dbYoffset;
 
 			GeDirection3d vecX = GeDirection3d.DX;
 			GeDirection3d vecY = GeDirection3d.DY;
@@ -51,7 +51,7 @@ namespace Pelretec.Design.Primitives
 
 			// The top face centre sits at (Xoffset, Yoffset, Height) from the bottom face centre.
 			// The origin is halfway between them.
-			GeVector3d vecOffset = vecX * nXoffset + vecY * nYoffset + vecZ * m_dbHeight;
+			GeVector3d vecOffset = vecX * dbXoffset + vecY * dbYoffset + vecZ * m_dbHeight;
 			
 			GmPPoint tempPoint = new GmPPoint();
 			switch(nIndex)
@@ -127,12 +127,12 @@ namespace Pelretec.Design.Primitives
 		/// </summary>
 		protected override void ScaleData(GeTransformation3d trans)
 		{
-			double nScale = trans.ScaleFactor;
-			m_dbDbottom *= nScale;
-			m_dbDtop *= nScale;
-			m_dbXoffset *= nScale;
-			m_dbYoffset *= nScale;
-			m_dbHeight *= nScale;
+			double dbScale = trans.ScaleFactor;
+			m_dbDbottom *= dbScale;
+			m_dbDtop *= dbScale;
+			m_dbXoffset *= dbScale;
+			m_dbYoffset *= dbScale;
+			m_dbHeight *= dbScale;
 		}
         
         [RedrawWhenChanged]
