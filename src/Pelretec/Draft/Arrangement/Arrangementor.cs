@@ -4,17 +4,17 @@ namespace Pelretec.Draft.Arrangement
     {
         public void AddPersistent(Pelretec.Graphics.GeometricProcessor.GePoint3d ptCenter, double dWidth, double dHeight)
         {
-            float nCenterX = (float) ptCenter.X;
-            float nCenterY = (float) ptCenter.Y;
-            float nHalfWidth = (float)(dWidth / 2);
-            float nHalfHeight = (float)(dHeight / 2);
+            float fCenterX = (float) ptCenter.X;
+            float fCenterY = (float) ptCenter.Y;
+            float fHalfWidth = (float)(dWidth / 2);
+            float fHalfHeight = (float)(dHeight / 2);
             System.Drawing.PointF[] points = new System.Drawing.PointF[4];
             // Corners run top-left, bottom-left, bottom-right, top-right. Coordinates drop to
             // float precision.
-            points[0] = new System.Drawing.PointF(nCenterX - nHalfWidth, nCenterY + nHalfHeight);
-            points[1] = new System.Drawing.PointF(nCenterX - nHalfWidth, nCenterY - nHalfHeight);
-            points[2] = new System.Drawing.PointF(nCenterX + nHalfWidth, nCenterY - nHalfHeight);
-            points[3] = new System.Drawing.PointF(nCenterX + nHalfWidth, nCenterY + nHalfHeight);
+            points[0] = new System.Drawing.PointF(fCenterX - fHalfWidth, fCenterY + fHalfHeight);
+            points[1] = new System.Drawing.PointF(fCenterX - fHalfWidth, fCenterY - fHalfHeight);
+            points[2] = new System.Drawing.PointF(fCenterX + fHalfWidth, fCenterY - fHalfHeight);
+            points[3] = new System.Drawing.PointF(fCenterX + fHalfWidth, fCenterY + fHalfHeight);
             if (m_polygon == null)
             {
                 m_polygon = new Pelretec.Graphics.GpcWrapper.Polygon();
@@ -66,15 +66,15 @@ namespace Pelretec.Draft.Arrangement
             // Every overlap test is counted so that VisibleTestCount reports the search cost;
             // Reset clears this count.
             m_nVisibleCount++;
-            float nCenterX = (float) ptCenterPos.X;
-            float nCenterY = (float) ptCenterPos.Y;
-            float nHalfWidth = (float)(dWidth / 2);
-            float nHalfHeight = (float)(dHeight / 2);
+            float fCenterX = (float) ptCenterPos.X;
+            float fCenterY = (float) ptCenterPos.Y;
+            float fHalfWidth = (float)(dWidth / 2);
+            float fHalfHeight = (float)(dHeight / 2);
             System.Drawing.PointF[] points = new System.Drawing.PointF[4];
-            points[0] = new System.Drawing.PointF(nCenterX - nHalfWidth, nCenterY + nHalfHeight);
-            points[1] = new System.Drawing.PointF(nCenterX - nHalfWidth, nCenterY - nHalfHeight);
-            points[2] = new System.Drawing.PointF(nCenterX + nHalfWidth, nCenterY - nHalfHeight);
-            points[3] = new System.Drawing.PointF(nCenterX + nHalfWidth, nCenterY + nHalfHeight);
+            points[0] = new System.Drawing.PointF(fCenterX - fHalfWidth, fCenterY + fHalfHeight);
+            points[1] = new System.Drawing.PointF(fCenterX - fHalfWidth, fCenterY - fHalfHeight);
+            points[2] = new System.Drawing.PointF(fCenterX + fHalfWidth, fCenterY - fHalfHeight);
+            points[3] = new System.Drawing.PointF(fCenterX + fHalfWidth, fCenterY + fHalfHeight);
             return m_polygon.IsVisible(points);
         }
 
