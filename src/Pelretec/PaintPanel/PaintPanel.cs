@@ -432,9 +432,9 @@ namespace Pelretec.PaintPanel
         public PointF MMToClient(float fX, float fY)
         { // 根据左下角坐标信息得到实际的客户坐标信息
             Point ptOrigin = GetOrigin();
-            float nDX = GetMMWidth(); // 获得1mm所对应的客户宽度
+            float fDX = GetMMWidth(); // 获得1mm所对应的客户宽度
             // Inverse of ClientToMM: (2,2) with 12 px/mm and origin (36,118) gives (60,94).
-            return new PointF(fX*nDX + ptOrigin.X, ptOrigin.Y - fY*nDX);
+            return new PointF(fX*fDX + ptOrigin.X, ptOrigin.Y - fY*fDX);
         }
         public RectangleF MMToClient(RectangleF rectF)
         {
