@@ -37,14 +37,14 @@ namespace Host
                         {
                             // Names with a non-numeric suffix are counted but skipped for min and
                             // max; the parse error is only traced.
-                            int strLen = int.Parse(name.Substring(type.Name.Length));
-                            if (strLen < minCount)
+                            int nSuffix = int.Parse(name.Substring(type.Name.Length));
+                            if (nSuffix < minCount)
                             {
-                                minCount = strLen;
+                                minCount = nSuffix;
                             }
-                            if (strLen > maxCount)
+                            if (nSuffix > maxCount)
                             {
-                                maxCount = strLen;
+                                maxCount = nSuffix;
                             }
                         }
                         catch(Exception ex)
