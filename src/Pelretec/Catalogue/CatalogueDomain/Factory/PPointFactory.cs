@@ -149,16 +149,16 @@ namespace Pelretec.Catalogue.CatalogueDomain.Factory
             GmPPoint gmPoint = new GmPPoint();
             SetCommonProperty(gmPoint, ppoint, context);
             GTAxialPPoint port = (GTAxialPPoint)ppoint;
-            double nDistance =(double)ParseExpress(port.Pdistance, context);
+            double dDistance =(double)ParseExpress(port.Pdistance, context);
             if (port.Paxis != null && JudgeIsRefPoint(port.Paxis))
             {
                 HandleCircleRef(ppoint, portSet);
                 GeAxis3d axis = CreateAxisByRefPoint(port.Paxis, portSet, context);
-                gmPoint.Axis = new GeAxis3d((axis.Location + (new GeVector3d(axis.Direction) * nDistance)),axis.Direction);
+                gmPoint.Axis = new GeAxis3d((axis.Location + (new GeVector3d(axis.Direction) * dDistance)),axis.Direction);
             }else
             {
                 GeDirection3d direction = CreateDirector(port.Paxis, context);
-                gmPoint.Axis = new GeAxis3d(GePoint3d.Origin + (new GeVector3d(direction) * nDistance), direction);
+                gmPoint.Axis = new GeAxis3d(GePoint3d.Origin + (new GeVector3d(direction) * dDistance), direction);
             }
             return gmPoint;
         }
