@@ -597,7 +597,7 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
         /// setter replaces them.
         /// </summary>
         private double dWallHei = 1000,dWallThick=100;
-        private string dWallName = "未命名";
+        private string strWallName = "未命名";
 
         public double WallHei
         {
@@ -611,8 +611,8 @@ namespace Pelretec.Design.StructureTransaction.BeamsColumns
         }
         public string WallName
         {
-            get { return dWallName; }
-            set { dWallName = value; }
+            get { return strWallName; }
+            set { strWallName = value; }
         }
 
 
