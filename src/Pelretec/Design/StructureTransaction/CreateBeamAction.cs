@@ -93,8 +93,8 @@ namespace Pelretec.Design.StructureTransaction
                     StructSection sctn = pick as StructSection;
                     GePoint3d tempPt = result.Value;
                     // The pick counts as on a member end only within 1.0 of that end.
-                    double nTorr = 1.0;
-                    if (sctn.StartPositionWCS().DistanceTo(tempPt) < nTorr)
+                    double dTorr = 1.0;
+                    if (sctn.StartPositionWCS().DistanceTo(tempPt) < dTorr)
                     {
                         SecondaryJoint secJoint = sctn.JointStart as SecondaryJoint;
                         // When the picked end is a secondary joint that connects this section, the
@@ -108,7 +108,7 @@ namespace Pelretec.Design.StructureTransaction
                             }
                         }
                     }
-                    else if (sctn.EndPositionWCS().DistanceTo(tempPt) < nTorr)
+                    else if (sctn.EndPositionWCS().DistanceTo(tempPt) < dTorr)
                     {
                         SecondaryJoint secJoint = sctn.JointEnd as SecondaryJoint;
                         if (secJoint != null && sctn == secJoint.Connect)
