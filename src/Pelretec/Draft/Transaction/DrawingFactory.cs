@@ -238,12 +238,12 @@ namespace Pelretec.Draft.Transaction
 
                         double oldHeight = double.Parse(SizeInfo[1]);
                         double newHeight = double.Parse(LocationInfo[1]);
-                        double nDltaH = table.Scale * wb.Worksheets[0].Table.Height;
+                        double dDltaH = table.Scale * wb.Worksheets[0].Table.Height;
                         // The stored Size height is replaced by the scaled content height plus
                         // whatever Size had beyond TableSize. For example, Size 80, TableSize 60
                         // and content 70 gives 70 + 80 - 60 = 90. The result is truncated to an
                         // int.
-                        newHeight = newHeight + nDltaH - oldHeight;
+                        newHeight = newHeight + dDltaH - oldHeight;
                         itLocation.Current.SetValue(string.Format("{0}, {1}", LocationInfo[0], (int)newHeight));
                     }
                 }
