@@ -536,15 +536,15 @@ namespace Pelretec.Draft.Transaction.Plan
             if (bWithArray && m_Spec.PlanContent.DrawingPipe.MediumDirection)
             {
                 double textWidth = theText.ActualWidth;
-                double nArrayHalfLength = m_Spec.PlanContent.DrawingPipe.MArrayLength / 2; // 标志箭头半角
+                double dArrayHalfLength = m_Spec.PlanContent.DrawingPipe.MArrayLength / 2; // 标志箭头半角
                 // This fallback base point is used when the text leaves no room on either side.
-                GePoint3d basePoint = ptStart + new GeVector3d(tubeDirDraft) * nArrayHalfLength; // 零点按管子方面移动箭头一半的距离
+                GePoint3d basePoint = ptStart + new GeVector3d(tubeDirDraft) * dArrayHalfLength; // 零点按管子方面移动箭头一半的距离
                 double tubeLength = thePlanITube.GetLength(); // 取管道可视长度
                 // Centres the arrow in the gap before the text. Example: visible length 100, text
                 // width 40 and arrow length 10 give (100 - 40) / 2 - 5 = 25 from the segment
                 // start. When the gap is zero or negative, the arrow stays half its length from
                 // the start.
-                double restSpace = (tubeLength - textWidth) / 2 - nArrayHalfLength; // 文本两边的空间两点按管子方面移动箭头一半的距离
+                double restSpace = (tubeLength - textWidth) / 2 - dArrayHalfLength; // 文本两边的空间两点按管子方面移动箭头一半的距离
                 if (restSpace > 0)
                 {
                     basePoint = ptStart + new GeVector3d(tubeDirDraft) * restSpace;
