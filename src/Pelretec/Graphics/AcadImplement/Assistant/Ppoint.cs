@@ -33,8 +33,8 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
 
 				// The text is scaled by the hand size, so a label is as tall as the handle is
 				// long.
-				double nHeight = handSize;
-				t.Transform(GeTransformation3d.Scaling(GePoint3d.Origin, nHeight));
+				double dHeight = handSize;
+				t.Transform(GeTransformation3d.Scaling(GePoint3d.Origin, dHeight));
 				GePoint3d nStart = GePoint3d.Origin + (0.5 * Size * GeDirection3d.DZ) - (2 * GeDirection3d.DX);
 				t.Transform(GeTransformation3d.Transformation(new GeGeneralCoordinateSystem3d(nStart, -GeDirection3d.DY, GeDirection3d.DZ), GeGeneralCoordinateSystem3d.WCS));
 				SBRef.AddEntities(t);
