@@ -299,12 +299,12 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
         {
             GeDirection3d preEndDir = preComponent.GetArrivePoint().Axis.Direction;
             GePoint3d  preEndPos = preComponent.GetPos();
-            // nAngle is π minus the angle between the arrive direction and the direction to the
+            // dAngle is π minus the angle between the arrive direction and the direction to the
             // target. A target on the arrive axis gives 0 or π; a target at a right angle to it
             // gives π/2, which becomes 90 degrees below.
-            double nAngle = Math.PI - preEndDir.AngleTo(new GeDirection3d(nextBasePos - preEndPos));
+            double dAngle = Math.PI - preEndDir.AngleTo(new GeDirection3d(nextBasePos - preEndPos));
             //目标点与当前方向成0度和180度时
-            if (Math.Abs(nAngle) < 0.0001 || Math.Abs(Math.PI - nAngle) < 0.0001)
+            if (Math.Abs(dAngle) < 0.0001 || Math.Abs(Math.PI - dAngle) < 0.0001)
             {
                 if (bCompleteInsert == true)
                     return true;
@@ -322,7 +322,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
             
 
             //修改角度
-            preComponent.Angle = (nAngle / Math.PI * 180);
+            preComponent.Angle = (dAngle / Math.PI * 180);
             
             GeDirection3d curLeaveDir = preComponent.GetLeavePoint().Axis.Direction;
 
