@@ -99,16 +99,16 @@ namespace Pelretec.Plugin.AlviRen
                         ThrowError("Node节点", nIndex, strLine,strError);
                         continue ;
                     }
-                    double nX = double.Parse(strSplites[1]);
-                    double nY = double.Parse(strSplites[2]);
-                    double nZ = double.Parse(strSplites[3]);
+                    double dX = double.Parse(strSplites[1]);
+                    double dY = double.Parse(strSplites[2]);
+                    double dZ = double.Parse(strSplites[3]);
                     
                     while (pointNodes.Count < nNodeSeq)
                     {
                         pointNodes.Add(null);
                     }
                     PointNode pointNode = new PointNode();
-                    pointNode.Point = new Pelretec.Graphics.GeometricProcessor.GePoint3d(nX, nY, nZ);
+                    pointNode.Point = new Pelretec.Graphics.GeometricProcessor.GePoint3d(dX, dY, dZ);
                     pointNode.Seq = nNodeSeq;
                     pointNodes[nNodeSeq - 1] = pointNode;
                 }
