@@ -657,7 +657,7 @@ namespace Pelretec.Plugin.AlviRen
         /// Looks up "property=" in the line and parses it as a non-negative integer; every failure
         /// is reported with the table name and row index before returning false.
         /// </summary>
-        private static bool TryGetIntValue(string strLineName, int strLineNum, string strLine, string strProperty, out int nProperty)
+        private static bool TryGetIntValue(string strLineName, int nLineNum, string strLine, string strProperty, out int nProperty)
         {
             strProperty += "=";
             int index;
@@ -665,7 +665,7 @@ namespace Pelretec.Plugin.AlviRen
             index = GetStartIndex(strLine, strProperty);
             if (index == -1)
             {
-                FileParser.ThrowError(strLineName, strLineNum, strLine, String.Format("不存在" + strProperty + "属性"));
+                FileParser.ThrowError(strLineName, nLineNum, strLine, String.Format("不存在" + strProperty + "属性"));
                 // out parameters must be assigned on every path, so -1 is set when the key is
                 // missing; a failed parse leaves the value from int.TryParse, which is 0.
                 nProperty = -1;
@@ -675,7 +675,7 @@ namespace Pelretec.Plugin.AlviRen
             string strValue = GetValue(strLine, index);
             if (!(int.TryParse(strValue, out nProperty) && nProperty >= 0))
             {
-                FileParser.ThrowError(strLineName, strLineNum, strLine, String.Format("属性" + strProperty + "不正确"));
+                FileParser.ThrowError(strLineName, nLineNum, strLine, String.Format("属性" + strProperty + "不正确"));
                 return false;
             }
 
@@ -686,7 +686,7 @@ namespace Pelretec.Plugin.AlviRen
         /// Same lookup as the integer version, but any value that double.TryParse accepts is
         /// returned, negatives included, because offsets may point either way.
         /// </summary>
-        private static bool TryGetDoubleValue(string strLineName, int strLineNum, string strLine, string strProperty, out double dProperty)
+        private static bool TryGetDoubleValue(string strLineName, int nLineNum, string strLine, string strProperty, out double dProperty)
         {
             strProperty += "=";
             int index;
@@ -694,7 +694,7 @@ namespace Pelretec.Plugin.AlviRen
             index = GetStartIndex(strLine, strProperty);
             if (index == -1)
             {
-                FileParser.ThrowError(strLineName, strLineNum, strLine, String.Format("不存在" + strProperty + "属性"));
+                FileParser.ThrowError(strLineName, nLineNum, strLine, String.Format("不存在" + strProperty + "属性"));
                 // -1.0 only satisfies the out rule; callers skip the row whenever false is
                 // returned.
                 dProperty = -1.0;
@@ -704,7 +704,7 @@ namespace Pelretec.Plugin.AlviRen
             string strValue = GetValue(strLine, index);
             if (!double.TryParse(strValue, out dProperty))
             {
-                FileParser.ThrowError(strLineName, strLineNum, strLine, String.Format("属性" + strProperty + "不正确"));
+                FileParser.ThrowError(strLineName, nLineNum, strLine, String.Format("属性" + strProperty + "不正确"));
                 return false;
             }
             return true;            
