@@ -264,18 +264,18 @@ namespace Pelretec.StructureTransaction.AslModeller
         }
 
         // 返回临界状态时的数目
-        public int HandrilNumber( double dDistance, int dClearance )
+        public int HandrilNumber( double dDistance, int nClearance )
         {
-            int dHandrailNumber;
+            int nHandrailNumber;
             // Rounds up: any remainder adds one more segment, so a 2500 span with 1000 clearance
             // gives 3. A zero clearance throws DivideByZeroException on the integer-cast division.
-            dHandrailNumber = (int)(dDistance / dClearance);
-            double remainder = dDistance % dClearance;
+            nHandrailNumber = (int)(dDistance / nClearance);
+            double remainder = dDistance % nClearance;
             if (remainder != 0)
             {
-                dHandrailNumber++;
+                nHandrailNumber++;
             }
-            return dHandrailNumber;
+            return nHandrailNumber;
         }
 
         #region 对象变量
