@@ -612,9 +612,9 @@ namespace Pelretec.ZennoDex.JALDENOR
             private string m_strInsulMText = string.Empty;
             private int m_nInsulThickness = 0;
             private int m_nInsulLayer = 0;
-            private double m_nInsulLength = 0;
+            private double m_dInsulLength = 0;
 
-            private string m_nInsulPMText = string.Empty;
+            private string m_strInsulPMText = string.Empty;
             private int m_nInsulPThickness = 0;
             private int m_nInsulPLayer = 0;
             private double m_dInsulPArea = 0;
@@ -648,11 +648,11 @@ namespace Pelretec.ZennoDex.JALDENOR
             }
             public double InsulLength
             {
-                get { return m_nInsulLength; }
+                get { return m_dInsulLength; }
             }
             public string InsulPMText
             {
-                get { return m_nInsulPMText; }
+                get { return m_strInsulPMText; }
             }
             public int InsulPThickness
             {
@@ -750,8 +750,8 @@ namespace Pelretec.ZennoDex.JALDENOR
                     m_strInsulMText = sReaderInsu.MTextInsul;
                     m_nInsulThickness = (int)sReaderInsu.InsulThickness;
                     m_nInsulLayer = sReaderInsu.LayerInsul;
-                    m_nInsulLength = dLength;
-                    m_nInsulPMText = sReaderInsu.MTextPInsul;
+                    m_dInsulLength = dLength;
+                    m_strInsulPMText = sReaderInsu.MTextPInsul;
                     m_nInsulPLayer = sReaderInsu.LayerPInsul;
                     m_nInsulPThickness = (int)sReaderInsu.InsulThickness;
                     m_dInsulPArea = dArea;
