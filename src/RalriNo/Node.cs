@@ -283,18 +283,18 @@ namespace RalriNo
 		public override void Run()
 		{
 			base.Run();
-            double nNumerator = (double)m_LeftNode.Var;
-            double nDenominator = (double)m_RightNode.Var;
+            double dNumerator = (double)m_LeftNode.Var;
+            double dDenominator = (double)m_RightNode.Var;
 
             // Division by zero never throws: a positive numerator gives double.MaxValue, a
             // negative one gives double.MinValue, and 0 / 0 gives the integer 1.
-            if (nDenominator == 0)
+            if (dDenominator == 0)
             {
-                if (nNumerator > 0)
+                if (dNumerator > 0)
                 {
                     Var = (Variant)double.MaxValue;
                 }
-                else if (nNumerator < 0)
+                else if (dNumerator < 0)
                 {
                     Var = (Variant)double.MinValue;
                 }
@@ -305,7 +305,7 @@ namespace RalriNo
             }
             else
             {
-                Var = (Variant)(double)(nNumerator / nDenominator);
+                Var = (Variant)(double)(dNumerator / dDenominator);
             }
 		}
     }//class
