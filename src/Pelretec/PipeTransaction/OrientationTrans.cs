@@ -938,8 +938,8 @@ namespace Pelretec.PipeTransaction
                 if (!curDir.IsEqualTo(oldDir))
                 {
                     GeDirection3d vectorLocal = curDir.Crossed(oldDir);
-                    double nAngle = curDir.AngleWithRefTo(oldDir, vectorLocal);
-                    GeTransformation3d gtrans1 = GeTransformation3d.Rotation(new GeAxis3d(GePoint3d.Origin, vectorLocal), nAngle);
+                    double dAngle = curDir.AngleWithRefTo(oldDir, vectorLocal);
+                    GeTransformation3d gtrans1 = GeTransformation3d.Rotation(new GeAxis3d(GePoint3d.Origin, vectorLocal), dAngle);
                     gtrans1 = cloneComp.GetTransform(cloneComp.Owner.GetType()) * gtrans1;
                     cloneComp.SetCoordinateSystem(gtrans1.ToCoordinateSystem());
                 }
@@ -996,9 +996,9 @@ namespace Pelretec.PipeTransaction
             // this method changes com itself and does not save it.
             if (!vtarget.IsEqualTo(GeVector3d.OrignAxis))
             {
-                double nAngle = vcur.AngleWithRefTo(vtarget, tubeAxis.Axis.Direction);
+                double dAngle = vcur.AngleWithRefTo(vtarget, tubeAxis.Axis.Direction);
 
-                GeTransformation3d gloTrans1 = GeTransformation3d.Rotation(new GeAxis3d(tubeAxis.Axis.Location, tubeAxis.Axis.Direction), nAngle);
+                GeTransformation3d gloTrans1 = GeTransformation3d.Rotation(new GeAxis3d(tubeAxis.Axis.Location, tubeAxis.Axis.Direction), dAngle);
                 com.TransformBy(gloTrans1);
             }
         }
