@@ -196,7 +196,7 @@ namespace Pelretec.StructureTransaction.WallsFloors
                     // Bangle is in degrees and is turned into radians here; 90 gives about 1.5708.
                     // The section's Y direction is rotated about the section axis by that angle,
                     // so the offset below is measured across the rotated section.
-                    GeAxis3d the_axis = new GeAxis3d(point, system.YDirection.Rotated(orgAxis, (section.Bangle / 180.0) * 3.1415926535897931));
+                    GeAxis3d the_axis = new GeAxis3d(point, system.YDirection.Rotated(orgAxis, (section.Bangle / 180.0) * Math.PI));
                     GeLine3d line = new GeLine3d(orgAxis);
                     // This is the distance from the section start to the picked point's projection
                     // on the section axis. It is unsigned, so a point projecting before the start

@@ -74,7 +74,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             GeVector3d v2 = location - riser2.GetPoint(2).Axis.Location;
             // AngleTo returns radians, so this converts to degrees for CreateCTOR. The bend angle
             // is the turn from the riser2 axis onto the straight line toward the top of cyli1.
-            double angle = v.AngleTo(v2) / 3.141592653589793 * 180;
+            double angle = v.AngleTo(v2) / System.Math.PI * 180;
             GTDesCircularTorus torus3 = this.CreateCTOR(
                 angle, her - hd / 2, her + hd / 2,
                 0, 5, 7, 1, GeDirection3d.DZ, 2, direction, 1,
@@ -85,7 +85,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             direction = new GeDirection3d(location2 - location);
             v = location - cyli1.GetPoint(0).Axis.Location;
             v2 = location2 - location;
-            angle = v.AngleTo(v2) / 3.141592653589793 * 180;
+            angle = v.AngleTo(v2) / System.Math.PI * 180;
             GTDesCircularTorus torus4 = this.CreateCTOR(angle, her - hd / 2, her + hd / 2,
                 0, 5, 7, 1,
                 new GeDirection3d(cyli1.GetPoint(0).Axis.Location - cyli1.GetPoint(1).Axis.Location), 2,
@@ -105,7 +105,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             direction = new GeDirection3d(location - riser1.GetPoint(2).Axis.Location);
             v = riser1.GetPoint(2).Axis.Location - riser1.GetPoint(0).Axis.Location;
             v2 = location - riser1.GetPoint(2).Axis.Location;
-            angle = v.AngleTo(v2) / 3.141592653589793 * 180;
+            angle = v.AngleTo(v2) / System.Math.PI * 180;
             GTDesCircularTorus torus5 = this.CreateCTOR(
                 angle, her - hd / 2, her + hd / 2,
                 0, 5, 7, 1, GeDirection3d.DZ, 2, direction, 1,
@@ -114,7 +114,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             direction = new GeDirection3d(location2 - location);
             v = location - cyli2.GetPoint(0).Axis.Location;
             v2 = location2 - location;
-            angle = v.AngleTo(v2) / 3.141592653589793 * 180;
+            angle = v.AngleTo(v2) / System.Math.PI * 180;
             GTDesCircularTorus torus6 = this.CreateCTOR(
                 angle, her - hd / 2, her + hd / 2,
                 0, 5, 7, 1,
@@ -222,7 +222,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             GeDirection3d direction = new GeDirection3d(location - riser2.GetPoint(2).Axis.Location);
             GeVector3d v = riser2.GetPoint(2).Axis.Location - riser2.GetPoint(0).Axis.Location;
             GeVector3d v2 = location - riser2.GetPoint(2).Axis.Location;
-            double angle = v.AngleTo(v2) / 3.141592653589793 * 180;
+            double angle = v.AngleTo(v2) / System.Math.PI * 180;
             GTDesCircularTorus torus3 = this.CreateCTOR(angle, her - hd / 2, her + hd / 2, 0, 5,
                 7, 1, GeDirection3d.DZ, 2, direction, 1, riser2.GetPoint(2).Axis.Location);
 
@@ -230,7 +230,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             direction = new GeDirection3d(location2 - location);
             v = location - cyli1.GetPoint(0).Axis.Location;
             v2 = location2 - location;
-            angle = v.AngleTo(v2) / 3.141592653589793 * 180;
+            angle = v.AngleTo(v2) / System.Math.PI * 180;
             GTDesCircularTorus torus4 = this.CreateCTOR(angle, her - hd / 2, her + hd / 2, 0, 5,
                 7, 1, new GeDirection3d(cyli1.GetPoint(0).Axis.Location - cyli1.GetPoint(1).Axis.Location), 2,
                 new GeDirection3d(v2), 1, cyli1.GetPoint(1).Axis.Location);
@@ -244,7 +244,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             direction = new GeDirection3d(location - riser1.GetPoint(2).Axis.Location);
             v = riser1.GetPoint(2).Axis.Location - riser1.GetPoint(0).Axis.Location;
             v2 = location - riser1.GetPoint(2).Axis.Location;
-            angle = v.AngleTo(v2) / 3.141592653589793 * 180;
+            angle = v.AngleTo(v2) / System.Math.PI * 180;
             GTDesCircularTorus torus5 = this.CreateCTOR(angle, her - hd / 2, her + hd / 2, 0, 5,
                 7, 1, GeDirection3d.DZ, 2, direction, 1, riser1.GetPoint(2).Axis.Location);
 
@@ -253,7 +253,7 @@ namespace Pelretec.Design.StructureTransaction.AslModeller
             direction = new GeDirection3d(location2 - location);
             v = location - cyli2.GetPoint(0).Axis.Location;
             v2 = location2 - location;
-            angle = v.AngleTo(v2) / 3.141592653589793 * 180;
+            angle = v.AngleTo(v2) / System.Math.PI * 180;
             GTDesCircularTorus torus6 = this.CreateCTOR(angle, her - hd / 2, her + hd / 2, 0, 5,
                 7, 1, new GeDirection3d(cyli2.GetPoint(0).Axis.Location - cyli2.GetPoint(1).Axis.Location), 2,
                 new GeDirection3d(v2), 1, cyli2.GetPoint(1).Axis.Location);
