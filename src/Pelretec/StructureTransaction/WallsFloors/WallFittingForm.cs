@@ -148,11 +148,11 @@ namespace Pelretec.StructureTransaction.WallsFloors
                     selectSctnProfileForm form = wnd as selectSctnProfileForm;
                     if (this.m_CurNode is StructSection)
                     {
-                        form.SpecType = (PelretecEnum)12013;
+                        form.SpecType = PelretecEnum.DWallFittingSteel;
                     }
                     else if (this.m_CurNode is Pane)
                     {
-                        form.SpecType = (PelretecEnum)12014;
+                        form.SpecType = PelretecEnum.DFloorFittingSteel;
                     }
                     form.Profileselected = new profileSelectEventHandler(this.selecedWallFitProfile);
                     form.Visible = false;
@@ -237,44 +237,44 @@ namespace Pelretec.StructureTransaction.WallsFloors
                     fitting2.Pos = this.selectPointControl_Fit.Point;
                     fitting2.Bangle = this.doubleTextBox_FitRotate.Value;
                     // The combo order does not follow the enum order, so the item list and these
-                    // casts must change together. An index outside 0 to 8, such as -1 with nothing
+                    // cases must change together. An index outside 0 to 8, such as -1 with nothing
                     // selected, leaves PaneAlignment unchanged.
                     switch (this.comboBox_FloorAlign.SelectedIndex)
                     {
                         case 0:
-                            fitting2.PaneAlignment = (PaneAlignment)2;
+                            fitting2.PaneAlignment = PaneAlignment.Top;
                             break;
 
                         case 1:
-                            fitting2.PaneAlignment = 0;
+                            fitting2.PaneAlignment = PaneAlignment.UTop;
                             break;
 
                         case 2:
-                            fitting2.PaneAlignment = (PaneAlignment)1;
+                            fitting2.PaneAlignment = PaneAlignment.DTop;
                             break;
 
                         case 3:
-                            fitting2.PaneAlignment = (PaneAlignment)5;
+                            fitting2.PaneAlignment = PaneAlignment.Center;
                             break;
 
                         case 4:
-                            fitting2.PaneAlignment = (PaneAlignment)3;
+                            fitting2.PaneAlignment = PaneAlignment.UCenter;
                             break;
 
                         case 5:
-                            fitting2.PaneAlignment = (PaneAlignment)4;
+                            fitting2.PaneAlignment = PaneAlignment.DCenter;
                             break;
 
                         case 6:
-                            fitting2.PaneAlignment = (PaneAlignment)8;
+                            fitting2.PaneAlignment = PaneAlignment.Bottom;
                             break;
 
                         case 7:
-                            fitting2.PaneAlignment = (PaneAlignment)6;
+                            fitting2.PaneAlignment = PaneAlignment.UBottom;
                             break;
 
                         case 8:
-                            fitting2.PaneAlignment = (PaneAlignment)7;
+                            fitting2.PaneAlignment = PaneAlignment.DBottom;
                             break;
                     }
                     fitting2.InitDesparam();
