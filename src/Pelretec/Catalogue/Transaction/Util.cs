@@ -137,20 +137,20 @@ namespace Pelretec.Catalogue.Transaction
                 // The levels and the obstruction are read from an int or enum, or from the text
                 // Mono's grid keeps for a typed level or a chosen item; the flags must hold a bool.
                 // Any other value throws and is reported below.
-                if (cells[3].Value != null)
-                    repRule.LowerDrawingLevel = Convert.ToInt32(cells[3].Value);
+                if (cells[(int)CEGMSEDGVColumnIndexs.LowerLevel].Value != null)
+                    repRule.LowerDrawingLevel = Convert.ToInt32(cells[(int)CEGMSEDGVColumnIndexs.LowerLevel].Value);
                 else
                     repRule.LowerDrawingLevel = 0;
 
                 // An empty cell gives the defaults: levels 0 to 10, explicit bounding, and both
                 // flags false.
-                if (cells[4].Value != null)
-                    repRule.UpperDrawingLevel = Convert.ToInt32(cells[4].Value);
+                if (cells[(int)CEGMSEDGVColumnIndexs.UpperLevel].Value != null)
+                    repRule.UpperDrawingLevel = Convert.ToInt32(cells[(int)CEGMSEDGVColumnIndexs.UpperLevel].Value);
                 else
                     repRule.UpperDrawingLevel = 10;
 
-                if (cells[5].Value != null)
-                    repRule.Obstruction = (Obstruction)Enum.Parse(typeof(Obstruction), cells[5].Value.ToString());
+                if (cells[(int)CEGMSEDGVColumnIndexs.Obstruction].Value != null)
+                    repRule.Obstruction = (Obstruction)Enum.Parse(typeof(Obstruction), cells[(int)CEGMSEDGVColumnIndexs.Obstruction].Value.ToString());
                 else
                     repRule.Obstruction = Obstruction.eHard;
 
@@ -177,9 +177,9 @@ namespace Pelretec.Catalogue.Transaction
             try
             {
                 DataGridViewCellCollection cells = row.Cells;
-                cells[3].Value = repRule.LowerDrawingLevel;
-                cells[4].Value = repRule.UpperDrawingLevel;
-                cells[5].Value = repRule.Obstruction;
+                cells[(int)CEGMSEDGVColumnIndexs.LowerLevel].Value = repRule.LowerDrawingLevel;
+                cells[(int)CEGMSEDGVColumnIndexs.UpperLevel].Value = repRule.UpperDrawingLevel;
+                cells[(int)CEGMSEDGVColumnIndexs.Obstruction].Value = repRule.Obstruction;
                 cells[6].Value = repRule.TubeFlag;
                 cells[7].Value = repRule.CentreLineFlag;
             }

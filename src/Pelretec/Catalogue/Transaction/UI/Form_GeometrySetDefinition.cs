@@ -820,10 +820,10 @@ namespace Pelretec.Catalogue.Transaction.UI
         {
             if (dr == null)
             {
-                row.Cells[2].Value = null;
+                row.Cells[(int)Util.CEGMSEDGVColumnIndexs.Representation].Value = null;
                 return;
             }
-            row.Cells[2].Value = dr.Keyword;
+            row.Cells[(int)Util.CEGMSEDGVColumnIndexs.Representation].Value = dr.Keyword;
         }
 
         /// <summary>
