@@ -191,15 +191,15 @@ namespace Pelretec.SpecTransaction.UI
 				m_labelTempRange = new Label();
 				m_labelTempRange.Text = "适用温度范围";
 
-				m_labelInsulThickness.Width = 60;
-				m_labelBoreRange.Width = 150;
-				m_labelTempRange.Width = 150;
+				m_labelInsulThickness.Width = InsulScomUnit.WIDTH1;
+				m_labelBoreRange.Width = InsulScomUnit.WIDTH2;
+				m_labelTempRange.Width = InsulScomUnit.WIDTH2;
 
 				m_labelInsulThickness.Location = new Point(8,8);
 				// Header x positions 8, 88 and 258 line up with the row controls placed by
 				// InsulScomUnit.Location.
-				m_labelTempRange.Location = new Point(m_labelInsulThickness.Location.X + 60 + 20,8);
-				m_labelBoreRange.Location = new Point(m_labelTempRange.Location.X + 150 + 20,8);
+				m_labelTempRange.Location = new Point(m_labelInsulThickness.Location.X + InsulScomUnit.WIDTH1 + InsulScomUnit.SPACE,8);
+				m_labelBoreRange.Location = new Point(m_labelTempRange.Location.X + InsulScomUnit.WIDTH2 + InsulScomUnit.SPACE,8);
 			}
 
 			public void Initialize(Panel panel,List<CatalogueComponent> scoms)
