@@ -45,7 +45,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 				// The joint angle defaults to the parent's LJA. When the parent's Arrive is 2, its
 				// AJA is used instead.
 				double aja = par.GetDesparamByDkey("LJA");
-				if (par.Arrive == 2)
+				if (par.Arrive == LINE_POINT.EP_LEAVE)
 				{
 					aja = par.GetDesparamByDkey("AJA");
 				}

@@ -60,7 +60,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 				Pelretec.Design.Pipe.PipeComponent pcNode = curNode as Pelretec.Design.Pipe.PipeComponent;
 				double offset = pcNode.GetDesparamByDkey("LJA");
 				// When Arrive is 2, the offset comes from AJA instead of LJA.
-				if(pcNode.Arrive == 2)
+				if(pcNode.Arrive == LINE_POINT.EP_LEAVE)
 				{
 					offset = pcNode.GetDesparamByDkey("AJA");
 				}
