@@ -320,5 +320,41 @@ namespace Pelretec.Tests
             Assert.Equal(count + 1, Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Count);
             Assert.NotSame(before, Application.DocumentManager.CurrentDocument);
         }
+
+        // In the admin module a user who is not an administrator neither applies the administrator
+        // type to their own record nor makes a new user who is one.
+        [Fact]
+        public void AUserWhoIsNotAnAdministratorGetsNoAdministratorFromTheAdminModule()
+        {
+            string strName = NewProjectName();
+            CreateProject(strName, "SYSTEM", "secret");
+            Info(strName, "secret").SaveXml(ConfigPath + @"\LoginInfo.xml");
+            AdminManager.Instance.OpenCurrentProject();
+            User user = new User();
+            user.Name = "USER1";
+            user.SetPassword("pass1");
+            AdminManager.Instance.CurrentPrj.AdminAccessor.UserList.Add(user);
+            AdminManager.Instance.Update();
+            AdminManager.Instance.CloseCurrentProject();
+            new LoginInfo(ProjectType.ePelretecType, strName, "USER1", "pass1", "", Module.DesignModule).SaveXml(ConfigPath + @"\LoginInfo.xml");
+
+            using (new DialogCloser())
+            {
+                AdminMainForm form = new AdminMainForm();
+                form.Show();
+                Dialogs.Field<TabControl>(form, "tabControl1").SelectedIndex = 1;
+                ListView users = Dialogs.Field<ListView>(form, "listView_user");
+                users.SelectedIndices.Clear();
+                users.SelectedIndices.Add(1);
+                Dialogs.Field<ComboBox>(form, "comboBox_user_type").SelectedIndex = 0;
+                Dialogs.Field<Button>(form, "button_applyUser").PerformClick();
+                Dialogs.Field<Button>(form, "button_createUser").PerformClick();
+                form.Close();
+            }
+
+            PelretecProject project = Application.Instance().OpenProject(strName, ProjectType.ePelretecType) as PelretecProject;
+            Assert.Equal(new[] { "SYSTEM" }, project.AdminAccessor.UserList.Where(u => u.IsAdmin).Select(u => u.Name));
+            Assert.Equal(3, project.AdminAccessor.UserList.Count);
+        }
     }
 }

@@ -496,7 +496,8 @@ namespace Pelretec.Admin.Transaction
         {
           int index = 1;
           newUser.Name = "新用户";
-          // Same restarting scan as for groups. New users start as administrators.
+          // Same restarting scan as for groups. New users start as administrators when an
+          // administrator makes them.
           for (int i = 0; i < m_listUser.Count; i++)
           {
             if (m_listUser[i].Name == newUser.Name + index.ToString())
@@ -509,7 +510,7 @@ namespace Pelretec.Admin.Transaction
 
           newUser.Name += index.ToString();
           newUser.SetPassword("XXXXXX");
-          newUser.IsAdmin = true;
+          newUser.IsAdmin = Pelretec.Admin.Transaction.AdminManager.Instance.CurrentUser.IsAdmin;
         }
 
         Pelretec.Admin.Transaction.AdminManager.Instance.CurrentPrj.AdminAccessor.UserList.Add(newUser);
@@ -535,6 +536,14 @@ namespace Pelretec.Admin.Transaction
         User curUser = m_listUser[listView_user.SelectedIndices[0]];
         if (!CheckName(textBox_userName.Text, m_listUser, curUser))
         {
+          return;
+        }
+
+        // A user who is not an administrator may edit their own record but not its type.
+        if (!Pelretec.Admin.Transaction.AdminManager.Instance.CurrentUser.IsAdmin
+          && (comboBox_user_type.SelectedIndex == 0) != curUser.IsAdmin)
+        {
+          MessageBox.Show("只有管理员可以修改用户类型");
           return;
         }
 
