@@ -356,5 +356,35 @@ namespace Pelretec.Tests
             Assert.Equal(new[] { "SYSTEM" }, project.AdminAccessor.UserList.Where(u => u.IsAdmin).Select(u => u.Name));
             Assert.Equal(3, project.AdminAccessor.UserList.Count);
         }
+
+        // Two users with the same password keep different values (the password is kept salted),
+        // and a user whose password was kept as its MD5 hash before still logs in.
+        [Fact]
+        public void APasswordIsKeptSaltedAndOneKeptAsItsMd5HashStillLogsIn()
+        {
+            string strName = NewProjectName();
+            CreateProject(strName, "SYSTEM", "secret");
+            Info(strName, "secret").SaveXml(ConfigPath + @"\LoginInfo.xml");
+            AdminManager.Instance.OpenCurrentProject();
+            User user = new User();
+            user.Name = "USER1";
+            user.SetPassword("secret");
+            AdminManager.Instance.CurrentPrj.AdminAccessor.UserList.Add(user);
+            User old = new User();
+            old.Name = "OLD";
+            old.Password_MD5 = (byte[])typeof(User).GetMethod("StringToMD5", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(old, new object[] { "oldpass" });
+            AdminManager.Instance.CurrentPrj.AdminAccessor.UserList.Add(old);
+            AdminManager.Instance.Update();
+            AdminManager.Instance.CloseCurrentProject();
+
+            PelretecProject project = Application.Instance().OpenProject(strName, ProjectType.ePelretecType) as PelretecProject;
+            AdminObjectManager admin = project.AdminAccessor;
+            Assert.NotEqual(admin.UserList[0].Password_MD5, admin.UserList[1].Password_MD5);
+            Assert.Same(admin.UserList[0], admin.LoadUser("SYSTEM", "secret"));
+            Assert.Same(admin.UserList[1], admin.LoadUser("USER1", "secret"));
+            Assert.Same(admin.UserList[2], admin.LoadUser("OLD", "oldpass"));
+            Assert.Null(admin.LoadUser("OLD", "secret"));
+            Assert.Null(admin.LoadUser("USER1", "oldpass"));
+        }
     }
 }

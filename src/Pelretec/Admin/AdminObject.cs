@@ -383,6 +383,10 @@ namespace Pelretec.Admin
             }
 		}
 
+        /// <summary>
+        /// The password's salt and salted hash (StringToHash), or, for a password set before
+        /// salting, its MD5 hash.
+        /// </summary>
         public virtual byte[] Password_MD5
         {
             get { return m_password_md5; }
@@ -420,7 +424,9 @@ namespace Pelretec.Admin
 
         public bool CheckPassword(string strPassword)
         {
-            byte[] data = StringToMD5(strPassword);
+            // A password set before salting is kept as its MD5 hash (16 bytes), and is still read.
+            byte[] data = (Password_MD5 != null && Password_MD5.Length == SaltLength + HashLength)
+                ? StringToHash(strPassword, Password_MD5) : StringToMD5(strPassword);
             if ((this.Password_MD5 == null) || (this.Password_MD5.Length != data.Length))
                 return false;
             for (int i = 0; i < data.Length; i++)
@@ -433,11 +439,37 @@ namespace Pelretec.Admin
         }
         public void SetPassword(string strPassword)
         {
-            this.Password_MD5 = StringToMD5(strPassword);
+            byte[] salt = new byte[SaltLength];
+            using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+            {
+                rng.GetBytes(salt);
+            }
+            this.Password_MD5 = StringToHash(strPassword, salt);
         }
         #endregion 
 
         #region -- private Method -- 
+        private const int SaltLength = 16;
+        private const int HashLength = 32;
+        private const int Iterations = 100000;
+
+        /// <summary>
+        /// The salt (the first SaltLength bytes of salt) followed by the password's PBKDF2 hash
+        /// with it; kept in Password_MD5.
+        /// </summary>
+        private byte[] StringToHash(string strPassword, byte[] salt)
+        {
+            byte[] saltOnly = new byte[SaltLength];
+            Array.Copy(salt, saltOnly, SaltLength);
+            byte[] data = new byte[SaltLength + HashLength];
+            Array.Copy(saltOnly, data, SaltLength);
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(strPassword ?? "", saltOnly, Iterations, HashAlgorithmName.SHA256))
+            {
+                Array.Copy(pbkdf2.GetBytes(HashLength), 0, data, SaltLength, HashLength);
+            }
+            return data;
+        }
+
         private byte[] StringToMD5(string strPassword)
         {
             StringBuilder lstr = new StringBuilder(strPassword);
