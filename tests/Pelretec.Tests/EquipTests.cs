@@ -11,6 +11,7 @@ using Pelretec.Design.Equip;
 using Pelretec.Design.Equip.UI;
 using Pelretec.Design.Primitives;
 using Pelretec.FrameWork;
+using Pelretec.FrameWork.BaseType;
 using Pelretec.FrameWork.Config;
 using Pelretec.Graphics;
 using Pelretec.Graphics.EditorInput;
@@ -273,6 +274,33 @@ namespace Pelretec.Tests
             Assert.Equal(6, copies.Count);
             GeVector3d shift = (copies[3] as DesignNodeObject).Pos - (copies[0] as DesignNodeObject).Pos;
             Assert.True(Math.Abs(shift.X - 200) < 1e-6 && Math.Abs(shift.Y) < 1e-6 && Math.Abs(shift.Z) < 1e-6, "second leg starts " + shift + " from the first");
+        }
+
+        [Fact]
+        public void ADragOfPrimitivesOfTwoEquipmentsMovesBothEquipmentsWithTheirPrimitives()
+        {
+            GTDesBox box;
+            Equipment equipment = MemoryEquipment(out box);
+            Equipment other = new Equipment();
+            other.Name = "/E2";
+            equipment.Owner.AddSub(other);
+            other.SetPos(new GePoint3d(3000, 0, 0));
+            GTDesCylinder cylinder = new GTDesCylinder();
+            cylinder.Diameter = 100;
+            cylinder.Height = 400;
+            other.AddSub(cylinder);
+            cylinder.SetPos(new GePoint3d(3000, 0, 200));
+            SelectSet set = new SelectSet();
+            set.Add(box);
+            set.Add(cylinder);
+
+            DragElementAction.DragSth(set, new GeVector3d(0, 0, 500));
+
+            Assert.True(equipment.GetPos().IsEqualTo(new GePoint3d(1000, 0, 500), 1e-6), "equipment at " + equipment.GetPos());
+            Assert.True(box.GetPos().IsEqualTo(new GePoint3d(1000, 0, 650), 1e-6), "box at " + box.GetPos());
+            // the cylinder's equipment is moved, not the cylinder alone out of it
+            Assert.True(other.GetPos().IsEqualTo(new GePoint3d(3000, 0, 500), 1e-6), "other equipment at " + other.GetPos());
+            Assert.True(cylinder.GetPos().IsEqualTo(new GePoint3d(3000, 0, 700), 1e-6), "cylinder at " + cylinder.GetPos());
         }
     }
 }

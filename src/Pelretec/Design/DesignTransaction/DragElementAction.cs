@@ -142,9 +142,8 @@ namespace Pelretec.Design.DesignTransaction
         private SelectSet TrimNodes(SelectSet elms)
         {
             elms = elms.Clone();
-            // After RemoveAt the index is stepped back. When the parent equipment is appended, i++
-            // makes up for that so the loop index stays on the same slot, and the appended
-            // equipment is checked later on.
+            // After RemoveAt the index is stepped back, so the node shifted into the slot is
+            // checked next. The parent equipment is appended and checked later on.
             for (int i = 0; i < elms.Count; i++)
             {
                 if (!(elms[i] is PipeComponent || elms[i] is Branch || elms[i] is BranchEndComponent ||
@@ -163,7 +162,6 @@ namespace Pelretec.Design.DesignTransaction
                         // The same equipment can be added more than once. DragIt's processed check
                         // makes the duplicates harmless.
                         elms.Add(parent as Equipment);//添加设备对象
-                        i++;
                     }
                     //如果是电厂对象，则可丢弃
                 }
