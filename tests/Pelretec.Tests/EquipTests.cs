@@ -20,6 +20,7 @@ using Pelretec.Graphics.GeometricProcessor;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
 using Message = Pelretec.Msg.Message;
+using CadHost = Autodesk.AutoCAD.Host.Host;
 using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
@@ -301,6 +302,52 @@ namespace Pelretec.Tests
             // the cylinder's equipment is moved, not the cylinder alone out of it
             Assert.True(other.GetPos().IsEqualTo(new GePoint3d(3000, 0, 500), 1e-6), "other equipment at " + other.GetPos());
             Assert.True(cylinder.GetPos().IsEqualTo(new GePoint3d(3000, 0, 700), 1e-6), "cylinder at " + cylinder.GetPos());
+        }
+
+        /// <summary>
+        /// The drawing's editor with its key point picks answered from the queue, as
+        /// ScriptedEditor answers them; its point, direction and transformation prompts are the
+        /// drawing's, answered by the host.
+        /// </summary>
+        private class KeyPointsOverDrawingEditor : ScriptedEditor, IEditor
+        {
+            private readonly IEditor m_drawing;
+
+            public KeyPointsOverDrawingEditor(IEditor drawing)
+                : base(drawing)
+            {
+                m_drawing = drawing;
+            }
+
+            PromptPointResult IEditor.GetPoint(string message) { return m_drawing.GetPoint(message); }
+            PromptPointResult IEditor.GetPoint(PromptPointOptions options) { return m_drawing.GetPoint(options); }
+            PromptDirectionResult IEditor.GetDirection(PromptDirectionOptions options) { return m_drawing.GetDirection(options); }
+            PromptTransformResult IEditor.GetTransformByModel(PromptTransformOptions options) { return m_drawing.GetTransformByModel(options); }
+        }
+
+        [Fact]
+        public void AStretchToAPointGivenByADirectionalMoveStretchesThePrimitiveThere()
+        {
+            GTDesBox box;
+            MemoryEquipment(out box);
+            if (Application.DocumentManager.CurrentDocument == null)
+            {
+                Application.DocumentManager.CreateModelDocument();
+            }
+            IGrDocument drawing = Application.DocumentManager.CurrentDocument;
+            KeyPointsOverDrawingEditor editor = new KeyPointsOverDrawingEditor(drawing.Editor);
+            ScriptedDocumentManager.Use(editor, drawing);
+            // the centre of the box's +X face (P1, at (1050, 0, 150)); then the command is ended
+            editor.PickKeyPoint(box, 1);
+            PromptKeyPointResult end = new PromptKeyPointResult();
+            end.Status = PromptStatus.Cancel;
+            editor.KeyPoints.Enqueue(end);
+            // a directional move (D) along +X, to 50 beyond the face
+            CadHost.Type("D 1200,0,150 1100,0,150");
+
+            new Message("Stretch").Invoke();
+
+            Assert.Equal(150, box.Xlength, 6);
         }
     }
 }

@@ -42,10 +42,10 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
 
                 GePoint3d ptBase = resPointBase.Value;
                 PromptPointResult resPoint = manager.GetNextPoint("\n指定第二个点", ptBase);
-                if (resPoint.Status == PromptStatus.OK || resPoint.Status == PromptStatus.MoveDirection)
+                if (resPoint.Status == PromptStatus.OK || resPoint.Status == CustomPromptStatus.OKReuse)
                 {
-                    // The displacement is the second point minus the base point; a MoveDirection
-                    // result also counts as a valid point.
+                    // The displacement is the second point minus the base point; the point of a
+                    // directional move (OKReuse) also counts as a valid point.
                     DragElementAction.DragSth(set, resPoint.Value - ptBase);
                 }
 

@@ -38,7 +38,7 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                     resPoint = manager.GetPointByDirectionalMove(manager.PromptTransformOptions);
                 }
 
-                if (resPoint.Status == PromptStatus.OK)
+                if (resPoint.Status == PromptStatus.OK || resPoint.Status == CustomPromptStatus.OKReuse)
                 {
                     // Two identical split points are rejected before any object is cloned.
                     if (ptFirst == resPoint.Value)

@@ -51,7 +51,7 @@ namespace Pelretec.Design.DesignTransaction.OrientationTransaction
                 // The rubber band starts at the key point, and the picked point becomes its new
                 // location.
                 PromptPointResult resPoint = selectManager.GetNextPoint("\n指定拉伸的位置", m_KeyPoint.Axis.Location);
-                if (resPoint.Status == PromptStatus.OK || resPoint.Status == PromptStatus.MoveDirection)
+                if (resPoint.Status == PromptStatus.OK || resPoint.Status == CustomPromptStatus.OKReuse)
                 {
                     IStretchable stretch = m_PickedObject as IStretchable;
                     // For a struct section whose picked end belongs to a secondary node, the whole
