@@ -56,8 +56,9 @@ namespace Pelretec.Design.DesignTransaction
                 GePoint3d basePoint = retRes.Value;
 
                 PromptPointResult pointRes = pointManage.GetNextPoint("\n指定第二个点", basePoint);
-                // A keyword result is also accepted here, unlike the base point, which must be OK.
-                if (pointRes.Status != PromptStatus.OK && pointRes.Status != PromptStatus.Keyword)
+                // A keyword result, or the point of a directional move (OKReuse), is also accepted
+                // here, unlike the base point, which must be OK.
+                if (pointRes.Status != PromptStatus.OK && pointRes.Status != PromptStatus.Keyword && pointRes.Status != CustomPromptStatus.OKReuse)
                 {
                     return;
                 }

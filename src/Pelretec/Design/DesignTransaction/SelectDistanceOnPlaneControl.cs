@@ -84,7 +84,7 @@ namespace Pelretec.Design.DesignTransaction
                 GePoint3d firstPoint = firstResult.Value;
 
                 PromptPointResult nextResult = selectPoint.GetNextPoint("\n指定下一个点", firstPoint);
-                if (nextResult.Status != PromptStatus.OK)
+                if (nextResult.Status != PromptStatus.OK && nextResult.Status != CustomPromptStatus.OKReuse)
                     return;
                 GePoint3d nextPoint = nextResult.Value;
 

@@ -24,8 +24,9 @@ namespace Pelretec.Design.StructureTransaction
             }
             GePoint3d base_point = basePointResult.Value;
             PromptPointResult stretchPointResult = pointManager.GetNextPoint("\n指定第二个点", base_point);
-            // A keyword result is accepted as well and its Value is used as the second point.
-            if (stretchPointResult.Status == PromptStatus.OK || stretchPointResult.Status == PromptStatus.Keyword)
+            // A keyword result, or the point of a directional move (OKReuse), is accepted as well
+            // and its Value is used as the second point.
+            if (stretchPointResult.Status == PromptStatus.OK || stretchPointResult.Status == PromptStatus.Keyword || stretchPointResult.Status == CustomPromptStatus.OKReuse)
             {
                 // Stretch takes NodeObjects, so the sections are copied into a list of that type.
                 List<NodeObject> list = new List<NodeObject>();
