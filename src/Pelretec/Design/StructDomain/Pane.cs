@@ -232,8 +232,8 @@ namespace Pelretec.Design.StructDomain
         #region override
         protected  override bool ForbidShow(NodeObject child)
         {
-            // When the base class would show the child, it is shown. Otherwise Ploo children stay
-            // hidden and every other child is shown.
+            // When the base class would show the child, it is shown. Otherwise the child is hidden;
+            // the base class hides only negative primitives, so a Ploo never reaches the next line.
             if(!base.ForbidShow(child))
                 return false;
             //不显示点集
