@@ -259,5 +259,29 @@ namespace Pelretec.Tests
                 Assert.True(Pelretec.Msg.MessageCenter.Instance.Enabled(new Message(strMessage)), strMessage);
             }
         }
+
+        // A symbol file of two records, as SaveAs writes them (each ended by an empty line),
+        // loads both symbols.
+        [Fact]
+        public void BothSymbolsOfATwoRecordSymbolFileAreLoaded()
+        {
+            string root = NewRoot();
+            string strFile = Path.Combine(root, "Config", "Draft", "Iso", "symbols.asc");
+            string strRecord = "LANGUAGE CHN;DRAFT_VERSION 1;REV 0;NEW_SKEY {0};OLD_SKEY {0};MIRROW 0;MIRROR_TYPE NONE;TYPE 6;" +
+                "SKEY_SPINDLE NONE;HEIGHT_TAP1 0;HEIGHT_TAP2 0;BREAK_OUTDIST 0;SCALE_FACTOR 1;DESCRIPTION 阀门;Valve\r\n" +
+                "SYMBOL_SHEET VALVES\r\n_START=0,0,0\r\n_END=20,0,0\r\n_SPINDLE=10,0,0\r\n_BORDER1=0,-5,0,0,5,0,20,-5,0,20,5,0,0,-5,0,0, 0 ,0\r\n\r\n";
+            File.WriteAllText(strFile, string.Format(strRecord, "VVFL") + string.Format(strRecord, "VVWL"));
+            try
+            {
+                SymbolManager read = new SymbolManager();
+                read.LoadSymbolsASC(strFile);
+                Assert.NotNull(read.FindSymbol("VVFL"));
+                Assert.NotNull(read.FindSymbol("VVWL"));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
     }
 }

@@ -346,6 +346,11 @@ namespace Pelretec.Draft.Symbol
                               }
                               strLine = liststrRawData[i32Xia++];
                         }
+                        // The next record's header is already read; step back so the loop reads it.
+                        if (strLine.IndexOf("LANGUAGE") >= 0)
+                        {
+                              i32Xia--;
+                        }
                   }
             }
 
