@@ -283,5 +283,22 @@ namespace Pelretec.Tests
                 Directory.Delete(root, true);
             }
         }
+
+        // A plan spec whose equipment is dimensioned by its nozzles shows the nozzle option
+        // chosen on its page.
+        [Fact]
+        public void APlanSpecDimensioningEquipmentByNozzlesShowsTheNozzleOption()
+        {
+            DraftSpec spec = new DraftSpec();
+            spec.PlanContent = new PlanContent();
+            spec.PlanContent.DrawingEquip.PlanDimensionType = PlanDimensionType.eDimenNozzle;
+            using (PlanContentForm2 page = new PlanContentForm2())
+            {
+                page.Spec = spec;
+                page.UpdatePage();
+                Assert.True(Field<RadioButton>(page, "m_rBtnDimenEquipNozzle").Checked);
+                Assert.False(Field<RadioButton>(page, "m_rBtnEquipDimenCenterPos").Checked);
+            }
+        }
     }
 }

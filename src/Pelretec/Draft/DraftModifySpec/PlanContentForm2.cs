@@ -594,6 +594,7 @@ namespace Pelretec.Draft.DraftModifySpec
 
             //设备
             m_rBtnEquipDimenCenterPos.Checked = planCtl.DrawingEquip.PlanDimensionType == Pelretec.Draft.Specification.PlanDimensionType.eDimenCenterPos;
+            m_rBtnDimenEquipNozzle.Checked = !m_rBtnEquipDimenCenterPos.Checked;
             m_cBoxEquipDimension.Checked = planCtl.DrawingEquip.AutoDimension;
             m_cBoxEquipLocation.Checked = planCtl.DrawingEquip.AutoLocation;
             m_cBoxCreateLabelNozzle.Checked = planCtl.DrawingEquip.CreateLabelNozzle;
