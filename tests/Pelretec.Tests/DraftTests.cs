@@ -36,5 +36,18 @@ namespace Pelretec.Tests
                 File.Delete(strFile);
             }
         }
+
+        // The department's background file name box takes a file name typed in it.
+        [Fact]
+        public void TheDepartmentBackgroundFileNameBoxTakesAFileName()
+        {
+            using (Pelretec.Draft.Transaction.DeptAttributeForm form = new Pelretec.Draft.Transaction.DeptAttributeForm())
+            {
+                Pelretec.Forms.PelretecTextBox box = (Pelretec.Forms.PelretecTextBox)typeof(Pelretec.Draft.Transaction.DeptAttributeForm)
+                    .GetField("txtBsfname", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                box.Text = "backsheet.dwg";
+                Assert.Equal("backsheet.dwg", box.GetPelretecText());
+            }
+        }
     }
 }

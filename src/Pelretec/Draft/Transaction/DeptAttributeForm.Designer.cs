@@ -352,7 +352,7 @@ namespace Pelretec.Draft.Transaction
             // 
             this.txtBsfname.AcceptsReturn = true;
             this.txtBsfname.Enabled = false;
-            this.txtBsfname.InputType = Forms.TextType.eInt;
+            this.txtBsfname.InputType = Forms.TextType.eText;
             this.txtBsfname.Location = new System.Drawing.Point(96, 80);
             this.txtBsfname.Name = "txtBsfname";
             this.txtBsfname.Size = new System.Drawing.Size(120, 21);
