@@ -300,5 +300,32 @@ namespace Pelretec.Tests
                 Assert.False(Field<RadioButton>(page, "m_rBtnEquipDimenCenterPos").Checked);
             }
         }
+
+        // MdfPlane sent with the path of a plan rule file: the plan rule form opens on that file,
+        // in its folder.
+        [Fact]
+        public void ThePlanSpecFormOpensOnThePlanRuleFileItIsSent()
+        {
+            string oldRoot = Application.Instance().PelretecPath;
+            string root = NewRoot();
+            string strDir = Path.Combine(root, "Plans");
+            Directory.CreateDirectory(strDir);
+            File.WriteAllText(Path.Combine(strDir, "a.xml"), "<DraftSpec/>");
+            File.WriteAllText(Path.Combine(strDir, "b.xml"), "<DraftSpec/>");
+            Application.Instance().PelretecPath = root;
+            try
+            {
+                new Message("Draft.Modify.PlanSpec").AddParam(Path.Combine(strDir, "b.xml")).Invoke();
+                ModifyPlanSpecForm form = StaticField<ModifyPlanSpecForm>("ms_formModifyPlanSpec");
+                form.Hide();
+                Assert.Equal(strDir + "\\", form.CurrentDirectory);
+                Assert.Equal("b.xml", form.SelectedFile);
+            }
+            finally
+            {
+                Application.Instance().PelretecPath = oldRoot;
+                Directory.Delete(root, true);
+            }
+        }
     }
 }

@@ -98,6 +98,12 @@ namespace Pelretec.Draft.DraftModifySpec
                 // The title is set once, when the single instance is created.
                 ms_formModifyPlanSpec.Text = "修改平断面图规则";
             }
+            // The form opens on the plan rule file of the path, in its folder.
+            if (!string.IsNullOrEmpty(path))
+            {
+                ms_formModifyPlanSpec.CurrentDirectory = Path.GetDirectoryName(path);
+                ms_formModifyPlanSpec.SelectedFile = Path.GetFileName(path);
+            }
             if (ms_formModifyPlanSpec.Visible == false)
             {
                 ms_formModifyPlanSpec.Show(OwnerWnd);
