@@ -202,5 +202,23 @@ namespace Pelretec.Tests
                 Assert.Equal(300, cut.GetPoint3dAt(0).DistanceTo(cut.GetPoint3dAt(1)), 6);
             }
         }
+
+        // A step plane's strip (the plane z = 0 from y 0 to y 10, its front up) leaves whole a
+        // line beside the strip, at y 20, that runs up through the plane square to the strip.
+        [Fact]
+        public void ALineBesideAStepPlaneStripIsNotCutByIt()
+        {
+            GeLimitedPlane plane = new GeLimitedPlane(new GePoint3d(0, 0, 0), new GePoint3d(0, 10, 0), GeDirection3d.DZ, GeDirection3d.DX);
+            Pelretec.Graphics.CadFacade.DatabaseServices.CfLine line = new Pelretec.Graphics.CadFacade.DatabaseServices.CfLine(new GePoint3d(0, 20, -5), new GePoint3d(0, 20, 5));
+            line.AddToModelSpace();
+            Type service = typeof(View).Assembly.GetType("Pelretec.Draft.Domain.Service.ProfileService");
+            object profile = Activator.CreateInstance(service, new object[] { Pelretec.Graphics.CadFacade.DatabaseServices.CfDatabase.CurrentDatabase, null, GeDirection3d.DZ });
+            MethodInfo slice = service.GetMethod("SliceEntity", BindingFlags.NonPublic | BindingFlags.Instance, null,
+                new Type[] { line.GetType(), typeof(GeLimitedPlane), typeof(System.Collections.Generic.List<Pelretec.Graphics.CadFacade.DatabaseServices.CfCurve>) }, null);
+            var pieces = new System.Collections.Generic.List<Pelretec.Graphics.CadFacade.DatabaseServices.CfCurve>();
+            Assert.True((bool)slice.Invoke(profile, new object[] { line, plane, pieces }));
+            Assert.Empty(pieces);
+            line.Delete();
+        }
     }
 }

@@ -343,8 +343,8 @@ namespace Pelretec.Draft.Domain.Service
             GePoint3d pLocation;
             GePlane pOther;
             GePoint3d pOtherLocation;
-            // When v is perpendicular to YAxis, the line never leaves the strip, so the default
-            // range [0, dLength] covers the whole line.
+            // When v is perpendicular to YAxis, the line lies wholly inside the strip, where the
+            // default range [0, dLength] covers the whole line, or wholly beside it, and is kept.
             if (!plane.YAxis.Direction.IsPerpendicularTo(v.Direction))   //确定第三方向（深度方向）
             {
                 p = new GePlane(plane.Location, new GeVector3d(plane.YAxis.Direction));
@@ -375,6 +375,10 @@ namespace Pelretec.Draft.Domain.Service
                 }
                 dx = dOrigin;
                 dy = dOther;
+            }
+            else if (!plane.Contains(ptStart))
+            {
+                return true;
             }
 
             // The strip does not overlap the segment, so nothing is cut.
