@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Pelretec.Graphics.AcadImplement.ApplicationServices;
@@ -198,6 +200,22 @@ namespace Pelretec.Tests
             paper.CloseAndDiscard();
 
             Assert.Same(model, documents.CurrentDocument);
+        }
+
+        /// <summary>A text circled in model space and then deleted leaves neither the text nor
+        /// its circle in the drawing.</summary>
+        [Fact]
+        public void DeletingACircledTextErasesTheCircleWithTheText()
+        {
+            BlockTableRecord space = (BlockTableRecord)CadObject(ActiveDatabase.ModelSpaceId);
+            List<ObjectId> before = space.Cast<ObjectId>().ToList();
+            GrCircleEnclosedAnnotation circled = new GrCircleEnclosedAnnotation(new GrMText(new GmText(), ActiveDatabase.ModelSpaceId));
+            List<ObjectId> added = space.Cast<ObjectId>().Except(before).ToList();
+            Assert.Contains(added, id => id.GetObject(OpenMode.ForRead) is Circle);
+
+            circled.Delete();
+
+            Assert.All(added, id => Assert.True(id.IsErased));
         }
     }
 }

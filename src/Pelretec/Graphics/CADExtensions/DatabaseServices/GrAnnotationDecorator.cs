@@ -58,6 +58,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
                 // annotation.
                 Decoratee = null;
             }
+            base.Delete();
         }
 
         public override void Transform(Pelretec.Graphics.GeometricProcessor.GeTransformation3d trsf)

@@ -62,8 +62,8 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 
         public override void Delete()
         {
-            // Base first deletes the wrapped annotation and clears it; the rectangle is disposed
-            // afterwards.
+            // Base deletes the wrapped annotation and the rectangle and clears both, so nothing
+            // is left to dispose here.
             base.Delete();
             if (Enclosure != null)
             {

@@ -53,7 +53,7 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 
         public override void Delete()
         {
-            // Wrapped annotation deleted first, then the circle disposed and cleared.
+            // Base deletes the wrapped annotation and the circle and clears both.
             base.Delete();
             if (Enclosure != null)
             {
