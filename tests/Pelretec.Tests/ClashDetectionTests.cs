@@ -10,6 +10,8 @@ using Pelretec.Design.Pipe;
 using Pelretec.Forms;
 using Pelretec.FrameWork;
 using Pelretec.FrameWork.ClassRelation;
+using Pelretec.Graphics.CADExtensions.DatabaseServices;
+using Pelretec.Graphics.GeometricModel;
 using Pelretec.Graphics.GeometricProcessor;
 using Xunit;
 using Application = Pelretec.FrameWork.Application;
@@ -162,6 +164,40 @@ namespace Pelretec.Tests
                 Application.Instance().PelretecPath = oldRoot;
                 ResetSingletons();
                 Directory.Delete(root, true);
+            }
+        }
+
+        /// <summary>
+        /// A pipe component drawn with its tube, added to the clash list: the list takes both the
+        /// component's and its tube's drawing.
+        /// </summary>
+        [Fact]
+        public void AComponentAddedToTheClashListBringsItsTubeAlong()
+        {
+            if (Application.DocumentManager.CurrentDocument == null)
+            {
+                Application.DocumentManager.CreateModelDocument();
+            }
+            IGraphicSpace space = Application.DocumentManager.CurrentDocument.GraphicSpace;
+            CataPart part = new CataPart(100, 300);
+            part.Id = new ObjectId("=1/40");
+            GraphicParam partParam = new GraphicParam();
+            partParam.Id = part.GetFullName();
+            GraphicParam tubeParam = new GraphicParam();
+            tubeParam.Id = part.Tube.GetFullName();
+            space.Show(new GrLine(new GmLine(new GePoint3d(0, 0, 0), new GePoint3d(0, 0, 300))), partParam);
+            space.Show(new GrLine(new GmLine(new GePoint3d(0, 0, 300), new GePoint3d(0, 0, 900))), tubeParam);
+            try
+            {
+                ClashDetectionList list = new ClashDetectionList();
+                list.Add(part);
+
+                Assert.Equal(2, list.ClashEntities.Count);
+            }
+            finally
+            {
+                space.Erase(partParam.Id);
+                space.Erase(tubeParam.Id);
             }
         }
     }

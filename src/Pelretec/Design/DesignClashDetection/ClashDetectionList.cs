@@ -83,7 +83,7 @@ namespace Pelretec.Design.DesignClashDetection
                     if (entity != null && entity.GetId() != "")
                         Add(entity.GetId(), new ClashPrimitive(entity,false,node.GetPdmsName()));
 
-                    entity = graphicSpace.GetEntityForLeafElement(node.GetFullName());
+                    entity = graphicSpace.GetEntityForLeafElement(node.GetFullName() + "\a" + PdmsTypeManager.TUBE);
                     if (entity != null && entity.GetId() != "")
                         Add(entity.GetId(), new ClashPrimitive(entity, false,node.GetPdmsName()+".Tube"));
                 }
