@@ -39,10 +39,10 @@ namespace DaldaZo
         /// <summary>
         /// 取消所有CAD命令
         /// </summary>
-        bool m_bUndefineCommand = true;
+        bool m_bUndefineCommand = false;
         /// <summary>
-        /// The flag starts true, so a first call does nothing until RedefineAllCommand has run
-        /// once.
+        /// The flag starts false, as the CAD system starts with all its commands defined, so a
+        /// first call switches them off.
         /// </summary>
         public void UndefineAllCommand()
         {
@@ -91,8 +91,7 @@ namespace DaldaZo
         /// </summary>
         public void RedefineAllCommand()
         {
-            // Does nothing unless the commands are switched off. It is also the first call that
-            // can change anything, because the flag starts true.
+            // Does nothing unless the commands are switched off, as they are not at the start.
             if (!m_bUndefineCommand)
             {
                 return;

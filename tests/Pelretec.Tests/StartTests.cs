@@ -285,6 +285,9 @@ namespace Pelretec.Tests
             managerType.GetMethod("AddUndefineCommand").Invoke(manager, new object[] { "Move" });
             try
             {
+                // switched off first (if not already, as by a model drawing opened before)
+                Assert.True(CadHost.RunCommand("UndefineAllCommand"));
+                TypedLines();
                 Assert.True(CadHost.RunCommand("RedefineAllCommand"));
                 Assert.Equal(new[] { "redefine", ".move" }, TypedLines());
 
@@ -385,6 +388,28 @@ namespace Pelretec.Tests
             Assert.Same(admin.UserList[2], admin.LoadUser("OLD", "oldpass"));
             Assert.Null(admin.LoadUser("OLD", "secret"));
             Assert.Null(admin.LoadUser("USER1", "oldpass"));
+        }
+
+        /// <summary>At the start the CAD commands are all defined: switching the replaced ones off
+        /// first of all sends them to the CAD system to be undefined.</summary>
+        [Fact]
+        public void UndefineAllCommandFirstOfAllSwitchesTheReplacedCommandsOff()
+        {
+            Type managerType = typeof(DaldaZo.InitPelretecProject).Assembly.GetType("DaldaZo.ReplaceCadCommandManager");
+            FieldInfo instance = managerType.GetField("Instance");
+            object shared = instance.GetValue(null);
+            object manager = Activator.CreateInstance(managerType);
+            managerType.GetMethod("AddUndefineCommand").Invoke(manager, new object[] { "Move" });
+            instance.SetValue(null, manager);
+            try
+            {
+                Assert.True(CadHost.RunCommand("UndefineAllCommand"));
+                Assert.Equal(new[] { "undefine", "move" }, TypedLines());
+            }
+            finally
+            {
+                instance.SetValue(null, shared);
+            }
         }
     }
 }
