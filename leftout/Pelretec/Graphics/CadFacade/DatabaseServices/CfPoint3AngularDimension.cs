@@ -37,10 +37,25 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
             {
                 // The normal points from the origin to the foot of the perpendicular on the line,
                 // and the elevation is that distance. If the line passes through the origin, the
-                // projection is the origin, so the direction comes from a zero length vector.
+                // projection is the origin, so the plane is taken through the line and a point off
+                // it instead.
                 projPoint = new GeLine3d(center, xline1Pt).GetOrthogonalProjection(GePoint3d.Origin);
-                this.Normal = (GeVector3d)(projPoint - GePoint3d.Origin).Direction;
-                this.Elevation = projPoint.DistanceTo(GePoint3d.Origin);
+                if (center.DistanceTo(GePoint3d.Origin) == 0 || (center - GePoint3d.Origin).IsParallelTo(xline1Pt - center))
+                {
+                    GeVector3d axis = new GeVector3d(0, 0, 1);
+                    if (axis.IsParallelTo(xline1Pt - center))
+                    {
+                        axis = new GeVector3d(1, 0, 0);
+                    }
+                    plane = new GePlane(center, xline1Pt, center + axis);
+                    this.Normal = (GeVector3d)plane.Normal;
+                    this.Elevation = plane.Elevation;
+                }
+                else
+                {
+                    this.Normal = (GeVector3d)(projPoint - GePoint3d.Origin).Direction;
+                    this.Elevation = projPoint.DistanceTo(GePoint3d.Origin);
+                }
             }
             else
             {
