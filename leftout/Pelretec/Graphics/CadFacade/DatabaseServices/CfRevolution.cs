@@ -15,7 +15,7 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
     {
         /// <summary>
         /// This field holds the last profile facade assigned. It is null after cloning or after
-        /// wrapping an existing engine object.
+        /// wrapping an existing engine object, and the getter then fills it from the stored profile.
         /// </summary>
         public CfLightweightPolyline2d m_SectionProfile;
 
@@ -75,6 +75,17 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         {
             get
             {
+                if (m_SectionProfile == null)
+                {
+                    using (CfDBObjectAccessor<CfRevolution, IDBRevolution> accessor = new CfDBObjectAccessor<CfRevolution, IDBRevolution>(this, AccessMode.kForRead))
+                    {
+                        IDBLightweightPolyline2d profile = accessor.WrappedDBObject.SectionProfile;
+                        if (profile != null)
+                        {
+                            m_SectionProfile = profile as CfLightweightPolyline2d ?? new CfLightweightPolyline2d(profile);
+                        }
+                    }
+                }
                 return m_SectionProfile;
             }
             set

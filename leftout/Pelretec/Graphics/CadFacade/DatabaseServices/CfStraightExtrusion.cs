@@ -15,7 +15,8 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
     {
         /// <summary>
         /// This field holds the facade for the last profile assigned. A clone, or an instance built
-        /// around an existing engine object, starts with it null.
+        /// around an existing engine object, starts with it null, and the getter then fills it
+        /// from the stored profile.
         /// </summary>
         public CfLightweightPolyline2d m_SectionProfile;
 
@@ -78,6 +79,17 @@ namespace Pelretec.Graphics.CadFacade.DatabaseServices
         {
             get
             {
+                if (m_SectionProfile == null)
+                {
+                    using (CfDBObjectAccessor<CfStraightExtrusion, IDBStraightExtrusion> accessor = new CfDBObjectAccessor<CfStraightExtrusion, IDBStraightExtrusion>(this, AccessMode.kForRead))
+                    {
+                        IDBLightweightPolyline2d profile = accessor.WrappedDBObject.SectionProfile;
+                        if (profile != null)
+                        {
+                            m_SectionProfile = profile as CfLightweightPolyline2d ?? new CfLightweightPolyline2d(profile);
+                        }
+                    }
+                }
                 return m_SectionProfile;
             }
             // The field is assigned before the write, so it already holds the new value if the
