@@ -57,8 +57,8 @@ namespace Pelretec.Graphics.AcadImplement
                 list.Add(entityForLeafElement);
             }
             // A node can have a second graphic stored under its full name plus a bell-character
-            // separator and "Tube". It is collected alongside the main graphic.
-            entityForLeafElement = Application.DocumentManager.CurrentDocument.GraphicSpace.GetEntityForLeafElement(node.GetFullName() + "\a" + "Tube");
+            // separator and TUBE (its tube's name). It is collected alongside the main graphic.
+            entityForLeafElement = Application.DocumentManager.CurrentDocument.GraphicSpace.GetEntityForLeafElement(node.GetFullName() + "\a" + PdmsTypeManager.TUBE);
             if (entityForLeafElement != null)
             {
                 list.Add(entityForLeafElement);
