@@ -175,8 +175,8 @@ namespace Pelretec.Graphics
 
             if (document.DocumentType == DocumentType.Model)
             {
-                // Model documents use the native command set and paper documents use the redefined
-                // set.
+                // Model documents switch the replaced native commands off, so the program's own
+                // commands take them; paper documents define the native commands again.
                 new Msg.Message("UndefineAllCommand").Invoke();
             }
             else if (document.DocumentType == DocumentType.Paper)
