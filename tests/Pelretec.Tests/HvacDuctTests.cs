@@ -396,5 +396,38 @@ namespace Pelretec.Tests
                 Assert.Equal(OPNEMODEL.eCREATE, Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<TRANFORD>(), f => f.Visible).OpenModel);
             });
         }
+
+        [Fact]
+        public void ASubBranchConnectedToACentrifugalFanPicksAFanAndToAFreshAirUnitAnAirHandlingUnit()
+        {
+            PipeComponent fan = new PipeComponent();
+            fan.Type = PdmsTypeManager.HFAN;
+            PipeComponent ahu = new PipeComponent();
+            ahu.Type = PdmsTypeManager.AHU;
+            ScriptedEditor editor = new ScriptedEditor();
+            editor.PickEntity(fan);
+            editor.PickEntity(ahu);
+            using (SamProject project = new SamProject(SamProject.Cata, SamProject.Design))
+            using (SBranchFrom form = new SBranchFrom(OPNEMODEL.eCREATE))
+            {
+                ScriptedDocumentManager.Use(editor);
+                try
+                {
+                    MethodInfo getRefNode = typeof(SBranchFrom).GetMethod("GetRefNode", BindingFlags.NonPublic | BindingFlags.Instance);
+                    object[] args = { null };
+                    // 连接到: 离心风机 picks a fan (HFAN), 鲜风机组 an air handling unit (AHU)
+                    Field<ComboBox>(form, "m_cmbHeadConnectTo").Text = "离心风机";
+                    Assert.True((bool)getRefNode.Invoke(form, args));
+                    Assert.Same(fan, args[0]);
+                    Field<ComboBox>(form, "m_cmbHeadConnectTo").Text = "鲜风机组";
+                    Assert.True((bool)getRefNode.Invoke(form, args));
+                    Assert.Same(ahu, args[0]);
+                }
+                finally
+                {
+                    ScriptedDocumentManager.Release();
+                }
+            }
+        }
     }
 }

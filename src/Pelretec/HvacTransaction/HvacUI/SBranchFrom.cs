@@ -460,7 +460,7 @@ namespace Pelretec.HvacTransaction.HvacUI
             }
             else if (selectText == "离心风机")
             {
-                refNode = HvacTrans.SelectAirHandlingUnit();
+                refNode = HvacTrans.SelectCentrifugalFan();
                 if (refNode == null)
                 {
                     this.Visible = true;
@@ -469,7 +469,7 @@ namespace Pelretec.HvacTransaction.HvacUI
             }
             else if (selectText == "鲜风机组")
             {
-                refNode = HvacTrans.SelectCentrifugalFan();
+                refNode = HvacTrans.SelectAirHandlingUnit();
                 if (refNode == null)
                 {
                     this.Visible = true;
