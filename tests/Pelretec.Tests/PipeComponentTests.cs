@@ -227,5 +227,34 @@ namespace Pelretec.Tests
             Assert.Equal(50, branch.Hbore);
             Assert.Equal(valve50.Id, valve.Spref);
         }
+
+        [Fact]
+        public void AComponentMadeWithTheInsulationBoxTickedGetsTheChosenInsulationSpec()
+        {
+            // spec A1 of globe valves, as in the first test, and an insulation spec (its text INSUL)
+            SaveTemplate(m_cata);
+            GTPortSet ptse = (GTPortSet)m_cata.Accessor.GetFromFullName("/EXAMPLE-GLOBE-PENE-PT");
+            GTAxialPPoint leave = new GTAxialPPoint();
+            leave.Number = 2;
+            leave.Pbore = "PARAM 1";
+            leave.Paxis = "-Y";
+            leave.Pdistance = "150";
+            leave.Pwidth = "0";
+            leave.Pheight = "0";
+            Save(m_cata, leave, ptse);
+            ImportValves(m_project.Root);
+            Spec insulation = SaveSpecOfOneComponent("/I", "/I1", "INSUL", "INSU");
+
+            Branch branch = NewPipeComponentOnABranchOf((Spec)m_cata.Accessor.GetFromFullName("/A1"));
+            PipeComponentForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>(), f => f.Visible);
+            // 保温等级: the box ticked and I1 chosen
+            form.selectSpecControl.m_ckIspec.Checked = true;
+            form.selectSpecControl.m_cmbIspec.SelectedItem = "I1";
+            Field<ListBox>(form, "m_typeListBox").SelectedIndex = 0;
+            Field<Button>(form, "m_btnCreate").PerformClick();
+
+            PipeComponent valve = Assert.IsType<PipeComponent>(Assert.Single(branch.SubObjects));
+            Assert.Equal(insulation.Id, valve.ISpec);
+        }
     }
 }

@@ -799,7 +799,7 @@ namespace Pelretec.PipeTransaction
         // 获得当前选择的等级
         private Spec GetCurSelSpec(SPECTYPE eSpecType)
         {
-            return this.selectSpecControl.SelectSpec;
+            return eSpecType == SPECTYPE.ePSPEC ? this.selectSpecControl.SelectSpec : this.selectSpecControl.GetCurSelSpec(eSpecType);
         }
 
         #endregion

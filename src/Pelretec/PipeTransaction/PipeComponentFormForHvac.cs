@@ -514,8 +514,8 @@ namespace Pelretec.PipeTransaction
             // The editor is bound to this component's parameters, which later edits act on.
             editorUserDefinedParamControl1.InitForm(com.GetDesiParamEditorOnlyForUse());
 
-            // ISpec and TSpec are set only when their boxes are ticked. GetCurSelSpec returns the
-            // control's selected spec whatever type is asked for.
+            // ISpec and TSpec are set only when their boxes are ticked, to the insulation and
+            // tracing specs chosen in the control.
             if (hvacSelectSpecControl1.m_ckIspec.Checked)
             {
                 Spec spec = GetCurSelSpec(SPECTYPE.eISPEC);
@@ -671,8 +671,7 @@ namespace Pelretec.PipeTransaction
         /// <returns>返回等级对象</returns>
         private Spec GetCurSelSpec(SPECTYPE eSpecType)
         {
-            // The argument does not affect the result.
-            Spec curSpec = hvacSelectSpecControl1.SelectSpec;
+            Spec curSpec = eSpecType == SPECTYPE.ePSPEC ? hvacSelectSpecControl1.SelectSpec : hvacSelectSpecControl1.GetCurSelSpec(eSpecType);
 
             return curSpec;
         }

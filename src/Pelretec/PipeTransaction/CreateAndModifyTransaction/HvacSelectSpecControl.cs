@@ -271,7 +271,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
         /// Matching is by displayed name, so when two specs share a displayed name the first in the
         /// list is returned.
         /// </summary>
-        private Spec GetCurSelSpec(SPECTYPE eSpecType)
+        internal Spec GetCurSelSpec(SPECTYPE eSpecType)
         {
             switch (eSpecType)
             {

@@ -456,7 +456,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
         /// <returns></returns>
         private Spec GetCurSelSpec(SPECTYPE eSpecType)
         {
-            return this.selectSpecControl.SelectSpec;  
+            return eSpecType == SPECTYPE.ePSPEC ? this.selectSpecControl.SelectSpec : this.selectSpecControl.GetCurSelSpec(eSpecType);
         }
 
         /// <summary>

@@ -458,7 +458,7 @@ namespace Pelretec.PipeTransaction.CreateAndModifyTransaction
         /// Finds the spec by its shown text, so two specs with the same text resolve to the first
         /// one. Returns null when nothing matches.
         /// </summary>
-        private Spec GetCurSelSpec(SPECTYPE eSpecType)
+        internal Spec GetCurSelSpec(SPECTYPE eSpecType)
         {
             switch (eSpecType)
             {
