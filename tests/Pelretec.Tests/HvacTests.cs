@@ -185,5 +185,63 @@ namespace Pelretec.Tests
             Assert.True(bFitting.GetArrivePoint().Axis.Location.IsEqualTo(new GePoint3d(0, 0, 500), 1e-6));
             Assert.True(bFitting.DirY.IsEqualTo(ductY.Rotated(new GeAxis3d(GePoint3d.Origin, GeDirection3d.DZ), Math.PI / 2), 1e-6), "B Y " + bFitting.DirY);
         }
+
+        /// <summary>A fitting whose catalogue component has design parameters of the keys given.</summary>
+        private class KeyedFitting : PipeComponent
+        {
+            private readonly CatalogueComponent m_scom = new CatalogueComponent();
+
+            public KeyedFitting(params string[] keys)
+            {
+                DataSet dtse = new DataSet();
+                for (int i = 0; i < keys.Length; i++)
+                {
+                    Data data = new Data();
+                    data.Number = i + 1;
+                    data.Purpose = "DESP";
+                    data.DKey = keys[i];
+                    data.Dproperty = "0";
+                    dtse.AddSub(data);
+                }
+                m_scom.DataSet = dtse;
+                InitDesparam();
+            }
+
+            public override CatalogueComponent GetScom()
+            {
+                return m_scom;
+            }
+        }
+
+        [Fact]
+        public void AnOvalCapIsFlaggedWKSFTrueAsTheRoundAndRectangularCapsAre()
+        {
+            LoadHvacUI();
+            string oldHvacUI = HvacUIFactory.Instance.HvacUIConfig.OuterXml;
+            HvacUIFactory.Instance.HvacUIConfig.LoadXml("<HvacUI><MainForm/><PicOption/>" +
+                "<SubForm><OVALCAP TYPE=\"CAP\" Spref=\"7/21\" Lstube=\"7/22\" PIC=\"OVALCAP\">" +
+                "<DoubleTextControl LabText=\"A\" AssociatedParm=\"aarr\" DefaultValue=\"300\" />" +
+                "<DoubleTextControl LabText=\"B\" AssociatedParm=\"barr\" DefaultValue=\"200\" />" +
+                "</OVALCAP></SubForm><JointType/></HvacUI>");
+            try
+            {
+                using (Form form = HvacUIFactory.Instance.CreateDialog("OVAL", "OVALCAP", OPNEMODEL.eCREATE))
+                {
+                    OVALCAP dlg = Assert.IsType<OVALCAP>(form);
+                    dlg.FindControlByName("AARR").Text = "300";
+                    dlg.FindControlByName("BARR").Text = "200";
+                    KeyedFitting cap = new KeyedFitting("ALEA", "BLEA", "ARRJ", "LEAJ", "AVAL", "LVAL", "WKSF");
+                    dlg.workedComponent = cap;
+                    typeof(OVALCAP).GetMethod("SetParticularDesignParm", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, null);
+
+                    Assert.Equal(300, cap.GetDesparamByDkey("ALEA"));
+                    Assert.Equal("TRUE", StringOperations.DecodeFloat(cap.GetDesparamByDkey("WKSF")).ToString());
+                }
+            }
+            finally
+            {
+                HvacUIFactory.Instance.HvacUIConfig.LoadXml(oldHvacUI);
+            }
+        }
     }
 }

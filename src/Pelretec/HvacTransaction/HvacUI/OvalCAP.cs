@@ -34,7 +34,7 @@ namespace Pelretec.HvacTransaction.HvacUI
 
             workedComponent.SetDesparamByDkey("LEAJ", workedComponent.GetDesparamByDkey("ARRJ"));
             workedComponent.SetDesparamByDkey("LVAL", workedComponent.GetDesparamByDkey("AVAL"));
-            workedComponent.SetDesparamByDkey("", "TRUE");
+            workedComponent.SetDesparamByDkey("WKSF", "TRUE");
         }
         #endregion
     }
