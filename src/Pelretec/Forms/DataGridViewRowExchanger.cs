@@ -354,8 +354,8 @@ namespace Pelretec.Forms
 							if (maxCount < 1)
 							{
 								// An empty column list is still recorded so the property stays in
-								// the map. ItemToRow skips it, and RowToItem leaves its list
-								// untouched.
+								// the map. ItemToRow skips it, and RowToItem rebuilds its list
+								// from no columns, empty.
 								PropertyColumnMap.Add(theProperty, new List<PropertyColumnPair>());
 								continue;
 							}
