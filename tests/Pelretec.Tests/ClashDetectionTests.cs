@@ -169,11 +169,12 @@ namespace Pelretec.Tests
         }
 
         /// <summary>
-        /// A pipe component drawn with its tube, added to the clash list: the list takes both the
-        /// component's and its tube's drawing.
+        /// A pipe component drawn with its tube: added to the clash list, the list takes both the
+        /// component's and its tube's drawing, and the drawing gathered for it (to drag it, to
+        /// zoom to it) holds both.
         /// </summary>
         [Fact]
-        public void AComponentAddedToTheClashListBringsItsTubeAlong()
+        public void AComponentBringsItsTubeAlongToTheClashListAndToItsGatheredDrawing()
         {
             if (Application.DocumentManager.CurrentDocument == null)
             {
@@ -194,36 +195,6 @@ namespace Pelretec.Tests
                 list.Add(part);
 
                 Assert.Equal(2, list.ClashEntities.Count);
-            }
-            finally
-            {
-                space.Erase(partParam.Id);
-                space.Erase(tubeParam.Id);
-            }
-        }
-
-        /// <summary>
-        /// A pipe component drawn with its tube: the drawing gathered for it (to drag it, to zoom
-        /// to it) holds both the component's and its tube's.
-        /// </summary>
-        [Fact]
-        public void TheDrawingGatheredForAComponentHoldsItsTube()
-        {
-            if (Application.DocumentManager.CurrentDocument == null)
-            {
-                Application.DocumentManager.CreateModelDocument();
-            }
-            IGraphicSpace space = Application.DocumentManager.CurrentDocument.GraphicSpace;
-            CataPart part = new CataPart(100, 300);
-            part.Id = new ObjectId("=1/41");
-            GraphicParam partParam = new GraphicParam();
-            partParam.Id = part.GetFullName();
-            GraphicParam tubeParam = new GraphicParam();
-            tubeParam.Id = part.Tube.GetFullName();
-            space.Show(new GrLine(new GmLine(new GePoint3d(0, 0, 0), new GePoint3d(0, 0, 300))), partParam);
-            space.Show(new GrLine(new GmLine(new GePoint3d(0, 0, 300), new GePoint3d(0, 0, 900))), tubeParam);
-            try
-            {
                 Assert.Equal(2, ProcessorUntities.Instance.IGrentitiesFromNode(part).Items.Count);
             }
             finally

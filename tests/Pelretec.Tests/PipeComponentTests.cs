@@ -59,6 +59,25 @@ namespace Pelretec.Tests
         }
 
         /// <summary>
+        /// Spec A1 of globe valves of bores 50 and 100, imported from Excel with the shipped
+        /// configuration; the template's valve leaves at its point 2, 150 along -Y.
+        /// </summary>
+        private void ImportGlobeValves()
+        {
+            SaveTemplate(m_cata);
+            GTPortSet ptse = (GTPortSet)m_cata.Accessor.GetFromFullName("/EXAMPLE-GLOBE-PENE-PT");
+            GTAxialPPoint leave = new GTAxialPPoint();
+            leave.Number = 2;
+            leave.Pbore = "PARAM 1";
+            leave.Paxis = "-Y";
+            leave.Pdistance = "150";
+            leave.Pwidth = "0";
+            leave.Pheight = "0";
+            Save(m_cata, leave, ptse);
+            ImportValves(m_project.Root);
+        }
+
+        /// <summary>
         /// A branch of bore 100 in the spec, head at the origin facing +X, tail 1000 along X,
         /// saved in the design and made the active object; then the handler of NewPipeComponent.
         /// </summary>
@@ -88,19 +107,7 @@ namespace Pelretec.Tests
         [Fact]
         public void NewPipeComponentOffersTheImportedSpecsValvesAndMakesOneUnderTheBranch()
         {
-            // spec A1 of globe valves of bores 50 and 100, imported from Excel with the shipped
-            // configuration; the template's valve leaves at its point 2, 150 along -Y
-            SaveTemplate(m_cata);
-            GTPortSet ptse = (GTPortSet)m_cata.Accessor.GetFromFullName("/EXAMPLE-GLOBE-PENE-PT");
-            GTAxialPPoint leave = new GTAxialPPoint();
-            leave.Number = 2;
-            leave.Pbore = "PARAM 1";
-            leave.Paxis = "-Y";
-            leave.Pdistance = "150";
-            leave.Pwidth = "0";
-            leave.Pheight = "0";
-            Save(m_cata, leave, ptse);
-            ImportValves(m_project.Root);
+            ImportGlobeValves();
 
             Branch branch = NewPipeComponentOnABranchOf((Spec)m_cata.Accessor.GetFromFullName("/A1"));
             PipeComponentForm form = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<PipeComponentForm>(), f => f.Visible);
@@ -183,18 +190,7 @@ namespace Pelretec.Tests
         [Fact]
         public void ReselectingAWholeBranchAtANewHeadBoreGivesItsComponentsThatBore()
         {
-            // spec A1 of globe valves of bores 50 and 100, as in the test above
-            SaveTemplate(m_cata);
-            GTPortSet ptse = (GTPortSet)m_cata.Accessor.GetFromFullName("/EXAMPLE-GLOBE-PENE-PT");
-            GTAxialPPoint leave = new GTAxialPPoint();
-            leave.Number = 2;
-            leave.Pbore = "PARAM 1";
-            leave.Paxis = "-Y";
-            leave.Pdistance = "150";
-            leave.Pwidth = "0";
-            leave.Pheight = "0";
-            Save(m_cata, leave, ptse);
-            ImportValves(m_project.Root);
+            ImportGlobeValves();
             Spec spec = (Spec)m_cata.Accessor.GetFromFullName("/A1");
             Spco[] spcos = AllBelow(spec).OfType<Spco>().ToArray();
             Spco valve50 = spcos.Single(s => m_cata.Accessor.Get(s.Catref).Name == "/A1-GLOBE-50");
@@ -231,18 +227,8 @@ namespace Pelretec.Tests
         [Fact]
         public void AComponentMadeWithTheInsulationBoxTickedGetsTheChosenInsulationSpec()
         {
-            // spec A1 of globe valves, as in the first test, and an insulation spec (its text INSUL)
-            SaveTemplate(m_cata);
-            GTPortSet ptse = (GTPortSet)m_cata.Accessor.GetFromFullName("/EXAMPLE-GLOBE-PENE-PT");
-            GTAxialPPoint leave = new GTAxialPPoint();
-            leave.Number = 2;
-            leave.Pbore = "PARAM 1";
-            leave.Paxis = "-Y";
-            leave.Pdistance = "150";
-            leave.Pwidth = "0";
-            leave.Pheight = "0";
-            Save(m_cata, leave, ptse);
-            ImportValves(m_project.Root);
+            ImportGlobeValves();
+            // and an insulation spec (its text INSUL)
             Spec insulation = SaveSpecOfOneComponent("/I", "/I1", "INSUL", "INSU");
 
             Branch branch = NewPipeComponentOnABranchOf((Spec)m_cata.Accessor.GetFromFullName("/A1"));

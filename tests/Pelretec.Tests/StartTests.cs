@@ -324,10 +324,11 @@ namespace Pelretec.Tests
             Assert.NotSame(before, Application.DocumentManager.CurrentDocument);
         }
 
-        // In the admin module a user who is not an administrator neither applies the administrator
-        // type to their own record nor makes a new user who is one.
-        [Fact]
-        public void AUserWhoIsNotAnAdministratorGetsNoAdministratorFromTheAdminModule()
+        /// <summary>
+        /// A new project of SYSTEM (password secret), open as the current project, with an ordinary
+        /// user USER1 of the password added to its users.
+        /// </summary>
+        private static string ProjectWithUser1(string strPassword)
         {
             string strName = NewProjectName();
             CreateProject(strName, "SYSTEM", "secret");
@@ -335,8 +336,17 @@ namespace Pelretec.Tests
             AdminManager.Instance.OpenCurrentProject();
             User user = new User();
             user.Name = "USER1";
-            user.SetPassword("pass1");
+            user.SetPassword(strPassword);
             AdminManager.Instance.CurrentPrj.AdminAccessor.UserList.Add(user);
+            return strName;
+        }
+
+        // In the admin module a user who is not an administrator neither applies the administrator
+        // type to their own record nor makes a new user who is one.
+        [Fact]
+        public void AUserWhoIsNotAnAdministratorGetsNoAdministratorFromTheAdminModule()
+        {
+            string strName = ProjectWithUser1("pass1");
             AdminManager.Instance.Update();
             AdminManager.Instance.CloseCurrentProject();
             new LoginInfo(ProjectType.ePelretecType, strName, "USER1", "pass1", "", Module.DesignModule).SaveXml(ConfigPath + @"\LoginInfo.xml");
@@ -365,14 +375,7 @@ namespace Pelretec.Tests
         [Fact]
         public void APasswordIsKeptSaltedAndOneKeptAsItsMd5HashStillLogsIn()
         {
-            string strName = NewProjectName();
-            CreateProject(strName, "SYSTEM", "secret");
-            Info(strName, "secret").SaveXml(ConfigPath + @"\LoginInfo.xml");
-            AdminManager.Instance.OpenCurrentProject();
-            User user = new User();
-            user.Name = "USER1";
-            user.SetPassword("secret");
-            AdminManager.Instance.CurrentPrj.AdminAccessor.UserList.Add(user);
+            string strName = ProjectWithUser1("secret");
             User old = new User();
             old.Name = "OLD";
             old.Password_MD5 = (byte[])typeof(User).GetMethod("StringToMD5", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(old, new object[] { "oldpass" });
