@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Pelretec.Catalogue.CatalogueDomain;
 using Pelretec.FrameWork;
+using Pelretec.SpecTransaction.PdpDataManage;
 using Pelretec.SpecTransaction.UI;
 using FilePathTextBox = System.Windows.Forms.FilePathTextBox;
 using Xunit;
@@ -68,6 +70,47 @@ namespace Pelretec.Tests
             m_module.Accessor.GetTree(spec.Id);
             Assert.Equal(2, AllBelow(spec).OfType<Spco>().Count(s => s.Catref != null));
             Assert.Contains(AllBelow(spec), n => n is Spco && ((Spco)n).Catref == scom.Id);
+        }
+
+        /// <summary>
+        /// A dBASE table of the columns given (name, type letter, width), each row its field texts.
+        /// </summary>
+        private static void WriteDbf(string strFile, (string Name, char Type, int Width)[] columns, params string[][] rows)
+        {
+            byte[] head = new byte[32];
+            BitConverter.GetBytes(rows.Length).CopyTo(head, 4);
+            BitConverter.GetBytes((short)(33 + 32 * columns.Length)).CopyTo(head, 8);
+            BitConverter.GetBytes((short)(1 + columns.Sum(c => c.Width))).CopyTo(head, 10);
+            using (BinaryWriter writer = new BinaryWriter(File.Create(strFile)))
+            {
+                writer.Write(head);
+                foreach ((string Name, char Type, int Width) column in columns)
+                {
+                    byte[] field = new byte[32];
+                    Encoding.ASCII.GetBytes(column.Name).CopyTo(field, 0);
+                    field[11] = (byte)column.Type;
+                    field[16] = (byte)column.Width;
+                    writer.Write(field);
+                }
+                writer.Write((byte)0x0D);
+                foreach (string[] row in rows)
+                {
+                    writer.Write((byte)' ');
+                    for (int i = 0; i < columns.Length; i++)
+                        writer.Write(Encoding.ASCII.GetBytes(row[i].PadRight(columns[i].Width)));
+                }
+                writer.Write((byte)0x1A);
+            }
+        }
+
+        [Fact]
+        public void ADbfTableKeepsTheFieldsAfterADateColumnUnderTheirColumns()
+        {
+            string strFile = Path.Combine(m_project.Root, "valve.dbf");
+            WriteDbf(strFile, new[] { ("MADE", 'D', 8), ("ITEM", 'C', 4) }, new[] { "20240101", "GATE" });
+            DbfReader reader = new DbfReader();
+            reader.Read(strFile);
+            Assert.Equal(new object[] { "20240101", "GATE" }, Assert.Single(reader.Records));
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
 {
     /// <summary>
     /// Reads a whole dBASE file into memory. Fields of type C, N and L become string, double and
-    /// bool; fields of any other type are skipped in records.
+    /// bool; fields of any other type are kept as their text, so each record lines up with Columns.
     /// </summary>
     public class DbfReader
     {
@@ -157,6 +157,10 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                         // Only T, t, Y or y count as true; anything else, including blank or "N", is false.
                         bool blTemp = strTemp == "T" || strTemp == "t" || strTemp == "Y" || strTemp == "y";
                         rec.Add(blTemp);
+                    }
+                    else
+                    {
+                        rec.Add(strTemp);
                     }
 
                     localIndex += lengthOfColumn[i];
