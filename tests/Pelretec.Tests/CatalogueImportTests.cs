@@ -112,5 +112,39 @@ namespace Pelretec.Tests
             reader.Read(strFile);
             Assert.Equal(new object[] { "20240101", "GATE" }, Assert.Single(reader.Records));
         }
+
+        [Fact]
+        public void ExportingAPdpStandardMakesASectionAndAComponentTypeForItsItem()
+        {
+            // The PDSOFT catalogue folder: its root index, an empty table, and one standard valve.
+            string strEdb = Path.Combine(m_project.Root, "EDB");
+            Directory.CreateDirectory(strEdb);
+            WriteDbf(strEdb + "\\OVERALL.DBF", new[] { ("ATTRIBUTE", 'C', 10), ("DB_NAME", 'C', 16) },
+                new[] { "ref_tab", ">EDB\\NONE.DBF" }, new[] { "standard", ">EDB\\NONE.DBF" },
+                new[] { "instru_idx", ">EDB\\NONE.DBF" }, new[] { "valve", ">EDB\\VALVE.DBF" });
+            WriteDbf(strEdb + "\\NONE.DBF", new[] { ("ITEM", 'C', 4) });
+            WriteDbf(strEdb + "\\VALVE.DBF", new[] { ("STD_NAME", 'C', 7), ("ITEM", 'C', 4), ("MANU_TAG", 'L', 1) },
+                new[] { "GB12234", "GATE", "T" });
+
+            PdpFormMain form = new PdpFormMain();
+            FieldInfo manager = typeof(PdpFormMain).GetField("m_sysDbManager", BindingFlags.NonPublic | BindingFlags.Instance);
+            manager.SetValue(form, Activator.CreateInstance(manager.FieldType, strEdb));
+            form.Show();
+            TreeView tree = Field<TreeView>(form, "treeView_main");
+            tree.SelectedNode = tree.Nodes[1].Nodes[0];
+            DialogCloser messages = new DialogCloser();
+            Field<Button>(form, "button_convertToPelretec").PerformClick();
+            messages.Dispose();
+            form.Dispose();
+            Assert.Contains("导出成功", messages.Shown);
+
+            m_module = m_project.Reopen();
+            Catalogue.CatalogueDomain.Catalogue cata = Assert.Single(m_module.Root.SubObjects.OfType<Catalogue.CatalogueDomain.Catalogue>());
+            m_module.Accessor.GetTree(cata.Id);
+            Assert.Equal("/GATE(GATE)-GB12234", Assert.IsType<Section>(Assert.Single(cata.SubObjects)).Name);
+            NodeObject cmpw = Assert.Single(m_module.Root.SubObjects, n => n.Type == "CMPW");
+            m_module.Accessor.GetTree(cmpw.Id);
+            Assert.Equal("/GATE(GATE)-GB12234_wt", Assert.Single(cmpw.SubObjects).Name);
+        }
     }
 }

@@ -51,8 +51,8 @@ namespace Pelretec.SpecTransaction.PdpDataManage
         }
         /// <summary>
         /// A node with no children adds nothing. A node whose first child is a leaf makes one
-        /// catalogue and one component world, and any other node passes the call down to its
-        /// children.
+        /// catalogue and one component world, with a section and a component type in them for each
+        /// leaf, and any other node passes the call down to its children.
         /// </summary>
         public virtual void ConvertDown(Pelretec.CommonTransaction.MultiCreateOperate opers)
         {
@@ -77,6 +77,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                 foreach (object child in this.Nodes)
                 {
                     PdpLeafTreeNode leafNode = (PdpLeafTreeNode)child;
+                    leafNode.ConvertDown(opers, cata, cmpw);
                 }
 
                 Module cataModule = Pelretec.FrameWork.Application.Instance().ActiveProject.OpenModule(Module.CataModule);
@@ -105,6 +106,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
             : base()
         {
             this.m_PdpPath = pdpPath;
+            this.m_strItem = pdpPath.Item;
             this.m_sysDataManager = sys;
             this.m_processor = pipeProcessor;
         }
@@ -125,7 +127,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
         /// when its parent already exists in its module, and otherwise is attached straight to that
         /// parent.
         /// </summary>
-        private void ConvertDown(MultiCreateOperate opers, Pelretec.Catalogue.CatalogueDomain.Catalogue cata, ComponentWorld cmpw)
+        internal void ConvertDown(MultiCreateOperate opers, Pelretec.Catalogue.CatalogueDomain.Catalogue cata, ComponentWorld cmpw)
         {
             Section section = NodeObject.CreateInstance(PdmsTypeManager.SECT) as Section;
             // For example, text "P", item "I" and standard "S" give "P(I)-S".
