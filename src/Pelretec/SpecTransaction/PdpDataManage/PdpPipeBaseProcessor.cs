@@ -25,7 +25,7 @@ namespace Pelretec.SpecTransaction.PdpDataManage
             Dictionary<string, CatalogueDomain.Category> dicItemKeyCate = new Dictionary<string, CatalogueDomain.Category>();
 
             // 得到部件列表
-            IList<PdpBaseComponent> compList = null;
+            IList<PdpBaseComponent> compList = sysManager.Query<PdpBaseComponent>(itemInfo.GetDbName(sysManager.EDBFullPath));
 
             foreach(PdpBaseComponent pipeCom in compList)
             {
