@@ -281,11 +281,6 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                 if (!m_connectionPool.TryGetValue(databaseIdentifier, out connection))
                 {
                     connection = new List<object>();
-                    // The pool entry is registered before the file is read. If Read or a
-                    // conversion throws, the partly filled or empty list stays cached, and every
-                    // later call for this path returns only those rows.
-                    m_connectionPool.Add(databaseIdentifier, connection);
-
                     DbfReader reader = new DbfReader();
                     reader.Read(databaseIdentifier);
                     foreach (List<object> record in reader.Records)
@@ -317,6 +312,9 @@ namespace Pelretec.SpecTransaction.PdpDataManage
                             }
                         }
                     }
+                    // The pool entry is registered only after every row is read. If Read or a
+                    // conversion throws, nothing is cached, and the next call reads the file again.
+                    m_connectionPool.Add(databaseIdentifier, connection);
                 }
                 foreach (T row in connection)
                 {
