@@ -586,5 +586,26 @@ namespace Pelretec.Tests
             Assert.Contains(cate.SubObjects, n => n is GTPortSet);
             Assert.Contains(cate.SubObjects, n => n is GeometrySet);
         }
+
+        [Fact]
+        public void EmptyingAGridWithUnsavedEditsDisablesSave()
+        {
+            Category cate = SaveCategory();
+            Form host = new Form();
+            ControlObjectDataGridViewEditor editor = new ControlObjectDataGridViewEditor();
+            host.Controls.Add(editor);
+            host.Show();
+            editor.Initialize(Pelretec.SpecTransaction.ApplicationService.ConfigService.Config, EditServiceManager.Instance.GetEditService("TEXT"));
+            editor.SetContent(cate, "TEXT", null, false, true);
+            editor.DataGridViewEx.Rows.Add();
+            Button save = Field<Button>(editor, "m_btnApplyModify");
+            Assert.True(save.Enabled);
+
+            // As the editors do when the edited node goes away.
+            editor.SetContentNull();
+            bool bEnabled = save.Enabled;
+            host.Dispose();
+            Assert.False(bEnabled);
+        }
     }
 }

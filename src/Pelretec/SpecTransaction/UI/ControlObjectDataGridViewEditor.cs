@@ -435,12 +435,13 @@ namespace Pelretec.SpecTransaction.UI
         public void SetContentNull()
         {
             // Clearing rows raises RowsRemoved and related events, and the flag keeps them from
-            // marking the editor modified.
+            // marking the editor modified. The modified flag is cleared before the updating
+            // flag is raised, because the setter ignores writes while it is raised.
+            ContentModified = false;
             m_bUpdating = true;
             DataGridViewEx.Rows.Clear();
             DataGridViewEx.Columns.Clear();
             DataGridViewEx.Tag = null;
-            ContentModified = false;
             m_bUpdating = false;
         }
         public void SetContent(NodeObject owner, string strSubNodeType, List<NodeObject> subNodes, bool bAskSave, bool bRefreshColumns)
