@@ -543,5 +543,23 @@ namespace Pelretec.Tests
             Assert.True(main.Enabled);
             main.Hide();
         }
+
+        [Fact]
+        public void BConnectJoinsTwoBeamsMeetingAtACornerOnlyOnce()
+        {
+            // two beams of the profile, the second starting where the first ends
+            GePoint3d corner = new GePoint3d(6000, 0, 3000);
+            StructSection first = Make<StructSection>(m_frmw, "SCTN", null, s => { s.Purpose = "BEAM"; s.Spref = m_profile.Id; s.Jusline = "NA"; s.StartPosition = new GePoint3d(0, 0, 3000); s.EndPosition = corner; });
+            StructSection second = Make<StructSection>(m_frmw, "SCTN", null, s => { s.Purpose = "BEAM"; s.Spref = m_profile.Id; s.Jusline = "NA"; s.StartPosition = corner; s.EndPosition = new GePoint3d(6000, 4000, 3000); });
+            m_frmw.GetModule().SetSelectNodes(m_frmw);
+
+            new Message("Pelretec.Steel.BConnect").Invoke();
+
+            // the first one's end is joined on the second; the second is not joined back on it
+            Frmw frmw = Reopen();
+            Assert.Empty(frmw.SubObjects.Single(s => s.Id == first.Id).SubObjects);
+            SecondaryNode node = Assert.IsType<SecondaryNode>(Assert.Single(frmw.SubObjects.Single(s => s.Id == second.Id).SubObjects));
+            Assert.Equal(first.Id, Assert.IsType<SecondaryJoint>(Assert.Single(node.SubObjects)).Cref);
+        }
     }
 }

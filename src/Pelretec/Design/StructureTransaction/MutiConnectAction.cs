@@ -80,8 +80,8 @@ namespace Pelretec.Design.StructureTransaction
                         // Connections are built on a clone; the original is swapped for the clone
                         // in modifyOper.
                         StructSection newStruct = structSec.Clone() as StructSection;
-                        ConnectStructSection(newStruct, LeftList, true, createOper);
-                        ConnectStructSection(newStruct, RightList, false, createOper);
+                        ConnectStructSection(structSec, newStruct, LeftList, true, createOper);
+                        ConnectStructSection(structSec, newStruct, RightList, false, createOper);
                         modifyOper.Add(structSec, newStruct, true);
                     }
                 }
@@ -95,7 +95,7 @@ namespace Pelretec.Design.StructureTransaction
         /// <summary>
         /// Joins one end of sctn to the best candidate; an empty list leaves that end as it is.
         /// </summary>
-        void ConnectStructSection(StructSection sctn, List<StructSection> list, bool bStart, MultiCreateOperate createOper)
+        void ConnectStructSection(StructSection sctnOrigin, StructSection sctn, List<StructSection> list, bool bStart, MultiCreateOperate createOper)
         {
             if (list.Count == 0)
             {
@@ -107,7 +107,7 @@ namespace Pelretec.Design.StructureTransaction
             // The target's shared clone takes the joint, so several members joining one target
             // change a single copy.
             SectionMethod.CreateProecssor(sctnConnect, info.CloneStruct, sctn, bStart, createOper);
-            info.LinkStructSection.Add(sctn);
+            info.LinkStructSection.Add(sctnOrigin);
         }
 
         bool IsLinked(StructSection ownerSctn, StructSection linkSctn)
