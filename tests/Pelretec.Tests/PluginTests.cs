@@ -397,5 +397,53 @@ namespace Pelretec.Tests
                 }
             }
         }
+
+        [Fact]
+        public void CaesarExportGivesEachCycleCountItsOwnFatigueFactor()
+        {
+            // the branch's elbow of A106B, the one material of the program's material list: the
+            // run from the elbow to the branch's tail takes allowable stresses
+            Branch branch = DraftIsoTests.CreateBranch();
+            Pelretec.Catalogue.CatalogueDomain.Spco spco = ((PipeComponent)branch.SubObjects[1]).GetSpco();
+            Pelretec.Catalogue.CatalogueDomain.MaterialText text = new Pelretec.Catalogue.CatalogueDomain.MaterialText();
+            text.Id = new ObjectId("=2/9900");
+            text.Xtext = "A106B";
+            // in the catalogue, beside the elbow's spec
+            spco.Owner.Owner.AddSub(text);
+            ((PelretecAccessor)spco.Accessor).HashCache[text.Id] = text;
+            spco.Matxt = text.Id;
+            MaterialDatabase materials = new MaterialDatabase();
+            materials.listCode.Add(new MaterialCode { Name = "A106B", CiiId = 1 });
+            materials.listMater.Add(new Material { Id = 1 });
+            string file = Path.Combine(Application.Instance().ApplicatinPath, "Material.dll");
+            System.Reflection.FieldInfo set = typeof(MaterialSet).GetField("m_inst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            object oldSet = set.GetValue(null);
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // the material list read again, as at the program's start
+                Assert.True(materials.SaveXml(file));
+                set.SetValue(null, Activator.CreateInstance(typeof(MaterialSet), true));
+                StressParam param = new StressParam();
+                param.Path = dir;
+                param.strFileName = "P1.cii";
+                // the first temperature's cycle count left at 0, the second's 5000
+                param.cycleList[1] = 5000;
+                new CaesarIIVer4().CreateFile(new ComponentCollection((Pelretec.Design.Pipe.Pipe)branch.Owner).CellCollect, param);
+
+                List<string> lines = new List<string>(File.ReadAllLines(Path.Combine(dir, "P1.cii")));
+                string[] record = lines[lines.IndexOf("#$ ALLOWBLS") + 1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                // (2500 / 5000) to the power 0.2
+                Assert.Equal(1.0, double.Parse(record[4]), 6);
+                Assert.Equal(0.870550, double.Parse(record[5]), 6);
+            }
+            finally
+            {
+                set.SetValue(null, oldSet);
+                File.Delete(file);
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }

@@ -323,18 +323,18 @@ namespace Pelretec.Stress.StressInterface
                         lAllowStress[15] = mat.GetAllowStress(m_param.tempList[6]);
                         lAllowStress[16] = mat.GetAllowStress(m_param.tempList[7]);
                         lAllowStress[17] = mat.GetAllowStress(m_param.tempList[8]);
-                        // A cycle count above 2500 yields 4.78176 (2500 to the power 0.2) times the
-                        // first cycle count to the power -0.2, a factor below 1 that falls as the
-                        // count grows; otherwise the factor is 1.
+                        // Each cycle count above 2500 yields 4.78176 (2500 to the power 0.2) times
+                        // that count to the power -0.2, a factor below 1 that falls as the count
+                        // grows; otherwise the factor is 1.
                         lAllowStress[4] = (m_param.cycleList[0] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[0], -0.2) : 1;
-                        lAllowStress[5] = (m_param.cycleList[1] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[0], -0.2) : 1;
-                        lAllowStress[6] = (m_param.cycleList[2] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[0], -0.2) : 1;
-                        lAllowStress[18] = (m_param.cycleList[3] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[0], -0.2) : 1;
-                        lAllowStress[19] = (m_param.cycleList[4] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[0], -0.2) : 1;
-                        lAllowStress[20] = (m_param.cycleList[5] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[0], -0.2) : 1;
-                        lAllowStress[21] = (m_param.cycleList[6] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[0], -0.2) : 1;
-                        lAllowStress[22] = (m_param.cycleList[7] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[0], -0.2) : 1;
-                        lAllowStress[23] = (m_param.cycleList[8] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[0], -0.2) : 1;
+                        lAllowStress[5] = (m_param.cycleList[1] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[1], -0.2) : 1;
+                        lAllowStress[6] = (m_param.cycleList[2] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[2], -0.2) : 1;
+                        lAllowStress[18] = (m_param.cycleList[3] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[3], -0.2) : 1;
+                        lAllowStress[19] = (m_param.cycleList[4] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[4], -0.2) : 1;
+                        lAllowStress[20] = (m_param.cycleList[5] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[5], -0.2) : 1;
+                        lAllowStress[21] = (m_param.cycleList[6] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[6], -0.2) : 1;
+                        lAllowStress[22] = (m_param.cycleList[7] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[7], -0.2) : 1;
+                        lAllowStress[23] = (m_param.cycleList[8] > 2500) ? 4.78176 * Math.Pow(m_param.cycleList[8], -0.2) : 1;
                         lAllowStress[7] = 1;
                         lAllowStress[24] = 1;
                     }
