@@ -5,7 +5,9 @@ using System.Windows.Forms;
 using Autodesk.AutoCAD.EditorInput;
 using Pelretec.Design;
 using Pelretec.Design.DesignTransaction;
+using Pelretec.Design.Equip;
 using Pelretec.Design.Pipe;
+using Pelretec.Design.Primitives;
 using Pelretec.Forms;
 using Pelretec.FrameWork;
 using Pelretec.Graphics.GeometricProcessor;
@@ -146,6 +148,32 @@ namespace Pelretec.Tests
             finally
             {
                 form.Close();
+            }
+        }
+
+        // 批编辑属性 on a sub-equipment: its boxes' grid shows each box's key points (an array) in
+        // columns ahead of its name, and OK saves the name typed.
+        [Fact]
+        public void EditChildrenSavesTheNameTypedForABoxAfterItsKeyPoints()
+        {
+            using (SamProject project = new SamProject(SamProject.Design))
+            {
+                Zone zone = DesignFormTests.SaveZone(project);
+                Equipment equip = new Equipment();
+                SubEquipment sube = new SubEquipment();
+                equip.AddSub(sube);
+                GTDesBox box = new GTDesBox();
+                sube.AddSub(box);
+                CatalogueData.Save(zone.GetModule(), equip, zone);
+
+                new Message("EditChildren").AddParam(sube).Invoke();
+                using (Form_GeneralElementEditor editor = System.Windows.Forms.Application.OpenForms.OfType<Form_GeneralElementEditor>().Single(f => f.Visible))
+                {
+                    Dialogs.Field<SimpleDataGridView>(editor, "SDGV_Children").Rows[0].Cells["Name"].Value = "/B1";
+                    Dialogs.Field<Button>(editor, "Button_OK").PerformClick();
+                }
+
+                Assert.Equal("/B1", project.Reopen(FrameWork.Module.DesignModule).Accessor.Get(box.Id).Name);
             }
         }
     }

@@ -446,7 +446,10 @@ namespace Pelretec.Forms
 
 					if (PropertyColumnMapping.IsEnumerable(kvp.Key))
 					{
-						object list = kvp.Key.GetValue(data, null);
+						// An array cannot grow, so its items are gathered in a list and set as a new
+						// array below (a missing array stays missing when no cell has an item); the
+						// array the item holds is not cleared.
+						object list = kvp.Key.PropertyType.IsArray ? new ArrayList() : kvp.Key.GetValue(data, null);
 						if (list == null)
 						{
 							// A missing list is created first, so its property type needs a public
@@ -474,6 +477,9 @@ namespace Pelretec.Forms
 									anIlist.Add(value);
 							}
 						}
+						if (kvp.Key.PropertyType.IsArray && kvp.Key.CanWrite
+							&& (((ArrayList)list).Count > 0 || kvp.Key.GetValue(data, null) != null))
+							kvp.Key.SetValue(data, ((ArrayList)list).ToArray(kvp.Key.PropertyType.GetElementType()), null);
 					}
 					else if (kvp.Value[0].ListPropertyIndex < 0
 						&& kvp.Value[0].Property.CanWrite)
