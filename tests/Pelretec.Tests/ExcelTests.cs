@@ -142,5 +142,27 @@ namespace Pelretec.Tests
                 File.Delete(strTemplate);
             }
         }
+
+        // A table read from a template, whose first inserted row is not set, trimmed to two of its
+        // rows keeps those two.
+        [Fact]
+        public void TrimmingATableWithNoInsertedRowKeepsTheRowsAsked()
+        {
+            string strTemplate = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(strTemplate, TEMPLATE);
+                Table table = ExcelXmlDocument.PraseExcel(strTemplate).Worksheets[0].Table;
+
+                table.Trim(2, 3);
+
+                Assert.Equal(2, table.Rows.Count);
+                Assert.Equal("Pipe", table[1, 1].Value);
+            }
+            finally
+            {
+                File.Delete(strTemplate);
+            }
+        }
     }
 }

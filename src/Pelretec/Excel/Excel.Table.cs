@@ -650,10 +650,11 @@ namespace Pelretec.Excel
             }
 
             //裁剪头部
-            for (int i = (int)this.FristInsertedRowIndex; i < nIndexMin; i++)
+            for (int i = (int)Math.Max(this.FristInsertedRowIndex, 1); i < nIndexMin; i++)
             {
-                // Removes rows from FristInsertedRowIndex up to nIndexMin - 1. Example:
-                // FristInsertedRowIndex 1 and nIndexMin 3 remove rows 1 and 2.
+                // Removes rows from FristInsertedRowIndex up to nIndexMin - 1, an index of 0
+                // counting as 1 as above. Example: FristInsertedRowIndex 1 and nIndexMin 3 remove
+                // rows 1 and 2.
                 var nextNode = node.Next;
                 Rows.Remove(node);
                 node = nextNode;
