@@ -160,7 +160,11 @@ namespace Pelretec.Forms.DwgViewerUI
                 m_dwgViewer = CreateSellaRa();
                 m_dwgViewer.InitControl(strDwgName);
                 m_dwgViewer.UpdateCE();
-                Controls.Add((Control)m_dwgViewer);
+                // The fallback viewer is no control, so it is not added.
+                if (m_dwgViewer is Control)
+                {
+                    Controls.Add((Control)m_dwgViewer);
+                }
                 m_dwgViewer.Dock = DockStyle.Fill;
                 m_dwgViewer.Size = this.Size;
             }
@@ -184,16 +188,20 @@ namespace Pelretec.Forms.DwgViewerUI
             {
                 // The old viewer is removed and disposed first, so the panel holds at most one
                 // child viewer.
-                if (m_dwgViewer != null)
+                Control ctr = m_dwgViewer as Control;
+                if (ctr != null)
                 {
-                    Control ctr = (Control) m_dwgViewer;
                     Controls.Remove(ctr);
                     ctr.Dispose();
                 }
 
                 m_dwgViewer = CreateSellaRa();
                 m_dwgViewer.InitControl(gMent);
-                Controls.Add((Control)m_dwgViewer);
+                // The fallback viewer is no control, so it is not added.
+                if (m_dwgViewer is Control)
+                {
+                    Controls.Add((Control)m_dwgViewer);
+                }
                 m_dwgViewer.Dock = DockStyle.Fill;
                 m_dwgViewer.Size = this.Size;
             }
