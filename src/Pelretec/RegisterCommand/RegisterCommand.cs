@@ -219,9 +219,8 @@ namespace Pelretec.RegisterCommand
         [CommandMethod("RemoveCE", CommandFlags.UsePickSet)]
         public void HideNode()
         {
-            Module module = Application.Instance().ActiveProject.ActiveModule;
-            // Only the module is checked for null. ActiveProject is used without a check, so a
-            // missing project throws before this message box can be shown.
+            Module module = Application.Instance().ActiveProject?.ActiveModule;
+            // With no project or no module open, the user is told so and nothing is sent.
             if (module == null)
             {
                 System.Windows.Forms.MessageBox.Show("目前没有活动的工程和模块,请打开相应的Pdmax工程和模块!");
