@@ -259,5 +259,21 @@ namespace Pelretec.Tests
             Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(xml, ">M21<").Count);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(xml, "&lt;21&gt;").Count);
         }
+
+        // By default only the objects whose statistic flag is set are counted: a branch whose head
+        // flag is set, as a new branch's is, counts its head tube (from a head facing along the
+        // branch to the valve) with the tube after the valve.
+        [Fact]
+        public void TheMaterialWorldCountsTheHeadTubeOfABranchWhoseHeadFlagIsSet()
+        {
+            Branch branch = DraftIsoTests.CreateBranch();
+            branch.HDirection = Pelretec.Graphics.GeometricProcessor.GeDirection3d.DX;
+
+            MaterialNode world = new GlobalModelFactory(new MaterialSpec()).CreateWorld(branch);
+
+            MaterialNode mbranch = world.Container[0].Container[0].Container[0].Container[0];
+            MaterialSpco tube = mbranch.Container.OfType<MaterialSpco>().Single(s => s.ItemCode == "TUBE100");
+            Assert.Equal(2, tube.Container.Count);
+        }
     }
 }

@@ -84,7 +84,7 @@ namespace Pelretec.Draft.Report
 
         private void CreateChild(Branch theBranch)
         {
-            if (m_mSpec == null || m_mSpec.UseStatisticFlag == false || theBranch.CanStaticalTube == false)
+            if (m_mSpec == null || m_mSpec.UseStatisticFlag == false || theBranch.CanStaticalTube == true)
             {
                 Tube theTube = theBranch.GetBranchHead().Tube;
                 if (theTube != null && IsStatistical(theTube.Type, theTube.Shop))

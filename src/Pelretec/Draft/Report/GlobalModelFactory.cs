@@ -227,9 +227,8 @@ namespace Pelretec.Draft.Report
             if (mbranch == null)
                 return null;
             // When statistic flags are in use, the head tube is counted only when the branch says
-            // its tube cannot be counted. The condition here is the opposite of the one used for
-            // component tubes below.
-            if (m_mSpec.UseStatisticFlag == false || theBranch.CanStaticalTube == false)
+            // its tube can be counted, as component tubes are below.
+            if (m_mSpec.UseStatisticFlag == false || theBranch.CanStaticalTube == true)
             {
                 Tube theTube = theBranch.GetBranchHead().Tube;
 
