@@ -429,5 +429,46 @@ namespace Pelretec.Tests
                 }
             }
         }
+
+        [Fact]
+        public void ASubBranchModifiedToConnectToATeeOfAnHvacOffTheOriginHasItsHeadAtTheTeesOutlet()
+        {
+            WithComponentDialog<RECTSTRA>("RECT", 1, (project, branch, dlg) =>
+            {
+                using (DialogCloser closer = new DialogCloser())
+                {
+                    Field<Button>(dlg, "m_btnOK").PerformClick();
+                }
+                // the straight stands for the tee; the HVAC is moved 500 up from the origin
+                PipeComponent tee = Assert.IsAssignableFrom<PipeComponent>(Assert.Single(branch.SubObjects));
+                tee.Type = PdmsTypeManager.THRE;
+                ((DesignNodeObject)branch.Owner).Pos = new GePoint3d(0, 0, 500);
+                Branch sub = (Branch)NodeObject.CreateInstance(PdmsTypeManager.BRAN);
+                sub.Name = "/B2";
+                Save(project.Open(Module.DesignModule), sub, branch.Owner);
+                Application.Instance().ActiveObject = sub;
+                ScriptedEditor editor = new ScriptedEditor();
+                editor.PickEntity(tee);
+                ScriptedDocumentManager.Use(editor);
+                try
+                {
+                    // 修改支管道: 连接到 三通, the tee picked, 应用
+                    using (DialogCloser closer = new DialogCloser())
+                    using (SBranchFrom form = new SBranchFrom(OPNEMODEL.eMODIFY))
+                    {
+                        form.Show();
+                        Field<ComboBox>(form, "m_cmbHeadConnectTo").Text = "三通";
+                        Field<Button>(form, "m_btnOk").PerformClick();
+                        Assert.Equal("", closer.Shown);
+                    }
+                }
+                finally
+                {
+                    ScriptedDocumentManager.Release();
+                }
+
+                Assert.True(sub.GetBranchHeadPort().Axis.Location.IsEqualTo(tee.GetLeavePoint().Axis.Location));
+            });
+        }
     }
 }

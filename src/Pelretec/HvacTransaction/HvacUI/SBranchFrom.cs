@@ -354,9 +354,9 @@ namespace Pelretec.HvacTransaction.HvacUI
                     }
                 }
                 // The leave point overrides the position and direction taken from point 3 above.
-                // Only Hconnect from that loop survives. This location is used as returned,
-                // without the inverse transform applied above.
-                newNode.HPosition = refComponent.GetLeavePoint().Axis.Location;
+                // Only Hconnect from that loop survives. Its location is brought into the branch's
+                // coordinates by the same inverse transform as above.
+                newNode.HPosition = refComponent.GetLeavePoint().Axis.Location.Transformed(oldNode.GetTransform(null).Inverted());
                 newNode.HDirection = refComponent.GetLeavePoint().Axis.Direction;
 
                 // 支管道连接到附加管件上
