@@ -217,5 +217,24 @@ namespace Pelretec.Tests
 
             Assert.All(added, id => Assert.True(id.IsErased));
         }
+
+        /// <summary>A box with a child box beside it gives as its union copy one solid that
+        /// reaches over both boxes.</summary>
+        [Fact]
+        public void TheUnionCopyOfABodyWithAChildIsOneSolidOverBoth()
+        {
+            GmBox parent = new GmBox();
+            parent.XLength = parent.YLength = parent.ZLength = 2;
+            GmBox child = new GmBox();
+            child.XLength = child.YLength = child.ZLength = 2;
+            child.Location = new GePoint3d(10, 0, 0);
+            parent.Children.Add(child);
+            GrBody body = GrBody.DeeplyConvertFrom(parent, null);
+
+            GrSolid3d union = Assert.IsAssignableFrom<GrSolid3d>(Assert.Single(body.GetUnionCopy().Items));
+
+            Assert.Equal(-1.0, union.GeomExtents.MinPoint.X, 6);
+            Assert.Equal(11.0, union.GeomExtents.MaxPoint.X, 6);
+        }
     }
 }

@@ -380,12 +380,16 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
         public GrEntitySet GetUnionCopy()
         {
             // Children must already be built by UpdateChildren before this runs. Each GrBody child
-            // is visited recursively, depth first.
+            // is visited recursively, depth first; a body with no children gives a copy of itself
+            // alone.
             GrEntitySet result = new GrEntitySet();
+            GrSolid3d unionBody = this.Clone() as GrSolid3d;
+            result.Items.Add(unionBody);
 
             GrEntitySet unionSet = null;
             GrBody subBody;
 
+            if (this.Children != null)
             foreach (IGrEntity item in this.Children)
             {
                 subBody = item as GrBody;
@@ -395,9 +399,10 @@ namespace Pelretec.Graphics.CADExtensions.DatabaseServices
 
                     foreach (IGrEntity unionItem in unionSet.Items)
                     {
-                        // A fresh clone is unioned each time, so subBody itself stays unchanged in
-                        // Children.
-                        BooleanOperation(GeBooleanOperationType.Union, subBody.Clone() as GrBody);
+                        // The child's union copy is merged into this body's copy and then
+                        // disposed, so neither this body nor subBody in Children changes.
+                        unionBody.BooleanOperation(GeBooleanOperationType.Union, unionItem as GrSolid3d);
+                        unionItem.Dispose();
                     }
                 }
             }
