@@ -23,12 +23,14 @@ namespace Pelretec.Graphics.AcadImplement.Assistant
 		{}
 		/// <summary>
 		/// Calls the base without an underlying assistant, so the plane graphics are created here
-		/// and then placed in the block the base has already made.
+		/// and then placed in the block the base has already made; the insert is then refreshed to
+		/// show them.
 		/// </summary>
 		public BRefVAPseudoPlane( GeGeneralCoordinateSystem3d pos, Double size ) : base( pos )
 		{
             UnderlyingAssistant = new VAPseudoPlane(pos, size);
             UnderlyingAssistant.AddToBlock(this.Block.Id);
+            UpdateAssociations();
 		}
         
 		public override void Run()
