@@ -236,5 +236,19 @@ namespace Pelretec.Tests
             Assert.Equal(-1.0, union.GeomExtents.MinPoint.X, 6);
             Assert.Equal(11.0, union.GeomExtents.MaxPoint.X, 6);
         }
+
+        /// <summary>A new block added to the drawing's block table still wraps its record: it
+        /// gives the record's id and its origin.</summary>
+        [Fact]
+        public void ABlockAddedToTheBlockTableStillGivesItsRecordsIdAndOrigin()
+        {
+            ArxBlock block = new ArxBlock();
+            block.Origin = new GePoint3d(1, 2, 3);
+
+            block.AddToBlockTable(ActiveDatabase);
+
+            Assert.IsType<BlockTableRecord>(CadObject(block.Id));
+            Assert.Equal(new GePoint3d(1, 2, 3), block.Origin);
+        }
     }
 }

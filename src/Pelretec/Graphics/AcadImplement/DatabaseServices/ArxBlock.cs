@@ -42,9 +42,6 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
             // throws, Dispose is skipped.
             ArxTransaction trans = ArxTransaction.StartTransaction(db);
             trans.AddBlock(WrappedBlockTableRecord);
-            // The wrapper drops its reference once the record has been handed to the transaction.
-            // After this call this instance no longer wraps any record.
-            WrappedBlockTableRecord = null;
             trans.Commit();
             trans.Dispose();
         }
@@ -120,8 +117,8 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
         {
             get { return WrappedDBObject as AcadDb.BlockTableRecord; }
 
-            // The setter replaces the wrapped object. AddToBlockTable sets it to null after the
-            // record has been handed to the transaction.
+            // The setter replaces the wrapped object. AddToBlockTable keeps it, so the block still
+            // wraps its record once it is in the table.
             set { WrappedDBObject = value; }
         }
 
