@@ -19,11 +19,11 @@ namespace Pelretec.Graphics.AcadImplement.DatabaseServices
 
         public ArxObjectId(Autodesk.AutoCAD.DatabaseServices.ObjectId acadWrappee) { WrappedObjectId = acadWrappee; }
         /// <summary>
-        /// The long or pointer value is cast to int before wrapping, so its high bits are dropped
-        /// on 64-bit input.
+        /// The long or pointer value is wrapped whole as a pointer, so no high bits are dropped on
+        /// 64-bit input.
         /// </summary>
-        public ArxObjectId(long oldId) { WrappedObjectId = new Autodesk.AutoCAD.DatabaseServices.ObjectId((int)oldId); }
-        public ArxObjectId(IntPtr oldId) { WrappedObjectId = new Autodesk.AutoCAD.DatabaseServices.ObjectId((int)oldId); }
+        public ArxObjectId(long oldId) { WrappedObjectId = new Autodesk.AutoCAD.DatabaseServices.ObjectId(new IntPtr(oldId)); }
+        public ArxObjectId(IntPtr oldId) { WrappedObjectId = new Autodesk.AutoCAD.DatabaseServices.ObjectId(oldId); }
 
         #region operator
 		public static bool operator !=(ArxObjectId a, ArxObjectId b) { return a.WrappedObjectId != b.WrappedObjectId; }
