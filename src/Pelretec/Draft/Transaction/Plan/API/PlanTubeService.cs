@@ -218,9 +218,9 @@ namespace Pelretec.Draft.Transaction.Plan.API
             {
                 foreach (long entityId in listEntitys)
                 {
-                    // The stored long is narrowed to int to build the ObjectId. Ids that do not
-                    // fit in an int will not round-trip.
-                    ObjectId oId = new ObjectId((int)entityId);
+                    // The stored long is passed whole as a pointer to build the ObjectId, so ids
+                    // beyond the int range round-trip too.
+                    ObjectId oId = new ObjectId(new IntPtr(entityId));
                     DBObject obj = trans.GetObject(oId, OpenMode.ForWrite, false);
                     if (obj == null)
                         continue;
@@ -524,7 +524,7 @@ namespace Pelretec.Draft.Transaction.Plan.API
                 List<long> cloneList = new List<long>(listComponentEntitysId);
                 foreach (long entityId in cloneList)
                 {
-                    ObjectId oId = new ObjectId((int)entityId);
+                    ObjectId oId = new ObjectId(new IntPtr(entityId));
                     DBObject obj = trans.GetObject(oId, OpenMode.ForWrite, false);
                     if (obj == null)
                         continue;
