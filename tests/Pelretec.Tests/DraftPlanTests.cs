@@ -7,7 +7,11 @@ using Pelretec.Design;
 using Pelretec.Design.Pipe;
 using Pelretec.Draft.Specification;
 using Pelretec.Draft.Transaction;
+using Pelretec.Draft.Transaction.Plan;
 using Pelretec.FrameWork;
+using Pelretec.Graphics.CADExtensions.DatabaseServices;
+using Pelretec.Graphics.GeometricModel;
+using Pelretec.Graphics.GeometricProcessor;
 using Xunit;
 using CadHost = Autodesk.AutoCAD.Host.Host;
 using CadApplication = Autodesk.AutoCAD.ApplicationServices.Application;
@@ -19,6 +23,7 @@ using CadOpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
 using CadObjectId = Autodesk.AutoCAD.DatabaseServices.ObjectId;
 using CadEntity = Autodesk.AutoCAD.DatabaseServices.Entity;
 using Message = Pelretec.Msg.Message;
+using Module = Pelretec.FrameWork.Module;
 
 namespace Pelretec.Tests
 {
@@ -152,6 +157,60 @@ namespace Pelretec.Tests
 
             Assert.Equal("EL+50TOP", elevation.GetElevationText(-50, 200, PlanElevationTypes.eTop));
             Assert.Equal("EL-50BOP", elevation.GetElevationText(50, 200, PlanElevationTypes.eBottom));
+        }
+
+        /// <summary>A project whose name makes its nodes' full names longer than 64 characters.</summary>
+        private class LongNamedProject : MemoryProject
+        {
+            public override string Name
+            {
+                get { return "ETHYLENE-PLANT-REVAMP-UTILITIES-AND-OFFSITES"; }
+            }
+        }
+
+        // A profile made through the plan API finds the node of a drawn entity whose full name
+        // (project type, project name, module, id) is longer than 64 characters.
+        [Fact]
+        public void AProfileFindsTheNodeOfAnEntityWhoseFullNameIsLongerThan64Characters()
+        {
+            LongNamedProject project = new LongNamedProject();
+            PelretecAccessor accessor = new PelretecAccessor();
+            World world = new World();
+            world.Accessor = accessor;
+            project.Add(new Module(project, Module.DesignModule, world, accessor));
+            Pipe pipe = new Pipe();
+            pipe.Id = new ObjectId("=3/1");
+            world.AddSub(pipe);
+            accessor.HashCache[pipe.Id] = pipe;
+            Assert.True(pipe.GetFullName().Length > 64);
+            string from = Path.GetDirectoryName(new Uri(typeof(DraftTransHandler).Assembly.CodeBase).LocalPath);
+            string to = Path.GetDirectoryName(typeof(DraftTransHandler).Assembly.Location);
+            foreach (string so in Directory.GetFiles(from, "*.so"))
+                if (!File.Exists(Path.Combine(to, Path.GetFileName(so))))
+                    File.Copy(so, Path.Combine(to, Path.GetFileName(so)));
+            Assert.True(Autodesk.AutoCAD.Host.DraftProfileEntryPoints.Register());
+            Dictionary<string, Project> projects = (Dictionary<string, Project>)typeof(Application).GetField("m_ProjectDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Application.Instance());
+            string strProject = project.Name + "-" + project.Type;
+            if (Application.DocumentManager.CurrentDocument == null)
+                Application.DocumentManager.CreateModelDocument();
+            IGraphicSpace space = Application.DocumentManager.CurrentDocument.GraphicSpace;
+            GraphicParam param = new GraphicParam();
+            param.Id = param.XData = pipe.GetFullName();
+            space.Show(new GrLine(new GmLine(new GePoint3d(0, 0, 0), new GePoint3d(1000, 0, 0))), param);
+            try
+            {
+                projects[strProject] = project;
+                Dictionary<object, PlanObject> map;
+                PlanManager.PLANAPI.apiCreateProfile(true);
+                PlanManager.PLANAPI.GetProfileEntitys(new List<long>(), out map);
+
+                Assert.True(map.ContainsKey(pipe));
+            }
+            finally
+            {
+                projects.Remove(strProject);
+                space.Erase(param.Id);
+            }
         }
     }
 }

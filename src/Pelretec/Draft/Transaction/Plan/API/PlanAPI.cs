@@ -331,7 +331,7 @@ namespace Pelretec.Draft.Transaction.Plan.API
             try
             {
                 long oldId = 0;
-                StringBuilder data = new StringBuilder( 64 );
+                StringBuilder data = new StringBuilder( 2049 );
                 bool hide = false;
                 bool silenced = false;
 
@@ -342,7 +342,9 @@ namespace Pelretec.Draft.Transaction.Plan.API
                 for ( int i = 0; i < infoCount; i++ )
                 {
                     // The same StringBuilder and ref locals are reused for every index, so each
-                    // call must overwrite all of them. Its capacity of 64 is only a starting size.
+                    // call must overwrite all of them. The call takes no length, so the capacity
+                    // is the buffer it writes into: 2049 holds the longest string the host keeps
+                    // in extended data.
                     planGetProfileEntityInfo( i, ref oldId, data, ref hide, ref silenced );
 
                     // listExclude must not be null here. Unlike ReadProfile, there is no null
