@@ -54,6 +54,21 @@ namespace Pelretec.Tests
             return list;
         }
 
+        /// <summary>
+        /// Puts the native stand-ins beside the plug-in's shadow copy and joins the drafting
+        /// module's stand-in, as the host does when it starts; gives the plug-in's own folder.
+        /// </summary>
+        private static string JoinDraftProfile()
+        {
+            string from = Path.GetDirectoryName(new Uri(typeof(DraftTransHandler).Assembly.CodeBase).LocalPath);
+            string to = Path.GetDirectoryName(typeof(DraftTransHandler).Assembly.Location);
+            foreach (string so in Directory.GetFiles(from, "*.so"))
+                if (!File.Exists(Path.Combine(to, Path.GetFileName(so))))
+                    File.Copy(so, Path.Combine(to, Path.GetFileName(so)));
+            Assert.True(Autodesk.AutoCAD.Host.DraftProfileEntryPoints.Register());
+            return from;
+        }
+
         // AutoPlane (its handler, behind the licence check) reads the default plan rules that ship
         // in run/config, shows the zone in the graphic space, has the drafting module make its
         // profile and lays the view out: the pipe's entities are in the host's drawing as the
@@ -64,13 +79,7 @@ namespace Pelretec.Tests
             Branch branch = DraftIsoTests.CreateBranch();
             Zone zone = (Zone)branch.Owner.Owner;
             Project project = branch.GetModule().Owner;
-            string from = Path.GetDirectoryName(new Uri(typeof(DraftTransHandler).Assembly.CodeBase).LocalPath);
-            string to = Path.GetDirectoryName(typeof(DraftTransHandler).Assembly.Location);
-            foreach (string so in Directory.GetFiles(from, "*.so"))
-                if (!File.Exists(Path.Combine(to, Path.GetFileName(so))))
-                    File.Copy(so, Path.Combine(to, Path.GetFileName(so)));
-            // the host joins the drafting module's stand-in when it starts
-            Assert.True(Autodesk.AutoCAD.Host.DraftProfileEntryPoints.Register());
+            string from = JoinDraftProfile();
             string strRun = from;
             while (!File.Exists(Path.Combine(strRun, "run", "config", "DraftConfig.xml")))
                 strRun = Path.GetDirectoryName(strRun);
@@ -183,12 +192,7 @@ namespace Pelretec.Tests
             world.AddSub(pipe);
             accessor.HashCache[pipe.Id] = pipe;
             Assert.True(pipe.GetFullName().Length > 64);
-            string from = Path.GetDirectoryName(new Uri(typeof(DraftTransHandler).Assembly.CodeBase).LocalPath);
-            string to = Path.GetDirectoryName(typeof(DraftTransHandler).Assembly.Location);
-            foreach (string so in Directory.GetFiles(from, "*.so"))
-                if (!File.Exists(Path.Combine(to, Path.GetFileName(so))))
-                    File.Copy(so, Path.Combine(to, Path.GetFileName(so)));
-            Assert.True(Autodesk.AutoCAD.Host.DraftProfileEntryPoints.Register());
+            JoinDraftProfile();
             Dictionary<string, Project> projects = (Dictionary<string, Project>)typeof(Application).GetField("m_ProjectDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Application.Instance());
             string strProject = project.Name + "-" + project.Type;
             if (Application.DocumentManager.CurrentDocument == null)
