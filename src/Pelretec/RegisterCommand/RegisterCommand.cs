@@ -240,10 +240,16 @@ namespace Pelretec.RegisterCommand
         [CommandMethod("ShowRefNodes")]
         public void ShowRefNodes()
         {
+            Module module = Application.Instance().ActiveProject?.ActiveModule;
+            // With no project or no module open, the user is told so and nothing is sent.
+            if (module == null)
+            {
+                System.Windows.Forms.MessageBox.Show("目前没有活动的工程和模块,请打开相应的Pdmax工程和模块!");
+                return;
+            }
+
             Message message = new Message(PelretecEnum.Tree, PelretecEnum.ShowRefNodes);
-            // ActiveProject and ActiveModule are used without a null check, so this command throws
-            // when no project or module is open.
-            message.AddParam(Application.Instance().ActiveProject.ActiveModule.SelectNodes);
+            message.AddParam(module.SelectNodes);
             message.Invoke();
         }
 
@@ -391,9 +397,17 @@ namespace Pelretec.RegisterCommand
         [CommandMethod("ExportPdmsMacro")]
         public void OutputMacro()
         {
+            Module module = Application.Instance().ActiveProject?.ActiveModule;
+            // With no project or no module open, the user is told so and nothing is sent.
+            if (module == null)
+            {
+                System.Windows.Forms.MessageBox.Show("目前没有活动的工程和模块,请打开相应的Pdmax工程和模块!");
+                return;
+            }
+
             // The selection set is passed as it is, with no copy and no count check, so an empty
             // selection still sends the export message.
-            Pelretec.FrameWork.BaseType.SelectSet selSet = Application.Instance().ActiveProject.ActiveModule.SelectNodes;
+            Pelretec.FrameWork.BaseType.SelectSet selSet = module.SelectNodes;
             Message message = new Message("ExportPdmsMacro");
             message.AddParam(selSet);
             message.Invoke();
