@@ -170,5 +170,26 @@ namespace Pelretec.Tests
                 Assert.Equal(4, cate.SubObjects.Count);
             }
         }
+
+        [Fact]
+        public void NewCateCurrentElementRefusedForThePointSetPutsItsBoxBackToCreateAfterTheDataSetBoxWasSetToNone()
+        {
+            using (SamProject project = new SamProject(SamProject.Cata))
+            using (new DialogCloser())
+            {
+                Form_CategoryDefinition form = NewCate(project, out Module module, out Section sect);
+                Field<TabControl>(form, "tabControl1").SelectedIndex = 1;
+                ComboBox dataSet = Field<ComboBox>(form, "ComboBox_DataSet");
+                ComboBox portSet = Field<ComboBox>(form, "ComboBox_PortSet");
+                dataSet.Focus();
+                dataSet.SelectedIndex = 3;
+                // The active node is the section, not a point set: the choice is refused.
+                portSet.Focus();
+                portSet.SelectedIndex = 2;
+                int index = portSet.SelectedIndex;
+                form.Close();
+                Assert.Equal(1, index);
+            }
+        }
     }
 }

@@ -237,6 +237,7 @@ namespace Pelretec.Catalogue.Transaction.UI
         void ComboBox_DataSet_Enter(object sender, EventArgs e)
         {
             ActiveComboBox = ComboBox_DataSet;
+            LastSelectedIndex = ActiveComboBox.SelectedIndex;
             if (ActiveComboBox.SelectedIndex == 0)
             {
                 // Save the chosen id before re-running the handler. Assigning the grid's
@@ -253,6 +254,7 @@ namespace Pelretec.Catalogue.Transaction.UI
         void ComboBox_DetailText_Enter(object sender, EventArgs e)
         {
             ActiveComboBox = ComboBox_DetailText;
+            LastSelectedIndex = ActiveComboBox.SelectedIndex;
             if (ActiveComboBox.SelectedIndex == 0)
             {
                 // Same as for the data set: keep the id, reload the grid, then reselect the row.
@@ -265,6 +267,7 @@ namespace Pelretec.Catalogue.Transaction.UI
         void ComboBox_GeometryModelSet_Enter(object sender, EventArgs e)
         {
             ActiveComboBox = ComboBox_GeometryModelSet;
+            LastSelectedIndex = ActiveComboBox.SelectedIndex;
             if (ActiveComboBox.SelectedIndex == 0)
             {
                 // Same as for the data set: keep the id, reload the grid, then reselect the row.
@@ -277,6 +280,7 @@ namespace Pelretec.Catalogue.Transaction.UI
         void ComboBox_PortSet_Enter(object sender, EventArgs e)
         {
             ActiveComboBox = ComboBox_PortSet;
+            LastSelectedIndex = ActiveComboBox.SelectedIndex;
             if (ActiveComboBox.SelectedIndex == 0)
             {
                 // Same as for the data set: keep the id, reload the grid, then reselect the row.
@@ -340,8 +344,9 @@ namespace Pelretec.Catalogue.Transaction.UI
                             // instead of keeping the first one.
                             Reenter_ComboBox_DataSet = true;
 
-                            // LastSelectedIndex still holds the index from before this change,
-                            // because it is updated only at the end of the handler.
+                            // LastSelectedIndex still holds this box's index from before this
+                            // change, because it is set when the box is entered and updated only
+                            // at the end of the handler.
                             ActiveComboBox.SelectedIndex = LastSelectedIndex;
                         }
                         else
@@ -792,8 +797,8 @@ namespace Pelretec.Catalogue.Transaction.UI
         /// </summary>
         private ComboBox ActiveComboBox=null;		//刚刚入口的ComboBox
         /// <summary>
-        /// A single value for all four boxes, updated at the end of each SelectedIndexChanged
-        /// handler.
+        /// A single value for all four boxes, set to the entered box's index on Enter and updated at
+        /// the end of each SelectedIndexChanged handler.
         /// </summary>
         private int LastSelectedIndex = -1;			//记录上次处于激活的ComboBox中的选择索引
 
