@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using NHibernate;
 using NHibernate.Cfg;
 using NHibernate.Tool.hbm2ddl;
@@ -38,6 +39,12 @@ namespace Pelretec.Tests
             public void Commit()
             {
                 SaveChanges();
+            }
+
+            /// <summary>As after an edit in the grid: the edits pending.</summary>
+            public void MarkEdited()
+            {
+                SetEditorState(-1);
             }
         }
 
@@ -236,6 +243,26 @@ namespace Pelretec.Tests
                 Assert.True(CommonTransInterface.DeleteMultiNode(new List<NodeObject> { site1 }));
                 Assert.Equal(0, editor.EditedCount);
                 editor.DettachPropertyChangedEvent();
+            }
+        }
+
+        [Fact]
+        public void CancellingTheSavePromptOnAnotherSelectionKeepsTheEditsPendingSoTheNextSelectionAsksAgain()
+        {
+            NodeObject site1 = Create("SITE", "/S1", m_world);
+            NodeObject site2 = Create("SITE", "/S2", m_world);
+            using (TestPropertyEditer editor = new TestPropertyEditer())
+            using (DialogCloser closer = new DialogCloser())
+            {
+                editor.SetEditObject(site1);
+                editor.EditedClone(site1).Name = "/S9";
+                editor.MarkEdited();
+
+                // each save prompt closed, as by Cancel: the editor stays on its edits
+                editor.SetEditObject(site2);
+                editor.SetEditObject(site2);
+                Assert.Equal(2, closer.Shown.Split(';').Count(s => s.Contains("保存更改吗")));
+                Assert.Equal("/S9", editor.EditedClone(site1).Name);
             }
         }
     }

@@ -136,12 +136,13 @@ namespace Pelretec.Forms
             {
                 // The flag is cleared before the prompt. If SaveChanges below triggers a change
                 // notification, OnPropertyChanged then sees no pending edits and does not ask
-                // again.
+                // again. Cancel keeps the edits, so they are marked pending again.
                 m_bPropertyChanged = false;     //重置为未修改状态
 
                 DialogResult r = AskSave();     //询问是否保存所有更改
                 if (r == DialogResult.Cancel)
                 {
+                    m_bPropertyChanged = true;
                     return;                     //放弃处理属性节点
                 }
                 else if (r == DialogResult.Yes)
