@@ -229,8 +229,8 @@ namespace Pelretec.Forms
                     DialogResult r = AskSave();     //询问是否保存所有更改
                     if (r == DialogResult.Cancel)
                     {
-                        // Cancel keeps the form open with its edits. The dirty flag was already
-                        // cleared above.
+                        // Cancel keeps the form open with its edits, still marked pending.
+                        m_bPropertyChanged = true;
                         e.Cancel = true;
                         return;                     //放弃关闭
                     }
