@@ -290,5 +290,29 @@ namespace Pelretec.Tests
                 Assert.Equal("/S9", editor.EditedClone(site1).Name);
             }
         }
+
+        [Fact]
+        public void LoadingAChangeMadeElsewhereOverPendingEditsShowsTheChangeWithoutAskingToSaveTheDiscardedEdits()
+        {
+            NodeObject site = Create("SITE", "/S1", m_world);
+            using (TestPropertyEditer editor = new TestPropertyEditer())
+            using (TestPropertyEditer other = new TestPropertyEditer())
+            using (DialogCloser closer = new DialogCloser())
+            {
+                editor.AttachPropertyChangedEvent();
+                editor.SetEditObject(site);
+                editor.EditedClone(site).Name = "/S9";
+                editor.MarkEdited();
+
+                // the load prompt closed, which loads the change
+                other.SetEditObject(site);
+                other.EditedClone(site).Name = "/S5";
+                other.Commit();
+                Assert.Equal(0, closer.Shown.Split(';').Count(s => s.Contains("保存更改吗")));
+                Assert.Equal("/S5", editor.EditedClone(site).Name);
+                Assert.Same(editor.EditedClone(site), Dialogs.Field<System.Windows.Forms.PropertyGrid>(editor, "m_propertyGrid").SelectedObject);
+                editor.DettachPropertyChangedEvent();
+            }
+        }
     }
 }

@@ -455,11 +455,13 @@ namespace Pelretec.Forms
                 DialogResult r = MessageBox.Show(this, str, "Pdmax属性编辑器·属性已更改",
                     MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                 // Answering No keeps the clones and the pending edits, and the external change is
-                // not loaded.
+                // not loaded. Otherwise the edits are discarded, so the reload does not ask to save
+                // them.
                 if (r == DialogResult.No)
                 {
                     return;
                 }
+                m_bPropertyChanged = false;
             }
             m_editObjs.Clear();
             if (srcNodes != null)
