@@ -164,5 +164,26 @@ namespace Pelretec.Tests
                 File.Delete(strTemplate);
             }
         }
+
+        // A table whose first column is hidden, set to a new width, reads back that width: the
+        // hidden column counts for nothing, as it does when the width is read.
+        [Fact]
+        public void SettingTheWidthOfATableWithAHiddenColumnGivesTheWidthSet()
+        {
+            string strTemplate = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(strTemplate, TEMPLATE.Replace("<Column ss:Width=\"80\"/>", "<Column ss:Width=\"80\" ss:Hidden=\"1\"/>"));
+                Table table = ExcelXmlDocument.PraseExcel(strTemplate).Worksheets[0].Table;
+
+                table.Width = 120;
+
+                Assert.Equal(120, table.Width, 6);
+            }
+            finally
+            {
+                File.Delete(strTemplate);
+            }
+        }
     }
 }

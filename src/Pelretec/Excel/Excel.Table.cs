@@ -401,7 +401,8 @@ namespace Pelretec.Excel
                 foreach (Column col in Columns)
                 {
                     col.Width *= dRatio;
-                    dSum += col.Width;
+                    // Hidden columns add nothing to the width, as in the getter.
+                    dSum += col.Hidden ? 0 : col.Width;
                     colLast = col;
                 }
                 DefaultColumnWidth = dRatio * DefaultColumnWidth;
