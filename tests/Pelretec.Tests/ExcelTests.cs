@@ -185,5 +185,26 @@ namespace Pelretec.Tests
                 File.Delete(strTemplate);
             }
         }
+
+        // A table whose title row is hidden, set to a new height, reads back that height: the
+        // hidden row counts for nothing, as it does when the height is read.
+        [Fact]
+        public void SettingTheHeightOfATableWithAHiddenRowGivesTheHeightSet()
+        {
+            string strTemplate = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(strTemplate, TEMPLATE.Replace("<Row><Cell ss:StyleID", "<Row ss:Hidden=\"1\"><Cell ss:StyleID"));
+                Table table = ExcelXmlDocument.PraseExcel(strTemplate).Worksheets[0].Table;
+
+                table.Height = 60;
+
+                Assert.Equal(60, table.Height, 6);
+            }
+            finally
+            {
+                File.Delete(strTemplate);
+            }
+        }
     }
 }

@@ -444,7 +444,8 @@ namespace Pelretec.Excel
                     foreach (Row row in Rows)
                     {
                         row.Height *= dRatio;
-                        dSum += row.Height;
+                        // Hidden rows add nothing to the height, as in the getter.
+                        dSum += row.Hidden ? 0 : row.Height;
                         rowLast = row;
                     }
                     // The last row takes the remainder so the summed height equals the requested
