@@ -445,5 +445,31 @@ namespace Pelretec.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void PcfExportWritesAFixedTubeOfTheBranchAsAPipeWithoutACentrePoint()
+        {
+            // the branch's valve at 1000 made a fixed tube
+            Branch branch = DraftIsoTests.CreateBranch();
+            ((PipeComponent)branch.SubObjects[0]).Type = "FTUB";
+            string file = Path.GetTempFileName();
+            try
+            {
+                Type transType = typeof(StdParser).Assembly.GetType("Pelretec.Plugin.PCFInterface.PCFTrans");
+                object trans = Activator.CreateInstance(transType, (NodeObject)branch);
+                transType.GetMethod("WriteToFile").Invoke(trans, new object[] { file });
+
+                // its record: the type, two end points, the SKEY and its item code
+                List<string> lines = new List<string>(File.ReadAllLines(file));
+                int at = lines.IndexOf("    ITEM-CODE  VALV100") - 4;
+                Assert.Equal("PIPE", lines[at]);
+                Assert.Equal("    FABRICATION-ITEM", lines[at + 5]);
+                Assert.False(lines[at + 6].StartsWith("    CENTRE-POINT"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -343,14 +343,16 @@ namespace Pelretec.Plugin.PCFInterface
                 GetTubeInfo();
             }
         }
+        /// <summary>
+        /// A fixed tube is a length of pipe: it is written as PIPE between its two end points,
+        /// like the straight runs GetTubeInfo writes.
+        /// </summary>
         private class Analyse_FTUB : Analyse_Pipecomp
         {
             public override void GetInfo()
             {
-                data.AddPipecompInfo("INSTRUMENT");
+                data.AddPipecompInfo("PIPE");
                 GetCommonInfo();
-                CenterPoint(node as PipeComponent);
-                data.AddPipecompInfo("    ERECTION-ITEM");
                 GetTubeInfo();
             }
         }
