@@ -349,5 +349,22 @@ namespace Pelretec.Tests
 
             Assert.Equal(150, box.Xlength, 6);
         }
+
+        [Fact]
+        public void AnOuterHalfBendAwayFromTheOriginTakesItsAxisFromTheBasePointToTheEndPoint()
+        {
+            Pelretec.Catalogue.CatalogueDomain.GM.PelretecDirectCircularTorus torus = new Pelretec.Catalogue.CatalogueDomain.GM.PelretecDirectCircularTorus();
+            torus.PtBaseX = "1000"; torus.PtBaseY = "0"; torus.PtBaseZ = "0";
+            torus.PtStartX = "1500"; torus.PtStartY = "0"; torus.PtStartZ = "0";
+            torus.PtEndX = "1000"; torus.PtEndY = "0"; torus.PtEndZ = "100";
+            torus.StartDiam = "100";
+            torus.ShapeFlag = "3";
+
+            var bends = new DesignProcessor(RalriNo.ContextHandleStrategy.kDefaultContext).Process(torus);
+
+            // the end point lies straight above the base point, so the bend turns about Z
+            GeDirection3d axis = (bends[0] as DesignNodeObject).DirZ;
+            Assert.True(axis.IsEqualTo(GeDirection3d.DZ, 1e-9), "bend axis " + axis);
+        }
     }
 }

@@ -870,7 +870,7 @@ namespace Pelretec.Design.Equip
             double z3 = (double)ExpParser.ParseExp(pCircularTorusDirect.PtEndZ, m_Handle);
             GePoint3d ep = new GePoint3d(x3, y3, z3);
             //方位
-            GeDirection3d pWidth = new GeDirection3d(x3, y3, z3);
+            GeDirection3d pWidth = new GeDirection3d(ep - bp);
             //参考点
             //位置1
             int pos = (int)ExpParser.ParseExp(pCircularTorusDirect.ShapeFlag, m_Handle);
@@ -969,7 +969,7 @@ namespace Pelretec.Design.Equip
             double z3 = (double)ExpParser.ParseExp(pRectangularTorusDirect.PtEndZ, m_Handle);
             GePoint3d ep = new GePoint3d(x3, y3, z3);
             //方位
-            GeDirection3d pWidth = new GeDirection3d(x3, y3, z3);
+            GeDirection3d pWidth = new GeDirection3d(ep - bp);
             //参考点
             //位置1
             int pos = (int)ExpParser.ParseExp(pRectangularTorusDirect.ShapeFlag, m_Handle);
