@@ -327,5 +327,27 @@ namespace Pelretec.Tests
                 Directory.Delete(root, true);
             }
         }
+
+        // A symbol library saved to a place that cannot be written, here a path that is a
+        // folder, reports the failed write to its caller.
+        [Fact]
+        public void ASymbolLibrarySavedWhereItCannotBeWrittenReportsTheFailure()
+        {
+            string root = NewRoot();
+            string strFile = Path.Combine(root, "Config", "Draft", "Iso", "symbols.asc");
+            File.WriteAllText(strFile, "LANGUAGE CHN;DRAFT_VERSION 1;REV 0;NEW_SKEY VVFL;OLD_SKEY VVFL;MIRROW 0;MIRROR_TYPE NONE;TYPE 6;" +
+                "SKEY_SPINDLE NONE;HEIGHT_TAP1 0;HEIGHT_TAP2 0;BREAK_OUTDIST 0;SCALE_FACTOR 1;DESCRIPTION 阀门;Valve\r\n" +
+                "SYMBOL_SHEET VALVES\r\n_START=0,0,0\r\n_END=20,0,0\r\n_SPINDLE=10,0,0\r\n\r\n");
+            try
+            {
+                SymbolManager manager = new SymbolManager();
+                manager.LoadSymbolsASC(strFile);
+                Assert.Throws<UnauthorizedAccessException>(() => manager.SaveAs(Path.Combine(root, "Config", "Draft", "Iso")));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
     }
 }

@@ -1059,7 +1059,8 @@ namespace Pelretec.SymbolsEditor
             /// <summary>
             /// With an empty library nothing happens, and no dialog appears. Save As, or having no
             /// known file, opens a dialog; cancelling it leaves the library marked unsaved.
-            /// Otherwise the file last opened is overwritten.
+            /// Otherwise the file last opened is overwritten. A failed write shows its message and
+            /// leaves the library marked unsaved.
             /// </summary>
             protected void SaveSymbolsToFile(Boolean bSaveAs)
             {
@@ -1079,8 +1080,15 @@ namespace Pelretec.SymbolsEditor
                         }
                         strFile = dlg.FileName;
                   }
-                  m_symbolManager.SaveAs(strFile);
-                  SetSave(false);
+                  try
+                  {
+                        m_symbolManager.SaveAs(strFile);
+                        SetSave(false);
+                  }
+                  catch (Exception ex)
+                  {
+                        MessageBox.Show(ex.Message);
+                  }
             }
 
             private void UnCheckAllSymbolComponent()

@@ -430,7 +430,7 @@ namespace Pelretec.Draft.Symbol
             public void SaveAs(String strFile)
             {
                   // The whole file is built in memory and then written. FileMode.Create truncates
-                  // an existing file.
+                  // an existing file. A failed write throws to the caller.
                   List<String> infor = new List<string>();
                   Pelretec.Graphics.GeometricProcessor.GePoint3d p;
                   // This terminator is appended to every layer line; LoadSymbol ends a polyline at
@@ -559,22 +559,16 @@ namespace Pelretec.Draft.Symbol
 
                   // 将结果覆盖到Resutl文本文件(FileMode.Create)中。
                   String strOutPut;
-                  try
+                  using (System.IO.FileStream fs = new System.IO.FileStream(strFile, System.IO.FileMode.Create))
                   {
-                        using (System.IO.FileStream fs = new System.IO.FileStream(strFile, System.IO.FileMode.Create))
+                        foreach (String info in infor)
                         {
-                              foreach (String info in infor)
-                              {
-                                    // Every line ends in CRLF. Encoding.UTF8.GetBytes writes no
-                                    // byte-order mark.
-                                    strOutPut = info + "\x0d\x0a";
-                                    Byte[] byteWrite = System.Text.Encoding.UTF8.GetBytes(strOutPut);
-                                    fs.Write(byteWrite, 0, byteWrite.Length);
-                              }
+                              // Every line ends in CRLF. Encoding.UTF8.GetBytes writes no
+                              // byte-order mark.
+                              strOutPut = info + "\x0d\x0a";
+                              Byte[] byteWrite = System.Text.Encoding.UTF8.GetBytes(strOutPut);
+                              fs.Write(byteWrite, 0, byteWrite.Length);
                         }
-                  }
-                  catch (Exception)
-                  {
                   }
             }
       }
