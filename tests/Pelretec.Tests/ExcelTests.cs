@@ -165,40 +165,23 @@ namespace Pelretec.Tests
             }
         }
 
-        // A table whose first column is hidden, set to a new width, reads back that width: the
-        // hidden column counts for nothing, as it does when the width is read.
+        // A table whose first column and title row are hidden, set to a new width and height,
+        // reads back that width and height: hidden columns and rows count for nothing, as they do
+        // when the size is read.
         [Fact]
-        public void SettingTheWidthOfATableWithAHiddenColumnGivesTheWidthSet()
+        public void SettingTheSizeOfATableWithAHiddenColumnAndRowGivesTheSizeSet()
         {
             string strTemplate = Path.GetTempFileName();
             try
             {
-                File.WriteAllText(strTemplate, TEMPLATE.Replace("<Column ss:Width=\"80\"/>", "<Column ss:Width=\"80\" ss:Hidden=\"1\"/>"));
+                File.WriteAllText(strTemplate, TEMPLATE.Replace("<Column ss:Width=\"80\"/>", "<Column ss:Width=\"80\" ss:Hidden=\"1\"/>")
+                    .Replace("<Row><Cell ss:StyleID", "<Row ss:Hidden=\"1\"><Cell ss:StyleID"));
                 Table table = ExcelXmlDocument.PraseExcel(strTemplate).Worksheets[0].Table;
 
                 table.Width = 120;
-
-                Assert.Equal(120, table.Width, 6);
-            }
-            finally
-            {
-                File.Delete(strTemplate);
-            }
-        }
-
-        // A table whose title row is hidden, set to a new height, reads back that height: the
-        // hidden row counts for nothing, as it does when the height is read.
-        [Fact]
-        public void SettingTheHeightOfATableWithAHiddenRowGivesTheHeightSet()
-        {
-            string strTemplate = Path.GetTempFileName();
-            try
-            {
-                File.WriteAllText(strTemplate, TEMPLATE.Replace("<Row><Cell ss:StyleID", "<Row ss:Hidden=\"1\"><Cell ss:StyleID"));
-                Table table = ExcelXmlDocument.PraseExcel(strTemplate).Worksheets[0].Table;
-
                 table.Height = 60;
 
+                Assert.Equal(120, table.Width, 6);
                 Assert.Equal(60, table.Height, 6);
             }
             finally

@@ -247,27 +247,7 @@ namespace Pelretec.Tests
         }
 
         [Fact]
-        public void CancellingTheSavePromptOnAnotherSelectionKeepsTheEditsPendingSoTheNextSelectionAsksAgain()
-        {
-            NodeObject site1 = Create("SITE", "/S1", m_world);
-            NodeObject site2 = Create("SITE", "/S2", m_world);
-            using (TestPropertyEditer editor = new TestPropertyEditer())
-            using (DialogCloser closer = new DialogCloser())
-            {
-                editor.SetEditObject(site1);
-                editor.EditedClone(site1).Name = "/S9";
-                editor.MarkEdited();
-
-                // each save prompt closed, as by Cancel: the editor stays on its edits
-                editor.SetEditObject(site2);
-                editor.SetEditObject(site2);
-                Assert.Equal(2, closer.Shown.Split(';').Count(s => s.Contains("保存更改吗")));
-                Assert.Equal("/S9", editor.EditedClone(site1).Name);
-            }
-        }
-
-        [Fact]
-        public void CancellingTheSavePromptOnClosingKeepsTheEditorOpenWithItsEditsPendingSoTheNextSelectionAsks()
+        public void CancellingTheSavePromptOnAnotherSelectionOrOnClosingKeepsTheEditsPendingSoTheNextOneAsksAgain()
         {
             NodeObject site1 = Create("SITE", "/S1", m_world);
             NodeObject site2 = Create("SITE", "/S2", m_world);
@@ -279,6 +259,7 @@ namespace Pelretec.Tests
                 editor.MarkEdited();
 
                 // each save prompt closed, as by Cancel: the editor stays open on its edits
+                editor.SetEditObject(site2);
                 System.Windows.Forms.FormClosingEventArgs closing = new System.Windows.Forms.FormClosingEventArgs(
                     System.Windows.Forms.CloseReason.UserClosing, false);
                 typeof(PropertyEditer).GetMethod("PropertyEditer_FormClosing",
@@ -286,7 +267,7 @@ namespace Pelretec.Tests
                     .Invoke(editor, new object[] { editor, closing });
                 Assert.True(closing.Cancel);
                 editor.SetEditObject(site2);
-                Assert.Equal(2, closer.Shown.Split(';').Count(s => s.Contains("保存更改吗")));
+                Assert.Equal(3, closer.Shown.Split(';').Count(s => s.Contains("保存更改吗")));
                 Assert.Equal("/S9", editor.EditedClone(site1).Name);
             }
         }
